@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+
+namespace Belnevo.CloudBackup.OnDemand.Contracts.Model
+{
+    /// <summary>
+    /// The member names are the wire values, so renaming one breaks existing peers.
+    /// </summary>
+    [DataContract]
+    public enum DbSource
+    {
+        [EnumMember]
+        Backup,
+
+        [EnumMember]
+        Distrib,
+
+        [EnumMember]
+        Anonymised
+    }
+}

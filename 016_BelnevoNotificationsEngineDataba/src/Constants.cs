@@ -1,0 +1,19 @@
+namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
+{
+    public enum DatabaseType
+    {
+        /// <summary>
+        /// Oracle follows as 2.
+        /// </summary>
+        SqlServer = 1,
+        Oracle
+    }
+
+    /// <summary>
+    /// Contract for creating a database from a connection string.
+    /// </summary>
+    public interface IDatabaseHelper
+    {
+        bool CreateIfNotExists(string connectionString);
+    }
+}

@@ -1,0 +1,12 @@
+namespace update.Configuration.Contracts
+{
+	/// <summary>
+	/// Zero is Group, the default display.
+	/// </summary>
+	public enum FieldPanelDisplayType
+	{
+		Group = 0,
+		Tab = 1,
+		CombinedField = 2,
+	}
+}

@@ -1,0 +1,16 @@
+namespace update.Configuration.Contracts.Maintenance
+{
+	/// <summary>
+	/// Chooses the key used to match catalog values during sync; Auto (0) is the default.
+	/// </summary>
+	public enum CatalogSyncMode
+	{
+		Auto = 0,
+		
+		Text = 1,
+
+		ExternalKey = 2,
+
+		Code = 3
+	}
+}

@@ -1,0 +1,55 @@
+using Newtonsoft.Json;
+using System;
+using System.IO;
+using System.Net;
+using update.Crm.Core.Contracts;
+
+namespace update.Configuration.Designer.Lib
+{
+    public class CrmAdministrationClient
+    {
+        private readonly CookieContainer cookies;
+        private readonly string crmEndpoint;
+        private readonly bool isAuthenticated;
+
+        public CrmAdministrationClient(string crmEndpoint)
+        {
+            this.crmEndpoint = crmEndpoint;
+            cookies = new CookieContainer();
+            isAuthenticated = false;
+        }
+
+        public HttpStatusCode Authenticate(string username, string password)
+        {
+            if (this.isAuthenticated)
+            {
+                return HttpStatusCode.OK;
+            }
+            var request = (HttpWebRequest)WebRequest.Create(
+                $"{this.crmEndpoint}/api/authentication/login?userName={Uri.EscapeDataString(username ?? string.Empty)}&password={Uri.EscapeDataString(password ?? string.Empty)}");
+            request.CookieContainer = this.cookies;
+            using (var response = (HttpWebResponse)request.GetResponse())
+            {
+                return response.StatusCode;
+            }
+        }
+
+        public DataModelField[] GetFields(string infoAreaId)
+        {
+            var request = WebRequest.CreateHttp($"{this.crmEndpoint}/api/administration/GetFields?infoAreaId={infoAreaId}");
+            request.CookieContainer = this.cookies;
+            using (var response = (HttpWebResponse)request.GetResponse())
+            {
+                var stream = response.GetResponseStream();
+                if (stream == null)
+                {
+                    return null;
+                }
+                using (var reader = new StreamReader(stream))
+                {
+                    return JsonConvert.DeserializeObject<DataModelField[]>(reader.ReadToEnd());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using update.Configuration.Dao;
+using update.Configuration.Entities;
+using update.Lib.DataAccess;
+using update.Lib.Web.Json;
+using update.Web.Base.Channels.FeedWriters;
+
+namespace update.Configuration.Designer.Pages
+{
+	public partial class MigrationOverview : DesignerPage
+	{
+	}
+}

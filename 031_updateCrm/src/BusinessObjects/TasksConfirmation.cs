@@ -1,0 +1,124 @@
+#pragma warning disable
+namespace update.Crm.BusinessObjects
+{
+    using System;
+    using update.Crm.Extensions;
+    using update.Crm.Contracts.BusinessObjects;
+    using System.CodeDom.Compiler;
+    using System.Diagnostics.CodeAnalysis;
+
+    /// <summary>
+    /// Business object for info area TasksConfirmation. 
+    /// </summary>
+    [GeneratedCode("update.datamodel.codegenerator", "8.0"), ExcludeFromCodeCoverage]
+    [BusinessObject("A2")]
+    public class TasksConfirmation : BusinessObjectBase
+    {
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class.</summary>
+        public TasksConfirmation() 
+            : base(BusinessObjectTools.GetInfoAreaService("A2"))
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class.</summary>
+        /// <param name="services">Service locator to use when resolving services.</param>
+        public TasksConfirmation(update.Lib.Contracts.Services.IServiceLocator services)
+            : this(BusinessObjectTools.GetInfoAreaService(services, "A2"), (string)null)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class.</summary>
+        /// <param name="services">Service locator to use when resolving services.</param>
+        /// <param name="recordId">Record Id of record to get.</param>
+        /// <remarks>Record Id can be invalid. To get get property IsValid, Reload, Load, Read and all other methods to work the 
+        /// object must have a valid record Id.</remarks>
+        public TasksConfirmation(update.Lib.Contracts.Services.IServiceLocator services, update.Crm.Contracts.RecordId recordId) 
+            : this(BusinessObjectTools.GetInfoAreaService(services, "A2"), recordId)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class.</summary>
+        public TasksConfirmation(update.Crm.Contracts.InfoAreaServices.IInfoAreaService infoArea, string defaultsName=null) 
+            : base(infoArea, defaultsName)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class.</summary>
+        /// <param name="infoArea">Information area service.</param>
+        /// <param name="recordId">Record Id of record to get.</param>
+        /// <remarks>Record Id can be invalid. To get get property IsValid, Reload, Load, Read and all other methods to work the 
+        /// object must have a valid record Id.</remarks>
+        public TasksConfirmation(update.Crm.Contracts.InfoAreaServices.IInfoAreaService infoArea, update.Crm.Contracts.RecordId recordId)
+            : base(infoArea, recordId)
+        {
+        }
+
+        /// <summary>Initializes a new instance of the <see cref="TasksConfirmation"/> class as new.</summary>
+        /// <param name="bo"><see cref="BusinessObject"/> base object.</param>
+        /// <remarks>New new business object where all properties and implementations are copied from <paramref name="bo"/>,
+        /// but the record id of this business object is never valid.</remarks>
+        public TasksConfirmation(update.Crm.Contracts.BusinessObjects.IBusinessObject bo)
+            : base(bo)
+        {
+        }
+
+        /// <summary>Create a new instance of this BO.</summary>
+        /// <returns>New instance.</returns>
+        public override IBusinessObject CreateInstance()
+        {
+            return new TasksConfirmation(InfoArea, (string)null);
+        }
+    
+        /// <summary>Order state</summary><remarks>Base Column: AS.AstNo</remarks>
+        public short StatNo { get => this.GetInt16(0); set => this.Set(0, value); }
+    
+        /// <summary>Sequential number</summary><remarks>Base Column: AS.AseqNo</remarks>
+        public int SeqNo { get => this.GetInt32(1, 0); set => this.Set(1, value); }
+    
+        /// <summary>Processor</summary><remarks>Base Column: NJ.SNr</remarks>
+        public int RepID { get => this.GetInt32(2, 0); set => this.Set(2, value); }
+    
+        /// <summary>Status</summary><remarks>Base Column: AS.AstBez</remarks>
+        public string Status { get => this.Get(3); set => this.Set(3, value); }
+    
+        /// <summary>Closing date</summary><remarks>Base Column: AS.AstDat</remarks>
+        public DateTime FinishDate { get => this.GetDate(4); set => this.Set(4, value); }
+    
+        /// <summary>Closing hour</summary><remarks>Base Column: AS.AstZeit</remarks>
+        public TimeSpan FinishTime { get => this.GetTime(5); set => this.Set(5, value); }
+    
+        /// <summary>Text</summary><remarks>Base Column: AS.AsText</remarks>
+        public string Text { get => this.Get(6); set => this.Set(6, value); }
+    
+        /// <summary>New</summary><remarks>Base Column: N</remarks>
+        public DateTime New { get => this.GetDate(4010); set => this.Set(4010, value); }
+    
+        /// <summary>Update</summary><remarks>Base Column: U</remarks>
+        public DateTime Upd { get => this.GetDate(4011); set => this.Set(4011, value); }
+    
+        /// <summary>Deleted</summary><remarks>Base Column: DelCD</remarks>
+        public bool DelCd { get => this.GetBoolean(4013); set => this.Set(4013, value); }
+    
+        /// <summary>User</summary><remarks>Base Column: AST</remarks>
+        public short Astnr { get => this.GetInt16(4012); set => this.Set(4012, value); }
+    
+        /// <summary>Deletion marker</summary><remarks>Base Column: CM-FLAG</remarks>
+        public bool CmCd { get => this.GetBoolean(4014); set => this.Set(4014, value); }
+    
+        /// <summary>Group of processor</summary><remarks>Base Column: RepGrp</remarks>
+        public int RepGrpID { get => this.GetInt32(12, 0); set => this.Set(12, value); }
+    
+        /// <summary>Processor</summary><remarks>Base Column: Rep</remarks>
+        public string Rep { get => this.Get(13); set => this.Set(13, value); }
+    
+        /// <summary>Group of processor</summary><remarks>Base Column: GrpName</remarks>
+        public string RepGrp { get => this.Get(14); set => this.Set(14, value); }
+    
+        /// <summary>New hour</summary><remarks>Base Column: N-TIME</remarks>
+        public TimeSpan NewTime { get => this.GetTime(4015); set => this.Set(4015, value); }
+    
+        /// <summary>Update hour</summary><remarks>Base Column: U-Time</remarks>
+        public TimeSpan UpdTime { get => this.GetTime(4016); set => this.Set(4016, value); }
+    }
+}
+#pragma warning restore

@@ -1,0 +1,16 @@
+using update.Lib.Contracts.Parse;
+
+namespace update.Crm.Filters
+{
+    public enum ExpressionType
+    {
+        /// <summary>
+        /// None is 0, the default value of the enum.
+        /// </summary>
+        None,
+        RegisteredExpression,
+        UserDefinedParameter,
+        DateExpression,
+        VariableValue,
+    }
+}

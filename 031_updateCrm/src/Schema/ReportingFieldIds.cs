@@ -1,0 +1,51 @@
+namespace update.Crm.Schema {
+    /// <summary>
+    ///   Contains field ids of the Reporting dictionary.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]
+    [FieldIds("BW")]
+    public static class ReportingFieldIds {
+        
+        /// <summary>library.fieldname</summary>
+        public const int RepGrpID = 0;
+        
+        /// <summary>library.fieldname</summary>
+        public const int StatNo = 1;
+        
+        /// <summary>library.fieldname</summary>
+        public const int SeqNo = 2;
+        
+        /// <summary>library.fieldname</summary>
+        public const int ReportstoID = 3;
+        
+        /// <summary>library.fieldname</summary>
+        public const int ReportFunction = 4;
+        
+        /// <summary>library.fieldname</summary>
+        public const int RepGrp = 5;
+        
+        /// <summary>library.fieldname</summary>
+        public const int Reportsto = 6;
+        
+        /// <summary>library.fieldname</summary>
+        public const int New = 4010;
+        
+        /// <summary>library.fieldname</summary>
+        public const int Upd = 4011;
+        
+        /// <summary>library.fieldname</summary>
+        public const int DelCd = 4013;
+        
+        /// <summary>library.fieldname</summary>
+        public const int Astnr = 4012;
+        
+        /// <summary>library.fieldname</summary>
+        public const int CmCd = 4014;
+        
+        /// <summary>library.fieldname</summary>
+        public const int NewTime = 4015;
+        
+        /// <summary>library.fieldname</summary>
+        public const int UpdTime = 4016;
+    }
+}

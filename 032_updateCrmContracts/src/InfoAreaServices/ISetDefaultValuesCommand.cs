@@ -1,0 +1,14 @@
+using update.Crm.Core.Contracts;
+using update.Lib.Contracts;
+
+namespace update.Crm.Contracts.InfoAreaServices
+{
+    /// <summary>
+    /// Sets default values from the field and value pairs.
+    /// </summary>
+    public interface ISetDefaultValuesCommand : IInfoAreaCommand
+    {
+        FieldAndValue[] FieldsAndValues { get; set; }
+        CatalogValueEncoding CatalogValueEncoding { get; set; }
+    }
+}

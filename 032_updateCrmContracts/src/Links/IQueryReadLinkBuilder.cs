@@ -1,0 +1,9 @@
+using update.Crm.Contracts.InfoAreaServices;
+
+namespace update.Crm.Contracts.Links
+{
+    public interface IQueryReadLinkBuilder : ILinkBuilder
+    {
+        IBusinessObjectLink ReadLink(IInfoAreaService infoArea, IBusinessObjectLink link);
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace update.Crm.Contracts.Schema
+{
+    /// <summary>
+    /// All (0xffff) also covers bits for which no named value exists.
+    /// </summary>
+    [Flags]
+    public enum DatabaseSchemaRefreshOptions
+    {
+        None = 0x0,
+        Rights = 0x1,
+        Labels = 0x2,
+        Triggers = 0x4,
+        Keys = 0x8,
+        Fields = 0x10,
+        AlternateLabels = 0x20,
+
+        /// <summary>
+        /// Covers every current option and leaves room for more.
+        /// </summary>
+        All = 0xffff
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace update.Crm.Contracts.Services
+{
+    /// <summary>
+    /// Combinable; there is no zero value, so the default 0 selects no type.
+    /// </summary>
+    [Flags]
+    public enum FindRepTypes
+    {
+        Reps = 1,
+        Groups = 2,
+        Resources = 4
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+
+namespace update.Crm.Bb.BusinessObjects
+{
+	using System.Diagnostics.CodeAnalysis;
+	using System.CodeDom.Compiler;
+
+	using Contracts;
+	using Contracts.BusinessObjects;
+	using Crm.BusinessObjects;
+	using Crm.Contracts.InfoAreaServices;
+	using Lib.Contracts;
+	using Lib.Contracts.Services;
+	using Crm.Contracts;
+	using Crm.Extensions;
+
+	[BusinessObject("OL", Vertical = VerticalType.Bb)]
+	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
+	[ExcludeFromCodeCoverage]
+	public class ProjKey : BusinessObjectBase
+	{
+		public ProjKey()
+			: base(BusinessObjectTools.GetInfoAreaService("OL"))
+		{
+			// intentionally left blank
+		}
+
+		public ProjKey(IServiceLocator services)
+			: this(BusinessObjectTools.GetInfoAreaService(services, "OL"))
+		{
+			// intentionally left blank
+		}
+
+		public ProjKey(IServiceLocator services, RecordId recordId)
+			: this(BusinessObjectTools.GetInfoAreaService(services, "OL"), recordId)
+		{
+			// intentionally left blank
+		}
+
+		public ProjKey(IInfoAreaService infoArea, string defaultsName = null)
+			: base(infoArea, defaultsName)
+		{
+			// intentionally left blank
+		}
+
+		public ProjKey(IInfoAreaService infoArea, RecordId recordId)
+			: base(infoArea, recordId)
+		{
+			// intentionally left blank
+		}
+
+		public ProjKey(IBusinessObject bo)
+			: base(bo)
+		{
+			// intentionally left blank
+		}
+
+		
+		public override IBusinessObject CreateInstance()
+		{
+			return new ProjKey(this.InfoArea, null);
+		}
+	
+		public string Group
+		{
+			get { return this.Get(0); }
+			set { this.Set(0, value); }
+		}
+		public short No
+		{
+			get { return this.GetInt16(1); }
+			set { this.Set(1, value); }
+		}
+		[BusinessObjectField("ProjKey")]
+		public string ProjKey_
+		{
+			get { return this.Get(2); }
+			set { this.Set(2, value); }
+		}
+		public string SelectField
+		{
+			get { return this.Get(3); }
+			set { this.Set(3, value); }
+		}
+		public DateTime New
+		{
+			get { return this.GetDate(4010); }
+			set { this.Set(4010, value); }
+		}
+		public DateTime Upd
+		{
+			get { return this.GetDate(4011); }
+			set { this.Set(4011, value); }
+		}
+		public bool DelCd
+		{
+			get { return this.GetBoolean(4013); }
+			set { this.Set(4013, value); }
+		}
+		public short Astnr
+		{
+			get { return this.GetInt16(4012); }
+			set { this.Set(4012, value); }
+		}
+		public bool CmCd
+		{
+			get { return this.GetBoolean(4014); }
+			set { this.Set(4014, value); }
+		}
+		public short ProjStno
+		{
+			get { return this.GetInt16(9); }
+			set { this.Set(9, value); }
+		}
+		public int ProjNo
+		{
+			get { return this.GetInt32(10, 0); }
+			set { this.Set(10, value); }
+		}
+		public TimeSpan NewTime
+		{
+			get { return this.GetTime(4015); }
+			set { this.Set(4015, value); }
+		}
+		public TimeSpan UpdTime
+		{
+			get { return this.GetTime(4016); }
+			set { this.Set(4016, value); }
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System.CodeDom.Compiler;
+using update.Lib.Contracts;
+using update.Crm.Schema;
+
+namespace update.Crm.Bb.Schema {
+    /// <summary >
+    /// Field Identifiers for Info2 Area
+    /// </summary>
+    [FieldIds("X2", Vertical = VerticalType.Bb)]
+    /* auto generated */
+    [GeneratedCode("update.datamodel.codegenerator", "8.0")]
+    public static class Info2FieldIds {
+
+        public const int FreeB1 = 54;
+        public const int FreeB2 = 55;
+        public const int FreeB3 = 56;
+        public const int FreeB4 = 57;
+        public const int FreeB5 = 58;
+        public const int Department = 61;
+        public const int ProdGrp = 62;
+        public const int ProjectsStatNo = 63;
+        public const int ProjectsSeqNo = 64;
+        public const int Project = 65;
+    }
+}

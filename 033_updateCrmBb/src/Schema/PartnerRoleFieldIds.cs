@@ -1,0 +1,102 @@
+using System.CodeDom.Compiler;
+using update.Crm.Schema;
+using update.Lib.Contracts;
+
+namespace update.Crm.Bb.Schema
+{
+	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
+	[FieldIds("RO", Vertical = VerticalType.Bb)]
+	public static class PartnerRoleFieldIds
+	{
+		public const int CoGrp = 0;
+		public const int CoNo = 1;
+		public const int PeGrp = 2;
+		public const int PeNo = 3;
+		public const int LinkType = 4006;
+		public const int TableName = 5;
+		public const int LinkStatNo = 4007;
+		public const int LinkSeqNo = 4008;
+		public const int LinkPosNo = 8;
+		public const int PartnerRole = 9;
+		public const int StatNo = 10;
+		public const int SeqNo = 11;
+		public const int Company = 12;
+		public const int Country = 13;
+		public const int ZipCode = 14;
+		public const int City = 15;
+		public const int Street = 16;
+		public const int CountryCode = 17;
+		public const int AreaCode = 18;
+		public const int TelComp = 19;
+		public const int Sex = 20;
+		public const int Qualification = 21;
+		public const int Title = 22;
+		public const int LastName = 23;
+		public const int FirstName = 24;
+		public const int TelPers = 25;
+		public const int PartnerCompany = 26;
+		public const int PartnerCountry = 27;
+		public const int PartnerZipCode = 28;
+		public const int PartnerCity = 29;
+		public const int PartnerStreet = 30;
+		public const int PartnerCountryCode = 31;
+		public const int PartnerAreaCode = 32;
+		public const int PartnerTel = 33;
+		public const int PartnerSex = 34;
+		public const int PartnerQualification = 35;
+		public const int PartnerTitle = 36;
+		public const int PartnerLastName = 37;
+		public const int PartnerFirstName = 38;
+		public const int PartnerTelPers = 39;
+		public const int HeadExtKey = 40;
+		public const int PosExtKey = 41;
+		public const int Document1 = 42;
+		public const int Document2 = 43;
+		public const int MatchupStatus = 44;
+		public const int MatchupDate = 45;
+		public const int MatchupTime = 46;
+		public const int MatchupMode = 47;
+		public const int FreeK1 = 48;
+		public const int FreeK2 = 49;
+		public const int FreeK3 = 50;
+		public const int FreeK4 = 51;
+		public const int FreeK5 = 52;
+		public const int FreeC1 = 53;
+		public const int FreeC2 = 54;
+		public const int FreeC3 = 55;
+		public const int FreeC4 = 56;
+		public const int FreeC5 = 57;
+		public const int FreeN1 = 58;
+		public const int FreeN2 = 59;
+		public const int FreeN3 = 60;
+		public const int FreeN4 = 61;
+		public const int FreeN5 = 62;
+		public const int FreeD1 = 63;
+		public const int FreeD2 = 64;
+		public const int FreeD3 = 65;
+		public const int FreeD4 = 66;
+		public const int FreeD5 = 67;
+		public const int FreeL1 = 68;
+		public const int FreeL2 = 69;
+		public const int FreeL3 = 70;
+		public const int FreeL4 = 71;
+		public const int FreeL5 = 72;
+		public const int FreeDec1 = 73;
+		public const int FreeDec2 = 74;
+		public const int FreeDec3 = 75;
+		public const int FreeDec4 = 76;
+		public const int FreeDec5 = 77;
+		public const int New = 4010;
+		public const int Upd = 4011;
+		public const int DelCd = 4013;
+		public const int Astnr = 4012;
+		public const int CmCd = 4014;
+		public const int Person = 83;
+		public const int Link = 84;
+		public const int Inactive = 85;
+		public const int BeginDate = 86;
+		public const int EndDate = 87;
+		public const int NewTime = 4015;
+		public const int UpdTime = 4016;
+	}
+}

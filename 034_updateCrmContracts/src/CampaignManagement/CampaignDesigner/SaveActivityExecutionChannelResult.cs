@@ -1,0 +1,18 @@
+namespace update.Crm.Contracts.CampaignManagement.CampaignDesigner
+{
+  /// <summary>
+  /// Represents activity execution channel save attempt result.
+  /// </summary>
+  public enum SaveActivityExecutionChannelResult
+  {
+    /// <summary>
+    /// Everything is Ok.
+    /// </summary>
+    Done,
+
+    /// <summary>
+    /// Activity format name is empty.
+    /// </summary>
+    FormatNameEmpty,
+  }
+}

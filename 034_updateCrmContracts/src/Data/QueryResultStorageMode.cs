@@ -1,0 +1,19 @@
+namespace update.Crm.Contracts.Data
+{
+  /// <summary>
+  /// Default Configuration
+  /// </summary>
+  public enum QueryResultStorageMode
+  {
+    /// <summary>
+    /// Default Mode
+    /// Save Result in Config Repository as ResultSet
+    /// </summary>
+    QueryResultSet = 0,
+
+    /// <summary>
+    /// Save Result in Config Respository as File
+    /// </summary>
+    Csv
+  }
+}

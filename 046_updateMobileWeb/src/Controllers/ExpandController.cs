@@ -1,0 +1,79 @@
+using System.Web.Mvc;
+
+using update.Configuration.Extensions;
+using update.Crm.Extensions;
+using update.Mobile.Configuration;
+using update.Mobile.Extensions;
+using update.Mobile.Services;
+using update.Lib.Extensions;
+using update.Lib.Contracts.Annotations;
+using update.Mobile.Models;
+using update.Mobile.Models.Expand;
+using update.Mobile.Web.Extensions;
+
+namespace update.Mobile.Web.Controllers
+{
+	public class ExpandController : MobileController
+	{
+		private const string BackActionValue = "Return";
+
+		[HttpGet]
+		public ActionResult Delete([NotNull] DeleteOptions options)
+		{
+			if (!options.Force && Services.Get<update.Configuration.Contracts.IConfigurationSession>().Configuration.GetWebConfigValue("Delete.Ask", false))
+			{
+				return CamelCasedJson(new { action = "action://popup", data = new { url = "~/expand/deleteQuestion", queryStringParameters = options.ToParameters() } });
+			}
+
+			if (options.Uid.IsValid) { new update.Crm.BusinessObjects.BusinessObject(options.Uid).Delete(); }
+
+			if (options.ActionAfterDelete != null && !string.Equals(options.ActionAfterDelete, BackActionValue))
+			{
+				var action = Services.Get<IUnitFactory>().GetArgumentAction(options.ActionAfterDelete);
+				if (action != null) { return AjaxRedirect(Url.Mobile(action)); }
+			}
+
+			return CamelCasedJson(new { action = "action://back" });
+		}
+
+		[HttpGet]
+		public ActionResult DeleteQuestion([NotNull] DeleteOptions options)
+		{
+			options.Force = true;
+			var model = ExpandService.GetDeleteQuestion(options);
+			TopHeader = model.TopHeader;
+			return View("Question", model);
+		}
+
+		[HttpPost]
+		public ActionResult Edit(ExpandSave options)
+		{
+			var result = ExpandService.CreateSaveCommand(options).Execute();
+			options.Uid = result.BusinessObject.Uid;
+			return CreateResult(options);
+		}
+
+		private IExpandService ExpandService
+		{
+			get { return Services.Get<IExpandService>(); }
+		}
+
+		private Expand Model(ExpandOptions options, System.Func<ExpandOptions, Expand> factory)
+		{
+			if (options == null) { throw new System.ArgumentNullException("options"); }
+			var model = factory(options);
+			TopHeader = model.TopHeader;
+			if (model.Uid.HasValue) { Services.Get<IRecentlyUsedService>().UseRecord(model.Uid.Value); }
+			return model;
+		}
+
+		private ActionResult CreateResult(ExpandOptions options)
+		{
+			if (string.Equals(options.ActionAfterSave, BackActionValue)) { return CamelCasedJson(new { action = "action://back" }); }
+
+			var action = ExpandService.GetActionAfterSave(options);
+			var url = (action != null) ? Url.Mobile(action) : Url.MobileExpand(new ExpandOptions { Uid = options.Uid }, "details");
+			return AjaxRedirect(url);
+		}
+	}
+}

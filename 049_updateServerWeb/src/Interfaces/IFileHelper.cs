@@ -1,0 +1,7 @@
+namespace update.Server.Web.Interfaces
+{
+	interface IFileHelper
+	{
+		string GetFileName(string path);
+	}
+}

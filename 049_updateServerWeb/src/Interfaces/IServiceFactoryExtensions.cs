@@ -1,0 +1,10 @@
+using System.Reflection;
+using update.Lib.Contracts.Services;
+
+namespace update.Server.Web.Interfaces
+{
+    interface IServiceFactoryExtensions
+    {
+        void RegisterChannels(IServiceFactory factory, Assembly assembly);
+    }
+}

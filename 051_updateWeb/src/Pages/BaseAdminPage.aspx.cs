@@ -1,0 +1,25 @@
+using update.Crm.Messages;
+using update.Web.Base;
+
+namespace update.Web.Pages
+{
+    /// <summary>
+    /// Base class for administration pages
+    /// </summary>
+    public class BaseAdminPage : BasePage
+    {
+        protected override bool OnLogin()
+        {
+            var userIsPublic = base.OnLogin(); // login anonym user
+
+            // Even after a successful login, only super users are admitted; anyone else is
+            // reported as not logged in.
+            if (userIsPublic && !CrmBaseSession.User.IsSuperUser)
+            {
+                userIsPublic = false;
+            }
+
+            return userIsPublic;
+        }
+    }
+}

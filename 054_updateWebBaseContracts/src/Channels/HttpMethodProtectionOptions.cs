@@ -1,0 +1,12 @@
+namespace update.Web.Base.Contracts.Channels
+{
+	public enum HttpMethodProtectionOptions
+	{
+		/// <summary>
+		/// Default keeps the permissive legacy behaviour.
+		/// </summary>
+		Default,       // Post fields | QueryString the Default behavior non-breaking behavior
+		HttpPostOnly,  // Post fields Only
+		HttpAny        // No protection (Querystring, JSON parameter, etc)
+	}
+}

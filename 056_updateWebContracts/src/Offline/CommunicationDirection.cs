@@ -1,0 +1,23 @@
+namespace update.Web.Contracts.Offline
+{
+	/// <summary>
+	///     Defines the direction of a synchronization
+	/// </summary>
+	public enum CommunicationDirection
+	{
+		/// <summary>
+		///     Import only
+		/// </summary>
+		Import,
+
+		/// <summary>
+		///     Export only
+		/// </summary>
+		Export,
+
+		/// <summary>
+		///     Import and export
+		/// </summary>
+		ImportExport
+	}
+}

@@ -1,0 +1,18 @@
+namespace update.Web.Contracts.Offline
+{
+	using System.Diagnostics.CodeAnalysis;
+
+	/// <summary>
+	///     Contains data for offline requests. (USED BY CLIENT JS)
+	/// </summary>
+	[SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1402:FileMayOnlyContainASingleClass", Justification = "Contracts for requests to Belnevo CRM web.")]
+	public class CommunicationUploadFileRequest : UploadFileRequest
+	{
+		/// <summary>
+		///     Initializes a new instance of the CommunicationUploadFileRequest class.
+		/// </summary>
+		public CommunicationUploadFileRequest()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace update.Web.Contracts.Offline
+{
+	using System.Diagnostics.CodeAnalysis;
+
+	/// <summary>
+	///     Contains data for offline requests. (USED BY CLIENT JS)
+	/// </summary>
+	[SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1402:FileMayOnlyContainASingleClass", Justification = "Contracts for requests to Belnevo CRM web.")]
+	public class IsSyncRunningRequest
+	{
+	}
+}

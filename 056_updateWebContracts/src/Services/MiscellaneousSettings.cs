@@ -1,0 +1,12 @@
+using System.CodeDom.Compiler;
+
+namespace update.Web.Contracts.Services {
+    [GeneratedCode("update.xsd.codegenerator.wcf", "8.0")]
+    public class MiscellaneousSettings {
+        public int[] MaxRowsOptions {
+            get;
+            set;
+        }
+    }
+
+}

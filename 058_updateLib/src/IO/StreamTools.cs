@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+
+namespace update.Lib.IO
+{
+    public static class StreamTools
+    {
+        /// <summary>
+        /// A null stream gives null. A seekable stream is rewound first. A single Read is done, so
+        /// the result is trimmed to the bytes actually read.
+        /// </summary>
+        public static byte[] ReadAllBytes(Stream stream)
+        {
+            if (stream == null)
+            {
+                return null;
+            }
+
+            var length = stream.Length;
+
+            if (length <= 0)
+            {
+                return new byte[0];
+            }
+
+            if (stream.CanSeek)
+            {
+                stream.Position = 0;
+            }
+
+            var result = new byte[length];
+            var read = stream.Read(result, 0, result.Length);
+
+            if (read != result.Length)
+            {
+                Array.Resize(ref result, read);
+            }
+
+            return result;
+        }
+    }
+}
