@@ -1,4 +1,3 @@
-using Belnevo.CloudBackup.Agent.Core.Common;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Shamsullin.Common.Extensions;
 
 namespace Belnevo.CloudBackup.OnDemand.Contracts.Model
 {
@@ -77,7 +76,7 @@ namespace Belnevo.CloudBackup.OnDemand.Contracts.Model
 
             return new TestEnvironment
             {
-                BackupId = source.BackupId.To<Guid?>(),
+                BackupId = Guid.TryParse(source.BackupId, out var backupId) ? backupId : (Guid?)null,
                 Vertical = source.Vertical,
                 AppSource = source.AppSource,
                 DbSource = source.DbSource,
