@@ -3,10 +3,11 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
     public enum DatabaseType
     {
         /// <summary>
-        /// Oracle follows as 2.
+        /// Oracle follows as 2, Postgres as 3.
         /// </summary>
         SqlServer = 1,
-        Oracle
+        Oracle,
+        Postgres
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ using FluentMigrator.Builders.Create.Sequence;
 using FluentMigrator.Builders.Delete.Sequence;
 using FluentMigrator.Builders.Alter;
 using FluentMigrator.Builders.Delete;
+using FluentMigrator.Builders;
 
 namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 {

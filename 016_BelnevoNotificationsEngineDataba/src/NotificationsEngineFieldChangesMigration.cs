@@ -8,6 +8,16 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
     {
         private const string BasicSchemaName = "NOTIF_ENG";
 
+        public NotificationsEngineFieldChangesMigration(NotificationsEngineMigrationApplicationContext applicationContext)
+        {
+            ApplicationContext = applicationContext;
+        }
+
+        /// <summary>
+        /// Context handed in by the runner's service provider.
+        /// </summary>
+        private object ApplicationContext { get; }
+
         /// <summary>
         /// Null if the runner was started without this context type; every property below then
         /// throws on access.
@@ -29,14 +39,14 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
         }
 
         /// <summary>
-        /// SQL Server separates deployments by schema, so tables stay unprefixed there; other
-        /// databases put the prefix on the table names instead.
+        /// SQL Server and PostgreSQL separate deployments by schema, so tables stay unprefixed
+        /// there; Oracle puts the prefix on the table names instead.
         /// </summary>
         private string TablePrefix
         {
             get
             {
-                if (CurrentApplicationContext.DatabaseType == DatabaseType.SqlServer)
+                if (CurrentApplicationContext.DatabaseType != DatabaseType.Oracle)
                 {
                     return string.Empty;
                 }
@@ -46,12 +56,12 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
         }
 
         /// <summary>
-        /// On SQL Server the prefix goes into the schema, e.g. "ACME" gives "ACME_NOTIF_ENG".
-        /// Elsewhere the schema is the connecting user, and empty when no user is set.
+        /// On SQL Server and PostgreSQL the prefix goes into the schema, e.g. "ACME" gives
+        /// "ACME_NOTIF_ENG". On Oracle the schema is the connecting user, and empty when no user is set.
         /// </summary>
         private string GetSchemaName()
         {
-            if (CurrentApplicationContext.DatabaseType == DatabaseType.SqlServer)
+            if (CurrentApplicationContext.DatabaseType != DatabaseType.Oracle)
             {
                 if (string.IsNullOrEmpty(CurrentApplicationContext.SchemaPrefix))
                 {

@@ -19,6 +19,16 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
         private int maxStringLen = 4000;
         #endregion
 
+        public NotificationsEngineMigration(NotificationsEngineMigrationApplicationContext applicationContext)
+        {
+            this.ApplicationContext = applicationContext;
+        }
+
+        /// <summary>
+        /// Context handed in by the runner's service provider.
+        /// </summary>
+        private object ApplicationContext { get; }
+
         #region Properties
         #region CurrentApplicationContext
         private NotificationsEngineMigrationApplicationContext currentApplicationContext;
@@ -52,26 +62,26 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 
         #region TablePrefix
         /// <summary>
-        /// Empty on SQL Server because the prefix already sits in the schema name there. Elsewhere
+        /// Empty on SQL Server and PostgreSQL because the prefix already sits in the schema name there. On Oracle
         /// the prefix is put on table, sequence, key and index names. The PK names below embed it
         /// directly, so on SQL Server they come out as, for example, "PK__NOS_ID" with a double
         /// underscore.
         /// </summary>
-        private string TablePrefix => this.CurrentApplicationContext.DatabaseType != DatabaseType.SqlServer
+        private string TablePrefix => this.CurrentApplicationContext.DatabaseType == DatabaseType.Oracle
                                           ? this.CurrentApplicationContext.SchemaPrefix
                                           : string.Empty;
         #endregion
         #endregion
 
         /// <summary>
-        /// On SQL Server the schema name carries the prefix, for example prefix "NE" gives
-        /// "NE_NOTIF_ENG" and no prefix gives "NOTIF_ENG". On other databases the schema is the
+        /// On SQL Server and PostgreSQL the schema name carries the prefix, for example prefix "NE" gives
+        /// "NE_NOTIF_ENG" and no prefix gives "NOTIF_ENG". On Oracle the schema is the
         /// connecting user's UserId, and the prefix goes on the object names instead (see
         /// TablePrefix).
         /// </summary>
         private string GetSchemaName()
         {
-            if (this.CurrentApplicationContext.DatabaseType == DatabaseType.SqlServer)
+            if (this.CurrentApplicationContext.DatabaseType != DatabaseType.Oracle)
             {
                 return string.IsNullOrEmpty(this.CurrentApplicationContext.SchemaPrefix)
                            ? BasicSchemaName
@@ -229,23 +239,23 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
                 .WithColumn("IsActive")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(1)
+                .WithDefaultValue(true)
                 .WithColumn("IsDashboardNotification")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(0)
+                .WithDefaultValue(false)
                 .WithColumn("IsPopupNotification")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(0)
+                .WithDefaultValue(false)
                 .WithColumn("IsEmailNotification")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(0)
+                .WithDefaultValue(false)
                 .WithColumn("IsRecordOnlyNotification")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(0);
+                .WithDefaultValue(false);
 
             this.Create.ForeignKeyWithPrefix("FK_WS_TO_NO", this.TablePrefix)
                 .FromTableWithPrefix("WatchlistSubscriptions", this.TablePrefix).InSchema(this.SchemaName)
@@ -326,7 +336,7 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
                 .WithColumn("IsRead")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(0)
+                .WithDefaultValue(false)
                 .WithColumn("WatchlistSubscriptionId")
                 .AsInt64()
                 .NotNullable();
@@ -404,7 +414,7 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
                 .WithColumn("IsHtml")
                 .AsBoolean()
                 .NotNullable()
-                .WithDefaultValue(1)
+                .WithDefaultValue(true)
                 .WithColumn("SentTime")
                 .AsDateTime()
                 .Nullable()

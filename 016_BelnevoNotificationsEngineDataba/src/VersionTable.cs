@@ -1,8 +1,7 @@
 using System;
 using System.Data.Common;
 using FluentMigrator;
-using FluentMigrator.VersionTableInfo;
-using Oracle.ManagedDataAccess.Client;
+using FluentMigrator.Runner.VersionTableInfo;
 
 namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 {
@@ -38,14 +37,14 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
         
         private string TablePrefix
         {
-            // SQL Server separates by schema, so only other kinds prefix table names.
-            get { return (CurrentApplicationContext.DatabaseType == DatabaseType.SqlServer ? string.Empty : CurrentApplicationContext.SchemaPrefix); }
+            // SQL Server and PostgreSQL separate by schema, so only Oracle prefixes table names.
+            get { return (CurrentApplicationContext.DatabaseType != DatabaseType.Oracle ? string.Empty : CurrentApplicationContext.SchemaPrefix); }
         }
 
 
         private string GetSchemaName()
         {
-            if (CurrentApplicationContext.DatabaseType == DatabaseType.SqlServer)
+            if (CurrentApplicationContext.DatabaseType != DatabaseType.Oracle)
                 return (string.IsNullOrEmpty(CurrentApplicationContext.SchemaPrefix) ? BasicSchemaName : $"{ CurrentApplicationContext.SchemaPrefix }_{ BasicSchemaName }");
             // On Oracle the schema is the user id, or empty when none is set.
             return (string.IsNullOrEmpty(CurrentApplicationContext.UserId) ? string.Empty : CurrentApplicationContext.UserId);
@@ -56,10 +55,10 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
             NotificationsEngineMigrationApplicationContext context = null;
             // A full context object wins; otherwise the application context is read as a
             // database-kind name such as "Oracle".
-            context = base.ApplicationContext as NotificationsEngineMigrationApplicationContext;
+            context = ApplicationContext as NotificationsEngineMigrationApplicationContext;
             if (context == null)
             {
-                string contextSource = base.ApplicationContext as string;
+                string contextSource = ApplicationContext as string;
                 if (contextSource == null)  contextSource = DatabaseType.SqlServer.ToString();
                 DatabaseType dbType;
                 // Unknown names fall back to SQL Server, as does a null or non-string context.
@@ -84,5 +83,15 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 
         public int MaxStringLength { get { return maxStringLen; } }
         private int maxStringLen = 4000;
+
+        public VersionTable(NotificationsEngineMigrationApplicationContext applicationContext)
+        {
+            ApplicationContext = applicationContext;
+        }
+
+        /// <summary>
+        /// Context handed in by the runner's service provider.
+        /// </summary>
+        private object ApplicationContext { get; }
     }
 }

@@ -48,13 +48,13 @@ namespace Belnevo.NotificationsEngine.PersistenceModel.NHibernate.Mappings
 
             // Inverse: the changed-field rows own the foreign key, and saving or deleting a
             // notification cascades to them.
-            HasMany(e => e.ChangedFields).Inverse()
+            HasMany<FieldChangeEntity>(e => e.ChangedFields).Inverse()
                 .LazyLoad()
                 .Cascade.All()
                 .OrderBy("FieldChangeId DESC")
                 .KeyColumn("NotificationId");
 
-            HasMany(e => e.Emails).Inverse()
+            HasMany<EmailMessageEntity>(e => e.Emails).Inverse()
                 .LazyLoad()
                 .Cascade.All()
                 .KeyColumn("NotificationId");

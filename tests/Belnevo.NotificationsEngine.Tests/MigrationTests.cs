@@ -1,0 +1,28 @@
+using Belnevo.NotificationsEngine.DatabaseModel.Migrations;
+using Xunit;
+
+namespace Belnevo.NotificationsEngine.Tests
+{
+    [Collection("engine")]
+    public class MigrationTests
+    {
+        private readonly EngineDatabase db;
+        public MigrationTests(Engine engine) { db = engine.Database; }
+
+        [Fact]
+        public void FreshDatabaseIsCreatedAndMigratedOnceWithSeedRows()
+        {
+            Assert.True(db.Created);
+            Assert.Equal(7L, db.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema='notif_eng'"));
+            Assert.Equal(5L, db.Scalar("SELECT count(*) FROM information_schema.sequences WHERE sequence_schema='notif_eng'"));
+            Assert.Equal("EveryChange,ChangeOnSpecificField", db.Scalar("SELECT string_agg(shortname, ',' ORDER BY notifyonoptionid) FROM notif_eng.notifyonoptions"));
+            Assert.Equal(true, db.Scalar("SELECT column_default::boolean FROM information_schema.columns WHERE table_name='watchlistsubscriptions' AND column_name='isactive'"));
+            Assert.True(db.Scalar("SELECT 1 FROM information_schema.columns WHERE table_name='fieldchanges' AND column_name='oldvalue'") != null);
+
+            // Every start-up migrates again: an existing database is kept and nothing is applied twice.
+            Assert.True(new PostgresDatabaseHelper().CreateIfNotExists(EngineDatabase.ConnectionString));
+            db.Migrate();
+            Assert.Equal("1,2", db.Scalar("SELECT string_agg(version::text, ',' ORDER BY version) FROM notif_eng.versioninfo"));
+        }
+    }
+}
