@@ -1,0 +1,7 @@
+namespace Belnevo.Lib.OAuth2.Contract
+{
+    public class Scope
+    {
+        public string Name { get; set; }
+    }
+}
