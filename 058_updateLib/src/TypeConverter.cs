@@ -39,7 +39,7 @@ namespace update.Lib
 			// The instance keeps this shared NumberFormatInfo and never alters it; assign a clone
 			// through the property before changing separators.
 			_numberFormatInfo = CultureInfo.InvariantCulture.NumberFormat;
-			_dateTimeFormat   = DateTimeFormat.CreateInvariant();
+			_dateTimeFormat   = Lib.DateTimeFormat.CreateInvariant();
 		}
 
 
@@ -763,7 +763,7 @@ namespace update.Lib
 				AmountPostfix      = string.Empty,
 				PercentPostfix     = string.Empty,
 				NumberFormatInfo   = numberFormatInfo,
-				DateTimeFormat     = DateTimeFormat.CreateXml()
+				DateTimeFormat     = Lib.DateTimeFormat.CreateXml()
 			};
 		}
 
@@ -792,7 +792,7 @@ namespace update.Lib
 				AmountPostfix      = string.Empty,
 				PercentPostfix     = string.Empty,
 				NumberFormatInfo   = numberFormatInfo,
-				DateTimeFormat     = DateTimeFormat.CreateInvariant()
+				DateTimeFormat     = Lib.DateTimeFormat.CreateInvariant()
 			};
 		}
 

@@ -189,7 +189,7 @@ namespace update.Lib.ComponentModel
     {
       Log log = Log.Current;
       // Disposed in reverse order so that plug-ins are released before the ones added earlier.
-      foreach (PlugInType plugIn in _plugIns.Reverse()) {
+      foreach (PlugInType plugIn in _plugIns.AsEnumerable().Reverse()) {
         if (plugIn.Instance != null) {
           log.Info(LogFacilities.Default, String.Format(CultureInfo.InvariantCulture, "Plug in '{0}' is being disposed...", plugIn));
           try {

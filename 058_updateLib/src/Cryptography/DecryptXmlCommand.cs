@@ -10,6 +10,16 @@ namespace update.Lib.Cryptography
 {
     public class DecryptXmlCommand : XmlCommandBase
     {
+        static DecryptXmlCommand()
+        {
+            // Mono's CryptoConfig does not know the XML encryption name of the AES-256 session key
+            // that EncryptXmlCommand writes, so EncryptedXml could not create it.
+            if (CryptoConfig.CreateFromName(EncryptedXml.XmlEncAES256Url) == null)
+            {
+                CryptoConfig.AddAlgorithm(typeof(RijndaelManaged), EncryptedXml.XmlEncAES256Url);
+            }
+        }
+
         public DecryptXmlCommand()
         {
             UseExistingKey = true;

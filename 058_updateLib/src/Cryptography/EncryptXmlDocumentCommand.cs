@@ -3,7 +3,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml;
 using update.Lib.Contracts;
-using update.Lib.Linq;
 
 namespace update.Lib.Cryptography
 {

@@ -240,6 +240,14 @@ namespace update.Lib.Extensions
 		}
 
 		/// <summary>
+		/// Composes the instance through the service container behind this locator: imports, Init and Load.
+		/// </summary>
+		public static void Compose([NotNull] this IServiceLocator services, [NotNull] object instance)
+		{
+			((IServiceContainer) services).Compose(instance);
+		}
+
+		/// <summary>
 		/// Returns true when this service container contains a service of the specified type.
 		/// </summary>
 		/// <typeparam name="T">The type of the service.</typeparam>

@@ -32,7 +32,7 @@ namespace update.Lib.IO
             {
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "the directory '{0}' does not exist.", path), "path");
             }
-            if (!Path.IsPathRooted(path))
+            if (!System.IO.Path.IsPathRooted(path))
             {
                 throw new ArgumentException("You need to provide an absolute path.", "path");
             }

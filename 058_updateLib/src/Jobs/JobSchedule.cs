@@ -6,10 +6,8 @@ using NCrontab;
 
 using update.Lib.Contracts;
 using update.Lib.Contracts.Jobs;
-using update.Lib.Contracts.Language;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using update.Lib.Language;
 
 namespace update.Lib.Jobs
 {

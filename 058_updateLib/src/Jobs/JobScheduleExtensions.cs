@@ -3,10 +3,8 @@ using System.Xml.XPath;
 
 using update.Lib.Contracts;
 using update.Lib.Contracts.Jobs;
-using update.Lib.Contracts.Language;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using update.Lib.Language;
 using update.Lib.Xml;
 
 namespace update.Lib.Jobs

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
-using update.Lib.TypeConverter;
+using static update.Lib.TypeConverter;
 
 namespace update.Lib.Xml
 {

@@ -51,7 +51,8 @@ namespace update.Lib.Contracts {
         /// <summary>The component was stalled.</summary>
         Stalled,
         /// <summary>The component was disposed.</summary>
-        Disposed
+        Disposed,
+        Diposed = Disposed
     }
     /// <summary>
     /// Describes the state change status of a component.
@@ -77,7 +78,19 @@ namespace update.Lib.Contracts {
         /// <summary>The component is being disposed (only valid while State == Stalled).</summary>
         IsDisposing,
         /// <summary>The component is being destroyed (can occur in any state).</summary>
-        IsDestroying
+        IsDestroying,
+        /// <summary>The container that holds the component is being disposed.</summary>
+        ContainerShuttingDown,
+        /// <summary>The application domain is going away.</summary>
+        AppDomainUnloaded,
+        /// <summary>The component was deserialized.</summary>
+        Deserialized,
+        Suspend = IsStalling,
+        Unload = IsStalling,
+        Dispose = IsDisposing,
+        Disposed = IsDisposing,
+        Fatal = IsDestroying,
+        AppDomainDisposed = AppDomainUnloaded
     }
     /// <summary>
     /// Describes a named session context.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;

@@ -12,8 +12,6 @@ using System.Dynamic;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Web.Json;
-using update.Lib.Contracts.Web.Json.Serialization;
-using update.Lib.Model.Web.Json;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Dynamic;
 using update.Lib.Contracts;
-using update.Lib.Text.Formatting;
 
 namespace update.Lib.Web.Json.Serialization
 {

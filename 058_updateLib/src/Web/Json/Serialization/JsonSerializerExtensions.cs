@@ -3,7 +3,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using update.Lib.Contracts.Web.Json;
-using update.Lib.Contracts.Web.Json.Serialization;
 
 #endregion
 

@@ -4,8 +4,6 @@ using System;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using update.Lib.Contracts.Web.Json;
-using update.Lib.Contracts.Web.Json.Serialization;
-using update.Lib.Model.Web.Json;
 using update.Lib.Contracts;
 
 #endregion

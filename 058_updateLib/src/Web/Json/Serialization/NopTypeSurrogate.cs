@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using update.Lib.Contracts.Web.Json.Serialization;
 
 #endregion
 

@@ -4,9 +4,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Dynamic;
 using update.Lib.Contracts.Web.Json;
-using update.Lib.Contracts.Web.Json.Serialization;
 using update.Lib.Extensions;
-using update.Lib.Model.Web.Json;
 
 #endregion
 

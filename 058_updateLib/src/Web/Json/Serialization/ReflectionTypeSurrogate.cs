@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Web.Json.Serialization;
 
 #endregion
 

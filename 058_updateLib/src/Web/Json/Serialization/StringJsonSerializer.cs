@@ -4,8 +4,6 @@ using System;
 using update.Lib.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using update.Lib.Contracts.Web.Json;
-using update.Lib.Contracts.Web.Json.Serialization;
-using update.Lib.Model.Web.Json;
 
 #endregion
 

@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace update.Lib.Extensions
+{
+    public static class StringExtensions
+    {
+        private static readonly Regex _variable = new Regex(@"\{(\w+)\}", RegexOptions.Compiled);
+
+        /// <summary>
+        /// Joins the items' texts with the separator.
+        /// </summary>
+        public static string Join<T>(this IEnumerable<T> values, string separator)
+        {
+            return string.Join(separator, values);
+        }
+
+        /// <summary>
+        /// The position of the first value equal to <paramref name="value"/>, or -1.
+        /// </summary>
+        public static int IndexOf(this IEnumerable<string> values, string value, StringComparison comparison)
+        {
+            var index = 0;
+            foreach (var item in values)
+            {
+                if (string.Equals(item, value, comparison)) return index;
+                index++;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// True for a non-empty text of digits only.
+        /// </summary>
+        public static bool IsDigit(this string value)
+        {
+            return !string.IsNullOrEmpty(value) && value.All(char.IsDigit);
+        }
+
+        /// <summary>
+        /// Splits the text before each of the (ascending) positions.
+        /// </summary>
+        public static string[] SplitAt(this string value, params int[] positions)
+        {
+            var parts = new string[positions.Length + 1];
+            var start = 0;
+            for (var i = 0; i < positions.Length; i++)
+            {
+                var end = Math.Max(start, Math.Min(positions[i], value.Length));
+                parts[i] = value.Substring(start, end - start);
+                start = end;
+            }
+            parts[positions.Length] = value.Substring(start);
+            return parts;
+        }
+
+        /// <summary>
+        /// The integer value of the text, or <paramref name="defaultValue"/> if it is none.
+        /// </summary>
+        public static int TryParseInt32(this string value, int defaultValue = 0)
+        {
+            int result;
+            return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+        }
+
+        /// <summary>
+        /// Replaces "{0}", "{1}"... by the arguments; other placeholders are left as they are.
+        /// </summary>
+        public static string FormatVar(this string format, params object[] args)
+        {
+            return Replace(format, name =>
+            {
+                int index;
+                return int.TryParse(name, NumberStyles.None, CultureInfo.InvariantCulture, out index) && args != null && index < args.Length ? args[index] : null;
+            });
+        }
+
+        /// <summary>
+        /// Replaces "{Name}" by the value of that name; other placeholders are left as they are.
+        /// </summary>
+        public static string FormatVar(this string format, IDictionary<string, object> values)
+        {
+            return Replace(format, name =>
+            {
+                object value;
+                return values != null && values.TryGetValue(name, out value) ? value ?? string.Empty : null;
+            });
+        }
+
+        /// <summary>
+        /// string.Format with the invariant culture.
+        /// </summary>
+        public static string Args(this string format, params object[] args)
+        {
+            return string.Format(CultureInfo.InvariantCulture, format, args);
+        }
+
+        public static string FormatWithCurrentCulture(this string format, params object[] args)
+        {
+            return string.Format(CultureInfo.CurrentCulture, format, args);
+        }
+
+        /// <summary>
+        /// "Name" becomes "name".
+        /// </summary>
+        public static string ToCamelCase(this string value)
+        {
+            if (string.IsNullOrEmpty(value) || char.IsLower(value[0])) return value;
+            return char.ToLowerInvariant(value[0]) + value.Substring(1);
+        }
+
+        /// <summary>
+        /// "help" becomes "Help", "file-name" and "fileName" become "FileName".
+        /// </summary>
+        public static string ToPascalCase(this string value)
+        {
+            if (string.IsNullOrEmpty(value)) return value;
+
+            var result = new StringBuilder(value.Length);
+            var upper = true;
+            foreach (var c in value)
+            {
+                if (c == '-' || c == '_' || c == ' ')
+                {
+                    upper = true;
+                    continue;
+                }
+                result.Append(upper ? char.ToUpperInvariant(c) : c);
+                upper = false;
+            }
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// Cuts the text to <paramref name="maxLength"/> characters, the last three being "...".
+        /// </summary>
+        public static string Ellipses(this string value, int maxLength)
+        {
+            if (value == null || value.Length <= maxLength) return value;
+            return maxLength <= 3 ? value.Substring(0, maxLength) : value.Substring(0, maxLength - 3) + "...";
+        }
+
+        /// <summary>
+        /// Removes the suffix from the end of the text, if it ends with it.
+        /// </summary>
+        public static string TrimEnd(this string value, string suffix, StringComparison comparison)
+        {
+            return value != null && value.EndsWith(suffix, comparison) ? value.Substring(0, value.Length - suffix.Length) : value;
+        }
+
+        /// <summary>
+        /// Splits at each separator that is not preceded by the escape character; the escape
+        /// character makes the following character literal.
+        /// </summary>
+        public static IEnumerable<string> SplitWithEscape(this string value, string separator, char escape)
+        {
+            var part = new StringBuilder();
+            for (var i = 0; i < value.Length; i++)
+            {
+                if (value[i] == escape && i + 1 < value.Length)
+                {
+                    part.Append(value[++i]);
+                }
+                else if (string.CompareOrdinal(value, i, separator, 0, separator.Length) == 0)
+                {
+                    yield return part.ToString();
+                    part.Length = 0;
+                    i += separator.Length - 1;
+                }
+                else
+                {
+                    part.Append(value[i]);
+                }
+            }
+            yield return part.ToString();
+        }
+
+        private static string Replace(string format, Func<string, object> lookup)
+        {
+            if (format == null) return null;
+
+            return _variable.Replace(format, match =>
+            {
+                var value = lookup(match.Groups[1].Value);
+                return value == null ? match.Value : Convert.ToString(value, CultureInfo.CurrentCulture);
+            });
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Linq;
+using System.Web;
+using update.Lib.Reflection;
+
+namespace update.Lib
+{
+    public static class UriTools
+    {
+        /// <summary>
+        /// Joins a base URL and a path with one "/"; an absolute path URL is returned as it is.
+        /// </summary>
+        public static string Combine(string baseUrl, string path)
+        {
+            if (string.IsNullOrEmpty(path)) return baseUrl;
+            if (string.IsNullOrEmpty(baseUrl) || Uri.IsWellFormedUriString(path, UriKind.Absolute)) return path;
+
+            return baseUrl.TrimEnd('/') + "/" + path.TrimStart('/');
+        }
+
+        /// <summary>
+        /// Appends query parameters ("?a=1&amp;b=2" or "a=1") to a URL that may already have some.
+        /// </summary>
+        public static string CombineWithParameters(string url, string parameters)
+        {
+            parameters = parameters == null ? string.Empty : parameters.TrimStart('?', '&');
+            if (parameters.Length == 0) return url;
+
+            return url + (url.IndexOf('?') >= 0 ? "&" : "?") + parameters;
+        }
+
+        /// <summary>
+        /// The public properties of the object as URL-encoded query parameters, "?name=value&amp;...";
+        /// null properties are left out, a null object gives an empty text.
+        /// </summary>
+        public static string FormatParameters(object queryObject)
+        {
+            var properties = ReflectionTools.PropertiesToDictionary(queryObject);
+            if (properties == null) return string.Empty;
+
+            var parameters = properties.Where(p => p.Value != null)
+                .Select(p => HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)));
+            return "?" + string.Join("&", parameters);
+        }
+    }
+}

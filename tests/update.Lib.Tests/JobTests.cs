@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using update.Lib.ComponentModel;
+using update.Lib.Contracts.Jobs;
+using update.Lib.Extensions;
+using update.Lib.Jobs;
+using Xunit;
+
+namespace update.Lib.Tests
+{
+    public class JobTests
+    {
+        [Fact]
+        public void JobManagerRunsEnqueuedJobAndSchedulesCronJobs()
+        {
+            using (new TestHost())
+            {
+                var jobs = Application.Current.Get<IJobManager>();
+
+                var job = jobs.Enqueue(new JobDescription { JobName = "answer" }, new FuncJob<int>(() => 42));
+                job.Wait();
+                Assert.Equal(JobStatus.Completed, job.Status);
+                Assert.Equal(42, job.Result);
+
+                var failed = jobs.Enqueue(new JobDescription { JobName = "broken" }, new FuncJob<int>(() => { throw new InvalidOperationException("broken"); }));
+                failed.Wait();
+                Assert.Equal(JobStatus.Failed, failed.Status);
+                Assert.Equal("broken", failed.Error.Message);
+
+                var before = DateTime.Now;
+                jobs.Schedule.Add("0 3 * * *", new JobDescription { JobName = "nightly" });
+                ((JobManager)jobs).ExecuteNow();
+                var expected = before.Date.AddHours(3);
+                if (expected <= before) expected = expected.AddDays(1);
+                var nightly = jobs.QueuedJobs.Single(j => j.JobDescription.JobName == "nightly");
+                Assert.Equal(expected, nightly.Due);
+                Assert.Equal(JobStatus.Waiting, nightly.Status);
+            }
+        }
+    }
+}

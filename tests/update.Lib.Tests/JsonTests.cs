@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using update.Lib.Web.Json;
+using update.Lib.Web.Json.Serialization;
+using Xunit;
+
+namespace update.Lib.Tests
+{
+    public class JsonTests
+    {
+        public class Sample
+        {
+            public string Name { get; set; }
+
+            public long Count { get; set; }
+
+            public List<double> Values { get; set; }
+
+            public Sample Child { get; set; }
+        }
+
+        [Fact]
+        public void ObjectRoundTripsThroughWriterAndReader()
+        {
+            var sample = new Sample { Name = "a \"quoted\"\nline", Count = 5000000000, Values = new List<double> { 1.5, 2 }, Child = new Sample { Name = "child" } };
+
+            var json = new JsonSerializer().Serialize(sample);
+            var back = new JsonDeserializer().Deserialize<Sample>(json);
+
+            Assert.Equal(sample.Name, back.Name);
+            Assert.Equal(sample.Count, back.Count);
+            Assert.Equal(sample.Values, back.Values);
+            Assert.Equal("child", back.Child.Name);
+            Assert.Null(back.Child.Child);
+        }
+
+        [Theory]
+        [InlineData("{\"name\":\"x\",}")]
+        [InlineData("{\"name\" \"x\"}")]
+        [InlineData("{\"values\":[1,2}")]
+        [InlineData("{\"name\":\"x\"} 1")]
+        [InlineData("{\"count\":01}")]
+        public void MalformedJsonThrows(string json)
+        {
+            Assert.Throws<JsonException>(() => new JsonDeserializer().Deserialize<Sample>(json));
+        }
+    }
+}
