@@ -7,5 +7,7 @@ namespace update.Configuration.Contracts
 	{
 		Out,
 		In,
+		@out = Out,
+		Input = In, Default = In, Named = In,
 	}
 }

@@ -13,5 +13,14 @@ namespace update.Configuration.Contracts
 		RecordSet,
 		Callback,
 		Script, // String only.
+		DataSource,
+		Row,
+		Column,
+		Item,
+		RowToSelect,
+		// Other names the callers use for the types above.
+		Unspecified = None, Constant = Value, String = Value, Text = Value,
+		RecordWithValue = Record, RecordUid = Record, Uid = Record,
+		Expression = Special, ValueWithRecord = Form, CallbackWithArgs = Callback, Evaluable = Script,
 	}
 }

@@ -14,5 +14,9 @@ namespace update.Configuration.Contracts
         Deprecated = 0x04,
 		NotSupportedInPad = 0x100,
 		NotSupportedInMobile = 0x200,
+		NoHandler = 0x08,
+		Unpromotable = 0x20000,
+		OnlyPadClient = NotSupportedInPad,
+		OnlyMobileClient = NotSupportedInMobile,
 	}
 }

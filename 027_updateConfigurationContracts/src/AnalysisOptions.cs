@@ -25,5 +25,6 @@ namespace update.Configuration.Contracts
         ShowCategoryXAllColumns = 0x1000,
         // Field 'HideTotals': 'CHK_ICntrlHideTotals'
         HideTotals = 0x2000,
+        DataAdminOnly = ReadOnly,
     }
 }

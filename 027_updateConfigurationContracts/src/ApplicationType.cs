@@ -12,5 +12,9 @@ namespace update.Configuration.Contracts
 		Tablet = 4,
 		Pda = 5,
 		Ras = 6,
+		Loyalty = 7,
+		Generic = 8,
+		Undefined = None, Unknown = None, Null = None, Unset = None,
+		Standard = Web, CRM = Web, CrmBaseApplication = Web,
 	}
 }

@@ -14,5 +14,6 @@ namespace update.Configuration.Contracts
         OwnerDraw = 0x04,
         HideText = 0x08,
 		HideInQuickView = 0x10,
+		NoLabel = HideText,
 	}
 }

@@ -9,5 +9,10 @@ namespace update.Configuration.Contracts
         UseDefault = 0,
         Cached = 1,
         NotCached = 2,
+        // Other names the callers use for the policies above.
+        Undefined = UseDefault, Default = UseDefault, NoPreference = UseDefault,
+        Persistent = Cached, UseCache = Cached, UseCaches = Cached, ConfigurationCache = Cached,
+        AbsoluteExpiration = Cached, TargetConfigurationOnly = Cached,
+        BypassCaches = NotCached, LocalCache = NotCached, NoCachePut = NotCached,
     }
 }

@@ -18,5 +18,8 @@ namespace update.Configuration.Contracts
 		Search = 16,
 		List = 32,
 		AllModes = New | Update | Delete | View,
+		// Other names the callers use for the modes above.
+		Any = All, EditmodeAll = All, Permanent = All, Default = All,
+		EditmodeInsert = New, EditmodeOverwrite = Update, Filter = Search, SearchResultList = List,
 	}
 }

@@ -27,7 +27,14 @@ namespace update.Configuration.Contracts
 		///Forces a recalculation of the effective units of the current client by inheritance of the underlying units of the parent clients which remained unchanged. 
 		///After calling this function one must call <see cref="UnitRichnessType.Full"/> to get the complete effective configuration again.
 		///</remarks>
-		PurgeParentCache = RefreshConfiguration | 4
+		PurgeParentCache = RefreshConfiguration | 4,
+		Images = 8,
+		// Other names the callers use for the flags above.
+		ClearCache = RefreshConfiguration, Short = RefreshConfiguration, Reload = RefreshConfiguration,
+		Data = RefreshConfiguration, TextEntries = RefreshConfiguration,
+		ApplicationCache = PurgeCache, Invalidate = PurgeCache, DataSource = PurgeCache,
+		ParentConfiguration = PurgeParentCache,
+		All = PurgeCache | PurgeParentCache, InvalidateAll = All
 	}
 
 	/// <summary>
@@ -41,6 +48,8 @@ namespace update.Configuration.Contracts
 		[EnumMember] Defined = 1,
 		[EnumMember] Copied = 2,
 		[EnumMember] Inherited = 3,
+		Introduced = Defined,
+		Redefined = Copied,
 	}
 
 	/// <summary>
@@ -57,7 +66,9 @@ namespace update.Configuration.Contracts
 		///<summary>
 		/// Returns everything.
 		/// </summary>
-		Full
+		Full,
+		Inefficient = Full,
+		Max = Full
 	}
 
 	/// <summary>
@@ -174,7 +185,33 @@ namespace update.Configuration.Contracts
 		[EnumMember]
 		Login = 52,
 		[EnumMember]
-		Setting = 53
+		Setting = 53,
+		[EnumMember]
+		NewForm = 54,
+		[EnumMember]
+		PdaTable = 55,
+		[EnumMember]
+		PrimaryFilter = 56,
+		[EnumMember]
+		ProcessNew = 57,
+		[EnumMember]
+		State = 58,
+		// Other names the callers use; each shares the value of the unit kind it names, so
+		// ToString and the stored unit type stay the declared name above.
+		Invalid = None, Undefined = None, Unknown = None,
+		UnitFieldConfig = FieldControl, Format = RefFormat, Field = RefField, Table = RefTable,
+		DirectButton = Button, UnitDirectButton = Button,
+		InfoArea = InfoAreaLabel, InfoAreaName = InfoAreaLabel, AlternateTextWithHeaderGroup = FieldLabel,
+		Action = ActionTemplate, Page = ActionTemplate, Menu = MenuItem, Documents = DocumentGroup,
+		textgroup = TextGroup, TextGroupText = Text, textgroupentry = Text,
+		GenericControl = FormControl, UnitGenericControl = FormControl,
+		WebConfigurationParameter = WebConfigParameter, WebconfigLayout = WebConfigLayout,
+		WebConfig = WebConfigValue, WebConfigurationValue = WebConfigValue, WebConfigParameterValue = WebConfigValue,
+		Wizard = WizardProcess, WizardAsk = ProcessAsk, Inquiry = ProcessContinue, TableSetting = TableSettings,
+		Category = AnalysisCategory,
+		LinkName = Link, TableWithLink = Link, UnitPackage = Package, LoginLanguage = LanguageSetting,
+		Config = ConfigurationInfo, Configuration = ConfigurationInfo,
+		ProcessUnit = Process, ProcessStepNew = ProcessStep, FormLayout = LegacyForm, Mask = LegacyForm
 	}
 		
 	/// <summary>
@@ -191,7 +228,9 @@ namespace update.Configuration.Contracts
 
 		///<summary>If related record not found, create one with indirect references. Use only when necessary but then as a fastest mode for order processing (for instance recording order from phone call).</summary>
 		[EnumMember]
-		CreateAsDynamic = 2
+		CreateAsDynamic = 2,
+		Permanent = Create,
+		Session = CreateAsDynamic
 	}
 
 	///<summary>
@@ -221,7 +260,26 @@ namespace update.Configuration.Contracts
 		///return units from global storage if units are not overridden in this client.
 		///Lookup order is private, public, global.
 		///</summary>
-		[EnumMember] Shared = 3
+		[EnumMember] Shared = 3,
+		[EnumMember] This = 4,
+		// Query lookup scopes of an analysis, stored as flags 0x01 and 0x02 (see EntityBuilder).
+		[EnumMember] Configuration = 5,
+		[EnumMember] AppConfiguration = 6,
+		[EnumMember] Object = 7,
+		[EnumMember] User = 8,
+		[EnumMember] Authorization = 9,
+		[EnumMember] Database = 10,
+		[EnumMember] Repository = 11,
+		[EnumMember] ParentConfiguration = 12,
+		// Other names the callers use for the scopes above.
+		ThisConfigurationOnly = Private, ConfigurationOnly = Private, Scoped = Private,
+		LocalOnly = Private, NoInheritance = Private, ThisConfiguration = Private, Internal = Private,
+		Self = This,
+		PublicConfiguration = Public,
+		CurrentAndParent = ConfigurationHierarchy, IncludeSuperconfigUnits = ConfigurationHierarchy,
+		CurrentWorkspaceScopeAll = ConfigurationHierarchy,
+		AllGlobalAndUnit = Shared,
+		QueriesOnly = Configuration, FormsOnly = AppConfiguration
 	}
 
 	/// <summary>
@@ -265,7 +323,14 @@ namespace update.Configuration.Contracts
 		QuickQuery = QuickQueryPrivate | QuickQueryPublic,
 
 		StandardQuery = 262144,
-		UsedByMailMerge = 524288
+		UsedByMailMerge = 524288,
+		SearchFilter = 1048576,
+
+		// Other names the callers use for the bits above.
+		DefaultListView = EnableHints, DefaultListTreeView = DisabledHints,
+		NoResetStep = IncludeAssociations, MandatoryStep = ExcludeAssociations,
+		DisplayInClassicFilterList = QuickQueryPrivate, DisplayInQuickFilterList = QuickQueryPublic,
+		PrivateQuickQuery = QuickQueryPrivate, CustomQuickQuery = QuickQueryPublic, NormalQuery = StandardQuery
 	}
 
 	/// <summary>
@@ -286,7 +351,8 @@ namespace update.Configuration.Contracts
 	{
 		None = 0,
 		Singleton = 1,
-		IsLegacyWizard = 32768
+		IsLegacyWizard = 32768,
+		CompatibilityFlag = IsLegacyWizard
 	}
 	
 	/// <summary>
@@ -317,7 +383,20 @@ namespace update.Configuration.Contracts
 		None = 0,
 		Enabled = 1,
 		ReadOnly = 2,
-		Disabled = 3
+		Disabled = 3,
+		// Not available at all: Or lets it win, Not turns Enabled into it.
+		Void = 4,
+		// The CRM does not know the process.
+		NotFound = 5,
+		// Other names the callers use for the states above.
+		NoneOrNegative = None, Undefined = None, Create = None, Queued = None,
+		Active = Enabled, Ok = Enabled, Show = Enabled, Visible = Enabled, Available = Enabled,
+		Default = Enabled, Normal = Enabled, Unchanged = Enabled, Add = Enabled, Update = Enabled,
+		InProgress = Enabled, Completed = Enabled, PendingForAdd = Enabled, Prepare = Enabled,
+		LockedByClientEventOnServer = ReadOnly,
+		Deleted = Disabled, Delete = Disabled, Remove = Disabled, Hidden = Disabled, Absent = Disabled,
+		New = Disabled, PendingForRemove = Disabled, Uninstalled = Disabled,
+		ExistsNo = Void, Skip = Void, InvalidReference = Void, DisableByClientEventOnServer = Void
 	}
 
 	/// <summary>
@@ -328,7 +407,8 @@ namespace update.Configuration.Contracts
 	public enum ProcessStepFlags
 	{
 		None = 0,
-		IsLegacyWizard = 32768
+		IsLegacyWizard = 32768,
+		CompatibilityFlag = IsLegacyWizard
 	}
 
 	[Flags]

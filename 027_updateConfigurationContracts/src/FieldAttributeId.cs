@@ -111,5 +111,27 @@ namespace update.Configuration.Contracts
 		// Only for W25 and Update 49 search panels!
 		HideIfPredecessorEmpty = 83,
 		HideIfSuccessorEmpty = 84,
+		HiddenInMobile = 85,
+		BurnImageFieldBuiltinKey = 86,
+		Combined = 87,
+		Detail = 88,
+		ExpandSuppressAutoConfig = 89,
+		Headline = 90,
+		ImageTemplateForCaption = 91,
+		Label = 92,
+		Link = 93,
+		List = 94,
+		Nav = 95,
+		SeparatorText = 96,
+		Text = 97,
+		VirtualParticipants = 98,
+		WebRecordSelector = 99,
+		// Other names the callers use for the attributes above.
+		BoldLabel = TextBold, ItalicLabel = TextItalic, ColorLabel = TextColor,
+		Mandatory = Must, ColSpan = Colspan, NoLabel = NoText, HideCaption = NoText,
+		LinesInProperty = Multiline, Disable = Hide, DisableControl = Hide, ExternalHyperlink = Hyperlink,
+		ControlExtendedOptions = ExtendedOptions, WebRenderHook = RenderHook, WebHooks = Hook,
+		ItemAttribute = ItemAttributes, SelectorBackAssign = SelectFunction, SelectorDelAssign = DeleteLink,
+		WidgetOptions = Control, ImageTemplateForContent = Image,
 	}
 }

@@ -10,5 +10,6 @@ namespace update.Configuration.Contracts
 		DisplayAs = 2,
 		// Designer: Values in record for list control control.
 		Collapsed = 3,
+		DisplayType = DisplayAs,
 	}
 }

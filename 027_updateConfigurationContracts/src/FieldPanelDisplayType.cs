@@ -8,5 +8,7 @@ namespace update.Configuration.Contracts
 		Group = 0,
 		Tab = 1,
 		CombinedField = 2,
+		TableColumns = 3,
+		Normal = Group,
 	}
 }

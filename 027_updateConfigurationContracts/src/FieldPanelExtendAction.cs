@@ -9,6 +9,9 @@ namespace update.Configuration.Contracts
 		Add = 0,
 		Replace,
 		Remove,
-		RemovePanel
+		RemovePanel,
+		Override,
+		Append = Add,
+		OverrideAll = Replace
 	}
 }

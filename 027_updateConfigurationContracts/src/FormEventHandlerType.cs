@@ -13,5 +13,7 @@ using System.Runtime.Serialization;
 		
 		[EnumMember()]
 		Function = 1,
+		HyperLink = Action,
+		JavaScript = Function,
 	}
 }

@@ -14,5 +14,7 @@ namespace update.Configuration.Contracts
 		
 		[EnumMember()]
 		Component = 1,
+		None = Widget,
+		Visual = Widget,
 	}
 }

@@ -22,5 +22,8 @@ namespace update.Configuration.Contracts
 		/// </summary>
 		RelatedViewLayout0 = 0x40,
 		RelatedViewLayout1 = 0x80,
+		Button2nd = ButtonsInExtraLine, NoBorder = Plain, ButtonWithText = ButtonsWithText,
+		FixedSublistTabWidth = FixedTabWidth, PageHeader = PageHeaderStyle,
+		SublistsAsTabs = RelatedViewLayout0, SublistsStacked = RelatedViewLayout1,
 	}
 }

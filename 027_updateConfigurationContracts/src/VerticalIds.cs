@@ -34,7 +34,7 @@ namespace update.Configuration.Contracts
       }
     }
 
-    public static VerticalType ToVerticalType(int verticalId)
+    public static VerticalType ToVerticalType(this int verticalId)
     {
       switch( verticalId )
       {

@@ -11,6 +11,12 @@ namespace update.Configuration.Contracts.Maintenance
 
 		ExternalKey = 2,
 
-		Code = 3
+		Code = 3,
+
+		// The updater's mode when none is set: the catalog is left as it is.
+		NoChange = 4,
+
+		// Other names the callers use for the modes above.
+		Default = Auto, Full = Text, Partial = ExternalKey, CrmKey = Code
 	}
 }

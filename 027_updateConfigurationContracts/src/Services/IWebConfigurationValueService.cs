@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace update.Configuration.Contracts.Services
+namespace update.Configuration.Contracts
 {
 	/// <summary>
 	/// Read access to the resolved web configuration values; later layers in the priority list

@@ -12,39 +12,39 @@ namespace update.Configuration.Contracts.WebServices
 	[ServiceContract(Namespace = XmlNamespaces.OperationContracts)]
 	public interface IConfigurationWebService
 	{
-		MenuItemsResponse GetMenuEntries(string sessionId, MenuItemsRequest request);
-		FieldGroupResponse GetFieldGroup(string sessionId, FieldGroupRequest request);
-		TextGroupResponse GetTextGroup(string sessionId, TextGroupRequest request);
+		[OperationContract] MenuItemsResponse GetMenuEntries(string sessionId, MenuItemsRequest request);
+		[OperationContract] FieldGroupResponse GetFieldGroup(string sessionId, FieldGroupRequest request);
+		[OperationContract] TextGroupResponse GetTextGroup(string sessionId, TextGroupRequest request);
 		[SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate", Justification = "I can't think of a better name not starting with 'Get...'?")]
-		AllTextGroupsResponse GetAllTextGroups(string sessionId);
-		TableCaptionResponse GetTableCaption(string sessionId, TableCaptionRequest request);
+		[OperationContract] AllTextGroupsResponse GetAllTextGroups(string sessionId);
+		[OperationContract] TableCaptionResponse GetTableCaption(string sessionId, TableCaptionRequest request);
 		[SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate", Justification = "I can't think of a better name not starting with 'Get...'?")]
-		AllTableCaptionsResponse GetAllTableCaptions(string sessionId);
-		WebConfigurationResponse GetWebConfiguration(string sessionId, WebConfigurationRequest request);
+		[OperationContract] AllTableCaptionsResponse GetAllTableCaptions(string sessionId);
+		[OperationContract] WebConfigurationResponse GetWebConfiguration(string sessionId, WebConfigurationRequest request);
 		/// <summary>
 		/// The only write operation in this contract; the other operations are reads.
 		/// </summary>
-		WebConfigurationUpdateResponse WebConfigurationUpdate(string sessionId, WebConfigurationUpdateRequest request);
-		FieldAttributeResponse GetFieldAttributes(string sessionId, FieldAttributeRequest request);
-		AllWizardDefinitionsResponse GetAllWizards(string sessionId);
+		[OperationContract] WebConfigurationUpdateResponse WebConfigurationUpdate(string sessionId, WebConfigurationUpdateRequest request);
+		[OperationContract] FieldAttributeResponse GetFieldAttributes(string sessionId, FieldAttributeRequest request);
+		[OperationContract] AllWizardDefinitionsResponse GetAllWizards(string sessionId);
 		/// <summary>
 		/// Clears cached configuration on the server for the given session.
 		/// </summary>
-		InvalidateCacheResponse InvalidateCache(string sessionId, InvalidateCacheRequest request);
-		AlternativeFieldLabelsResponse GetAlternativeFieldLabels(string sessionId, AlternativeFieldLabelsRequest request);
-		AllInfoAreaLabelsResponse GetAllInfoAreaLabels(string sessionId, AllInfoAreaLabelsRequest request);
-		FilterResponse GetFilter(string sessionId, FilterRequest request);
-		AllImagesResponse GetAllImages(string sessionId);
-		TableSettingResponse GetTableSetting(string sessionId, TableSettingRequest request);
-		TableSettingsResponse GetTableSettings(string sessionId);
-		AllFieldGroupsResponse GetAllFieldGroups(string sessionId, AllFieldGroupsRequest request);
-		AllHeaderGroupsResponse GetAllHeaderGroups(string sessionId);
-		AllTableCaptionFieldsResponse GetAllTableCaptionFields(string sessionId);
-		AllMenuItemsRespones GetAllMenuEntries(string sessionId);
-		AllSearchAndListResponse GetAllSearchAndLists(string sessionId);
-		AllExpandDefinitionsResponse GetAllExpandDefinitions(string sessionId);
-		AllPagesResponse GetAllPages(string sessionId);
-		QuickSearch GetQuickSearchConfig(string sessionId);
-		AllLanguageSettingsResponse GetAllLanguageSettings(string sessionId);
+		[OperationContract] InvalidateCacheResponse InvalidateCache(string sessionId, InvalidateCacheRequest request);
+		[OperationContract] AlternativeFieldLabelsResponse GetAlternativeFieldLabels(string sessionId, AlternativeFieldLabelsRequest request);
+		[OperationContract] AllInfoAreaLabelsResponse GetAllInfoAreaLabels(string sessionId, AllInfoAreaLabelsRequest request);
+		[OperationContract] FilterResponse GetFilter(string sessionId, FilterRequest request);
+		[OperationContract] AllImagesResponse GetAllImages(string sessionId);
+		[OperationContract] TableSettingResponse GetTableSetting(string sessionId, TableSettingRequest request);
+		[OperationContract] TableSettingsResponse GetTableSettings(string sessionId);
+		[OperationContract] AllFieldGroupsResponse GetAllFieldGroups(string sessionId, AllFieldGroupsRequest request);
+		[OperationContract] AllHeaderGroupsResponse GetAllHeaderGroups(string sessionId);
+		[OperationContract] AllTableCaptionFieldsResponse GetAllTableCaptionFields(string sessionId);
+		[OperationContract] AllMenuItemsRespones GetAllMenuEntries(string sessionId);
+		[OperationContract] AllSearchAndListResponse GetAllSearchAndLists(string sessionId);
+		[OperationContract] AllExpandDefinitionsResponse GetAllExpandDefinitions(string sessionId);
+		[OperationContract] AllPagesResponse GetAllPages(string sessionId);
+		[OperationContract] QuickSearch GetQuickSearchConfig(string sessionId);
+		[OperationContract] AllLanguageSettingsResponse GetAllLanguageSettings(string sessionId);
 	}
 }

@@ -1,0 +1,9 @@
+namespace update.Configuration.Contracts.Services
+{
+	/// <summary>
+	/// Unit service of the AnalysisCategory units.
+	/// </summary>
+	public interface IAnalysisCategoryService : IUnitService<AnalysisCategory>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace update.Configuration.Contracts.Services
+{
+	/// <summary>
+	/// Unit service of the Button units.
+	/// </summary>
+	public interface IButtonService : IUnitService<Button>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace update.Configuration.Contracts.Services
+{
+	/// <summary>
+	/// Unit service of the TableSetting units.
+	/// </summary>
+	public interface ITableSettingService : IUnitService<TableSetting>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace update.Configuration.Contracts.Services
+{
+	/// <summary>
+	/// Unit service of the WebConfigLayout units.
+	/// </summary>
+	public interface IWebConfigLayoutService : IUnitService<WebConfigLayout>
+	{
+	}
+}
