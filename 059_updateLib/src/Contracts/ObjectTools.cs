@@ -64,7 +64,7 @@ namespace update.Lib.Contracts {
             }
             return EqualityComparer<T>.Default.GetHashCode(value);
         }
-        public static int GetHashCode<T>(T[] values, HashCoder<T> hashCoder) {
+        public static int GetHashCode<T>(this T[] values, HashCoder<T> hashCoder) {
             return GetHashCode((IEnumerable<T>)values, hashCoder);
         }
         public static int GetHashCode<T>(IEnumerable<T> values, HashCoder<T> hashCoder) {

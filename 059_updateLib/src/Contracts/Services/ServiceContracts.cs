@@ -21,15 +21,6 @@ namespace update.Lib.Contracts.Services {
     }
 
     /// <summary>
-    /// Reads typed setting values from a chain of providers.
-    /// </summary>
-    public interface ISettingsManager {
-        IList<ISettingsProvider> Providers { get; }
-        T GetValueAs<T>(IServiceLocator services, string path, T defaultValue);
-        T GetSettings<T>(IServiceLocator services, string parentSection = null) where T : new();
-    }
-
-    /// <summary>
     /// Builds the message of an exception.
     /// </summary>
     public delegate string ExceptionMessageHandler(IErrorMessagesService service, Exception exception, IServiceLocator services);
