@@ -245,7 +245,7 @@ namespace update.Lib
         }
 
 
-        public static bool IsXml(string contentType)
+        public static bool IsXml(this string contentType)
         {
             // Counts both plain XML and any "+xml" type as XML.
             return !string.IsNullOrEmpty(contentType) && (_rexPlainXml.IsMatch(contentType) || _rexApplicationXml.IsMatch(contentType));
@@ -282,12 +282,12 @@ namespace update.Lib
         }
 
 
-        public static bool AcceptsXml(string accept)
+        public static bool AcceptsXml(this string accept)
         {
             return IsXml(accept);
         }
 
-        public static bool AcceptsJson(string accept)
+        public static bool AcceptsJson(this string accept)
         {
             return IsJson(accept);
         }
@@ -297,12 +297,12 @@ namespace update.Lib
             return IsHtml(accept);
         }
 
-        public static bool AcceptsEverything(string accept)
+        public static bool AcceptsEverything(this string accept)
         {
             return accept != null && accept.IndexOf(AcceptEverything, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
-        public static bool Accepts(string accept, string contentType)
+        public static bool Accepts(this string accept, string contentType)
         {
             // An empty accept only matches an empty content type.
             if (string.IsNullOrEmpty(accept)) return string.IsNullOrEmpty(contentType);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Services;
+using update.Lib.Settings;
 using update.Lib.Extensions;
 using Xunit;
 

@@ -145,6 +145,23 @@ namespace update.Lib.Extensions
         }
 
         /// <summary>
+        /// The text after the first occurrence of the separator; null when the separator is absent.
+        /// </summary>
+        public static string Postfix(this string value, string separator)
+        {
+            var index = value == null ? -1 : value.IndexOf(separator, StringComparison.Ordinal);
+            return index < 0 ? null : value.Substring(index + separator.Length);
+        }
+
+        /// <summary>
+        /// One lock object per distinct key text.
+        /// </summary>
+        public static object SyncRoot(this string key)
+        {
+            return string.Intern(key);
+        }
+
+        /// <summary>
         /// Removes the suffix from the end of the text, if it ends with it.
         /// </summary>
         public static string TrimEnd(this string value, string suffix, StringComparison comparison)

@@ -1,8 +1,22 @@
+using System.Collections.Generic;
 using System.Globalization;
+using update.Lib.Contracts.Services;
 using update.Lib.Contracts.Settings;
 
 namespace update.Lib.Settings
 {
+    /// <summary>
+    /// A chain of <see cref="ISettingsProvider"/> instances read as one.
+    /// </summary>
+    public interface ISettingsManager
+    {
+        IList<ISettingsProvider> Providers { get; }
+
+        T GetValueAs<T>(IServiceLocator services, string path, T defaultValue);
+
+        T GetSettings<T>(IServiceLocator services, string parentSection = null) where T : new();
+    }
+
     public interface IExceptionSettingsProvider
     {
         bool EnableStackTrace { get; }
