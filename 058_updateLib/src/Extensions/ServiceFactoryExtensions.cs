@@ -10,6 +10,13 @@ namespace update.Lib.Extensions
 {
 	public static class ServiceFactoryExtensions
 	{
+		// Types whose base types can't be loaded here (the WF4 activities on Mono) are passed over.
+		private static Type[] GetLoadableTypes(Assembly assembly)
+		{
+			try { return assembly.GetTypes(); }
+			catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+		}
+
 		[SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters", Justification = "False positive!")]
 		public static void Register(this IServiceFactory factory, Assembly assembly, bool overwrite = true)
 		{
@@ -18,7 +25,7 @@ namespace update.Lib.Extensions
 				throw new ArgumentNullException("assembly");
 			}
 
-			foreach (var type in assembly.GetTypes())
+			foreach (var type in GetLoadableTypes(assembly))
 			{
 				var exports = (ExportAttribute[])type.GetCustomAttributes(typeof(ExportAttribute), false);
 				if (exports.Length == 0)
