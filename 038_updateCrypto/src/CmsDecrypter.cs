@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.IO;
 using System.Security.Cryptography.Pkcs;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using update.Lib.Logging;
 
@@ -29,9 +30,10 @@ namespace update.Crypto
                 // Assumes at least one recipient whose identifier is issuer and serial; otherwise
                 // the cast or index throws, and the file is reported as a failure.
                 recipient = ((X509IssuerSerial) cms.RecipientInfos[0].RecipientIdentifier.Value).IssuerName;
-                // Decrypt looks for a matching private key in the available certificate stores;
-                // without one this throws.
-                cms.Decrypt();
+                // Decrypt looks for a matching private key in the personal certificate stores;
+                // without one this throws. Mono's Decrypt() reads the stores only after closing
+                // them and finds nothing, so their certificates are handed over.
+                cms.Decrypt(GetPersonalCertificates());
                 var contentInfo = cms.ContentInfo;
                 if (contentInfo == null)
                 {
@@ -63,6 +65,19 @@ namespace update.Crypto
             return true;
         }
 
+        private static X509Certificate2Collection GetPersonalCertificates()
+        {
+            var certificates = new X509Certificate2Collection();
+            foreach (var location in new[] { StoreLocation.CurrentUser, StoreLocation.LocalMachine })
+            {
+                var store = new X509Store(StoreName.My, location);
+                store.Open(OpenFlags.ReadOnly);
+                certificates.AddRange(store.Certificates);
+                store.Close();
+            }
+            return certificates;
+        }
+
         /// <summary>
         /// Prints version, content algorithm, content length and recipients of an encoded CMS
         /// message. The content is still encrypted at this point, so the length shown is for the
@@ -79,7 +94,7 @@ namespace update.Crypto
             {
                 writer.WriteLine("AlgorithmIdentifier:");
                 writer.WriteLine("----------------------------------------------------------------------");
-                writer.WriteLine("                 OID: {0}", algIdentifier.Oid);
+                writer.WriteLine("                 OID: {0}", algIdentifier.Oid.Value);
             }
             var contentInfo = cms.ContentInfo;
             if (contentInfo != null)

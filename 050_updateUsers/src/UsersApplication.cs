@@ -124,7 +124,7 @@ namespace update.Users
             usersView.InitializeView(users, keyName);
 
             // This blocks in the message loop until the form closes.
-            Run(usersView.FindForm());
+            Run((Form) usersView.FindForm());
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Xml;
 using update.Lib.Cryptography;
 using update.Lib.Logging.Formatters;
 using update.Lib.Logging.Writers;
-using update.Users.Helpers;
 using update.Users.Interfaces;
 using update.Users.Model;
 using update.Users.Presenters;

@@ -1,0 +1,10 @@
+using System.Xml;
+
+namespace update.Users.Interfaces
+{
+	interface IEncryptedXmlTools
+	{
+		bool IsEncrypted(XmlDocument document);
+		string GetKeyName(XmlDocument document);
+	}
+}

@@ -1,0 +1,7 @@
+namespace update.Users.Interfaces
+{
+	interface IFileHelper
+	{
+		bool FileExists(string path);
+	}
+}

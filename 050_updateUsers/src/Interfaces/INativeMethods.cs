@@ -1,0 +1,10 @@
+using System;
+
+namespace update.Users.Interfaces
+{
+	interface INativeMethods
+	{
+		IntPtr GetConsoleWindow();
+		bool FreeConsole();
+	}
+}
