@@ -7,6 +7,7 @@ namespace update.Crm.Contracts
   using update.Crm.Core.Contracts;
 
   using ApplicationType = update.Crm.Core.Contracts.ApplicationType;
+  using IApplication = update.Lib.Contracts.IApplication;
 
   /// <summary>
   /// Holds application-wide information and initialization code.

@@ -13,6 +13,7 @@ namespace update.Crm.Contracts
   using update.Crm.Contracts.Schema;
 
   using ApplicationType = update.Crm.Core.Contracts.ApplicationType;
+  using ISession = update.Lib.Contracts.ISession;
 
   /// <summary>
   /// Encapsulates CRM business logic for the logged in user.

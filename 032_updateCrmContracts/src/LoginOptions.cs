@@ -21,5 +21,13 @@ namespace update.Crm.Contracts
     AcquireExclusiveLock = 4,
     /// <summary>Do not acquire exclusive locks for the logged in user.</summary>
     DoNotAcquireExclusiveLock = 8,
+    Default = None,
+    SpecialUser = LoginSpecialUsers,
+    ExclusiveAccess = AcquireExclusiveLock,
+    NonExclusiveAccess = DoNotAcquireExclusiveLock,
+    DetermineLanguageFromDatabase = 0x10,
+    RemainOpen = 0x20,
+    Silent = 0x40,
+    CreateSpecialSession = 0x80,
   }
 }

@@ -17,6 +17,14 @@ namespace update.Crm.Contracts
     /// <summary>Indicates if the logout process should login out special users too.</summary>
     LogoutSpecialUsers = 4,
     /// <summary>Indicates that the logout process has to skip all existing login filters.</summary>
-    SkipLogoutFilters = 8
+    SkipLogoutFilters = 8,
+    Default = None,
+    SpecialUser = LogoutSpecialUsers,
+    Silent = 0x2,
+    KeepUsers = 0x10,
+    Destroy = 0x20,
+    RemoveAccessTicket = 0x40,
+    RedirectToLogin = 0x80,
+    DeleteExternalLogtoken = 0x100,
   }
 }

@@ -30,5 +30,18 @@ namespace update.Crm.Contracts
     /// excluded in the query.
     /// </summary>
     Exclude = 4,
+    None = Default,
+    NoAssoc = 5,
+    NoAssociation = NoAssoc,
+    NoAffiliation = 15,
+    AssocForward = 6,
+    AssocBackward = 7,
+    AssocReciprocal = 8,
+    FullArea = 9,
+    ReplaceResults = 10,
+    ResetAndReload = 11,
+    DataQueryCache = 12,
+    MetaDataQueryCache = 13,
+    UserLanguageAssociationCache = 14,
   }
 }

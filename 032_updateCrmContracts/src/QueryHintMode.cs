@@ -20,5 +20,11 @@ namespace update.Crm.Contracts
     /// this flag set.
     /// </summary>
     Enabled = 2,
+    None = Default,
+    Undefined = Default,
+    Read = 3,
+    Write = 4,
+    List = 5,
+    Tree = 6,
   }
 }

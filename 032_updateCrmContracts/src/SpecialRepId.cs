@@ -33,6 +33,11 @@ namespace update.Crm.Contracts
     /// <summary>
     /// A rep id that can be used for rights and queries to create a filter for no rep.
     /// </summary>
-    None = 5
+    None = 5,
+    CurrentRepsGroup = Group,
+    CurrentOrgGroup = 6,
+    CurrentRepsOrgGroup = 7,
+    ParticipantGroup = 8,
+    PerfGroupSkipper = 9,
   }
 }

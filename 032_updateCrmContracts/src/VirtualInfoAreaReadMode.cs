@@ -17,6 +17,17 @@ namespace update.Crm.Contracts
     /// because either the applications data or the reads behaviour
     /// is changing at runtime. 
     /// </summary>
-    Dynamic = 1
+    Dynamic = 1,
+    None = Static,
+    Detail = 2,
+    Mapping = 3,
+    LoadRecord = 4,
+    Recursive = 5,
+    VirtualSubInfoArea = 6,
+    AllowEmptyResult = 7,
+    DontSetRequestingMetaInfoArea = 8,
+    StrongCheck = 9,
+    ReadColumns = 10,
+    MainRecordOnly = 11,
   }
 }

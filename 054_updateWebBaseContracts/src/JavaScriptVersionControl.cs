@@ -6,6 +6,9 @@ namespace update.Web.Base.Contracts
 		/// Chooses what the script version token is taken from.
 		/// </summary>
 		ApplicationVersion = 0,
-		ApplicationStartTime
+		ApplicationStartTime,
+		ByPatchVersion = ApplicationVersion,
+		ByApplicationStartup = ApplicationStartTime,
+		AssemblyAndStartupTime = ApplicationStartTime
 	}
 }

@@ -18,6 +18,14 @@ namespace update.Web.Contracts
 		/// <summary>
 		/// Access is denied
 		/// </summary>
-		Deny
+		Deny,
+
+		/// <summary>
+		/// No rule applies to the url
+		/// </summary>
+		None,
+
+		Internal = Allow,
+		New = Warning
 	}
 }

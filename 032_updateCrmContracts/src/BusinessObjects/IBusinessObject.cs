@@ -224,5 +224,9 @@ namespace update.Crm.Contracts.BusinessObjects
     /// time of the first <see cref="IBusinessObject.BeginTrackChanges"/> and clears the change log.
     /// </summary>
     Rollback = 2,
+    Keep = KeepChanges,
+    Update = KeepChanges,
+    KeepAndDrop = KeepChangesOnly,
+    Revert = Rollback,
   }
 }

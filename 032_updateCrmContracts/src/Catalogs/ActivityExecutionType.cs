@@ -36,5 +36,11 @@ namespace update.Crm.Contracts.Catalogs
 
     /// <summary>Multiple selection (same as 6, but run with a SelectStmt).</summary>
     MultipleExtended = 9,
+    RepeatEveryMinutes = 10,
+    RepeatEveryHours = 11,
+    RepeatEveryDays = 12,
+    RepeatEveryWorkdays = 13,
+    RepeatEveryMonths = 14,
+    RepeatEveryYears = 15,
   }
 }

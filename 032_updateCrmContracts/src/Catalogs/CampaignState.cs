@@ -44,6 +44,8 @@ namespace update.Crm.Contracts.Catalogs
     /// <summary>
     /// Campaign is in approval.
     /// </summary>
-    Approval = 6
+    Approval = 6,
+    Active = InProgress,
+    Ended = Complete,
   }
 }

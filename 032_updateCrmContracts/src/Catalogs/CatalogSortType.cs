@@ -9,6 +9,8 @@ namespace update.Crm.Contracts.Catalogs
     ByText = 0,
 
     /// <summary> Sort by code </summary>
-    ByCode = 1
+    ByCode = 1,
+    DisplayValue = ByText,
+    AccordingToCatalogCode = ByCode,
   }
 }

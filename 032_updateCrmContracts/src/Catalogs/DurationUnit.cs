@@ -29,6 +29,10 @@ namespace update.Crm.Contracts.Catalogs
     /// <summary>
     /// Unit is days.
     /// </summary>
-    Day = 4
+    Day = 4,
+    Seconds = Second,
+    Minutes = Minute,
+    Hours = Hour,
+    Days = Day,
   }
 }

@@ -20,5 +20,7 @@ namespace update.Crm.Contracts.Catalogs
     /// Execution is a trigger.
     /// </summary>
     Trigger = 2,
+    JobFolder = 3,
+    TriggerPostponed = 4,
   }
 }

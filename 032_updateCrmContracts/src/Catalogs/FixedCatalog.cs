@@ -605,5 +605,9 @@ namespace update.Crm.Contracts.Catalogs
 		/// </para>
 		/// </summary>
 		AnnotationType = 115,
+		PartType = 116,
+		PartState = 117,
+		MB_CATALOG_REQIMAGE = 118,
+		MB_CATALOG_ACPTIMAGE = 119,
 	}
 }

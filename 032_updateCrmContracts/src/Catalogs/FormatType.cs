@@ -319,6 +319,11 @@ namespace update.Crm.Contracts.Catalogs
 		/// <summary>
 		/// General settings format.
 		/// </summary>
-		GeneralSettings = 0xff
+		GeneralSettings = 0xff,
+		Unknown = None,
+		Input = 256,
+		Mailing = 257,
+		PlanFormat = 258,
+		RepsetColumns = 259,
 	}
 }

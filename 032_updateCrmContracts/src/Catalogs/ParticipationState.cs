@@ -29,6 +29,10 @@ namespace update.Crm.Contracts.Catalogs
 		/// <summary>
 		/// Irrelevant participation state.
 		/// </summary>
-		NotRelevant = 3, 
+		NotRelevant = 3,
+		Undefined = Invalid,
+		Acknowledge = Accepted,
+		Approve = Accepted,
+ 
 	}
 }

@@ -25,5 +25,9 @@ namespace update.Crm.Contracts.Catalogs
 		/// Informational type.
 		/// </summary>
 		Informational = 2,
+		None = Invalid,
+		Default = Required,
+		CC = Optional,
+		BCC = Informational,
 	}
 }

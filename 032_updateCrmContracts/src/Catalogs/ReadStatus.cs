@@ -30,6 +30,8 @@ namespace update.Crm.Contracts.Catalogs
 		/// </para>
 		/// </summary>
 		Analysis = 2,
+		Analyses = Analysis,
+		SavedQueryAsDefaultResultList = 3,
 	}
 
     /// <summary>
@@ -52,5 +54,6 @@ namespace update.Crm.Contracts.Catalogs
         /// Read state.
         /// </summary>
         Read = 2,
+        Unread = New,
     }
 }

@@ -19,6 +19,10 @@ namespace update.Crm.Contracts.Catalogs
 		/// <summary>
 		/// Reporting system resource type.
 		/// </summary>
-		Resource = 2
+		Resource = 2,
+		RepUser = Rep,
+		RepGroup = Group,
+		RepResource = Resource,
+		Unknown = 3,
 	}
 }

@@ -25,6 +25,7 @@ namespace update.Crm.Contracts.Catalogs
 		/// <summary>
 		/// Reaction message type.
 		/// </summary>
-		Reaction = 4
+		Reaction = 4,
+		Outbound = 5,
 	}
 }

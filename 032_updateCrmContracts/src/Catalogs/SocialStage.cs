@@ -15,6 +15,7 @@ namespace update.Crm.Contracts.Catalogs
         Engage = 3,
         Process = 4,
         Feedback = 5,
-        Finished = 6
+        Finished = 6,
+		Error = 7,
     }
 }

@@ -35,5 +35,10 @@ namespace update.Crm.Contracts.Catalogs
 		/// Canceled to-do state.
 		/// </summary>
 		Canceled = 5,
+		Finished = Done,
+		Completed = Done,
+		Successful = Done,
+		Error = 6,
+		DefinedInTodo = 7,
 	}
 }

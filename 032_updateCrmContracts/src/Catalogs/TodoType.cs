@@ -39,6 +39,10 @@ namespace update.Crm.Contracts.Catalogs
 		/// <summary>
 		/// Verification to-do type.
 		/// </summary>
-		Verification = 6
+		Verification = 6,
+		ActivationAttach = 7,
+		ActivationExecute = 8,
+		Owner = 9,
+		RequestedJob = 10,
 	}
 }

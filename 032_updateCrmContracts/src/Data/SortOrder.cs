@@ -14,5 +14,8 @@ namespace update.Crm.Contracts.Data
 		/// Data is sorted in a descending order (from high to low).
 		/// </summary>
 		Descending,
+		A = Ascending,
+		D = Descending,
+		None = 2,
 	}
 }

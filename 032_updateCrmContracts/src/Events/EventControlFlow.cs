@@ -32,6 +32,24 @@ namespace update.Crm.Contracts.Events
 		/// Note: This will stop the chain of event execution, meaning that no other event 
 		/// handlers will execute.
 		/// </summary>
-		EndFailure = 3
+		EndFailure = 3,
+		Default = Continue,
+		None = Continue,
+		Proceed = Continue,
+		Abort = AbortOperation,
+		ExecuteDefault = 4,
+		Cancel = 5,
+		CancelOperation = 6,
+		CancelOperationAndThrow = 7,
+		CancelOperationWithNonEosResult = 8,
+		CancelSave = 9,
+		AbortWithException = 10,
+		SkipAction = 11,
+		Skip = SkipAction,
+		SkipSave = 12,
+		ProceedWithoutRaisingClosingEvent = 13,
+		StopPropagation = 14,
+		Normal = 15,
+		DoNotInvokeOtherHandlers = StopPropagation,
 	}
 }

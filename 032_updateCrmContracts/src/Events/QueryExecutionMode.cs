@@ -1,5 +1,4 @@
 using update.Crm.Contracts.Services;
-using update.Lib.Contracts.Contexts;
 using update.Lib.Contracts.Collections;
 using update.Crm.Contracts.Data;
 

@@ -2,6 +2,7 @@ using System.IO;
 using update.Crm.Contracts.Services;
 using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
+using DocumentInfo = update.Crm.Contracts.Services.DocumentInfo;
 
 
 namespace update.Crm.Contracts.Extensions

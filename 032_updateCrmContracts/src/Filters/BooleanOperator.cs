@@ -16,6 +16,8 @@ namespace update.Crm.Contracts.Filters
 		/// <summary>
 		/// At least one of the combined conditions must apply.
 		/// </summary>
-		Or = 2
+		Or = 2,
+		Undefined = None,
+		AndNot = 3,
 	}
 }

@@ -44,6 +44,28 @@ namespace update.Crm.Contracts.Filters
 		/// <summary>
 		/// Compare if a string field is similar to an other string field.
 		/// </summary>
-		Like		= 9
+		Like		= 9,
+		Normal = None,
+		EqualTo = Equal,
+		NotEqualTo = NotEqual,
+		NotEquals = NotEqual,
+		Unequal = NotEqual,
+		GreaterThan = Greater,
+		GreaterOrEqual = GreaterEqual,
+		GreaterThanOrEqual = GreaterEqual,
+		LessThan = Less,
+		LessThanOrEqual = LessEqual,
+		Between = 10,
+		Range = Between,
+		BetweenInclusive = 11,
+		Contains = 12,
+		NotContains = 13,
+		Ilike = 14,
+		NotLike = 15,
+		RegexMatch = 16,
+		EmptySet = 17,
+		NotEmptySet = 18,
+		Present = 19,
+		ApproximatelyGreater = 20,
 	}
 }

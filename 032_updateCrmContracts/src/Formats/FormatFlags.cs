@@ -13,6 +13,7 @@ namespace update.Crm.Contracts.Formats
         StandardQuery = 0x0001,
         QuickQuery = 0x0002,
         UsedByMailMerge= 0x0004,
-        MigratedToQ5 = 0x0008
+        MigratedToQ5 = 0x0008,
+        MailMerge = UsedByMailMerge,
     }
 }

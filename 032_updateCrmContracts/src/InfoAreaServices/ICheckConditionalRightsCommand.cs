@@ -6,6 +6,8 @@ using update.Lib.Contracts;
 
 namespace update.Crm.Contracts.InfoAreaServices
 {
+    using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+
     /// <summary>
     /// Checks conditional rights for the given fields and values of a record, with links taken into
     /// account.

@@ -5,6 +5,8 @@ using update.Lib.Contracts;
 
 namespace update.Crm.Contracts.InfoAreaServices
 {
+    using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+
     /// <summary>
     /// Reads the named default values for a new record, with the given links applied.
     /// </summary>

@@ -3,6 +3,8 @@ using update.Lib.Contracts;
 
 namespace update.Crm.Contracts.InfoAreaServices
 {
+    using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+
     /// <summary>
     /// Sets default values from the field and value pairs.
     /// </summary>

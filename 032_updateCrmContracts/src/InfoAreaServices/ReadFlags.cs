@@ -12,6 +12,10 @@ namespace update.Crm.Contracts.InfoAreaServices
         IgnoreRights = 0x00000001,
         CatalogValuesAreInBaseLanguage = 0x00000002,
         ReadDeletedRecords = 0x00000004,
-        ReadLastWriteTimes = 0x00000008
+        ReadLastWriteTimes = 0x00000008,
+        IncludeCommunications = 0x10,
+        IncludeDeletedConfigurableRecords = 0x20,
+        IsNewReplicationRead = 0x40,
+        RetainInlineAttachments = 0x80,
     }
 }

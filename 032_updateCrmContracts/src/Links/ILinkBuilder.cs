@@ -6,6 +6,13 @@ using update.Lib.Contracts;
 namespace update.Crm.Contracts.Links
 {
     /// <summary>
+    /// Base of the link builders that the link builders service registers by link name (and info area).
+    /// </summary>
+    public interface ILinkBuilder
+    {
+    }
+
+    /// <summary>
     /// Copies link key values into the target business object.
     /// </summary>
     public interface ILinkFieldBuilder : ILinkBuilder

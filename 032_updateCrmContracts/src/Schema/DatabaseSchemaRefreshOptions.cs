@@ -19,6 +19,17 @@ namespace update.Crm.Contracts.Schema
         /// <summary>
         /// Covers every current option and leaves room for more.
         /// </summary>
-        All = 0xffff
+        All = 0xffff,
+        FieldSchemata = Fields,
+        Texts = Labels,
+        PlausibilityTrigger = Triggers,
+        Full = All,
+        Db = 0x40,
+        InfoAreas = 0x80,
+        Mapping = 0x100,
+        Metadata = 0x200,
+        Name = 0x400,
+        Globals = 0x800,
+        View = 0x1000,
     }
 }

@@ -3,10 +3,10 @@ using System;
 namespace update.Crm.Contracts.Schema
 {
     /// <summary>
-    /// Combinable field flags, one bit each; HierarchyCode takes the sign bit and needs unchecked.
+    /// Combinable field flags, one bit each.
     /// </summary>
     [Flags]
-    public enum FieldAttributes
+    public enum FieldAttributes : long
     {
         None = 0x00000000,
         InputFunction = 0x00000001,
@@ -46,8 +46,30 @@ namespace update.Crm.Contracts.Schema
         /// <summary>
         /// 0x80000000 does not fit in a positive int, hence the unchecked cast.
         /// </summary>
-        HierarchyCode = unchecked((int)0x80000000),
+        HierarchyCode = 0x80000000,
 
-        Configuration = 0x00000400
+        Configuration = 0x00000400,
+        Html = HtmlField,
+        IsEMailField = Email,
+        StatFieldNo = StatNo,
+        SeqFieldNo = SeqNo,
+        IsDocumentField = DocumentKey,
+        _Document = DocumentKey,
+        NoUserUpdate = NotEditable,
+        Calculated = 0x80,
+        Encoded = 0x100000000,
+        GroupV2 = 0x200000000,
+        NoDmsField = 0x400000000,
+        NoLogging = 0x800000000,
+        Private = 0x1000000000,
+        AssignedPersons = 0x2000000000,
+        UnAssignedPersons = 0x4000000000,
+        AutomaticallySetToSessionRep = 0x8000000000,
+        Base64 = 0x10000000000,
+        Disabled = 0x20000000000,
+        Externalpath = 0x40000000000,
+        MaskSingleLine = 0x80000000000,
+        NoEditSuperuser = 0x100000000000,
+        NoWriteDb = 0x200000000000,
     }
 }

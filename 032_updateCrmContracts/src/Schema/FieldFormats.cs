@@ -3,10 +3,10 @@ using System;
 namespace update.Crm.Contracts.Schema
 {
     /// <summary>
-    /// Combinable display formats; bits 28 and 29 are unused.
+    /// Combinable display formats.
     /// </summary>
     [Flags]
-    public enum FieldFormats
+    public enum FieldFormats : long
     {
         None = 0,
         DigitGrouping = 1 << 0,
@@ -40,8 +40,25 @@ namespace update.Crm.Contracts.Schema
         GlobalText = 1 << 30,
 
         /// <summary>
-        /// 1 &lt;&lt; 31 gives the sign bit, so this value is negative as an int.
+        /// Bit 31.
         /// </summary>
-        XmlSchema = 1 << 31
+        XmlSchema = 1L << 31,
+        ThousandSeparators = DigitGrouping,
+        NumberWith1Decimals = OneDecimalDigit,
+        NumberWith3Decimals = ThreeDecimalDigits,
+        NumberWith4Decimals = FourDecimalDigits,
+        NumberWith5Decimals = FiveDecimalDigits,
+        NumberWith6Decimals = SixDecimalDigits,
+        NumberWith7Decimals = SevenDecimalDigits,
+        NumberWithoutDecimals = NoDecimalDigits,
+        Percentage = Percent,
+        MonthDay = DateDDMM,
+        MonthYear = DateMMYYYY,
+        MonthYear2Digit = DateMMYY,
+        Year2Digit = DateDDMMYY,
+        HideZero = 0x10000000,
+        NoDigitGrouping = 0x20000000,
+        Upper = 0x100000000,
+        UniversalLogin = 0x200000000,
     }
 }

@@ -6,6 +6,7 @@ namespace update.Crm.Contracts.Services
     public enum BulkDeletionType
     {
         MarkAsDeleted = 0,
-        Delete = 1
+        Delete = 1,
+        Full = Delete,
     }
 }

@@ -10,6 +10,10 @@ namespace update.Crm.Contracts.Services
     {
         Reps = 1,
         Groups = 2,
-        Resources = 4
+        Resources = 4,
+        Rep = Reps,
+        RepUser = Reps,
+        RepGroup = Groups,
+        RepResource = Resources,
     }
 }

@@ -28,6 +28,8 @@ namespace update.Crm.Contracts.Services
 		/// <summary>
 		/// Implicitly 1001, one past Workflow.
 		/// </summary>
-		Undefined
+		Undefined,
+		BulkFullDelete = BulkDelete,
+		BulkPartialDelete = 1002,
 	}
 }

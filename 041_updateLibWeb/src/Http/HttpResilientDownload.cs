@@ -11,6 +11,7 @@ using update.Lib.Contracts.Web.Http;
 using update.Lib.Cryptography;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ICredentials = System.Net.ICredentials;
 
 namespace update.Lib.Web.Http
 {

@@ -182,10 +182,11 @@ namespace update.Lib.Web.Wamp
         {
             var reader = CreateReader(msg);
 
-            // The initializer reads in member order, so Request, Details and Error must appear in
-            // that order on the wire.
+            // The initializer reads in member order, so the request's type, Request, Details and Error
+            // must appear in that order on the wire, as WriteError writes them.
             var errorMessage = new ErrorMessage
                                {
+                                   RequestMessageType = (MessageType) reader.ReadInt64(),
                                    Request = reader.ReadWampId(),
                                    Details = ReadDetails(reader),
                                    Error = reader.ReadString()
@@ -414,7 +415,7 @@ namespace update.Lib.Web.Wamp
         private void WriteResult(IJsonWriter writer, ResultMessage message)
         {
             writer.Write(message.Request);
-            _serializer.Serialize(writer, message.Details);
+            _serializer.Serialize(writer, message.Details ?? WampTools.EmptyObject);
 
             if (message.Arguments != null)
             {

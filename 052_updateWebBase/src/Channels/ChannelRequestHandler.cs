@@ -271,7 +271,7 @@ namespace update.Web.Base.Channels {
             public void Write(IChannelMessage message) {
                 // In debug mode, messages of Error severity or higher are dropped instead of being
                 // collected.
-                if (message.Severity >= MessageSeverity.Error && IsDebugModeActive) {
+                if (message.Severity <= Severity.Error && IsDebugModeActive) {
                     return;
                 }
                 if (_messages == null)

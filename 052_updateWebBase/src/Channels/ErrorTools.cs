@@ -5,7 +5,6 @@ using System.Web;
 using update.Lib;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Settings;
-using update.Lib.Settings.Definitions;
 using update.Web.Base.Channels.FeedWriters;
 using update.Web.Base.Extensions;
 

@@ -135,10 +135,7 @@ namespace update.Web.Base.Css {
             }
 
             foreach (var folder in Directory.GetDirectories(stylesFolder, pattern, SearchOption.TopDirectoryOnly)) {
-                // The theme name is taken after the last backslash, which assumes Windows path
-                // separators.
-                var segments = folder.Split('\\');
-                var theme = segments[segments.Length - 1];
+                var theme = Path.GetFileName(folder);
                 var path = theme + ".css";
                 // A ".css" main file takes precedence over a ".less" file. Folders with neither
                 // are skipped.
@@ -393,7 +390,7 @@ namespace update.Web.Base.Css {
             }
 
             private static bool IsCompiledFolder(string fileName) {
-                return fileName.IndexOf("\\" + CssTools.CssCompiledFolder + "\\", StringComparison.Ordinal) > 0;
+                return fileName.IndexOf(Path.DirectorySeparatorChar + CssTools.CssCompiledFolder + Path.DirectorySeparatorChar, StringComparison.Ordinal) > 0;
             }
         }
 
@@ -782,7 +779,7 @@ namespace update.Web.Base.Css {
                 }
 
                 // Add sprites
-                var sprite = _sprites.Get(command.Theme);
+                var sprite = _sprites == null ? null : _sprites.Get(command.Theme);
                 // Without a sprite for the theme, no sprite imports are added.
                 if (sprite == null) {
                     yield break;

@@ -1,7 +1,5 @@
 using System;
 using update.Lib.Contracts.Exceptions;
-using update.Lib.Contracts.Extensions;
-using update.Lib.Contracts.Serialization;
 using update.Lib.Extensions;
 using update.Lib.Settings;
 using update.Web.Base.Contracts.Channels;
@@ -15,17 +13,17 @@ namespace update.Web.Base.Extensions
         /// Writes the exception as an element, and any inner exceptions as nested "innerError"
         /// elements, one level deeper for each.
         /// </summary>
-        public static void Feed(this Exception ex, IChannelWriter writer, string localizedErrorMessage = null, string elementName = null)
+        public static void Feed(this Exception ex, IChannelWriter writer, string localizeMessage = null, string elementName = null)
         {
             var businessException = ex as BusinessLogicException;
             writer.WriteElementStart(elementName ?? "error");
             writer.Write("message", ex.Message);
             // An explicit localized message wins over the one carried by a business exception.
-            if (localizedErrorMessage == null && businessException != null)
+            if (localizeMessage == null && businessException != null)
             {
-                localizedErrorMessage = businessException.LocalizedMessage;
+                localizeMessage = businessException.LocalizedMessage;
             }
-            writer.WriteIfNotNull("localizedMessage", localizedErrorMessage);
+            writer.WriteIfNotNull("localizedMessage", localizeMessage);
             if (businessException != null)
             {
                 writer.Write("errorUid", businessException.ErrorUid.ToString());

@@ -7,6 +7,10 @@ namespace update.Web.Base.Contracts.Channels
 		/// </summary>
 		Default,
 		Always,
-		Never
+		Never,
+		Temporary,
+		Auto = Default,
+		ShowAutomatically = Always,
+		All = Always
 	}
 }

@@ -16,6 +16,9 @@ namespace update.Web.Contracts.Offline
 		/// <remarks>
 		///     Server might have a client configuration.
 		/// </remarks>
-		Server
+		Server,
+
+		OfflineClient = Client,
+		WebServer = Server
 	}
 }

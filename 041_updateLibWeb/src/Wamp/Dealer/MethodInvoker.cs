@@ -5,7 +5,7 @@ namespace update.Lib.Web.Wamp.Dealer
     using System.Linq;
     using Messages;
     using System.Reflection;
-    using Extensions;
+    using update.Lib.Extensions;
 
     /// <summary>
     /// Invokes a static or instance <see cref="MethodInfo"/>.

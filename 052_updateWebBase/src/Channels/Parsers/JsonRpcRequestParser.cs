@@ -110,7 +110,9 @@ namespace update.Web.Base.Channels.Parsers
 				}
 			}
 
-			reader.Consume(JsonToken.EndJsonObject);
+			// A single request ("n") has already consumed the closing brace.
+			if (!reader.EndOfJson)
+				reader.Consume(JsonToken.EndJsonObject);
 
 			// A top-level accept only fills requests that did not set their own, whatever the
 			// order of the fields.

@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+using update.Lib.ComponentModel;
+using update.Lib.Contracts;
+using update.Lib.Contracts.Exceptions;
+using update.Lib.Extensions;
+using update.Web.Base.Contracts;
+using update.Web.Base.Contracts.Channels;
+using Xunit;
+
+namespace update.Web.Base.Tests
+{
+    public class ChannelHttpHandlerTests
+    {
+        private const string Json = "application/json";
+
+        private static object Parse(string text) => new JavaScriptSerializer().DeserializeObject(text);
+
+        private static Dictionary<string, object> Error(string text) => (Dictionary<string, object>)((Dictionary<string, object>)Parse(text))["error"];
+
+        [Fact]
+        public void TypesChannelListsChannelsAndMethodsAndThemeChannelAnswersWithTheCurrentTheme()
+        {
+            using (var host = new WebHost())
+            {
+                Assert.Equal(new object[] { "GraphChannel", "ThemeChannel", "TypesChannel" }, (object[])Parse(host.Send("GET", "/api/types/get-channels")));
+
+                var metadata = (Dictionary<string, object>)Parse(host.Send("GET", "/api/types/get-channel-metadata?channelName=TypesChannel"));
+                var methods = ((object[])metadata["methods"]).Cast<Dictionary<string, object>>().ToDictionary(m => (string)m["name"]);
+                Assert.Equal(new[] { "GetChannelMetadata", "GetChannels", "GetReflectionScripts", "GetTypes" }, methods.Keys.OrderBy(k => k));
+                // The writer is supplied by the handler and is not part of the published signature.
+                Assert.Equal(new object[] { "options" }, ((object[])methods["GetTypes"]["parameters"]).Cast<Dictionary<string, object>>().Select(p => p["name"]));
+
+                Assert.Equal("#336699", ((Dictionary<string, object>)Parse(host.Send("GET", "/api/theme/get-colors")))["!u8-color-main"]);
+                Assert.True(Session.Current.Get<IWebTheme>().TrySet("blue"));
+                var colors = (Dictionary<string, object>)Parse(host.Send("POST", "/api/theme/get-colors", Json, "{}"));
+                Assert.Equal(new Dictionary<string, object> { { "!u8-color-main", "#0000ff" }, { "!u8-color-text", "#222222" } }, colors);
+            }
+        }
+
+        [Fact]
+        public void JsonRpcCallAndUrlCallGiveTheSameResult()
+        {
+            using (var host = new WebHost())
+            {
+                var byUrl = host.Send("GET", "/api/types/get-channel-metadata?channelName=ThemeChannel");
+                var byRpc = host.Send("POST", "/api/rpc", Json, "{\"n\":\"TypesChannel.GetChannelMetadata\",\"ps\":[{\"n\":\"channelName\",\"v\":\"ThemeChannel\"}]}");
+                var byForm = host.Send("POST", "/api/types/get-channel-metadata", "application/x-www-form-urlencoded", "channelName=ThemeChannel");
+                var byJsonArguments = host.Send("POST", "/api/types/get_channel_metadata", Json, "{\"channelName\":\"ThemeChannel\"}");
+
+                Assert.Equal("ThemeChannel", ((Dictionary<string, object>)Parse(byUrl))["name"]);
+                Assert.Equal(byUrl, byRpc);
+                Assert.Equal(byUrl, byForm);
+                Assert.Equal(byUrl, byJsonArguments);
+            }
+        }
+
+        [Fact]
+        public void BatchOfTwoCallsAnswersBothInOrder()
+        {
+            using (var host = new WebHost())
+            {
+                var answers = (object[])Parse(host.Send("POST", "/api/rpc", Json,
+                    "{\"is\":[{\"n\":\"ThemeChannel.GetColors\"},{\"n\":\"TypesChannel.GetChannelMetadata\",\"ps\":[{\"n\":\"channelName\",\"v\":\"GraphChannel\"}]}]}"));
+
+                Assert.Equal(2, answers.Length);
+                Assert.Equal("#336699", ((Dictionary<string, object>)answers[0])["!u8-color-main"]);
+                Assert.Equal("GraphChannel", ((Dictionary<string, object>)answers[1])["name"]);
+            }
+        }
+
+        /// <summary>
+        /// The web application (part 051) refuses, in its PreProcessRequest hook, every call whose
+        /// channel and method do not allow anonymous access while no user is logged on; the hook
+        /// below does the same with the exception its session throws.
+        /// </summary>
+        [Fact]
+        public void MethodNeedingLoggedOnUserRefusesAnonymousCallWithErrorResponse()
+        {
+            using (var host = new WebHost())
+            {
+                Application.Current.Get<IChannelRequestHandler>().PreProcessRequest += (sender, e) =>
+                {
+                    if (!(e.Context.Channel is IAllowAnonymousAccess) && !e.Context.Endpoint.Metadata.AllowAnonymousAccess)
+                        throw new AccessDeniedException(update.Lib.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! No user has been authenticated with no session.");
+                };
+
+                var error = Error(host.Send("POST", "/api/graph/layout", Json, "{\"graph\":null,\"options\":null}"));
+                Assert.Equal("AccessDeniedException", error["type"]);
+                Assert.Equal("Access denied! No user has been authenticated with no session.", error["message"]);
+                Assert.Equal(update.Lib.Contracts.ErrorUids.Default.NotAuthenticated.ToString(), error["errorUid"]);
+
+                // TypesChannel allows anonymous access as a whole.
+                Assert.IsType<object[]>(Parse(host.Send("GET", "/api/types/get-channels")));
+            }
+        }
+
+        [Fact]
+        public void UnknownChannelOrMethodGivesErrorResponse()
+        {
+            using (var host = new WebHost())
+            {
+                var unknownChannel = Error(host.Send("GET", "/api/nothing/get-colors"));
+                Assert.Equal("ArgumentException", unknownChannel["type"]);
+                Assert.Contains("'NothingChannel'", (string)unknownChannel["message"]);
+
+                var unknownMethod = Error(host.Send("POST", "/api/rpc", Json, "{\"n\":\"ThemeChannel.GetShapes\"}"));
+                Assert.Contains("has no method 'GetShapes'", (string)unknownMethod["message"]);
+
+                // In a batch only the failing call answers with an error.
+                var answers = (object[])Parse(host.Send("POST", "/api/rpc", Json, "{\"is\":[{\"n\":\"Nothing.Get\"},{\"n\":\"TypesChannel.GetChannels\"}]}"));
+                Assert.Equal("ArgumentException", ((Dictionary<string, object>)((Dictionary<string, object>)answers[0])["error"])["type"]);
+                Assert.Equal(3, ((object[])answers[1]).Length);
+                Assert.Equal(200, host.StatusCode);
+            }
+        }
+
+        [Fact]
+        public void PostOnlyMethodRefusesGetAndCachesItsOutputWithETag()
+        {
+            using (var host = new WebHost())
+            {
+                var refused = Error(host.Send("GET", "/api/types/get-types"));
+                Assert.Equal("AccessDeniedException", refused["type"]);
+
+                var first = host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}");
+                Assert.Equal(new object[] { "~/scripts/core/root.js" }, ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Parse(first))["types"])["$root"])["scripts"]);
+                var etag = host.Headers["ETag"];
+                Assert.Contains("max-age=3600", host.Headers["Cache-Control"]);
+
+                // The server keeps the output for an hour, so a changed module is not seen yet.
+                File.WriteAllText(Path.Combine(Application.Current.Get<Contracts.Services.IScriptManager>().ScriptsFolder, "core", "scriptsModule-def.json"), "{\"name\":\"core\",\"entries\":[]}");
+                Application.Current.Get<Contracts.Services.IScriptManager>().InvalidateCache();
+                Assert.Equal(first, host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}"));
+
+                Assert.Equal(string.Empty, host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}", etag));
+                Assert.Equal(304, host.StatusCode);
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+namespace update.Crm.Core.Contracts
+{
+    /// <summary>The field ids of the rep info area.</summary>
+    public static class RepFields
+    {
+        public const int RepId = 0;
+        public const int Name = 1;
+        public const int Type = 2;
+        public const int Inactive = 3;
+        public const int Internal = 4;
+        public const int SuperiorId = 5;
+        public const int DeputeId = 6;
+        public const int OrgGroupId = 7;
+        public const int Tenant = 8;
+        public const int LeaderId = 9;
+        public const int IndividualWorkingTime = 10;
+        public const int Calendar = 11;
+        public const int MofromAm = 12;
+        public const int MotoAm = 13;
+        public const int MofromPm = 14;
+        public const int MotoPm = 15;
+        public const int TufromAm = 16;
+        public const int TutoAm = 17;
+        public const int TufromPm = 18;
+        public const int TutoPm = 19;
+        public const int WefromAm = 20;
+        public const int WetoAm = 21;
+        public const int WefromPm = 22;
+        public const int WetoPm = 23;
+        public const int ThfromAm = 24;
+        public const int ThtoAm = 25;
+        public const int ThfromPm = 26;
+        public const int ThtoPm = 27;
+        public const int FrfromAm = 28;
+        public const int FrtoAm = 29;
+        public const int FrfromPm = 30;
+        public const int FrtoPm = 31;
+        public const int SafromAm = 32;
+        public const int SatoAm = 33;
+        public const int SafromPm = 34;
+        public const int SatoPm = 35;
+        public const int SufromAm = 36;
+        public const int SutoAm = 37;
+        public const int SufromPm = 38;
+        public const int SutoPm = 39;
+    }
+
+    /// <summary>The flags of a data model link, by the names the link schema uses.</summary>
+    public static class LinkFlags
+    {
+        public const DataModelLinkFlags Obsolete = DataModelLinkFlags.Obsolete;
+        public const DataModelLinkFlags UseDefaultLink = DataModelLinkFlags.UseDefaultLink;
+    }
+
+    /// <summary>The flags of a data model link, by the names the schema provider uses.</summary>
+    public static class LinkSchemaFlags
+    {
+        public const DataModelLinkFlags None = DataModelLinkFlags.None;
+        public const DataModelLinkFlags Deprecated = DataModelLinkFlags.Deprecated;
+        public const DataModelLinkFlags IsSemanticMetaModel = DataModelLinkFlags.IsSemanticMetaModel;
+    }
+
+    /// <summary>The reasons of a <see cref="ConditionalRight"/>.</summary>
+    public static class ConditionalRightReason
+    {
+        public const AccessType None = AccessType.None;
+    }
+
+    /// <summary>Key types by the names the synchronization uses.</summary>
+    public static class KeyTypes
+    {
+        public const KeyTypesMask RecordId = KeyTypesMask.RecId;
+    }
+}
+
+namespace update.Crm.Core.Contracts
+{
+    /// <summary>Key types by the names the schema uses.</summary>
+    public static class KeyType
+    {
+        public const KeyTypesMask Primary = KeyTypesMask.Primary;
+        public const KeyTypesMask Unique = KeyTypesMask.Unique;
+    }
+
+    /// <summary>The flags of a data model link, by the names the web client uses.</summary>
+    public static class InfoAreaLinkFlags
+    {
+        public const DataModelLinkFlags HideInUI = DataModelLinkFlags.HideInUI;
+        public const DataModelLinkFlags NotSuitable = DataModelLinkFlags.NotSuitable;
+    }
+
+    /// <summary>Time format flags by the names the type converter uses.</summary>
+    public static class TimeFormatFlags
+    {
+        public const TimeFormatFlagsType Hour24 = TimeFormatFlagsType.Hour24;
+    }
+
+    /// <summary>Date format flags by the names the type converter uses.</summary>
+    public static class DateFormatFlags
+    {
+        public const DateFormatFlagsType YearFourDigit = DateFormatFlagsType.YearFourDigit;
+    }
+
+    /// <summary>Info area cursor flags by the names the result set reader uses.</summary>
+    public static class CrmCursorFlags
+    {
+        public const InfoAreaCursorFlags Query_Volatile = InfoAreaCursorFlags.Query_Volatile;
+    }
+}
