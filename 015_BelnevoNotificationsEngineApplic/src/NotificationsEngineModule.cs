@@ -29,13 +29,15 @@ using FluentMigrator.Runner.Processors.Oracle;
 using FluentMigrator.Runner.Processors.SqlServer;
 using System;
 using Belnevo.NotificationsEngine.ServiceModel.Impl.Mappings;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
 
 namespace Belnevo.NotificationsEngine.ApplicationModel
 {
     /// <summary>
     /// Notifications engine autofac module
     /// </summary>
-    public class NotificationsEngineModule : Module
+    public class NotificationsEngineModule : Autofac.Module
     {
         /// <summary>
         /// Migration options
@@ -55,7 +57,7 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
             /// <summary>
             /// Command timeout in seconds
             /// </summary>
-            public int Timeout { get; set; }
+            public int? Timeout { get; set; }
         }
 
 
@@ -138,7 +140,7 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
 
             // Persistence Model
             containerBuilder.RegisterType<NotificationsEngineNHibernatePersistenceModelConfigurationBuilder>()
-                .As<IPersistenceModelConfigurationBuilder<Configuration>>().SingleInstance();
+                .As<IPersistenceModelConfigurationBuilder<NHibernate.Cfg.Configuration>>().SingleInstance();
 
             containerBuilder.RegisterType<NHibernateUnitOfWorkConvertor>().As<IUnitOfWorkConvertor>().SingleInstance();
             containerBuilder.RegisterType<AutofacSpecificationLocator>().As<ISpecificationLocator>();
@@ -173,9 +175,9 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
         public void ExecuteDatabaseMigrations()
         {
             // An explicit connection string wins; DatabaseType is only read on that path, and an
-            // unparsable value falls back to MSSQL.
+            // unparsable value falls back to SqlServer.
             string connectionString = null;
-            DatabaseModel.Migrations.DatabaseType databaseType = DatabaseModel.Migrations.DatabaseType.MSSQL;
+            DatabaseModel.Migrations.DatabaseType databaseType = DatabaseModel.Migrations.DatabaseType.SqlServer;
 
             if (!string.IsNullOrEmpty(connectionArgs.ConnectionString))
             {
@@ -183,12 +185,12 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
 
                 if (!Enum.TryParse(connectionArgs.DatabaseType, out databaseType))
                 {
-                    databaseType = DatabaseModel.Migrations.DatabaseType.MSSQL;
+                    databaseType = DatabaseModel.Migrations.DatabaseType.SqlServer;
                 }
             }
             
             // Without an explicit string the named entry from application config is used. Its
-            // provider name is read but not applied here, so the type stays MSSQL unless the
+            // provider name is read but not applied here, so the type stays SqlServer unless the
             // web-config path below runs.
             if (String.IsNullOrEmpty(connectionString))
             {
@@ -196,7 +198,7 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
                 var providerName = ConfigurationManager.ConnectionStrings[connectionArgs.ConnectionStringName].ProviderName;
 
                 // Only the web-config fallback requires a provider name and maps it to a database
-                // type; an unrecognized provider keeps MSSQL.
+                // type; an unrecognized provider keeps SqlServer.
                 if (String.IsNullOrEmpty(connectionString))
                 {
                     connectionString = System.Web.Configuration.WebConfigurationManager
@@ -213,7 +215,7 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
 
                     if (providerName == "System.Data.SqlClient")
                     {
-                        databaseType = DatabaseModel.Migrations.DatabaseType.MSSQL;
+                        databaseType = DatabaseModel.Migrations.DatabaseType.SqlServer;
                     }
                     else if (providerName == "Oracle.ManagedDataAccess.Client")
                     {
@@ -229,19 +231,24 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
             }
 
             IDatabaseHelper databaseHelper = null;
-            IMigrationProcessorFactory migrationProcessorFactory = null;
+            Action<IMigrationRunnerBuilder> addMigrationProcessor = null;
 
             // Helper and processor must match the database type; SQL Server uses the 2012
-            // processor and Oracle the managed provider.
-            if(databaseType == DatabaseModel.Migrations.DatabaseType.MSSQL)
+            // processor, Oracle the managed provider and PostgreSQL the Npgsql one.
+            if(databaseType == DatabaseModel.Migrations.DatabaseType.SqlServer)
             {
                 databaseHelper = new SqlServerDatabaseHelper();
-                migrationProcessorFactory = new SqlServer2012ProcessorFactory();
+                addMigrationProcessor = rb => rb.AddSqlServer2012();
             }
             else if (databaseType == DatabaseModel.Migrations.DatabaseType.Oracle)
             {
                 databaseHelper = new OracleDatabaseHelper();
-                migrationProcessorFactory = new OracleManagedProcessorFactory();
+                addMigrationProcessor = rb => rb.AddOracleManaged();
+            }
+            else if (databaseType == DatabaseModel.Migrations.DatabaseType.Postgres)
+            {
+                databaseHelper = new PostgresDatabaseHelper();
+                addMigrationProcessor = rb => rb.AddPostgres();
             }
             else
             {
@@ -251,43 +258,55 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
             // The database must exist before the migration processor opens a connection to it.
             databaseHelper.CreateIfNotExists(connectionString);
 
-            // Migration output is discarded.
-            var migrationAnnouncer = new TextWriterAnnouncer(s => { });
             // Parsed only to extract the user id handed to migrations; an Oracle connection string
             // has to be readable in SQL Server syntax for this not to throw.
-            var builder = new SqlConnectionStringBuilder(connectionString);
+            var userId = databaseType == DatabaseModel.Migrations.DatabaseType.Postgres
+                ? new NpgsqlConnectionStringBuilder(connectionString).Username
+                : new SqlConnectionStringBuilder(connectionString).UserID;
 
-            // Only migrations in the namespace of NotificationsEngineMigration are run; Oracle
-            // gets a 2000 maximum string length, SQL Server 4000.
-            var runnerContext = new RunnerContext(migrationAnnouncer)
+            // Migrations and the version table take this context by constructor; Oracle gets a
+            // 2000 maximum string length, the others 4000.
+            var applicationContext = new NotificationsEngineMigrationApplicationContext
             {
-                Namespace = typeof(NotificationsEngineMigration).Namespace,
-                ApplicationContext = new NotificationsEngineMigrationApplicationContext
-                {
-                    DatabaseType = databaseType,
-                    SchemaPrefix = connectionArgs.SchemaPrefix,
-                    UserId = builder.UserID,
-                    MaxStringLength = databaseType == DatabaseModel.Migrations.DatabaseType.Oracle ? 2000 : 4000
-                }
+                DatabaseType = databaseType,
+                SchemaPrefix = connectionArgs.SchemaPrefix,
+                UserId = userId,
+                MaxStringLength = databaseType == DatabaseModel.Migrations.DatabaseType.Oracle ? 2000 : 4000
             };
 
-            // Scripts are executed against the database, with a 60 second command timeout.
+            // Scripts are executed against the database, with a 60 second command timeout. On
+            // PostgreSQL names stay unquoted, so they fold to lower case as NHibernate's SQL does.
             var options = new MigrationOptions
             {
                 PreviewOnly = false,
-                Timeout = 60
+                Timeout = 60,
+                ProviderSwitches = databaseType == DatabaseModel.Migrations.DatabaseType.Postgres ? "Force Quote=false" : null
             };
 
             // Any failure while running migrations is swallowed, so startup continues with the
             // schema as it is.
             try
             {
-                using (var migrationProcessor = migrationProcessorFactory.Create(connectionString, migrationAnnouncer, options))
+                // No logger is added, so migration output is discarded. Only migrations in the
+                // namespace of NotificationsEngineMigration are run.
+                using (var serviceProvider = new ServiceCollection()
+                    .AddSingleton(applicationContext)
+                    .AddFluentMigratorCore()
+                    .ConfigureRunner(rb => addMigrationProcessor(rb.WithGlobalConnectionString(connectionString)
+                        .ScanIn(Assembly.GetAssembly(typeof(NotificationsEngineMigration))).For.Migrations().For.VersionTableMetaData()))
+                    .Configure<TypeFilterOptions>(o => o.Namespace = typeof(NotificationsEngineMigration).Namespace)
+                    .Configure<ProcessorOptions>(o =>
+                    {
+                        o.PreviewOnly = options.PreviewOnly;
+                        o.ProviderSwitches = options.ProviderSwitches;
+                        o.Timeout = TimeSpan.FromSeconds(options.Timeout.Value);
+                    })
+                    .BuildServiceProvider(false))
                 {
-                    var migrationRunner = new MigrationRunner(Assembly.GetAssembly(typeof(NotificationsEngineMigration)), runnerContext, migrationProcessor);
+                    var migrationRunner = serviceProvider.GetRequiredService<IMigrationRunner>();
 
-                    // Passing true applies every migration not yet recorded as applied.
-                    migrationRunner.MigrateUp(true);
+                    // Applies every migration not yet recorded as applied.
+                    migrationRunner.MigrateUp();
                 }
             }
             catch (Exception)

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Belnevo.NotificationsEngine.DomainModel;
-using Belnevo.NotificationsEngine.EntityModel;
+using Belnevo.NotificationsEngine.ServiceModel;
 using Xunit;
 
 namespace Belnevo.NotificationsEngine.Tests
@@ -13,8 +12,9 @@ namespace Belnevo.NotificationsEngine.Tests
         private readonly Engine engine;
         public EmailTests(Engine engine) { this.engine = engine; }
 
-        private IList<IEmailMessage> Unsent() => engine.Call<IEmailMessagesFinder, IList<IEmailMessage>>(f => f.GetEmailMessagesReadyToSend());
-        private IEmailMessage Process(Func<IEmailMessagesProcessor, IEmailMessage> call) => engine.Call(call);
+        private IList<EmailMessageDto> Unsent() => engine.Call<IEmailMessagesRetriever, RetrieveEmailMessagesToSendResponse>(r => r.RetrieveEmailMessagesToSend()).EmailMessagesToSend;
+        private TResult Process<TResult>(Func<IEmailSendProcessor, TResult> call) => engine.Call(call);
+        private void Fail(long id) => Process(p => p.ConfirmEmailMessageAsFailedToSend(new ConfirmEmailMessageAsFailedToSendRequest { FailedEmailMessageId = id, ErrorMessage = "SMTP refused" }));
 
         [Fact]
         public void QueueSendFailAndConfirmReadByHash()
@@ -31,15 +31,15 @@ namespace Belnevo.NotificationsEngine.Tests
             Assert.Equal("Record changed", sent.Subject);
             Assert.Equal("http://127.0.0.1/EmailTracker.ashx?emailMessageHash=" + sent.EmailMessageHash, sent.EmailOpenTrackingUrl);
 
-            Assert.NotNull(Process(p => p.ConfirmEmailMessageAsSuccessfullySent(sent.EmailMessageId)).SentTime);
-            for (var i = 0; i < 2; i++) Process(p => p.ConfirmEmailMessageAsFailed(failing.EmailMessageId, "SMTP refused"));
+            Process(p => p.ConfirmEmailMessageAsSuccessfullySent(new ConfirmEmailMessageAsSuccessfullySentRequest { SentEmailMessageId = sent.EmailMessageId }));
+            for (var i = 0; i < 2; i++) Fail(failing.EmailMessageId);
             Assert.Equal(new[] { failing.EmailMessageId }, Unsent().Where(m => m.EmailMessageId == sent.EmailMessageId || m.EmailMessageId == failing.EmailMessageId).Select(m => m.EmailMessageId));
-            Process(p => p.ConfirmEmailMessageAsFailed(failing.EmailMessageId, "SMTP refused"));
+            Fail(failing.EmailMessageId);
             Assert.DoesNotContain(Unsent(), m => m.EmailMessageId == failing.EmailMessageId);
 
-            Process(p => p.ConfirmEmailMessageAsSuccessfullyRead(sent.EmailMessageHash));
-            Assert.Equal(new[] { true, false }, new long[] { 31, 32 }.Select(u => engine.Call<INotificationsRetriever, IList<IChangeNotification>>(r => r.RetrieveAllNotifications(u, false, null)).Single().IsRead));
-            Assert.Throws<EmailMessageNotFoundByHashException>(() => Process(p => p.ConfirmEmailMessageAsSuccessfullyRead("no-such-hash")));
+            Process(p => p.ConfirmEmailMessageAsSuccessfullyRead(new ConfirmEmailMessageAsSuccessfullyReadRequest { ReadEmailMessageHash = sent.EmailMessageHash }));
+            Assert.Equal(new[] { true, false }, new long[] { 31, 32 }.Select(u => engine.Inbox(u).Single().IsRead));
+            Assert.Throws<EmailMessageNotFoundByHashException>(() => Process(p => p.ConfirmEmailMessageAsSuccessfullyRead(new ConfirmEmailMessageAsSuccessfullyReadRequest { ReadEmailMessageHash = "no-such-hash" })));
         }
     }
 }

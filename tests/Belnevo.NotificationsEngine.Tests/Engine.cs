@@ -1,28 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Autofac;
-using Belnevo.Infrastructure.Diagnostics.Log4Net;
-using Belnevo.Infrastructure.Diagnostics.Logging;
-using Belnevo.Infrastructure.PersistenceModel;
-using Belnevo.Infrastructure.PersistenceModel.Autofac.Specifications;
-using Belnevo.Infrastructure.PersistenceModel.NHibernate;
-using Belnevo.Infrastructure.PersistenceModel.Specifications;
-using Belnevo.NotificationsEngine.DomainModel;
-using Belnevo.NotificationsEngine.DomainModel.Impl;
-using Belnevo.NotificationsEngine.EntityModel;
-using Belnevo.NotificationsEngine.PersistenceModel.NHibernate;
-using Belnevo.NotificationsEngine.PersistenceModel.NHibernate.Repositories;
-using Belnevo.NotificationsEngine.PersistenceModel.NHibernate.Specifications;
-using Belnevo.NotificationsEngine.PersistenceModel.Repositories;
-using Belnevo.NotificationsEngine.PersistenceModel.Specifications;
-using log4net;
+using Belnevo.NotificationsEngine.ApplicationModel;
+using Belnevo.NotificationsEngine.ServiceModel;
 using Xunit;
 
 namespace Belnevo.NotificationsEngine.Tests
 {
     /// <summary>
-    /// The migrated database and a container joined as NotificationsEngineModule.Load (part 015) joins
-    /// parts 017-020; the loggers come from part 007 without a log4net configuration file.
+    /// A fresh database and the engine's container built from NotificationsEngineModule (part 015) with the arguments
+    /// update.Web's NotificationsEnginePlugIn passes; the module migrates the database and the tests call the channels (022).
     /// </summary>
     public class Engine : IDisposable
     {
@@ -31,44 +20,23 @@ namespace Belnevo.NotificationsEngine.Tests
 
         public Engine()
         {
+            var configs = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configs")).FullName;
+            File.WriteAllText(Path.Combine(configs, "log4net.config"), "<log4net><root><level value=\"OFF\" /></root></log4net>");
+            container = Build();
+        }
+
+        /// <summary>Builds a container as the web plug-in's Load does; every build migrates the database again.</summary>
+        public static IContainer Build()
+        {
             IContainer built = null;
-            Func<IContainer> containerFactory = () => built;
+            var args = new NotificationsEngineDatabaseConnectionArgs
+            {
+                ConnectionString = EngineDatabase.ConnectionString, ConnectionStringName = "NotificationsEngine", DatabaseType = "Postgres",
+                NHibernateSessionPoolLimit = 16, NHibernateSessionTimeout = 30000
+            };
             var b = new ContainerBuilder();
-            b.RegisterInstance(containerFactory);
-            b.Register(c => LogManager.GetLogger(typeof(Engine))).As<ILog>();
-            b.RegisterGeneric(typeof(Log4netLogger<>)).As(typeof(ILogger<>));
-            b.Register(c => new Log4netLogger(c.Resolve<ILog>())).As<ILogger>();
-
-            b.RegisterType<SystemDateTimeProvider>().As<IDateTimeProvider>().WithParameter("useUtc", false).WithParameter("standartFormat", "MM/dd/yyyy hh:mm:ss").InstancePerDependency();
-            b.RegisterType<DefaultWatchlistSubscriber>().As<IWatchlistSubscriber>().InstancePerDependency();
-            b.RegisterType<DefaultWatchlistSubscriptionsFinder>().As<IWatchlistSubscriptionsFinder>().InstancePerDependency();
-            b.RegisterType<DefaultNotificationPublisher>().As<INotificationPublisher>().InstancePerDependency();
-            b.RegisterType<DefaultNotificationsRetriever>().As<INotificationsRetriever>().InstancePerDependency();
-            b.RegisterType<DefaultNotificationsManager>().As<INotificationsManager>().InstancePerDependency();
-            b.RegisterType<DefaultEmailMessagesFinder>().As<IEmailMessagesFinder>().InstancePerDependency();
-            b.RegisterType<DefaultEmailMessagesProcessor>().As<IEmailMessagesProcessor>().InstancePerDependency();
-
-            b.RegisterType<NotificationsEngineNHibernatePersistenceModelConfigurationBuilder>()
-                .As<IPersistenceModelConfigurationBuilder<NHibernate.Cfg.Configuration>>().SingleInstance();
-            b.RegisterType<NHibernateUnitOfWorkConvertor>().As<IUnitOfWorkConvertor>().SingleInstance();
-            b.RegisterType<AutofacSpecificationLocator>().As<ISpecificationLocator>();
-            b.RegisterType<NHibernateUnitOfWorkFactory>().As<IUnitOfWorkFactory>()
-                .WithParameter("databaseType", "Postgres")
-                .WithParameter("connectionStringName", (string)null)
-                .WithParameter("connectionString", EngineDatabase.ConnectionString)
-                .WithParameter("defaultSchema", "NOTIF_ENG")
-                .WithParameter("schemaPrefix", (string)null)
-                .WithParameter("maxSessionPoolSize", 16L)
-                .WithParameter("sessionTimeout", 30000L)
-                .SingleInstance();
-            b.Register(c => c.Resolve<IUnitOfWorkFactory>().BeginUnitOfWork()).InstancePerLifetimeScope();
-            b.RegisterType<WatchlistSubscriptionsRepository>().As<IWatchlistSubscriptionsRepository>().InstancePerDependency();
-            b.RegisterType<ChangeNotificationsRepository>().As<IChangeNotificationsRepository>().InstancePerDependency();
-            b.RegisterType<EmailMessagesRepository>().As<IEmailMessagesRepository>().InstancePerDependency();
-            b.RegisterType<WatchlistSubscriptionQueryableSpecification>().As<IWatchlistSubscriptionSpecification>().InstancePerDependency();
-            b.RegisterType<ChangeNotificationQueryableSpecification>().As<IChangeNotificationSpecification>().InstancePerDependency();
-            b.RegisterType<EmailMessageQueryableSpecification>().As<IEmailMessageSpecification>().InstancePerDependency();
-            container = built = b.Build();
+            b.RegisterModule(new NotificationsEngineModule("Configs/log4net.config", "NotificationsEngine", args, () => built));
+            return built = b.Build();
         }
 
         /// <summary>Runs one call in its own lifetime scope (one unit of work), as the web part calls the engine.</summary>
@@ -77,15 +45,28 @@ namespace Belnevo.NotificationsEngine.Tests
             using (var scope = container.BeginLifetimeScope()) return call(scope.Resolve<TService>());
         }
 
-        public IWatchlistSubscription Subscribe(long user, string item, bool email = false, params long[] fields) =>
-            Call<IWatchlistSubscriber, IWatchlistSubscription>(s => s.Subscribe(user, "user" + user, "User " + user, $"user{user}@example.com", item, "Company",
-                fields.Length == 0 ? NotifyOnOptionEnumeration.EveryChange : NotifyOnOptionEnumeration.ChangeOnSpecificField,
-                true, false, email, false, new List<FieldDefinition>(Array.ConvertAll(fields, f => new FieldDefinition { FieldDefinitionId = f, FieldDefinitionName = "Field" + f, FieldDefinitionType = "Text" }))));
+        public static List<FieldDefinitionDto> Fields(params long[] fields) =>
+            fields.Select(f => new FieldDefinitionDto { FieldDefinitionId = f, FieldDefinitionName = "Field" + f, FieldDefinitionType = "Text" }).ToList();
 
-        public IList<IChangeNotification> Publish(string item, DateTime when, params long[] fields) =>
-            Call<INotificationPublisher, IList<IChangeNotification>>(p => p.PublishNotification(99, "author", "The Author", item, "Company", when,
-                new List<FieldChange>(Array.ConvertAll(fields, f => new FieldChange { FieldDefinitionId = f, FieldDefinitionName = "Field" + f, FieldDefinitionType = "Text", OldValue = "old" + f, UpdatedValue = "new" + f })),
-                "crm@example.com", "Record changed", "<p>changed</p>", true, "http://127.0.0.1/EmailTracker.ashx?emailMessageHash={0}", 3));
+        public WatchlistSubscriptionDto Subscribe(long user, string item, bool email = false, params long[] fields) =>
+            Call<IWatchlistSubscriptionsManager, AddItemToWatchlistResponse>(m => m.AddItemToWatchlist(new AddItemToWatchlistRequest
+            {
+                Creator = user, CreatorUsername = "user" + user, CreatorFullName = "User " + user, CreatorEmail = $"user{user}@example.com",
+                ItemToWatchIdentifier = item, WatchItemType = "Company", NotifyOn = fields.Length == 0 ? NotifyOnOptions.EveryChange : NotifyOnOptions.ChangeOnSpecificField,
+                NotificationAreaType = NotificationAreaType.Dashboard | (email ? NotificationAreaType.Email : 0), NotifyOnSpecificFields = Fields(fields)
+            })).CreatedWatchlistSubscriptionDetails;
+
+        public IList<ChangeNotificationDto> Publish(string item, DateTime when, params long[] fields) =>
+            Call<IChangesNotifier, NotifyAboutChangesResponse>(n => n.NotifyAboutChanges(new NotifyAboutChangesRequest
+            {
+                ChangedById = 99, ChangedByUsername = "author", ChangedByFullName = "The Author", ChangedItemIdentifier = item, ChangedItemType = "Company", DateOfChange = when,
+                Changes = fields.Select(f => new FieldChangeDto { FieldDefinitionId = f, FieldDefinitionName = "Field" + f, FieldDefinitionType = "Text", OldValue = "old" + f, UpdatedValue = "new" + f }).ToList(),
+                EmailFrom = "crm@example.com", EmailSubject = "Record changed", EmailBody = "<p>changed</p>", EmailIsHtml = true,
+                EmailOpenTrackingUrl = "http://127.0.0.1/EmailTracker.ashx?emailMessageHash={0}", MaximumEmailSendAttempts = 3
+            })).CreatedChangeNotifications;
+
+        public IList<ChangeNotificationDto> Inbox(long owner, bool onlyUnread = false) =>
+            Call<IChangeNotificationsInbox, RetrieveAllMyNotificationsResponse>(i => i.RetrieveAllMyNotifications(new RetrieveAllMyNotificationsRequest { InboxOwner = owner, OnlyUnread = onlyUnread })).AllMyNotifications;
 
         public void Dispose() => container.Dispose();
     }

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Belnevo.NotificationsEngine.DomainModel;
-using Belnevo.NotificationsEngine.EntityModel;
+using Belnevo.NotificationsEngine.ServiceModel;
 using Xunit;
 
 namespace Belnevo.NotificationsEngine.Tests
@@ -13,8 +12,14 @@ namespace Belnevo.NotificationsEngine.Tests
         private readonly Engine engine;
         public InboxTests(Engine engine) { this.engine = engine; }
 
-        private IList<long> Ids(Func<INotificationsRetriever, IList<IChangeNotification>> call) =>
-            engine.Call<INotificationsRetriever, IList<IChangeNotification>>(call).Select(n => n.NotificationId).ToList();
+        private IList<long> Recent(int days) => engine.Call<IChangeNotificationsInbox, RetrieveAllMyRecentNotificationsResponse>(i =>
+            i.RetrieveAllMyRecentNotifications(new RetrieveAllMyRecentNotificationsRequest { InboxOwner = 21, PeriodInDays = days })).AllMyRecentNotifications.Select(n => n.NotificationId).ToList();
+
+        private IList<long> Today() => engine.Call<IChangeNotificationsInbox, RetrieveAllMyTodayNotificationsResponse>(i =>
+            i.RetrieveAllMyTodayNotifications(new RetrieveAllMyTodayNotificationsRequest { InboxOwner = 21 })).AllMyTodayNotifications.Select(n => n.NotificationId).ToList();
+
+        private MarkNotificationsAsReadResponse MarkRead(long owner, long id) => engine.Call<IChangeNotificationsManager, MarkNotificationsAsReadResponse>(m =>
+            m.MarkNotificationsAsRead(new MarkNotificationsAsReadRequest { Owner = owner, Notifications = new List<long> { id }, IsRead = true }));
 
         [Fact]
         public void ReadAllRecentAndTodayAndMarkOneRead()
@@ -23,17 +28,16 @@ namespace Belnevo.NotificationsEngine.Tests
             var old = engine.Publish("I-1", DateTime.Today.AddDays(-5), 1).Single().NotificationId;
             var now = engine.Publish("I-1", DateTime.Now, 2).Single().NotificationId;
 
-            Assert.Equal(new[] { now, old }, Ids(r => r.RetrieveAllNotifications(21, false, null)));
-            Assert.Equal(new[] { now }, Ids(r => r.RetrieveAllMyRecentNotifications(21, 3)));
-            Assert.Equal(new[] { now, old }, Ids(r => r.RetrieveAllMyRecentNotifications(21, 7)));
-            Assert.Equal(new[] { now }, Ids(r => r.RetrieveAllMyTodayNotifications(21)));
-            Assert.Throws<InvalidPeriodInDaysException>(() => Ids(r => r.RetrieveAllMyRecentNotifications(21, 0)));
+            Assert.Equal(new[] { now, old }, engine.Inbox(21).Select(n => n.NotificationId));
+            Assert.Equal(new[] { now }, Recent(3));
+            Assert.Equal(new[] { now, old }, Recent(7));
+            Assert.Equal(new[] { now }, Today());
+            Assert.Throws<InvalidPeriodInDaysException>(() => Recent(0));
 
-            Assert.Throws<ChangeNotificationAccessDeniedException>(() =>
-                engine.Call<INotificationsManager, IList<IChangeNotification>>(m => m.MarkAsRead(22, new List<long> { now }, true)));
-            engine.Call<INotificationsManager, IList<IChangeNotification>>(m => m.MarkAsRead(21, new List<long> { now }, true));
-            Assert.Equal(new[] { old }, Ids(r => r.RetrieveAllNotifications(21, true, null)));
-            Assert.Empty(Ids(r => r.RetrieveAllMyTodayNotifications(21)));
+            Assert.Throws<ChangeNotificationAccessDeniedException>(() => MarkRead(22, now));
+            Assert.True(MarkRead(21, now).MarkedNotifications.Single().IsRead);
+            Assert.Equal(new[] { old }, engine.Inbox(21, true).Select(n => n.NotificationId));
+            Assert.Empty(Today());
         }
     }
 }

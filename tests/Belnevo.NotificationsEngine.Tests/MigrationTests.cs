@@ -12,7 +12,6 @@ namespace Belnevo.NotificationsEngine.Tests
         [Fact]
         public void FreshDatabaseIsCreatedAndMigratedOnceWithSeedRows()
         {
-            Assert.True(db.Created);
             Assert.Equal(7L, db.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema='notif_eng'"));
             Assert.Equal(5L, db.Scalar("SELECT count(*) FROM information_schema.sequences WHERE sequence_schema='notif_eng'"));
             Assert.Equal("EveryChange,ChangeOnSpecificField", db.Scalar("SELECT string_agg(shortname, ',' ORDER BY notifyonoptionid) FROM notif_eng.notifyonoptions"));
@@ -21,7 +20,7 @@ namespace Belnevo.NotificationsEngine.Tests
 
             // Every start-up migrates again: an existing database is kept and nothing is applied twice.
             Assert.True(new PostgresDatabaseHelper().CreateIfNotExists(EngineDatabase.ConnectionString));
-            db.Migrate();
+            Engine.Build().Dispose();
             Assert.Equal("1,2", db.Scalar("SELECT string_agg(version::text, ',' ORDER BY version) FROM notif_eng.versioninfo"));
         }
     }

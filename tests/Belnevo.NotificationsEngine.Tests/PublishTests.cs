@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Belnevo.NotificationsEngine.DomainModel;
-using Belnevo.NotificationsEngine.EntityModel;
 using Xunit;
 
 namespace Belnevo.NotificationsEngine.Tests
@@ -13,10 +11,9 @@ namespace Belnevo.NotificationsEngine.Tests
         private readonly Engine engine;
         public PublishTests(Engine engine) { this.engine = engine; }
 
-        /// <summary>The owner's notifications as "author: field:old>new ...", read inside the call's unit of work.</summary>
+        /// <summary>The owner's notifications as "author: field:old>new ...".</summary>
         private IList<string> Inbox(long owner) =>
-            engine.Call<INotificationsRetriever, IList<string>>(r => r.RetrieveAllNotifications(owner, false, null)
-                .Select(n => n.AuthorFullName + ":" + string.Concat(n.ChangedFields.Select(f => $" {f.FieldDefinitionId}:{f.OldValue}>{f.UpdatedValue}"))).ToList());
+            engine.Inbox(owner).Select(n => n.AuthorFullName + ":" + string.Concat(n.ChangedFields.Select(f => $" {f.FieldDefinitionId}:{f.OldValue}>{f.UpdatedValue}"))).ToList();
 
         [Fact]
         public void ChangeReachesEveryWatcherWithItsFields()

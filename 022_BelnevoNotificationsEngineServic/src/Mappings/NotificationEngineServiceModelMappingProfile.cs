@@ -7,16 +7,16 @@ namespace Belnevo.NotificationsEngine.ServiceModel.Impl.Mappings
 
     public class NotificationEngineServiceModelMappingProfile : Profile
     {
-        protected override void Configure()
+        public NotificationEngineServiceModelMappingProfile()
         {
-            base.CreateMap<NotifyOnOptions, NotifyOnOptionEnumeration>().ConvertUsing(source => 
+            base.CreateMap<NotifyOnOptions, NotifyOnOptionEnumeration>().ConvertUsing((source, destination) =>
             {
                 if (source == NotifyOnOptions.EveryChange) return NotifyOnOptionEnumeration.EveryChange;
                 else if (source == NotifyOnOptions.ChangeOnSpecificField) return NotifyOnOptionEnumeration.ChangeOnSpecificField;
                 else throw new NotifyOnOptionEnumerationException(source, $"NotifyOnOption is not recognized : {source}.");
             });
             
-            base.CreateMap<NotifyOnOptionEnumeration, NotifyOnOptions>().ConvertUsing(source => {
+            base.CreateMap<NotifyOnOptionEnumeration, NotifyOnOptions>().ConvertUsing((source, destination) => {
                 if (source == NotifyOnOptionEnumeration.EveryChange) return NotifyOnOptions.EveryChange;
                 else if (source == NotifyOnOptionEnumeration.ChangeOnSpecificField) return NotifyOnOptions.ChangeOnSpecificField;
                 else throw new NotifyOnOptionEnumerationException(source, $"NotifyOnOption is not recognized : {source}.");
