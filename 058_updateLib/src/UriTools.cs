@@ -8,6 +8,14 @@ namespace update.Lib
     public static class UriTools
     {
         /// <summary>
+        /// Whether the text is a well-formed absolute URI.
+        /// </summary>
+        public static bool IsUri(string uri)
+        {
+            return Uri.IsWellFormedUriString(uri, UriKind.Absolute);
+        }
+
+        /// <summary>
         /// Joins a base URL and a path with one "/"; an absolute path URL is returned as it is.
         /// </summary>
         public static string Combine(string baseUrl, string path)

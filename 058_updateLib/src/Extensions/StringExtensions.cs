@@ -196,6 +196,87 @@ namespace update.Lib.Extensions
             yield return part.ToString();
         }
 
+        /// <summary>
+        /// Replaces each "{name}" by what the resolver gives; a null answer leaves the variable as it is.
+        /// </summary>
+        public static string FormatVar(this string format, Func<string, string> resolve)
+        {
+            return Replace(format, resolve);
+        }
+
+        /// <summary>
+        /// The name as a "{name}" variable.
+        /// </summary>
+        public static string ToVariable(this string name)
+        {
+            return "{" + name + "}";
+        }
+
+        /// <summary>
+        /// The value when it is not empty, else the first fallback that is not empty, else the last fallback.
+        /// </summary>
+        public static string IfEmpty(this string value, params string[] fallbacks)
+        {
+            return !string.IsNullOrEmpty(value) ? value : fallbacks.FirstOrDefault(f => !string.IsNullOrEmpty(f)) ?? fallbacks.LastOrDefault();
+        }
+
+        /// <summary>
+        /// Escapes the text for use inside a JavaScript string literal; no quotes are added.
+        /// </summary>
+        public static string ToJavaScript(this string value)
+        {
+            if (value == null) return string.Empty;
+            var result = new StringBuilder(value.Length);
+            foreach (var c in value)
+            {
+                switch (c)
+                {
+                    case '\\': result.Append("\\\\"); break;
+                    case '\'': result.Append("\\'"); break;
+                    case '"': result.Append("\\\""); break;
+                    case '\r': result.Append("\\r"); break;
+                    case '\n': result.Append("\\n"); break;
+                    case '\t': result.Append("\\t"); break;
+                    case '/': result.Append(result.Length > 0 && result[result.Length - 1] == '<' ? "\\/" : "/"); break;
+                    case '\u2028': result.Append("\\u2028"); break;
+                    case '\u2029': result.Append("\\u2029"); break;
+                    default: result.Append(c); break;
+                }
+            }
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// The part after the first separator, or the whole value when there is none.
+        /// </summary>
+        public static string TrimBefore(this string value, char separator)
+        {
+            var index = value == null ? -1 : value.IndexOf(separator);
+            return index < 0 ? value : value.Substring(index + 1);
+        }
+
+        public static double TryParseDouble(this string value, double defaultValue, IFormatProvider provider)
+        {
+            double result;
+            return double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, provider, out result) ? result : defaultValue;
+        }
+
+        /// <summary>
+        /// Splits at each occurrence of the whole separator; empty entries are kept.
+        /// </summary>
+        public static string[] Split(this string value, string separator)
+        {
+            return value.Split(new[] { separator }, StringSplitOptions.None);
+        }
+
+        /// <summary>
+        /// Trims any of the given characters from both ends.
+        /// </summary>
+        public static string Trim(this string value, string trimChars)
+        {
+            return value.Trim(trimChars.ToCharArray());
+        }
+
         private static string Replace(string format, Func<string, object> lookup)
         {
             if (format == null) return null;
