@@ -1,6 +1,7 @@
 namespace update.Crm.Core.Contracts
 {
     using System;
+    using update.Lib.Contracts;
 
     /// <summary>
     /// The process-wide CRM core engine. The CRM base application loads the implementation by the type
@@ -87,7 +88,7 @@ namespace update.Crm.Core.Contracts
 
         public ApplicationType ApplicationType { get; set; }
 
-        public string Language { get; set; }
+        public LanguageCode Language { get; set; }
 
         public int LanguageNo { get; set; }
 
@@ -102,7 +103,7 @@ namespace update.Crm.Core.Contracts
 
         public string Password { get; set; }
 
-        public string Language { get; set; }
+        public LanguageCode Language { get; set; }
 
         public int LanguageNo { get; set; }
 

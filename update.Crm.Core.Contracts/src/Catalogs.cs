@@ -1,6 +1,7 @@
 namespace update.Crm.Core.Contracts
 {
     using System;
+    using update.Lib.Contracts;
 
     /// <summary>Variable and fixed catalogs (pick lists) with their per-language texts, codes, hierarchy and tenants.</summary>
     public interface ICatalogs
@@ -84,7 +85,7 @@ namespace update.Crm.Core.Contracts
     /// <summary>A catalog value in one language, to import.</summary>
     public class NewCatalogEntry
     {
-        public Language Language { get; set; }
+        public LanguageCode Language { get; set; }
 
         public int NumericValue { get; set; }
 

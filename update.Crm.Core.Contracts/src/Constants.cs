@@ -107,3 +107,21 @@ namespace update.Crm.Core.Contracts
         public const InfoAreaCursorFlags Query_Volatile = InfoAreaCursorFlags.Query_Volatile;
     }
 }
+
+namespace update.Crm.Core.Contracts
+{
+    using update.Lib.Contracts;
+
+    /// <summary>Key field types by the names the schema uses.</summary>
+    public static class KeyFieldType
+    {
+        public const KeyFieldTypesMask Phonetic = KeyFieldTypesMask.Phonetic;
+    }
+
+    /// <summary>Language codes of the engine.</summary>
+    public static class Language
+    {
+        /// <summary>No language code: the language is given by its number.</summary>
+        public const LanguageCode None = LanguageCode.Invalid;
+    }
+}

@@ -151,7 +151,8 @@ namespace update.Crm.Core.Contracts
 
         public DataModelFieldAttribute Attributes { get; set; }
 
-        public FieldFormat Format { get; set; }
+        /// <summary>The field's display format flags.</summary>
+        public long Format { get; set; }
 
         public int[] FieldArrayFieldIds { get; set; }
 

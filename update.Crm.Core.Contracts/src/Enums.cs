@@ -340,31 +340,6 @@ namespace update.Crm.Core.Contracts
         None = 0,
     }
 
-    public enum FieldFormat
-    {
-        None = 0,
-        DateTimeSec = 1,
-        DateTimeMsec = 2,
-        Xml = 3,
-        WToken = 4,
-        NumericPercent = 5,
-        NumberPercent = 6,
-        SignRight = 7,
-        NumericUnsigned = 8,
-        Percentile = 9,
-        Signed = 10,
-        NumberDollar = 11,
-    }
-
-    [Flags]
-    public enum FormatMask
-    {
-        Percent = 0x1,
-        Amount = 0x2,
-        Leading = 0x4,
-        Signed = 0x8,
-    }
-
     [Flags]
     public enum DataModelFieldAttribute
     {
@@ -384,15 +359,11 @@ namespace update.Crm.Core.Contracts
         Unique = 0x4,
     }
 
-    public enum KeyFieldType
-    {
-        Phonetic = 0,
-    }
-
     [Flags]
     public enum KeyFieldTypesMask
     {
         NoFlag = 0,
+        Phonetic = 0x1,
     }
 
     public enum FormatScope
@@ -536,11 +507,6 @@ namespace update.Crm.Core.Contracts
         Path = 1,
         PatchLevel = 2,
         CurrentPatchHistory = 3,
-    }
-
-    public enum Language
-    {
-        None = -1,
     }
 
     [Flags]

@@ -3,6 +3,7 @@ namespace update.Crm.Core.Contracts
     using System;
     using System.Collections.Generic;
     using System.Xml;
+    using update.Lib.Contracts;
 
     /// <summary>
     /// A logged-in user session of the CRM core engine. All data access of the CRM layers goes through its
@@ -31,7 +32,7 @@ namespace update.Crm.Core.Contracts
 
         void Refresh(RefreshOptions options);
 
-        string Language { get; set; }
+        LanguageCode Language { get; set; }
 
         int LanguageNo { get; set; }
 

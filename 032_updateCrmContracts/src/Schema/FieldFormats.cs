@@ -60,5 +60,6 @@ namespace update.Crm.Contracts.Schema
         NoDigitGrouping = 0x20000000,
         Upper = 0x100000000,
         UniversalLogin = 0x200000000,
+        WToken = 0x400000000,
     }
 }
