@@ -8,7 +8,6 @@ using System.Globalization;
 using update.Configuration.Contracts;
 using update.Lib;
 using update.Lib.Logging;
-using update.Lib.ComponentModel.Design;
 
 namespace update.Configuration
 {

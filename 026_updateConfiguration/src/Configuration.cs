@@ -24,6 +24,9 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
+using FieldLabel = update.Configuration.Contracts.FieldLabel;
+using WebConfigParameter = update.Configuration.Entities.WebConfigParameter;
 
 namespace update.Configuration
 {

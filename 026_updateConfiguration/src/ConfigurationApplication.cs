@@ -26,6 +26,7 @@ namespace update.Configuration
     using System.Globalization;
     using System.Web;
     using System.Xml;
+    using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
     /// <summary>
     /// Application singleton for the configuration layer. It owns the shared cache, the settings,

@@ -21,6 +21,7 @@ namespace update.Configuration
   using update.Lib.Contracts.Services;
   using update.Lib.Contracts.Sessions;
   using update.Lib.Extensions;
+  using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
   /// <summary>
   /// Session-scoped implementation of IConfigurationSession. It holds the signed-in user, the role

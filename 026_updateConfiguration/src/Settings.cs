@@ -8,7 +8,6 @@ using update.Configuration.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Exceptions;
 using update.Configuration.Extensions;
-using update.Lib.Configuration;
 using update.Lib.Contracts;
 using update.Lib.Xml;
 
@@ -33,6 +32,7 @@ namespace update.Configuration
         private bool _configurationFromXmlStorage = true;
         private string _oleDbConnectionString;
         private string _odpConnectionString = string.Empty;
+        private string _postgreSqlConnectionString = string.Empty;
         private Version _version;
         private int _verticalId = 1;
         private bool _writeToFile;
@@ -81,6 +81,8 @@ namespace update.Configuration
             }
             _oleDbConnectionString = node.GetElementText("OleDbDsn", string.Empty);
             _odpConnectionString = node.GetElementText("ODP", string.Empty);
+            // PostgreSQL (an Npgsql connection string) takes the place of OleDbDsn.
+            _postgreSqlConnectionString = node.GetElementText("PostgreSql", string.Empty);
 
             // Exactly one database source may be given; both at once throws.
             if (!string.IsNullOrEmpty(_oleDbConnectionString) && !string.IsNullOrEmpty(_odpConnectionString))
@@ -92,7 +94,7 @@ namespace update.Configuration
             // An explicit ConfigurationFromDB must be "true" or "false", otherwise bool.Parse
             // throws; when absent it is true only if a connection string exists. The
             // XmlStoragePath branch below overrides this value either way.
-            _configurationFromDatabase = !string.IsNullOrEmpty(configurationFromDatabase) ? bool.Parse(configurationFromDatabase) : !string.IsNullOrEmpty(_oleDbConnectionString) || !string.IsNullOrEmpty(_odpConnectionString);
+            _configurationFromDatabase = !string.IsNullOrEmpty(configurationFromDatabase) ? bool.Parse(configurationFromDatabase) : !string.IsNullOrEmpty(_oleDbConnectionString) || !string.IsNullOrEmpty(_odpConnectionString) || IsPostgreSql;
 
             if (!string.IsNullOrEmpty(_oleDbConnectionString))
             {
@@ -124,10 +126,14 @@ namespace update.Configuration
                 _isOdp = true;
                 IsOracle = true;
             }
+            else if (IsPostgreSql)
+            {
+                _isOdp = false;
+            }
             else if (_configurationFromDatabase)
             {
                 // Reached only when no connection string is set and database configuration is on.
-                throw new ConfigurationDatabaseException("Neither OleDbDsn nor ODP are configured, please add one in the settings file to connect to the Web Designer database!");
+                throw new ConfigurationDatabaseException("Neither OleDbDsn, ODP nor PostgreSql are configured, please add one in the settings file to connect to the Web Designer database!");
             }
 
             // A non-numeric value throws; a missing element gives 0.
@@ -159,9 +165,9 @@ namespace update.Configuration
                 _configurationFromDatabase = false;
                 XmlStoragePath = Environment.ExpandEnvironmentVariables(xmlStoragePath);
 
-                if (!string.IsNullOrEmpty(_oleDbConnectionString) || !string.IsNullOrEmpty(_odpConnectionString))
+                if (!string.IsNullOrEmpty(_oleDbConnectionString) || !string.IsNullOrEmpty(_odpConnectionString) || IsPostgreSql)
                 {
-                    throw new ConfigurationDatabaseException("OleDbDsn and ODP must be empty when using XmlStoragePath, please remove or comment out the unused settings.");
+                    throw new ConfigurationDatabaseException("OleDbDsn, ODP and PostgreSql must be empty when using XmlStoragePath, please remove or comment out the unused settings.");
                 }
             }
             else
@@ -333,6 +339,22 @@ namespace update.Configuration
                 _odpConnectionString = value;
                 _configurationFromXmlStorage = string.IsNullOrEmpty(_odpConnectionString);
             }
+        }
+
+        /// <summary>
+        /// PostgreSQL (Npgsql connection string, setting PostgreSql).
+        /// </summary>
+        public string PostgreSqlConnectionString
+        {
+            get { return _postgreSqlConnectionString; }
+        }
+
+        /// <summary>
+        /// Indicates whether the database is PostgreSQL.
+        /// </summary>
+        public bool IsPostgreSql
+        {
+            get { return !string.IsNullOrEmpty(_postgreSqlConnectionString); }
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Dynamic;
 using update.Configuration.Contracts;
 using update.Configuration.Lib;
 using update.Lib.ComponentModel;
-using update.Lib.ComponentModel.Design;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
@@ -70,7 +69,7 @@ namespace update.Configuration
         /// Gets the texts from the current session.
         /// </summary>
         /// <value>The current.</value>
-        public static object Current
+        public static dynamic Current
         {
             get { return For(Session.Current); }
         }

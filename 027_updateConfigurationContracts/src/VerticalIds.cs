@@ -18,7 +18,7 @@ namespace update.Configuration.Contracts
     /// <summary>
     /// Any enum value without a case, including None, maps to -1.
     /// </summary>
-    public static int ToVerticalId(VerticalType vertical)
+    public static int ToVerticalId(this VerticalType vertical)
     {
       switch(vertical)
       {

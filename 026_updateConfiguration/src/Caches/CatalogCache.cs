@@ -16,6 +16,7 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using CatalogValue = update.Configuration.Entities.CatalogValue;
 using CrmCatalogValue = update.Configuration.Contracts.Maintenance.CatalogValue;
+using Field = update.Configuration.Entities.Field;
 
 namespace update.Configuration.Caches
 {

@@ -11,6 +11,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using Action = update.Configuration.Entities.Action;
+using ActionArgument = update.Configuration.Entities.ActionArgument;
 
 namespace update.Configuration.Dao
 {

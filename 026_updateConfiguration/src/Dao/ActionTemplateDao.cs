@@ -15,6 +15,7 @@ namespace update.Configuration.Dao
     using update.Configuration.Lib;
     using update.Configuration.Security;
     using update.Lib.Contracts;
+    using ActionTemplate = update.Configuration.Entities.ActionTemplate;
 
     [Export(typeof(IReadByIdDao<ActionTemplate>   ), Scope = "$transient")]
     [Export(typeof(IReadByNameDao<ActionTemplate> ), Scope = "$transient")]

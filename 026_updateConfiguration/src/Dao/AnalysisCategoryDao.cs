@@ -9,6 +9,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Lib;
 using update.Configuration.Security;
+using AnalysisCategory = update.Configuration.Entities.AnalysisCategory;
 
 namespace update.Configuration.Dao
 {

@@ -6,6 +6,7 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using AnalysisChartType = update.Configuration.Entities.AnalysisChartType;
 
 namespace update.Configuration.Dao
 {

@@ -16,6 +16,10 @@ using update.Lib.Contracts;
 
 
 using Linq = System.Linq;
+using Analysis = update.Configuration.Entities.Analysis;
+using AnalysisDefaultValue = update.Configuration.Entities.AnalysisDefaultValue;
+using AnalysisValue = update.Configuration.Entities.AnalysisValue;
+using AnalysisField = update.Configuration.Entities.AnalysisField;
 
 namespace update.Configuration.Dao
 {

@@ -9,7 +9,7 @@ namespace update.Configuration.Dao {
     using update.Lib;
     using update.Configuration.Contracts.Services;
     using update.Configuration.Lib;
-    using u8.Localization;
+    using AnalysisFieldType = update.Configuration.Entities.AnalysisFieldType;
 
     [Export(typeof(IFindDao<AnalysisFieldType>), Scope = "$transient")]
     internal class AnalysisFieldTypeDao : GlobalDaoBase<AnalysisFieldType> {

@@ -9,7 +9,7 @@ namespace update.Configuration.Dao {
     using update.Lib;
     using update.Configuration.Contracts.Services;
     using update.Configuration.Lib;
-    using u8.Localization;
+    using AnalysisFlag = update.Configuration.Entities.AnalysisFlag;
 
     [Export(typeof(IFindDao<AnalysisFlag>), Scope = "$transient")]
     internal class AnalysisFlagDao : GlobalDaoBase<AnalysisFlag> {

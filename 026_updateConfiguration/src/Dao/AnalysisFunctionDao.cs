@@ -11,7 +11,7 @@ namespace update.Configuration.Dao {
     using update.Lib;
     using update.Configuration.Contracts.Services;
     using update.Configuration.Lib;
-    using u8.Localization;
+    using AnalysisFunction = update.Configuration.Entities.AnalysisFunction;
 
     /// <summary>
     /// Every read goes through FindWhere, so legacy function names are rewritten before any caller

@@ -8,10 +8,10 @@ namespace update.Configuration.Dao {
     using update.Lib;
     using update.Configuration.Contracts.Services;
     using update.Configuration.Lib;
-    using u8.Localization;
     using System;
     using System.Collections.Generic;
     using System.Data;
+    using AttributeList = update.Configuration.Entities.AttributeList;
 
     [Export(typeof(IFindDao<AttributeList>), Scope = "$transient")]
     internal class AttributeListDao : SimpleDaoBase<AttributeList> {

@@ -10,8 +10,11 @@ namespace update.Configuration.Dao
     using Data;
     using Differentiator;
     using Entities;
-    using Lib.Contracts;
-    using Lib.Logging;
+    using update.Lib.Contracts;
+    using update.Lib.Logging;
+    using ClientDataModel = update.Configuration.Entities.ClientDataModel;
+    using ClientDataModelField = update.Configuration.Entities.ClientDataModelField;
+    using ClientDataModelTable = update.Configuration.Entities.ClientDataModelTable;
 
     [Export(typeof(IReadByNameDao<ClientDataModel>), Scope = "$transient")]
     [Export(typeof(IFindDao<ClientDataModel>), Scope = "$transient")]

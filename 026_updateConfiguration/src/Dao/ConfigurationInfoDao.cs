@@ -12,6 +12,7 @@ using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using update.Lib.Logging;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 namespace update.Configuration.Dao
 {

@@ -14,6 +14,24 @@ namespace update.Configuration.Dao
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;
 	using update.Lib.ComponentModel;
+	using ActionTemplate = update.Configuration.Entities.ActionTemplate;
+	using Analysis = update.Configuration.Entities.Analysis;
+	using Button = update.Configuration.Entities.Button;
+	using Expand = update.Configuration.Entities.Expand;
+	using FieldControl = update.Configuration.Entities.FieldControl;
+	using FieldGroup = update.Configuration.Entities.FieldGroup;
+	using Form = update.Configuration.Entities.Form;
+	using Header = update.Configuration.Entities.Header;
+	using HeaderGroup = update.Configuration.Entities.HeaderGroup;
+	using Image = update.Configuration.Entities.Image;
+	using MenuItem = update.Configuration.Entities.MenuItem;
+	using Process = update.Configuration.Entities.Process;
+	using ProcessAsk = update.Configuration.Entities.ProcessAsk;
+	using ProcessStep = update.Configuration.Entities.ProcessStep;
+	using SearchAndList = update.Configuration.Entities.SearchAndList;
+	using TableCaption = update.Configuration.Entities.TableCaption;
+	using TextGroup = update.Configuration.Entities.TextGroup;
+	using WebConfigParameter = update.Configuration.Entities.WebConfigParameter;
 	
 	/// <summary>
 	/// Builds the rule sets that every data-access object in this file receives. Both factory
@@ -564,7 +582,7 @@ namespace update.Configuration.Dao
 		/// Runs a Find through a data-access object that uses the given connection. The caller owns
 		/// the connection and must keep it open for as long as it reads the results.
 		/// </summary>
-		public static IEnumerable<T> Find<T>(IDatabaseConnection con, IConfigAndVerticalId configAndVertical, FindOptions<T> options = null)
+		public static IEnumerable<T> Find<T>(this IDatabaseConnection con, IConfigAndVerticalId configAndVertical, FindOptions<T> options = null)
 			where T : EntityBase, new()
 		{
 			var dao = GetDao<IFindDao<T>, T>(con);
@@ -628,7 +646,7 @@ namespace update.Configuration.Dao
 		/// Uses the caller's connection. What happens when no item has this id is up to the
 		/// data-access object.
 		/// </summary>
-		public static T ReadById<T>(IDatabaseConnection con, IConfigAndVerticalId configAndVertical, int id)
+		public static T ReadById<T>(this IDatabaseConnection con, IConfigAndVerticalId configAndVertical, int id)
 			where T : EntityBase, new()
 		{
 			return GetDao<IReadByIdDao<T>, T>(con).ReadById(configAndVertical, id);
@@ -650,7 +668,7 @@ namespace update.Configuration.Dao
 		/// Looks an item up by name within the given configuration only. It does not walk parent
 		/// configurations.
 		/// </summary>
-		public static T ReadByName<T>(IDatabaseConnection con, IConfigAndVerticalId configAndVertical, string name)
+		public static T ReadByName<T>(this IDatabaseConnection con, IConfigAndVerticalId configAndVertical, string name)
 			where T : EntityBase, new()
 		{
 			return GetDao<IReadByNameDao<T>, T>(con).ReadByName(configAndVertical, name);
@@ -726,7 +744,7 @@ namespace update.Configuration.Dao
 		/// registry, so registered overrides are not used. It gets the same connection and
 		/// differentiator setup.
 		/// </summary>
-		public static TDao CreateDao<TDao>(IDatabaseConnection connection) where TDao : IDataAccessObject, new()
+		public static TDao CreateDao<TDao>(this IDatabaseConnection connection) where TDao : IDataAccessObject, new()
 		{
 			// The type must have a public parameterless constructor, which the new() constraint
 			// enforces at compile time.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using update.Configuration.Contracts;
 using update.Configuration.Dao.Contracts;
+using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;

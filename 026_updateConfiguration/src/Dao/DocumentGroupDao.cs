@@ -6,6 +6,8 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Lib.Collections;
 using update.Lib.Contracts;
+using DocumentGroup = update.Configuration.Entities.DocumentGroup;
+using Document = update.Configuration.Entities.Document;
 
 namespace update.Configuration.Dao
 {

@@ -10,6 +10,9 @@ using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using Expand = update.Configuration.Entities.Expand;
+using ExpandCondition = update.Configuration.Entities.ExpandCondition;
+using ExpandParentTable = update.Configuration.Entities.ExpandParentTable;
 
 namespace update.Configuration.Dao
 {

@@ -18,6 +18,10 @@ namespace update.Configuration.Dao
     using FieldControl = update.Configuration.Entities.FieldControl;
     using update.Lib.Extensions;
     using update.Lib.Logging;
+    using FieldAttribute = update.Configuration.Entities.FieldAttribute;
+    using FieldControlAttribute = update.Configuration.Entities.FieldControlAttribute;
+    using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
+    using FieldGroup = update.Configuration.Entities.FieldGroup;
 
     [Exports.Export(typeof(IFindDao<FieldControl>), Scope = "$transient")]
     internal class FieldControlDao : SimpleDaoBase<FieldControl>

@@ -1,14 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using update.Configuration.Contracts;
 using update.Configuration.Dao.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Entities;
-using update.Configuration.Entities.Contracts;
 using update.Configuration.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using Field = update.Configuration.Entities.Field;
 
 namespace update.Configuration.Dao
 {
@@ -53,6 +54,28 @@ namespace update.Configuration.Dao
 				}
 			});
 
+			return entityWriter.GetRootCollectionOrEmpty<Field>().Filter();
+		}
+
+		/// <summary>
+		/// Fields belong to the data model, not to a configuration: returns the fields of every table
+		/// for the vertical, read like FindByTableId (deleted fields and fields without a field id left out).
+		/// </summary>
+		public override IEnumerable<Field> Find(IConfigAndVerticalId configAndVertical)
+		{
+			var sql = "SELECT f.verticalid, f.tableid, f.fieldid, f.fieldtextid, f.fieldname, f.type, f.ucat, f.sortable, f.Deleted, f.CatalogNr as BaseCatalogNo, f.{CatalogNr} as CatalogNo, f.UniqueFieldId as CrmBaseFieldId, {FieldId} as CrmFieldId, t.og tableog FROM portal_field f, portal_table t WHERE t.tableid = f.tableid AND (f.verticalid = ? OR f.verticalid = 0) AND (f.Deleted Is Null OR f.Deleted = 0) AND NOT f.{FieldId} IS NULL ORDER BY f.tableid, f.{FieldId}";
+			DataTable table = Connection.ExecuteQuery(Sql.VerticalSql(configAndVertical.VerticalId, sql), configAndVertical.VerticalId);
+			IEntityWriter entityWriter = EntityWriterProvider.Default.CreateEntityWriter();
+			EntityDataTools.Read(table, entityWriter, new EntityReaderInfo<Field>
+			{
+				Action = (row, reader, w) =>
+				{
+					entityWriter.WriteStartEntity("Field");
+					reader.ReadBodyToEntityWriter(row, entityWriter);
+					((Field)w.CurrentEntity).InfoAreaId = row.GetString("tableog");
+					entityWriter.WriteEnd();
+				}
+			});
 			return entityWriter.GetRootCollectionOrEmpty<Field>().Filter();
 		}
 

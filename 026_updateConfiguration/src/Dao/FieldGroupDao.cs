@@ -13,6 +13,8 @@ using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using FieldGroup = update.Configuration.Entities.FieldGroup;
+using FieldControl = update.Configuration.Entities.FieldControl;
 
 namespace update.Configuration.Dao
 {

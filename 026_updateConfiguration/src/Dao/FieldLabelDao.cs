@@ -16,7 +16,7 @@ namespace update.Configuration.Dao
         public override System.Collections.Generic.IEnumerable<Entities.FieldLabel> Find(IConfigAndVerticalId configAndVertical)
         {
             Entities.IEntityWriter writer = Entities.EntityWriterProvider.Default.CreateEntityWriter();
-            Entities.EntityDataTools.Read(
+            Entities.EntityDataTools.Read<Entities.FieldLabel>(
                 Connection.ExecuteQuery(
                     "SELECT portal_field_label.tableid, fieldid, textgroupid, textid FROM portal_field_label WHERE portal_field_label.configid = ? AND (portal_field_label.verticalid = ? OR portal_field_label.verticalid = 0) ORDER BY portal_field_label.tableid, fieldid, verticalid DESC",
                     configAndVertical.ConfigId, configAndVertical.VerticalId), writer,

@@ -5,6 +5,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Dao.Contracts;
 using update.Configuration.Entities;
 using update.Lib.Contracts;
+using Filter = update.Configuration.Entities.Filter;
 
 namespace update.Configuration.Dao
 {

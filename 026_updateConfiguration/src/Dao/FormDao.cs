@@ -10,6 +10,10 @@ namespace update.Configuration.Dao
 	using update.Configuration.Contracts;
 	using update.Configuration.Contracts.Services;
 	using update.Lib.Contracts;
+	using Form = update.Configuration.Entities.Form;
+	using FormAttribute = update.Configuration.Entities.FormAttribute;
+	using FormEvent = update.Configuration.Entities.FormEvent;
+	using FormItem = update.Configuration.Entities.FormItem;
 
 	/// <summary>
 	/// Transient export, so each resolution of a Form DAO gets its own instance.

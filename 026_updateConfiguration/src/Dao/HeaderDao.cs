@@ -14,6 +14,10 @@ using update.Lib.ComponentModel;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
+using Header = update.Configuration.Entities.Header;
+using HeaderGroup = update.Configuration.Entities.HeaderGroup;
+using HeaderInfoArea = update.Configuration.Entities.HeaderInfoArea;
+using HeaderLink = update.Configuration.Entities.HeaderLink;
 
 namespace update.Configuration.Dao
 {

@@ -13,6 +13,7 @@ namespace update.Configuration.Dao
 	using Security;
 	using update.Lib.Contracts;
 	using FindDao = Contracts.IFindDao<Entities.HeaderGroup>;
+	using HeaderGroup = update.Configuration.Entities.HeaderGroup;
 
 	/// <summary>
 	/// Registered as a transient export, so each resolve gets a fresh instance bound to its own

@@ -8,6 +8,7 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using Image = update.Configuration.Entities.Image;
 
 namespace update.Configuration.Dao
 {

@@ -10,6 +10,7 @@ using update.Configuration.Exceptions;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using ErrorUids = update.Configuration.Contracts.ErrorUids;
 
 namespace update.Configuration.Dao
 {

@@ -6,6 +6,7 @@ using update.Configuration.Dao.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Lib.Contracts;
+using LegacyFormControl = update.Configuration.Entities.LegacyFormControl;
 
 namespace update.Configuration.Dao
 {

@@ -5,6 +5,10 @@ using update.Configuration.Dao.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Lib.Contracts;
+using LegacyForm = update.Configuration.Entities.LegacyForm;
+using LegacyFormCell = update.Configuration.Entities.LegacyFormCell;
+using LegacyFormRow = update.Configuration.Entities.LegacyFormRow;
+using LegacyFormTab = update.Configuration.Entities.LegacyFormTab;
 
 namespace update.Configuration.Dao
 {

@@ -6,6 +6,7 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using Link = update.Configuration.Entities.Link;
 
 namespace update.Configuration.Dao
 {

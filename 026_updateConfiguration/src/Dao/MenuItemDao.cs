@@ -12,12 +12,13 @@ using update.Configuration.Extensions;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
-using Key = update.Configuration.Entities.MenuItemKey;
+using Key = update.Configuration.Dao.MenuItemKey;
+using MenuItem = update.Configuration.Entities.MenuItem;
 
 namespace update.Configuration.Dao
 {
 	[Export(typeof(IFindDao<MenuItem>), Scope = "$transient")]
-	internal class MenuItemDao : SimpleDaoBase<MenuItem>
+	internal partial class MenuItemDao : SimpleDaoBase<MenuItem>
 	{
 		/// <summary>
 		/// Loads every item of one config for the given vertical plus vertical 0. Ordering by label

@@ -1,7 +1,6 @@
 #region
 
 using update.Configuration.Dao.Contracts;
-using update.Configuration.Dao.Query;
 using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;

@@ -9,6 +9,9 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using OfflineDataSet = update.Configuration.Entities.OfflineDataSet;
+using OfflineDataSetFilter = update.Configuration.Entities.OfflineDataSetFilter;
+using OfflineDataSetLink = update.Configuration.Entities.OfflineDataSetLink;
 
 namespace update.Configuration.Dao {
 	[Export(typeof(IReadByIdDao<OfflineDataSet>), Scope = "$transient"), Export(typeof(IFindDao<OfflineDataSet>), Scope = "$transient"), Export(typeof(ILazyLoadDao<OfflineDataSet>), Scope = "$transient")]

@@ -15,6 +15,7 @@ using update.Configuration.Differentiator;
 using update.Configuration.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using Package = update.Configuration.Entities.Package;
 
 namespace update.Configuration.Dao
 {

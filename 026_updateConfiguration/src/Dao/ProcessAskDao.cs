@@ -13,6 +13,9 @@ namespace update.Configuration.Dao {
 	using System.Data;
 	using System.Globalization;
 	using System.Linq;
+	using ProcessAsk = update.Configuration.Entities.ProcessAsk;
+	using ProcessAskItem = update.Configuration.Entities.ProcessAskItem;
+	using ProcessAskItemType = update.Configuration.Entities.ProcessAskItemType;
 
 	[Export(typeof(IFindDao<ProcessAsk>), Scope = "$transient")]
 	internal class ProcessAskDao : SimpleDaoBase<ProcessAsk> {

@@ -9,6 +9,8 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using ProcessContinue = update.Configuration.Entities.ProcessContinue;
+using ProcessContinueOption = update.Configuration.Entities.ProcessContinueOption;
 
 namespace update.Configuration.Dao
 {

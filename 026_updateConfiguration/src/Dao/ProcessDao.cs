@@ -11,6 +11,7 @@ using update.Configuration.Lib;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using Process = update.Configuration.Entities.Process;
 
 namespace update.Configuration.Dao
 {

@@ -8,11 +8,11 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Dao.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Entities;
-using update.Configuration.Entities.Contracts;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using ProcessStep = update.Configuration.Entities.ProcessStep;
 
 namespace update.Configuration.Dao
 {

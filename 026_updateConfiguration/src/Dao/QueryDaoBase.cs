@@ -16,6 +16,7 @@ using update.Lib.ComponentModel;
 using update.Lib.Collections;
 using update.Lib.Contracts.Annotations;
 using update.Configuration.Dao;
+using QuerySortField = update.Configuration.Entities.QuerySortField;
 
 #endregion
 
@@ -173,7 +174,7 @@ namespace update.Configuration.Dao
                 // returned entity may therefore not include the bodies just written.
                 T createdEntity = ReadById<T>(entity.Id);
                 CreateBody(entity);
-                UnitHistory.AddCreate<T>(connection, createdEntity, history);
+                UnitHistory.AddCreate(connection, createdEntity, history);
 
                 transaction.Commit();
 
@@ -253,7 +254,7 @@ namespace update.Configuration.Dao
                 // The read uses the id captured before the transaction began, so the result
                 // reflects the row as the database now holds it.
                 entity = ReadById<T>(id);
-                UnitHistory.AddUpdate<T>(Connection, entity, history);
+                UnitHistory.AddUpdate(Connection, entity, history);
 
                 transaction.Commit();
 
@@ -281,7 +282,7 @@ namespace update.Configuration.Dao
                     DeleteBody(entity.Id);
                     Connection.ExecuteStatement("DELETE FROM portal_query WHERE queryid = ?", entity.Id);
 
-                    UnitHistory.AddDelete<T>(Connection, entity, history);
+                    UnitHistory.AddDelete(Connection, entity, history);
 
                     connection.Commit();
                 }

@@ -8,6 +8,8 @@ using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using QuickSearch = update.Configuration.Entities.QuickSearch;
+using QuickSearchEntry = update.Configuration.Entities.QuickSearchEntry;
 
 namespace update.Configuration.Dao
 {

@@ -8,6 +8,7 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Services;
 using update.Lib.Contracts;
+using Script = update.Configuration.Entities.Script;
 
 namespace update.Configuration.Dao
 {
@@ -23,7 +24,7 @@ namespace update.Configuration.Dao
             IConfigAndVerticalId configAndVertical)
         {
             Entities.IEntityWriter writer = Entities.EntityWriterProvider.Default.CreateEntityWriter();
-            Entities.EntityDataTools.Read(
+            Entities.EntityDataTools.Read<Script>(
                 Connection.ExecuteQuery(
                     "SELECT scriptname, scriptfilename, display, flags FROM portal_controllerscripts WHERE configid = ? AND (verticalid = ? OR verticalid = 0) ORDER BY scriptname, verticalid DESC",
                     configAndVertical.ConfigId, configAndVertical.VerticalId), writer,

@@ -11,6 +11,7 @@ using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using DataTableExtensions = update.Configuration.Data.DataTableExtensions;
+using SearchAndList = update.Configuration.Entities.SearchAndList;
 
 namespace update.Configuration.Dao
 {

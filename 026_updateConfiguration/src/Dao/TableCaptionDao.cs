@@ -14,6 +14,8 @@ namespace update.Configuration.Dao
 	using update.Configuration.Contracts.Services;
 	using update.Lib.Contracts;
 	using update.Lib.Extensions;
+	using TableCaption = update.Configuration.Entities.TableCaption;
+	using TableCaptionField = update.Configuration.Entities.TableCaptionField;
 
 	/// <summary>
 	/// Represents a Read-Create-Update-Delete object for table captions stored in the database.

@@ -6,6 +6,7 @@ using update.Configuration.Dao.Contracts;
 using update.Configuration.Entities;
 using update.Configuration.Data;
 using update.Lib.Contracts;
+using Field = update.Configuration.Entities.Field;
 
 namespace update.Configuration.Dao
 {

@@ -10,6 +10,8 @@ using update.Configuration.Exceptions;
 using update.Configuration.Lib;
 using update.Lib.Extensions;
 using update.Lib.Contracts;
+using TextGroup = update.Configuration.Entities.TextGroup;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 namespace update.Configuration.Dao
 {

@@ -21,6 +21,8 @@ namespace update.Configuration.Dao
 	using update.Lib.Contracts.Annotations;
 	using update.Lib.Extensions;
 	using update.Lib.Logging;
+	using TextGroup = update.Configuration.Entities.TextGroup;
+	using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 	/// <summary>
 	///   Implementation for the text group dao.

@@ -12,6 +12,8 @@ using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using Timeline = update.Configuration.Entities.Timeline;
+using TimelineInfoArea = update.Configuration.Entities.TimelineInfoArea;
 
 namespace update.Configuration.Dao
 {

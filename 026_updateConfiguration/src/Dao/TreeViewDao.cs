@@ -10,6 +10,8 @@ using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using update.Lib.Extensions;
+using TreeView = update.Configuration.Entities.TreeView;
+using TreeViewNode = update.Configuration.Entities.TreeViewNode;
 
 namespace update.Configuration.Dao
 {
@@ -240,7 +242,7 @@ ORDER BY tv.treeviewname, tv.verticalid DESC, tvt.infoareanr";
 
 			// Parameters follow placeholder order: the name once per column, then the vertical id.
 			// With two columns that is name, name, verticalId.
-			var dataTable = Connection.ExecuteQuery(selectSql, treeTableFieldNames.Select(n => (object)name).Append(hierarchy.VerticalId).ToArray());
+			var dataTable = Connection.ExecuteQuery(selectSql, treeTableFieldNames.Select(n => (object)name).Concat(new object[] { hierarchy.VerticalId }).ToArray());
 			return GetFirstNames(dataTable);
 		}
 

@@ -12,6 +12,7 @@ namespace update.Configuration.Dao
 	using update.Configuration.Security;
 	using update.Configuration.Contracts.Services;
 	using update.Lib.Contracts;
+	using User = update.Configuration.Entities.User;
 
 	/// <summary>
 	/// Represents a Create-Read-Update-Delete class for users stored in a database.

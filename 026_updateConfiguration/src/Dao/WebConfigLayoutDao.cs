@@ -7,6 +7,8 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using WebConfigLayout = update.Configuration.Entities.WebConfigLayout;
+using WebConfigTab = update.Configuration.Entities.WebConfigTab;
 
 namespace update.Configuration.Dao {
     /// <summary>

@@ -12,6 +12,8 @@ using update.Configuration.Lib;
 using update.Configuration.Security;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using WebConfigOption = update.Configuration.Entities.WebConfigOption;
+using WebConfigParameter = update.Configuration.Entities.WebConfigParameter;
 
 namespace update.Configuration.Dao
 {

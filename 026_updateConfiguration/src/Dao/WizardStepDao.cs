@@ -10,6 +10,7 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Security;
 using update.Lib.Contracts;
+using WizardStep = update.Configuration.Entities.WizardStep;
 
 #endregion
 

@@ -29,6 +29,14 @@ namespace update.Configuration.Data {
       }
     }
 
+    /// <summary>Gets a boolean, indicating whether the backend database is PostgreSQL</summary>
+    public static bool IsPostgreSql {
+      get {
+        Settings s = Settings.Current;
+        return s != null && s.IsPostgreSql;
+      }
+    }
+
     /// <summary>Gets a boolean, indicating whether the backend database is sql</summary>
     public static bool IsSql { get { return !IsOracle; } }
     
@@ -71,7 +79,11 @@ namespace update.Configuration.Data {
       // IsOdp selects the Oracle Data Provider; every other setting, Oracle included, goes through
       // OLE DB.
       if (IsOdp) {
-        conn = new OdpDatabaseConnection();
+        // The ODP.NET connection (Data/OdpDatabaseConnection.cs) is left out of the build: no
+        // registry serves Oracle.DataAccess.
+        throw new NotSupportedException("The ODP setting needs Oracle.DataAccess, which is not available.");
+      } else if (IsPostgreSql) {
+        conn = new PgDatabaseConnection();
       } else {
         conn = new OleDbDatabaseConnection();
       }

@@ -86,20 +86,20 @@ namespace update.Configuration.Data {
 
     /// <summary>Inserts a row into a table in a way that can accomondate identity column workingaround needs</summary>
     /// <param name="connection">The connection to the database</param>
-    /// <param name="tableName">The name of the table</param>
-    /// <param name="identityColumn">The name of the identity column.</param>
-    /// <param name="otherColumns">A string containing the comma-separated list of other columns</param>
-    /// <param name="valuePrefix">A string to be prefixed to the value list</param>
-    /// <param name="valuePostfix">A string to be postfixed to the value list</param>
-    /// <param name="parameterValues">Parameter values to attach to the statement</param>
+    /// <param name="table">The name of the table</param>
+    /// <param name="identityName">The name of the identity column.</param>
+    /// <param name="columnNames">A string containing the comma-separated list of other columns</param>
+    /// <param name="valuesPart1">A string to be prefixed to the value list</param>
+    /// <param name="valuesPart2">A string to be postfixed to the value list</param>
+    /// <param name="parameters">Parameter values to attach to the statement</param>
     /// <returns>The new value of the identity column</returns>
     /// <exception cref="Configuration.Exceptions.ConfigurationDatabaseException">An error occured while accessing the database</exception>
     /// <exception cref="InvalidOperationException">The current transaction is already rolled back</exception>
-    public static int ExecuteIdentityInsert(this IDatabaseConnection connection, string tableName, string identityColumn, string otherColumns, string valuePrefix, string valuePostfix, params object[] parameterValues) {
-      // tableName, identityColumn, otherColumns, valuePrefix and valuePostfix are concatenated
+    public static int ExecuteIdentityInsert(this IDatabaseConnection connection, string table, string identityName, string columnNames, string valuesPart1, string valuesPart2, params object[] parameters) {
+      // table, identityName, columnNames, valuesPart1 and valuesPart2 are concatenated
       // into SQL by the connection, so they must come from code, never from user input; only
-      // parameterValues are bound.
-      return connection.ExecuteIdentityInsert(tableName, identityColumn, otherColumns, valuePrefix, valuePostfix, parameterValues.Select(v => new DbParameter { Value = v }).ToArray());
+      // parameters are bound.
+      return connection.ExecuteIdentityInsert(table, identityName, columnNames, valuesPart1, valuesPart2, parameters.Select(v => new DbParameter { Value = v }).ToArray());
     }
 
     /// <summary>Ends the transaction by either committing or rolling it back</summary>

@@ -5,6 +5,8 @@ namespace update.Configuration.Data {
 	using update.Configuration.Dao;
 	using update.Configuration.Entities;
 	using update.Configuration.Extensions;
+	using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
+	using User = update.Configuration.Entities.User;
 
 	internal static class DbAccessorTools {
 		/// <summary>

@@ -6,8 +6,6 @@ namespace update.Configuration.Data {
 	using System.Data.OleDb;
 	using System.Diagnostics.CodeAnalysis;
 	using System.Globalization;
-	using update.Configuration.Contracts.Diagnostics;
-	using update.Configuration.Contracts.Tracing;
 	using update.Configuration.Exceptions;
 
 	/// <summary>

@@ -22,7 +22,7 @@ namespace update.Configuration.Data
     internal static class Sql
     {
         [SuppressMessage("Microsoft.Naming", "CA1719:ParameterNamesShouldNotMatchMemberNames", MessageId = "0#")]
-        public static object Value(bool value)
+        public static object Value(this bool value)
         {
             return (value ? 1 : 0);
         }
@@ -31,7 +31,7 @@ namespace update.Configuration.Data
         /// MinValue and MaxValue act as "no date" markers and are stored as NULL; other values lose
         /// their milliseconds before being written.
         /// </summary>
-        public static object Value(DateTime dateTime)
+        public static object Value(this DateTime dateTime)
         {
             if ((dateTime == DateTime.MinValue) || (dateTime == DateTime.MaxValue))
             {
@@ -42,47 +42,47 @@ namespace update.Configuration.Data
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1719:ParameterNamesShouldNotMatchMemberNames", MessageId = "0#")]
-        public static object Value(int value)
+        public static object Value(this int value)
         {
             return value;
         }
 
-        public static object NullIfEmpty(string value)
+        public static object NullIfEmpty(this string value)
         {
             return (string.IsNullOrEmpty(value) ? null : value);
         }
 
-        public static object NullIfNegative(int value)
+        public static object NullIfNegative(this int value)
         {
             return (value < 0 ? null : (object) value);
         }
 
-        public static object NullIfMin(int value)
+        public static object NullIfMin(this int value)
         {
             return (value == int.MinValue ? null : (object) value);
         }
 
-        public static object NullIfZeroOrLess(int value)
+        public static object NullIfZeroOrLess(this int value)
         {
             return (value <= 0 ? null : (object) value);
         }
 
-        public static object TextId(int value)
+        public static object TextId(this int value)
         {
             return NullIfNegative(value);
         }
         
-        public static object TextGroupId(int value)
+        public static object TextGroupId(this int value)
         {
             return NullIfNegative(value);
         }
 
-        public static object FieldId(int value)
+        public static object FieldId(this int value)
         {
             return NullIfNegative(value);
         }
 
-        public static object CrmProcessId(int value)
+        public static object CrmProcessId(this int value)
         {
             return NullIfNegative(value);
         }
@@ -90,24 +90,24 @@ namespace update.Configuration.Data
         /// <summary>
         /// Unlike the other id helpers, zero is treated as "no action" here and becomes NULL.
         /// </summary>
-        public static object ActionId(int value)
+        public static object ActionId(this int value)
         {
             return (value > 0 ? (object) value : null);
         }
 
-        public static string InClause(string sql)
+        public static string InClause(this string sql)
         {
             return sql;
         }
 
-        public static string InClause(IConfigIdHierarchy hierarchy)
+        public static string InClause(this IConfigIdHierarchy hierarchy)
         {
             // Builds the list from every config id on the chain up to the root, e.g. ids 12, 5, 1
             // give "(12,5,1)".
             return InClause((from c in hierarchy.ChainToRoot() select c.ConfigId));
         }
 
-        public static string InClause(IEnumerable<int> ids)
+        public static string InClause(this IEnumerable<int> ids)
         {
             if (ids == null)
             {

@@ -312,7 +312,7 @@ namespace update.Configuration.Entities
          var sb = new StringBuilder();
          foreach (var argument in this.Arguments)
          {
-            if (argument.ArgumentTypeId == (int)ActionTemplateArgumentType.Fix)
+            if (argument.ArgumentTypeId == (int)ActionTemplateArgumentTypeId.FixedValue)
             {
                sb.Append("&");
                sb.Append(Uri.EscapeDataString(argument.ArgumentName));

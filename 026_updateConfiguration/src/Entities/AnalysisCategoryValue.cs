@@ -1,10 +1,8 @@
 using System;
 using System.Xml;
-using update.Configuration.Contracts.ObjectModel;
 using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
-using update.Lib.Entities;
 
 namespace update.Configuration.Entities
 {

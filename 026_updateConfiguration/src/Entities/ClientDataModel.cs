@@ -4,7 +4,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Data.SqlTypes;
 using update.Lib;
-using update.Lib.Serialization;
 using update.Configuration;
 
 namespace update.Configuration.Entities

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Xml;
 
 using update.Lib;
-using update.Lib.Diagnostics;
 
 namespace update.Configuration.Entities
 {

@@ -407,7 +407,7 @@ namespace update.Configuration.Entities
 	[ConfigurationEntity("ActionArgument")]
 	internal class ActionArgument : EntityBase
 	{
-		[Lib.Contracts.Volatile]
+		[update.Lib.Contracts.Volatile]
 		public override int VerticalId { get { return base.VerticalId; } set { base.VerticalId = value; } }
 
 		/// <summary>
@@ -585,7 +585,7 @@ namespace update.Configuration.Entities
 	[ConfigurationEntity("ActionTemplateFlag")]
 	internal class ActionTemplateFlag : EntityBase
 	{
-		[Lib.Contracts.Volatile]
+		[update.Lib.Contracts.Volatile]
 		public override int VerticalId { get { return base.VerticalId; } set { base.VerticalId = value; } }
 
 		/// <summary>
@@ -998,7 +998,7 @@ namespace update.Configuration.Entities
 	[ConfigurationEntity("ActionTemplateArgumentType")]
 	internal class ActionTemplateArgumentType : EntityBase
 	{
-		[Lib.Contracts.Volatile]
+		[update.Lib.Contracts.Volatile]
 		public override int VerticalId { get { return base.VerticalId; } set { base.VerticalId = value; } }
 
 		/// <summary>
@@ -1221,7 +1221,7 @@ namespace update.Configuration.Entities
 	[ConfigurationEntity("Image")]
 	internal class Image : EntityBase
 	{
-		[Lib.Contracts.Volatile]
+		[update.Lib.Contracts.Volatile]
 		public override int VerticalId { get { return base.VerticalId; } set { base.VerticalId = value; } }
 
 		/// <summary>
@@ -1407,7 +1407,7 @@ namespace update.Configuration.Entities
 			{
 				lock (_creators)
 				{
-					creator = Lib.Reflection.ReflectionTools.BuildInstanceCreator(typeof(DefaultEntityCollection<>).MakeGenericType(type));
+					creator = update.Lib.Reflection.ReflectionTools.BuildInstanceCreator(typeof(DefaultEntityCollection<>).MakeGenericType(type));
 					_creators[type] = creator;
 				}
 			}

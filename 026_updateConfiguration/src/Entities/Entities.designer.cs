@@ -10,7 +10,6 @@ namespace update.Configuration.Entities
 	using System.Linq;
 	using update.Configuration.Contracts;
 	using update.Configuration.Contracts.Maintenance;
-	using update.Configuration.Contracts.Querying;
 	using update.Lib;
 	using update.Lib.Contracts;
 	using update.Lib.Contracts.Annotations;

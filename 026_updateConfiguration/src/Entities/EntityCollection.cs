@@ -15,7 +15,7 @@ namespace update.Configuration.Entities
 {
     [SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1402:FileMayOnlyContainASingleClass",
         Justification = "Reviewed. Suppression is OK here.")]
-    internal abstract class EntityCollection<T> : IEntityCollection<T> where T : EntityBase, new()
+    internal abstract class EntityCollection<T> : IEntityCollection<T>, IEntityCollection where T : EntityBase, new()
     {
         private readonly List<T> _entities = new List<T>();
         private IDictionary<string, T> _itemsByName;

@@ -10,18 +10,18 @@ namespace update.Configuration.Entities
 {
     internal static class EntityDataTools
     {
-        public static void Read<T>([NotNull] DataTable table, IEntityWriter writer) where T : class, IEntity, new()
+        public static void Read<T>([NotNull] this DataTable table, IEntityWriter writer) where T : class, IEntity, new()
         {
             Read<T>(table, writer, null);
         }
 
-        public static void Read<T>([NotNull] DataTable table, IEntityWriter writer,
+        public static void Read<T>([NotNull] this DataTable table, IEntityWriter writer,
             [CanBeNull] Func<DataRow, DataRow, bool> filter) where T : class, IEntity, new()
         {
             Read(table, writer, new EntityReaderInfo<T> {Filter = filter});
         }
 
-        public static void Read([NotNull] DataTable table, IEntityWriter writer,
+        public static void Read([NotNull] this DataTable table, IEntityWriter writer,
             [NotNull] EntityReaderInfo readerInfo)
         {
             // An empty table writes nothing at all, not even an empty collection element.
@@ -48,7 +48,7 @@ namespace update.Configuration.Entities
             writer.WriteEnd();
         }
 
-        public static void Read([NotNull] DataTable table, IEntityWriter writer, [NotNull] params EntityReaderInfo[] readerInfos)
+        public static void Read([NotNull] this DataTable table, IEntityWriter writer, [NotNull] params EntityReaderInfo[] readerInfos)
         {
             Read(table, writer, (IList<EntityReaderInfo>) readerInfos);
         }
@@ -58,7 +58,7 @@ namespace update.Configuration.Entities
         /// entry is the leaf written once per row. Each level with a key opens a new entity
         /// whenever its key changes from the previous row.
         /// </summary>
-        public static void Read([NotNull] DataTable table, IEntityWriter writer, [NotNull] IList<EntityReaderInfo> readerInfos)
+        public static void Read([NotNull] this DataTable table, IEntityWriter writer, [NotNull] IList<EntityReaderInfo> readerInfos)
         {
             if (writer == null) throw new ArgumentNullException("writer");
             var topReader = readerInfos.FirstOrDefault();
@@ -237,11 +237,24 @@ namespace update.Configuration.Entities
         }
 
         [SuppressMessage("update.FxCop.NamingRules", "NC1005:MethodNaming", Justification = "Race condition with FxCop standard rules.")]
-        public static Func<DataRow, DataRow, bool> DBNullFilter(int columnIndex)
+        public static Func<DataRow, DataRow, bool> DBNullFilter(this int columnIndex)
         {
             // The filter rejects rows whose column holds DBNull, for example the empty side of an
             // outer join. previousRow is ignored.
             return (row, previousRow) => row[columnIndex] != DBNull.Value;
+        }
+
+        public static IList<EntityReaderInfo> PrepareRead([NotNull] this IList<EntityReaderInfo> readerInfos)
+        {
+            return readerInfos.BuildColumnMappings();
+        }
+
+        /// <summary>
+        /// The same row filter as <see cref="DBNullFilter(int)"/>, called on the reader infos it is meant for.
+        /// </summary>
+        public static Func<DataRow, DataRow, bool> DBNullFilter(this IList<EntityReaderInfo> readerInfos, int columnIndex)
+        {
+            return columnIndex.DBNullFilter();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace update.Configuration.Entities
         /// <param name="config"></param>
         /// <param name="options"></param>
         /// <returns></returns>
-        public static IEnumerable<T> GetEntities<T>(IConfiguration config, EntityLookupOptions<T> options)
+        public static IEnumerable<T> GetEntities<T>(this IConfiguration config, EntityLookupOptions<T> options)
             where T : EntityBase, new()
         {
             // Collections arrive nearest configuration first, so MergeByName keeps the nearest
@@ -36,7 +36,7 @@ namespace update.Configuration.Entities
         /// <param name="name"></param>
         /// <param name="options"></param>
         /// <returns>IEnumerable</returns>
-        public static IEnumerable<T> GetEntities<T>(IConfiguration config, string name,
+        public static IEnumerable<T> GetEntities<T>(this IConfiguration config, string name,
             EntityLookupOptions<T> options, Func<T, bool> untilPredicate = null) where T : EntityBase, new()
         {
             // With ThisConfigurationOnly the sequence holds at most one entity and untilPredicate
@@ -103,7 +103,7 @@ namespace update.Configuration.Entities
         /// <param name="config"></param>
         /// <param name="options"></param>
         /// <returns>IEnumerable</returns>
-        public static IEnumerable<IEntityCollection<T>> GetCollections<T>(IConfiguration config,
+        public static IEnumerable<IEntityCollection<T>> GetCollections<T>(this IConfiguration config,
             EntityLookupOptions<T> options) where T : EntityBase, new()
         {
             // Cached collections exist only on the concrete Configuration type; any other
@@ -139,7 +139,7 @@ namespace update.Configuration.Entities
             {
                 // Each level is read and built separately; empty collections are never yielded, so
                 // callers only see levels that hold entities.
-                IEntityCollection<T> coll = EntityCollection.Create(config.Find<T>());
+                IEntityCollection<T> coll = EntityCollection.Create(((Configuration)config).Find<T>());
                 coll.Build(config);
                 if (coll.Count > 0)
                 {
@@ -150,7 +150,7 @@ namespace update.Configuration.Entities
                     while (config.Parent != null)
                     {
                         IConfiguration parent = config.Parent;
-                        coll = EntityCollection.Create(parent.Find<T>());
+                        coll = EntityCollection.Create(((Configuration)parent).Find<T>());
                         coll.Build(parent);
                         if (coll.Count > 0)
                         {
@@ -202,7 +202,7 @@ namespace update.Configuration.Entities
         /// <param name="entity"></param>
         /// <returns></returns>
         [SuppressMessage("Microsoft.Design", "CA1021:AvoidOutParameters", MessageId = "3#")]
-        public static bool TryGetByName<T>(IConfiguration config, string name,
+        public static bool TryGetByName<T>(this IConfiguration config, string name,
             EntityLookupOptions<T> options, out T entity) where T : EntityBase, new()
         {
             entity = default(T);
@@ -262,7 +262,7 @@ namespace update.Configuration.Entities
         /// <param name="options"></param>
         /// <param name="entity"></param>
         /// <returns></returns>
-        public static bool TryGetById<T>(IConfiguration config, int id, EntityLookupOptions<T> options,
+        public static bool TryGetById<T>(this IConfiguration config, int id, EntityLookupOptions<T> options,
             out T entity) where T : EntityBase, new()
         {
             entity = default(T);

@@ -81,7 +81,7 @@ namespace update.Configuration.Entities
         /// <param name="config">The configuration.</param>
         /// <param name="options">The options used for looking up and loading the entities.</param>
         /// <returns>A lookup with entities of specified type.</returns>
-        public static IEnumerable<T> Find<T>(Configuration config, FindOptions<T> options = null) where T : EntityBase, new()
+        public static IEnumerable<T> Find<T>(this Configuration config, FindOptions<T> options = null) where T : EntityBase, new()
         {
             // The XML store is checked first, so if both storage settings are on, the database is
             // never used and the options argument is ignored.
@@ -164,7 +164,7 @@ namespace update.Configuration.Entities
         /// </summary>
         /// <param name="unitType">The update.Configuration.Contracts.UnitType.</param>
         /// <returns>The update.Configuration.Entities entity type, or null if none matches.</returns>
-        public static Type ToEntityType(UnitType unitType)
+        public static Type ToEntityType(this UnitType unitType)
         {
             // Linear scan over the table; returns null when no entry carries this code.
             foreach (var pair in _unitTypesByEntityType)

@@ -5,6 +5,7 @@ namespace update.Configuration.Entities {
 internal enum EntityWriterContext {
 	Group,
 	Collection,
-	Entity
+	Entity,
+	Undefined
 }
 }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.CodeDom.Compiler;
 using System.Xml;
 using update.Lib.Contracts;
-using update.Lib.Exceptions;
 using update.Lib;
 namespace update.Configuration.Entities
 {

@@ -5,7 +5,7 @@ namespace update.Configuration.Entities {
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]
 	[global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
 	[ConfigurationEntity("MenuAction")]
-	internal class MenuAction : EntityBase {
+	internal partial class MenuAction : EntityBase {
 
 		#region constructor
 

@@ -2,18 +2,10 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml;
 
-using Microsoft.Practices.Unity;
 
 using update.Lib;
-using update.Lib.Data;
-using update.Lib.Portability;
 
 using update.Configuration.Contracts;
-using update.Configuration.Contracts.Entities;
-using update.Configuration.Contracts.Providers;
-using update.Configuration.Providers.SqlServer;
-using update.Configuration.Providers.Oracle;
-using update.Configuration.Portability;
 
 
 

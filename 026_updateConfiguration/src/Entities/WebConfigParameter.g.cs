@@ -29,7 +29,7 @@ namespace update.Configuration.Entities
 
 
 
-	    public IEnumerable<IWebConfigOption> GetOptions(IConfiguration config, CachePolicy cachePolicy)
+	    public IEnumerable<IWebConfigOption> GetOptions(IConfiguration config, CachePolicy cachePolicy = CachePolicy.Default)
 	    {
 	        return GetOptions(config, 0, cachePolicy);
 	    }
@@ -159,7 +159,7 @@ namespace update.Configuration.Entities
             }
         }
 
-        public WebConfigType GetParameterType(IConfiguration config, CachePolicy cachePolicy)
+        public WebConfigType GetParameterType(IConfiguration config, CachePolicy cachePolicy = CachePolicy.Default)
         {
             var options = new EntityLookupOptions<WebConfigType>(EntityLookupScope.ThisOrParentConfiguration, cachePolicy);
             WebConfigType type;

@@ -3,6 +3,7 @@ using System;
 using update.Configuration.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Exceptions;
+using ErrorUids = update.Configuration.Contracts.ErrorUids;
 
 namespace update.Configuration.Exceptions
 {

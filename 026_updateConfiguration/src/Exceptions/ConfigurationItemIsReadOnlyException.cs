@@ -2,6 +2,7 @@ using System;
 
 using update.Configuration.Contracts;
 using update.Lib.Contracts;
+using ErrorUids = update.Configuration.Contracts.ErrorUids;
 
 namespace update.Configuration.Exceptions
 {

@@ -27,7 +27,7 @@ namespace update.Configuration.Extensions
         /// <summary>Converts the application name to a matching type.</summary>
         /// <param name="applicationName">The application name.</param>
         /// <returns>The matching type.</returns>
-        public static ApplicationType FromApplicationName(String applicationName)
+        public static ApplicationType FromApplicationName(this String applicationName)
         {
             ApplicationType applicationType;
             // Removes every "update." occurrence, not only a prefix, and ignores case. A null name

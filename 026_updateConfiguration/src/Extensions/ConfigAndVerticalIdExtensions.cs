@@ -64,5 +64,16 @@ namespace update.Configuration.Extensions
 
             return configs;
         }
+
+        /// <summary>The same walk as for <see cref="IConfigIdHierarchy"/>, keeping the vertical.</summary>
+        public static IConfigAndVerticalIdHierarchy SkipUntil(this IConfigAndVerticalIdHierarchy configs, Int32 configId)
+        {
+            while (configs != null && configs.ConfigId != configId)
+            {
+                configs = configs.Parent;
+            }
+
+            return configs;
+        }
     }
 }

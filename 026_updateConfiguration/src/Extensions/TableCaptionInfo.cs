@@ -33,9 +33,9 @@ namespace update.Configuration.Extensions
             {
                 if (TableCaption.Fields != null)
                 {
-                    foreach (var field in TableCaption.Fields)
+                    foreach (var @field in TableCaption.Fields)
                     {
-                        yield return field;
+                        yield return @field;
                     }
                 }
             }

@@ -2,6 +2,7 @@ using System.Linq;
 using update.Configuration.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using LanguageText = update.Configuration.Contracts.LanguageText;
 
 namespace update.Configuration.Extensions
 {

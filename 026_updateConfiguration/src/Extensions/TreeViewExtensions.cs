@@ -12,6 +12,8 @@ using update.Configuration.Entities;
 using update.Lib.Extensions;
 
 using TableCaption = update.Configuration.Entities.TableCaption;
+using TreeView = update.Configuration.Contracts.TreeView;
+using TreeViewNode = update.Configuration.Contracts.TreeViewNode;
 
 #endregion
 

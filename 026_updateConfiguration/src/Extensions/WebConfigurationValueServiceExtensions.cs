@@ -57,7 +57,7 @@ namespace update.Configuration.Extensions
         /// <param name="name">The setting name.</param>
         /// <param name="defaultValue">The default value of the setting.</param>
         /// <returns>The setting value.</returns>
-        public static T GetWebConfigValue<T>(this IWebConfigurationValueService service, string name, T defaultValue)
+        public static T GetWebConfigValue<T>(this IWebConfigurationValueService service, string name, T defaultValue) where T : struct
         {
             var setting = service.GetWebConfigValue(name, null);
 

@@ -15,6 +15,7 @@ namespace update.Configuration.Lib
     using update.Lib.Logging;
     using Action = update.Configuration.Contracts.Action;
     using ActionArgument = update.Configuration.Entities.ActionArgument;
+    using ActionTemplate = update.Configuration.Entities.ActionTemplate;
 
     #endregion
 
@@ -28,7 +29,7 @@ namespace update.Configuration.Lib
         /// Returns null for a negative id or when no action with that id exists in this or a parent
         /// configuration.
         /// </summary>
-        public static Action BuildActionUnit(IConfiguration config, int actionId, ProcessState state = ProcessState.Enabled, ProcessState outerState = ProcessState.Enabled)
+        public static Action BuildActionUnit(this IConfiguration config, int actionId, ProcessState state = ProcessState.Enabled, ProcessState outerState = ProcessState.Enabled)
         {
             if (actionId < 0)
             {
@@ -49,7 +50,7 @@ namespace update.Configuration.Lib
         /// Returns null for a null action; otherwise builds from the given entity without any
         /// lookup.
         /// </summary>
-        public static Action BuildActionUnit(IConfiguration config, update.Configuration.Entities.Action action, ProcessState state = ProcessState.Enabled, ProcessState outerState = ProcessState.Enabled)
+        public static Action BuildActionUnit(this IConfiguration config, update.Configuration.Entities.Action action, ProcessState state = ProcessState.Enabled, ProcessState outerState = ProcessState.Enabled)
         {
             if (action == null)
             {

@@ -39,7 +39,7 @@ namespace update.Configuration.Lib
         /// <summary>
         /// Rewrites each text's DefaultText in place; the policy check runs once, before the loop.
         /// </summary>
-        public static void ConvertPlaceholders(IEnumerable<TextGroupText> texts)
+        public static void ConvertPlaceholders(this IEnumerable<TextGroupText> texts)
         {
             // Leaves every item untouched when the legacy policy asks to keep old placeholders.
             if (!ShouldConvertPlaceholders()) return;
@@ -51,7 +51,7 @@ namespace update.Configuration.Lib
         }
 
 
-        public static void ConvertPlaceholders(IEnumerable<TextGroupCustomText> customTexts)
+        public static void ConvertPlaceholders(this IEnumerable<TextGroupCustomText> customTexts)
         {
             if (!ShouldConvertPlaceholders()) return;
 
@@ -61,7 +61,7 @@ namespace update.Configuration.Lib
             }
         }
 
-        public static string ConvertPlaceholders(string text)
+        public static string ConvertPlaceholders(this string text)
         {
             if (string.IsNullOrEmpty(text) || !ShouldConvertPlaceholders())
                 return text;

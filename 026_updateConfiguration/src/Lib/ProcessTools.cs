@@ -16,7 +16,7 @@ namespace update.Configuration.Lib
         /// The result is the first state either argument has, checked in the order Void, ReadOnly,
         /// Enabled, then Disabled. For example Enabled with ReadOnly gives ReadOnly.
         /// </summary>
-        public static ProcessState Or(ProcessState state1, ProcessState state2)
+        public static ProcessState Or(this ProcessState state1, ProcessState state2)
         {
             if (state1 == ProcessState.Void || state2 == ProcessState.Void)
                 return ProcessState.Void;

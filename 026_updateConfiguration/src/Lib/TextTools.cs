@@ -13,6 +13,7 @@ using update.Configuration.Entities;
 using update.Configuration.Units;
 using TextGroup = update.Configuration.Contracts.TextGroup;
 using TextGroupEntity = update.Configuration.Entities.TextGroup;
+using LanguageText = update.Configuration.Contracts.LanguageText;
 
 namespace update.Configuration.Lib
 {
@@ -279,7 +280,7 @@ namespace update.Configuration.Lib
         /// <param name="config">The configuration.</param>
         /// <param name="text">The text.</param>
         /// <returns>A String.</returns>
-        public static String TextEntryToTextId(IConfiguration config, TextEntry text)
+        public static String TextEntryToTextId(this IConfiguration config, TextEntry text)
         {
             if (text == null)
             {
@@ -377,7 +378,7 @@ namespace update.Configuration.Lib
             return null;
         }
 
-        internal static TextEntry BuildTextEntry(IConfiguration config, Int32 textGroupId, Int32 textIndex)
+        internal static TextEntry BuildTextEntry(this IConfiguration config, Int32 textGroupId, Int32 textIndex)
         {
             // Negative ids or indexes and a null configuration mean "no text", not an error.
             if (textGroupId < 0 || textIndex < 0 || config == null)
@@ -410,7 +411,7 @@ namespace update.Configuration.Lib
             return textEntry;
         }
 
-        internal static TextEntry BuildTextEntry(IConfiguration config, String textGroupName, Int32 textIndex)
+        internal static TextEntry BuildTextEntry(this IConfiguration config, String textGroupName, Int32 textIndex)
         {
             if (textGroupName == null || textIndex < 0)
             {

@@ -3,7 +3,6 @@
 using update.Configuration.Contracts.Services;
 using update.Configuration.Data;
 using update.Configuration.Entities;
-using update.Configuration.Properties;
 using update.Configuration.Services;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Annotations;
@@ -47,7 +46,7 @@ namespace update.Configuration.Lib
 		#region Methods
 
 		public static void AddCopy(
-			IDatabaseConnection connection,
+			this IDatabaseConnection connection,
 			IEntity target,
 			IEntity source,
 			UnitHistoryInfo historyInfo = null
@@ -58,7 +57,7 @@ namespace update.Configuration.Lib
 		}
 
 		public static void AddCreate(
-			IDatabaseConnection connection,
+			this IDatabaseConnection connection,
 			IEntity entity,
 			UnitHistoryInfo historyInfo = null
 			)
@@ -68,7 +67,7 @@ namespace update.Configuration.Lib
 		}
 
 		public static void AddUpdate(
-			IDatabaseConnection connection,
+			this IDatabaseConnection connection,
 			IEntity entity,
 			UnitHistoryInfo historyInfo = null
 			)
@@ -77,7 +76,7 @@ namespace update.Configuration.Lib
 		}
 
 		public static void AddDelete(
-			IDatabaseConnection connection,
+			this IDatabaseConnection connection,
 			IEntity entity,
 			UnitHistoryInfo historyInfo = null
 			)

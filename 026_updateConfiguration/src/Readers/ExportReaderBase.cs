@@ -14,7 +14,6 @@ using update.Configuration.Exceptions;
 using update.Configuration.Extensions;
 using update.Configuration.Lib;
 using update.Configuration.Schema;
-using update.Configuration.Xml;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Xml;

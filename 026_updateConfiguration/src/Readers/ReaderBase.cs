@@ -6,7 +6,6 @@ using update.Configuration.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
-using update.Configuration.Xml;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 

@@ -9,10 +9,10 @@ using update.Configuration.Data;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
-using update.Configuration.Xml;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Xml;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 namespace update.Configuration.Readers
 {

@@ -5,23 +5,18 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
-using update.Lib.Exceptions;
-using update.Configuration.Services.Provider;
 using update.Lib.Extensions;
-using update.Configuration.Contracts.Services.Providers;
 using update.Configuration.Contracts.Maintenance;
 using System.ServiceModel;
 using update.Configuration.Services.Maintenance;
+using update.Configuration.Exceptions;
+using update.Configuration.Extensions;
 using System.IO;
 using update.Lib.Contracts.Services;
-using update.Lib.Interface;
 using System.Xml;
 using update.Lib.Xml;
 using System.Globalization;
 using System.Configuration;
-using update.Configuration.Contracts.Maintenance.Meta;
-using update.Configuration.Contracts.Maintenance.TableStructure;
-using update.Lib.Contracts.Services.Providers;
 
 namespace update.Configuration.Services
 {

@@ -417,7 +417,7 @@ namespace update.Configuration.UnitServices
         int targetIndex = 0;
         foreach (var category in analysisCategories)
         {
-          settings.Categories[targetIndex++] = AnalysisCategoryService.BuildAnalysisCategory(configuration, category);
+          settings.Categories[targetIndex++] = AnalysisCategoryService.BuildAnalysisCategory(configuration, category, 10);
         }
       }
 
@@ -602,7 +602,7 @@ namespace update.Configuration.UnitServices
               if (!string.IsNullOrEmpty(analysisField.AnalysisCategoryName))
               {
                 field.CategoryName = analysisField.AnalysisCategoryName;
-                field.Category = AnalysisCategoryService.BuildAnalysisCategory(config, analysisField.AnalysisCategoryName);
+                field.Category = AnalysisCategoryService.BuildAnalysisCategory(config, analysisField.AnalysisCategoryName, UnitLookupOptions.ConfigurationHierarchy);
               }
               else
               {

@@ -6,6 +6,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Data;
 using update.Lib.Contracts.Graphs;
+using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
 
 namespace update.Configuration.UnitServices

@@ -6,6 +6,7 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
 using update.Configuration.UnitServices.Commands;
 using update.Configuration.Units;
+using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
 using DefaultUserSetting = update.Configuration.Contracts.DefaultUserSetting;
 

@@ -12,7 +12,7 @@ namespace update.Configuration.UnitServices
   /// Registers this class as the service for document group units, binding the service interface,
   /// the unit contract type and the unit type together.
   /// </summary>
-  [contracts.UnitService(typeof(contracts.Services.IDocumentGroupService),
+  [UnitService(typeof(contracts.Services.IDocumentGroupService),
     typeof(contracts.DocumentGroup), contracts.UnitType.DocumentGroup)]
   internal sealed class DocumentGroupService :
     UnitServiceBase<contracts.DocumentGroup>,

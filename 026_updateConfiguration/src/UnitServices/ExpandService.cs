@@ -7,6 +7,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
 using update.Configuration.Units;
+using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
 using Expand = update.Configuration.Contracts.Expand;
 

@@ -24,6 +24,7 @@ using FieldAttribute = update.Configuration.Contracts.FieldAttribute;
 using FieldAttributeEntity = update.Configuration.Entities.FieldAttribute;
 using FieldControlAttribute = update.Configuration.Contracts.FieldControlAttribute;
 using FieldControlAttributeEntity = update.Configuration.Entities.FieldControlAttribute;
+using FieldGroup = update.Configuration.Entities.FieldGroup;
 
 namespace update.Configuration.UnitServices
 {

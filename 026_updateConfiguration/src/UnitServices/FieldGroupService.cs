@@ -11,6 +11,7 @@ namespace update.Configuration.UnitServices
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using FieldGroup = update.Configuration.Contracts.FieldGroup;
+    using FieldControl = update.Configuration.Contracts.FieldControl;
 
     /// <summary>
     /// Provides access to FieldGroup units.

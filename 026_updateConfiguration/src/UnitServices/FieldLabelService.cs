@@ -8,6 +8,7 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Configuration.Units;
+using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
 using FieldLabel = update.Configuration.Contracts.FieldLabel;
 

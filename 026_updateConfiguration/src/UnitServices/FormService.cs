@@ -53,7 +53,7 @@ namespace update.Configuration.UnitServices
 
         public override IEnumerable<IUnitUid> GetUnitUids(UnitLookupOptions lookupOptions)
         {
-            IEnumerable<Entities.Form> query = Configuration.GetEntities<Entities.Form>(lookupOptions.ToEntityLookupOptions());
+            IEnumerable<Entities.Form> query = Configuration.GetEntities<Entities.Form>(lookupOptions.ToEntityLookupOptions<Entities.Form>());
             return NamesToUids(query.Select(e => e.Name));
         }
 
@@ -96,7 +96,7 @@ namespace update.Configuration.UnitServices
 
         private Form BuildFormUnit(string formName, UnitLookupOptions scope)
         {
-            EntityLookupOptions<Entities.Form> lookupOptions = scope.ToEntityLookupOptions();
+            EntityLookupOptions<Entities.Form> lookupOptions = scope.ToEntityLookupOptions<Entities.Form>();
 
             Entities.Form entity;
             if (!Configuration.TryGetByName(formName, lookupOptions, out entity))

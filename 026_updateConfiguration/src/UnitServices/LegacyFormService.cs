@@ -291,8 +291,8 @@ namespace update.Configuration.UnitServices
                             if (entityRow.ProcessId >= 0)
                             {
                                 mode = entityRow.GetEntityState(Services);
-                                isHidden = (entityRow.ProcessOptions & ProcessOptions.Hide) != 0;
-                                if ((entityRow.ProcessOptions & ProcessOptions.Negate) != 0)
+                                isHidden = (entityRow.ProcessOptions & Entities.LegacyFormRow.ProcessOptionHide) != 0;
+                                if ((entityRow.ProcessOptions & Entities.LegacyFormRow.ProcessOptionInvert) != 0)
                                 {
                                     mode = ProcessTools.Not(mode);
                                 }

@@ -7,7 +7,6 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Configuration.Services;
-using update.Configuration.Services.ServiceCalls;
 using update.Configuration.Units;
 using update.Lib;
 using Link = update.Configuration.Contracts.Link;

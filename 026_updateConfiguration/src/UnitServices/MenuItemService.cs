@@ -17,6 +17,8 @@ using update.Lib.Extensions;
 
 using ActionT = update.Configuration.Contracts.Action;
 using MenuItem = update.Configuration.Contracts.MenuItem;
+using Document = update.Configuration.Entities.Document;
+using DocumentGroup = update.Configuration.Entities.DocumentGroup;
 
 #endregion
 

@@ -8,6 +8,7 @@ using update.Configuration.Lib;
 using update.Configuration.Units;
 using ProcessAsk = update.Configuration.Contracts.ProcessAsk;
 using ProcessAskItem = update.Configuration.Contracts.ProcessAskItem;
+using ProcessAskItemType = update.Configuration.Contracts.ProcessAskItemType;
 
 namespace update.Configuration.UnitServices
 {

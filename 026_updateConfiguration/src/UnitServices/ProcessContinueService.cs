@@ -9,6 +9,7 @@ using ProcessAsk = update.Configuration.Contracts.ProcessAsk;
 using ProcessAskItem = update.Configuration.Contracts.ProcessAskItem;
 using ProcessContinue = update.Configuration.Contracts.ProcessContinue;
 using ProcessContinueOption = update.Configuration.Contracts.ProcessContinueOption;
+using ProcessAskItemType = update.Configuration.Contracts.ProcessAskItemType;
 
 namespace update.Configuration.UnitServices
 {

@@ -52,7 +52,7 @@ namespace update.Configuration.UnitServices
 
         public override IEnumerable<IUnitUid> GetUnitUids(UnitLookupOptions lookupOptions)
         {
-            IEnumerable<Entities.Process> query = Configuration.GetEntities<Entities.Process>(lookupOptions.ToEntityLookupOptions());
+            IEnumerable<Entities.Process> query = Configuration.GetEntities<Entities.Process>(lookupOptions.ToEntityLookupOptions<Entities.Process>());
             return NamesToUids(query.Select(e => e.Name));
         }
 
@@ -117,7 +117,7 @@ namespace update.Configuration.UnitServices
 
         private Process BuildProcessUnit(string name, UnitLookupOptions scope)
         {
-            EntityLookupOptions<Entities.Process> lookupOptions = scope.ToEntityLookupOptions();
+            EntityLookupOptions<Entities.Process> lookupOptions = scope.ToEntityLookupOptions<Entities.Process>();
 
             Entities.Process entity;
             // TryGetByName can succeed yet yield null, so both checks are needed before building.

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
-using update.Configuration.Tools;
 using update.Lib.Contracts;
-using update.Lib.Messages;
 using update.Lib.Extensions;
 using update.Lib.Tools;
 using update.Configuration.Contracts;
@@ -290,7 +288,7 @@ namespace update.Configuration.UnitServices
             }
 
             query.OutputFields = new QueryOutputField[ outputFieldCount ];
-            query.SortFields   = new QuerySortField[ sortFieldCount ];
+            query.SortFields   = new Contracts.QuerySortField[ sortFieldCount ];
 
             // find root node (query node without parent) and traverse from it
             QueryInfoArea rootInfoArea = infoAreas.Where( infoArea => infoArea.ParentQueryInfoAreaId < 0 ).FirstOrDefault();
@@ -453,7 +451,7 @@ namespace update.Configuration.UnitServices
         {
             TableCache tableCache = TableCache.Current;
             int tableId = infoArea.TableId;
-            int infoAreaId = tableCache.TableIdToInfoAreaId( tableId );
+            string infoAreaId = tableCache.TableIdToInfoAreaId( tableId );
             
             QueryNode node = new QueryNode {InfoAreaId = infoAreaId};
             // The alias is the parent path followed by the info area id. A second or later use of
@@ -489,7 +487,7 @@ namespace update.Configuration.UnitServices
             node.MaxRows = infoArea.MaxRows == 0 ? -1 : infoArea.MaxRows;
             // copy output/sort fields IDs
             IEntityCollection<QueryField> fields    = infoArea.Fields;
-            IEntityCollection<QuerySortField> sortFields = infoArea.SortFields;
+            IEntityCollection<Entities.QuerySortField> sortFields = infoArea.SortFields;
             if (fields != null)
             {
                 foreach (QueryField field in fields)
@@ -510,9 +508,9 @@ namespace update.Configuration.UnitServices
             }
             if (sortFields != null)
             {
-                foreach( QuerySortField field in sortFields )
+                foreach( Entities.QuerySortField field in sortFields )
                 {
-                    QuerySortField sortField = new QuerySortField
+                    Contracts.QuerySortField sortField = new Contracts.QuerySortField
                                                    {
                                                        FieldId   = tableCache.GetCrmFieldId( infoArea.TableId, field.FieldId ),
                                                        Alias     = node.Alias

@@ -8,7 +8,6 @@ using update.Configuration.Entities;
 using update.Configuration.Extensions;
 using update.Configuration.Lib;
 using update.Configuration.Services;
-using update.Configuration.Services.ServiceCalls;
 using update.Configuration.Units;
 using update.Lib;
 using update.Lib.Extensions;

@@ -5,7 +5,6 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
 using update.Configuration.Services;
-using update.Configuration.Services.ServiceCalls;
 using update.Configuration.Units;
 using Script = update.Configuration.Contracts.Script;
 

@@ -10,6 +10,7 @@ using update.Configuration.Lib;
 using update.Configuration.Units;
 using update.Lib.Extensions;
 using SearchAndList = update.Configuration.Contracts.SearchAndList;
+using MenuItem = update.Configuration.Entities.MenuItem;
 
 namespace update.Configuration.UnitServices
 {

@@ -9,7 +9,7 @@ namespace update.Configuration.UnitServices
   /// <summary>
   /// Registers this class as the service for table setting units.
   /// </summary>
-  [contracts.UnitService(typeof(contracts.Services.ITableSettingService),
+  [UnitService(typeof(contracts.Services.ITableSettingService),
     typeof(contracts.TableSetting), contracts.UnitType.TableSetting)]
   internal sealed class TableSettingService :
     UnitServiceBase<contracts.TableSetting>,

@@ -12,7 +12,7 @@ namespace update.Configuration.UnitServices
   /// Registers this class as the service for single text units, which are fetched by name and
   /// number only.
   /// </summary>
-  [contracts.UnitService(typeof(contracts.Services.ITextEntryService),
+  [UnitService(typeof(contracts.Services.ITextEntryService),
     typeof(contracts.TextEntry), contracts.UnitType.Text)]
   internal sealed class TextEntryService :
     UnitServiceBase<contracts.TextEntry>,

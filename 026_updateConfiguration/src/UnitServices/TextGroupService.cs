@@ -7,7 +7,7 @@ namespace update.Configuration.UnitServices
   using contracts = update.Configuration.Contracts;
   using entities = update.Configuration.Entities;
 
-  [contracts.UnitService(typeof(contracts.Services.ITextGroupService),
+  [UnitService(typeof(contracts.Services.ITextGroupService),
     typeof(contracts.TextGroup), contracts.UnitType.TextGroup)]
   internal sealed class TextGroupService :
     UnitServiceBase<contracts.TextGroup>,

@@ -11,7 +11,7 @@ namespace update.Configuration.UnitServices
   /// <summary>
   /// Registers this class as the service for timeline units.
   /// </summary>
-  [contracts.UnitService(typeof(contracts.Services.ITimelineService),
+  [UnitService(typeof(contracts.Services.ITimelineService),
     typeof(contracts.Timeline), contracts.UnitType.Timeline)]
   internal sealed class TimelineService :
     UnitServiceBase<contracts.Timeline>,

@@ -7,7 +7,7 @@ namespace update.Configuration.UnitServices
     /// Defines the <see cref="UnitServiceAttribute" /> class.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-    internal sealed class UnitServiceAttribute : Attribute
+    internal sealed class UnitServiceAttribute : System.Attribute
     {
         /// <summary>
         /// The three values must match the ones the factory registers. The enum value and the unit

@@ -5,6 +5,7 @@ namespace update.Configuration.UnitServices
     using update.Configuration.Entities;
     using update.Configuration.Lib;
     using update.Configuration.Units;
+    using TextGroup = update.Configuration.Entities.TextGroup;
 
     /// <summary>
     /// Helper methods to collect the units a unit depends on.
@@ -17,22 +18,22 @@ namespace update.Configuration.UnitServices
         /// </summary>
         private static readonly EntityLookupOptions<TextGroup> _defaultTextGroupEntityLookupOptions = new EntityLookupOptions<TextGroup>(EntityLookupScope.ThisOrParentConfiguration);
 
-        public static void AddDependentQuery(UnitNameCollection units, string queryName)
+        public static void AddDependentQuery(this UnitNameCollection units, string queryName)
         {
             AddDependentUnit(units, UnitType.Query, queryName);
         }
 
-        public static void AddDependentAnalysis(UnitNameCollection units, string analysisName)
+        public static void AddDependentAnalysis(this UnitNameCollection units, string analysisName)
         {
             AddDependentUnit(units, UnitType.Analysis, analysisName);
         }
 
-        public static void AddDependentFilter(UnitNameCollection units, string filterName)
+        public static void AddDependentFilter(this UnitNameCollection units, string filterName)
         {
             AddDependentUnit(units, UnitType.Filter, filterName);
         }
 
-        public static void AddDependentField(UnitNameCollection units, string infoAreaId, int fieldId)
+        public static void AddDependentField(this UnitNameCollection units, string infoAreaId, int fieldId)
         {
             // A negative field id means there is no field, and nothing is added.
             if (fieldId < 0)
@@ -56,7 +57,7 @@ namespace update.Configuration.UnitServices
             AddDependentUnit(units, UnitType.Text, textGroup.Name, textEntry.TextUid.TextId.ToString());
         }
 
-        public static void AddDependentMenu(UnitNameCollection units, string menuLabel)
+        public static void AddDependentMenu(this UnitNameCollection units, string menuLabel)
         {
             if (!String.IsNullOrEmpty(menuLabel))
             {
@@ -64,7 +65,7 @@ namespace update.Configuration.UnitServices
             }
         }
 
-        public static void AddDependentAttributeList(UnitNameCollection units, string name, string infoAreaId)
+        public static void AddDependentAttributeList(this UnitNameCollection units, string name, string infoAreaId = null)
         {
             // With no info area the list is added by name only. Otherwise it is added as a name
             // and sub name pair.
@@ -76,7 +77,7 @@ namespace update.Configuration.UnitServices
             AddDependentUnit(units, UnitType.AttributeList, name, infoAreaId);
          }
 
-        public static void AddDependentImage(UnitNameCollection units, update.Configuration.Contracts.Image image)
+        public static void AddDependentImage(this UnitNameCollection units, update.Configuration.Contracts.Image image)
         {
             if (image == null)
             {
@@ -85,38 +86,38 @@ namespace update.Configuration.UnitServices
             AddDependentUnit(units, UnitType.Image, image.Name);
         }
 
-        public static void AddDependentInfoArea(UnitNameCollection units, string infoAreaId)
+        public static void AddDependentInfoArea(this UnitNameCollection units, string infoAreaId)
         {
             AddDependentUnit(units, UnitType.InfoArea, infoAreaId);
         }
 
-        public static void AddDependentFormat(UnitNameCollection units, string formatType, string formatName)
+        public static void AddDependentFormat(this UnitNameCollection units, string formatType, string formatName)
         {
             AddDependentUnit(units, UnitType.Format, formatType, formatName);
         }
 
-        public static void AddDependentHeaderGroup(UnitNameCollection units, string headerGroupName)
+        public static void AddDependentHeaderGroup(this UnitNameCollection units, string headerGroupName)
         {
             AddDependentUnit(units, UnitType.HeaderGroup, headerGroupName);
         }
 
-        public static void AddDependentFieldGroup(UnitNameCollection units, string fieldGroupName)
+        public static void AddDependentFieldGroup(this UnitNameCollection units, string fieldGroupName)
         {
             AddDependentUnit(units, UnitType.FieldGroup, fieldGroupName);
         }
 
-        public static void AddDependentTableCaption(UnitNameCollection units, string tableCaptionName)
+        public static void AddDependentTableCaption(this UnitNameCollection units, string tableCaptionName)
         {
             AddDependentUnit(units, UnitType.TableCaption, tableCaptionName);
         }
 
-        public static void AddDependentAction(UnitNameCollection units, update.Configuration.Contracts.Action action)
+        public static void AddDependentAction(this UnitNameCollection units, update.Configuration.Contracts.Action action)
         {
             if (action == null) return;
             AddDependentUnit(units, UnitType.Action, action.TemplateName);
         }
 
-        public static void AddDependentUnit(UnitNameCollection units, UnitType unitType, string name)
+        public static void AddDependentUnit(this UnitNameCollection units, UnitType unitType, string name)
         {
             // Empty names are ignored here, so callers can pass optional names without checking
             // them first.
@@ -124,7 +125,7 @@ namespace update.Configuration.UnitServices
             units.Add(UnitName.Create(unitType, name));
         }
 
-        public static void AddDependentUnit(UnitNameCollection units, UnitType unitType, string name, string subName)
+        public static void AddDependentUnit(this UnitNameCollection units, UnitType unitType, string name, string subName)
         {
             if (String.IsNullOrEmpty(name)) return;
             // Both parts are required. For example, a name with an empty sub name adds nothing at

@@ -13,7 +13,7 @@ namespace update.Configuration.Units
     /// List of units for one configuration, restricted to one unit type unless the type is
     /// Undefined.
     /// </summary>
-    internal class UnitCollection: IUnitCollection
+    internal class UnitCollection: IUnitCollection<UnitBase>
     {
         private readonly List<UnitBase> _units = new List<UnitBase>();
 

@@ -28,7 +28,7 @@ namespace update.Configuration.Units
             return scope != UnitLookupScope.ThisConfigurationOnly ? EntityLookupScope.ThisOrParentConfiguration : EntityLookupScope.ThisConfigurationOnly;
         }
 
-        public static EntityLookupOptions<T> ToEntityLookupOptions<T>(UnitLookupOptions options) where T : EntityBase, new()
+        public static EntityLookupOptions<T> ToEntityLookupOptions<T>(this UnitLookupOptions options) where T : EntityBase, new()
         {
             return new EntityLookupOptions<T>(UnitTools.ToEntityLookupScope(options.Scope), options.CachePolicy);
         }

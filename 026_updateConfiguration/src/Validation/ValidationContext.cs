@@ -50,9 +50,9 @@ namespace update.Configuration.Validation
 		/// </summary>
 		int IConfigId.ConfigId { get { return _config.ConfigId; } }
 
-		int IConfigAndVerticalIdHierarchy.ConfigId { get { return _config.ConfigId; } }
+		public int ConfigId { get { return _config.ConfigId; } }
 
-		int IVerticalId.VerticalId { get { return _config.VerticalId; } }
+		public int VerticalId { get { return _config.VerticalId; } }
 
 		#endregion
 

@@ -56,7 +56,7 @@ namespace update.Configuration.Validation
 			return Create(issueId, severity, ToIssue(entity));
 		}
 
-		public static ValidationIssue ToIssue(IEntity entity)
+		public static ValidationIssue ToIssue(this IEntity entity)
 		{
 			return new ValidationIssue
 			{

@@ -216,7 +216,7 @@ namespace update.Configuration.Services.Maintenance
 							}
 							else
 							{
-								Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.InvariantCulture, "Failed to read catalogs! Catalog #{0} exists in designer database, but this catalog does not exist in the datamodel", catalogNr));
+								update.Lib.Logging.Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.InvariantCulture, "Failed to read catalogs! Catalog #{0} exists in designer database, but this catalog does not exist in the datamodel", catalogNr));
 							}
 						}
 					}
@@ -256,7 +256,7 @@ namespace update.Configuration.Services.Maintenance
 							}
 							else
 							{
-								Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.InvariantCulture, "Failed to read catalogs! Catalog #{0} exists in designer database, but this catalog does not exist in the datamodel", catalogNr));
+								update.Lib.Logging.Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.InvariantCulture, "Failed to read catalogs! Catalog #{0} exists in designer database, but this catalog does not exist in the datamodel", catalogNr));
 							}
 						}
 					}
@@ -597,7 +597,7 @@ namespace update.Configuration.Services.Maintenance
 								Int32 parentCatalogNr = row.GetInt32(2, -1);
 								String parentCatalogName = row.GetString(3, null);
 								String infoAreaId = tc.TableIdToInfoAreaId(tableId);
-								String uniqueFieldId = tc.GetCrmFieldId(infoAreaId, fieldId);
+								Int32 uniqueFieldId = tc.GetCrmFieldId(infoAreaId, fieldId);
 
 								catalog = new CatalogUpdaterCatalog {
 									FixedCatalog = _fixedCatalogs,
@@ -904,7 +904,7 @@ namespace update.Configuration.Services.Maintenance
 						{
 							// Duplicates are still added. All of them get updated below, and the
 							// first one is returned.
-							Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.CurrentCulture, "Two or more entries within catalog #{0} have the same unique catalog value '{1}/{2}' - only one was synchronized!", Catalog.CatalogNr, key.DefaultText, key.TenantNo));
+							update.Lib.Logging.Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.CurrentCulture, "Two or more entries within catalog #{0} have the same unique catalog value '{1}/{2}' - only one was synchronized!", Catalog.CatalogNr, key.DefaultText, key.TenantNo));
 						}
 						values.Add(value);
 					}
@@ -988,7 +988,7 @@ namespace update.Configuration.Services.Maintenance
 							}
 							else
 							{
-								Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.CurrentCulture, "Two or more entries within catalog #{0} have the same external key '{1}' - Only one was synchronized!", Catalog.CatalogNr, value.ExternalKey));
+								update.Lib.Logging.Log.Current.Warning(LogFacilities.Catalogs, String.Format(CultureInfo.CurrentCulture, "Two or more entries within catalog #{0} have the same external key '{1}' - Only one was synchronized!", Catalog.CatalogNr, value.ExternalKey));
 							}
 							values.Add(value);
 						}

@@ -3,6 +3,8 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Maintenance;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Entities;
+using CatalogValue = update.Configuration.Entities.CatalogValue;
+using Catalog = update.Configuration.Contracts.Services.Catalog;
 
 namespace update.Configuration.Services.Maintenance {
 	/// <summary>

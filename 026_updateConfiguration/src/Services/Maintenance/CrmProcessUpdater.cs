@@ -47,7 +47,7 @@ namespace update.Configuration.Services.Maintenance {
 		/// </summary>
 		/// <param name="session">to work on</param>
 		public CrmProcessUpdater(IConfigurationSession session)
-			: base(session.Configuration) {
+			: base((update.Configuration.Configuration)session.Configuration) {
 			_session = session;
 			_texts = new Texts(session.Configuration);
 
@@ -287,7 +287,7 @@ namespace update.Configuration.Services.Maintenance {
 				get { return "TMP tables successfully filled, database transaction committed"; }
 			}
 
-			private readonly TextGroup _texts;
+			private readonly Contracts.TextGroup _texts;
 
 			public Texts(IConfiguration config) {
 				// Each text below is taken from this group by index, and the literal is used as a

@@ -11,6 +11,7 @@ using update.Configuration.Contracts;
 using update.Configuration;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using LogWriter = update.Configuration.Lib.LogWriter;
 
 namespace update.Configuration.Services.Maintenance
 {
@@ -23,7 +24,7 @@ namespace update.Configuration.Services.Maintenance
         private readonly Texts _texts;
         private IDatabaseSchemaUpdateDao _dao;
 
-        public DatabaseSchemaUpdater(Contracts.Configuration config)
+        public DatabaseSchemaUpdater(update.Configuration.Configuration config)
             : base(config)
         {
             _texts = new Texts(config);
@@ -35,7 +36,7 @@ namespace update.Configuration.Services.Maintenance
         /// <summary>
         /// Lets a caller supply the DAO; without one, Execute creates a DatabaseSchemaUpdateDao.
         /// </summary>
-        public DatabaseSchemaUpdater(Contracts.Configuration config, IDatabaseSchemaUpdateDao dao)
+        public DatabaseSchemaUpdater(update.Configuration.Configuration config, IDatabaseSchemaUpdateDao dao)
             : this(config)
         {
             _dao = dao;
@@ -218,19 +219,19 @@ namespace update.Configuration.Services.Maintenance
 	/// <summary>Base class for maintenance operations that handles disposing.</summary>
 	internal class MaintenanceBase : IDisposable
 	{
-		private readonly Contracts.Configuration _configuration;
+		private readonly update.Configuration.Configuration _configuration;
 		private readonly LogWriter _log = new LogWriter();
 		private bool _isDisposed;
 
 		/// <summary>Initializes a new instance of the MaintenanceBase class.</summary>
 		/// <param name="config">Underlying configuration.</param>
-		protected MaintenanceBase(Contracts.Configuration config)
+		protected MaintenanceBase(update.Configuration.Configuration config)
 		{
 			_configuration = config;
 		}
 
 		/// <summary>Required for the derived class.</summary>
-		protected Contracts.Configuration Configuration { get { return _configuration; } }
+		protected update.Configuration.Configuration Configuration { get { return _configuration; } }
 
 		/// <summary>In this logger any entries will be stored.</summary>
 		public LogWriter Log { get { return _log; } }

@@ -9,7 +9,6 @@ using update.Configuration.Data;
 using update.Configuration.Exceptions;
 using update.Lib.Logging;
 using System.Linq;
-using update.Configuration.Templates;
 
 namespace update.Configuration.Services.Maintenance
 {

@@ -134,7 +134,7 @@ namespace update.Configuration.UnitServices.Commands
 							true;
 					}
 					else if (0!=
-								(EntityOptions.ReadOnly&
+								(AnalysisOptions.ReadOnly&
 									analysisKey.Options))
 					{
 						string

@@ -5,6 +5,7 @@ using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
+using MenuItem = update.Configuration.Contracts.MenuItem;
 
 namespace update.Configuration.UnitServices.Commands
 {

@@ -3,6 +3,7 @@ using System;
 using update.Configuration.Contracts;
 using update.Configuration.Dao;
 using update.Configuration.Data;
+using update.Configuration.Entities;
 using update.Configuration.Exceptions;
 using update.Configuration.Lib;
 
@@ -111,7 +112,7 @@ namespace update.Configuration.UnitServices.Commands
                     throw new ConfigurationUnitNotFoundException("Failed to delete query! Query/filter '{0}' does not exist in target configuration {1}.".InvariantFormat(queryName, context.TargetConfiguration.Id));
                 }
 
-                if ((key.Options & QueryOptions.Readonly) == QueryOptions.Readonly)
+                if ((key.Options & (int)QueryDefinitionOptions.ReadOnly) == (int)QueryDefinitionOptions.ReadOnly)
                 {
                     throw new ConfigurationItemIsReadOnlyException("The query/filter has been marked as read only.");
                 }

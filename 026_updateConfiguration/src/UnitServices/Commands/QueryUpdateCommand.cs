@@ -132,7 +132,7 @@ namespace update.Configuration.UnitServices.Commands
                     {
                         // Both the unit's own read-only flag and the updateable flag of the
                         // configuration that owns it must allow the write.
-                        if ((key.Options & QueryOptions.Readonly) == QueryOptions.Readonly)
+                        if ((key.Options & (int)QueryDefinitionOptions.ReadOnly) == (int)QueryDefinitionOptions.ReadOnly)
                         {
                             throw new ConfigurationItemIsReadOnlyException();
                         }
@@ -179,7 +179,7 @@ namespace update.Configuration.UnitServices.Commands
                 throw new ConfigurationUnitNotFoundException(string.Format(CultureInfo.CurrentCulture, "Failed to update the query! The query with id '{0}' does not exist.", Unit.UnitId));
             }
 
-            if ((key.Options & QueryOptions.Readonly) == QueryOptions.Readonly)
+            if ((key.Options & (int)QueryDefinitionOptions.ReadOnly) == (int)QueryDefinitionOptions.ReadOnly)
             {
                 throw new ConfigurationItemIsReadOnlyException();
             }

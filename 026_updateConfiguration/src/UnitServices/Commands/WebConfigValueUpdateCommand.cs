@@ -2,11 +2,10 @@ using System;
 using update.Configuration.Data;
 using update.Configuration.Dao;
 using System.Data.Common;
-using update.Lib.Data;
 using update.Configuration.Entities;
 using update.Configuration.Contracts;
-using Oracle.DataAccess.Client;
 using update.Configuration.Caches;
+using WebConfigParameter = update.Configuration.Entities.WebConfigParameter;
 
 namespace update.Configuration.UnitServices.Commands
 {

@@ -1565,6 +1565,27 @@ namespace update.Configuration.UnitServices.LegacyFormConversion
 
         #region Collection of static helpers
 
+        private static readonly Regex _rexAttribute = new Regex(@"\G\s*([A-Za-z_:][-\w:.]*)(?:\s*=\s*(?:""([^""]*)""|'([^']*)'|([^\s""'=<>`]+)))?\s*", RegexOptions.Compiled);
+
+        /// <summary>
+        /// Parses HTML attributes such as <c>style="COLOR:#990000;WIDTH:300px" rowspan="4" checked</c>
+        /// into a name/value map (names case-insensitive; an attribute without value maps to "").
+        /// Throws a FormatException on text that is no attribute list.
+        /// </summary>
+        private static IDictionary<String, String> ParseAttributes(String attributes)
+        {
+            var result = new Dictionary<String, String>(StringComparer.OrdinalIgnoreCase);
+            int position = 0;
+            for (Match m = _rexAttribute.Match(attributes); m.Success && m.Length > 0; m = _rexAttribute.Match(attributes, position))
+            {
+                result[m.Groups[1].Value] = m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Success ? m.Groups[3].Value : m.Groups[4].Value;
+                position = m.Index + m.Length;
+            }
+            if (position < attributes.Length && attributes.Substring(position).Trim().Length > 0)
+                throw new FormatException(String.Format(CultureInfo.InvariantCulture, "Invalid attribute text at position {0}.", position));
+            return result;
+        }
+
         internal static IDictionary<String, String> ParseStyleAttribute(String style)
         {
             if (String.IsNullOrEmpty(style))

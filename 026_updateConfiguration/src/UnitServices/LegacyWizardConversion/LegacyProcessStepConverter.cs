@@ -277,9 +277,9 @@ namespace update.Configuration.UnitServices.LegacyWizardConversion
       // produces the outputs.
       if (nr < 0 && this.LegacySubStep != null)
       {
-        return this.GetArgumentName(nr, this.LegacySubStep);
+        return GetArgumentName(nr, this.LegacySubStep);
       }
-      return this.GetArgumentName(nr, this.LegacyStep);
+      return GetArgumentName(nr, this.LegacyStep);
     }
 
     /// <summary> Creates a 'copyInToOut' accessor action. </summary>

@@ -6,7 +6,7 @@ namespace update.Configuration.Validation.Validators
 	using Contracts.Validation;
 	using Dao;
 	using Entities;
-	using Lib.Contracts;
+	using update.Lib.Contracts;
 
 	[Export("ConfigurationValidator/ChartTypes")]
 	internal sealed class ChartTypesValidator : ValidatorBase

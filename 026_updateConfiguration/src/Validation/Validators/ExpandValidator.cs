@@ -7,7 +7,7 @@ namespace update.Configuration.Validation.Validators
 	using Contracts.Validation;
 	using Dao;
 	using Entities;
-	using Lib.Contracts;
+	using update.Lib.Contracts;
 
 	/// <summary>
 	/// Checks that an expand's field group, header group, table caption and menu references

@@ -7,9 +7,12 @@ using update.Configuration.Contracts.Validation;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
 using update.Lib.Contracts;
-using update.Lib.Csv;
+using static update.Lib.Csv;
 using update.Lib.Extensions;
 using update.Lib.Web.Json;
+using Field = update.Configuration.Entities.Field;
+using FieldAttribute = update.Configuration.Entities.FieldAttribute;
+using FieldControl = update.Configuration.Entities.FieldControl;
 
 namespace update.Configuration.Validation.Validators
 {

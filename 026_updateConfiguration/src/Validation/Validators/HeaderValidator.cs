@@ -7,8 +7,8 @@ namespace update.Configuration.Validation.Validators
 	using Contracts.Validation;
 	using Dao;
 	using Entities;
-	using Lib.Contracts;
-	using Lib.Extensions;
+	using update.Lib.Contracts;
+	using update.Lib.Extensions;
 
 	/// <summary>
 	/// Checks a header's image, its buttons, and each info area's field group, header group,

@@ -6,8 +6,8 @@ namespace update.Configuration.Validation.Validators
 	using Contracts.Validation;
 	using Dao;
 	using Entities;
-	using Lib.Contracts;
-	using Lib.Extensions;
+	using update.Lib.Contracts;
+	using update.Lib.Extensions;
 
 	/// <summary>
 	/// Checks a search and list's menu, default action menu, header group and field group; all

@@ -4,7 +4,7 @@ namespace update.Configuration.Validation.Validators
 	using Contracts.Validation;
 	using Dao;
 	using Entities;
-	using Lib.Contracts;
+	using update.Lib.Contracts;
 
 	[Export("ConfigurationValidator/Texts")]
 	internal class TextsValidator : ValidatorBase

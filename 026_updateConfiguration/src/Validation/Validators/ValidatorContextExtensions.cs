@@ -74,7 +74,7 @@ namespace update.Configuration.Validation.Validators
 
         public static bool ExistsForm(this IValidatorContext context, string formName)
         {
-            return context.CreateDao<FormDao>().ReadByName(context, formName) != null;
+            return context.CreateDao<FormDao>().ReadByName((Contracts.IConfigIdHierarchy)context, formName) != null;
         }
 
         public static bool ExistsFilter(this IValidatorContext context, string filterName)

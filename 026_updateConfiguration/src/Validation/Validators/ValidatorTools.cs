@@ -157,14 +157,14 @@ namespace update.Configuration.Validation.Validators
             }
         }
 
-        public static bool ContainsLegacyPlaceholders(string additionalValue)
+        public static bool ContainsLegacyPlaceholders(this string additionalValue)
         {
             // True only for non-null text that contains "%VAR:", compared ordinally. For example,
             // "a%VAR:b" gives true and null gives false.
             return additionalValue == null == false && !(additionalValue.IndexOf("%VAR:", StringComparison.Ordinal) < 0);
         }
 
-        public static bool ContainsLegacyCode(string javaScript)
+        public static bool ContainsLegacyCode(this string javaScript)
         {
             // Empty or whitespace text is never legacy. Otherwise it needs at least one legacy
             // marker and no "u8." use.

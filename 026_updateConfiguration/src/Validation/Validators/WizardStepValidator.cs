@@ -7,6 +7,7 @@ using update.Configuration.Entities;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using Action = update.Configuration.Entities.Action;
+using WizardStep = update.Configuration.Entities.WizardStep;
 
 namespace update.Configuration.Validation.Validators
 {
