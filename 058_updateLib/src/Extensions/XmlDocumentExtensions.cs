@@ -1,3 +1,4 @@
+using System.IO;
 using System.Xml;
 
 namespace update.Lib.Extensions
@@ -15,6 +16,20 @@ namespace update.Lib.Extensions
 			xdoc.LoadXml(xml);
 			// Returns the same document so that loading can be chained.
 			return xdoc;
+		}
+
+		/// <summary>
+		/// Writes the XML text again with the given writer settings (indenting, for example); empty text stays as it is.
+		/// </summary>
+		public static string ToXmlString(this string xml, XmlWriterSettings settings)
+		{
+			if (string.IsNullOrEmpty(xml)) return xml;
+			var text = new StringWriter();
+			using (var writer = XmlWriter.Create(text, settings))
+			{
+				new XmlDocument().LoadXmlEx(xml).Save(writer);
+			}
+			return text.ToString();
 		}
 	}
 }
