@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using GraphSharp;
 using GraphSharp.Algorithms.Layout.Simple.Hierarchical;
-using QuickGraph;
+using QuikGraph;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Graphs;
 using update.Lib.Contracts.Services;

@@ -3,15 +3,10 @@ using System.Xml.XPath;
 using update.Lib.Collections;
 using update.Lib.Contracts.Hosting;
 using update.Lib.Contracts.Services;
-using update.Lib.Contracts.SgdXmlStudio;
 using update.Lib.ComponentModel;
 using update.Lib.Extensions;
-using update.Lib.Hosting;
 using update.Lib.Logging;
 using update.Lib.Reporting;
-using update.Lib.ServiceModel;
-using update.Lib.SgdXmlStudio;
-using update.Lib.Sql;
 using update.Lib.Xml;
 
 namespace update.Lib.Services

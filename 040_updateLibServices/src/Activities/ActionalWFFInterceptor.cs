@@ -1,6 +1,7 @@
 using System.Collections.Specialized;
 using System;
 using Actional.Interceptor.SDK;
+using LogLevel = Actional.Interceptor.SDK.LogLevel;
 using update.Lib.Logging;
 using System.Globalization;
 using update.Lib.Web.Rest;

@@ -7,7 +7,6 @@ using System.Text;
 using Actional.Interceptor.SDK;
 using update.Lib.External;
 using update.Lib.Logging;
-using update.Lib.Survey.Contracts;
 using update.Lib.Web.Rest;
 using System.Net.Http;
 

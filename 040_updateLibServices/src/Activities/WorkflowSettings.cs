@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using update.Lib.Logging;
-using update.Lib.SWPDM.Actions;
 
 namespace update.Lib.Services.Activities
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 
 using update.Lib.Contracts.Reporting;
+using update.Lib.Xml;
 
 namespace update.Lib.Services.Reporting
 {

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using update.Server.Contracts;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Channels.Faults;
 
 namespace update.Server.Web.Channels
 {

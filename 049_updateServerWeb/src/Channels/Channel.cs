@@ -3,7 +3,6 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Server.Web.Interfaces;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Services.Interactive;
 
 namespace update.Server.Web.Channels
 {

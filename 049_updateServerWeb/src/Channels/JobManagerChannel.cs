@@ -7,7 +7,6 @@ using update.Lib.Contracts.Jobs;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Channels.Faults;
 
 namespace update.Server.Web.Channels
 {

@@ -10,7 +10,6 @@ using update.Server.Web.Interfaces;
 using update.Server.Web.Jobs;
 using update.Lib.Contracts.Jobs;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Channels.Faults;
 
 namespace update.Server.Web.Channels
 {

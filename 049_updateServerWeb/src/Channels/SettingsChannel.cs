@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Channels.Faults;
 
 namespace update.Server.Web.Channels
 {

@@ -1,6 +1,5 @@
 using System.Web;
 using update.Server.Contracts;
-using update.Server.Contracts.Fluent;
 using update.Web.Base.Contracts.Services;
 
 namespace update.Server.Web.Pages

@@ -1,0 +1,105 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace update.Server.Web.Tests
+{
+    /// <summary>
+    /// One web program for the jobs of a started program: web/'s plug-ins, an optional plug-in that fails to load,
+    /// the session probe and one update of 256 bytes.
+    /// </summary>
+    public sealed class StartedWebProgram : IDisposable
+    {
+        public StartedWebProgram()
+        {
+            Program = new WebProgram(
+                "<PlugIn type='No.Such.PlugIn, No.Such.Assembly' required='false'/>" +
+                "<PlugIn type='update.Server.Web.Tests.SessionProbePlugIn, update.Server.Web.Tests'/>",
+                "<Update product='Launcher' version='2.0.0.0' url='updates/launcher.bin'/>");
+            System.IO.Directory.CreateDirectory(Program.Folder + "/updates");
+            System.IO.File.WriteAllBytes(Program.Folder + "/updates/launcher.bin", Enumerable.Range(0, 256).Select(i => (byte)i).ToArray());
+        }
+
+        public WebProgram Program { get; }
+
+        public void Dispose() => Program.Dispose();
+    }
+
+    public class WebProgramTests : IClassFixture<StartedWebProgram>
+    {
+        private readonly WebProgram _web;
+
+        public WebProgramTests(StartedWebProgram started)
+        {
+            _web = started.Program;
+            Assert.True(_web.Address != null, _web.Error);
+        }
+
+        [WebFact]
+        public void StartLoadsEachPlugInOfTheSettingsAndLogsTheOneThatFails()
+        {
+            Assert.StartsWith("http://127.0.0.1:", _web.Address);
+            var log = _web.Log;
+            foreach (var plugIn in new[] { "update.Lib.Services.PlugIn", "update.Web.Base.Channels.PlugIn", "update.Server.Web.PlugIn", "update.Server.Web.Tests.SessionProbePlugIn" })
+            {
+                Assert.Contains("Loading plug in '" + plugIn, log);
+            }
+            Assert.Contains("No.Such.PlugIn, No.Such.Assembly", log);
+        }
+
+        [WebFact]
+        public void RequiredPlugInThatFailsStopsTheStartWithItsError()
+        {
+            using (var failed = new WebProgram("<PlugIn type='No.Such.PlugIn, update.Server.Web'/>"))
+            {
+                Assert.Null(failed.Address);
+                Assert.NotEqual(0, failed.ExitCode);
+                Assert.Contains("No.Such.PlugIn", failed.Error);
+            }
+        }
+
+        [WebFact]
+        public void GetChannelsAnswersWithTheChannelsOfTheLoadedPlugIns()
+        {
+            var response = _web.Curl("api/types/get-channels", "-d", "");
+            Assert.Contains("200 OK", response);
+            foreach (var channel in new[] { "TypesChannel", "ThemeChannel", "AutoUpdateChannel", "JobsChannel", "JobManagerChannel", "SettingsChannel", "SessionProbeChannel" })
+            {
+                Assert.Contains("\"" + channel + "\"", response);
+            }
+        }
+
+        [WebFact]
+        public void ServerChannelsAnswerAndTheDownloadPageServesTheUpdateByRanges()
+        {
+            Assert.EndsWith("\r\n\r\n{\"jobs\":[]}", _web.Curl("api/jobs/get-job-list", "-d", ""));
+            Assert.EndsWith("\r\n\r\n[]", _web.Curl("api/job-manager/get-jobs", "-d", ""));
+            Assert.EndsWith("\r\n\r\n{\"settings\":{}}", _web.Curl("api/settings/find", "-d", ""));
+            var updates = _web.Curl("api/auto-update/get-updates", "-H", "Content-Type: application/json",
+                "-d", "[[{\"Product\":\"Launcher\",\"VersionString\":\"1.0.0.0\"},{\"Product\":\"Launcher\",\"VersionString\":\"2.0.0.0\"}]]");
+            var urls = Regex.Matches(updates, "~/(crm/AutoUpdateDownload.aspx[^\"]*)");
+            Assert.Single(urls);
+            var url = urls[0].Groups[1].Value;
+            Assert.Equal("crm/AutoUpdateDownload.aspx?product=Launcher&version=2.0.0.0", url);
+
+            var part = _web.Curl(url, "-r", "10-19");
+            Assert.Contains("206", part.Split('\n')[0]);
+            Assert.EndsWith("\r\n\r\n" + new string(Enumerable.Range(10, 10).Select(i => (char)i).ToArray()), part);
+            Assert.Contains("404", _web.Curl("crm/AutoUpdateDownload.aspx?product=Launcher&version=3.0.0.0").Split('\n')[0]);
+        }
+
+        [WebFact]
+        public void SameSessionCookieSeesTheSameSessionAndANewCookieANewOne()
+        {
+            var first = _web.Curl("api/session-probe/get-session", "-d", "", "-c", "one.cookies", "-b", "one.cookies");
+            var again = _web.Curl("api/session-probe/get-session", "-d", "", "-c", "one.cookies", "-b", "one.cookies");
+            var other = _web.Curl("api/session-probe/get-session", "-d", "", "-c", "two.cookies", "-b", "two.cookies");
+            var session = Regex.Match(first, "\"([0-9A-F]+)#1\"").Groups[1].Value;
+            Assert.NotEmpty(session);
+            Assert.Contains("\"" + session + "#2\"", again);
+            Assert.Matches("\"[0-9A-F]+#1\"", other);
+            Assert.DoesNotContain(session, other);
+        }
+    }
+}
