@@ -72,5 +72,7 @@ namespace update.Crm.Contracts
     FieldName = 44,
     TableAlias = 45,
     UseNetLanguage = 46,
+    On = Text,
+    OnForValidation = 47,
   }
 }

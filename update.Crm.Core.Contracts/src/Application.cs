@@ -19,7 +19,7 @@ namespace update.Crm.Core.Contracts
 
         int StationNumber { get; set; }
 
-        int SessionTimeout { get; set; }
+        TimeSpan SessionTimeout { get; set; }
 
         bool IsStatementLogEnabled { get; set; }
 
@@ -69,6 +69,10 @@ namespace update.Crm.Core.Contracts
         bool EnableProfiling { get; set; }
 
         void WriteProfilingSnapshot(string fileName);
+
+        void WriteProfilingSnapshot(System.IO.TextWriter writer);
+
+        void WriteProfilingSnapshot(System.Xml.XmlWriter writer);
     }
 
     /// <summary>The database the engine works on.</summary>

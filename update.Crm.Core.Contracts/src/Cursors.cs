@@ -229,7 +229,8 @@ namespace update.Crm.Core.Contracts
 
         void Open();
 
-        void Write();
+        /// <summary>Writes the record and returns its record id.</summary>
+        long Write();
 
         void Close();
 

@@ -84,10 +84,12 @@ namespace update.Crm.Core.Contracts
         public const RightsFlags Change = RightsFlags.Update;
         public const RightsFlags Private = RightsFlags.Private;
         public const RightsFlags Traverse = RightsFlags.Traverse;
-        public const RightsFlags ReadOnly = RightsFlags.ReadOnlyInfoArea;
-        public const RightsFlags HideInFilterAndQuery = RightsFlags.HideInFilterAndQuery;
 
         public bool AllowRead { get; set; }
+
+        public bool ReadOnly { get; set; }
+
+        public bool HideInFilterAndQuery { get; set; }
 
         public bool AllowUpdate { get; set; }
 

@@ -380,7 +380,7 @@ namespace update.Crm.Core.Contracts
 
     public enum GeminiFormat
     {
-        FlagsField = 14,
+        FlagsField = 25,
     }
 
     public enum DatabaseType
@@ -608,8 +608,8 @@ namespace update.Crm.Core.Contracts
 
     public enum UserDataField
     {
-        Name = 0,
-        GuidForLauncher = 1,
+        Name = 1,
+        GuidForLauncher = 55,
     }
 
     public enum ProcessTrackingFields

@@ -64,7 +64,10 @@ namespace update.Crm.Core.Contracts
 
         string LoadString(int index);
 
-        int GetBestTextLanguage(string key);
+        int GetBestTextLanguage(StatSeqNo key);
+
+        /// <summary>The engine's text for an error code.</summary>
+        string GetErrorMessage(int errorCode);
 
         IDataModel DataModel { get; }
 

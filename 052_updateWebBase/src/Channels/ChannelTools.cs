@@ -225,7 +225,7 @@ namespace update.Web.Base.Channels
 		/// Objects that feed themselves are written inside an optional element. Anything else is
 		/// serialized to JSON with JS-style dates and written as raw content.
 		/// </summary>
-		public static void Serialize(IChannelWriter writer, string elementName, object instance, Type declaredType=null)
+		public static void Serialize(this IChannelWriter writer, string elementName, object instance, Type declaredType=null)
 		{
 			var feed = instance as IChannelFeed;
 			if (feed != null)

@@ -45,7 +45,7 @@ namespace update.Web.Base.Contracts.Channels
 		/// <summary>
 		/// Element start and end must be balanced like array start and end.
 		/// </summary>
-		void WriteElementStart(string elementName);
+		void WriteElementStart(string elementName = null);
 		void WriteElementEnd();
 	}
 }

@@ -8,7 +8,7 @@ namespace update.Lib.Contracts {
     /// </summary>
     [Serializable]
     [DataContract(Namespace = "http://schema.vendor.example/services")]
-    public struct LanguageUid : IEquatable<LanguageUid> {
+    public struct LanguageUid : IEquatable<LanguageUid>, IComparable<LanguageUid> {
         /// <summary>The invalid language.</summary>
         public static readonly LanguageUid Invalid = new LanguageUid(LanguageCode.Invalid, 0);
 
@@ -19,6 +19,9 @@ namespace update.Lib.Contracts {
 
         public LanguageUid(LanguageCode code)
             : this(code, 0) {
+        }
+        public LanguageUid(LanguageUid language)
+            : this(language._code, language._no) {
         }
         public LanguageUid(LanguageCode code, int no) {
             _code = code;
@@ -44,6 +47,11 @@ namespace update.Lib.Contracts {
             var index = value.IndexOf(':');
             var code = (LanguageCode)Enum.Parse(typeof(LanguageCode), index < 0 ? value : value.Substring(0, index), true);
             return new LanguageUid(code, index < 0 ? 0 : int.Parse(value.Substring(index + 1), NumberStyles.Integer, CultureInfo.InvariantCulture));
+        }
+        /// <summary>Orders by code, then by number.</summary>
+        public int CompareTo(LanguageUid other) {
+            var result = ((int)_code).CompareTo((int)other._code);
+            return result != 0 ? result : _no.CompareTo(other._no);
         }
         public override string ToString() {
             return _no == 0 ? _code.ToString() : string.Format(CultureInfo.InvariantCulture, "{0}:{1}", _code, _no);

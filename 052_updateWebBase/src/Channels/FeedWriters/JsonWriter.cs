@@ -166,7 +166,7 @@ namespace update.Web.Base.Channels.FeedWriters
         }
 
         public void
-        WriteElementStart(string elementName)
+        WriteElementStart(string elementName = null)
         {
             Write(Token.ObjectStart, elementName, ObjectStart);
         }

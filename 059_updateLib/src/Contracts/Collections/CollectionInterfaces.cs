@@ -27,7 +27,7 @@ namespace update.Lib.Contracts.Collections {
     /// A tree of items.
     /// </summary>
     public interface ITree<T> {
-        ITreeNode<T> Root { get; }
+        ITreeNode<T> Root { get; set; }
         IEnumerable<ITreeNode<T>> Nodes { get; }
         ITreeNode<T> CreateNode();
         ITreeNode<T> CreateNode(T item);

@@ -28,6 +28,9 @@ namespace update.Lib.Contracts.DataModel {
     /// <summary>Describes how a field gets its default value.</summary>
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
     public sealed class DefaultDataAttribute : Attribute {
+        public DefaultDataAttribute(Services.DefaultMethod method) {
+            Method = method;
+        }
         public DefaultDataAttribute(DefaultDataType type, Services.DefaultMethod method) {
             Type = type;
             Method = method;

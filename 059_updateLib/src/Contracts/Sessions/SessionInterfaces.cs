@@ -44,3 +44,11 @@ namespace update.Lib.Contracts.Sessions {
         public IServiceContainer Services { get; set; }
     }
 }
+
+namespace update.Lib.Contracts.Sessions {
+    /// <summary>
+    /// A per-session store of named properties (registered in the CRM base session's scope).
+    /// </summary>
+    public interface INamedPropertyService {
+    }
+}
