@@ -8,6 +8,8 @@ namespace update.Configuration.Dao
         Application = 0,
         Context = 1,
         Action = 2,
-        ApplicationAction = 3
+        ApplicationAction = 3,
+        ContextAction = 2,
+        Menubar = 1
     }
 }

@@ -79,9 +79,7 @@ namespace update.Configuration.Data {
       // IsOdp selects the Oracle Data Provider; every other setting, Oracle included, goes through
       // OLE DB.
       if (IsOdp) {
-        // The ODP.NET connection (Data/OdpDatabaseConnection.cs) is left out of the build: no
-        // registry serves Oracle.DataAccess.
-        throw new NotSupportedException("The ODP setting needs Oracle.DataAccess, which is not available.");
+        conn = new OdpDatabaseConnection();
       } else if (IsPostgreSql) {
         conn = new PgDatabaseConnection();
       } else {

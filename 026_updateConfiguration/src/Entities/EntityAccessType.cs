@@ -8,6 +8,8 @@ internal enum EntityAccessType {
     Read = 2,
     Update = 3,
     Delete = 4,
-    Publish = 5
+    Publish = 5,
+    Write = 6,
+    Modify = 7
 }
 }

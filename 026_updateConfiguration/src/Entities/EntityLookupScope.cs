@@ -6,6 +6,8 @@ internal enum EntityLookupScope {
 	None = 0,
 	ThisConfigurationOnly = 1,
 	ThisOrParentConfiguration = 2,
-	ParentConfigurationOnly = 3
+	ParentConfigurationOnly = 3,
+	ConfigAndBase = 2,
+	Hierarchy = 2
 }
 }

@@ -150,7 +150,7 @@ namespace update.Configuration.Entities
         /// </summary>
         /// <param name="entity">The update.Configuration.Entities entity.</param>
         /// <returns>The update.Configuration.Contracts.UnitType corresponding to the entity.</returns>
-        public static UnitType ToUnitType(IEntity entity)
+        public static UnitType ToUnitType(this IEntity entity)
         {
             UnitType unitType;
             // A null entity or an unmapped type yields default(UnitType) instead of throwing, so

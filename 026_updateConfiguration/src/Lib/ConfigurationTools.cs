@@ -28,7 +28,7 @@ namespace update.Configuration.Lib
 		/// enumerated.
 		/// </summary>
 		public static IEnumerable<UnitIdListItem> GetConfigurationList(
-			WebConfigParameter parameter,
+			this WebConfigParameter parameter,
 			IConfiguration configuration
 			)
 		{

@@ -14,7 +14,6 @@ using update.Configuration.Exceptions;
 using update.Configuration.Lib;
 using update.Configuration.Web.Extensions;
 using update.Lib;
-using update.Lib.Caching;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Export;
 using update.Lib.Contracts.Graphs;
@@ -394,7 +393,7 @@ namespace update.Configuration.Web.Channels
 
         private IEnumerable<ConfigurationInfo> GetAllConfigurations()
         {
-            return Session.GetUnitService<IConfigurationInfoService>().GetUnits();
+            return Session.GetUnitService<IConfigurationInfoService>().GetUnits(UnitLookupOptions.ConfigurationHierarchy);
         }
 
         private void WriteConfigurationsToWriter(IChannelWriter writer, IEnumerable<ConfigurationInfo> configurations)
@@ -424,7 +423,7 @@ namespace update.Configuration.Web.Channels
             var chartTypes = Session.GetUnits<AnalysisChartType>(UnitLookupOptions.ConfigurationHierarchy);
             if (chartTypes == null) { return; }
 
-            var baseDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"data\charts");
+            var baseDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "charts");
             
             writer.WriteArrayStart("chartTypes");
             foreach (var chartType in chartTypes)

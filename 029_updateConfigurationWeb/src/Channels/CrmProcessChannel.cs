@@ -5,7 +5,6 @@ using update.Configuration.Contracts;
 using update.Configuration.Data;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
-using update.Lib.Configuration;
 using update.Web.Base.Contracts.Channels;
 
 namespace update.Configuration.Web.Channels

@@ -3,12 +3,10 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Web.Channels.Feed;
 using update.Configuration.Web.Extensions;
-using update.Lib.Configuration;
 using update.Lib.Logging;
 using update.Web.Base.Contracts.Caching;
 using update.Web.Base.Contracts.Channels;
 using update.Lib.Extensions;
-using update.Lib.Caching;
 
 namespace update.Configuration.Web.Channels
 {

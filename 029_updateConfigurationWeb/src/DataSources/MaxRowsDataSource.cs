@@ -4,7 +4,6 @@ using update.Configuration.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using update.Lib.UserQueryLanguage;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Contracts.Services;
 

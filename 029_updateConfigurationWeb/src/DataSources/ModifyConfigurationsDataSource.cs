@@ -1,4 +1,5 @@
 using update.Configuration.Contracts;
+using update.Configuration.Contracts.Services;
 using update.Configuration.Extensions;
 using update.Configuration.Lib;
 using update.Lib.Contracts;

@@ -3,6 +3,7 @@ using update.Configuration.Extensions;
 using update.Configuration.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
+using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Contracts.Services;
 

@@ -3,6 +3,7 @@ namespace update.Configuration.Web.Extensions
 	using System.IO;
 	using System.Xml;
 	using update.Configuration.Contracts;
+	using update.Configuration.Lib;
 	using update.Lib.Contracts.Xml;
 	using update.Web.Base.Contracts.Channels;
 	using update.Web.Base.Extensions;
@@ -12,6 +13,49 @@ namespace update.Configuration.Web.Extensions
 	/// </summary>
 	public static class FormExtensions
 	{
+		/// <summary>
+		/// Writes the form with its options, items, events and attributes. For viewing, text
+		/// references such as {TXT_group_1} in the raw XML are replaced by the configuration's
+		/// texts; for designing they are written as stored.
+		/// </summary>
+		public static void Feed(this Form form, IConfiguration config, IChannelWriter writer, string elementName, FormFeedTarget target)
+		{
+			WriteToChannelFromXmlOptions writeFromXmlOptions = target == FormFeedTarget.View
+				? new WriteToChannelFromXmlOptions { StringProcessor = text => ExpressionTools.Replace(config, text, true) }
+				: null;
+			writer.WriteElementStart(elementName);
+			writer.Write("unitId", form.UnitId);
+			writer.Write("name", form.Name);
+			form.Options.Feed("options", writer, writeFromXmlOptions);
+			if (form.Items != null && form.Items.Length != 0)
+			{
+				writer.WriteArrayStart("items");
+				foreach (FormItem item in form.Items)
+				{
+					item.Feed(writer, "item", writeFromXmlOptions);
+				}
+				writer.WriteArrayEnd();
+			}
+			if (form.Events != null && form.Events.Length != 0)
+			{
+				writer.WriteArrayStart("events");
+				foreach (FormEvent @event in form.Events)
+				{
+					@event.Feed(writer, "event");
+				}
+				writer.WriteArrayEnd();
+			}
+			if (form.DomElementAttributes != null && form.DomElementAttributes.Length != 0)
+			{
+				form.DomElementAttributes.Feed(writer, "attr");
+			}
+			if (form.StyleAttributes != null && form.StyleAttributes.Length != 0)
+			{
+				form.StyleAttributes.Feed(writer, "css");
+			}
+			writer.WriteElementEnd();
+		}
+
 		public static void Feed(this FormItem formItem, IChannelWriter writer, string elementName, WriteToChannelFromXmlOptions writeFromXmlOptions)
 		{
 			writer.WriteElementStart(elementName);

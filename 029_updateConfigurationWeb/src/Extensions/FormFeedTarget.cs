@@ -1,12 +1,8 @@
-using update.Lib.Contracts.Generic;
 using update.Lib.Extensions;
-using update.Lib.Log;
-using update.Lib.Extensions.Text;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Contracts;
 using update.Configuration.Exceptions;
 using update.Configuration.Extensions;
-using update.Configuration.Contracts.Formula;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Web.Channels.Feed;
 
@@ -18,6 +14,9 @@ namespace update.Configuration.Web.Extensions
 	public enum FormFeedTarget
 	{
 		View,
-		Design
+		Design,
+		// The designer's own page shows the form as stored, without a configuration to resolve
+		// texts.
+		Browser = Design
 	}
 }

@@ -4,6 +4,7 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
+using Action = System.Action;
 
 namespace update.Configuration.Web.Extensions
 {

@@ -62,7 +62,7 @@ namespace update.Configuration.Web.Json
             }
             if (textId.TextId != TextUid.Invalid.TextId)
             {
-                writer.WritePropertyName("fieldId");
+                writer.WritePropertyName("textId");
                 writer.Write(textId.TextId);
             }
 

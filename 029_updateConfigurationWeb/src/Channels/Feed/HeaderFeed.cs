@@ -62,7 +62,7 @@ namespace update.Configuration.Web.Channels.Feed
 			var headerService = ConfigSession.GetUnitService<IHeaderService>();
 			// HeaderName is tried first, then the alternates in order; a null AlternateHeaderNames
 			// leaves only HeaderName.
-			var names = AlternateHeaderNames.ToEmptyIfNull().Prepend(HeaderName);
+			var names = EnumerableExtensions.Prepend(AlternateHeaderNames.ToEmptyIfNull(), HeaderName);
 			var options = new UnitLookupOptions(ProcessState);
 			Header = headerService.GetHeaderByFullName(names, options);
 			if (Header == null) {
