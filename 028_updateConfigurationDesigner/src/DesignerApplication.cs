@@ -90,11 +90,11 @@ namespace update.Configuration.Designer {
                 }
             }
 
-            _configurationApplication = (ConfigurationApplication)Lib.ComponentModel.Application.Current.Get<IConfigurationApplication>();
+            _configurationApplication = (ConfigurationApplication)update.Lib.ComponentModel.Application.Current.Get<IConfigurationApplication>();
             // Caches are off and the policy local, so the designer sees configuration edits at
             // once.
             _configurationApplication.DisableCaches = true;
-            Configuration.Settings.Current.DefaultCachePolicy = CachePolicy.LocalCache;
+            update.Configuration.Settings.Current.DefaultCachePolicy = CachePolicy.LocalCache;
             Services.Get<IChannelRequestHandler>().PreProcessRequest += OnPreProcessRequest;
         }
 
@@ -115,7 +115,7 @@ namespace update.Configuration.Designer {
             // handle access
             var metadata = e.Context.Endpoint.Metadata;
 
-            var session = Lib.ComponentModel.Session.Current.Get<IDesignerSession>();
+            var session = update.Lib.ComponentModel.Session.Current.Get<IDesignerSession>();
             bool isAnonymousAccessEnabled = Designer.Settings.EnableAnonymousAccess;
 
             if ( !isAnonymousAccessEnabled && !session.IsAuthenticated ) {
@@ -140,7 +140,7 @@ namespace update.Configuration.Designer {
 
 			if (!allowAnonymousAccess) {
 				if (!isAnonymousAccessEnabled && !session.IsAuthenticated) {
-					throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated,
+					throw new AccessDeniedException(update.Lib.Contracts.ErrorUids.Default.NotAuthenticated,
 						String.Format(CultureInfo.InvariantCulture,
 							"Access to channel '{0}' has been denied for anonymous users.",
 							e.Context.EndpointName)) {

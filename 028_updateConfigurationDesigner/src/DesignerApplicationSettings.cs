@@ -12,7 +12,6 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Lib.Contracts.Cryptography;
 using update.Lib.Cryptography;
-using update.Lib.Extensions.Xml;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 
@@ -138,13 +137,13 @@ namespace update.Configuration.Designer
         {
             // Database values overwrite both the constructor defaults and any XML values loaded
             // before, one setting per row.
-            using (IDatabaseConnection conn = Configuration.Data.Database.OpenConnection())
+            using (IDatabaseConnection conn = update.Configuration.Data.Database.OpenConnection())
             {
                 var settingDao = new SettingsDao
                 {
                     Connection = conn
                 };
-                IList<Setting> settingEntities = settingDao.Find();
+                IEnumerable<Setting> settingEntities = settingDao.Find();
 
                 foreach (Setting setting in settingEntities)
                 {

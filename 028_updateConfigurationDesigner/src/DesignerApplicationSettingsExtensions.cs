@@ -50,7 +50,7 @@ namespace update.Configuration.Designer
       return value.StringValue;
     }
 
-    public static T GetEnum<T>(this IDesignerApplicationSettings settings, SettingName name, T defaultValue)
+    public static T GetEnum<T>(this IDesignerApplicationSettings settings, SettingName name, T defaultValue) where T : struct
     {
       T value;
       // Parsing ignores case; a missing or unparsable string gives defaultValue.

@@ -8,6 +8,9 @@ namespace update.Configuration.Designer
         None = 0,
         ThisConfigurationOnly = 1,
         DescendantConfigurations = 2,
-        ThisOrDescendantConfigurations = 3
+        ThisOrDescendantConfigurations = 3,
+        Current = 1,
+        Children = 2,
+        CurrentWithChildren = 3
     }
 }

@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Data;
 using System.Linq;
 using System.Web;
+using System.Web.Routing;
 
 using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
@@ -24,6 +25,7 @@ using update.Web.Base.Channels;
 using update.Web.Base.Contracts;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
+using Action = System.Action;
 
 namespace update.Configuration.Designer
 {
@@ -236,7 +238,7 @@ namespace update.Configuration.Designer
       string loginPage = Settings.LoginPage;
       if (Request.Params.GetBool("expired") || Context.HasSessionExpired())
       {
-        loginPage = UriTools.SetUrlParameter(loginPage, "expired", "true");
+        loginPage = update.Lib.UriTools.SetUrlParameter(loginPage, "expired", "true");
       }
       Response.Redirect(loginPage);
     }

@@ -45,7 +45,7 @@ namespace update.Configuration.Designer
             ServiceScope = "update/Session/Designer";
 
             _cache = new DesignerCache();
-            _configurationSession = (ConfigurationSession)Configuration.ConfigurationSession.Current;
+            _configurationSession = (ConfigurationSession)update.Configuration.ConfigurationSession.Current;
 
             _configId = -1;
             _verticalId = -1;
@@ -377,7 +377,7 @@ namespace update.Configuration.Designer
 
                 if (e.Succeed && (login == null))
                 {
-                    using (IDatabaseConnection conn = Configuration.Data.Database.OpenConnection())
+                    using (IDatabaseConnection conn = update.Configuration.Data.Database.OpenConnection())
                     {
                         var loginDao = new LoginDao();
                         loginDao.Connection = conn;

@@ -7,7 +7,7 @@ namespace update.Configuration.Designer
     using HttpRequest = System.Web.HttpRequest;
 
     public interface IDesignerSession
-        : IApplicationSession<IDesignerApplication>
+        : IApplicationSession<IDesignerApplication>, update.Lib.Contracts.Services.IPrincipalProvider
     {
         /// <summary>
         /// Access and Login are the ways to establish the identity this flag reports.

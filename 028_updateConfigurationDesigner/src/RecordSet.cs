@@ -104,11 +104,11 @@ namespace update.Configuration.Designer {
             return _reader.IsDBNull(ordinal) ? defaultValue : GetInt(ordinal) != 0;
         }
 
-        public string GetString(string name, string defaultValue) {
+        public string GetString(string name, string fallback) {
             int ordinal = _reader.GetOrdinal(name);
             if ( ordinal < 0 )
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to get string value! '{0}' is not a valid column name.", name), "name");
-            return _reader.IsDBNull(ordinal) ? defaultValue : _reader.GetString(ordinal) ?? defaultValue;
+            return _reader.IsDBNull(ordinal) ? fallback : _reader.GetString(ordinal) ?? fallback;
         }
 
         public string GetIntAsString(string name) {

@@ -1,6 +1,5 @@
 using update.Configuration.Contracts;
 using update.Configuration.Dao;
-using update.Lib.Data;
 
 namespace update.Configuration.Designer
 {

@@ -30,7 +30,6 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
 using update.Lib.Cryptography;
-using update.Lib.Data;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Settings;
@@ -46,8 +45,9 @@ using ISettingsProvider = update.Crm.Core.Contracts.ISettingsProvider;
 using IConfigurationSession = update.Configuration.Contracts.IConfigurationSession;
 using ConfigLoginRequest = update.Configuration.Contracts.LoginRequest;
 using ConfigApplicationType = update.Configuration.Contracts.ApplicationType;
-using Error = update.Crm.Core.Contracts.Error;
 using ErrorUids = update.Crm.Contracts.ErrorUids;
+using ISession = update.Lib.Contracts.ISession;
+using Process = System.Diagnostics.Process;
 
 namespace update.Crm
 {
@@ -58,7 +58,7 @@ namespace update.Crm
     [Export(typeof(ICrmBaseApplication))]
     [SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
     internal sealed class CrmBaseApplication :
-        ApplicationBase<ICrmBaseApplication>, ICrmBaseApplication
+        ApplicationBase<ICrmBaseApplication>, ICrmBaseApplication, ILanguageUidProvider
     {
         /// <summary>
         ///   The fixed relative name of the system folder.

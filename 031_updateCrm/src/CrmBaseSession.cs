@@ -9,7 +9,6 @@ using System.Linq;
 using System.Security.Principal;
 using System.Threading;
 using System.Web;
-using update.Crm.Configuration;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Events;
 using update.Crm.Contracts.Exceptions;
@@ -30,13 +29,15 @@ using update.Lib.Cryptography;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using ISession = update.Crm.Core.Contracts.ISession;
+using LoginRequest = update.Crm.Contracts.LoginRequest;
+using ErrorUids = update.Crm.Core.Contracts.ErrorUids;
 
 namespace update.Crm
 {
 	[Export(typeof(ICrmBaseSession), Scope = "update/Session")]
 	[EditorBrowsable(EditorBrowsableState.Advanced)]
     [SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
-    internal sealed class CrmBaseSession : SessionBase<ICrmBaseApplication, ICrmBaseSession>, ICrmBaseSession
+    internal sealed class CrmBaseSession : SessionBase<ICrmBaseApplication, ICrmBaseSession>, ICrmBaseSession, IPrincipalProvider, ILanguageUidProvider
 	{
 		#region Fields (6)
 
@@ -122,7 +123,7 @@ namespace update.Crm
         public LanguageUid CatalogLanguage
         {
             [DebuggerStepThrough]
-            get { return SafeCoreSession.CatalogLanguage; }
+            get { return Services.Get<ILanguagesService>().ToLanguageUid(SafeCoreSession.CatalogLanguage); }
         }
 
         /// <summary>

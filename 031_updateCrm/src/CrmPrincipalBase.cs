@@ -17,6 +17,7 @@ using update.Crm.InfoAreaServices;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 #endregion
 

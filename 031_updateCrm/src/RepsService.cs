@@ -13,16 +13,15 @@ using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Session;
 using update.Crm.Core.Contracts;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Lib.Collections;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Data;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm
 {

@@ -2,8 +2,10 @@ using update.Lib.Contracts;
 
 namespace update.Lib
 {
-    public class Credentials : ICredentials
+    public class Credentials : ICredentialsWithLanguage
     {
+        public LanguageUid Language { get; set; }
+
         public string UserName { get; set; }
 
         public string Password { get; set; }

@@ -43,7 +43,7 @@ namespace update.Lib
             new Regex(@"^[0-9\?\*]+$",
                       RegexOptions.Singleline | RegexOptions.Compiled);
 
-        public static string ToYYYYMMDD(DateTime dateTime)
+        public static string ToYYYYMMDD(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiYYYYMMDD);
         }
@@ -60,33 +60,33 @@ namespace update.Lib
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "YYYYMMDDHHMMSSTTT")]
-        public static string ToYYYYMMDDHHMMSSTTT(DateTime dateTime)
+        public static string ToYYYYMMDDHHMMSSTTT(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiYYYYMMDDHHMMSSTTT);
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "YYYYMMDDHHMMSS")]
-        public static string ToYYYYMMDDHHMMSS(DateTime dateTime)
+        public static string ToYYYYMMDDHHMMSS(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiYYYYMMDDHHMMSS);
         }
 
-        public static string ToHHMM(DateTime dateTime)
+        public static string ToHHMM(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiHHMM);
         }
 
-        public static string ToHHMMSS(DateTime dateTime)
+        public static string ToHHMMSS(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiHHMMSS);
         }
 
-        public static string ToHHMMSSFFF(DateTime dateTime)
+        public static string ToHHMMSSFFF(this DateTime dateTime)
         {
             return dateTime.ToString("d", _dfiHHMMSSFFF);
         }
 
-        public static DateTime FromYYYYMMDD(string dateText)
+        public static DateTime FromYYYYMMDD(this string dateText)
         {
             // Empty text and "0" both stand for no date and map to DateTime.MinValue.
             if (IsNullOrEmpty(dateText) || "0" == dateText)
@@ -114,14 +114,14 @@ namespace update.Lib
 
         [SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores"),
         SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "YYYYMMDDHHMMSS")]
-        public static DateTime FromYYYYMMDDHHMMSS(string dateTimeText)
+        public static DateTime FromYYYYMMDDHHMMSS(this string dateTimeText)
         {
             return DateTime.ParseExact(dateTimeText, "d", _dfiYYYYMMDDHHMMSS);
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1707:IdentifiersShouldNotContainUnderscores"),
         SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "YYYYMMDDHHMMSSTTT")]
-        public static DateTime FromYYYYMMDDHHMMSSTTT(string dateTimeText)
+        public static DateTime FromYYYYMMDDHHMMSSTTT(this string dateTimeText)
         {
             return DateTime.ParseExact(dateTimeText, "d", _dfiYYYYMMDDHHMMSSTTT);
         }

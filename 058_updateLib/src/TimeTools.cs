@@ -37,22 +37,22 @@ namespace update.Lib
             return FormatTime(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTimeFormat);
         }
 
-        public static string ToHHMM(TimeSpan timeSpan)
+        public static string ToHHMM(this TimeSpan timeSpan)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0:d2}{1:d2}", timeSpan.Hours, timeSpan.Minutes);
         }
 
-        public static String ToHHMMSS(TimeSpan timeSpan)
+        public static String ToHHMMSS(this TimeSpan timeSpan)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0:d2}{1:d2}{2:d2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
         }
 
-        public static string ToHHMMSSTTT(TimeSpan timeSpan)
+        public static string ToHHMMSSTTT(this TimeSpan timeSpan)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0:d2}{1:d2}{2:d2}{3:d3}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds);
         }
 
-        public static TimeSpan FromHHMM(String timeText)
+        public static TimeSpan FromHHMM(this String timeText)
         {
             if (String.IsNullOrEmpty(timeText))
             {
@@ -72,7 +72,7 @@ namespace update.Lib
             return new TimeSpan(int.Parse(timeText.Substring(0, timeText.Length - 2)), int.Parse(timeText.Substring(timeText.Length - 2, 2)), 0);
         }
 
-        public static TimeSpan FromHHMMSS(String timeText)
+        public static TimeSpan FromHHMMSS(this String timeText)
         {
             if (String.IsNullOrEmpty(timeText))
             {
@@ -97,7 +97,7 @@ namespace update.Lib
                 int.Parse(timeText.Substring(timeText.Length - 2, 2)));
         }
 
-        public static TimeSpan FromHHMMSSTTT(String timeText)
+        public static TimeSpan FromHHMMSSTTT(this String timeText)
         {
             if (String.IsNullOrEmpty(timeText))
             {

@@ -16,6 +16,17 @@ namespace update.Lib
         }
 
         /// <summary>
+        /// The URL with the query parameter set to the value: replaced when present, appended otherwise.
+        /// </summary>
+        public static string SetUrlParameter(string url, string name, string value)
+        {
+            var parameter = name + "=" + Uri.EscapeDataString(value);
+            if (url.IndexOf('?') < 0) return url + "?" + parameter;
+            var existing = new System.Text.RegularExpressions.Regex("([?&])" + System.Text.RegularExpressions.Regex.Escape(name) + "=[^&]*");
+            return existing.IsMatch(url) ? existing.Replace(url, "$1" + parameter, 1) : url + "&" + parameter;
+        }
+
+        /// <summary>
         /// Joins a base URL and a path with one "/"; an absolute path URL is returned as it is.
         /// </summary>
         public static string Combine(string baseUrl, string path)

@@ -3,9 +3,9 @@ using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
-using update.Configuration.Entities.Collections;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Contracts;
+using ActionArgument = update.Configuration.Entities.ActionArgument;
 
 namespace update.Configuration.Designer.Channels
 {

@@ -6,6 +6,7 @@ using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
+using ActionTemplate = update.Configuration.Entities.ActionTemplate;
 
 namespace update.Configuration.Designer.Channels
 {

@@ -7,7 +7,6 @@ using update.Configuration.Data;
 using update.Configuration.Entities;
 using update.Web.Base;
 using update.Configuration.Dao;
-using update.Lib.Caching;
 
 namespace update.Configuration.Designer.Channels {
     /// <summary>

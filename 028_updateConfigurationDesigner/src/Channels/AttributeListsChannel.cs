@@ -85,7 +85,7 @@ namespace update.Configuration.Designer.Channels {
             int configid = Session.ConfigId;
             int verticalid = Session.VerticalId;
 
-            using(IDatabaseTransaction transaction = BeginTransaction()) {
+            using(IDatabaseTransaction transaction = this.BeginTransaction()) {
                 
                 RecordSet record;
                 
@@ -123,7 +123,7 @@ namespace update.Configuration.Designer.Channels {
                     this.ExecuteStatement("INSERT INTO portal_attribute (attributeid, attrname, attrvalue) SELECT ?, attrname, attrvalue FROM portal_attribute WHERE attributeid = ?", autoId, copyFromId);
                     // The configuration-name query must return a row; GetString is called without
                     // an EOF check.
-                    record = ExecuteQuery("SELECT name FROM portal_config WHERE configid = ?", configid);
+                    record = this.ExecuteQuery("SELECT name FROM portal_config WHERE configid = ?", configid);
 
                     writer.WriteElementStart("data");
                     writer.Write("id", autoId);
@@ -157,7 +157,7 @@ namespace update.Configuration.Designer.Channels {
             int verticalId = this.Session.VerticalId;
             int configId = this.Session.ConfigId;
             
-            using(IDatabaseTransaction transaction = BeginTransaction()) {
+            using(IDatabaseTransaction transaction = this.BeginTransaction()) {
                 RecordSet record = this.ExecuteQuery("SELECT attributeid FROM portal_attributelist WHERE name = ? AND tableid = ? AND (verticalid = ? OR verticalid = 0) AND configid = ?", name, tableId, verticalId, configId);
 
                 if (record.EOF) {
@@ -165,7 +165,7 @@ namespace update.Configuration.Designer.Channels {
                     // The previous record set is closed before the insert so that a new query can
                     // be opened on the connection.
                     int autoId = this.ExecuteIdentityInsert("portal_attributelist", "attributeid", "name, tableid, configid, verticalid", "VALUES (", "?,?,?,?)", name, tableId, configId, verticalId);
-                    record = ExecuteQuery("SELECT name FROM portal_config WHERE configid = ?", configId);
+                    record = this.ExecuteQuery("SELECT name FROM portal_config WHERE configid = ?", configId);
                     
                     writer.WriteElementStart("data");
                     writer.Write("id", autoId);
@@ -196,7 +196,7 @@ namespace update.Configuration.Designer.Channels {
         [ChannelMethod]
         [DemandAccess(typeof(AttributeListItem), EntityAccessType.Write)]
         public void Update(IChannelWriter writer, int id, string[] ns, string[] vs) {
-            using(IDatabaseTransaction transaction = BeginTransaction()) {
+            using(IDatabaseTransaction transaction = this.BeginTransaction()) {
                 // Update replaces the whole attribute set, deleting all rows first and then
                 // inserting the new ones.
                 this.ExecuteStatement("DELETE FROM portal_attribute WHERE attributeid = ?", id);
@@ -229,7 +229,7 @@ namespace update.Configuration.Designer.Channels {
             
             int tableid;
             
-            RecordSet record = ExecuteQuery("SELECT name, tableid, description, verticalid, configid FROM portal_attributelist WHERE attributeid = ?", id);
+            RecordSet record = this.ExecuteQuery("SELECT name, tableid, description, verticalid, configid FROM portal_attributelist WHERE attributeid = ?", id);
             // For an unknown id nothing at all is written to the channel writer.
             if (record.EOF) return;
 
@@ -254,7 +254,7 @@ namespace update.Configuration.Designer.Channels {
                 }
             }
             writer.WriteArrayStart("attributes");
-            record = ExecuteQuery("SELECT attrname, attrvalue FROM portal_attribute WHERE attributeid = ? ORDER BY attrname", id);
+            record = this.ExecuteQuery("SELECT attrname, attrvalue FROM portal_attribute WHERE attributeid = ? ORDER BY attrname", id);
             while (!record.EOF) {
                 writer.WriteElementStart("attribute");
                 writer.Write("name", record.GetString("attrname"));

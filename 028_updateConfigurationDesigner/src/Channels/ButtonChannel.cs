@@ -3,14 +3,12 @@ using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
-using update.Configuration.Entities.Collections;
-using update.Configuration.Linq;
 using update.Lib;
 using update.Web.Base.Contracts.Channels;
-using update.Configuration.Dao.Linq;
 using update.Lib.Extensions;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Contracts;
+using Button = update.Configuration.Entities.Button;
 
 namespace update.Configuration.Designer.Channels
 {

@@ -15,6 +15,7 @@ using update.Crm.Core.Contracts;
 
 namespace update.Configuration.Designer.Channels
 {
+    using Settings = Belnevo.CloudBackup.Agent.Core.Model.Settings;
     [Channel]
     public class CloudBackupChannel : Channel
     {
@@ -116,7 +117,7 @@ namespace update.Configuration.Designer.Channels
         [ChannelMethod]
         internal object GetBackups()
         {
-            var backups = BackupManagersFactory.CreateAgentsManager().GetBackups(BackupType.Folder).Select(x => new
+            var backups = BackupManagersFactory.CreateAgentsManager().GetBackups(BackupType.Full).Select(x => new
             {
                 x.Name,
                 x.BucketId,
@@ -129,7 +130,7 @@ namespace update.Configuration.Designer.Channels
                          x.Status == "WarmUp" ? "Warming up" : x.Status,
             }).ToList<object>();
 
-            return new Dictionary<BackupType, IList<object>> { { BackupType.Folder, backups } };
+            return new Dictionary<BackupType, IList<object>> { { BackupType.Full, backups } };
         }
 
         [ChannelMethod]
@@ -140,10 +141,10 @@ namespace update.Configuration.Designer.Channels
 
             var backupsManager = BackupManagersFactory.CreateAgentsManager();
 
-            var backup = backupsManager.GetBackups(BackupType.Folder).SingleOrDefault(x => x.BucketId == vm.BackupId);
+            var backup = backupsManager.GetBackups(BackupType.Full).SingleOrDefault(x => x.BucketId == vm.BackupId);
             if (backup != null && backup.IsEncrypted)
             {
-                apiClient.Create(vm, backupsManager.GetEncryptionConfig(), token, true);
+                apiClient.Create(vm, (EncryptionModel)backupsManager.GetEncryptionConfig(), token, true);
             }
             else
             {

@@ -1,9 +1,7 @@
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
-using update.Configuration.Linq;
 using update.Lib;
 using update.Web.Base.Contracts.Channels;
-using update.Configuration.Dao.Linq;
 using update.Configuration.Data;
 using update.Configuration.Designer.Lib;
 using update.Configuration.Dao;
@@ -11,7 +9,6 @@ using update.Configuration.Contracts;
 using System.Collections.Generic;
 using System.Linq;
 using update.Configuration.Contracts.Services;
-using update.Configuration.Data.SqlServer;
 
 namespace update.Configuration.Designer.Channels
 {

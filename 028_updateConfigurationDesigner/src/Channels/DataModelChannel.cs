@@ -7,7 +7,6 @@ namespace update.Configuration.Designer.Channels
     using update.Configuration.Entities;
     using update.Configuration.Designer.Lib;
     using update.Configuration.Designer.Security;
-    using update.Configuration.Designer.Session;
     using update.Web.Base.Channels;
     using update.Web.Base.Contracts.Channels;
 

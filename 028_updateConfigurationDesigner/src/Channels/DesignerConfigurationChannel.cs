@@ -4,7 +4,6 @@ using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
-using update.Configuration.Registry;
 using update.Configuration.Schema;
 using update.Web.Base.Contracts.Channels;
 using System.Collections.Generic;

@@ -58,7 +58,7 @@ namespace update.Configuration.Designer.Channels
 		/// <returns>Updated expand</returns>
 		[DemandAccess(typeof(Expand), EntityAccessType.Update)]
 		[ChannelMethod]
-		internal Expand Update(Expand entity, UnitHistoryInfo history)
+		internal Expand Update(Expand entity, Contracts.Services.UnitHistoryInfo history)
 		{
 			// If another request already updated this expand, that version wins and is returned.
 			var alreadySaved = GetAlreadyUpdatedEntity<Expand>(entity, "Expand");

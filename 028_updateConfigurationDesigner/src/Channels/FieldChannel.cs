@@ -4,6 +4,7 @@ using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
+using Field = update.Configuration.Entities.Field;
 
 namespace update.Configuration.Designer.Channels
 {

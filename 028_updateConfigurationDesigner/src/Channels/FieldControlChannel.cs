@@ -8,6 +8,12 @@ using update.Configuration.Dao;
 using update.Configuration.Designer.Security;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Contracts;
+using FieldControl = update.Configuration.Entities.FieldControl;
+using FieldAttribute = update.Configuration.Entities.FieldAttribute;
+using FieldAttributeType = update.Configuration.Entities.FieldAttributeType;
+using FieldControlAttribute = update.Configuration.Entities.FieldControlAttribute;
+using TextGroup = update.Configuration.Entities.TextGroup;
+using FieldGroup = update.Configuration.Entities.FieldGroup;
 
 namespace update.Configuration.Designer.Channels
 {

@@ -1,7 +1,7 @@
 using update.Configuration.Dao;
+using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
-using update.Configuration.Registry;
 using update.Configuration.Schema;
 using update.Configuration.UnitServices;
 using update.Configuration.UnitServices.Commands;
@@ -187,7 +187,7 @@ namespace update.Configuration.Designer.Channels
 				// find the form of that name that remains visible in the hierarchy.
 				formDao.Delete(form.Id);
 
-				return formDao.ReadByName(Session.ConfigurationHierarchy, form.Name);
+				return formDao.ReadByName((Contracts.IConfigIdHierarchy)Session.ConfigurationHierarchy, form.Name);
 			}
 		}
 	}

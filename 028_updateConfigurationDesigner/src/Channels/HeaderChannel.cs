@@ -1,7 +1,7 @@
 using update.Configuration.Dao;
+using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
-using update.Configuration.Registry;
 using update.Lib;
 using update.Web.Base.Contracts.Channels;
 

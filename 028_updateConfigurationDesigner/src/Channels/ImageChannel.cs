@@ -5,7 +5,6 @@ using update.Configuration.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Json;
 
 
 
@@ -16,7 +15,7 @@ namespace update.Configuration.Designer.Channels
     /// </summary>
     [Channel]
     [DemandAccess(typeof(Image))]
-    public class ImageChannel : Data.Channel
+    public class ImageChannel : Channel
     {
         [ChannelMethod]
         [DemandAccess(typeof(HeaderGroup), EntityAccessType.Update)]

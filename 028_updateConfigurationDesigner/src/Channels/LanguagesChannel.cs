@@ -1,4 +1,5 @@
 using update.Configuration.Dao;
+using update.Configuration.Data;
 using update.Configuration.Designer;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;

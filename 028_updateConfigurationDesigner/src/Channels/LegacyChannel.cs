@@ -9,7 +9,6 @@ namespace update.Configuration.Designer.Channels
     using update.Web.Base.Channels;
     using update.Web.Base.Contracts;
     using update.Web.Base.Contracts.Channels;
-    using update.Web.Base.Contracts.Exceptions;
 
     /// <summary>
     ///   <para>Base channel that provides a database connection per invocation.</para>

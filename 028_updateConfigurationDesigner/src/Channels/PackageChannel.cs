@@ -9,6 +9,7 @@ using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Dao;
 using update.Lib.Logging;
+using Package = update.Configuration.Entities.Package;
 
 namespace update.Configuration.Designer.Channels
 {

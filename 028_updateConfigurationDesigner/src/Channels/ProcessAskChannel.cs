@@ -7,6 +7,9 @@ using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Dao;
+using ProcessAsk = update.Configuration.Entities.ProcessAsk;
+using ProcessAskItemType = update.Configuration.Entities.ProcessAskItemType;
+using ProcessAskItem = update.Configuration.Entities.ProcessAskItem;
 
 namespace update.Configuration.Designer.Channels
 {

@@ -70,7 +70,7 @@ namespace update.Configuration.Designer.Channels
 					throw new ArgumentNullException( "legacyName", "Failed to create a new process because no wizard was selected." );
 
 				var service = ( ProcessService ) Session.ConfigurationSession.GetUnitService< IProcessService >();
-				var process = service.GetProcessFromLegacy( legacyName );
+				var process = service.GetProcessFromLegacy( legacyName, Contracts.UnitLookupScope.ConfigurationHierarchy );
 
 				// The legacy name has to resolve in the current configuration hierarchy, or no
 				// process is created.

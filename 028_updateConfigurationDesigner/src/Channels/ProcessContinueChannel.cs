@@ -6,6 +6,8 @@ using update.Configuration.Data;
 using update.Configuration.Dao;
 using update.Configuration.Contracts;
 using Action = update.Configuration.Entities.Action;
+using ProcessContinue = update.Configuration.Entities.ProcessContinue;
+using ProcessContinueOption = update.Configuration.Entities.ProcessContinueOption;
 
 namespace update.Configuration.Designer.Channels
 {

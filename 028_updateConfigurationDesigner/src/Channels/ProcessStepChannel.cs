@@ -211,19 +211,19 @@ namespace update.Configuration.Designer.Channels
 					foreach( var item in itemsWithActions )
 					{
 						var newProcessItem = new ProcessStepItem { Flags = item.Flags, ItemType = item.ItemType, Name = item.Name, Nr = item.Nr, StepId = entity.Id, Expression = item.Expression, ExpressionType = item.ExpressionType, StepName = item.StepName, DataProvider = item.DataProvider };
-						var action = item.Action;
+						var itemAction = item.Action;
 						var actionId = -1;
 
-						if( action != null )
+						if( itemAction != null )
 						{
-							action.VerticalId = entity.VerticalId;
-							action.OwnerType = ProcessStep.ItemTypeToActionOwnerType( newProcessItem.ItemType );
-							actionId = action.Id;
+							itemAction.VerticalId = entity.VerticalId;
+							itemAction.OwnerType = ProcessStep.ItemTypeToActionOwnerType( newProcessItem.ItemType );
+							actionId = itemAction.Id;
 						}
 
 						// An id of -1 with an action creates it; a null action with an existing id
 						// deletes it. The result becomes the item's action id.
-						newProcessItem.ActionId = actionDao.CreateOrUpdateOrDelete( actionId, action );
+						newProcessItem.ActionId = actionDao.CreateOrUpdateOrDelete( actionId, itemAction );
 
 						entity.Items.Add( newProcessItem );
 					}

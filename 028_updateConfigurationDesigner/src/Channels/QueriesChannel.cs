@@ -7,11 +7,12 @@ using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
+using Filter = update.Configuration.Entities.Filter;
 
 namespace update.Configuration.Designer.Channels {
     [Channel]
     [DemandAccess(typeof(Query))]
-    public class QueriesChannel : Data.LegacyChannel {
+    public class QueriesChannel : LegacyChannel {
         /// <summary>
         /// Holds one infoarea row so the reader can be fully consumed before the per-table field
         /// queries reuse the connection.

@@ -5,6 +5,7 @@ namespace update.Configuration.Designer.Channels
     using update.Configuration.Dao;
     using update.Configuration.Entities;
     using update.Configuration.Designer.Security;
+    using Script = update.Configuration.Entities.Script;
     using update.Web.Base.Contracts.Channels;
 
     /// <summary>

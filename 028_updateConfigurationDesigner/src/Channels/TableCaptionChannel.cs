@@ -2,7 +2,6 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Entities;
-using update.Lib.Data;
 using update.Web.Base.Contracts.Channels;
 using update.Configuration.Designer.Channels;
 using update.Configuration.Designer.Security;
@@ -92,7 +91,7 @@ namespace update.Configuration.Designer.Channels
 					return null;
 				// After deletion the caption with the same name still visible through the
 				// configuration hierarchy is returned, or null if none.
-				return dao.ReadByName(Session.ConfigurationHierarchy, deletedCaption.Name);
+				return dao.ReadByName(Session.ConfigurationHierarchy, deletedCaption.Name, false);
 			}
 		}
 

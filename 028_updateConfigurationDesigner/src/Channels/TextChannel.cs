@@ -8,13 +8,12 @@ using update.Configuration.Designer.Lib;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Json;
 
 namespace update.Configuration.Designer.Channels {
     
     [Channel]
     [DemandAccess(typeof(TextGroup))]
-    public class TextChannel : Data.Channel {
+    public class TextChannel : Channel {
         
         #region Default Texts
 
@@ -132,7 +131,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void UpdateLanguageText(int textId, int langId, string text, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void UpdateLanguageText(int textId, int langId, string text, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             // Only the session's config and vertical plus the text id are set; the DAO is expected
             // to locate the row from these and apply the single language text.
             var entity = new TextGroupText {
@@ -159,7 +158,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void UpdateLanguageCustomText(int textId, int langId, string text, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void UpdateLanguageCustomText(int textId, int langId, string text, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             var entity = new TextGroupCustomText {
                 ConfigId = Session.ConfigId,
                 VerticalId = Session.VerticalId,
@@ -186,7 +185,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void UpdateDefaultText(TextGroupText entity, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void UpdateDefaultText(TextGroupText entity, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var dao = CreateDao<TextGroupDao>(connection);
                 var textGroup = dao.ReadByTextId(entity.Id);
@@ -201,7 +200,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void UpdateDefaultCustomText(TextGroupCustomText entity, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void UpdateDefaultCustomText(TextGroupCustomText entity, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var textGroup = CreateDao<TextGroupDao>(connection).ReadByTextId(entity.TextId);
                 // Same as UpdateLanguageCustomText: the reported group is moved to the session's
@@ -220,7 +219,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Delete)]
-        internal void DeleteTextGroup(int textGroupId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void DeleteTextGroup(int textGroupId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var dao = CreateDao<TextGroupDao>(connection);
                 // The group must be read before Delete, because afterwards it can no longer be
@@ -238,7 +237,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void DeleteText(int textId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void DeleteText(int textId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var dao = CreateDao<TextGroupDao>(connection);
                 // Removing a single text counts as an update of its group, so the group is read
@@ -256,7 +255,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void DeleteLanguageText(int textId, int langId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void DeleteLanguageText(int textId, int langId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var dao = CreateDao<TextGroupDao>(connection);
                 var textGroup = dao.ReadByTextId(textId);
@@ -272,7 +271,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void DeleteLanguageCustomText(int textId, int langId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void DeleteLanguageCustomText(int textId, int langId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var textGroup = CreateDao<TextGroupDao>(connection).ReadByTextId(textId);
                 // The reported group takes the session's config, matching the config passed to the
@@ -291,7 +290,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void DeleteCustomText(int textId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void DeleteCustomText(int textId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 var textGroup = CreateDao<TextGroupDao>(connection).ReadByTextId(textId);
                 textGroup.ConfigId = Session.ConfigId;
@@ -310,7 +309,7 @@ namespace update.Configuration.Designer.Channels {
 
         [ChannelMethod]
         [DemandAccess(typeof(TextGroup), EntityAccessType.Update)]
-        internal void CopyCustomText(int textId, Configuration.Contracts.Services.UnitHistoryInfo historyInfo = null) {
+        internal void CopyCustomText(int textId, Contracts.Services.UnitHistoryInfo historyInfo = null) {
             using (var connection = Database.OpenConnection()) {
                 // No change event is raised for a copy.
                 CreateDao<TextGroupCustomTextDao>(connection).Copy(Session.ConfigurationHierarchy, textId, historyInfo);

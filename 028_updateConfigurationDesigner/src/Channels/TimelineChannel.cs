@@ -76,7 +76,7 @@ namespace update.Configuration.Designer.Channels
 		/// <returns>Saved timeline</returns>
 		[DemandAccess(typeof(Timeline), EntityAccessType.Update)]
 		[ChannelMethod]
-		internal Timeline Save(Timeline entity, UnitHistoryInfo historyInfo = null)
+		internal Timeline Save(Timeline entity, Contracts.Services.UnitHistoryInfo historyInfo = null)
 		{
 			// A version already updated by another request is returned unchanged instead of
 			// overwriting it.

@@ -83,7 +83,7 @@ namespace update.Configuration.Designer.Channels
 		/// <returns>Saved treeview</returns>
 		[DemandAccess(typeof(TreeView), EntityAccessType.Update)]
 		[ChannelMethod]
-		internal TreeView Save(TreeView entity, UnitHistoryInfo history)
+		internal TreeView Save(TreeView entity, Contracts.Services.UnitHistoryInfo history)
 		{
 			if (entity == null)
 			{

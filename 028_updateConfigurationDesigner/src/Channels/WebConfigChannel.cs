@@ -1,6 +1,5 @@
 namespace update.Configuration.Designer.Channels
 {
-    using update.Configuration.Contracts.Unit;
     using update.Configuration.Dao;
     using update.Configuration.Data;
     using update.Configuration.Designer.Lib;

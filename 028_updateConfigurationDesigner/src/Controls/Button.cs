@@ -5,7 +5,6 @@ using update.Lib.Collections;
 using System.Web;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Services;
-using update.Web.Base.Implementation;
 using update.Lib;
 
 namespace update.Configuration.Designer.Controls {

@@ -161,7 +161,7 @@ namespace update.Configuration.Designer.Controls {
         private void WriteStyles(HtmlTextWriter writer) {
             Page page = this.Page;
             // The current session theme name is passed with every CSS link.
-            string theme = Session.Current.Get<Web.Base.Contracts.IWebTheme>().Name;
+            string theme = Session.Current.Get<update.Web.Base.Contracts.IWebTheme>().Name;
             foreach (var script in BuildStyles()) {
                 writer.WriteCssLink(page.ResolveClientUrl(this.StylesFolderUri + script), theme);
             }

@@ -9,7 +9,6 @@ using update.Web.Base.Extensions;
 using update.Lib.Extensions;
 using update.Lib;
 using update.Lib.Tools;
-using update.Web.Base.Contracts.Attributes;
 using update.Lib.Collections;
 
 namespace update.Configuration.Designer.Controls {

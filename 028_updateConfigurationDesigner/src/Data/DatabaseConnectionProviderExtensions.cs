@@ -13,11 +13,7 @@ namespace update.Configuration.Designer.Data
 			provider.Connection.ExecuteStatement(sqlStatement, parameters);
 		}
 
-		/// <summary>
-		/// Unlike ExecuteStatement, parameters is not params here, so callers must pass an explicit
-		/// object array.
-		/// </summary>
-		public static int ExecuteIdentityInsert(this IDatabaseConnectionProvider provider, string tableName, string identityColumn, string otherColumns, string prefix, string postfix, object[] parameters)
+		public static int ExecuteIdentityInsert(this IDatabaseConnectionProvider provider, string tableName, string identityColumn, string otherColumns, string prefix, string postfix, params object[] parameters)
 		{
 			return provider.Connection.ExecuteIdentityInsert(tableName, identityColumn, otherColumns, prefix, postfix, parameters);
 		}

@@ -32,7 +32,7 @@ namespace update.Configuration.Designer.Lib
 		/// "add" gives "Add". The class name drops ".png" and a leading "u8-", swaps underscores
 		/// for dashes and lowercases, so "u8-designer-add-s.png" becomes "u8-img-designer-add-s".
 		/// </summary>
-		public static string GetButtonHtml(string image, string handler, string title = null)
+		public static string GetButtonHtml(string image, string javascript, string title = null)
 		{
 			string stockImage;
 			if (StockImages.TryGetValue(image, out stockImage))
@@ -58,9 +58,9 @@ namespace update.Configuration.Designer.Lib
 
 			image = image.ToLowerInvariant();
 
-			// The handler is inserted unencoded into a single-quoted attribute, so it must not
+			// The javascript is inserted unencoded into a single-quoted attribute, so it must not
 			// contain a single quote; only the title is attribute-encoded.
-			return "<button type='button' onclick='" + handler + "' class='u8-designer-imagebutton img u8-img-" + image + "'" +
+			return "<button type='button' onclick='" + javascript + "' class='u8-designer-imagebutton img u8-img-" + image + "'" +
 				(title != null ? " title='" + System.Web.HttpUtility.HtmlAttributeEncode(title) + "'" : string.Empty) + "></button>";
 		}
 	}

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Globalization;
 using update.Configuration.Dao;
 using update.Configuration.Data;
-using update.Configuration.Data.Sql.MetaData;
 
 namespace update.Configuration.Designer.Lib
 {

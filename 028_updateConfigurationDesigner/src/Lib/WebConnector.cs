@@ -22,6 +22,8 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Web.Rest;
 using update.Web.Base.Contracts;
+using ICredentials = update.Lib.Contracts.ICredentials;
+using User = update.Configuration.Contracts.User;
 
 namespace update.Configuration.Designer.Lib
 {
@@ -182,7 +184,7 @@ namespace update.Configuration.Designer.Lib
 
 			// Get the user information from the host
 
-			url = UriTools.Combine(url, @"/api-r");
+			url = update.Lib.UriTools.Combine(url, @"/api-r");
 
 			Log.Current.Write(LogFacilities.WebConnector, LogLevel.Debug, string.Format(CultureInfo.InvariantCulture, "Connecting back to Belnevo CRM web at '{0}'.", url));
 
@@ -302,7 +304,7 @@ namespace update.Configuration.Designer.Lib
 			ApplicationType appType = who.ApplicationType;
 			int repGroupId = who.RepGroupId;
 
-			User user = UserTools.GetUser("DefaultUser", repGroupId, appType);
+			User user = update.Configuration.Lib.UserTools.GetUser("DefaultUser", repGroupId, appType);
 			bool newOnChange = user.NewOnChange == NewOnChangeType.Session;
 			int parentConfigId = user.ConfigurationId;
 

@@ -5,6 +5,7 @@ using update.Configuration.Entities;
 using update.Lib.Extensions;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
+using ActionArgument = update.Configuration.Entities.ActionArgument;
 
 namespace update.Configuration.Designer.Pages {
     public partial class ActionEdit : DesignerPage {

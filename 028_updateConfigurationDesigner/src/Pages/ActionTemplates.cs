@@ -23,7 +23,7 @@ namespace update.Configuration.Designer.Pages
                 writer.WriteElementStart("model");
                 writer.Write("mode", mode);
 
-                var templates = templateDao.Find(Session.ConfigurationHierarchy) ?? EntityCollection.Create<ActionTemplate>();
+                var templates = templateDao.Find(Session.ConfigurationHierarchy) ?? EntityCollection.Create<Entities.ActionTemplate>();
 
                 var configurations = configurationInfoDao.Find();
 

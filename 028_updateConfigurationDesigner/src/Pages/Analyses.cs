@@ -108,7 +108,7 @@ namespace update.Configuration.Designer.Pages
 				string configName = recordSet.GetString("ConfigName");
 				// Analyses registered with the enterprise differentiator are left out of both the
 				// list and the table unless the application is the enterprise version.
-				if (diffProvider.IsRegisteredUnit(name, typeof(Entities.Analysis)) && !Application.IsEnterpriseVersion)
+				if (diffProvider.IsRegisteredUnit(name, typeof(Entities.Analysis)) && !update.Lib.ComponentModel.Application.IsEnterpriseVersion)
 				{
 					recordSet.MoveNext();
 					continue;

@@ -7,13 +7,13 @@ using System.Web.UI.WebControls;
 
 using update.Configuration.Contracts;
 using update.Configuration.Data;
-using update.Lib.Db;
 using update.Lib.Web;
 using update.Lib.Web.Json;
 using update.Lib.Xml;
 using update.Configuration.Designer.Lib;
 using update.Configuration.Designer.Channels;
 using update.Configuration.Designer.Data;
+using UnitType = update.Configuration.Contracts.UnitType;
 
 namespace update.Configuration.Designer.Pages
 {

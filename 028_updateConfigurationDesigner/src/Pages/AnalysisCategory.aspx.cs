@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 
 using update.Configuration.Data;
-using update.Lib.Db;
 using update.Lib.Web;
 using update.Lib.Web.Json;
 using update.Configuration.Dao;
@@ -13,6 +12,7 @@ using update.Configuration.Entities;
 using update.Configuration.Contracts;
 using update.Configuration.Designer.Channels;
 using update.Configuration.Designer.Data;
+using UnitType = update.Configuration.Contracts.UnitType;
 
 namespace update.Configuration.Designer.Pages
 {

@@ -9,6 +9,7 @@ using update.Configuration.Entities;
 using update.Configuration.Contracts;
 using update.Configuration.Designer.Lib;
 using update.Web.Base.Channels.FeedWriters;
+using AnalysisChartType = update.Configuration.Entities.AnalysisChartType;
 
 namespace update.Configuration.Designer.Pages {
   public partial class AnalysisChartTypes : DesignerPage {

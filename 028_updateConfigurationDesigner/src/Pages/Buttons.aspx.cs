@@ -8,7 +8,6 @@ namespace update.Configuration.Designer.Pages
 	using update.Configuration.Dao;
 	using update.Configuration.Data;
 	using update.Configuration.Entities;
-	using update.Configuration.Dao.Exceptions;
 	using update.Configuration.Extensions;
 	using update.Configuration.Designer;
 	using update.Configuration.Designer.Channels;

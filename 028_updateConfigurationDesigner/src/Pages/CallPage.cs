@@ -194,7 +194,7 @@ namespace update.Configuration.Designer.Pages
 					{
 						string ownerType = CallTypeToOwnerType(CallType);
 						var verticalId = GetCallTypeVerticalId(CallType);
-						if (Configuration.Data.Database.IsOracle)
+						if (update.Configuration.Data.Database.IsOracle)
 						{
 							string operationDate;
                             using (RecordSet rs = this.ExecuteQuery("SELECT sysdate FROM dual"))
@@ -227,7 +227,7 @@ namespace update.Configuration.Designer.Pages
 					}
 					else
 					{
-						if (Configuration.Data.Database.IsOracle)
+						if (update.Configuration.Data.Database.IsOracle)
 						{
 							string operationDate;
                             using (RecordSet rs = this.ExecuteQuery("SELECT sysdate FROM dual"))

@@ -6,7 +6,6 @@ using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Configuration.Entities;
 using update.Lib.Web.Json;
-using update.Web.Base.Lib.Web;
 using update.Configuration.Data;
 
 namespace update.Configuration.Designer.Pages {

@@ -18,13 +18,14 @@ using update.Configuration.Designer.Lib;
 using update.Configuration.Entities;
 using update.Lib;
 using update.Lib.ComponentModel;
-using update.Lib.Domain;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
 using update.Web.Base.Contracts.Channels;
+using Table = update.Configuration.Entities.Table;
 
 namespace update.Configuration.Designer.Pages
 {
+    using Settings = Belnevo.CloudBackup.Agent.Core.Model.Settings;
     public class CloudBackups : DesignerPage
     {
         public CloudBackups()
@@ -112,10 +113,10 @@ namespace update.Configuration.Designer.Pages
                 try
                 {
                     // Only database backups are requested. WriteBackups writes one array per
-                    // dictionary key, so the array is named "Database".
+                    // dictionary key, so the array is named "CrmDatabase".
                     var backups = new Dictionary<BackupType, IList<BackupInfo>>
                     {
-                        { BackupType.Database, agentsManager.GetBackups(BackupType.Database) }
+                        { BackupType.CrmDatabase, agentsManager.GetBackups(BackupType.CrmDatabase) }
                     };
                     WriteBackups(writer, backups);
                 }
@@ -209,9 +210,9 @@ namespace update.Configuration.Designer.Pages
         private static void WriteEnums(IChannelWriter writer)
         {
             writer.WriteArrayStart("backupTypes");
-            // Only the Database backup type is exposed, matching the single type loaded in
+            // Only the CrmDatabase backup type is exposed, matching the single type loaded in
             // WriteScripts.
-            foreach (var backupType in EnumTools.GetDescriptions<BackupType>().Where(d => d.Key == BackupType.Database))
+            foreach (var backupType in EnumTools.GetDescriptions<BackupType>().Where(d => d.Key == BackupType.CrmDatabase))
             {
                 writer.WriteElementStart();
                 writer.Write("id", backupType.Key.ToString());
@@ -291,10 +292,10 @@ namespace update.Configuration.Designer.Pages
             writer.WriteArrayStart("tasks");
             if (tasks.Count > 0)
             {
-                // The type lookup holds only Database. A task of any other type throws
+                // The type lookup holds only CrmDatabase. A task of any other type throws
                 // KeyNotFoundException, which the caller catches, dropping the whole "tasks" key
                 // and recording an error.
-                var backupTypesDictionary = EnumTools.GetDescriptions<BackupType>().Where(d => d.Key == BackupType.Database).ToDictionary(k => k.Key,v => v.Value);
+                var backupTypesDictionary = EnumTools.GetDescriptions<BackupType>().Where(d => d.Key == BackupType.CrmDatabase).ToDictionary(k => k.Key,v => v.Value);
                 var backupStatusDictionary = EnumTools.GetDescriptions<BackupOperationStatus>();
 
                 foreach (var item in tasks)
@@ -345,9 +346,9 @@ namespace update.Configuration.Designer.Pages
                 }
             }
 
-            // Only Database and Files are offered as storage choices. "checked" is false when
+            // Only BelnevoCloud and Folder are offered as storage choices. "checked" is false when
             // StorageTypes is null.
-            var validStorageTypes = new [] {BackupStorageType.Database, BackupStorageType.Files};
+            var validStorageTypes = new [] {BackupStorageType.BelnevoCloud, BackupStorageType.Folder};
             writer.WriteArrayStart("backupStorageTypes");
             foreach (var op in EnumTools.GetDescriptions<BackupStorageType>().Where(p => validStorageTypes.Contains(p.Key)))
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using update.Configuration.Contracts;
+using update.Configuration.Data;
 using update.Configuration.Designer.Data;
 using update.Configuration.Entities;
 using update.Lib;

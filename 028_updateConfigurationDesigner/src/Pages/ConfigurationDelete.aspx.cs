@@ -5,7 +5,6 @@ using System.Web;
 using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
-using update.Configuration.Designer.Model;
 
 namespace update.Configuration.Designer.Pages
 {

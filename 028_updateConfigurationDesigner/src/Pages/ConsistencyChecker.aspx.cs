@@ -251,12 +251,12 @@ namespace update.Configuration.Designer.Pages {
         /// <summary>
         /// Reports uploaded child rows whose parent group belongs to a configuration other than the
         /// one selected and cannot be found by name and vertical in the designer database. Unit
-        /// types other than Field, Header and TextGroup give no issues.
+        /// types other than FieldControl, Header and TextGroup give no issues.
         /// </summary>
         IEnumerable<Issue> CheckParentRefs(UnitInfo unit) {
             RecordSet rs;
             switch(unit.UnitType) {
-            case Contracts.UnitType.Field:
+            case Contracts.UnitType.FieldControl:
                 rs = this.ExecuteQuery("SELECT fieldconfigid As Id, tmp_portal_fieldgrouplist.name As Name, tmp_portal_control.name As SubName, tmp_portal_fieldgrouplist.ConfigName FROM tmp_portal_fieldgroup_control, tmp_portal_fieldgrouplist, tmp_portal_control WHERE tmp_portal_fieldgroup_control.controlid = tmp_portal_control.controlid " 
                     + " AND tmp_portal_fieldgroup_control.groupid = tmp_portal_fieldgrouplist.groupid AND tmp_portal_fieldgrouplist.configname NOT IN (SELECT name FROM portal_config WHERE configid = ?)"
                     + " AND NOT EXISTS (SELECT groupid FROM PORTAL_FIELDGROUP, PORTAL_CONFIG WHERE PORTAL_FIELDGROUP.configid = PORTAL_CONFIG.configid AND PORTAL_CONFIG.name = TMP_PORTAL_FIELDGROUPLIST.ConfigName AND PORTAL_FIELDGROUP.verticalid = TMP_PORTAL_FIELDGROUPLIST.verticalid AND PORTAL_FIELDGROUP.name = TMP_PORTAL_FIELDGROUPLIST.name)",_configId);

@@ -27,7 +27,7 @@ namespace update.Configuration.Designer.Pages
 
         private Entities.FieldGroup _fieldGroup;
         private IList<Entities.FieldGroup> _extendedFieldGroups;
-        private IList<FieldControl> _fieldControlsToCopy;
+        private IList<Entities.FieldControl> _fieldControlsToCopy;
 
         protected override void OnLoad(EventArgs e)
         {
@@ -73,7 +73,7 @@ namespace update.Configuration.Designer.Pages
                 var configDao = CreateDao<ConfigurationInfoDao>();
                 var tableDao = CreateDao<TableDao>();
 
-                IEntityCollection<FieldControl> fieldControls = null;
+                IEntityCollection<Entities.FieldControl> fieldControls = null;
 
                 // With no group found, the controls, extended groups and copy candidates stay null
                 // and are serialized as null.

@@ -4,6 +4,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
 using update.Web.Base.Channels.FeedWriters;
+using Image = update.Configuration.Entities.Image;
 
 namespace update.Configuration.Designer.Pages
 {

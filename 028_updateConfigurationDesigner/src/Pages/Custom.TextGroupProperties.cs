@@ -77,12 +77,12 @@ namespace update.Configuration.Designer.Pages
             }
         }
 
-        private int Add(TextGroup textGroup)
+        private int Add(Entities.TextGroup textGroup)
         {
             textGroup = CreateDao<TextGroupDao>().Create(textGroup);
             return textGroup.Id;
         }
-        private void Update(TextGroup textGroup)
+        private void Update(Entities.TextGroup textGroup)
         {
             CreateDao<TextGroupDao>().Update(textGroup);
         }
@@ -92,7 +92,7 @@ namespace update.Configuration.Designer.Pages
             // An edit updates only the description for this id; the name is never changed here.
             if (_mode == "Edit")
             {
-                var textGroup = new TextGroup
+                var textGroup = new Entities.TextGroup
                 {
                     ConfigId = ConfigId, 
                     VerticalId = VerticalId,
@@ -112,7 +112,7 @@ namespace update.Configuration.Designer.Pages
                 {
                     if (rs.EOF)
                     {
-                        var textGroup = new TextGroup
+                        var textGroup = new Entities.TextGroup
                         {
                             ConfigId    = ConfigId,
                             VerticalId  = VerticalId,

@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
-using update.Configuration.Designer.Model;
 using update.Configuration.Entities;
 using update.Web.Base.Channels.FeedWriters;
 

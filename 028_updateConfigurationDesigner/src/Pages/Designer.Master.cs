@@ -3,7 +3,6 @@ using System.Web.Routing;
 using System.Web.UI;
 using update.Lib.Extensions;
 using update.Web.Base.Extensions;
-using update.Web.Base.Lib.Web;
 using update.Web.Base.Channels;
 
 namespace update.Configuration.Designer.Pages {

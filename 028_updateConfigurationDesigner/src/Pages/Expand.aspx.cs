@@ -18,6 +18,7 @@ using update.Configuration.Entities;
 using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
+using update.Configuration.Designer.Lib;
 
 namespace update.Configuration.Designer.Pages
 {

@@ -26,7 +26,7 @@ namespace update.Configuration.Designer.Pages
 				// ConfigAndBase takes forms from the current configuration and from its base, and
 				// each entry carries its own configId and verticalId so the client can tell where
 				// it came from.
-				var lookupOptions = new EntityLookupOptions<Form>(EntityLookupScope.ConfigAndBase);
+				var lookupOptions = new EntityLookupOptions<Entities.Form>(EntityLookupScope.ConfigAndBase);
 				var forms = EntityHierarchy.GetEntities(Session.ConfigurationSession.Configuration, lookupOptions);
 				jsonWriter.WriteElementStart("model");
 				jsonWriter.WriteArrayStart("entities");

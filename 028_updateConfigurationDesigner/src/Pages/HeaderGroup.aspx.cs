@@ -7,7 +7,6 @@ namespace update.Configuration.Designer.Pages
     using update.Configuration.Contracts;
     using update.Configuration.Dao;
     using update.Configuration.Entities;
-    using update.Configuration.Dao.Exceptions;
     using update.Web.Base;
     using update.Web.Base.Channels;
     using update.Web.Base.Channels.FeedWriters;
@@ -92,7 +91,7 @@ namespace update.Configuration.Designer.Pages
 				HeaderGroupDao groupDao = CreateDao<HeaderGroupDao>();
 				ConfigurationInfoDao configDao = CreateDao<ConfigurationInfoDao>();
 
-                IEntityCollection<Header> headers = null;
+                IEntityCollection<Entities.Header> headers = null;
                 IDictionary<string, IEnumerable<IdAndName>> references = null;
 			    ISet<int> defaultHeaderGroupIds;
 				// Find all Headers

@@ -29,16 +29,16 @@ namespace update.Configuration.Designer.Pages
         w.WriteElementStart("model");
         // Groups are written first, then special headers; a null result from either lookup is
         // treated as empty.
-        IEnumerable<HeaderGroup> headerGroups = this.CreateDao<HeaderGroupDao>().Find(Session.ConfigurationHierarchy);
+        IEnumerable<Entities.HeaderGroup> headerGroups = this.CreateDao<HeaderGroupDao>().Find(Session.ConfigurationHierarchy);
 
         if (headerGroups == null)
         {
-          headerGroups = Configuration.Entities.EntityCollection.Create<HeaderGroup>();
+          headerGroups = update.Configuration.Entities.EntityCollection.Create<Entities.HeaderGroup>();
         }
 
         w.WriteArrayStart("entities");
 
-        foreach (HeaderGroup headerGroup in headerGroups)
+        foreach (Entities.HeaderGroup headerGroup in headerGroups)
         {
           w.WriteElementStart("entity");
           w.Write("type", "group");
@@ -57,7 +57,7 @@ namespace update.Configuration.Designer.Pages
 
         if (headerSpecials == null)
         {
-          headerSpecials = Configuration.Entities.EntityCollection.Create<HeaderSpecial>();
+          headerSpecials = update.Configuration.Entities.EntityCollection.Create<HeaderSpecial>();
         }
 
         foreach (HeaderSpecial headerSpecial in headerSpecials)

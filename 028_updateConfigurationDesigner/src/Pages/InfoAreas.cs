@@ -62,7 +62,7 @@ namespace update.Configuration.Designer.Pages
         {
             writer.Write("tableId", -1);
 
-            var infoAreas = CreateDao<TableDao>().FindInVertical(Session.VerticalId, unmodifiedIdentities: false)
+            var infoAreas = CreateDao<TableDao>().FindInVertical(Session.VerticalId, includeDeleted: false)
                             ?? EntityCollection.Create<Table>();
             ChannelTools.Serialize(writer, "infoAreas", infoAreas, null);
 

@@ -4,9 +4,7 @@ using System.Web;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
-using update.Configuration.Designer.Model;
 using update.Configuration.Contracts;
-using update.Configuration.Utils;
 using update.Web.Base.Channels.FeedWriters;
 
 namespace update.Configuration.Designer.Pages

@@ -1,14 +1,13 @@
 using System;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
-using update.Configuration.Designer.Dialogs;
 using update.Configuration.Entities;
 
 namespace update.Configuration.Designer.Pages {
 	/// <summary>
 	/// Reachable without authentication so users can sign in.
 	/// </summary>
-	public class Login : DesignerPage, Web.Base.Contracts.IAllowAnonymousAccess {
+	public class Login : DesignerPage, update.Web.Base.Contracts.IAllowAnonymousAccess {
 		protected override void OnLoad(EventArgs e) {
 			base.OnLoad(e);
 

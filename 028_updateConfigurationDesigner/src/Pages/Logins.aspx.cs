@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
-using update.Configuration.Designer.Dialogs;
 using update.Configuration.Entities;
 using update.Web.Base.Channels;
 using update.Web.Base.Contracts.Channels;

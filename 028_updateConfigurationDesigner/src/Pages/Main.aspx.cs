@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using update.Configuration.Dao;
-using update.Configuration.Designer.Dialogs;
 using update.Configuration.Designer.Security;
 using update.Configuration.Entities;
 using update.Configuration.Contracts;
@@ -16,6 +15,9 @@ using update.Configuration.Designer.Lib;
 using update.Web.Base.Channels.FeedWriters;
 using update.Web.Base.Extensions;
 using update.Web.Base.Fonts;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
+using Image = update.Configuration.Contracts.Image;
+using User = update.Configuration.Entities.User;
 
 namespace update.Configuration.Designer.Pages {
 	public class Main : DesignerPage {

@@ -5,6 +5,8 @@ using update.Configuration.Designer.Channels;
 using update.Configuration.Entities;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
+using MenuItem = update.Configuration.Entities.MenuItem;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 namespace update.Configuration.Designer.Pages
 {

@@ -4,6 +4,7 @@ using System.Web.UI.WebControls;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
 using update.Web.Base.Channels.FeedWriters;
+using MenuItem = update.Configuration.Entities.MenuItem;
 
 namespace update.Configuration.Designer.Pages
 {

@@ -1,6 +1,5 @@
 using update.Configuration.Dao;
 using update.Configuration.Entities;
-using update.Lib.DataAccess;
 using update.Lib.Web.Json;
 using update.Web.Base.Channels.FeedWriters;
 

@@ -7,7 +7,6 @@ using update.Configuration.Data;
 using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
 using update.Configuration.Entities;
-using update.Data;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using update.Configuration.Channels;
 using update.Configuration.Contracts;
 using update.Configuration.Dao;
 using update.Configuration.Data;
@@ -46,7 +45,7 @@ namespace update.Configuration.Designer.Pages
       // The change time is only read for a stored process, one with an id above 0.
       if (_process.Id > 0)
       {
-        _process.LastModifyTime = Designer.Channels.Channel.GetLastModifyTime(_process.Id, "Process");
+        _process.LastModifyTime = Channels.Channel.GetLastModifyTime(_process.Id, "Process");
         _process.OverrideMissedChanges = false;
       }
 
@@ -77,7 +76,7 @@ namespace update.Configuration.Designer.Pages
         headerNames.Insert(1, _process.Header);
 
       var actionDao = this.CreateDao<ActionDao>();
-      var actions = Configuration.Entities.EntityCollection.Create<update.Configuration.Entities.Action>();
+      var actions = update.Configuration.Entities.EntityCollection.Create<update.Configuration.Entities.Action>();
 
       if (_process.Items != null)
       {

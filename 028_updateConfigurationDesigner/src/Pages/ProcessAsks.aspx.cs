@@ -8,6 +8,7 @@ using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
 using update.Web.Base.Contracts.Channels;
 using update.Lib;
+using ProcessAsk = update.Configuration.Entities.ProcessAsk;
 
 namespace update.Configuration.Designer.Pages {
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using update.Configuration.Dao;
 using update.Configuration.Data;
-using update.Configuration.Designer.Pages.Base;
 using update.Configuration.Entities;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;

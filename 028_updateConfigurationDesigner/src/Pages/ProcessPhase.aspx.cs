@@ -47,7 +47,7 @@ namespace update.Configuration.Designer.Pages
 
                 // A null step list is replaced by an empty collection, so the script always
                 // receives an array.
-                var steps = processStepDao.Find( Session.ConfigurationHierarchy ) ?? EntityCollection.Create<ProcessStep>();
+                var steps = processStepDao.Find( Session.ConfigurationHierarchy ) ?? EntityCollection.Create<Entities.ProcessStep>();
                 ChannelTools.Serialize(jw, "steps", steps);
 
                 // A new phase has no process set, so the process is read with the new item's

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using update.Configuration.Channels;
 using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Entities;
@@ -37,7 +36,7 @@ namespace update.Configuration.Designer.Pages
                         ActionId = -1,
                         ConfigId = Session.ConfigId,
                         VerticalId = Session.VerticalId,
-                        Items = Configuration.Entities.EntityCollection.Create<ProcessStepItem>()
+                        Items = update.Configuration.Entities.EntityCollection.Create<ProcessStepItem>()
                       };
 
       _steps = dao.Find(Session.ConfigurationHierarchy);
@@ -63,7 +62,7 @@ namespace update.Configuration.Designer.Pages
 
       // Stamps the step with the channel's last change time, and starts with OverrideMissedChanges
       // off.
-      _step.LastModifyTime = Designer.Channels.Channel.GetLastModifyTime(_step.Id, "ProcessStep");
+      _step.LastModifyTime = Channels.Channel.GetLastModifyTime(_step.Id, "ProcessStep");
       _step.OverrideMissedChanges = false;
 
       // A step read from the store may have no name, so the title falls back to the requested
@@ -76,21 +75,21 @@ namespace update.Configuration.Designer.Pages
       var stepDao = this.CreateDao<ProcessStepDao>();
       var actionDao = this.CreateDao<ActionDao>();
 
-      Configuration.Entities.Action action = actionDao.ReadById(_step.ActionId);
+      update.Configuration.Entities.Action action = actionDao.ReadById(_step.ActionId);
       // A step without a stored action still gets an empty action carrying its ActionId, so the
       // browser always receives an action object.
       if (action == null)
       {
-        action = new Configuration.Entities.Action
+        action = new update.Configuration.Entities.Action
                    {
                      Id = _step.ActionId,
-                     Arguments = Configuration.Entities.EntityCollection.Create<ActionArgument>(),
+                     Arguments = update.Configuration.Entities.EntityCollection.Create<ActionArgument>(),
                      ConfigId = Session.ConfigId,
                      VerticalId = Session.VerticalId
                    };
       }
 
-      var actions = Configuration.Entities.EntityCollection.Create<Configuration.Entities.Action>();
+      var actions = update.Configuration.Entities.EntityCollection.Create<update.Configuration.Entities.Action>();
 
       // Load data provider and dispatcher actions
       if (_step.Items != null)
@@ -119,14 +118,14 @@ namespace update.Configuration.Designer.Pages
       var processDao = this.CreateDao<ProcessDao>();
       var processes = processDao.FindStepUsages(_step.Name, Session.ConfigurationHierarchy);
       var phases = processDao.FindStepUsagesInPhases(_step.Name, Session.ConfigurationHierarchy) ??
-                   Configuration.Entities.EntityCollection.Create<update.Configuration.Entities.Process>();
+                   update.Configuration.Entities.EntityCollection.Create<update.Configuration.Entities.Process>();
 
       // Each process is cut down to the items that refer to this step, so the phase usages show
       // only the relevant entries.
       foreach (var process in phases)
       {
         process.Items =
-          Configuration.Entities.EntityCollection.Create(
+          update.Configuration.Entities.EntityCollection.Create(
             process.Items.Where(item => item.StepName == _step.Name));
       }
 

@@ -19,10 +19,10 @@ namespace update.Configuration.Designer.Pages
         w.WriteElementStart("model");
 
         // An empty collection stands in for a null result, so the browser always gets an array.
-        IEntityCollection<Entities.ProcessStep> steps = this.CreateDao<ProcessStepDao>().Find(Session.ConfigurationHierarchy) ?? Configuration.Entities.EntityCollection.Create<Entities.ProcessStep>();
+        IEntityCollection<Entities.ProcessStep> steps = this.CreateDao<ProcessStepDao>().Find(Session.ConfigurationHierarchy) ?? update.Configuration.Entities.EntityCollection.Create<Entities.ProcessStep>();
         w.Serialize("steps", steps);
 
-        IEntityCollection<WizardStep> wizardSteps = this.CreateDao<WizardStepDao>().Find(Session.ConfigurationHierarchy) ?? Configuration.Entities.EntityCollection.Create<WizardStep>();
+        IEntityCollection<Entities.WizardStep> wizardSteps = this.CreateDao<WizardStepDao>().Find(Session.ConfigurationHierarchy) ?? update.Configuration.Entities.EntityCollection.Create<Entities.WizardStep>();
         w.Serialize("wizardSteps", wizardSteps);
 
         w.WriteElementEnd();

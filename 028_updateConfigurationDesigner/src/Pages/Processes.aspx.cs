@@ -17,10 +17,10 @@ namespace update.Configuration.Designer.Pages
       {
         w.WriteElementStart("model");
         // Null results become empty collections, so the browser always receives arrays.
-        IEntityCollection<Entities.Process> processes = this.CreateDao<ProcessDao>().Find(Session.ConfigurationHierarchy) ?? Configuration.Entities.EntityCollection.Create<Entities.Process>();
+        IEntityCollection<Entities.Process> processes = this.CreateDao<ProcessDao>().Find(Session.ConfigurationHierarchy) ?? update.Configuration.Entities.EntityCollection.Create<Entities.Process>();
         w.Serialize("processes", processes);
 
-        IEntityCollection<Wizard> wizards = this.CreateDao<WizardDao>().Find(Session.ConfigurationHierarchy) ?? Configuration.Entities.EntityCollection.Create<Wizard>();
+        IEntityCollection<Entities.Wizard> wizards = this.CreateDao<WizardDao>().Find(Session.ConfigurationHierarchy) ?? update.Configuration.Entities.EntityCollection.Create<Entities.Wizard>();
         w.Serialize("wizards", wizards);
 
         w.WriteElementEnd();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Specialized;
 using update.Configuration.Dao;
 using update.Configuration.Data;
-using update.Configuration.Designer.Pages.Base;
+using update.Configuration.Designer.Data;
 using update.Configuration.Entities;
 using update.Configuration.Lib;
 using update.Lib.Extensions;

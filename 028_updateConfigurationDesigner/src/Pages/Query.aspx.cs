@@ -6,7 +6,6 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
-using update.Configuration.Designer.Pages.Base;
 using update.Configuration.Entities;
 using update.Lib.ComponentModel;
 using update.Web.Base.Channels;

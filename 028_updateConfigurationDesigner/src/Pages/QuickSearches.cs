@@ -5,6 +5,8 @@ using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Configuration.Entities;
 using update.Web.Base.Channels.FeedWriters;
+using QuickSearch = update.Configuration.Entities.QuickSearch;
+using QuickSearchEntry = update.Configuration.Entities.QuickSearchEntry;
 
 namespace update.Configuration.Designer.Pages
 {

@@ -45,7 +45,7 @@ namespace update.Configuration.Designer.Pages
         {
           // A null script list becomes an empty one, while the configurations are written as
           // returned.
-          IEntityCollection<Script> scripts = scriptDao.Find(Session.ConfigurationHierarchy) ?? Configuration.Entities.EntityCollection.Create<Script>();
+          IEntityCollection<Script> scripts = scriptDao.Find(Session.ConfigurationHierarchy) ?? update.Configuration.Entities.EntityCollection.Create<Script>();
           w.Serialize("scripts", scripts);
           IEntityCollection<ConfigurationInfo> configurations = configurationInfoDao.Find();
           w.Serialize("configurations", configurations);

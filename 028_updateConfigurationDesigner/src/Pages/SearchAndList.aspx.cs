@@ -12,6 +12,7 @@ namespace update.Configuration.Designer.Pages
 	using update.Configuration.Designer.Data;
 	using update.Configuration.Designer.Lib;
 	using SearchAndListEntity = update.Configuration.Entities.SearchAndList;
+	using UnitType = update.Configuration.Contracts.UnitType;
 
 	public class SearchAndList : DesignerPage
 	{

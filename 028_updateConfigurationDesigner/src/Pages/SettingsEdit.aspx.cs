@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Lib;
-using update.Lib.DataAccess;
 using update.Lib.Web;
 using update.Lib.Web.Json;
 

@@ -175,7 +175,7 @@ namespace update.Configuration.Designer.Pages
 
 			Response.Write("<td colspan='3'>");
 			var textGroupDao = this.CreateDao<TextGroupDao>();
-			TextGroup resultGroup = textGroupDao.ReadByTextId(TextId);
+			Entities.TextGroup resultGroup = textGroupDao.ReadByTextId(TextId);
 			if (resultGroup == null)
 			{
 				// The text group might not be found for non-active text

@@ -7,6 +7,7 @@ using update.Configuration.Designer.Channels;
 using update.Lib.Web.Json;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
+using JsonWriter = update.Web.Base.Channels.FeedWriters.JsonWriter;
 
 namespace update.Configuration.Designer.Pages
 {

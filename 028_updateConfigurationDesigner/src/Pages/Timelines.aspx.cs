@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using update.Configuration.Dao;
-using update.Configuration.Designer.Pages.Base;
 using update.Configuration.Entities;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
@@ -39,9 +38,9 @@ namespace update.Configuration.Designer.Pages
         /// </summary>
         private void WriteEntitiesScript(JsonWriter writer)
         {
-            IEnumerable<Timeline> collection = CreateDao<TimelineDao>().Find(base.Session.ConfigurationHierarchy);
+            IEnumerable<Entities.Timeline> collection = CreateDao<TimelineDao>().Find(base.Session.ConfigurationHierarchy);
             writer.WriteArrayStart("entities");
-            foreach (Timeline item in collection)
+            foreach (Entities.Timeline item in collection)
             {
                 writer.WriteElementStart("entity");
                 writer.Write("id", item.Id);

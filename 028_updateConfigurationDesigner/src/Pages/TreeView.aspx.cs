@@ -6,10 +6,10 @@ using System.Linq;
 using update.Configuration.Dao;
 using update.Configuration.Entities;
 using update.Configuration.Designer.Channels;
-using update.Configuration.Designer.Pages.SearchUnits;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
 using update.Configuration.Contracts;
+using TreeViewNode = update.Configuration.Entities.TreeViewNode;
 
 namespace update.Configuration.Designer.Pages
 {

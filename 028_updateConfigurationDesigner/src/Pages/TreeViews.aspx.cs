@@ -1,9 +1,9 @@
 using update.Configuration.Dao;
 using update.Configuration.Entities;
-using update.Configuration.Designer.Pages.SearchUnits;
 using update.Lib.Web.Json;
 using update.Web.Base.Channels;
 using update.Web.Base.Channels.FeedWriters;
+using JsonWriter = update.Web.Base.Channels.FeedWriters.JsonWriter;
 
 namespace update.Configuration.Designer.Pages
 {

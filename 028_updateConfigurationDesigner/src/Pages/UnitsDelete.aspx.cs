@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using update.Configuration.Designer.Model;
 using update.Configuration.Contracts;
 using update.Configuration.Dao;
 using update.Configuration.Entities;

@@ -8,6 +8,8 @@ using update.Configuration.Designer.Data;
 using update.Configuration.Contracts;
 using update.Configuration.Entities;
 using update.Configuration.Dao;
+using User = update.Configuration.Entities.User;
+using ConfigurationInfo = update.Configuration.Entities.ConfigurationInfo;
 
 namespace update.Configuration.Designer.Pages {
   public partial class Users : DesignerPage {
@@ -229,8 +231,8 @@ namespace update.Configuration.Designer.Pages {
         jsonWriter.Write("mode", this.Mode);
         jsonWriter.Write("sCurrentApplication", this._applicationName);
         jsonWriter.Write("defaultApplication", Settings.DefaultApplicationName);
-        jsonWriter.Write("UWD_TABLE_HEADLINE", this.TableHeadline);
-        jsonWriter.Write("UWD_TABLE_BACKGROUND", this.TableBackground);
+        jsonWriter.Write("UWD_TABLE_HEADLINE", TableHeadline);
+        jsonWriter.Write("UWD_TABLE_BACKGROUND", TableBackground);
         jsonWriter.Write("id", this.CurrentId);
         jsonWriter.Write("usersHaveChanged", this._usersHaveChanged);
       }

@@ -304,7 +304,7 @@ namespace update.Configuration.Designer.Pages
                     }
                 }
 
-                writer.Write("UWD_TABLE_HEADLINE", this.TableHeadline);
+                writer.Write("UWD_TABLE_HEADLINE", TableHeadline);
                 writer.Write("editable", this._editable);
                 writer.Write("hasoptions", this.HasOptions);
                 writer.Write("wasSaved", this._wasSaved);

@@ -15,13 +15,13 @@ namespace update.Configuration.Designer.Pages
 
                 // Each query result falls back to an empty collection so every key is always an
                 // array on the client.
-                var parameters = CreateDao<WebConfigParameterDao>().Find(Session.ConfigurationHierarchy, null) ?? EntityCollection.Create<WebConfigParameter>();
+                var parameters = CreateDao<WebConfigParameterDao>().Find(Session.ConfigurationHierarchy, null) ?? EntityCollection.Create<Entities.WebConfigParameter>();
                 writer.Serialize("webConfigs", parameters);
 
                 var values = CreateDao<WebConfigParameterValueDao>().Find(Session.ConfigurationHierarchy, null) ?? EntityCollection.Create<WebConfigParameterValue>();
                 writer.Serialize("values", values);
 
-                var layouts = CreateDao<WebConfigLayoutDao>().Find(Session.ConfigurationHierarchy, null) ?? EntityCollection.Create<WebConfigLayout>();
+                var layouts = CreateDao<WebConfigLayoutDao>().Find(Session.ConfigurationHierarchy, null) ?? EntityCollection.Create<Entities.WebConfigLayout>();
                 writer.Serialize("webConfigLayouts", layouts);
 
 			    var webConfigTypes = CreateDao<WebConfigTypeDao>().Find(Session.ConfigurationHierarchy) ?? EntityCollection.Create<WebConfigType>();

@@ -11,6 +11,7 @@ using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
 using update.Lib.Xml;
 using update.Web.Base.Channels.FeedWriters;
+using UnitType = update.Configuration.Contracts.UnitType;
 
 
 

@@ -6,9 +6,9 @@ using update.Configuration.Contracts;
 using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Configuration.Entities;
-using update.Configuration.Wizard.Contracts.Entities;
 using update.Lib.Web.Json;
 using update.Web.Base.Channels.FeedWriters;
+using JsonWriter = update.Web.Base.Channels.FeedWriters.JsonWriter;
 
 namespace update.Configuration.Designer.Pages
 {

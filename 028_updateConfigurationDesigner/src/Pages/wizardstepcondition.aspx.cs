@@ -2,7 +2,6 @@ using System;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
-using update.Configuration.Designer.Pages.Base;
 using update.Configuration.Lib;
 using update.Web.Base.Channels.FeedWriters;
 

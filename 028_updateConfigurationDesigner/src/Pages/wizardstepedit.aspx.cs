@@ -13,7 +13,6 @@ using System.Globalization;
 
 using update.Configuration;
 using update.Configuration.Data;
-using update.Configuration.Wizards;
 using update.Lib;
 using update.Web.Base.Channels.FeedWriters;
 

@@ -15,6 +15,7 @@ namespace update.Crm.Base
 	using update.Crm.Base.Extensions;
 	using update.Crm.Contracts.Exceptions;
 	using update.Crm.Contracts.Schema;
+	using ISession = update.Crm.Core.Contracts.ISession;
 
 	/// <summary>
 	/// Maps access-denied and business-logic exceptions to user messages, with fallbacks down to

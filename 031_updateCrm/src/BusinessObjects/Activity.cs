@@ -9,7 +9,6 @@ namespace update.Crm.BusinessObjects
     using update.Crm.Contracts.BusinessObjects;
     using update.Crm.Contracts.InfoAreaServices;
     using update.Crm.Extensions;
-    using update.Crm.Extensions.Base;
     using update.Lib.Contracts.Services;
 
     [GeneratedCode("update.datamodel.codegenerator", "8.0")]

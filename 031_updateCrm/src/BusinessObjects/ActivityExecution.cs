@@ -1,14 +1,12 @@
 namespace update.Crm.BusinessObjects
 {
     using update.Crm.Contracts.BusinessObjects;
-    using update.Crm.Contracts.Core.ClientServices;
     using update.Crm.Contracts.Catalogs;
     using update.Crm.Extensions;
     using System;
     using System.CodeDom.Compiler;
     using System.Diagnostics.CodeAnalysis;
     using update.Crm.Contracts;
-    using update.Crm.Contracts.Core;
     using update.Crm.Contracts.InfoAreaServices;
     using update.Lib.Contracts.Services;
 

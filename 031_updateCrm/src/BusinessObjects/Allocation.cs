@@ -9,7 +9,7 @@ namespace update.Crm.BusinessObjects
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [update.Crm.Contracts.BusinessObjects.BusinessObject("BZ", Vertical = update.Lib.Contracts.VerticalType.CertificateWizardAndDopWithGalsato)]
     [update.Crm.Contracts.BusinessObjects.BusinessObject("ZU", Vertical = update.Lib.Contracts.VerticalType.GalsatoWarenwirtschaft)]
-    public class Allocation : update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+    public class Allocation : update.Crm.BusinessObjects.BusinessObjectBase
     {
         #region Constructors / Factories
         /// <summary>

@@ -8,7 +8,7 @@ namespace update.Crm.BusinessObjects
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [update.Crm.Contracts.BusinessObjects.BusinessObject("F3")]
-    public class Answer : update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+    public class Answer : update.Crm.BusinessObjects.BusinessObjectBase
     {
         #region Constructors / Factories
         /// <summary>
@@ -102,7 +102,7 @@ namespace update.Crm.BusinessObjects
         /// <summary>
         /// Answer designation
         /// </summary>
-        [update.Crm.Contracts.BusinessObjects.BusinessObjectFieldAttribute("Answer")]
+        [update.Crm.BusinessObjects.BusinessObjectFieldAttribute("Answer")]
         public string Answer_
         {
             get { return this.Get(3); }

@@ -1,9 +1,7 @@
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.InfoAreaServices.Attributes;
 using update.Crm.Contracts.Schema;
-using update.Crm.Contracts.SysInfoAreaServices;
 using update.Crm.Extensions;
 using update.Lib.Contracts.Services;
 using update.Crm.BusinessObjects;

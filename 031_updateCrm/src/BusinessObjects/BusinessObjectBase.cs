@@ -9,8 +9,10 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Schema;
+using update.Crm.Extensions;
 using update.Crm.Schema;
 using update.Lib;
+using update.Lib.Contracts;
 using update.Lib.Extensions;
 
 namespace update.Crm.BusinessObjects
@@ -272,13 +274,13 @@ namespace update.Crm.BusinessObjects
         {
             // Lists only fields that hold a value. A cleared field may still be in Items but is
             // left out here.
-            get { return _values.Items.Where(field => field.IsSet).Select(field => field.FieldId); }
+            get { return _values.Items.Where(@field => @field.IsSet).Select(@field => @field.FieldId); }
         }
 
         /// <inheritdoc/>
         public IEnumerable<int> ChangedFieldIds
         {
-            get { return _values.Items.Where(field => field.IsChanged).Select(field => field.FieldId); }
+            get { return _values.Items.Where(@field => @field.IsChanged).Select(@field => @field.FieldId); }
         }
 
         /// <inheritdoc/>
@@ -368,6 +370,22 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         /// <returns>A new business object.</returns>
         public abstract IBusinessObject CreateInstance();
+
+        // Typed getters for the generated business objects that call them without "this.".
+        protected int GetInt32(int fieldId, int defaultValue = 0) { return BusinessObjectExtensions.GetInt32(this, fieldId, defaultValue); }
+        protected short GetInt16(int fieldId) { return BusinessObjectExtensions.GetInt16(this, fieldId); }
+        protected bool GetBoolean(int fieldId) { return BusinessObjectExtensions.GetBoolean(this, fieldId); }
+        protected DateTime GetDate(int fieldId) { return BusinessObjectExtensions.GetDate(this, fieldId); }
+        protected TimeSpan GetTime(int fieldId) { return BusinessObjectExtensions.GetTime(this, fieldId); }
+        protected double GetDouble(int fieldId) { return BusinessObjectExtensions.GetDouble(this, fieldId); }
+        protected double GetPercent(int fieldId) { return BusinessObjectExtensions.GetPercent(this, fieldId); }
+        protected void Set(int fieldId, short value) { BusinessObjectExtensions.Set(this, fieldId, value); }
+        protected void Set(int fieldId, int value) { BusinessObjectExtensions.Set(this, fieldId, value); }
+        protected void Set(int fieldId, long value) { Set(fieldId, Session.TypeConverter.ToString(value, TypeConverterNumberValueType.Integer)); }
+        protected void Set(int fieldId, double value) { BusinessObjectExtensions.Set(this, fieldId, value); }
+        protected void Set(int fieldId, DateTime value) { BusinessObjectExtensions.Set(this, fieldId, value); }
+        protected void Set(int fieldId, TimeSpan value) { BusinessObjectExtensions.Set(this, fieldId, value); }
+        protected void Set(int fieldId, bool value) { BusinessObjectExtensions.Set(this, fieldId, value); }
 
         /// <summary>
         /// Writes this instance to the specified writer.

@@ -12,7 +12,6 @@ namespace update.Crm.BusinessObjects
     using update.Lib;
     using update.Lib.ComponentModel;
     using update.Lib.Contracts;
-    using update.Lib.Contracts.Extensions;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
     using System;

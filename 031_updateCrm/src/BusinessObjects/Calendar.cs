@@ -8,7 +8,7 @@ namespace update.Crm.BusinessObjects
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [update.Crm.Contracts.BusinessObjects.BusinessObject("CD")]
-    public class Calendar : update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+    public class Calendar : update.Crm.BusinessObjects.BusinessObjectBase
     {
         #region Constructors / Factories
         /// <summary>

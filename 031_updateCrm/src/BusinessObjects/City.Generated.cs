@@ -4,11 +4,9 @@ using update.Crm.Contracts;
 using update.Crm.Schema;
 using update.Configuration.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.Icons;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Extensions;
 using update.Lib.Contracts.Services;
-using update.Lib.Contracts.Tools;
 
 namespace update.Crm.BusinessObjects
 {

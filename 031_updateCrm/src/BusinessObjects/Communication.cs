@@ -3,7 +3,6 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Extensions;
-using update.Core.Providers;
 using update.Lib.Contracts.Services;
 
 namespace update.Crm.BusinessObjects

@@ -2,16 +2,10 @@ using System;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.EntityTypes;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Core.Contracts.MethodParameter;
 using update.Crm.Extensions;
-using update.Crm.Model;
 using update.Crm.Schema;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
-using UpdateExceptions = update.Lib.Contracts.UpdateExceptions;
-using update.Crm.Base.Contracts.CoreServices;
 
 namespace update.Crm.BusinessObjects
 {
@@ -82,7 +76,7 @@ namespace update.Crm.BusinessObjects
         /// <summary>
         /// Competitor, Pos.
         /// </summary>
-        [update.Crm.Contracts.BusinessObjects.BusinessObjectFieldAttribute("Competitor")]
+        [update.Crm.BusinessObjects.BusinessObjectFieldAttribute("Competitor")]
         public string Competitor_
         {
             get { return (string)Get(2); }

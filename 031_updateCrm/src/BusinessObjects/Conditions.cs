@@ -2,17 +2,11 @@ using System;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.EntityTypes;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Core.Contracts.MethodParameter;
 using update.Crm.Extensions;
-using update.Crm.Model;
 using update.Crm.Schema;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
-using UpdateExceptions = update.Lib.Contracts.UpdateExceptions;
-using update.Crm.Base.Contracts.CoreServices;
 
 namespace update.Crm.BusinessObjects
 {

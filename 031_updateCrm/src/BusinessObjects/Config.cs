@@ -71,7 +71,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         /// <param name="infoArea">Infobereichsdienst welchen von noch zur Verfügung stehenden Speichers, der Attribute, der Standardwerte,
         /// Zugriffswege und Informationen dieses Business-Objektes frei gibt. Diese Parameter ist nie NULL.</param>
-        /// <param name="defaultsName">Optional: Standardwertname für die initiale Werte der <see cref="update.Crm.Contracts.BusinessObjects.BusinessObjectBase">Geschäftsobjektfelder</see>.</param>
+        /// <param name="defaultsName">Optional: Standardwertname für die initiale Werte der <see cref="update.Crm.BusinessObjects.BusinessObjectBase">Geschäftsobjektfelder</see>.</param>
         public Config(IInfoAreaService infoArea, String defaultsName = null)
         : base(infoArea, defaultsName)
 		{
@@ -200,7 +200,7 @@ namespace update.Crm.BusinessObjects
 		/// <summary>
 		/// Grosser Typ.
 		/// </summary>
-		[global::update.Crm.Contracts.BusinessObjects.BusinessObjectField("Type")]
+		[global::update.Crm.BusinessObjects.BusinessObjectField("Type")]
         public string Type_
         {
             get { return this.Get(8); }

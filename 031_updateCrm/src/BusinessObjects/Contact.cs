@@ -8,7 +8,6 @@ namespace update.Crm.BusinessObjects
   using update.Crm.Extensions;
   using update.Lib;
   using update.Lib.Contracts;
-  using update.Lib.Contracts.Extensions;
   using update.Lib.Contracts.Services;
   using Schema = update.Crm.Schema;
   [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]

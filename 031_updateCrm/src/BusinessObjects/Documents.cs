@@ -9,14 +9,14 @@ namespace update.Crm.BusinessObjects
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [global::update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("D1")]
     public class Documents : 
-            update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+            update.Crm.BusinessObjects.BusinessObjectBase
     {
         /// <summary>
         /// Constructor which uses the default information area service.
         /// </summary>
 		public Documents():
 			base(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService("D1"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService("D1"))
 		{
 		}
 
@@ -25,7 +25,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public Documents(update.Lib.Contracts.Services.IServiceLocator services):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "D1"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "D1"))
 		{
 		}
 
@@ -34,7 +34,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public Documents(update.Lib.Contracts.Services.IServiceLocator services, update.Crm.Contracts.RecordId recordId):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "D1"), recordId)
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "D1"), recordId)
 		{
 		}
 

@@ -9,14 +9,14 @@ namespace update.Crm.BusinessObjects
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [global::update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("V6")]
     public class Equipment : 
-            update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+            update.Crm.BusinessObjects.BusinessObjectBase
     {
         /// <summary>
         /// Constructor which uses the default information area service.
         /// </summary>
 		public Equipment():
 			base(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService("V6"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService("V6"))
 		{
 		}
 
@@ -25,7 +25,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public Equipment(update.Lib.Contracts.Services.IServiceLocator services):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "V6"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "V6"))
 		{
 		}
 
@@ -34,7 +34,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public Equipment(update.Lib.Contracts.Services.IServiceLocator services, update.Crm.Contracts.RecordId recordId):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "V6"), recordId)
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "V6"), recordId)
 		{
 		}
 
@@ -172,7 +172,7 @@ namespace update.Crm.BusinessObjects
         /// <summary>
         /// EquipmentNo
         /// </summary>
-        [global::update.Crm.Contracts.BusinessObjects.BusinessObjectField("Equipment")]
+        [global::update.Crm.BusinessObjects.BusinessObjectField("Equipment")]
         public string Equipment_
         {
             get

@@ -9,14 +9,14 @@ namespace update.Crm.BusinessObjects
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [global::update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("I7")]
     public class EventCriteria : 
-            update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+            update.Crm.BusinessObjects.BusinessObjectBase
     {
         /// <summary>
         /// Constructor which uses the default information area service.
         /// </summary>
 		public EventCriteria():
 			base(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService("I7"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService("I7"))
 		{
 		}
 
@@ -25,7 +25,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public EventCriteria(update.Lib.Contracts.Services.IServiceLocator services):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "I7"))
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "I7"))
 		{
 		}
 
@@ -34,7 +34,7 @@ namespace update.Crm.BusinessObjects
 		/// </summary>
 		public EventCriteria(update.Lib.Contracts.Services.IServiceLocator services, update.Crm.Contracts.RecordId recordId):
 			this(
-				update.Crm.Contracts.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "I7"), recordId)
+				update.Crm.BusinessObjects.BusinessObjectTools.GetInfoAreaService(services, "I7"), recordId)
 		{
 		}
 

@@ -55,7 +55,7 @@ namespace update.Crm.BusinessObjects
 
         /// <summary>
         /// This constructor just calls its equivalent from its base type. Please visit
-        /// <see cref="T:update.Crm.Contracts.BusinessObjects.BusinessObjectBase.#ctor(Contracts.InfoAreaServices.IInfoAreaService, string)" />
+        /// <see cref="T:update.Crm.BusinessObjects.BusinessObjectBase.#ctor(Contracts.InfoAreaServices.IInfoAreaService, string)" />
         /// for more information.
         /// </summary>
         /// <param name="infoArea">This parameter should hold a <see cref="T:update.Crm.Contracts.InfoAreaServices.IInfoAreaService" />.</param>
@@ -67,7 +67,7 @@ namespace update.Crm.BusinessObjects
 
         /// <summary>
         /// This constructor just calls its equivalent from its base type. Please visit
-        /// <see cref="T:update.Crm.Contracts.BusinessObjects.BusinessObjectBase.#ctor(Contracts.InfoAreaServices.IInfoAreaService, RecordId)" />
+        /// <see cref="T:update.Crm.BusinessObjects.BusinessObjectBase.#ctor(Contracts.InfoAreaServices.IInfoAreaService, RecordId)" />
         /// for more information.
         /// </summary>
         /// <param name="infoArea">This parameter should hold a <see cref="T:update.Crm.Contracts.InfoAreaServices.IInfoAreaService" />.</param>
@@ -80,7 +80,7 @@ namespace update.Crm.BusinessObjects
 
         /// <summary>
         /// This constructor just calls its equivalent from its base type. Please visit
-        /// <see cref="T:update.Crm.Contracts.BusinessObjects.BusinessObjectBase.#ctor(BusinessObjectBase)" />
+        /// <see cref="T:update.Crm.BusinessObjects.BusinessObjectBase.#ctor(BusinessObjectBase)" />
         /// for more information.
         /// </summary>
         /// <param name="bo">The <see cref="T:update.Crm.Contracts.BusinessObjects.IBusinessObject" /> to copy from.

@@ -6,7 +6,6 @@ namespace update.Crm.BusinessObjects {
     using update.Lib.Contracts.Services;
     using update.Crm.Contracts.BusinessObjects;
     using update.Crm.Contracts.InfoAreaServices;
-    using update.Crm.Contracts.StaticData;
     using update.Crm.Contracts;
     using update.Crm.Extensions;
 

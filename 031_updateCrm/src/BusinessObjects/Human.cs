@@ -7,7 +7,6 @@ using update.Crm.Extensions;
 using update.Crm.Schema;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts;
-using FieldIds = update.Crm.Schema.HumanFieldIds;
 
 namespace update.Crm.BusinessObjects
 {
@@ -329,8 +328,8 @@ namespace update.Crm.BusinessObjects
 
         public string Text
         {
-            get { return Get(FieldIds.Text); }
-            set { Set(FieldIds.Text, value); }
+            get { return Get(HumanFieldIds.Text); }
+            set { Set(HumanFieldIds.Text, value); }
         }
 
         public DateTime New
@@ -365,170 +364,170 @@ namespace update.Crm.BusinessObjects
 
         public string LeadStatus
         {
-            get { return Get(FieldIds.LeadStatus); }
-            set { Set(FieldIds.LeadStatus, value); }
+            get { return Get(HumanFieldIds.LeadStatus); }
+            set { Set(HumanFieldIds.LeadStatus, value); }
         }
 
         public string Label
         {
-            get { return Get(FieldIds.Label); }
-            set { Set(FieldIds.Label, value); }
+            get { return Get(HumanFieldIds.Label); }
+            set { Set(HumanFieldIds.Label, value); }
         }
 
         public Boolean ExclActivity
         {
-            get { return this.GetBoolean(FieldIds.ExclActivity); }
-            set { this.Set(FieldIds.ExclActivity, value); }
+            get { return this.GetBoolean(HumanFieldIds.ExclActivity); }
+            set { this.Set(HumanFieldIds.ExclActivity, value); }
         }
 
         public string PreferredChannel
         {
-            get { return Get(FieldIds.PreferredChannel); }
-            set { Set(FieldIds.PreferredChannel, value); }
+            get { return Get(HumanFieldIds.PreferredChannel); }
+            set { Set(HumanFieldIds.PreferredChannel, value); }
         }
 
         public Boolean ExclSelection
         {
-            get { return this.GetBoolean(FieldIds.ExclSelection); }
-            set { this.Set(FieldIds.ExclSelection, value); }
+            get { return this.GetBoolean(HumanFieldIds.ExclSelection); }
+            set { this.Set(HumanFieldIds.ExclSelection, value); }
         }
 
         public Int32 KpTC
         {
-            get { return this.GetInt32(FieldIds.KpTC); }
-            set { this.Set(FieldIds.KpTC, value); }
+            get { return this.GetInt32(HumanFieldIds.KpTC); }
+            set { this.Set(HumanFieldIds.KpTC, value); }
         }
 
         public Int32 KpDC
         {
-            get { return this.GetInt32(FieldIds.KpDC); }
-            set { this.Set(FieldIds.KpDC, value); }
+            get { return this.GetInt32(HumanFieldIds.KpDC); }
+            set { this.Set(HumanFieldIds.KpDC, value); }
         }
 
         public string LinkedInURL
         {
-            get { return Get(FieldIds.LinkedInURL); }
-            set { Set(FieldIds.LinkedInURL, value); }
+            get { return Get(HumanFieldIds.LinkedInURL); }
+            set { Set(HumanFieldIds.LinkedInURL, value); }
         }
 
         public string XingURL
         {
-            get { return Get(FieldIds.XingURL); }
-            set { Set(FieldIds.XingURL, value); }
+            get { return Get(HumanFieldIds.XingURL); }
+            set { Set(HumanFieldIds.XingURL, value); }
         }
 
         public string TwitterURL
         {
-            get { return Get(FieldIds.TwitterURL); }
-            set { Set(FieldIds.TwitterURL, value); }
+            get { return Get(HumanFieldIds.TwitterURL); }
+            set { Set(HumanFieldIds.TwitterURL, value); }
         }
 
         public string GooglePlusURL
         {
-            get { return Get(FieldIds.GooglePlusURL); }
-            set { Set(FieldIds.GooglePlusURL, value); }
+            get { return Get(HumanFieldIds.GooglePlusURL); }
+            set { Set(HumanFieldIds.GooglePlusURL, value); }
         }
 
         public string FacebookURL
         {
-            get { return Get(FieldIds.FacebookURL); }
-            set { Set(FieldIds.FacebookURL, value); }
+            get { return Get(HumanFieldIds.FacebookURL); }
+            set { Set(HumanFieldIds.FacebookURL, value); }
         }
 
         public Double Latitude
         {
-            get { return this.GetDouble(FieldIds.Latitude); }
-            set { this.Set(FieldIds.Latitude, value); }
+            get { return this.GetDouble(HumanFieldIds.Latitude); }
+            set { this.Set(HumanFieldIds.Latitude, value); }
         }
 
         public Double Longitude
         {
-            get { return this.GetDouble(FieldIds.Longitude); }
-            set { this.Set(FieldIds.Longitude, value); }
+            get { return this.GetDouble(HumanFieldIds.Longitude); }
+            set { this.Set(HumanFieldIds.Longitude, value); }
         }
 
         public string GeoCoordPrecision
         {
-            get { return Get(FieldIds.GeoCoordPrecision); }
-            set { Set(FieldIds.GeoCoordPrecision, value); }
+            get { return Get(HumanFieldIds.GeoCoordPrecision); }
+            set { Set(HumanFieldIds.GeoCoordPrecision, value); }
         }
 
         public long GeoCoordLastUpdated
         {
-            get { return this.GetInt32(FieldIds.GeoCoordLastUpdated); }
-            set { this.Set(FieldIds.GeoCoordLastUpdated, (double)value); }
+            get { return this.GetInt32(HumanFieldIds.GeoCoordLastUpdated); }
+            set { this.Set(HumanFieldIds.GeoCoordLastUpdated, (double)value); }
         }
 
         public string Image
         {
-            get { return Get(FieldIds.Image); }
-            set { Set(FieldIds.Image, value); }
+            get { return Get(HumanFieldIds.Image); }
+            set { Set(HumanFieldIds.Image, value); }
         }
 
         public Boolean PrivateCustomer
         {
-            get { return this.GetBoolean(FieldIds.PrivateCustomer); }
-            set { this.Set(FieldIds.PrivateCustomer, value); }
+            get { return this.GetBoolean(HumanFieldIds.PrivateCustomer); }
+            set { this.Set(HumanFieldIds.PrivateCustomer, value); }
         }
 
         public string PrivateMobileTel
         {
-            get { return Get(FieldIds.PrivateMobileTel); }
-            set { Set(FieldIds.PrivateMobileTel, value); }
+            get { return Get(HumanFieldIds.PrivateMobileTel); }
+            set { Set(HumanFieldIds.PrivateMobileTel, value); }
         }
 
         public string ABC
         {
-            get { return Get(FieldIds.ABC); }
-            set { Set(FieldIds.ABC, value); }
+            get { return Get(HumanFieldIds.ABC); }
+            set { Set(HumanFieldIds.ABC, value); }
         }
 
         public string Nationality
         {
-            get { return Get(FieldIds.Nationality); }
-            set { Set(FieldIds.Nationality, value); }
+            get { return Get(HumanFieldIds.Nationality); }
+            set { Set(HumanFieldIds.Nationality, value); }
         }
 
         public Boolean Inactive
         {
-            get { return this.GetBoolean(FieldIds.Inactive); }
-            set { this.Set(FieldIds.Inactive, value); }
+            get { return this.GetBoolean(HumanFieldIds.Inactive); }
+            set { this.Set(HumanFieldIds.Inactive, value); }
         }
 
         public string ReasonForExclusion
         {
-            get { return Get(FieldIds.ReasonForExclusion); }
-            set { Set(FieldIds.ReasonForExclusion, value); }
+            get { return Get(HumanFieldIds.ReasonForExclusion); }
+            set { Set(HumanFieldIds.ReasonForExclusion, value); }
         }
 
         public DateTime ActiveSince
         {
-            get { return this.GetDate(FieldIds.ActiveSince); }
-            set { this.Set(FieldIds.ActiveSince, value); }
+            get { return this.GetDate(HumanFieldIds.ActiveSince); }
+            set { this.Set(HumanFieldIds.ActiveSince, value); }
         }
 
         public DateTime InactiveSince
         {
-            get { return this.GetDate(FieldIds.InactiveSince); }
-            set { this.Set(FieldIds.InactiveSince, value); }
+            get { return this.GetDate(HumanFieldIds.InactiveSince); }
+            set { this.Set(HumanFieldIds.InactiveSince, value); }
         }
 
         public Int32 DeactivatedByRepID
         {
-            get { return this.GetInt32(FieldIds.DeactivatedByRepID); }
-            set { this.Set(FieldIds.DeactivatedByRepID, value); }
+            get { return this.GetInt32(HumanFieldIds.DeactivatedByRepID); }
+            set { this.Set(HumanFieldIds.DeactivatedByRepID, value); }
         }
 
         public string DeactivatedByRep
         {
-            get { return Get(FieldIds.DeactivatedByRep); }
-            set { Set(FieldIds.DeactivatedByRep, value); }
+            get { return Get(HumanFieldIds.DeactivatedByRep); }
+            set { Set(HumanFieldIds.DeactivatedByRep, value); }
         }
 
         public string SkypeForBusinessID
         {
-            get { return Get(FieldIds.SkypeForBusinessID); }
-            set { Set(FieldIds.SkypeForBusinessID, value); }
+            get { return Get(HumanFieldIds.SkypeForBusinessID); }
+            set { Set(HumanFieldIds.SkypeForBusinessID, value); }
         }
 
         public TimeSpan NewTime

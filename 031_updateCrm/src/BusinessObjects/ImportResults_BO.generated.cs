@@ -3,7 +3,7 @@ namespace update.Crm.BusinessObjects
 	
 		using System;
 	
-		using Lib.Contracts.Services;
+		using update.Lib.Contracts.Services;
 	
 		using Crm.Contracts;
 	

@@ -10,8 +10,8 @@ namespace update.Crm.BusinessObjects
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    [BusinessObject("IT", Vertical = Lib.Contracts.VerticalType.Company)]
-    [BusinessObject("IT", Vertical = Lib.Contracts.VerticalType.Person)]
+    [BusinessObject("IT", Vertical = update.Lib.Contracts.VerticalType.Company)]
+    [BusinessObject("IT", Vertical = update.Lib.Contracts.VerticalType.Person)]
     public class Interests : BusinessObjectBase
     {
         public Interests() : 

@@ -26,7 +26,7 @@ namespace update.Crm.BusinessObjects
         /// <summary>
         /// Initializes a new instance of the <see cref="Offer"/> class.
         /// </summary>
-        /// <param name="services">The <see cref="Lib.Contracts.Services.IServiceLocator"/> instance (service container).</param>
+        /// <param name="services">The <see cref="update.Lib.Contracts.Services.IServiceLocator"/> instance (service container).</param>
         public Offer(update.Lib.Contracts.Services.IServiceLocator services) : 
                 this(BusinessObjectTools.GetInfoAreaService(services, "PR"))
         {
@@ -35,7 +35,7 @@ namespace update.Crm.BusinessObjects
         /// <summary>
         /// Initializes a new instance of the <see cref="Offer"/> class.
         /// </summary>
-        /// <param name="services">The <see cref="Lib.Contracts.Services.IServiceLocator"/> instance (service container).</param>
+        /// <param name="services">The <see cref="update.Lib.Contracts.Services.IServiceLocator"/> instance (service container).</param>
         /// <param name="recordId">The primary key value(s) of the Business Proposal.</param>
         public Offer(update.Lib.Contracts.Services.IServiceLocator services, update.Crm.Contracts.RecordId recordId) : 
                 this(BusinessObjectTools.GetInfoAreaService(services, "PR"), recordId)

@@ -19,7 +19,7 @@ namespace update.Crm.BusinessObjects {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
     [update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("RO", Vertical = update.Lib.Contracts.VerticalType.DBvendor)]
     [update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("PA", Vertical = update.Lib.Contracts.VerticalType.Partner)]
-    public class PartnerRole : update.Crm.Contracts.BusinessObjects.BusinessObjectBase {
+    public class PartnerRole : update.Crm.BusinessObjects.BusinessObjectBase {
         
         /// <summary>
         /// Business object constructor
@@ -194,7 +194,7 @@ namespace update.Crm.BusinessObjects {
         /// <summary>
         /// Field definition for PartnerRole
         /// </summary>
-        [global::update.Crm.Contracts.BusinessObjects.BusinessObjectField("PartnerRole")]
+        [global::update.Crm.BusinessObjects.BusinessObjectField("PartnerRole")]
         public string PartnerRole_ {
             get {
                 return this.Get(9);

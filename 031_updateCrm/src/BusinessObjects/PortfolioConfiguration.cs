@@ -2,11 +2,7 @@ namespace update.Crm.BusinessObjects
 {
 	using update.Crm.Contracts;
 	using update.Crm.Contracts.BusinessObjects;
-	using update.Crm.Contracts.BusinessRules;
-	using update.Crm.Contracts.Controllers;
-	using update.Crm.Contracts.Eventing;
 	using update.Crm.Contracts.InfoAreaServices;
-	using update.Crm.Contracts.IoC;
 	using update.Crm.Contracts.Schema;
 	using update.Crm.Extensions;
 	using update.Lib.Contracts.Services;

@@ -2,11 +2,7 @@ namespace update.Crm.BusinessObjects
 {
 	using update.Crm.Contracts;
 	using update.Crm.Contracts.BusinessObjects;
-	using update.Crm.Contracts.BusinessRules;
-	using update.Crm.Contracts.Controllers;
-	using update.Crm.Contracts.Eventing;
 	using update.Crm.Contracts.InfoAreaServices;
-	using update.Crm.Contracts.IoC;
 	using update.Crm.Contracts.Schema;
 	using update.Crm.Extensions;
 	using update.Lib.Contracts.Services;
@@ -221,7 +217,7 @@ namespace update.Crm.BusinessObjects
 		/// <remarks>
 		/// Potential-Sales
 		/// </remarks>
-		[update.Crm.Contracts.BusinessObjects.BusinessObjectFieldAttribute("Potential-Sales")]
+		[update.Crm.BusinessObjects.BusinessObjectFieldAttribute("Potential-Sales")]
 		public double PotentialSales
 		{
 			get {
@@ -239,7 +235,7 @@ namespace update.Crm.BusinessObjects
 		/// <remarks>
 		/// Sales-Discount
 		/// </remarks>
-		[update.Crm.Contracts.BusinessObjects.BusinessObjectFieldAttribute("Sales-Discount")]
+		[update.Crm.BusinessObjects.BusinessObjectFieldAttribute("Sales-Discount")]
 		public double SalesDiscount
 		{
 			get {

@@ -24,9 +24,9 @@ namespace update.Crm.BusinessObjects {
 		*/
 		public Process() : base(BusinessObjectTools.GetInfoAreaService("R4")) { }
 		
-		public Process(Lib.Contracts.Services.IServiceLocator services) : this(BusinessObjectTools.GetInfoAreaService(services, "R4")) {}
+		public Process(update.Lib.Contracts.Services.IServiceLocator services) : this(BusinessObjectTools.GetInfoAreaService(services, "R4")) {}
 
-		public Process(Lib.Contracts.Services.IServiceLocator services, Contracts.RecordId recordId) : this(BusinessObjectTools.GetInfoAreaService(services, "R4"), recordId) {}
+		public Process(update.Lib.Contracts.Services.IServiceLocator services, Contracts.RecordId recordId) : this(BusinessObjectTools.GetInfoAreaService(services, "R4"), recordId) {}
         
 		public Process(IInfoAreaService infoArea, string defaultsName = null) : base(infoArea, defaultsName) {}
 

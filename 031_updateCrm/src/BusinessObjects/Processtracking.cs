@@ -21,9 +21,9 @@ namespace update.Crm.BusinessObjects {
 		*/
 		public Processtracking() : base(BusinessObjectTools.GetInfoAreaService("T3")) { }
 		
-		public Processtracking(Lib.Contracts.Services.IServiceLocator services) : this(BusinessObjectTools.GetInfoAreaService(services, "T3")) {}
+		public Processtracking(update.Lib.Contracts.Services.IServiceLocator services) : this(BusinessObjectTools.GetInfoAreaService(services, "T3")) {}
 
-		public Processtracking(Lib.Contracts.Services.IServiceLocator services, Contracts.RecordId recordId) : this(BusinessObjectTools.GetInfoAreaService(services, "T3"), recordId) {}
+		public Processtracking(update.Lib.Contracts.Services.IServiceLocator services, Contracts.RecordId recordId) : this(BusinessObjectTools.GetInfoAreaService(services, "T3"), recordId) {}
         
 		public Processtracking(IInfoAreaService infoArea, string defaultsName = null) : base(infoArea, defaultsName) {}
 

@@ -24,7 +24,7 @@ namespace update.Crm.BusinessObjects {
 
     // ReSharper disable once RedundantNameQualifier
     [update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("PB")]
-    public class Relation : update.Crm.Contracts.BusinessObjects.BusinessObjectBase {
+    public class Relation : update.Crm.BusinessObjects.BusinessObjectBase {
         #region Constructors
 
         public Relation()

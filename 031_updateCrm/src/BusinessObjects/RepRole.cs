@@ -4,7 +4,6 @@ using update.Lib.Extensions;
 
 using System.Diagnostics.CodeAnalysis;
 using update.Crm.Contracts;
-using update.Crm.Contracts.Attributes;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Extensions;

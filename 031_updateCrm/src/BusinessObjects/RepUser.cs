@@ -1,5 +1,7 @@
 namespace update.Crm.BusinessObjects
 {
+    using update.Lib.Extensions;
+
     /// <summary>
     /// The business-object for the "ID" info-area.<br />
     /// </summary>

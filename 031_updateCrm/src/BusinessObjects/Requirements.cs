@@ -2,16 +2,10 @@ using System;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Model;
 using update.Crm.Schema;
 using update.Crm.Extensions;
-using update.Crm.Contracts.Model;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Tools;
-using update.Crm.Multilanguage;
-using update.Crm.Multilanguage.Contracts;
-using update.Crm.Multilanguage.Text;
 
 namespace update.Crm.BusinessObjects {
 

@@ -6,8 +6,6 @@ using System.Diagnostics.CodeAnalysis;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.DataModel;
-using update.Crm.Contracts.Persistance;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Extensions;
 

@@ -2,19 +2,8 @@ namespace update.Crm.BusinessObjects
 {
     using System.CodeDom.Compiler;
     using System.Diagnostics.CodeAnalysis;
-    using update.Crm.Contracts.BusinessPartnerComponent;
-    using update.Crm.Contracts.BusinessProcessComponent;
     using update.Crm.Contracts.BusinessObjects;
-    using update.Crm.Contracts.EntitlementComponent;
-    using update.Crm.Contracts.ObjectCacheComponent;
-    using update.Crm.Contracts.ProductComponent;
-    using update.Crm.Contracts.TerritoryStructure;
-    using update.Crm.Contracts.ConfigurationService;
     using update.Crm.Extensions;
-    using update.Crm.Extensions.ConfigurationServiceExtension;
-    using update.Crm.Contracts.WorkflowComponent;
-    using md = update.Crm.Contracts.BusinessObjects.MappingDescriptor;
-    using update.Crm.Contracts.BusinessObjects.Predefined;
 
 
 

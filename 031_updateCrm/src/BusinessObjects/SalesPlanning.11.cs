@@ -4,7 +4,6 @@ namespace update.Crm.BusinessObjects {
     using update.Crm.Contracts;
     using update.Crm.Contracts.BusinessObjects;
     using update.Crm.Extensions;
-    using update.Crm.Helper;
     
     
     public partial class SalesPlanning : BusinessObjectBase {

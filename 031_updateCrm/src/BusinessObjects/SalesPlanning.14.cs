@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.CodeDom.Compiler;
 using update.Crm.Extensions;
 using System.ComponentModel.DataAnnotations;
-using DM = update.Lib.Contracts;
+using DM = update.Lib.Contracts.DataModel;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts;
 using Crm = update.Crm.Contracts.BusinessObjects;

@@ -4,7 +4,6 @@ namespace update.Crm.BusinessObjects {
     using System.Diagnostics.CodeAnalysis;
     using update.Crm.Contracts;
     using update.Crm.Contracts.BusinessObjects;
-    using update.Crm.Contracts.Core;
     using update.Crm.Contracts.Services;
     using update.Crm.Extensions;
     using update.Lib;

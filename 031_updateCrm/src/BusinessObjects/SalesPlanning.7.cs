@@ -1,9 +1,6 @@
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using update.Crm.Base;
-using update.Crm.Base.Contracts;
-using update.Crm.Base.TypeHandlers;
-using update.Crm.Base.Contracts.TypeHandlers;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Extensions;
 

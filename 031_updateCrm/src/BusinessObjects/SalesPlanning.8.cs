@@ -1,6 +1,4 @@
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.DataManagement;
-using update.Crm.Contracts.Fasade;
 using update.Crm.Extensions;
      
 namespace update.Crm.BusinessObjects 

@@ -2,7 +2,6 @@ namespace update.Crm.BusinessObjects {
     using global::System;
     using global::System.CodeDom.Compiler;
     using global::System.Diagnostics.CodeAnalysis;
-    using update.Crm.Common;
     using update.Crm.Contracts;
     using update.Crm.Contracts.BusinessObjects;
     using update.Crm.Contracts.InfoAreaServices;

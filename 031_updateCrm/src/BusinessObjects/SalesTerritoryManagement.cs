@@ -6,13 +6,13 @@ namespace update.Crm.BusinessObjects
     using Contracts.BusinessObjects;
     using Contracts.InfoAreaServices;
     using Extensions;
-    using Lib.Contracts.Services;
+    using update.Lib.Contracts.Services;
 
     [GeneratedCode("update.datamodel.codegenerator", "8.0")]
     [SuppressMessage("ReSharper", "RedundantNameQualifier")]
 	[ExcludeFromCodeCoverage]
-	[BusinessObject("SD", Vertical = Lib.Contracts.VerticalType.PROJECTS)]
-	[BusinessObject("SD", Vertical = Lib.Contracts.VerticalType.OBVOZO_IMPORT)]
+	[BusinessObject("SD", Vertical = update.Lib.Contracts.VerticalType.PROJECTS)]
+	[BusinessObject("SD", Vertical = update.Lib.Contracts.VerticalType.OBVOZO_IMPORT)]
 	[SuppressMessage("ReSharper", "InconsistentNaming"), SuppressMessage("ReSharper", "RedundantNameQualifier"), SuppressMessage("ReSharper", "LocalizableElement")]
     public class SalesTerritoryManagement : BusinessObjectBase
     {

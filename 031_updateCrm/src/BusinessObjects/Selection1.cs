@@ -5,7 +5,7 @@ namespace update.Crm.BusinessObjects
     using Contracts.BusinessObjects;
     using Contracts.InfoAreaServices;
     using Extensions;
-    using Lib.Contracts.Services;
+    using update.Lib.Contracts.Services;
 
     [GeneratedCode("update.datamodel.codegenerator", "8.0")]
     [SuppressMessage("ReSharper", "RedundantNameQualifier")]

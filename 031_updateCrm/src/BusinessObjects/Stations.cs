@@ -1,25 +1,12 @@
 using System;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.BusinessObjectServices;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Core.Contracts.BusinessLuQuery.BusinessObjects;
-using update.Crm.Core.Contracts.BusinessLuQuery.InfoAreaService;
-using update.Crm.Core.Contracts.BusinessLuQuery.Schema;
-using update.Crm.Core.Contracts.Services;
 using update.Crm.Extensions;
-using update.Crm.Query.Fluent;
-using update.Crm.Query.Fluent.Extensions;
-using update.Crm.Query.SqlGeneration.ColumnExpressions;
-using update.Crm.Query.SqlGeneration.InfoAreaQueries;
-using update.Crm.Query.SqlGeneration.QueryFilters;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
-using update.Lib.Tools.Extensions;
 using update.Crm.BusinessObjects;
-using update.Crm.Contracts.BusinessObjects.QueryAttributes;
-using update.Configuration.Contracts.Host.Connection;
 
 namespace update.Crm.BusinessObjects
 {

@@ -1,15 +1,10 @@
 namespace update.Crm.BusinessObjects
 {
     using global::update.Crm.Base;
-    using global::update.Crm.Base.Contracts;
-    using global::update.Crm.Base.MethodParameter;
-    using global::update.Crm.Base.Properties;
     using global::update.Crm.Contracts;
     using global::update.Crm.Contracts.BusinessObjects;
     using global::update.Crm.Contracts.InfoAreaServices;
-    using global::update.Crm.Contracts.Metadata;
     using global::update.Crm.Core.Contracts;
-    using global::update.Crm.Contracts.CustomerIds;
     using global::update.Crm.Contracts.Services;
     using global::update.Crm.Extensions;
     using global::update.Lib.Contracts.Services;

@@ -5,16 +5,13 @@ using System.Web;
 using System.Web.UI;
 using update.Lib;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.BusinessObjects.A12V;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Services;
 using update.Crm.Extensions;
-using update.Rules;
 
 
 namespace update.Crm.BusinessObjects

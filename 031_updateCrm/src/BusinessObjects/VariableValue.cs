@@ -15,7 +15,7 @@ namespace update.Crm.BusinessObjects
 	[CodeDomAttributes("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
 	[Contracts.BusinessObjects.BusinessObject("Z6")]
-	public class VariableValue : update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+	public class VariableValue : update.Crm.BusinessObjects.BusinessObjectBase
 	{
 		
 		/// <summary>

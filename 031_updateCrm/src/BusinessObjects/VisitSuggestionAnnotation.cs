@@ -15,7 +15,7 @@ namespace update.Crm.BusinessObjects
 	[CodeDomAttributes("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
 	[Contracts.BusinessObjects.BusinessObject("SX")]
-	public class VisitSuggestionAnnotation : update.Crm.Contracts.BusinessObjects.BusinessObjectBase
+	public class VisitSuggestionAnnotation : update.Crm.BusinessObjects.BusinessObjectBase
 	{
 		
 		/// <summary>

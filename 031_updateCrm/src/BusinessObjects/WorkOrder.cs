@@ -5,7 +5,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.InfoAreaServices.Attributes;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Lib.Contracts.Services;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using update.Crm.Base.Internal;
 using update.Crm.Contracts.Collections;
 using update.Lib.Extensions;
 
@@ -79,6 +78,17 @@ namespace update.Crm.Collections
             var clone = new ResultSetSortFieldCollection<T>();
             BuildClone(clone);
             return clone;
+        }
+
+        /// <summary>
+        /// Adds a clone of each field to the given collection.
+        /// </summary>
+        protected void BuildClone(ResultSetSortFieldCollection<T> clone)
+        {
+            foreach (var field in _fields)
+            {
+                clone.Add((T)field.Clone());
+            }
         }
     }
 }

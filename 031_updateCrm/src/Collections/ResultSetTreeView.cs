@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using update.Crm.Base.Internal;
 using update.Crm.Contracts.Collections;
 using update.Crm.Contracts.BusinessObjects;
 using update.Lib;

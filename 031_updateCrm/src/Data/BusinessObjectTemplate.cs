@@ -4,7 +4,6 @@ using update.Crm.Contracts.Extensions;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Schema;
 using update.Crm.InfoAreaServices;
-using Info = update.Crm.Contracts.Field;
 
 namespace update.Crm.Data {
     public class BusinessObjectTemplate {

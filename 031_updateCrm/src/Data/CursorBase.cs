@@ -166,7 +166,7 @@ namespace update.Crm.Data
 				IFieldSchema fs = infoAreaSchema[fieldId];
 				// For field 4006 or any field with the UniversalLogin format, a value naming a
 				// virtual info area is replaced by that area's base info area id.
-				if (fieldValue.FieldId == 4006 || ((int)fs.Format & (int)FieldFormats.UniversalLogin) != 0)
+				if (fieldValue.FieldId == 4006 || ((long)fs.Format & (long)FieldFormats.UniversalLogin) != 0)
 				{
 					// Login (if the Login field is pointing to containers don't send the container UID)
 					VirtualDatabaseSchema vds = DatabaseService.CurrentVirtualDatabaseSchema;

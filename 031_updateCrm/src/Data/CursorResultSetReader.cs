@@ -8,14 +8,11 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Collections;
 using update.Crm.Contracts.Data;
-using update.Crm.Contracts.Data.Nodes;
 using update.Crm.Contracts.Events;
-using update.Crm.Contracts.Field;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Lib;
 using update.Lib.Collections;
-using update.Lib.Contracts.DispatchEvents;
 using update.Lib.Contracts.Events;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
@@ -207,6 +204,12 @@ namespace update.Crm.Data {
 
             public ResultSetRow(IBusinessObject[] bos) {
                 _bos = bos;
+            }
+
+            public RecordUid[] Uids {
+                get {
+                    return _bos.Select(bo => bo == null ? RecordUid.Invalid : bo.Uid).ToArray();
+                }
             }
 
             public int Count {

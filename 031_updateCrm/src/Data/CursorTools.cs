@@ -48,7 +48,7 @@ namespace update.Crm.Data
         #endregion Links
 
         #region Query
-        public static QueryLinkType ToObjectLinkType(InfoAreaCursorFlags flags)
+        public static QueryLinkType ToObjectLinkType(this InfoAreaCursorFlags flags)
         {
             bool virtualIa = ((flags & InfoAreaCursorFlags.VirtualInfoArea) != 0);
             bool backLnk = ((flags & InfoAreaCursorFlags.BacklinkOnly) != 0);
@@ -175,7 +175,7 @@ namespace update.Crm.Data
         /// <summary>
         /// A null input returns null rather than an empty list, so callers have to handle null.
         /// </summary>
-        public static IList<Crm.Contracts.Data.Message> BuildMessages(IEnumerable<Crm.Core.Contracts.Message> messages)
+        public static IList<Crm.Contracts.Data.Message> BuildMessages(this IEnumerable<Crm.Core.Contracts.Message> messages)
         {
             if (messages == null)
                 return null;
@@ -190,7 +190,7 @@ namespace update.Crm.Data
         /// check runs only after that, so the flag is accepted in that zone even if
         /// AllowIgnoreRights is false. Without a zone, IgnoreRights always throws.
         /// </summary>
-        public static CursorFlags SecureFlags(CursorFlags flags)
+        public static CursorFlags SecureFlags(this CursorFlags flags)
         {
             var sz = SecurityZone.Current;
             if (sz != null && sz.IgnoreRights)
@@ -231,7 +231,7 @@ namespace update.Crm.Data
             return flags;
         }
 
-        public static CursorFlags SecureReadFlags(CursorFlags flags)
+        public static CursorFlags SecureReadFlags(this CursorFlags flags)
         {
             flags = SecureFlags(flags);
             // Ignoring rights makes the view-rights check pointless, so it is cleared. Because of

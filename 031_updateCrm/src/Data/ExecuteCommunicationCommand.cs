@@ -75,7 +75,7 @@ namespace update.Crm.Data {
 
         void ExecuteCommunicationProcess() {
             if (String.IsNullOrEmpty(ExecutablePath)) {
-                throw new ArgumentNullException(ExecutablePath);
+                throw new ArgumentNullException("ExecutablePath");
             }
             var info = GetProcessStartInfo(ExecutablePath, Arguments);
             Log.Current.Info(_logFacility, String.Format(CultureInfo.CurrentCulture,

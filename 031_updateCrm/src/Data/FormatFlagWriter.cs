@@ -2,22 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using update.Configuration.Contracts;
-using update.Crm.BusinessObjects.Converters.Operations;
 using update.Crm.BusinessObjects.InfoAreas;
 using update.Crm.Contracts;
-using update.Crm.Contracts.BusinessObjects.Info;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Data.Analysis;
 using update.Crm.Contracts.Formats;
-using update.Crm.Contracts.InfoAreas;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
-using update.Lib.Configuration;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Configuration;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Data
 {

@@ -1,9 +1,7 @@
+using update.Crm.Contracts;
 using System;
 using System.Linq;
-using update.Crm.Contracts.BusinessObjects.Fields;
-using update.Crm.Contracts.InfoAreas;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.InfoAreaServices.OperationResults;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Filters;

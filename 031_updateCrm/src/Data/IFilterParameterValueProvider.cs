@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using update.Crm.Contracts.Filters;
-using update.Crm.Forms;
 using update.Lib;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Batch;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using update.Crm.Data.Sql;
 
 namespace update.Crm.Data
 {

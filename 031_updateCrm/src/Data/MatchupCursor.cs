@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using update.Crm.Contracts;
 using System.Linq;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;

@@ -26,10 +26,8 @@ using update.Crm.Filters;
 using update.Crm.Services;
 using update.Crm.Schema;
 using update.Crm.Schema.Virtual;
-using update.Crm.Services.Data;
 using update.Lib;
 using update.Lib.ComponentModel;
-using update.Lib.Configuration;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Events;
@@ -39,6 +37,9 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Services;
 using update.Lib.Threading;
+using ISession = update.Crm.Core.Contracts.ISession;
+using SortField = update.Crm.Core.Contracts.SortField;
+using Filter = update.Crm.Filters.Filter;
 
 namespace update.Crm.Data
 {

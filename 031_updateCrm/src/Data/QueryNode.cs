@@ -77,15 +77,15 @@ namespace update.Crm.Data
                     if (statement.OutputFields != null)
                     {
                         IEnumerable<IQueryField> fields = statement.OutputFields.Where(f => string.CompareOrdinal(_alias, f.Alias) == 0);
-                        foreach (IQueryField field in fields)
-                            field.Alias = value;
+                        foreach (IQueryField @field in fields)
+                            @field.Alias = value;
                     }
 
                     if (statement.SortFields != null)
                     {
                         IEnumerable<IQuerySortField> fields = statement.SortFields.Where(f => string.CompareOrdinal(_alias, f.Alias) == 0);
-                        foreach (IQuerySortField field in fields)
-                            field.Alias = value;
+                        foreach (IQuerySortField @field in fields)
+                            @field.Alias = value;
                     }
                 }
                 _alias = value;

@@ -19,6 +19,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Expressions;
 using update.Lib.Extensions;
 using update.Configuration.Contracts;
+using Filter = update.Crm.Filters.Filter;
 
 #endregion
 

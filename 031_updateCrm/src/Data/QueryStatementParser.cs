@@ -107,6 +107,55 @@ namespace update.Crm.Data
         }
 
         /// <summary>
+        /// Reads "([parentAlias.]infoAreaId [using link n] [limited to n rows] [as alias] [flags f]
+        /// [additionalFlags f])", the form that QueryStatementWriter writes.
+        /// </summary>
+        private static QueryFromParsed ReadFromArguments(PositionedString value)
+        {
+            var from=new QueryFromParsed();
+            using(var reader=CreateReader(value, FromTokenizerInstance)){
+                reader.Read(TokenType.GroupStart);
+                var infoAreaToken=reader.Read(TokenType.Identifier, TokenType.Number);
+                string infoAreaId=infoAreaToken.Value;
+                int dot=infoAreaId.LastIndexOf('.');
+                if(dot>=0){
+                    from.ParentAlias=infoAreaId.Substring(0, dot);
+                    infoAreaId=infoAreaId.Substring(dot+1);
+                }
+                if(!FromTokenizer.IsInfoAreaId(infoAreaId))
+                    throw new ParseException(string.Format(CultureInfo.InvariantCulture, "Failed to parse query statement! '{0}' is not an info area id.", infoAreaId), infoAreaToken);
+                from.InfoAreaId=infoAreaId;
+                while(!reader.Is(TokenType.GroupEnd)){
+                    var token=reader.Read(TokenType.Function, TokenType.Identifier);
+                    switch(token.Value.ToLowerInvariant()){
+                        case "using":
+                            reader.Read(TokenType.Function, QueryTokenizer.IsFunction("link"));
+                            from.LinkName=reader.Read(TokenType.Number, TokenType.Identifier).Value;
+                            break;
+                        case "limited":
+                            reader.Read(TokenType.Function, QueryTokenizer.IsFunction("to"));
+                            from.MaxRows=int.Parse(reader.Read(TokenType.Number).Value, NumberStyles.Integer, CultureInfo.CurrentCulture);
+                            reader.Read(TokenType.Function, QueryTokenizer.IsFunction("rows"));
+                            break;
+                        case "as":
+                            from.Alias=reader.Read(TokenType.Identifier, TokenType.Number).Value;
+                            break;
+                        case "flags":
+                            from.Flags=reader.Read(TokenType.Number, TokenType.Identifier).Value;
+                            break;
+                        case "additionalflags":
+                            from.AdditionalFlags=reader.Read(TokenType.Number, TokenType.Identifier).Value;
+                            break;
+                        default:
+                            throw new ParseException(string.Format(CultureInfo.InvariantCulture, "Failed to parse query statement! Unexpected '{0}'.", token.Value), token);
+                    }
+                }
+                reader.Read(TokenType.GroupEnd);
+            }
+            return from;
+        }
+
+        /// <summary>
         /// Clause order is fixed: select, optional field group, from, optional where, any number of
         /// joins, optional orderby, then end of statement. Any leftover token is reported with its
         /// position.
@@ -190,10 +239,13 @@ namespace update.Crm.Data
         }
         private static string ToJoinFunction(QueryLinkType linkType)
         {
+            // Several link type names share one value, so the keyword is the first join name that
+            // reads back as this link type, not whatever name ToString picks.
+            string name=_joinFunctions.FirstOrDefault(joinFunction => QueryTools.ParseQueryLinkType(joinFunction)==linkType) ?? linkType.ToString();
             // The link type name is lower-cased with the current culture. Under a culture with
             // special casing rules (such as Turkish 'I'), the keyword may not match the join
             // keywords on reparse.
-            return linkType.ToString().ToLower(CultureInfo.CurrentCulture);
+            return name.ToLower(CultureInfo.CurrentCulture);
         }
         private static ITokenReader CreateReader(PositionedString value, Tokenizer tokenizer)
         {
@@ -319,6 +371,7 @@ namespace update.Crm.Data
             {
                 CaseSensitive=false;
                 AddToken("select", TokenType.Function);
+                AddToken("from", TokenType.Function);
                 AddToken("with", TokenType.Function);
                 AddToken("plus", TokenType.Function);
                 AddToken("without", TokenType.Function);
@@ -343,6 +396,7 @@ namespace update.Crm.Data
             {
                 CaseSensitive=false;
                 AddToken("select", TokenType.Function);
+                AddToken("from", TokenType.Function);
                 AddToken("with", TokenType.Function);
                 AddToken("plus", TokenType.Function);
                 AddToken("without", TokenType.Function);
@@ -469,6 +523,78 @@ namespace update.Crm.Data
                     return linkNode;
                 }
                 return linkNode;
+            }
+            /// <summary>
+            /// Reads "(field, alias.field, 'quoted name', alias.*, ...)"; a field without a known
+            /// alias belongs to the root node.
+            /// </summary>
+            private void BuildOutputFields(PositionedString select)
+            {
+                using(var reader=CreateReader(select, OutputFieldTokenizerInstance)){
+                    reader.Read(TokenType.GroupStart);
+                    while(!reader.Is(TokenType.GroupEnd)){
+                        string alias, name;
+                        SplitField(ReadFieldText(reader), out alias, out name);
+                        if(name.IsDigit())
+                            _statement.OutputFields.Add(new QueryField(alias, int.Parse(name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo)));
+                        else
+                            _statement.OutputFields.Add(new QueryFieldNamed(alias, name));
+                        if(reader.Is(TokenType.Delimiter))
+                            reader.Read();
+                    }
+                    reader.Read(TokenType.GroupEnd);
+                }
+            }
+            /// <summary>
+            /// Reads "(field [ascending|descending] [flags f], ...)".
+            /// </summary>
+            private void BuildSortFields(PositionedString orderBy)
+            {
+                if(orderBy==null)
+                    return;
+                using(var reader=CreateReader(orderBy, SortFieldTokenizerInstance)){
+                    reader.Read(TokenType.GroupStart);
+                    while(!reader.Is(TokenType.GroupEnd)){
+                        string alias, name;
+                        SplitField(ReadFieldText(reader), out alias, out name);
+                        IQuerySortField field;
+                        if(name.IsDigit())
+                            field=new QuerySortField(alias, int.Parse(name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo));
+                        else
+                            field=new QuerySortFieldNamed(alias, name);
+                        if(reader.Is(TokenType.Function, QueryTokenizer.IsFunction("ascending", "descending")))
+                            field.SortOrder=QueryTokenizer.IsFunction("descending")(reader.Read().Value) ? SortOrder.Descending : SortOrder.Ascending;
+                        if(reader.Is(TokenType.Identifier, QueryTokenizer.IsFunction("flags"))){
+                            reader.Read();
+                            var flags=ParseSortFieldFlags(reader.Read(TokenType.Number, TokenType.Identifier).Value);
+                            if(flags.HasValue)
+                                field.Flags=flags.Value;
+                        }
+                        _statement.SortFields.Add(field);
+                        if(reader.Is(TokenType.Delimiter))
+                            reader.Read();
+                    }
+                    reader.Read(TokenType.GroupEnd);
+                }
+            }
+            private static string ReadFieldText(ITokenReader reader)
+            {
+                var token=reader.Read(TokenType.Identifier, TokenType.Number, TokenType.Text, TokenType.Operator);
+                // "alias.*" comes as the identifier "alias." followed by the operator "*".
+                if(token.TokenType==TokenType.Identifier && token.Value.EndsWith(".", StringComparison.Ordinal) && reader.Is(TokenType.Operator))
+                    return token.Value+reader.Read().Value;
+                return token.Value;
+            }
+            private void SplitField(string text, out string alias, out string name)
+            {
+                int dot=text.IndexOf('.');
+                if(dot>0 && _statement.TryAt(text.Substring(0, dot))!=null){
+                    alias=text.Substring(0, dot);
+                    name=text.Substring(dot+1);
+                    return;
+                }
+                alias=_statement.Root.Alias;
+                name=text;
             }
             private static void ApplyLinkName(IQueryNode node, string linkName)
             {

@@ -21,6 +21,7 @@ namespace update.Crm.Data
 	using global::update.Lib.Contracts.Services;
 	using global::update.Lib.Extensions;
 	using BusinessObject = update.Crm.BusinessObjects.BusinessObject;
+	using ISession = update.Crm.Core.Contracts.ISession;
 
 	/// <summary>
 	/// Reads the records named in RecordIds through one favorites cursor; each fetched row becomes

@@ -1,3 +1,5 @@
+using update.Crm.Contracts.Collections;
+using update.Crm.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,6 +15,7 @@ using update.Crm.Filters;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using Message = update.Crm.Contracts.Data.Message;
 
 namespace update.Crm.Data
 {
@@ -163,7 +166,7 @@ namespace update.Crm.Data
 			if (rows == null || messages == null)
 				return;
 
-			var hub = services.Get<Lib.Contracts.Events.IEventHub>();
+			var hub = services.Get<update.Lib.Contracts.Events.IEventHub>();
 			var path = string.Format(CultureInfo.CurrentCulture, "/InfoAreas/{0}/PostCommit", infoAreaId);
 			var ev = hub.TryGetEvent<CommitEventArgs>(path);
 			if (ev == null)

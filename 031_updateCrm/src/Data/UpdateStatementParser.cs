@@ -77,7 +77,7 @@ namespace update.Crm.Data {
             }
         }
 
-        private class EnterpriseSetTokenizer : Lib.Enterprise.Parse.Tokenizer {
+        private class EnterpriseSetTokenizer : update.Lib.Enterprise.Parse.Tokenizer {
             public EnterpriseSetTokenizer() {
                 AddToken("=", TokenType.Operator);
             }
@@ -104,7 +104,7 @@ namespace update.Crm.Data {
             }
         }
 
-        private class EnterpriseStatementTokenizer : Lib.Enterprise.Parse.Tokenizer {
+        private class EnterpriseStatementTokenizer : update.Lib.Enterprise.Parse.Tokenizer {
             public EnterpriseStatementTokenizer() {
                 CaseSensitive = false;
                 AddToken("update", TokenType.Function);
@@ -166,6 +166,36 @@ namespace update.Crm.Data {
                 parsed.Links = new List<LinkRecordUid>();
             }
             parsed.Links.Add(new LinkRecordUid(link, linkId));
+        }
+
+        /// <summary>
+        /// Reads "set (field='value', ...)", where a field is a field id or a field name.
+        /// </summary>
+        private static IList<IUpdateField> ReadSet(ITokenReader reader) {
+            reader.Read(TokenType.Function, StatementTokenizer.IsFunction("set"));
+            var fields = new List<IUpdateField>();
+            using (ITokenReader setReader = SetTokenizerInstance.CreateReader(new StringReader(reader.ReadGroup(true)))) {
+                while (setReader.Is(TokenType.Number, TokenType.Identifier)) {
+                    Token name = setReader.Read();
+                    setReader.Read(TokenType.Operator);
+                    Token value = setReader.Read(TokenType.Text, TokenType.Number, TokenType.Identifier);
+                    string text = value.Value;
+                    // Quotes inside a value are written doubled ('O''Neil'), which reads as two
+                    // adjacent literals.
+                    while (value.TokenType == TokenType.Text && setReader.Is(TokenType.Text)) {
+                        text += "'" + setReader.Read().Value;
+                    }
+                    IUpdateField field = name.TokenType == TokenType.Number
+                        ? (IUpdateField)new UpdateField(Int32.Parse(name.Value, CultureInfo.InvariantCulture))
+                        : new UpdateFieldNamed(name.Value);
+                    field.Value = text;
+                    fields.Add(field);
+                    if (setReader.Is(TokenType.Delimiter)) {
+                        setReader.Read();
+                    }
+                }
+            }
+            return fields;
         }
 
         private static RecordUid ReadUid(ITokenReader reader) {

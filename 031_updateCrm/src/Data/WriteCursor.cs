@@ -6,6 +6,7 @@ namespace update.Crm.Data
 	using global::update.Crm.Contracts.BusinessObjects;
 	using global::update.Crm.Core.Contracts;
 	using global::update.Lib.Contracts.Services;
+	using Message = update.Crm.Contracts.Data.Message;
 
 	/// <summary>
 	/// Writes one business object and keeps the cursor's messages and the fields refused by field

@@ -34,6 +34,7 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Geolocation;
 using update.Lib.Extensions;
 using update.Crm.Filters;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
 
 #endregion
 

@@ -9,6 +9,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts.Services;
 using update.Lib.Extensions;
+using LanguageText = update.Crm.Contracts.Services.LanguageText;
 
 namespace update.Crm.Extensions {
 	public static class CatalogsServiceExtensions {

@@ -1,3 +1,4 @@
+using update.Crm.Contracts;
 using System;
 using System.Globalization;
 using System.Linq;

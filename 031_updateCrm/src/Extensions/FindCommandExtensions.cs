@@ -4,7 +4,6 @@ using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
-using update.Crm.Contracts.Model;
 using update.Crm.Data;
 using update.Lib.Contracts.Annotations;
 using System.Collections.Generic;

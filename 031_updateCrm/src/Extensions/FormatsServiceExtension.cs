@@ -4,6 +4,7 @@ using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Lib.Extensions;
+using FormatReadOptions = update.Crm.Contracts.Services.FormatReadOptions;
 
 namespace update.Crm.Extensions
 {

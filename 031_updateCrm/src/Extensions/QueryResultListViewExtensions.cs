@@ -3,7 +3,6 @@ using System.Linq;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Collections;
 using update.Lib.Contracts.Annotations;
-using update.Lib.Contracts.Structures;
 
 namespace update.Crm.Extensions
 {

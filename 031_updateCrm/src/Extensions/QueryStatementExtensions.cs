@@ -8,7 +8,6 @@ using update.Crm.Contracts.Services;
 using update.Crm.Data;
 using update.Crm.Filters;
 using update.Lib.Contracts.Annotations;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
 
 namespace update.Crm.Extensions{

@@ -7,7 +7,6 @@ namespace update.Crm.Filters
 
 	using update.Crm.Contracts.BusinessObjects;
 	using update.Crm.Contracts.Filters;
-	using update.Crm.Contracts.Infoareas;
 	using update.Crm.Contracts.Schema;
 	using update.Crm.Contracts.Services;
 	using update.Crm.Extensions;

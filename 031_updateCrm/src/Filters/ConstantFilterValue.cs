@@ -1,5 +1,6 @@
 #region Using Directives
 
+using update.Lib.Contracts.Annotations;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;

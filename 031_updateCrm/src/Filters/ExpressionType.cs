@@ -8,6 +8,9 @@ namespace update.Crm.Filters
         /// None is 0, the default value of the enum.
         /// </summary>
         None,
+        Unknown = None,
+        String = None,
+        Normal = None,
         RegisteredExpression,
         UserDefinedParameter,
         DateExpression,

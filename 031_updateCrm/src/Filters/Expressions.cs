@@ -14,6 +14,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Crm.Contracts.Schema;
 using update.Crm.Schema;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Filters
 {
@@ -321,7 +322,7 @@ namespace update.Crm.Filters
         /// tested before "$par" and "$var", so a string containing both reports a registered
         /// expression. The date pattern is tested last and only at the start.
         /// </summary>
-        public static ExpressionType GetExpressionType(string expression)
+        public static ExpressionType GetExpressionType(this string expression)
         {
             if (expression == null)
                 return ExpressionType.None;

@@ -1,3 +1,4 @@
+using update.Crm.Data;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

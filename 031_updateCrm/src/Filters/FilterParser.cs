@@ -48,7 +48,7 @@ namespace update.Crm.Filters
 		/// <summary>
 		/// The enterprise tokenizer has no "like" operator.
 		/// </summary>
-		private class EnterpriseFilterTokenizer : Lib.Enterprise.Parse.Tokenizer
+		private class EnterpriseFilterTokenizer : update.Lib.Enterprise.Parse.Tokenizer
 		{
 			private static readonly Regex _rexIdentifier = new Regex("^[.\\w\\$-]+$", RegexOptions.Compiled | RegexOptions.Singleline);
 
@@ -185,6 +185,47 @@ namespace update.Crm.Filters
 				FilterNodeBase leafExp = ReadOperatorNode(reader);
 				root = Filter.Combine(nextOperator, root, leafExp);
 			}
+		}
+
+		/// <summary>
+		/// Reads one comparison: a field or function, an operator and, except for the set
+		/// operators, a value, field or function on the right.
+		/// </summary>
+		private static FilterNodeBase ReadOperatorNode(ITokenReader reader) {
+			Token leftToken = reader.Read(TokenType.Identifier);
+			IFilterValue leftValue = reader.Is(TokenType.GroupBegin) ? ParseFunction(reader, leftToken.Value) : ParseField(leftToken.Value);
+			Token operatorToken = reader.Read(TokenType.Operator);
+			ComparisonOperator op;
+			switch (operatorToken.Value) {
+				case "==":
+					op = ComparisonOperator.Equal;
+					break;
+				case "[]":
+					op = ComparisonOperator.EmptySet;
+					break;
+				case "][":
+					op = ComparisonOperator.NotEmptySet;
+					break;
+				default:
+					op = Filter.ParseComparisonOperator(operatorToken.Value);
+					break;
+			}
+			IFilterValue rightValue = null;
+			if (op != ComparisonOperator.EmptySet && op != ComparisonOperator.NotEmptySet) {
+				Token rightToken = reader.Read(TokenType.Identifier, TokenType.Number, TokenType.Text);
+				if (rightToken.TokenType == TokenType.Identifier && reader.Is(TokenType.GroupBegin)) {
+					rightValue = ParseFunction(reader, rightToken.Value);
+				}
+				else {
+					// A quote inside a value is written doubled ('O''Neil'), which reads as two
+					// adjacent literals.
+					while (rightToken.TokenType == TokenType.Text && reader.Is(TokenType.Text)) {
+						rightToken.Value += "'" + reader.Read().Value;
+					}
+					rightValue = ParseRightValue(rightToken);
+				}
+			}
+			return Filter.Compare(leftValue, op, rightValue);
 		}
 
 		private static IFilterValue ParseFunction(ITokenReader reader, string identifier) {

@@ -23,6 +23,7 @@ namespace update.Crm.Filters
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
     using update.Crm.BusinessObjects;
+    using ISession = update.Crm.Core.Contracts.ISession;
 
     /// <summary>
     /// Tools for filter based operations.
@@ -82,7 +83,7 @@ namespace update.Crm.Filters
         /// </summary>
         /// <param name="function">Function of filter.</param>
         /// <returns>A value indicating whether <see cref="FilterValueFunction"/> is an aggregation or not.</returns>
-        public static bool IsAggregationFunction(FilterValueFunction function)
+        public static bool IsAggregationFunction(this FilterValueFunction function)
         {
             return (function == FilterValueFunction.Sum || function == FilterValueFunction.Count);
         }

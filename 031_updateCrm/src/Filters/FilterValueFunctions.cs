@@ -7,7 +7,6 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Geolocation;
 using update.Lib.Contracts.Parse;
 using update.Lib.Extensions;
-using update.Lib.Formatting;
 using update.Lib.Xml;
 
 namespace update.Crm.Filters
@@ -29,7 +28,7 @@ namespace update.Crm.Filters
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Just large.")]
 #endif
         [NotNull]
-        public static IFilterValueFunction GetFunction(FilterValueFunction function)
+        public static IFilterValueFunction GetFunction(this FilterValueFunction function)
         {
             switch (function)
             {

@@ -11,7 +11,6 @@ using update.Crm.Extensions;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
-using update.Crm.Contracts.Services.ResourceManagement;
 using System.Globalization;
 
 namespace update.Crm.Formats

@@ -6,7 +6,6 @@ using System.Text;
 using update.Crm.Contracts;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
-using update.Crm.Contracts.Records;
 using update.Crm.Contracts.Schema;
 using update.Crm.Core.Contracts;
 using update.Crm.Data;
@@ -18,6 +17,8 @@ using update.Lib.Contracts;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using ExportAttribute=update.Lib.Contracts.ExportAttribute;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

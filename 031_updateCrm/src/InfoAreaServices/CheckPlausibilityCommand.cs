@@ -5,7 +5,6 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
-using update.Crm.Contracts.Records;
 using update.Crm.Core.Contracts;
 using update.Crm.Data;
 using update.Crm.Extensions;
@@ -15,6 +14,7 @@ using update.Lib.Contracts;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using ExportAttribute=update.Lib.Contracts.ExportAttribute;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

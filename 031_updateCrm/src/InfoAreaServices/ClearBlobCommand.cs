@@ -12,6 +12,7 @@ using update.Crm.Core.Contracts;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Data;
 using update.Crm.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

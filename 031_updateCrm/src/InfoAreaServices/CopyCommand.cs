@@ -8,6 +8,7 @@ using update.Crm.Extensions;
 using update.Crm.Schema;
 
 using CoreRecordReference = update.Crm.Core.Contracts.RecordReference;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

@@ -9,6 +9,7 @@ using update.Lib.Contracts;
 using update.Lib.Extensions;
 
 using IListing = update.Crm.Contracts.InfoAreaServices.IListing;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

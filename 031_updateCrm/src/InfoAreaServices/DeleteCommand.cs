@@ -18,6 +18,7 @@ using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 
 namespace update.Crm.InfoAreaServices
@@ -40,7 +41,7 @@ namespace update.Crm.InfoAreaServices
     ///   </item>
     /// </list>
     /// </remarks>
-    [Lib.Contracts.Export(typeof(IDeleteCommand))]
+    [update.Lib.Contracts.Export(typeof(IDeleteCommand))]
     internal class DeleteCommand : IDeleteCommand 
     {
         #region Fields

@@ -4,7 +4,6 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
-using update.Crm.Contracts.Records;
 using update.Crm.Core.Contracts;
 using update.Crm.Schema;
 using update.Lib.Contracts;

@@ -17,6 +17,7 @@ namespace update.Crm.InfoAreaServices
     using update.Lib.Contracts;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
+    using ISession = update.Crm.Core.Contracts.ISession;
 
     /// <summary>
     /// Runs a named trigger on a business object. A trigger defined in the schema's ITriggerSource

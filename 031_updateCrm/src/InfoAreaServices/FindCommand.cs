@@ -13,7 +13,6 @@ using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Schema.Virtual;
 using update.Lib;
-using update.Lib.Contracts.Diagnostics;
 using update.Lib.Contracts.Events;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Extensions;

@@ -1,18 +1,12 @@
 using System;
 using update.Crm.BusinessObjects;
-using update.Crm.BusinessObjects.Converters;
-using update.Crm.BusinessObjects.Data;
-using update.Crm.BusinessObjects.Extensions;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.BusinessObjects.Fields;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Extensions;
 using update.Crm.Contracts.Filters;
-using update.Crm.Contracts.InfoAreas;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.Linq;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Filters;
@@ -20,11 +14,8 @@ using update.Crm.Linq;
 using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
-using update.Lib.Contracts.Configuration;
-using update.Lib.Contracts.Extensions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using Resources = update.Crm.Contracts.Resources.Resources;
 
 namespace update.Crm.InfoAreaServices
 {

@@ -55,7 +55,7 @@ namespace update.Crm.InfoAreaServices
 
         #region Internal Services
 
-        internal static ServiceId InfoAreaToServiceId(string infoAreaIdOrAlias)
+        internal static ServiceId InfoAreaToServiceId(this string infoAreaIdOrAlias)
         {
             // The service id is "InfoArea/" followed by the id or alias as given, so an alias and
             // its id give different service ids.
@@ -444,7 +444,7 @@ namespace update.Crm.InfoAreaServices
 
         internal static IQueryNode CreateQueryForChildren(IInfoAreaService infoArea, RecordId recordId)
         {
-            ILinkSchema childLink = infoArea.Schema.FindChildLink(inherited: true);
+            ILinkSchema childLink = infoArea.Schema.FindChildLink(true);
             if (childLink != null)
             {
                 return CreateQueryFor(infoArea, childLink, recordId);
@@ -455,7 +455,7 @@ namespace update.Crm.InfoAreaServices
 
         internal static IQueryNode CreateQueryForParent(IInfoAreaService infoArea, RecordId recordId)
         {
-            ILinkSchema parentLink = infoArea.Schema.FindParentLink(inherited: true);
+            ILinkSchema parentLink = infoArea.Schema.FindParentLink(true);
             if (parentLink != null)
             {
                 return CreateQueryFor(infoArea, parentLink, recordId);

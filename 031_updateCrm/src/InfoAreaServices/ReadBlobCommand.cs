@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Events;
-using update.Crm.Contracts.Records;
 using update.Crm.Core.Contracts;
 using update.Crm.Data;
 using update.Crm.Extensions;
@@ -18,6 +17,7 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Crm.Contracts.InfoAreaServices;
 using ExportAttribute=update.Lib.Contracts.ExportAttribute;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

@@ -27,6 +27,7 @@ using update.Lib.Contracts.Events;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using EventArgs=System.EventArgs;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices {
     /// <summary>

@@ -10,11 +10,10 @@ using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Schema.Virtual;
-using update.Crm.Virtual;
 using update.Lib;
-using update.Lib.Contracts.Diagnostics;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Extensions;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
 
 namespace update.Crm.InfoAreaServices {
     /// <summary>

@@ -7,7 +7,6 @@ namespace update.Crm.InfoAreaServices
     using update.Crm.Contracts;
     using update.Crm.Contracts.Collections;
     using update.Crm.Contracts.InfoAreaServices;
-    using update.Crm.Contracts.InfoAreaServices.DataStructs;
     using update.Crm.Extensions;
     using update.Lib.Contracts;
 

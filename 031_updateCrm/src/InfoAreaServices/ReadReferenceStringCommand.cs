@@ -5,6 +5,7 @@ using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Core.Contracts;
 using update.Crm.Schema;
 using System;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

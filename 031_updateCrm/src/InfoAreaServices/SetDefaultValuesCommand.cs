@@ -6,6 +6,8 @@ using update.Crm.Extensions;
 using update.Lib.Contracts;
 using update.Lib.Extensions;
 using ExportAttribute=update.Lib.Contracts.ExportAttribute;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.InfoAreaServices
 {

@@ -18,6 +18,7 @@ namespace update.Crm.InfoAreaServices
     using update.Lib.Contracts.Exceptions;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
+    using ISession = update.Crm.Core.Contracts.ISession;
 
     /// <summary>
     /// Writes binary content, either a stream or an XML reader, into one existing record, with pre,

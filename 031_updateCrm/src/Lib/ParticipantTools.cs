@@ -33,6 +33,25 @@ namespace update.Crm.Lib
         private const int IsFinishedFieldId = 4;
         private const int StatusFieldId = 17;
 
+        /// <summary>
+        /// Values of the TD field IsFinished (fixed catalog): Default is an open to-do.
+        /// </summary>
+        private enum IsFinishedCatalog
+        {
+            Default = 0
+        }
+
+        /// <summary>
+        /// Link ids used below: the hierarchy link of a record to its parent (as
+        /// InstalledBaseLinkBuilder.HierarchyParentLinkId), which for a serial contact (MA) leads
+        /// to its master contact.
+        /// </summary>
+        private enum SpecialLinkId
+        {
+            Parent = 2,
+            MasterContact = Parent
+        }
+
         public static readonly IComparer<Participant> CompareByParticipationType = new ParticipationTypeComparer();
 
         private sealed class ParticipationTypeComparer : IComparer<Participant>
@@ -217,7 +236,7 @@ namespace update.Crm.Lib
         private static Contact ReadMasterContact(IServiceLocator services, RecordUid uid)
         {
             var contact = new Contact(services, (RecordId)uid);
-            contact.ReadNotSet(ContactFieldIds.IsMasterContact, ContactFieldIds.IsSerialContact);
+            contact.ReadNotSet(new[] { ContactFieldIds.IsMasterContact, ContactFieldIds.IsSerialContact });
             if (contact.IsMasterContact)
                 return contact;
             if (!contact.IsSerialContact)

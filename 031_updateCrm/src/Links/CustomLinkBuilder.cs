@@ -1,3 +1,4 @@
+using update.Crm.Contracts;
 using System.Text.RegularExpressions;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.InfoAreaServices;

@@ -1,3 +1,4 @@
+using update.Crm.Contracts;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.InfoAreaServices;

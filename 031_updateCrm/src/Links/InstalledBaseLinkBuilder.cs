@@ -10,6 +10,7 @@ using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Crm.Schema;
 using update.Lib.Contracts;
+using update.Crm.Contracts.Filters;
 
 #endregion
 

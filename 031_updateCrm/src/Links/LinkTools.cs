@@ -9,7 +9,6 @@ using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Transactions;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.InfoAreaServices;

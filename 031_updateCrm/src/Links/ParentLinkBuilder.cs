@@ -31,7 +31,7 @@ namespace update.Crm.Links
     {
       // The parent link is looked up on the schema of the link's info area, and the reverse link
       // id is used so the query runs from the parent side.
-      ILinkSchema parentLink = infoArea.Session.DatabaseSchema[link.Uid.InfoAreaId].FindParentLink(includeKpFi: true);
+      ILinkSchema parentLink = infoArea.Session.DatabaseSchema[link.Uid.InfoAreaId].FindParentLink(true);
       if (parentLink == null)
       {
         // Null is returned when the info area has no parent link, and no node is built.
@@ -50,7 +50,7 @@ namespace update.Crm.Links
     RecordUid IReadLinkBuilder.ReadLink(IInfoAreaService infoArea, IBusinessObjectLink link)
     {
       // Unlike BuildQueryNode, this uses the schema of the service's own info area.
-      ILinkSchema parentLink = infoArea.Schema.FindParentLink(includeKpFi: true);
+      ILinkSchema parentLink = infoArea.Schema.FindParentLink(true);
       if (parentLink == null)
       {
         return RecordUid.Invalid;

@@ -8,6 +8,7 @@ using update.Crm.BusinessObjects;
 using update.Crm.Contracts.Filters;
 using update.Crm.Filters;
 using update.Lib.Linq;
+using ExpressionType = System.Linq.Expressions.ExpressionType;
 
 #endregion
 
@@ -76,7 +77,7 @@ namespace update.Crm.Linq
         case ExpressionType.GreaterThanOrEqual:
           return Contracts.Filters.ComparisonOperator.GreaterThanOrEqual;
         case ExpressionType.Equal:
-          return Contracts.Filters.ComparisonOperator.Equals;
+          return Contracts.Filters.ComparisonOperator.Equal;
         case ExpressionType.NotEqual:
           return Contracts.Filters.ComparisonOperator.NotEquals;
       }

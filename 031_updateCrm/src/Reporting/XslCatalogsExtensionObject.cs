@@ -4,9 +4,9 @@ namespace update.Crm.Reporting {
     using Contracts;
     using Contracts.Catalogs;
     using Contracts.Services;
-    using Lib.Contracts;
-    using Lib.Contracts.Annotations;
-    using Lib.Contracts.Services;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Annotations;
+    using update.Lib.Contracts.Services;
     using Catalogs;
     using Extensions;
 

@@ -3,10 +3,10 @@ namespace update.Crm.Reporting {
 
     using System.Collections.Generic;
     using Contracts.Services;
-    using Lib.Contracts;
-    using Lib.Contracts.Annotations;
-    using Lib.Contracts.Services;
-    using Lib.Extensions;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Annotations;
+    using update.Lib.Contracts.Services;
+    using update.Lib.Extensions;
     using Extensions;
     using Filters;
 

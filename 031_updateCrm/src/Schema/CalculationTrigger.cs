@@ -11,7 +11,6 @@ namespace update.Crm.Schema
 	using update.Crm.Contracts.InfoAreaServices;
 	using update.Crm.Extensions;
 	using update.Lib;
-	using update.Crm.Contracts.XmlElements;
 	using update.Lib.Logging;
 	using update.Lib.Contracts;
 	using update.Lib.Contracts.Annotations;
@@ -19,6 +18,8 @@ namespace update.Crm.Schema
 	using update.Crm.Links;
 	using update.Crm.Data;
 	using update.Crm.Contracts.Links;
+	using ISession = update.Crm.Core.Contracts.ISession;
+	using update.Crm.Contracts;
 
 	/// <summary>
 	/// CalculationTrigger is a <see cref="ITrigger"/> implementation which is used to

@@ -1,7 +1,7 @@
 namespace update.Crm.Schema
 {
     /// <t4GeneratorVersion>8.0</t4GeneratorVersion>
-    [update.Lib.Contracts.FieldIdsAttribute("CT")]
+    [FieldIdsAttribute("CT")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]
     public static class ContactTimesFieldIds
     {

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 using update.Crm.Contracts;
-using update.Crm.Contracts.Definition;
 using update.Crm.Contracts.Schema;
 using update.Crm.Core.Contracts;
 using System.Collections;

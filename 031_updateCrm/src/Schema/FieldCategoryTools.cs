@@ -16,7 +16,7 @@ namespace update.Crm.Schema
 		/// <returns>
 		/// One of the <see cref="FieldCategory"/> values.
 		/// </returns>
-		public static FieldCategory ToFieldCategory(int fieldId)
+		public static FieldCategory ToFieldCategory(this int fieldId)
 		{
 			if (fieldId < 0)
 			{

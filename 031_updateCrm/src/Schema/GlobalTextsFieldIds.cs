@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("04")]
+    [FieldIds("04")]
     public static class GlobalTextsFieldIds {
         /// <summary>
         ///  04.StatNo

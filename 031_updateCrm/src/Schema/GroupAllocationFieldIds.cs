@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("GZ")]
+    [FieldIds("GZ")]
     public static class GroupAllocationFieldIds {
         /// <summary>
         ///  GZ.RepGrpID

@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("05")]
+    [FieldIds("05")]
     public static class HierarchyChangeFieldIds {
         /// <summary>
         ///  05.StatNo

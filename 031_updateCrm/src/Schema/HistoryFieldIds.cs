@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("H0")]
+    [FieldIds("H0")]
     public static class HistoryFieldIds {
         /// <summary>
         ///  H0.StatNo

@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("I8")]
+    [FieldIds("I8")]
     public static class HitStatisticsFieldIds {
         /// <summary>
         ///  I8.CoGrp

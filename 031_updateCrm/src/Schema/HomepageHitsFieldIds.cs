@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("I1")]
+    [FieldIds("I1")]
     public static class HomepageHitsFieldIds {
         /// <summary>
         ///  I1.CoGrp

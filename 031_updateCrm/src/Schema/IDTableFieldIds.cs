@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("02")]
+    [FieldIds("02")]
     public static class IDTableFieldIds {
         /// <summary>
         ///  02.File

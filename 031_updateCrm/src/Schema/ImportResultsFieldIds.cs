@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("C5")]
+    [FieldIds("C5")]
     public static class ImportResultsFieldIds {
         /// <summary>
         ///  C5.ComNo

@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("X1")]
+    [FieldIds("X1")]
     public static class Info1FieldIds {
         /// <summary>
         ///  X1.CoGrp

@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("X2")]
+    [FieldIds("X2")]
     public static class Info2FieldIds {
         /// <summary>
         ///  X2.CoGrp

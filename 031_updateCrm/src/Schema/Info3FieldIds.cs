@@ -1,6 +1,6 @@
 namespace update.Crm.Schema {
     [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
-    [update.Crm.Attributes.FieldIds("X3")]
+    [FieldIds("X3")]
     public static class Info3FieldIds {
         /// <summary>
         ///  X3.CoGrp

@@ -16,6 +16,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Crm.Contracts;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Schema
 {
@@ -458,7 +459,7 @@ namespace update.Crm.Schema
         public virtual IEnumerable<ILinkSchema> GetLinkedInfoAreas(bool checkRights)
         {
             IDataModelInfoArea dataModelInfoArea = Services
-                .Get<ISession>().DataModel.GetInfoArea(BaseInfoAreaIndex());
+                .Get<ISession>().DataModel.GetInfoArea(this.BaseInfoAreaIndex());
 
             DataModelLink[] links =
                 dataModelInfoArea.GetLinks(checkRights);
@@ -502,7 +503,7 @@ namespace update.Crm.Schema
         public virtual IEnumerable<ILinkSchema> GetLinkedInfoAreas(string infoAreaId, bool checkRights)
         {
             IDataModelInfoArea dataModelInfoArea = Services
-               .Get<ISession>().DataModel.GetInfoArea(BaseInfoAreaIndex());
+               .Get<ISession>().DataModel.GetInfoArea(this.BaseInfoAreaIndex());
 
             IInfoAreaSchema schema;
             if (!DatabaseSchema.TryGetInfoArea(infoAreaId, out schema))
@@ -520,7 +521,7 @@ namespace update.Crm.Schema
         public virtual ILinkSchema GetLinkedInfoArea(string infoAreaId, int linkId, bool checkRights)
         {
             IDataModelInfoArea dataModelInfoArea = Services
-                .Get<ISession>().DataModel.GetInfoArea(BaseInfoAreaIndex());
+                .Get<ISession>().DataModel.GetInfoArea(this.BaseInfoAreaIndex());
 
             int baseInfoAreaIndex = DatabaseSchema.ToBaseInfoAreaIndex(infoAreaId);
 
@@ -653,7 +654,7 @@ namespace update.Crm.Schema
         {
             InfoAreaLinkType linkType = Services
                 .Get<ISession>().DataModel.GetInfoAreaLinkType(
-                BaseInfoAreaIndex(),
+                this.BaseInfoAreaIndex(),
                 DatabaseSchema.ToBaseInfoAreaIndex(targetInfoAreaId));
 
             return linkType;
@@ -744,7 +745,7 @@ namespace update.Crm.Schema
         {
             ISession session = Services.Get<ISession>();
             var keys = new KeySchemaCollection();
-            keys.From(session.DataModel.GetInfoArea(BaseInfoAreaIndex()));
+            keys.From(session.DataModel.GetInfoArea(this.BaseInfoAreaIndex()));
             return keys;
         }
 
@@ -911,7 +912,7 @@ namespace update.Crm.Schema
         protected virtual ILinkSchema ToInfoAreaLink(DataModelLink link)
         {
             IDatabaseSchema databaseSchema = DatabaseSchema;
-            BaseInfoAreaId();
+            this.BaseInfoAreaId();
 
             if (link.DestinationInfoArea == null)
             {

@@ -7,7 +7,6 @@ namespace update.Crm.Schema
 	using update.Crm.Contracts.Schema;
 	using update.Crm.Core.Contracts;
 	using update.Lib.Xml;
-	using update.Crm.Contracts.XmlElements;
 	using update.Lib;
 
 	/// <summary>

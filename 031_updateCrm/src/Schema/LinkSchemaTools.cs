@@ -13,7 +13,7 @@ namespace update.Crm.Schema {
 		/// Returns the first non-generic N-to-one link to a child, in the order GetLinkedInfoAreas
 		/// gives, or null.
 		/// </summary>
-		public static ILinkSchema FindChildLink ( IInfoAreaSchema schema, bool enableRightsCheck ) {
+		public static ILinkSchema FindChildLink ( this IInfoAreaSchema schema, bool enableRightsCheck ) {
 			if ( schema == null )
 				throw new ArgumentNullException ( "schema" );
 			foreach ( ILinkSchema linkSchema in schema.GetLinkedInfoAreas ( enableRightsCheck ) ) {
@@ -37,7 +37,7 @@ namespace update.Crm.Schema {
 			}
 			return null;
 		}
-		public static ILinkSchema FindParentLink ( IInfoAreaSchema schema, bool enableRightsCheck ) {
+		public static ILinkSchema FindParentLink ( this IInfoAreaSchema schema, bool enableRightsCheck ) {
 			if ( schema == null )
 				throw new ArgumentNullException ( "schema" );
 			// Kept in a variable because it is enumerated twice: once for a parent relation, then

@@ -7,7 +7,6 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Crm.Contracts;
-using update.Crm.Contracts.Caching;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
@@ -181,7 +180,7 @@ namespace update.Crm.Schema {
 		/// Converts an info area id to its base info area id.
 		/// </summary>
 		[NotNull]
-		public static string ToBaseInfoAreaId ( string infoAreaId ) {
+		public static string ToBaseInfoAreaId ( this string infoAreaId ) {
 			// Needs an initialized database service; before that, this and the other conversions
 			// throw InvalidOperationException.
 			var databaseService = DatabaseService.Current;
@@ -203,14 +202,14 @@ namespace update.Crm.Schema {
 				return true;
 			return false;
 		}
-		public static int ToBaseInfoAreaIndex ( [NotNull] string infoAreaId ) {
+		public static int ToBaseInfoAreaIndex ( [NotNull] this string infoAreaId ) {
 			IDatabaseService databaseService = DatabaseService.Current;
 			if ( databaseService == null || databaseService.Schema == null )
 				throw new InvalidOperationException ( "Failed to convert info area id to base info area index! The database service has not yet been initialized." );
 			IDatabaseSchema schema = databaseService.Schema;
 			return schema[infoAreaId].BaseInfoAreaIndex ();
 		}
-		public static string ToInfoAreaId ( int infoAreaIndex ) {
+		public static string ToInfoAreaId ( this int infoAreaIndex ) {
 			// A negative index returns null before the service is checked, so this works even
 			// before initialization.
 			if ( infoAreaIndex < 0 )

@@ -1,11 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Reflection;
-using update.Lib.Runtime.Contracts.App;
 using update.Lib.Contracts;
-using update.Lib.VerticalLib;
-using update.Crm.Core.Contracts.App;
-using update.Crm.BaseLib;
 using System.Xml.Serialization;
 
 

@@ -19,6 +19,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services
 {
@@ -436,7 +437,7 @@ namespace update.Crm.Services
                     {
                         var catalogEntry = new NewCatalogEntry
                             {
-                                Language = (Core.Contracts.Language) languageText.Language.No,
+                                Language = (LanguageCode) languageText.Language.No,
                                 NumericValue = coreCatalogEntry.NumericValue,
                                 ParentNumericValue = numericParentValue,
                                 TenantNo = coreCatalogEntry.TenantNo,

@@ -5,6 +5,7 @@ using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Lib.Contracts;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services
 {

@@ -14,6 +14,10 @@ namespace update.Crm.Services
     using update.Lib.Contracts;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
+    using LocalizedTexts = update.Crm.Contracts.Services.LocalizedTexts;
+    using LocalizedText = update.Crm.Contracts.Services.LocalizedText;
+    using Language = update.Crm.Contracts.Services.Language;
+    using ISession = update.Crm.Core.Contracts.ISession;
 
     /// <summary>
     /// A language resource service that returns multi-language texts stored in the CRM global texts information area.

@@ -9,6 +9,7 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services
 {

@@ -5,6 +5,7 @@ namespace update.Crm.Services
     using update.Lib.Contracts;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
+    using update.Crm.Contracts;
 
     /// <summary>
     /// Service that is used to check if CRM configuration fields are allowed to read.

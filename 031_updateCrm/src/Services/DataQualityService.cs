@@ -7,13 +7,13 @@ namespace update.Crm.Services {
   using update.Crm.Contracts.BusinessObjects;
   using update.Crm.Contracts.InfoAreaServices;
   using update.Crm.Contracts.Services;
-  using update.Crm.Contracts.Services.Base;
-  using update.Crm.Contracts.Services.Base.Runtime;
   using update.Crm.Core.Contracts;
   using update.Crm.Extensions;
   using update.Lib.Contracts;
   using update.Lib.Contracts.Services;
   using update.Lib.Extensions;
+  using FieldAndValue = update.Crm.Contracts.FieldAndValue;
+  using ISession = update.Crm.Core.Contracts.ISession;
 
   [Export(typeof(IDataQualityService), Scope = "update/Session/CrmBase")]
   internal sealed class DataQualityService : IDataQualityService {

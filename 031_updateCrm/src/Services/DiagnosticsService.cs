@@ -4,9 +4,9 @@ namespace update.Crm.Services {
     using System.IO;
     using System.Xml;
     using Contracts.Services;
-    using Lib.Contracts;
-    using Lib.Contracts.Services;
-    using Lib.Extensions;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Services;
+    using update.Lib.Extensions;
 
     #endregion
 

@@ -28,6 +28,7 @@ namespace update.Crm.Services {
 	using update.Crm.Contracts;
 	using BusinessObjects = update.Crm.BusinessObjects;
 	using DocumentInfo = update.Crm.Contracts.Services.DocumentInfo;
+	using ErrorUids = update.Crm.Contracts.ErrorUids;
 
     #endregion
 

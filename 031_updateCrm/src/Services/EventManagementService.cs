@@ -2,8 +2,6 @@ namespace update.Crm.Services {
   using System;
   using System.Globalization;
   using update.Crm.Contracts.Services;
-  using update.Crm.Contracts.Services.Base;
-  using update.Crm.Contracts.Services.Base.Runtime;
   using update.Lib.Contracts;
   using update.Lib.Contracts.Services;
   using update.Lib.Extensions;

@@ -28,6 +28,7 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using CoreFormatReadOptions = update.Crm.Core.Contracts.FormatReadOptions;
 using FormatReadOptions = update.Crm.Contracts.Services.FormatReadOptions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services
 {

@@ -8,10 +8,10 @@ namespace update.Crm.Services {
     using Contracts;
     using Contracts.InfoAreaServices;
     using Contracts.Services;
-    using Lib.Contracts;
-    using Lib.Contracts.Services;
-    using Lib.Extensions;
-    using Lib.Logging;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Services;
+    using update.Lib.Extensions;
+    using update.Lib.Logging;
     using Extensions;
     using Filters;
 

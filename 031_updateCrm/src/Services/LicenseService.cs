@@ -4,6 +4,7 @@ using update.Crm.Core.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using IApplication = update.Crm.Core.Contracts.IApplication;
 
 namespace update.Crm.Services
 {

@@ -8,8 +8,8 @@ namespace update.Crm.Services {
     using Contracts;
     using Contracts.Links;
     using Contracts.Services;
-    using Lib.Contracts;
-    using Lib.Contracts.Services;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Services;
     using BusinessObjects;
     using Extensions;
 

@@ -4,6 +4,8 @@ using update.Crm.Core.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
+using IApplication = update.Crm.Core.Contracts.IApplication;
 
 namespace update.Crm.Services
 {

@@ -14,9 +14,6 @@ namespace update.Crm.Services {
   using update.Crm.Contracts.InfoAreaServices;
   using update.Crm.Contracts.Links;
   using update.Crm.Contracts.Services;
-  using update.Crm.Contracts.Services.Base;
-  using update.Crm.Contracts.Services.Base.Runtime;
-  using update.Crm.Contracts.Services.Runtime;
   using update.Crm.Core.Contracts;
   using update.Crm.Extensions;
   using update.Crm.Formats;
@@ -26,6 +23,7 @@ namespace update.Crm.Services {
   using update.Lib.Contracts.Services;
   using update.Lib.Extensions;
   using update.Lib.Settings;
+  using ErrorUids = update.Crm.Contracts.ErrorUids;
 
   [Export(typeof(ISchedulerService), Scope = "update/Session/CrmBase")]
   internal sealed class SchedulerService : ISchedulerService {

@@ -7,6 +7,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Settings;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services
 {

@@ -6,9 +6,10 @@ namespace update.Crm.Services {
     using Contracts.Services;
     using Core.Contracts;
     using Extensions;
-    using Lib.Contracts;
-    using Lib.Contracts.Services;
-    using Lib.Extensions;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Services;
+    using update.Lib.Extensions;
+    using ISession = update.Crm.Core.Contracts.ISession;
 
     #endregion
 

@@ -18,7 +18,6 @@ using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Collections;
 using update.Crm.Contracts.Data;
-using update.Crm.Contracts.Data.Records;
 using update.Crm.Contracts.Data.Tests;
 using update.Crm.Contracts.Extensions;
 using update.Crm.Contracts.Filters;
@@ -26,8 +25,6 @@ using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Services.Commands.Data;
-using update.Crm.Contracts.Variables;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Filters;
@@ -42,6 +39,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.IO;
 using update.Lib.Parse;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Services {
 	[Export(typeof(ITestDataSetService), Scope = "update/Session/CrmBase")]

@@ -6,9 +6,6 @@ namespace update.Crm.Services {
   using update.Crm.Contracts;
   using update.Crm.Contracts.Data;
   using update.Crm.Contracts.Services;
-  using update.Crm.Contracts.Services.Base;
-  using update.Crm.Contracts.Services.Base.Runtime;
-  using update.Crm.Contracts.Services.Runtime;
   using update.Crm.Core.Contracts;
   using update.Crm.Extensions;
   using update.Crm.Schema;
@@ -20,6 +17,8 @@ namespace update.Crm.Services {
   using update.Lib.Logging;
   using ExecuteWorkflowRequest = update.Crm.Contracts.Services.ExecuteWorkflowRequest;
   using CoreExecuteWorkflowRequest = update.Crm.Core.Contracts.ExecuteWorkflowRequest;
+  using ISession = update.Crm.Core.Contracts.ISession;
+  using ErrorUids = update.Crm.Contracts.ErrorUids;
 
   /// <summary>
   /// Provides a service to interact with workflows.

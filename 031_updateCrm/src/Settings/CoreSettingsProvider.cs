@@ -6,6 +6,7 @@ using update.Crm.Lib;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Settings;
+using ISettingsProvider = update.Lib.Contracts.Services.ISettingsProvider;
 
 namespace update.Crm.Settings
 {

@@ -14,6 +14,7 @@ namespace update.Crm.Xml {
     using update.Lib.Extensions;
     using update.Lib.Xml;
     using FieldDataType = update.Crm.Core.Contracts.FieldDataType;
+    using update.Lib.ComponentModel;
 
     /// <summary>
     /// Reader for Xml record.

@@ -30,6 +30,11 @@ namespace update.Crm.Xml
         /// </summary>
         public event EventHandler<XmlWriterBusinessObjectEventArgs> PostWriteBusinessObject;
 
+        public ResultSetXmlWriter(XmlWriter writer, ResultSetXmlWriterSettings settings)
+            : base(writer, settings ?? new ResultSetXmlWriterSettings())
+        {
+        }
+
         public new ResultSetXmlWriterSettings Settings { get { return (ResultSetXmlWriterSettings)base.Settings; } }
 
         public virtual void Write(IQueryResultSet resultSet)
@@ -155,7 +160,7 @@ namespace update.Crm.Xml
         /// Writes one tree node and its descendants recursively; a node without an item still gets
         /// an empty table element so its children stay nested.
         /// </summary>
-        private void WriteXml(QueryResultTreeView tree, Lib.Contracts.Collections.ITreeNode<IResultSetTreeItem> node)
+        private void WriteXml(QueryResultTreeView tree, update.Lib.Contracts.Collections.ITreeNode<IResultSetTreeItem> node)
         {
             var names = XmlNames;
             var item = node.Item;

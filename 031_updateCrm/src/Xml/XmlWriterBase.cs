@@ -25,6 +25,7 @@ using update.Lib.Extensions;
 using update.Lib.Xml;
 using IQueryStatement = update.Crm.Contracts.Data.IQueryStatement;
 using update.Crm.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Xml
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
@@ -11,8 +12,8 @@ namespace update.Web.Base.Channels
 {
 	/// <summary>
 	/// Resolves "XChannel.Method" to an endpoint over a new instance of the channel registered as
-	/// "Channel/XChannel"; the text after the last dot names the public method, matched without
-	/// regard to case.
+	/// "Channel/XChannel"; the text after the last dot names the public method, or a non-public one
+	/// marked [ChannelMethod], matched without regard to case.
 	/// </summary>
 	[Export(typeof(IChannelEndpointFactory), Scope = "update/Application/Web")]
 	public class ChannelEndpointFactory : IChannelEndpointFactory
@@ -28,8 +29,8 @@ namespace update.Web.Base.Channels
 			IServiceLocator services = Operation.Current ?? Session.Current ?? Application.Current;
 			var channel = services.Get<IChannelFactory>().CreateInstance(services, channelName);
 
-			var methods = channel.GetType().GetMethods()
-				.Where(m => !m.IsSpecialName && !m.IsStatic && m.DeclaringType != typeof(object) && string.Equals(m.Name, methodName, StringComparison.OrdinalIgnoreCase))
+			var methods = channel.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(m => (m.IsPublic || m.IsDefined(typeof(ChannelMethodAttribute), true)) && !m.IsSpecialName && !m.IsStatic && m.DeclaringType != typeof(object) && string.Equals(m.Name, methodName, StringComparison.OrdinalIgnoreCase))
 				.ToList();
 			var method = methods.FirstOrDefault(m => string.Equals(m.Name, methodName, StringComparison.Ordinal)) ?? methods.FirstOrDefault();
 			if (method == null)

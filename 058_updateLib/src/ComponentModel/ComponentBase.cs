@@ -62,6 +62,12 @@ namespace update.Lib.ComponentModel
         container.Disposing += OnContainerDisposing;
         InitComponent();
       }
+      catch (Exception error)
+      {
+        var startupError = BuildStartupException(ComponentState.Initialized, error);
+        if (startupError == null || startupError == error) throw;
+        throw startupError;
+      }
       finally
       {
         StateChange = ComponentStateChange.None;
@@ -81,11 +87,18 @@ namespace update.Lib.ComponentModel
       {
         LoadComponent();
       }
+      catch (Exception error)
+      {
+        var startupError = BuildStartupException(ComponentState.Loaded, error);
+        if (startupError == null || startupError == error) throw;
+        throw startupError;
+      }
       finally
       {
         StateChange = ComponentStateChange.None;
       }
       SetState(ComponentState.Loaded, Loaded);
+      OnLoaded();
     }
 
     public void Dispose()
@@ -102,6 +115,22 @@ namespace update.Lib.ComponentModel
     protected virtual void Dispose(bool isDisposing)
     {
       Shutdown(ComponentShutdownReason.Dispose);
+    }
+
+    /// <summary>
+    /// The exception thrown when InitComponent or LoadComponent fails on the way to <paramref name="to"/>;
+    /// null (the default) rethrows the error itself.
+    /// </summary>
+    protected virtual Exception BuildStartupException(ComponentState to, Exception error)
+    {
+      return null;
+    }
+
+    /// <summary>
+    /// Called once the component is loaded, after the Loaded event.
+    /// </summary>
+    protected virtual void OnLoaded()
+    {
     }
 
     protected abstract void InitComponent();

@@ -34,6 +34,38 @@ namespace update.Lib.Extensions
         }
 
         /// <summary>
+        /// The value, with the suffix appended when it does not already end with it.
+        /// </summary>
+        public static string EndWith(this string value, string suffix)
+        {
+            return value == null || value.EndsWith(suffix, StringComparison.Ordinal) ? value : value + suffix;
+        }
+
+        /// <summary>
+        /// Turns a wildcard pattern ('*' any text, '?' one character) into an anchored regular expression.
+        /// </summary>
+        public static string ToRegexPattern(this string wildcardPattern)
+        {
+            return "^" + Regex.Escape(wildcardPattern).Replace("\\*", ".*").Replace("\\?", ".") + "$";
+        }
+
+        /// <summary>
+        /// True when every character is white space (also for an empty string).
+        /// </summary>
+        public static bool IsWhiteSpace(this string value)
+        {
+            return value.All(char.IsWhiteSpace);
+        }
+
+        /// <summary>
+        /// Parses each text as an integer (invariant culture).
+        /// </summary>
+        public static int[] ParseInt32(this string[] values)
+        {
+            return values.Select(value => int.Parse(value, NumberStyles.Integer, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        /// <summary>
         /// True for a non-empty text of digits only.
         /// </summary>
         public static bool IsDigit(this string value)

@@ -163,5 +163,14 @@ namespace update.Lib.Logging
         {
             WriteFormat(log, facility, LogLevel.Debug, format, args);
         }
+
+        /// <summary>
+        /// Whether the facility's informational messages are written; a log that can't tell logs everything.
+        /// </summary>
+        public static bool IsLogged(this ILog log, LogFacility facility)
+        {
+            var isLogged = log as IIsLogged;
+            return isLogged == null || isLogged.IsLogged(facility, LogLevel.Info);
+        }
     }
 }

@@ -163,7 +163,7 @@ namespace update.Lib.Reflection
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        public static Type FindIEnumerable(Type type)
+        public static Type FindIEnumerable(this Type type)
         {
             // string implements IEnumerable<char> but is treated as a scalar here.
             if (type == null || type == typeof(string))

@@ -10,7 +10,7 @@ namespace update.Lib.Threading
     /// Runs a function on the thread pool once <see cref="Execute"/> is called. The function gets the
     /// operation to report progress and to see an abort.
     /// </summary>
-    public class AsyncOperation<T> : IAsyncOperation<T>
+    public class AsyncOperation<T> : AsyncOperation, IAsyncOperation<T>
     {
         private readonly Func<AsyncOperation<T>, T> _work;
         private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
@@ -31,7 +31,7 @@ namespace update.Lib.Threading
             get { return _completed.IsSet; }
         }
 
-        public bool IsAborted
+        public override bool IsAborted
         {
             get { return _cancellation.IsCancellationRequested; }
         }
@@ -84,6 +84,23 @@ namespace update.Lib.Threading
         public void Abort()
         {
             _cancellation.Cancel();
+            AbortHandler?.Invoke();
+        }
+    }
+
+    /// <summary>
+    /// The untyped side of an <see cref="AsyncOperation{T}"/> that the running work sees: the abort
+    /// state, and a handler that Abort also calls (e.g. to abort a database job in progress).
+    /// </summary>
+    public abstract class AsyncOperation
+    {
+        public Action AbortHandler { get; set; }
+
+        public abstract bool IsAborted { get; }
+
+        public void AssertNotAborted()
+        {
+            if (IsAborted) throw new update.Lib.Contracts.Exceptions.OperationAbortedException("The operation has been aborted.");
         }
     }
 

@@ -3,8 +3,6 @@ using System;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.Catalogs.Queries;
-using update.Data;
 using update.Lib.Extensions;
 
 namespace update.Crm.BusinessObjects.InfoAreas

@@ -33,7 +33,7 @@ namespace update.Crm.Data.Views
 			this.Structure.Root = BuildStructure(query.Root);
 		}
 
-		private Lib.Contracts.Collections.ITreeNode<IResultSetColumn> BuildStructure(IQueryNode queryNode)
+		private update.Lib.Contracts.Collections.ITreeNode<IResultSetColumn> BuildStructure(IQueryNode queryNode)
 		{
 			// A node whose alias matches no column yields null, and its whole subtree is left out.
 			var column = ToColum(queryNode);

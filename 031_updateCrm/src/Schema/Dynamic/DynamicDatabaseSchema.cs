@@ -5,11 +5,8 @@ using System.Globalization;
 using System.Xml.Schema;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Catalogs;
-using update.Crm.Contracts.DataModel;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Session;
-using update.Crm.Contracts.Virtual;
 using update.Crm.Core.Contracts;
 using update.Crm.Data.Triggers;
 using update.Crm.Schema.Static;
@@ -21,6 +18,7 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Schema.Dynamic
 {

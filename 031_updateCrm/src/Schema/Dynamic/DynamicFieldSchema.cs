@@ -1,7 +1,6 @@
 using System;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Catalogs;
-using update.Crm.Contracts.Collation;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;

@@ -9,6 +9,7 @@ using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using update.Crm.Contracts.Services;
 
 namespace update.Crm.Schema.Static
 {

@@ -3,16 +3,11 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Filters;
-using update.Crm.Contracts.Permissions;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Session;
-using update.Crm.Contracts.Virtual;
 using update.Crm.Core.Contracts;
-using update.Crm.Core.DataModel;
 using update.Crm.Filters;
 using update.Lib.Contracts.Services;
-using update.Crm.Contracts.Collation;
 
 namespace update.Crm.Schema.Virtual
 {

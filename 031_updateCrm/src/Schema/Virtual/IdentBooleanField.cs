@@ -5,11 +5,8 @@ using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Session;
-using update.Crm.Contracts.Virtual;
 using update.Crm.Core;
 using update.Crm.Core.Contracts;
-using update.Crm.Core.DataModel;
 using update.Crm.Filters;
 using update.Crm.Schema.Static;
 using update.Crm.Services;
@@ -18,7 +15,6 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.IO;
-using update.Crm.Contracts.Collation;
 
 namespace update.Crm.Schema.Virtual
 {

@@ -6,7 +6,6 @@ using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Virtual;
 using update.Crm.Core.Contracts;
 using update.Crm.Filters;
 using update.Crm.Services;
@@ -15,7 +14,6 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 
-using update.Crm.Contracts.Collation;
 
 namespace update.Crm.Schema.Virtual
 {

@@ -1,6 +1,5 @@
 using update.Crm.Contracts.Schema;
 using update.Crm.Core.Contracts;
-using update.Crm.Core.DataModel;
 using update.Crm.Schema.Static;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;

@@ -163,7 +163,7 @@ namespace update.Lib.Web.Json
         /// <param name="value">The string value to convert.</param>
         /// <returns>A JSON string enclosed in quotes representing the input escaped as per JSON string rules.</returns>
         [NotNull]
-        public static string ToQuotedString([CanBeNull]string value)
+        public static string ToQuotedString([CanBeNull]this string value)
         {
             // Null input gives "\"\"", because the inner ToString returns null and Format renders
             // null as empty.
