@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web.UI;
+using Belnevo.CloudBackup.Agent.Core;
+using Belnevo.CloudBackup.Agent.Core.Model;
+using Belnevo.CloudBackup.Services;
+using update.Configuration.Designer.Pages;
+using Xunit;
+
+namespace update.Configuration.Designer.Tests
+{
+    /// <summary>The designer's cloud backup channel and page against the stand-ins of the agent, auth and on-demand services.</summary>
+    public class CloudBackupTests : IDisposable
+    {
+        private static readonly System.Reflection.PropertyInfo AgentsFile =
+            typeof(BackupManagersFactory).Assembly.GetType("Belnevo.CloudBackup.Agent.Core.Managers.BackupAgentsManager").GetProperty("AgentsFilePath");
+        private readonly int _port;
+        private readonly ServiceHost _agent, _onDemand;
+        private readonly AuthService _auth;
+
+        public CloudBackupTests()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            _port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            AgentsFile.SetValue(null, Path.Combine(Path.GetTempPath(), "agents-" + Guid.NewGuid().ToString("N") + ".xml"));
+            _auth = new AuthService(Url("AuthService/"), TimeSpan.FromMinutes(5));
+            _auth.AddCustomer("SN-1", 7, true);
+            // Mono's ServiceHost.Open leaves an ambient transaction on its thread, which the
+            // database connections would join; the services are opened on another thread.
+            _agent = Task.Run(() => Hosting.Serve(new BackupAgentService((BackupType[])Enum.GetValues(typeof(BackupType)), CryptographicAlgorithm.AES, ""), Url("backups"))).Result;
+            _onDemand = Task.Run(() => Hosting.Serve(new OnDemandService(_auth, "11.2"), Url("OnDemandService/"))).Result;
+        }
+
+        public void Dispose()
+        {
+            _agent.Abort();
+            _onDemand.Abort();
+            _auth.Dispose();
+            File.Delete((string)AgentsFile.GetValue(null));
+        }
+
+        private string Url(string app) => "http://127.0.0.1:" + _port + "/" + app;
+
+        private DesignerHost Start() => new DesignerHost(
+            "CREATE TABLE portal_table (tableid int, verticalid int, og varchar(8), tablename varchar(64), deleted int);", "<EnableAnonymousAccess/>",
+            "<Serial>SN-1</Serial><AuthServiceEndpoint>" + Url("AuthService/") + "</AuthServiceEndpoint><OnDemandServiceEndpoint>" + Url("OnDemandService/") + "</OnDemandServiceEndpoint>");
+
+        /// <summary>An agent is connected through the channel once, a CRM database backup is made and its task is listed.</summary>
+        [Fact]
+        public void ChannelConnectsAnAgentAndBacksUpTheCrmDatabase()
+        {
+            using (var host = Start())
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                var agent = "{\"ServerName\":\"127.0.0.1\",\"ServerPort\":\"" + _port + "\",\"AppName\":\"backups\"}";
+                Assert.Contains("\"success\":true", host.Send("/api/cloud-backup/add-agent", agent));
+                Assert.Contains("Agent already added.", host.Send("/api/cloud-backup/add-agent", agent));
+
+                var created = host.Send("/api/cloud-backup/create-backup", "{\"type\":\"CrmDatabase\"}");
+                var taskId = created.Substring(created.IndexOf("\"error\":\"", StringComparison.Ordinal) + 9, 32);
+                var tasks = host.Send("/api/cloud-backup/get-tasks", "[[\"" + taskId + "\"]]");
+                Assert.Contains("\"type\":\"CRM Database\"", tasks);
+                Assert.Contains("\"operation\":\"Backup\"", tasks);
+            }
+        }
+
+        /// <summary>
+        /// The page asks the auth service whether the serial may use cloud backup, writes its model
+        /// (agents, database backups, versions, test environments), and the channel then builds a
+        /// test environment with the token the page kept.
+        /// </summary>
+        [Fact]
+        public void PageWritesTheModelAndTheChannelCreatesATestEnvironment()
+        {
+            using (var host = Start())
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/cloud-backup/add-agent", "{\"ServerName\":\"127.0.0.1\",\"ServerPort\":\"" + _port + "\",\"AppName\":\"backups\"}");
+                host.Send("/api/cloud-backup/create-backup", "{\"type\":\"CrmDatabase\"}");
+
+                var model = host.Render(new TestPage(), "/designer/cloudbackups.aspx");
+                Assert.Contains("\"serverPort\":\"" + _port + "\"", model);
+                Assert.Contains("\"backups\":{\"CrmDatabase\":[{\"id\":\"CrmDatabase-", model);
+                Assert.Contains("\"onDemandVersions\":[\"11.2\"]", model);
+
+                var backupId = Guid.NewGuid().ToString();
+                Assert.Contains("\"success\":true", host.Send("/api/cloud-backup/add-vm", "{\"AppSource\":\"Backup\",\"DbSource\":\"Backup\",\"BackupId\":\"" + backupId + "\",\"Version\":11}"));
+                Assert.Contains("\"backupId\":\"" + backupId + "\"", host.Send("/api/cloud-backup/get-test-environments"));
+            }
+        }
+
+        /// <summary>
+        /// Renders what the page's markup does: the model once the service is available, the
+        /// availability check resuming on the request's thread as ASP.NET resumes it.
+        /// </summary>
+        private sealed class TestPage : CloudBackups
+        {
+            protected override void Render(HtmlTextWriter writer)
+            {
+                if (new RequestContext().Run(GetServiceAvailability))
+                    WriteScripts();
+            }
+        }
+
+        private sealed class RequestContext : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
+
+            public T Run<T>(Func<Task<T>> start)
+            {
+                var previous = Current;
+                SetSynchronizationContext(this);
+                try
+                {
+                    Task<T> task;
+                    // Without the captured flow the continuations keep the request thread's call
+                    // context, which holds the session as the request's items do in ASP.NET.
+                    using (ExecutionContext.SuppressFlow())
+                        task = start();
+                    task.ContinueWith(t => _queue.CompleteAdding(), TaskScheduler.Default);
+                    foreach (var action in _queue.GetConsumingEnumerable())
+                        action();
+                    return task.GetAwaiter().GetResult();
+                }
+                finally
+                {
+                    SetSynchronizationContext(previous);
+                }
+            }
+        }
+    }
+}
