@@ -18,8 +18,8 @@ namespace update.Crm.Bb
 
             // Info areas are registered before the fixed catalogs; Dispose undoes both from the
             // same assembly.
-            this.Services.Get<Lib.Contracts.Services.IServiceFactory>().RegisterInfoAreas(assembly, true);
-            this.Services.Get<IVerticalService>().RegisterFixedCatalogs(assembly, Lib.Contracts.VerticalType.Bb);
+            this.Services.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterInfoAreas(assembly, true);
+            this.Services.Get<IVerticalService>().RegisterFixedCatalogs(assembly, update.Lib.Contracts.VerticalType.Bb);
         }
 
         protected override void Load()
@@ -33,10 +33,10 @@ namespace update.Crm.Bb
         {
             var assembly = this.GetType().Assembly;
 
-            this.Services.Get<Lib.Contracts.Services.IServiceFactory>().UnregisterInfoAreas(assembly);
+            this.Services.Get<update.Lib.Contracts.Services.IServiceFactory>().UnregisterInfoAreas(assembly);
             // Unregisters the catalogs from the same assembly and vertical that Init registered,
             // so both calls must keep using the Bb vertical.
-            this.Services.Get<IVerticalService>().UnregisterFixedCatalog(assembly, Lib.Contracts.VerticalType.Bb);
+            this.Services.Get<IVerticalService>().UnregisterFixedCatalog(assembly, update.Lib.Contracts.VerticalType.Bb);
         }
     }
 }

@@ -22,9 +22,9 @@ namespace update.Crm.Bb.BusinessObjects
 	public class ExtProjectKey : BusinessObjectBase
 	{
 		public ExtProjectKey() : base(BusinessObjectTools.GetInfoAreaService("XO")) {}
-		public ExtProjectKey(Lib.Contracts.Services.IServiceLocator services) : 
+		public ExtProjectKey(update.Lib.Contracts.Services.IServiceLocator services) : 
 				this(BusinessObjectTools.GetInfoAreaService(services,"XO")) {}
-		public ExtProjectKey(Lib.Contracts.Services.IServiceLocator services, RecordId recordId) : 
+		public ExtProjectKey(update.Lib.Contracts.Services.IServiceLocator services, RecordId recordId) : 
 				this(BusinessObjectTools.GetInfoAreaService(services,"XO"),recordId) {}
 
 		public ExtProjectKey(IInfoAreaService infoArea, String defaultsName = null) : base(infoArea, defaultsName) {}
@@ -110,9 +110,9 @@ namespace update.Crm.Bb.BusinessObjects
 	public class Forecast : BusinessObjectBase
 	{
 		public Forecast() : base(BusinessObjectTools.GetInfoAreaService("FC")) {}
-		public Forecast(Lib.Contracts.Services.IServiceLocator services) : 
+		public Forecast(update.Lib.Contracts.Services.IServiceLocator services) : 
 				this(BusinessObjectTools.GetInfoAreaService(services,"FC")) {}
-		public Forecast(Lib.Contracts.Services.IServiceLocator services, RecordId recordId) : 
+		public Forecast(update.Lib.Contracts.Services.IServiceLocator services, RecordId recordId) : 
 				this(BusinessObjectTools.GetInfoAreaService(services,"FC"),recordId) {}
 
 		public Forecast(IInfoAreaService infoArea, String defaultsName = null) : base(infoArea, defaultsName) {}

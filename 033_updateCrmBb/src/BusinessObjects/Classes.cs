@@ -14,11 +14,11 @@ namespace update.Crm.Bb.BusinessObjects {
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator","8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute(code:"PE",Vertical=VerticalType.FragoWeb)]
+	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("PE",Vertical=VerticalType.FragoWeb)]
 	public class Human : update.Crm.BusinessObjects.Human {
-		public Human():base(BusinessObjectTools.GetInfoAreaService(code:"PE")) { }
-		public Human(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,code:"PE"),defaultsName:null) { }
-		public Human(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,code:"PE"),recordId) { }
+		public Human():base(BusinessObjectTools.GetInfoAreaService("PE")) { }
+		public Human(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,"PE"),defaultsName:null) { }
+		public Human(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,"PE"),recordId) { }
 		public Human(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName:defaultsName){ }
 		public Human(IInfoAreaService infoArea, RecordId recordId):base(infoArea,recordId){ }
 		public Human(IBusinessObject bo) : base(bo) { }
@@ -55,12 +55,12 @@ namespace update.Crm.Bb.BusinessObjects {
 	}
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator","8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute(code:"BT",Vertical=VerticalType.FragoWeb)]
+	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("BT",Vertical=VerticalType.FragoWeb)]
 	public class IndustryTable : update.Crm.BusinessObjects.BusinessObjectBase {
-		public IndustryTable():base(BusinessObjectTools.GetInfoAreaService(code:"BT")) { }
-		public IndustryTable(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,code:"BT"),defaultsName:null) { }
-		public IndustryTable(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,code:"BT"),recordId) { }
-		public IndustryTable(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName:defaultsName){ }
+		public IndustryTable():base(BusinessObjectTools.GetInfoAreaService("BT")) { }
+		public IndustryTable(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,"BT"),defaultsName:null) { }
+		public IndustryTable(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,"BT"),recordId) { }
+		public IndustryTable(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName){ }
 		public IndustryTable(IInfoAreaService infoArea, RecordId recordId):base(infoArea,recordId){ }
 		public IndustryTable(IBusinessObject bo) : base(bo) { }
 		public override IBusinessObject CreateInstance() { return new IndustryTable(infoArea: this.InfoArea,defaultsName:null);}
@@ -111,11 +111,11 @@ namespace update.Crm.Bb.BusinessObjects {
 	}
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator","8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute(code:"X1",Vertical=VerticalType.FragoWeb)]
+	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("X1",Vertical=VerticalType.FragoWeb)]
 	public class Info1 : update.Crm.BusinessObjects.Info1 {
-		public Info1():base(BusinessObjectTools.GetInfoAreaService(code:"X1")) { }
-		public Info1(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,code:"X1"),defaultsName:null) { }
-		public Info1(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,code:"X1"),recordId) { }
+		public Info1():base(BusinessObjectTools.GetInfoAreaService("X1")) { }
+		public Info1(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,"X1"),defaultsName:null) { }
+		public Info1(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,"X1"),recordId) { }
 		public Info1(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName:defaultsName){ }
 		public Info1(IInfoAreaService infoArea, RecordId recordId):base(infoArea,recordId){ }
 		public Info1(IBusinessObject bo) : base(bo) { }
@@ -135,11 +135,11 @@ namespace update.Crm.Bb.BusinessObjects {
 	}
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator","8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute(code:"X2",Vertical=VerticalType.FragoWeb)]
+	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("X2",Vertical=VerticalType.FragoWeb)]
 	public class Info2 : update.Crm.BusinessObjects.Info2 {
-		public Info2():base(BusinessObjectTools.GetInfoAreaService(code:"X2")) { }
-		public Info2(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,code:"X2"),defaultsName:null) { }
-		public Info2(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,code:"X2"),recordId) { }
+		public Info2():base(BusinessObjectTools.GetInfoAreaService("X2")) { }
+		public Info2(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,"X2"),defaultsName:null) { }
+		public Info2(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,"X2"),recordId) { }
 		public Info2(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName:defaultsName){ }
 		public Info2(IInfoAreaService infoArea, RecordId recordId):base(infoArea,recordId){ }
 		public Info2(IBusinessObject bo) : base(bo) { }
@@ -168,11 +168,11 @@ namespace update.Crm.Bb.BusinessObjects {
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator","8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute(code:"X3",Vertical=VerticalType.FragoWeb)]
+	[update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("X3",Vertical=VerticalType.FragoWeb)]
 	public class Info3 : update.Crm.BusinessObjects.Info3 {
-		public Info3():base(BusinessObjectTools.GetInfoAreaService(code:"X3")) { }
-		public Info3(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,code:"X3"),defaultsName:null) { }
-		public Info3(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,code:"X3"),recordId) { }
+		public Info3():base(BusinessObjectTools.GetInfoAreaService("X3")) { }
+		public Info3(IServiceLocator services):this(BusinessObjectTools.GetInfoAreaService(services,"X3"),defaultsName:null) { }
+		public Info3(IServiceLocator services, RecordId recordId):this(BusinessObjectTools.GetInfoAreaService(services,"X3"),recordId) { }
 		public Info3(IInfoAreaService infoArea, string defaultsName = default(string)):base(infoArea,defaultsName:defaultsName){ }
 		public Info3(IInfoAreaService infoArea, RecordId recordId):base(infoArea,recordId){ }
 		public Info3(IBusinessObject bo) : base(bo) { }

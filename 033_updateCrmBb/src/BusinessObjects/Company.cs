@@ -21,7 +21,7 @@ namespace update.Crm.Bb.BusinessObjects
 	///</remarks>
 	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
-	[BusinessObject("FI", Vertical = (Lib.Contracts.VerticalType)2)]
+	[BusinessObject("FI", Vertical = (update.Lib.Contracts.VerticalType)2)]
 	public class Company : update.Crm.BusinessObjects.Company
 	{
 		#region Constructor
@@ -38,7 +38,7 @@ namespace update.Crm.Bb.BusinessObjects
 		///Creates a new Business Object of type 'FI'
 		///</summary>
 		///<param name="services">Service-Locator</param>
-		public Company(Lib.Contracts.Services.IServiceLocator services)
+		public Company(update.Lib.Contracts.Services.IServiceLocator services)
 			: this(BusinessObjectTools.GetInfoAreaService(services, "FI"), null)
 		{
 		}
@@ -48,7 +48,7 @@ namespace update.Crm.Bb.BusinessObjects
 		///</summary>
 		///<param name="services">ServiceLocator</param>
 		///<param name="recordId">Record-Id</param>
-		public Company(Lib.Contracts.Services.IServiceLocator services, RecordId recordId)
+		public Company(update.Lib.Contracts.Services.IServiceLocator services, RecordId recordId)
 			: this(BusinessObjectTools.GetInfoAreaService(services, "FI"), recordId)
 		{
 		}

@@ -21,7 +21,7 @@ namespace update.Crm.Bb.BusinessObjects
 	///</remarks>
 	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
-	[BusinessObject("FB", Vertical = (Lib.Contracts.VerticalType)2)]
+	[BusinessObject("FB", Vertical = (update.Lib.Contracts.VerticalType)2)]
 	public class CompanyHierarchy : update.Crm.BusinessObjects.BusinessObjectBase
 	{
 		#region Constructor
@@ -38,7 +38,7 @@ namespace update.Crm.Bb.BusinessObjects
 		///Creates a new Business Object of type 'FB'
 		///</summary>
 		///<param name="services">Service-Locator</param>
-		public CompanyHierarchy(Lib.Contracts.Services.IServiceLocator services)
+		public CompanyHierarchy(update.Lib.Contracts.Services.IServiceLocator services)
 			: this(BusinessObjectTools.GetInfoAreaService(services, "FB"), null)
 		{
 		}
@@ -48,7 +48,7 @@ namespace update.Crm.Bb.BusinessObjects
 		///</summary>
 		///<param name="services">ServiceLocator</param>
 		///<param name="recordId">Record-Id</param>
-		public CompanyHierarchy(Lib.Contracts.Services.IServiceLocator services, RecordId recordId)
+		public CompanyHierarchy(update.Lib.Contracts.Services.IServiceLocator services, RecordId recordId)
 			: this(BusinessObjectTools.GetInfoAreaService(services, "FB"), recordId)
 		{
 		}

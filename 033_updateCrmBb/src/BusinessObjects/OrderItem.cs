@@ -4,21 +4,11 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
 using update.Lib.Contracts;
-using update.Lib.Contracts.DependencyInjection;
-using update.Lib.Contracts.DependencyInjection.Annotations;
-using update.Lib.Contracts.Model.Commands;
-using update.Lib.Contracts.Model.Commands.Parameters;
 using update.Lib.Contracts.Services;
 
 using update.Crm.Contracts;
-using update.Crm.Contracts.Attributes;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.Settings;
-using update.Crm.Contracts.AreasOfResponsibilities;
-using update.Crm.Contracts.Fields;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.LookupValues;
-using update.Crm.Contracts.Persistence;
 
 using update.Crm.Extensions;
 

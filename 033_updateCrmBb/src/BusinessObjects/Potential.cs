@@ -1,6 +1,5 @@
 using System;
 using update.Lib;
-using update.Lib.Interfaces;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Extensions;
 using update.Crm.Contracts.InfoAreaServices;
@@ -12,7 +11,7 @@ namespace update.Crm.Bb.BusinessObjects
 {
    [System.CodeDom.Compiler.GeneratedCode("update.datamodel.codegenerator", "8.0")]
 	[System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute]
-	[BusinessObjectAttribute("PO", Vertical = Lib.Contracts.VerticalType.Anl)]
+	[BusinessObjectAttribute("PO", Vertical = update.Lib.Contracts.VerticalType.Anl)]
 	public class Potential : update.Crm.BusinessObjects.Potential
 	{
 		public Potential() : base(BusinessObjectTools.GetInfoAreaService("PO"))

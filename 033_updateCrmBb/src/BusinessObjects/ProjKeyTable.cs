@@ -9,8 +9,8 @@ namespace update.Crm.Bb.BusinessObjects
 	using Contracts.BusinessObjects;
 	using Crm.BusinessObjects;
 	using Crm.Contracts.InfoAreaServices;
-	using Lib.Contracts;
-	using Lib.Contracts.Services;
+	using update.Lib.Contracts;
+	using update.Lib.Contracts.Services;
 	using Crm.Contracts;
 	using Crm.Extensions;
 

@@ -1,3 +1,5 @@
+using update.Crm.Extensions;
+
 namespace update.Crm.Bb.BusinessObjects
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]

@@ -4,15 +4,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.BusinessViews;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.InfoAreaServices.Rtf;
 using update.Crm.Extensions;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Crm.BusinessObjects;
-using Kollektiv = update.Crm.BusinessObjects.Kollektiv;
-using Anwender = update.Crm.Bb.BusinessObjects.User;
 
 
 namespace update.Crm.Bb.BusinessObjects

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Filters;
+using update.Crm.Bb.Schema;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Links;

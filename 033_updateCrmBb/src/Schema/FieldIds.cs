@@ -1,10 +1,11 @@
 using System;
 using update.Crm.Schema;
-using Contracts = update.Lib.Contracts;
 using Enum = System.Enum;
 
 namespace update.Crm.Bb.Schema
 {
+    using Contracts = update.Lib.Contracts;
+
     #region InterestsFieldIds
 
     /// <summary>

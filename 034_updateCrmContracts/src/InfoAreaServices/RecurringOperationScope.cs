@@ -9,6 +9,13 @@ namespace update.Crm.Contracts.InfoAreaServices
 
     All = 1,
 
-    StartingWithCurrent = 2
+    StartingWithCurrent = 2,
+
+    // No recurrence handling: the record is deleted as a whole.
+    None = -1,
+
+    // Other names the callers use for the scopes above.
+    Occurrence = CurrentOnly,
+    Inclusive = StartingWithCurrent
   }
 }

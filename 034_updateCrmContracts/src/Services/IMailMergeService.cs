@@ -1,4 +1,3 @@
-using update.Crm.Contracts.DocumentManagement;
 using update.Crm.Core.Contracts;
 
 using update.Lib.Contracts;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using update.Crm.Contracts.Data;
-using update.Crm.Contracts.Email;
 using update.Crm.Contracts.Services.DataContracts;
 using update.Crm.Contracts.Views;
 using update.Crm.Core.Contracts;

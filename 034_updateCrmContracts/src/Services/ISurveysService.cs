@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Filters;
-using update.Crm.Contracts.Forms;
 using update.Crm.Contracts.Services;
 using update.Crm.Contracts.Services.DataContracts;
 using update.Lib.Contracts;

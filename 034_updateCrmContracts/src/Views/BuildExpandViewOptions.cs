@@ -9,6 +9,7 @@ using update.Configuration.Contracts;
 using update.Crm.Contracts.Events;
 using update.Lib.Contracts.Services;
 using update.Crm.Contracts.Schema;
+using ProcessState = update.Configuration.Contracts.ProcessState;
 
 namespace update.Crm.Contracts.Views {
   public class BuildExpandViewOptions {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.ServiceModel;
 using update.Crm.Contracts.BusinessObjects;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Querying;
 
 namespace update.Crm.Contracts.Views
 {

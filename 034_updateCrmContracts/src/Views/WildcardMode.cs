@@ -18,6 +18,11 @@ namespace update.Crm.Contracts.Views
         /// <summary>
         /// Surrounds the given search expression with percent chars
         /// </summary>
-        Enclose
+        Enclose,
+
+        /// <summary>
+        /// The wildcard on the right: same as Append
+        /// </summary>
+        Right = Append
     }
 }

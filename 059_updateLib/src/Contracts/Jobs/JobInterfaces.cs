@@ -97,14 +97,18 @@ namespace update.Lib.Contracts.Jobs {
     /// </summary>
     [Serializable]
     public class JobDescription : ICloneable {
-        public string UID { get; set; }
+        public virtual string UID { get; set; }
         public string JobName { get; set; }
         public string ExternalKey { get; set; }
         public string SessionId { get; set; }
         public DateTime Due { get; set; }
 
-        public virtual object Clone() {
-            return MemberwiseClone();
+        public object Clone() {
+            return Clone((JobDescription)MemberwiseClone());
+        }
+        /// <summary>Completes the member-wise copy <paramref name="newJobDescription"/> (derived descriptions copy their own references).</summary>
+        protected virtual JobDescription Clone(JobDescription newJobDescription) {
+            return newJobDescription;
         }
     }
 

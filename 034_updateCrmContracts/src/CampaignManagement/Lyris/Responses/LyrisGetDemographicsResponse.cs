@@ -1,7 +1,5 @@
 namespace update.Crm.Contracts.CampaignManagement.Lyris.Responses
 {
-  using update.Lib.Contracts.ComponentModel.Logging;
-
   /// <summary>
   /// Demographics returned for the requested mailing list and retrieval type.
   /// </summary>
