@@ -153,7 +153,7 @@ namespace update.Crm
                 throw new ArgumentNullException("localeSettings");
             }
 
-            var unnormalizedDateFormat = localeSettings.DateFormat.ToString();
+            var unnormalizedDateFormat = localeSettings.DateFormat.ToString().ToUpperInvariant();
             var dateSeparator = localeSettings.DateSeparator.ToString();
 
             // Uses the current culture's date separator when the user has none.
