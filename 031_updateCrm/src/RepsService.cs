@@ -29,7 +29,7 @@ namespace update.Crm
   /// Service provides means to access reps.
   /// </summary>
   [Export(typeof(IRepsService), Scope = "update/Session/CrmBase")]
-  sealed class RepsService : IRepsService
+  sealed class RepsService : IRepsService, IInitAndDisposableService
 	{
     private IServiceLocator _services;
 

@@ -1,6 +1,7 @@
 using update.Crm.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.ComponentModel;
+using update.Lib.Contracts;
 
 namespace update.Crm.Extensions
 {
@@ -31,10 +32,10 @@ namespace update.Crm.Extensions
         public static ICrmBaseSession CreateSpecialUserSession(this ICrmBaseApplication application, string userAlias = "Special")
         {
             // A new session container is created here and disposed when the session finishes
-            // disposing.
+            // disposing (its state is Disposed once it has ended its scope in the container).
             IServiceContainer sessionContainer = ServiceContainerFactory.CreateSessionContainer(application.Services);
             ICrmBaseSession newSession = application.CreateUserSession(sessionContainer, userAlias);
-            newSession.PostDispose += (sender, args) => sessionContainer.Dispose();
+            newSession.StateChanged += (sender, args) => { if (newSession.State == ComponentState.Disposed) sessionContainer.Dispose(); };
             return newSession;
         }
     }

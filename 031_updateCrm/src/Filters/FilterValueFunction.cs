@@ -47,6 +47,8 @@ namespace update.Crm.Filters
         /// Has no summary. It sits between RegularExpression and the reserved values.
         /// </summary>
         GeoDistance,
+        /// <summary>The id number part of a record reference field.</summary>
+        IdNumber,
 
         /// <summary>reserved function (not supported yet).</summary>
         Sum = 1000,

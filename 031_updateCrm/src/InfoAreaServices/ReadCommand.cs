@@ -491,12 +491,11 @@ namespace update.Crm.InfoAreaServices {
         private IReadCursor CreateCursor() {
             IReadCursor cursor = this.InfoArea.Services.Get<ISession>().CreateReadCursor(this.InfoArea.Schema.BaseInfoAreaIndex());
 
-            // These assignments replace the flags entirely, so every |= below must follow them.
-            // Other encodings keep the cursor's initial flags.
+            // The cursor's initial flags (the view-rights check) are kept.
             if (this.CatalogValueEncoding == CatalogValueEncoding.RepresentationWithInterpretation)  {
-                cursor.Flags = CursorFlags.ExtendedCatalogs;
+                cursor.Flags |= CursorFlags.ExtendedCatalogs;
             } else if (this.CatalogValueEncoding == CatalogValueEncoding.Id) {
-                cursor.Flags = CursorFlags.NoCatalogs;
+                cursor.Flags |= CursorFlags.NoCatalogs;
             }
 
             cursor.Flags |= CursorFlags.WriteMode;

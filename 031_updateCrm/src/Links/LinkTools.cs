@@ -112,7 +112,7 @@ namespace update.Crm.Links
     /// <returns>
     ///   <see langword="true" /> if the specified <paramref name="linkName"/> is the default link, <see langword="false" /> otherwise.
     /// </returns>
-    public static bool IsDefaultOrAuto(string linkName)
+    public static bool IsDefaultOrAuto(this string linkName)
     {
       // Null and empty names are rejected here, before any parse attempt reaches the builder.
       if (String.IsNullOrEmpty(linkName))

@@ -866,5 +866,19 @@ namespace update.Crm.Schema
 		/// This is the info area QueryInformation
 		/// </summary>
 		public const string QueryInformation = "Q5";
+
+		// Plural names the application layer's info-area services use for the areas above.
+		public const string ActivityExecutions = ActivityExecution;
+		public const string AppointmentParticipants = ContactParticipant;
+		public const string Companies = Company;
+		public const string CompanyPersons = ContactPerson;
+		public const string Contacts = Contact;
+		public const string Messages = Message;
+		public const string Offers = Offer;
+		public const string Orders = Order;
+		public const string Persons = Person;
+		public const string PhoneEmail = TelEmail;
+		public const string Todos = Todo;
+		public const string XFields = ExtCompanyKey;
 	}
 }

@@ -16,7 +16,7 @@ namespace update.Crm.Services {
   using ISession = update.Crm.Core.Contracts.ISession;
 
   [Export(typeof(IDataQualityService), Scope = "update/Session/CrmBase")]
-  internal sealed class DataQualityService : IDataQualityService {
+  internal sealed class DataQualityService : IDataQualityService, IInitAndDisposableService {
     #region IInitAndDisposable implementation
 
     /// <summary>

@@ -40,7 +40,7 @@ using FieldAttributes = update.Crm.Contracts.Schema.FieldAttributes;
 namespace update.Crm.Services
 {
 	[Export(typeof(IDatabaseService), Scope = "update/Application/CrmBase")]
-	internal sealed class DatabaseService : IDatabaseService
+	internal sealed class DatabaseService : IDatabaseService, IInitAndDisposableService
 	{
 		private FieldAttributes _hideFieldAttributes;
 		private FieldAttributes _lockFieldAttributes;

@@ -14,7 +14,7 @@ namespace update.Crm.Services {
     /// Provides functionality for diagnostics messages.
     /// </summary>
     [Export(typeof(IDiagnosticsService), Scope = @"update/Application/CrmBase")]
-    public class DiagnosticsService : IDiagnosticsService {
+    public class DiagnosticsService : IDiagnosticsService, IInitAndDisposableService {
         /// <summary>
         /// Set by Init; members used before Init or after Dispose fail on a null locator.
         /// </summary>

@@ -8,7 +8,7 @@ namespace update.Crm.Services {
   using update.Lib.Settings;
 
   [Export(typeof(IEventManagement), Scope = "update/Session/CrmBase")]
-  internal sealed class EventManagementService : IEventManagement {
+  internal sealed class EventManagementService : IEventManagement, IInitAndDisposableService {
     #region IEventManagement implementation
 
     public void ScheduleEvaluation(string scheduleCode) {

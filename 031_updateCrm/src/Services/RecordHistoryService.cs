@@ -15,7 +15,7 @@ namespace update.Crm.Services
   /// Get information about when and how often records of this infoarea were loaded in the current session.
   /// </summary>
   [Export(typeof(IRecordHistoryService), Scope = "update/Session/CrmBase")]
-  internal class RecordHistoryService : IRecordHistoryService
+  internal class RecordHistoryService : IRecordHistoryService, IInitAndDisposableService
   {
     private IServiceLocator _services;
     private bool _isDisposed;

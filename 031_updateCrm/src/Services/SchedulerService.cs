@@ -26,7 +26,7 @@ namespace update.Crm.Services {
   using ErrorUids = update.Crm.Contracts.ErrorUids;
 
   [Export(typeof(ISchedulerService), Scope = "update/Session/CrmBase")]
-  internal sealed class SchedulerService : ISchedulerService {
+  internal sealed class SchedulerService : ISchedulerService, IInitAndDisposableService {
     #region IInitAndDisposable implementation
 
     public void Dispose() {

@@ -12,7 +12,7 @@ using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Services
 {
   [Export(typeof(ISecurityService), Scope = "update/Session/CrmBase")]
-  internal class SecurityService : ISecurityService
+  internal class SecurityService : ISecurityService, IInitAndDisposableService
   {
     [Setting(Section = "update.crm.base/Services")]
     [SuppressMessage("Microsoft.Naming", "CA1724:TypeNamesShouldNotMatchNamespaces")]

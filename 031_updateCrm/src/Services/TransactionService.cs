@@ -11,7 +11,7 @@ using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Services
 {
   [Export(typeof(ITransactionService), Scope = "update/Session/CrmBase")]
-  internal sealed class TransactionService : ITransactionService
+  internal sealed class TransactionService : ITransactionService, IInitAndDisposableService
   {
     /// <summary>
     /// Wraps a core transaction (outermost) or an outer wrapper (nested); a nested one never

@@ -125,5 +125,7 @@ namespace update.Crm.Xml
         Field,
         EnglishOriginalFieldNames,
         FieldLabels,
+        /// <summary>Plain "field" elements in output order, like <see cref="Field"/>.</summary>
+        SequentialFieldNames,
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Apache.NMS;
 using Apache.NMS.ActiveMQ.Commands;
+using ISession = Apache.NMS.ISession;
 using update.Crm.Contracts.Services;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
@@ -75,9 +76,9 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             foreach (var queue in queues)
             {
                 logger.Debug($"Creating listener for queue: {queue}");
-                // Each listener calls the consumer directly, so an exception thrown while
-                // consuming reaches the NMS dispatch code instead of being logged.
-                CreateQueueConsumer(queue, message => _consumer.Consume(message));
+                // Each listener goes through ConsumeMessage, so an exception thrown while
+                // consuming is logged instead of reaching the NMS dispatch code.
+                CreateQueueConsumer(queue, ConsumeMessage);
                 logger.Debug($"Listener for queue: {queue} created");
             }
         }

@@ -6,7 +6,7 @@ using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Data.Views;
 using update.Crm.Contracts.Links;
-using update.Crm.Contracts.RecordManagement;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;

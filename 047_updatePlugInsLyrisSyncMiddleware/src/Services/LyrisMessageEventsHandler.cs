@@ -16,6 +16,7 @@ using update.Lib.Contracts;
 using update.Lib.Extensions;
 using update.PlugIns.Lyris.SyncMiddleware.Consumer.Contracts.Schema;
 using ILocalizer = update.Lib.Contracts.ILocalizer;
+using Message = update.Crm.BusinessObjects.Message;
 using update.PlugIns.Lyris.SyncMiddleware.Consumer.Contracts.Services;
 
 namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services

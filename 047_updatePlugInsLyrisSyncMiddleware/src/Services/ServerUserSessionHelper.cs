@@ -1,5 +1,6 @@
 using System;
 using update.Configuration.Contracts;
+using LoginRequest = update.Configuration.Contracts.LoginRequest;
 using update.Crm.Contracts;
 using update.Crm.Extensions;
 using update.Lib.Contracts.Services;

@@ -130,6 +130,7 @@ namespace update.Crm.Core
         {
             _session = session;
             _area = area;
+            Flags = CursorFlags.ReadRecordCheckViewRights;
         }
 
         public CursorFlags Flags { get; set; }

@@ -126,7 +126,7 @@ namespace update.Crm.Core
             return link ?? (linkId <= 0 ? links.FirstOrDefault() : null);
         }
 
-        public DataModelFieldDetails[] GetFieldDetails(int[] fieldIds) { return fieldIds.Select(Field).ToArray(); }
+        public DataModelFieldDetails[] GetFieldDetails(int[] fieldIds) { return fieldIds == null ? Fields.ToArray() : fieldIds.Select(Field).ToArray(); }
         public DataModelFieldDetails GetFieldDetails(int fieldId) { return Field(fieldId); }
         public DataModelField[] GetFields() { return GetFields(false); }
 
