@@ -47,6 +47,7 @@ namespace update.Crm.Contracts.Filters
 		Like		= 9,
 		Normal = None,
 		EqualTo = Equal,
+		Equals = Equal,
 		NotEqualTo = NotEqual,
 		NotEquals = NotEqual,
 		Unequal = NotEqual,

@@ -416,7 +416,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                 return;
             }
 
-            var business = service.Find().Where(Filter.Create(Filter.Field(CompanyFieldIds.Email1), ComparisonOperator.Equal, Filter.Value(updateDetail.Email))).ExecuteSingle();
+            var business = service.Find().Where(Filter.Create(Filter.Field(CompanyFieldIds.Email1), ComparisonOperator.Equals, Filter.Value(updateDetail.Email))).ExecuteSingle();
             var observerService = _services.Get<ILyrisInfoAreaObserver>();
             if (business != null)
             {
@@ -434,11 +434,11 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             var fragment = emailSubParts.Last();
             // The leading "*" makes this a wildcard match on the domain fragment. If more than one
             // company shares the domain, behaviour depends on ExecuteSingle.
-            business = service.Find().Where(Filter.Create(Filter.Field(CompanyFieldIds.Email1), ComparisonOperator.Equal, Filter.Value("*"+fragment))).ExecuteSingle();
+            business = service.Find().Where(Filter.Create(Filter.Field(CompanyFieldIds.Email1), ComparisonOperator.Equals, Filter.Value("*"+fragment))).ExecuteSingle();
             if (business != null)
             {
                 service = _services.GetInfoAreaService("KP");
-                var person = service.Find().Where(Filter.Create(Filter.Field(PersonFieldIds.Email1), ComparisonOperator.Equal, Filter.Value(updateDetail.Email))).ExecuteSingle();
+                var person = service.Find().Where(Filter.Create(Filter.Field(PersonFieldIds.Email1), ComparisonOperator.Equals, Filter.Value(updateDetail.Email))).ExecuteSingle();
                 if (person != null)
                 {
                     SetFields(person, updateDetail);
@@ -457,7 +457,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             }
 
             service = _services.GetInfoAreaService("PE");
-            var contact = service.Find().Where(Filter.Create(Filter.Field(5), ComparisonOperator.Equal, Filter.Value(updateDetail.Email))).ExecuteSingle();
+            var contact = service.Find().Where(Filter.Create(Filter.Field(5), ComparisonOperator.Equals, Filter.Value(updateDetail.Email))).ExecuteSingle();
             if (contact != null)
             {
                 SetFields(contact, updateDetail);
