@@ -88,10 +88,10 @@ namespace update.Configuration
         /// </summary>
         /// <param name="services">The service locator.</param>
         /// <returns></returns>
-        public static object For([NotNull] IServiceLocator services)
+        public static dynamic For([NotNull] IServiceLocator services)
         {
             if(services == null) throw new ArgumentNullException("services");
-            // Returns object so callers can use it with dynamic member access, e.g.
+            // Returns dynamic so callers can use dynamic member access, e.g.
             // Texts.Current.TXT_Group_0.
             return services.Get<Texts>("Texts");
         }

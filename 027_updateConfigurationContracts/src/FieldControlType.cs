@@ -20,7 +20,7 @@ namespace update.Configuration.Contracts
 		Default_ = 101,
 		// Other names the callers use for the control types above.
 		None = Undefined, SystemDefault = Default_, Full = AllFields,
-		View = Details, Standard = Details, Expand = Details, ReversePairValue = Details, SimpleForm = Details,
+		View = Details, Standard = Details, Expand = Details, Panels = Details, ReversePairValue = Details, SimpleForm = Details,
 		SearchResultList = List, Result = List, ListFieldControl = List, Selector = List, TextBox = List,
 		DialogFieldControl = Search, ReversePairCaption = Search, SimpleButton = Search,
 		FieldMasterDataSearch = Search, MultilineTextField = Search,

@@ -73,6 +73,7 @@ namespace update.Crm.Contracts
     TableAlias = 45,
     UseNetLanguage = 46,
     On = Text,
+    Format = Text,
     OnForValidation = 47,
   }
 }

@@ -21,10 +21,11 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
-using update.Lib.Csv;
+using static update.Lib.Csv;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Settings;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Social
 {

@@ -155,7 +155,7 @@ namespace update.Crm.Core.Contracts
 
         public string TimezoneStandardName { get; set; }
 
-        public int DatabaseSort { get; set; }
+        public string DatabaseSort { get; set; }
     }
 
     /// <summary>Converts between the session's local time zone and UTC.</summary>

@@ -37,6 +37,7 @@ namespace update.Crm.Core.Contracts
             public static readonly ErrorUid InvalidLogin = ErrorUid.From(Facility, 100);
             public static readonly ErrorUid PasswordExpired = ErrorUid.From(Facility, 101);
             public static readonly ErrorUid UserBlocked = ErrorUid.From(Facility, 102);
+            public static readonly ErrorUid DuplicateRecord = ErrorUid.From(Facility, 103);
         }
 
         public static ErrorUid FromCoreErrorCode(int errorCode)

@@ -99,6 +99,7 @@ namespace update.Crm.Core.Contracts
         Read = 0x2,
         RightRead = Read,
         AllowRead = Read,
+        ReadAccess = Read,
         New = 0x4,
         RightCreate = New,
         AllowNew = New,

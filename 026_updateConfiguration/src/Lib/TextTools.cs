@@ -92,7 +92,7 @@ namespace update.Configuration.Lib
         /// <param name="textGroupName">Name of the text group.</param>
         /// <param name="textIndex">Index of the text.</param>
         /// <returns></returns>
-        public static String GetString(IConfiguration config, String textGroupName, Int32 textIndex)
+        public static String GetString(this IConfiguration config, String textGroupName, Int32 textIndex)
         {
             return GetString(config, textGroupName, textIndex, config.Language);
         }

@@ -27,6 +27,7 @@ namespace update.Crm.Contracts.Catalogs
 		Informational = 2,
 		None = Invalid,
 		Default = Required,
+		To = Required,
 		CC = Optional,
 		BCC = Informational,
 	}

@@ -10,6 +10,7 @@ namespace update.Crm.Contracts.Catalogs
         /// </summary>
         None = 0,
         MarketCentered = 1,
-        BusinessCentered = 2
+        BusinessCentered = 2,
+        Loop = 3
     }
 }

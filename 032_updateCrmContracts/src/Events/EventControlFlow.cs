@@ -37,7 +37,7 @@ namespace update.Crm.Contracts.Events
 		None = Continue,
 		Proceed = Continue,
 		Abort = AbortOperation,
-		ExecuteDefault = 4,
+		ExecuteDefault = Continue,
 		Cancel = 5,
 		CancelOperation = 6,
 		CancelOperationAndThrow = 7,

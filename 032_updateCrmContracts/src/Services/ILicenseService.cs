@@ -3,7 +3,7 @@ namespace update.Crm.Contracts.Services
 	/// <summary>
 	/// Einfacher Lizenzservice
 	/// </summary>
-	public interface ILicenseService
+	public interface ILicenseService : update.Lib.Contracts.Services.IInitAndDisposableService
 	{
 		/// <summary>
 		/// Zeigt an, ob die Anwendung als Demoversion läuft oder nicht.

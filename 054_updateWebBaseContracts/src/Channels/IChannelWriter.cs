@@ -31,7 +31,7 @@ namespace update.Web.Base.Contracts.Channels
 		/// <summary>
 		/// Named array start; write unnamed values after it, then WriteArrayEnd.
 		/// </summary>
-		void WriteArrayStart(string valueName);
+		void WriteArrayStart(string valueName = null);
 
 		void Write(long value);
 		void Write(int value);
