@@ -1,6 +1,7 @@
 namespace update.Crm
 {
 	using update.Lib.Contracts;
+	using update.Lib.Contracts.Services;
 	using update.Crm.Contracts;
 	using update.Crm.Contracts.BusinessObjects;
 	using update.Crm.Lib;

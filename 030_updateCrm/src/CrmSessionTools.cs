@@ -15,6 +15,8 @@ namespace update.Crm
 	using update.Lib.Extensions;
 	using update.Crm.Contracts.Services;
 	using update.Configuration.Extensions;
+	using IConfiguration = update.Configuration.Contracts.IConfiguration;
+	using LoginRequest = update.Configuration.Contracts.LoginRequest;
 
 	/// <summary>
 	/// Special methods for operation with internal CRM sessions 

@@ -43,9 +43,9 @@ namespace update.Crm
 			// Register built-in plugin info
 			var assembly = GetType().Assembly;
 			// The last argument is passed as true for this assembly's info areas.
-			ServiceFactoryExtensions.RegisterInfoAreas(_services.Get<IServiceFactory>(), assembly, true);
+			update.Crm.Extensions.ServiceFactoryExtensions.RegisterInfoAreas(_services.Get<IServiceFactory>(), assembly, true);
 			// Fixed catalogs are registered from the same assembly as the info areas.
-			services.Get<IVerticalService>().RegisterFixedCatalogs(assembly);
+			services.Get<IVerticalService>().RegisterFixedCatalogs(assembly, update.Lib.Contracts.VerticalType.invalid);
 		}
 
 		/// <summary>

@@ -13,6 +13,8 @@ using update.Lib.Security;
 using update.Crm.Core.Contracts;
 using ApplicationType = update.Configuration.Contracts.ApplicationType;
 using CrmApplicationType = update.Crm.Core.Contracts.ApplicationType;
+using LoginRequest = update.Configuration.Contracts.LoginRequest;
+using RefreshOptions = update.Configuration.Contracts.RefreshOptions;
 
 namespace update.Crm.Configuration
 {
@@ -31,8 +33,8 @@ namespace update.Crm.Configuration
 		/// <summary>
 		/// Weak references keep the adapter from holding either session alive.
 		/// </summary>
-		private readonly Lib.WeakReference<ICrmBaseSession> _baseSession;
-		private readonly Lib.WeakReference<IConfigurationSession> _configSession;
+		private readonly update.Lib.WeakReference<ICrmBaseSession> _baseSession;
+		private readonly update.Lib.WeakReference<IConfigurationSession> _configSession;
 
 		#endregion
 
@@ -43,8 +45,8 @@ namespace update.Crm.Configuration
 			_services = services;
 			// Both start empty; each is filled by its own Attach when the matching session is
 			// composed.
-			_configSession = new Lib.WeakReference<IConfigurationSession>(null);
-			_baseSession = new Lib.WeakReference<ICrmBaseSession>(null);
+			_configSession = new update.Lib.WeakReference<IConfigurationSession>(null);
+			_baseSession = new update.Lib.WeakReference<ICrmBaseSession>(null);
 		}
 
 		#endregion

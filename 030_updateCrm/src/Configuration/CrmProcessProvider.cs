@@ -10,6 +10,8 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using ProcessState = update.Configuration.Contracts.ProcessState;
+using Process = update.Crm.Core.Contracts.Process;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Configuration
 {

@@ -8,7 +8,6 @@ namespace update.Crm.Configuration
 	using update.Crm.Extensions;
 	using update.Lib.Contracts;
 	using update.Lib.Contracts.Annotations;
-	using update.Lib.Contracts.ComponentModel;
 	using update.Lib.Contracts.Services;
 	using update.Lib.ComponentModel;
 	using update.Lib.Extensions;

@@ -16,6 +16,8 @@ using update.Crm.Schema;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using Filter = update.Crm.Filters.Filter;
+using FieldRights = update.Crm.Core.Contracts.RightsFlags;
 
 namespace update.Crm.Configuration
 {

@@ -9,6 +9,8 @@ using update.Crm.Extensions;
 using update.Crm.Security;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using IConfiguration = update.Configuration.Contracts.IConfiguration;
+using ApplicationType = update.Crm.Core.Contracts.ApplicationType;
 
 namespace update.Crm.Configuration
 {
@@ -67,19 +69,19 @@ namespace update.Crm.Configuration
 				case "ID_NET_QUERIES":
 					var qr = (QueryRights) _config.GetParameterValue("Query.Rights", 0);
 					// Either right suffices; Execute alone does not show the query editor.
-					return (qr & (QueryRights.Create | QueryRights.Change)) != 0;
+					return (qr & QueryRights.WriteMask) != 0;
 
 				case "ID_NET_QUERY_FORMAT":
 					var qr2 = (QueryRights) _config.GetParameterValue("Query.Rights", 0);
-					return (qr2 & QueryRights.Execute) != 0;
+					return (qr2 & QueryRights.Read) != 0;
 
 				case "ID_NET_MANAGESTATISTICS":
 					var ar = (AnalysisRights) _config.GetParameterValue("Analysis.Rights", 0);
-					return (ar & (AnalysisRights.Save | AnalysisRights.Change)) != 0;
+					return (ar & AnalysisRights.WriteMask) != 0;
 
 				case "ID_NET_SELECTANALYSIS":
 					var ar2 = (AnalysisRights) _config.GetParameterValue("Analysis.Rights", 0);
-					return (ar2 & AnalysisRights.Execute) != 0;
+					return (ar2 & AnalysisRights.Read) != 0;
 
 				default:
 					return IsInfoAreaToBeIncluded(menuItem.InfoAreaId);

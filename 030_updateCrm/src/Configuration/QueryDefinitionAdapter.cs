@@ -25,6 +25,7 @@ namespace update.Crm.Configuration
     using FilterValue = update.Configuration.Contracts.FilterValue;
     using QueryNode = update.Configuration.Contracts.QueryNode;
     using QuerySortField = update.Configuration.Contracts.QuerySortField;
+    using QueryTools = update.Crm.Base.Queries.QueryTools;
 
     /// <summary>
     ///     Helper functions that convert CRM.designer query- and filter units into update Enterprise objects and vice

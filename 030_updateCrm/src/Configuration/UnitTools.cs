@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using update.Configuration.Contracts;
+using update.Configuration.Extensions;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Schema;
@@ -179,6 +180,16 @@ namespace update.Crm.Configuration
 			}
 
 			return unit;
+		}
+
+		/// <summary>
+		/// Returns the first unit of the session found under the given names, in name order.
+		/// </summary>
+		[CanBeNull]
+		public static TUnit GetFirstUnit<TUnit>(this IConfigurationUnitProvider provider, IEnumerable<string> names,
+			UnitLookupOptions options) where TUnit : UnitBase, new()
+		{
+			return GetFirstUnit<TUnit>((name, o) => provider.GetUnit<TUnit>(name, o), names, options);
 		}
 
 		private static string ReplaceInfoAreaPlaceholders(string unitName, string infoAreaId)

@@ -8,6 +8,7 @@ using update.Crm.Contracts.Services;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
 
 namespace update.Crm.Emails
 {

@@ -31,7 +31,7 @@ namespace update.Crm.Emails
             _ewsService = ewsService;
         }
 
-        public bool Connect(string ewsUrl, Lib.Contracts.ICredentials ewsImpersonationUserCredentials)
+        public bool Connect(string ewsUrl, update.Lib.Contracts.ICredentials ewsImpersonationUserCredentials)
         {
             // The empty check runs first, so null or empty input reports "null or empty" and
             // whitespace-only input reports "whitespace".
@@ -42,7 +42,7 @@ namespace update.Crm.Emails
             if (ewsImpersonationUserCredentials == null)
                 throw new ArgumentNullException("ewsImpersonationUserCredentials");
             if (string.IsNullOrEmpty(ewsImpersonationUserCredentials.UserName))
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     "EwsImpersonation username cannot be null or empty");
 
             _ewsUrl = new Uri(ewsUrl);
@@ -52,13 +52,13 @@ namespace update.Crm.Emails
             return Connect();
         }
 
-        private void ProcessCredentials(Lib.Contracts.ICredentials ewsImpersonationUserCredentials)
+        private void ProcessCredentials(update.Lib.Contracts.ICredentials ewsImpersonationUserCredentials)
         {
             bool isSmtpAddress = ewsImpersonationUserCredentials.UserName.IsSmtpEmailAddress();
 
             var split = ewsImpersonationUserCredentials.UserName.Split(new[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
             if (!isSmtpAddress && split.Length != 2)
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     string.Format("Invalid account name: {0}. It has to be valid smtp address or format: domain\\username",
                                   ewsImpersonationUserCredentials.UserName));
 
@@ -123,7 +123,7 @@ namespace update.Crm.Emails
             // Success is reported only by throwing or returning true. The last transient error is
             // kept as the inner exception.
             if (!_connected)
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     string.Format("Couldn't connect to server: {0}", _ewsUrl), connectionException);
 
             return true;
@@ -132,7 +132,7 @@ namespace update.Crm.Emails
         public bool Impersonate(string smtpToImpersonate)
         {
             if (!_connected)
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     "There's no connection to server. Call Connect method first.");
 
             if (string.IsNullOrEmpty(smtpToImpersonate))
@@ -148,7 +148,7 @@ namespace update.Crm.Emails
             }
             catch (Exception e)
             {
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     string.Format("Couldn't impersonate user: {0}", smtpToImpersonate), e);
             }
 
@@ -158,10 +158,10 @@ namespace update.Crm.Emails
         public void Send(MailMessage message)
         {
             if (!_connected)
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     "There's no connection to server. Call Connect method first.");
             if (!_impersonationSuccessful)
-                throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
+                throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Emails.SendFailed,
                     "Impersonation failed or wasn't executed. Call Impersonate method first.");
             if (message == null)
                 throw new ArgumentNullException("message");

@@ -7,6 +7,7 @@ using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Events;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Data;
+using update.Crm.InfoAreaServices;
 using update.Crm.Extensions;
 using update.Lib;
 using update.Lib.Contracts.Events;

@@ -13,7 +13,6 @@ using update.Crm.Contracts.Filters;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Schema;
-using update.Crm.Contracts.Security;
 using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Crm.Links;

@@ -51,7 +51,7 @@ namespace update.Crm.Extensions
       var cmd = queryService.CreateCommand<IReadQueryCommand>();
       // A string that parses as a URI is read as a global query; anything else is treated as a
       // local query name.
-      if (Lib.UriTools.IsUri(name))
+      if (update.Lib.UriTools.IsUri(name))
         cmd.Uri = new Uri(name, UriKind.Absolute);
       else
         cmd.Name = name;

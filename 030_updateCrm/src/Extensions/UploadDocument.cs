@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
+using FieldAndValue = update.Crm.Contracts.FieldAndValue;
 
 namespace update.Crm.Extensions
 {

@@ -23,10 +23,10 @@ namespace update.Crm.InfoAreaServices
 			EndTimeFieldId = 25
 		};
 
-		public AbsencesService(Lib.Contracts.Services.IServiceLocator service, string infoAreaId)
+		public AbsencesService(update.Lib.Contracts.Services.IServiceLocator service, string infoAreaId)
 			: base(service, infoAreaId)
 		{ }
-		public AbsencesService(Lib.Contracts.Services.IServiceLocator service)
+		public AbsencesService(update.Lib.Contracts.Services.IServiceLocator service)
 			: this(service, InfoAreaIds.Absences)
 		{ }
 

@@ -1,5 +1,6 @@
 using update.Lib;
 using update.Lib.Contracts;
+using update.Crm.Contracts;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;

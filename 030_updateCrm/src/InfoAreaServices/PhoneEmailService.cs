@@ -1,6 +1,5 @@
 namespace update.Crm.InfoAreaServices
 {
-    using update.Crm.Contracts.FieldTypes;
     using update.Crm.Contracts.InfoAreaServices;
     using update.Crm.Contracts.Schema;
     using update.Crm.Core.Contracts;

@@ -2,6 +2,7 @@ namespace update.Crm.InfoAreaServices
 {
 	using System.Collections.Generic;
 	using System.Linq;
+	using update.Crm.Contracts;
 	using update.Crm.BusinessObjects;
 	using update.Crm.Contracts.BusinessObjects;
 	using update.Crm.Contracts.InfoAreaServices;

@@ -39,11 +39,10 @@ namespace update.Crm.Json
 				return StatSeqNo.Parse(url);
 			}
 
-            // A bare integer is read as a single long. The cast expects the reader to box integers
-            // as long.
-            if (reader.Token == JsonToken.Integer)
+            // A bare integer is read as a single long; the reader gives Int or Long by its size.
+            if (reader.Token == JsonToken.Integer || reader.Token == JsonToken.Long)
             {
-	            var value = (long)reader.Value;
+	            var value = Convert.ToInt64(reader.Value);
 	            reader.Read();
 	            return new StatSeqNo(value);
             }

@@ -7,7 +7,7 @@ namespace update.Crm.Lib
 		/// <summary>
 		/// Returns -1 for application types that are not listed.
 		/// </summary>
-		public static int ApplicationTypeToFieldId(ApplicationType applicationType)
+		public static int ApplicationTypeToFieldId(this ApplicationType applicationType)
 		{
 			switch (applicationType)
 			{

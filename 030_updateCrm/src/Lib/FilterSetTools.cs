@@ -5,7 +5,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Extensions;
 using update.Crm.Contracts.Services;
 using update.Lib.Contracts;
-using update.Lib.Csv;
+using static update.Lib.Csv;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 

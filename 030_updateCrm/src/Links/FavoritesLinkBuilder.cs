@@ -28,7 +28,7 @@ namespace update.Crm.Links {
 		/// user's rep id when a user is logged in.
 		/// </summary>
 		IQueryNode IQueryLinkBuilder.BuildQueryNode(IInfoAreaService infoArea, IBusinessObjectLink link) {
-			var filter = Filter.Equals(4006, link.Uid.InfoAreaId.ToBaseInfoAreaId());
+			IFilterNode filter = Filter.Equals(4006, link.Uid.InfoAreaId.ToBaseInfoAreaId());
 
 			var session = infoArea.Session;
 			var typeConverter = session.TypeConverter;

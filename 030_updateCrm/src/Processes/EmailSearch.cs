@@ -3,10 +3,8 @@ using System;
 using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
-using update.Lib.Contracts.Logging;
 
 using update.Crm.Contracts;
-using update.Crm.Contracts.Logic;
 using update.Crm.Core.Contracts;
 using update.Crm.Data;
 using update.Crm.Links;

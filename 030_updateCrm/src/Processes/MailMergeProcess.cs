@@ -25,8 +25,8 @@ using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
 #if !PORTABLE
-using LogFacilities = update.Lib.Logging.LogFacilities;
 #endif
 namespace update.Crm.Processes
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
-using update.Crm.Contracts.CommonDataModel;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Services;
@@ -263,7 +262,7 @@ namespace update.Crm.Processes
             // create initial data
             if (activityInfoArea != null)
             {
-                using (var command = activityInfoArea.CreateCommand<INewCommand>())
+                var command = activityInfoArea.CreateCommand<INewCommand>();
                 {
                     command.BusinessObject = activity;
                     command.CreateNewCatalogValues = true;

@@ -19,6 +19,7 @@ namespace update.Crm.Reporting
 	using update.Lib.Extensions;
 	using update.Lib.Reporting;
 	using update.Lib.Xml;
+	using IConfiguration = update.Configuration.Contracts.IConfiguration;
 
 	/// <summary>
 	/// One named report parameter; its values serialize as repeated Item elements.

@@ -8,7 +8,6 @@ namespace update.Crm.Reporting
 	using System.Xml.Serialization;
 	using Contracts;
 	using Contracts.Collections;
-	using Contracts.Communication;
 	using Contracts.Data;
 	using Contracts.Links;
 	using Contracts.Services;

@@ -16,6 +16,7 @@ using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Crm.Links;
 using update.Lib.Contracts.Services;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
 
 namespace update.Crm.SerialEntry
 {

@@ -8,7 +8,6 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
-using update.Lib.Contracts.Session;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Views;
 using update.Lib.Extensions;

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using update.Crm.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Exceptions;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
 
 namespace update.Crm.SerialEntry
 {

@@ -8,7 +8,6 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.Operations;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Crm.Contracts.Services.Commands;
@@ -17,6 +16,7 @@ using update.Crm.Core.Contracts.DataModel;
 using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Crm.Schema;
+using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Exceptions;
@@ -28,6 +28,9 @@ using DataModelLock = update.Crm.Contracts.Services.DataModelLock;
 using FindTextResponse = update.Crm.Contracts.Services.FindTextResponse;
 using LocalizedText = update.Crm.Contracts.Services.LocalizedText;
 using LocalizedTexts = update.Crm.Contracts.Services.LocalizedTexts;
+using ISession = update.Crm.Core.Contracts.ISession;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
+using IMaintenanceService = update.Configuration.Contracts.Services.IMaintenanceService;
 
 namespace update.Crm.Services
 {

@@ -14,7 +14,6 @@ using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Crm.Data;
-using update.Crm.Exceptions;
 using update.Crm.Extensions;
 using update.Crm.Lib;
 using update.Crm.Schema;
@@ -27,6 +26,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Settings;
+using Filter = update.Crm.Filters.Filter;
 
 namespace update.Crm.Services
 {
@@ -199,9 +199,9 @@ namespace update.Crm.Services
 
         protected virtual IList<int> BuildRecipientFieldsFromFieldGroup()
         {
-            FieldControl fieldGroup = Services.Get<Configuration.Contracts.IConfigurationSession>().
-                GetUnitService<Configuration.Contracts.Services.IFieldControlService>().
-                GetUnit(Options.RecipientsFieldGroupName, Configuration.Contracts.FieldControlType.Panels);
+            FieldControl fieldGroup = Services.Get<update.Configuration.Contracts.IConfigurationSession>().
+                GetUnitService<update.Configuration.Contracts.Services.IFieldControlService>().
+                GetUnit(Options.RecipientsFieldGroupName, update.Configuration.Contracts.FieldControlType.Panels);
 
             // When the group exists but has no fields, returning null makes BuildFields fall back
             // to the schema's default fields.

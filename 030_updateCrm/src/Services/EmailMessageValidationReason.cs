@@ -20,6 +20,14 @@ namespace update.Crm.Services
 		/// </summary>
 		TooManyAttachments,
 
+		MissingRecipients,
+
+		MissingMessageSubject,
+
+		MissingMessageText,
+
+		MessageTooLong,
+
 		/// <summary>
 		/// A participant in the <see cref="EmailMessage" /> is missing an e-mail address.
 		/// </summary>

@@ -16,7 +16,6 @@ using update.Crm.Extensions;
 using update.Crm.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
-using update.Lib.Csv;
 using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Settings;

@@ -10,15 +10,12 @@ using update.Crm.Contracts.Data.Queries;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Services.Search;
-using update.Crm.Contracts.Session;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Filters;
 using update.Crm.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Collections;
-using update.Lib.Contracts.Diagnostics;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 
@@ -224,7 +221,7 @@ namespace update.Crm.Services
         {
             // Order-by and aliases are disallowed while preparing, since a snapshot stores only
             // column groups and field ids.
-            query.Prepare( _services, new QueryPrepareOptions( QueryPrepareOptions.Default.ExpressionEvaluationPolicy, allowOrderByAndAlialses: false ) );
+            query.Prepare( _services, new QueryPrepareOptions( QueryPrepareOptions.Default.ExpressionEvaluationPolicy, false ) );
 
             IQueryResultSet rs = query.Execute( _services );
 

@@ -19,6 +19,7 @@ using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Links;
 using update.Crm.Schema;
+using FieldRights = update.Crm.Core.Contracts.RightsFlags;
 
 namespace update.Crm.Xml {
 	partial class ExpandViewXmlWriter: XmlWriterBase {
@@ -132,6 +133,22 @@ namespace update.Crm.Xml {
 			Write(businessObject, fieldInfo, conditionalRights);
 			WriteOtherArrayFields(businessObject, fieldInfo, fieldControl, conditionalRights);
 		} // Write(fieldInfo)
+
+		/// <summary>
+		/// Writes the other fields of the field's array that the field control does not show itself,
+		/// each with the schema's label.
+		/// </summary>
+		private void WriteOtherArrayFields(IBusinessObject businessObject, FieldInfo fieldInfo, FieldControl fieldControl, ICollection<ConditionalRight> conditionalRights) {
+			if(fieldInfo.InfoAreaId == null) { return; }
+			var infoAreaSchema = DatabaseSchema[fieldInfo.InfoAreaId];
+			var fieldSchema = (infoAreaSchema == null) ? null : infoAreaSchema[fieldInfo.FieldId];
+			if(fieldSchema == null || fieldSchema.FieldArrayFieldIds == null) { return; }
+			foreach(var fieldId in fieldSchema.FieldArrayFieldIds) {
+				if(fieldId == fieldInfo.FieldId) { continue; }
+				if(fieldControl.Panels.Any(p => p.Fields != null && p.Fields.Any(f => f.InfoAreaId == fieldInfo.InfoAreaId && f.LinkId == fieldInfo.LinkId && f.FieldId == fieldId))) { continue; }
+				Write(businessObject, new FieldInfo(fieldInfo) { FieldId = fieldId, Label = null }, conditionalRights);
+			}
+		}
 
 		private void Write(IBusinessObject businessObject, FieldInfo fieldInfo, ICollection<ConditionalRight> conditionalRights) {
 			// Fields without an info area or marked hidden in mobile produce no element at all.
@@ -275,7 +292,7 @@ namespace update.Crm.Xml {
 						(fieldInfoSchema.DataType == FieldDataType.DateTimeSpan) ||
 						(fieldInfoSchema.DataType == FieldDataType.Numeric) ||
 						(fieldInfoSchema.DataType == FieldDataType.ResponsibilityRef)) {
-						var valueAttribute = FormatField(businessObject, fieldNo, TypeConverter.InvariantTypeConverter);
+						var valueAttribute = FormatField(businessObject, fieldNo, update.Lib.TypeConverter.InvariantTypeConverter);
 						this.WriteAttributeStringIfNotNullOrEmpty(xmlNames.ValueAttribute, valueAttribute);
 					}
 				}

@@ -34,6 +34,38 @@ namespace update.Lib.Extensions
         }
 
         /// <summary>
+        /// True when the text is one plain SMTP address (local@domain).
+        /// </summary>
+        public static bool IsSmtpEmailAddress(this string value)
+        {
+            if (string.IsNullOrEmpty(value)) return false;
+            try
+            {
+                return new System.Net.Mail.MailAddress(value).Address == value;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Replaces every line break ("\r\n", "\n" or "\r") by the replacement.
+        /// </summary>
+        public static string ReplaceLineBreaks(this string value, string replacement)
+        {
+            return value == null ? null : value.Replace("\r\n", replacement).Replace("\n", replacement).Replace("\r", replacement);
+        }
+
+        /// <summary>
+        /// Removes the prefix from the start of the text, if it starts with it.
+        /// </summary>
+        public static string TrimStart(this string value, string prefix)
+        {
+            return value != null && !string.IsNullOrEmpty(prefix) && value.StartsWith(prefix, StringComparison.Ordinal) ? value.Substring(prefix.Length) : value;
+        }
+
+        /// <summary>
         /// The value, with the suffix appended when it does not already end with it.
         /// </summary>
         public static string EndWith(this string value, string suffix)

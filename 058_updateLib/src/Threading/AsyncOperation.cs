@@ -10,7 +10,7 @@ namespace update.Lib.Threading
     /// Runs a function on the thread pool once <see cref="Execute"/> is called. The function gets the
     /// operation to report progress and to see an abort.
     /// </summary>
-    public class AsyncOperation<T> : AsyncOperation, IAsyncOperation<T>
+    public class AsyncOperation<T> : AsyncOperation, IAsyncOperation<T>, IDisposable
     {
         private readonly Func<AsyncOperation<T>, T> _work;
         private readonly CancellationTokenSource _cancellation = new CancellationTokenSource();
@@ -85,6 +85,14 @@ namespace update.Lib.Threading
         {
             _cancellation.Cancel();
             AbortHandler?.Invoke();
+        }
+
+        /// <summary>
+        /// Frees the cancellation source of a dropped operation.
+        /// </summary>
+        public void Dispose()
+        {
+            _cancellation.Dispose();
         }
     }
 

@@ -8,7 +8,6 @@ using update.Configuration.Contracts;
 using update.Crm.Configuration;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Collections;
-using update.Crm.Contracts.Core;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Events;
@@ -33,6 +32,7 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Lib.Reflection;
 using Filter = update.Crm.Filters.Filter;
+using ErrorUids = update.Crm.Contracts.ErrorUids;
 
 namespace update.Crm.SerialEntry.Commands
 {
