@@ -11,6 +11,12 @@ namespace update.Crm.BusinessObjects
     public class Documents : 
             update.Crm.BusinessObjects.BusinessObjectBase
     {
+        /// <summary>The field ids of the info area, by the names the server jobs use.</summary>
+        public enum Fields
+        {
+            Name = 6
+        }
+
         /// <summary>
         /// Constructor which uses the default information area service.
         /// </summary>

@@ -15,6 +15,17 @@ namespace update.Crm.BusinessObjects
     [update.Crm.Contracts.BusinessObjects.BusinessObjectAttribute("MD")]
     public class Message : update.Crm.BusinessObjects.BusinessObjectBase
     {
+        /// <summary>The field ids of the info area, by the names the server jobs use.</summary>
+        public enum Fields
+        {
+            OnBehalfOfRepId = 0,
+            MessageType = 3,
+            Date = 6,
+            Time = 7,
+            Message = 8,
+            Text = 9
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="Message"/> class.
         /// </summary>

@@ -14,6 +14,22 @@ namespace update.Crm.BusinessObjects
     [BusinessObject("TD")]
     public class Todo : BusinessObjectBase
     {
+        /// <summary>The field ids of the info area, by the names the server jobs use.</summary>
+        public enum Fields
+        {
+            MessageOnBehalfOfRepId = 5,
+            DateNextExecutionDate = 7,
+            TimeNextExecutionTime = 8,
+            DateLastExecutionDate = 9,
+            TimeLastExecutionTime = 10,
+            DatePause = 11,
+            TimePause = 12,
+            DashboardState = 18,
+            StrategyType = 20,
+            UserStrategyParameter = 34,
+            LinkedRecordModule = 4006
+        }
+
         /// <summary>Initializes a new instance of the <see cref="Todo"/> class.</summary>
         public Todo() 
             : base(BusinessObjectTools.GetInfoAreaService("TD"))

@@ -4,6 +4,7 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs
 {

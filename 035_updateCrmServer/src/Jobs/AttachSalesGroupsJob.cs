@@ -3,6 +3,7 @@ using update.Crm.Server.TodoJobs;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs {
   [Export(Name = "TodoJob/5", Scope = "$transient")]

@@ -12,6 +12,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs
 {

@@ -2,9 +2,11 @@ using System;
 using System.Globalization;
 using System.IO;
 using update.Crm.Contracts;
+using update.Crm.Contracts.Extensions;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.InfoAreaServices;
+using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
@@ -15,6 +17,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.IO;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs
 {

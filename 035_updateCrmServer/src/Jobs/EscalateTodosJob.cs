@@ -5,6 +5,7 @@ using update.Lib.Contracts.Jobs;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Jobs;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs {
   public sealed class EscalateTodosJob : JobBase {

@@ -13,6 +13,8 @@ using update.Lib.Extensions;
 using update.Lib.Jobs;
 using update.Lib.Logging;
 using Environment = System.Environment;
+using ISession = update.Crm.Core.Contracts.ISession;
+using Process = System.Diagnostics.Process;
 
 namespace update.Crm.Server.Jobs
 {

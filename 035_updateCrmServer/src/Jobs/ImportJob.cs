@@ -7,6 +7,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Jobs;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs
 {

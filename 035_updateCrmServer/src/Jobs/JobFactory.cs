@@ -14,7 +14,6 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Jobs;
-using update.Lib.Contracts.Operations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 

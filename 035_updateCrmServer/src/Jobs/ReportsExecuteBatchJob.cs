@@ -4,12 +4,14 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using update.Crm.Contracts;
+using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Server.TodoJobs;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Crm.Server.Jobs
 {

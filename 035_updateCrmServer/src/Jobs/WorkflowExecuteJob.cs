@@ -3,22 +3,14 @@ using System.Linq;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Core.Contracts;
-using update.Crm.Core.Contracts.BusinessProcess;
-using update.Crm.Core.Contracts.BusinessProcess.Workflow;
-using update.Crm.Contracts.Dependency;
-using update.Crm.Contracts.Logging;
-using update.Crm.Core.SystemLog;
-using update.Crm.Server.Dependency;
 using update.Crm.Server.TodoJobs;
 using update.Lib;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Data;
-using update.Lib.Contracts.Data.Providers;
 using update.Lib.Contracts.Jobs;
 using update.Lib.Contracts.Services;
-using update.Lib.Data.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
+using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Server.Jobs
 {
     [Export(Name = "TodoJob/1000", Scope = "$transient")]

@@ -5,6 +5,7 @@ namespace update.Crm.Server.TodoJobs
     public class ToDoJobDescription : JobDescription
     {
         public TodoExecutionRequest Request { get; set; }
+        public string ExecutionType { get; set; }
 
         public override string UID
         {

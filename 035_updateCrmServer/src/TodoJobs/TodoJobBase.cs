@@ -19,6 +19,8 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Jobs;
+using ISession = update.Crm.Core.Contracts.ISession;
+using Message = update.Crm.BusinessObjects.Message;
 
  namespace update.Crm.Server.TodoJobs
 {

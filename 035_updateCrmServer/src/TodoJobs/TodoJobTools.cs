@@ -11,6 +11,7 @@ using update.Crm.Contracts.Collections;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Contracts.Extensions;
 using update.Crm.Contracts.Links;
+using update.Crm.Contracts.Services;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Lib;

@@ -8,6 +8,7 @@ using update.Lib.Contracts;
 using update.Lib.ComponentModel;
 using update.Lib.Extensions;
 using update.Lib.Setup;
+using IApplication = update.Crm.Core.Contracts.IApplication;
 
 namespace update.Crm.WebServices.Application
 {

@@ -18,6 +18,7 @@ using update.Lib.Extensions;
 
 namespace update.Crm.WebServices.OData
 {
+    using Application = update.Lib.ComponentModel.Application;
     /// <summary>
     /// Builds the OData metadata once from the schema of the current session and freezes it, so a
     /// provider instance is read-only after construction.

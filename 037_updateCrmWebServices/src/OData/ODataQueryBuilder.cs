@@ -13,6 +13,7 @@ using update.Crm.Filters;
 using update.Crm.Linq;
 using update.Crm.Schema;
 using update.Lib.Linq;
+using ExpressionType = System.Linq.Expressions.ExpressionType;
 
 #endregion
 

@@ -20,6 +20,8 @@ namespace update.Crm.WebServices.Queries {
     using update.Crm.WebServices.Links;
     using update.Lib.ComponentModel;
     using update.Lib.Contracts.Xml;
+    using IXmlProcessor = update.Lib.Contracts.Xml.IXmlProcessor;
+    using FieldAndValue = update.Crm.WebServices.FieldAndValue;
     using update.Crm.Contracts.Collections;
     using update.Crm.Contracts.BusinessObjects;
     using update.Lib.Contracts.Services;
