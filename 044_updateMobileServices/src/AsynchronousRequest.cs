@@ -17,7 +17,6 @@ namespace update.Mobile.Services
 	using update.Lib.Contracts;
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;
-	using update.Lib.Serialization;
 	using update.Lib.Threading;
 	using update.Mobile.Services;
 	using update.Mobile.Services.Extensions;

@@ -40,6 +40,9 @@ namespace update.Mobile.Services
     using update.Mobile.SynchronizationLogger;
     using update.Web.Base.Contracts;
     using update.Web.Base.Contracts.Channels;
+    using Filter = update.Crm.Filters.Filter;
+    using LoginRequest = update.Crm.Contracts.LoginRequest;
+    using ApplicationType = update.Crm.Core.Contracts.ApplicationType;
 
     [Export(Name = "MobileService/Authenticate", Scope = "update/Application")]
     public sealed class AuthenticationService : IMobileService, IVersionedService, IAllowAnonymousAccess

@@ -13,7 +13,6 @@ namespace update.Mobile.Services
 	using update.Lib.Contracts;
 	using update.Lib.Extensions;
 	using update.Lib.Logging;
-	using update.Lib.Serialization;
 	using update.Mobile.Services.Extensions;
 	using update.Mobile.Services.Lib;
 	using update.Web.Base.Extensions;

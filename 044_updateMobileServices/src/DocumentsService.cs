@@ -119,7 +119,7 @@ namespace update.Mobile.Services {
             var response = context.HttpContext.Response;
             // The content is streamed straight into the response body before the headers are
             // added.
-            var doc = documentService.LoadDocument(documentKey, response.OutputStream);
+            var doc = documentService.LoadDocument(documentKey, response.OutputStream, null);
             response.AddHeader("Content-Type", doc.ContentType);
             response.AddHeader("Content-Disposition", MimeTools.EncodeContentDisposition("attachment", doc.DocumentName));
         }
@@ -187,9 +187,9 @@ namespace update.Mobile.Services {
 
                 // save document
                 var documentsService = context.Services.Get<IDocumentsService>();
-                var contentInfo = documentsService.SaveDocument(documentsService.ToDocumentKey(bo.Uid), postedFile.InputStream);
+                var contentInfo = documentsService.SaveDocument(documentsService.ToDocumentKey(bo.Uid), postedFile.InputStream, null);
                 if (contentInfo == null) {
-                    fault = new Fault(-1, "saving document did not work", "saving document did not work");
+                    fault = new Fault(-1, "saving document did not work", "saving document did not work", null);
                     // write information to client
                     writer.WriteElementStart();
                     writer.Write(fault, "StatusInfo");
@@ -211,7 +211,7 @@ namespace update.Mobile.Services {
                     docLink = DocumentsService.CreateDocumentLink(recordLinkParts[0], RecordId.FromString(recordLinkParts[1]), bo.RecordId);
 
                     if (docLink == null) {
-                        fault = new Fault(-1, "error creating link", "error creating link");
+                        fault = new Fault(-1, "error creating link", "error creating link", null);
                     }
                 }
 
@@ -241,7 +241,7 @@ namespace update.Mobile.Services {
                         writer.WriteNull();
                     }
 
-                    var recordDataWriter = new RecordDataWriter(context.Services, context.Configuration);
+                    var recordDataWriter = new RecordDataWriter(context.Services, context.Configuration, null, String.Empty);
                     writer.WriteArrayStart();
                     // write sync set for documents
                     WriteSyncSetForBusinessObject(recordDataWriter, writer, bo);

@@ -165,7 +165,7 @@ namespace update.Mobile.Services
                 {
                     var eventSite = new QueryEventScopeOptions { DisabledTweaks = false };
                     int cnt;
-                    using (cmd.BuildQueryEventScope(eventSite))
+                    using (QueryTools.BuildQueryEventScope(cmd, eventSite))
                     {
                         // Only the number of returned rows is written, so the count is also capped
                         // by MaxRows.
@@ -190,7 +190,7 @@ namespace update.Mobile.Services
                 {
                     IResultSet resultSet;
                     var eventSite = new QueryEventScopeOptions { DisabledTweaks = false };
-                    using (cmd.BuildQueryEventScope(eventSite))
+                    using (QueryTools.BuildQueryEventScope(cmd, eventSite))
                     {
                         resultSet = cmd.Execute(context.Services);
                     }

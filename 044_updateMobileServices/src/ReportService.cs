@@ -12,6 +12,7 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Web.Exports;
 using update.Mobile.Services.Lib;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Mobile.Services
 {

@@ -18,9 +18,9 @@ namespace update.Mobile.Services
 	using update.Crm.Contracts.Collections;
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;
-	using update.Lib.Structure;
 	using update.Lib;
 	using update.Lib.Logging;
+	using Filter = update.Crm.Filters.Filter;
 	
 	
 	public class RequestControl

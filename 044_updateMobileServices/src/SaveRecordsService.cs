@@ -28,6 +28,7 @@ using update.Mobile.Services.Lib;
 using update.Mobile.Services.Synchronization;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
+using Filter = update.Crm.Filters.Filter;
 
 namespace update.Mobile.Services
 {

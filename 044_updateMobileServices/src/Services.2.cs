@@ -19,6 +19,7 @@ using update.Web.Base.Contracts.Channels;
 using System.Diagnostics.CodeAnalysis;
 using update.Crm.Contracts.Data;
 using update.Lib.ComponentModel;
+using ExecuteWorkflowRequest = update.Crm.Contracts.Services.ExecuteWorkflowRequest;
 
 namespace update.Mobile.Services
 {

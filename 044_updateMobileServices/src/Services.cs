@@ -15,6 +15,7 @@ using update.Mobile.Services.Lib;
 using update.Mobile.Services.Synchronization;
 using update.Web.Base.Contracts.Channels;
 using update.Lib.Extensions;
+using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
 
 namespace update.Mobile.Services
 {
@@ -160,6 +161,10 @@ namespace update.Mobile.Services
                 {
                     // Build Fields
                     Fields = new Collection<FieldAndValue>();
+                    foreach (var field in JsonTools.KeyValueArrayToDictionary(adp) ?? new Dictionary<string, string>())
+                    {
+                        Fields.Add(new FieldAndValue { FieldId = Int32.Parse(field.Key, System.Globalization.CultureInfo.InvariantCulture), Value = field.Value });
+                    }
                 }
             }
         }

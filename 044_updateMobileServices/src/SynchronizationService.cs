@@ -11,7 +11,6 @@ using update.Crm.Contracts.InfoAreaServices;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
 using update.Crm.Core.Contracts;
-using update.Crm.Base.Contracts;
 using update.Crm.BusinessObjects;
 using update.Crm.Extensions;
 using update.Lib.Extensions;

@@ -8,6 +8,7 @@ namespace update.Mobile.SynchronizationLogger
         Idle,
         Syncing,
         Finished,
-        Cancelled
+        Cancelled,
+        ForceResynchronization = Syncing
     }
 }

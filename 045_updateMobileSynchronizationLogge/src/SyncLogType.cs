@@ -9,6 +9,7 @@ namespace update.Mobile.SynchronizationLogger
         FullSync,
         IncrementalSync,
         FetchRecordData,
-        SaveRecords
+        SaveRecords,
+        CatalogSync
     }
 }

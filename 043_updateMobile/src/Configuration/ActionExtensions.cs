@@ -28,6 +28,10 @@ namespace update.Mobile.Configuration {
     /// <summary>
     /// Extend or override arguments.
     /// </summary>
+    public static Action ExtendArguments(this Action action, params ActionArgument[] arguments) {
+      return action.ExtendArguments((IList<ActionArgument>)arguments);
+    }
+
     public static Action ExtendArguments(this Action action, IList<ActionArgument> arguments) {
       if(null == action) return null;
 
@@ -74,7 +78,7 @@ namespace update.Mobile.Configuration {
     /// This method can add argument values by multiple means.
     /// </summary>
     public static Action ComplementArgumentValues(
-      this Action action, Lib.Contracts.Collections.NamedValueProvider<Object> namedValueProvider) {
+      this Action action, global::update.Lib.Contracts.Collections.NamedValueProvider<Object> namedValueProvider) {
 
       if(null == action) return null;
 

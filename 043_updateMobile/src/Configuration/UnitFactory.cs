@@ -552,7 +552,7 @@ namespace update.Mobile.Configuration {
         return true;
       }
       var infoArea = dbSchema[infoAreaId];
-      return infoArea.Rights != DatabaseSchemaRights.None;
+      return infoArea.Rights != update.Crm.Core.Contracts.RightsFlags.None;
     }
 
     public Image GetImage(string name) {
@@ -623,7 +623,7 @@ namespace update.Mobile.Configuration {
         }
       }
       if (numberOfRemovedMenuItems > 0) {
-        menu.Optimize(flatten: true);
+        menu.Optimize(keepStructure: false);
       }
     }
 

@@ -3,10 +3,10 @@ using update.Configuration.Contracts;
 using update.Lib.Contracts;
 using update.Mobile.Models;
 using update.Mobile.Services;
+using Header = update.Mobile.Models.Header;
 
 namespace update.Mobile.Extensions
 {
-	[Export(typeof(IHeaderService), Scope = "update/Session/CrmBase")]
 	public static class HeaderServiceExtensions
 	{
 		public static T CreateIndexWithTabs<T>(this IHeaderService service, string menuName, int tab) where T : IndexWithTabs, new()

@@ -26,14 +26,14 @@ namespace update.Mobile.Extensions
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Ymd")]
-		public static DateTime FromIsoYmd(string date)
+		public static DateTime FromIsoYmd(this string date)
 		{
 			if (String.IsNullOrWhiteSpace(date)) return DateTime.MinValue;
             return DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture);
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Ymd")]
-		public static bool IsIsoYmd(string value)
+		public static bool IsIsoYmd(this string value)
 		{
 			return DateTools.IsIsoDate(value);
 		}
@@ -48,7 +48,7 @@ namespace update.Mobile.Extensions
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Hms")]
-		public static TimeSpan FromIsoHms(string time)
+		public static TimeSpan FromIsoHms(this string time)
 		{
 			if (String.IsNullOrWhiteSpace(time)) return TimeSpan.MinValue;
             // The culture-sensitive "g" format takes the "c" output above but throws
@@ -57,7 +57,7 @@ namespace update.Mobile.Extensions
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Hms")]
-		public static bool IsIsoHms(string value)
+		public static bool IsIsoHms(this string value)
 		{
 			// A null value throws ArgumentNullException here.
 			return _isoTimeExpression.IsMatch(value);

@@ -50,7 +50,7 @@ namespace update.Mobile.Lib
 					IBusinessObject bo;
 					bos.TryGetValue(f.Alias, out bo);
 					return bo;
-				}).Deflate().AsString(isHtml: false);
+				}).Deflate().AsString();
 				return true;
 			}
 
@@ -96,7 +96,7 @@ namespace update.Mobile.Lib
 			{
 				// A null control is cached too, so a missing menu is not looked up again on each
 				// call.
-				fieldControl = _services.Get<IUnitFactory>().GetFieldControl(menuName);
+				fieldControl = _services.Get<IUnitFactory>().GetFieldControl(menuName, FieldControlType.Details);
 				_fieldControls.Add(menuName, fieldControl);
 			}
 			if (fieldControl == null)

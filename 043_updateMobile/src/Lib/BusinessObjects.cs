@@ -23,7 +23,7 @@ namespace update.Mobile.Lib
 		/// Resolves catalog codes and rep ids to display text. An empty value is returned as it is,
 		/// and an unresolvable code or id gives null.
 		/// </summary>
-		public static string GetDisplayValue(IBusinessObject businessObject, int fieldId)
+		public static string GetDisplayValue(this IBusinessObject businessObject, int fieldId)
 		{
 			if (businessObject == null)
 			{
@@ -88,7 +88,7 @@ namespace update.Mobile.Lib
 		/// <summary>
 		/// Returns a dictionary of business objects by infoareaid where required fields will be read subsequently.
 		/// </summary>
-		public static Dictionary<string, IBusinessObject> ReadRequiredFields(IEnumerable<FieldInfo> fields, IBusinessObject businessObject)
+		public static Dictionary<string, IBusinessObject> ReadRequiredFields(this IEnumerable<FieldInfo> fields, IBusinessObject businessObject)
 		{
 			// "Root" is the alias for the record itself. Each other alias maps to the linked
 			// record for its info area, and that lookup is made only once per alias.
@@ -118,7 +118,7 @@ namespace update.Mobile.Lib
 		/// </summary>
 		/// <param name="fields">Fields to read</param>
 		/// <param name="businessObjectProvider">Used to locate businessobject for field.</param>
-		public static void ReadRequiredFields(IEnumerable<FieldInfo> fields, Func<FieldInfo, IBusinessObject> businessObjectProvider)
+		public static void ReadRequiredFields(this IEnumerable<FieldInfo> fields, Func<FieldInfo, IBusinessObject> businessObjectProvider)
 		{
 			// Missing fields are grouped by record uid so that each record is read only once, with
 			// all of its missing fields.
@@ -166,7 +166,7 @@ namespace update.Mobile.Lib
 
 				// Only fields of the record's own info area, or of its base info area, can be read
 				// from it.
-				if (localBo.Uid.IsValid && localBo.Uid.InfoAreaId.EqualsInfoAreaIdOrBase(f.InfoAreaId))
+				if (localBo.Uid.IsValid && update.Crm.Schema.SchemaTools.EqualsInfoAreaIdOrBase(localBo.Uid.InfoAreaId, f.InfoAreaId))
 				{
 					// at this point, the record is tied to the expand path
 					fieldId = f.FieldId;
@@ -201,7 +201,7 @@ namespace update.Mobile.Lib
 		/// <returns>Null if there is no default menu action stored; a <see cref="UrlAction"/> otherwise.</returns>
 		/// <remarks>Returns null if the default action is undefined or if the configured action has no URL.</remarks>
 		[CanBeNull]
-		public static UrlAction GetDefaultSelectAction(IServiceLocator services, string infoAreaId)
+		public static UrlAction GetDefaultSelectAction(this IServiceLocator services, string infoAreaId)
 		{
 			var unitFactory = services.Get<IUnitFactory>();
 			// The expand's default menu action is tried first. If it is missing or has no action,
@@ -217,7 +217,7 @@ namespace update.Mobile.Lib
 		/// <returns>Null if there is no default menu action stored; a <see cref="UrlAction"/> otherwise.</returns>
 		/// <remarks>Returns null if the default action is undefined or if the configured action has no URL.</remarks>
 		[CanBeNull]
-		public static UrlAction GetDefaultSelectAction(IServiceLocator services, RecordUid uid)
+		public static UrlAction GetDefaultSelectAction(this IServiceLocator services, RecordUid uid)
 		{
 			// The uid is placed in the action scope while the action is resolved and is taken out
 			// again when the scope is disposed.
@@ -232,7 +232,7 @@ namespace update.Mobile.Lib
 		/// Copies the field values of the named record template onto the record. An empty template
 		/// name does nothing, and a null copyUid becomes RecordUid.Invalid.
 		/// </summary>
-		public static void ApplyRecordTemplate(IBusinessObject businessObject, string templateName, RecordUid? copyUid,
+		public static void ApplyRecordTemplate(this IBusinessObject businessObject, string templateName, RecordUid? copyUid,
 			string copyFieldGroupName)
 		{
 			if (businessObject == null)

@@ -7,11 +7,9 @@ namespace update.Mobile.Lib
 	using update.Crm.Configuration;
 	using update.Crm.Contracts.BusinessObjects;
 	using update.Crm.Filters;
-	using update.Crm.Resources;
 	using update.Lib.Contracts;
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;
-	using update.Mobile.BusinessLogic;
 	using update.Mobile.Configuration;
 	using update.Mobile.Extensions;
 

@@ -12,13 +12,11 @@ using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Crm.Extensions;
 using update.Crm.Filters;
-using update.Crm.RecordManagement;
 using update.Lib;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Mobile.Configuration;
-using update.Mobile.Filtering;
 
 namespace update.Mobile.Lib
 {

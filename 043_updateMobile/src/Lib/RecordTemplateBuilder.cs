@@ -9,7 +9,6 @@ namespace update.Mobile.Lib
 	using update.Crm.Contracts.Schema;
 	using update.Crm.Extensions;
 	using update.Crm.Filters;
-	using update.Crm.Resources;
 	using update.Lib.Contracts.Annotations;
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;

@@ -17,7 +17,7 @@ namespace update.Mobile.Lib
 		/// <summary>
 		/// Converts the given style (CSS literals, custom sql tag syntax OR '#rgba') into a valid CSS option for the page's stylesheet
 		/// </summary>
-		public static string ToStyleOrColor(string color)
+		public static string ToStyleOrColor(this string color)
 		{
 			if (String.IsNullOrEmpty(color))
 			{
@@ -107,7 +107,7 @@ namespace update.Mobile.Lib
 			return (brightness < 128) ? "white" : "black";
 		}
 
-		public static Style GetStyle(FieldInfo fieldInfo)
+		public static Style GetStyle(this FieldInfo fieldInfo)
 		{
 			var style = new Style();
 

@@ -57,7 +57,7 @@ namespace update.Mobile.Lib
 
 
         [NotNull]
-        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] FieldControl fieldControl, [NotNull] IBusinessObject businessObject)
+        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] this FieldControl fieldControl, [NotNull] IBusinessObject businessObject)
         {
             if (fieldControl == null)
                 throw new ArgumentNullException(nameof(fieldControl));
@@ -69,7 +69,7 @@ namespace update.Mobile.Lib
 
 
         [NotNull]
-        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] FieldControl fieldControl, [NotNull] Func<FieldInfo, IBusinessObject> businessObjectProvider)
+        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] this FieldControl fieldControl, [NotNull] Func<FieldInfo, IBusinessObject> businessObjectProvider)
         {
             if (fieldControl == null)
                 throw new ArgumentNullException(nameof(fieldControl));
@@ -81,7 +81,7 @@ namespace update.Mobile.Lib
 
 
         [NotNull]
-        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] IList<FieldInfo> fields, [NotNull] Func<FieldInfo, IBusinessObject> businessObjectProvider)
+        public static IEnumerable<ITextSpan> CreateListSpans([NotNull] this IList<FieldInfo> fields, [NotNull] Func<FieldInfo, IBusinessObject> businessObjectProvider)
         {
             if (fields == null)
                 throw new ArgumentNullException(nameof(fields));

@@ -29,6 +29,9 @@ using update.Mobile.Models.Calendar;
 using update.Mobile.Models.Search;
 using update.Mobile.Models.Tiles;
 using update.Mobile.Services.DataContracts;
+using CalendarItem = update.Mobile.Models.Calendar.CalendarItem;
+using CalendarOptions = update.Mobile.Models.Calendar.CalendarOptions;
+using Filter = update.Crm.Filters.Filter;
 
 namespace update.Mobile.Services
 {
@@ -815,7 +818,7 @@ namespace update.Mobile.Services
 			double numberOfWorkingHours = config.Configuration.GetWebConfigValue("CalendarNumberOfWorkingHours", 10.0);
 			var start = date.AddHours(firstWorkingHour);
 			var end = date.AddHours(firstWorkingHour + numberOfWorkingHours);
-			var repsService = _services.Get<IRepsService>();
+			var repsService = _services.Get<update.Crm.Contracts.Services.IRepsService>();
 			var repWorkingTimes = repsService.GetWorkingTimes(repId);
 			if (repWorkingTimes != null && repWorkingTimes.Days != null)
 			{

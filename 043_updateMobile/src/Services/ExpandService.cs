@@ -8,7 +8,6 @@ using update.Lib.ComponentModel;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
 using update.Mobile.Configuration;
-using update.Mobile.Controllers;
 using update.Mobile.Extensions;
 using update.Mobile.Lib;
 using update.Mobile.Models;
@@ -30,7 +29,6 @@ using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Views;
 using update.Crm.Core.Contracts;
-using update.Crm.Exceptions;
 using update.Crm.Extensions;
 using update.Crm.Links;
 using update.Crm.Schema;
@@ -150,14 +148,14 @@ namespace update.Mobile.Services
         {
             try
             {
-                IList<string> unitNames = UnitTools.GetUnitNames(_services, uid);
+                IList<string> unitNames = UnitTools.GetUnitNames(_services, uid, null);
                 // Each base name gets a ".small" variant inserted in front of it, so the small
                 // unit is tried first. The step is 2 because every insert shifts the list by one.
                 // Example: ["A", "B"] becomes ["A.small", "A", "B.small", "B"].
                 for (var i = 0; i < unitNames.Count; i += 2)
                     unitNames.Insert(i, unitNames[i] + ".small");
 
-                return ExpandTools.TryGetExpandConfiguration(_services, uid, unitNames);
+                return Crm.Configuration.ExpandTools.TryGetExpandConfiguration(_services, uid, unitNames);
             }
             catch (ConfigurationUnitNotFoundException)
             {
@@ -1157,7 +1155,7 @@ namespace update.Mobile.Services
                     // Current business object contains link
                     if (_businessObject.Uid.IsValid)
                     {
-                        IBusinessObject linkedBo = _businessObject.GetLinkedBusinessObject(selectorOptions.InfoAreaId.FormatLinkName(selectorOptions.LinkId));
+                        IBusinessObject linkedBo = _businessObject.GetLinkedBusinessObject(LinkTools.FormatLinkName(selectorOptions.InfoAreaId, selectorOptions.LinkId));
                         if (linkedBo != null)
                         {
                             ProcessExistingLink(searchService, new LinkRecordUid(linkedBo.Uid, selectorOptions.LinkId), selectorOptions, descriptor);
@@ -1201,7 +1199,7 @@ namespace update.Mobile.Services
                 string fieldInfoAreaId = descriptor.FieldInfo.InfoAreaId;
 
                 // A field from the root info area or its base is not linked.
-                return !rootInfoAreaId.EqualsInfoAreaIdOrBase(fieldInfoAreaId);
+                return !update.Crm.Schema.SchemaTools.EqualsInfoAreaIdOrBase(rootInfoAreaId, fieldInfoAreaId);
             }
 
             #endregion

@@ -5,6 +5,7 @@ using update.Configuration.Extensions;
 using update.Crm.Contracts;
 using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Services;
+using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;

@@ -15,6 +15,10 @@ using update.Mobile.Configuration;
 using update.Mobile.Extensions;
 using update.Mobile.Lib;
 using update.Mobile.Models;
+using LocaleSettings = update.Mobile.Models.LocaleSettings;
+using LoginRequest = update.Crm.Contracts.LoginRequest;
+using ApplicationType = update.Crm.Core.Contracts.ApplicationType;
+using Language = update.Crm.Contracts.Services.Language;
 
 namespace update.Mobile.Services
 {
@@ -79,7 +83,7 @@ namespace update.Mobile.Services
 			CrmBaseSession.Login(new LoginRequest
 			{
 				Language = LanguageUid.Invalid,
-				ApplicationType = ApplicationType.FormRenderer,
+				ApplicationType = ApplicationType.Mobile,
 				UserAgent = "CRM.mobile"
 			});
 		}
@@ -105,7 +109,7 @@ namespace update.Mobile.Services
 				LoginName = model.UserName,
 				Password = model.Password,
 				Language = LanguageUid.Parse(model.Language),
-				ApplicationType = ApplicationType.FormRenderer,
+				ApplicationType = ApplicationType.Mobile,
 				TimeZoneStandardName = TimeZoneTools.GetTimeZoneStandardNameFromInfo(timeZoneInfo),
 				UserAgent = "CRM.mobile"
 			});

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using update.Configuration.Contracts;
-using update.Configuration.Contracts.Expressions;
 using update.Lib.Contracts.Annotations;
 using update.Mobile.Models;
 using Header = update.Mobile.Models.Header;

@@ -32,6 +32,8 @@ using update.Mobile.Extensions;
 using update.Mobile.Models.Catalogs;
 using update.Mobile.Models.Expand;
 using update.Mobile.Models.Meetings;
+using Filter = update.Crm.Filters.Filter;
+using ErrorUids = update.Crm.Core.Contracts.ErrorUids;
 
 namespace update.Mobile.Services
 {
@@ -490,11 +492,11 @@ namespace update.Mobile.Services
             return infoAreaService.GetLinkedRecord(uid, "$Link[KP;FI;PE]");
         }
 
-        private IRepsService RepsService
+        private update.Crm.Contracts.Services.IRepsService RepsService
         {
             get
             {
-                return _services.Get<IRepsService>();
+                return _services.Get<update.Crm.Contracts.Services.IRepsService>();
             }
         }
 

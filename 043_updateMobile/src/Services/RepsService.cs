@@ -13,6 +13,7 @@ using update.Lib.Extensions;
 using update.Mobile.Lib;
 using update.Mobile.Models;
 using update.Mobile.Models.Reps;
+using Header = update.Mobile.Models.Header;
 
 namespace update.Mobile.Services
 {

@@ -28,6 +28,9 @@ using update.Mobile.Services.Lib;
 using update.Web.Base.Contracts.Channels;
 
 using update.Mobile.SynchronizationLogger;
+using IConfiguration = update.Configuration.Contracts.IConfiguration;
+using Filter = update.Crm.Filters.Filter;
+using FieldRights = update.Crm.Core.Contracts.RightsFlags;
 
 namespace update.Mobile.Services.Synchronization
 {
@@ -117,7 +120,7 @@ namespace update.Mobile.Services.Synchronization
 		/// Returns false when nothing was written because the info area is not in the model, no
 		/// path to the identified record exists, or the query failed.
 		/// </summary>
-		public bool WriteBlock(IChannelWriter writer, OfflineDataSet dataSet, IBusinessObjectLink link, int maxRecords, string recordIdentification, string since, string infoAreaId)
+		public bool WriteBlock(IChannelWriter writer, OfflineDataSet dataSet, IBusinessObjectLink link, int maxRecords, string recordIdentification = null, string since = null, string infoAreaId = null)
 		{
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Start!", this._username));
 			bool flag1 = true;
@@ -147,7 +150,7 @@ namespace update.Mobile.Services.Synchronization
 				if (dataSet.InfoAreaId == strArray[0])
 				{
 					link = RecordUidExtension.AsLink(RecordUid.Parse(strArray[0], strArray[1]), 0);
-					dataSetNodeTree = new DataSetNodeTree(dataSet, (OfflineDataSetLink)null, (IKeySchema)null)
+					dataSetNodeTree = new DataSetNodeTree(dataSet, (OfflineDataSetLink)null, (IList<DataSetNodeTree>)null)
 					{
 						SkipConditions = true
 					};
@@ -161,7 +164,7 @@ namespace update.Mobile.Services.Synchronization
 							OfflineDataSet dataSet1 = this._dataSetService.GetUnit<OfflineDataSet>(UnitName.Create(link1.DataSetName), UnitLookupScope.Repository);
 							if (dataSet1 != null && dataSet1.InfoAreaId == strArray[0])
 							{
-								dataSetNodeTree = new DataSetNodeTree(dataSet, link1, (IKeySchema)null);
+								dataSetNodeTree = new DataSetNodeTree(dataSet, link1, (IList<DataSetNodeTree>)null);
 								link = RecordUidExtension.AsLink(RecordUid.Parse(strArray[0], strArray[1]), link1.LinkId);
 								dataSetNodeTree.SkipConditions = true;
 								dataSetNodeTree.ExplicitFilterName = link1.FilterName;

@@ -4,23 +4,17 @@ using update.Configuration.Contracts.Services;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Data;
-using update.Crm.Contracts.Forms;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Services.Data;
 using update.Lib.Collections;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.Logging;
-using update.Lib.Recycling;
-using update.Lib.Resources;
-using update.Lib.SystemExtensions;
 using update.Mobile.Services.Content;
 using update.Mobile.Services.Lib;
 using update.Mobile.SynchronizationLogger;
 using update.Web.Base.Contracts;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Netsync;
 
 namespace update.Mobile.Services.Synchronization
 {

@@ -8,6 +8,7 @@ using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using IConfiguration = update.Configuration.Contracts.IConfiguration;
 
 namespace update.Mobile.Services.Synchronization
 {

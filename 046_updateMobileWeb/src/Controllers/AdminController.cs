@@ -41,7 +41,7 @@ namespace update.Mobile.Web.Controllers
 			Services.Get<IScriptManager>().InvalidateCache();
 			var message = new Message
 			{
-				Severity = Severity.Error,
+				Severity = Severity.Success,
 				Text = Texts.Current.TXT_Administration_0
 			};
 

@@ -18,6 +18,7 @@ using update.Mobile.Web.Lib;
 using update.Web.Contracts;
 using update.Web.Mvc.Controllers;
 using update.Web.Mvc.Lib;
+using LoginRequest = update.Crm.Contracts.LoginRequest;
 
 namespace update.Mobile.Web.Controllers
 {

@@ -24,6 +24,7 @@ using update.Mobile.Web.Lib;
 using update.Web.Base.Extensions;
 using update.Web.Base.Fonts;
 using update.Web.Mvc.Extensions;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Web.Extensions
 {

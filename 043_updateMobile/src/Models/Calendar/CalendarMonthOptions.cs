@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace update.Mobile.Models.Calendar
 {
-	using update.Lib.Contracts.Preferences;
 	using update.Mobile.Extensions;
 
 	/// <summary>

@@ -3,7 +3,7 @@ namespace update.Mobile.Models.Expand
     using System.Collections.Generic;
 
     using update.Crm.Contracts;
-    using update.Lib.Csv;
+    using static update.Lib.Csv;
     using update.Mobile.Extensions;
 
     /// <summary>

@@ -3,7 +3,6 @@ namespace update.Mobile.Models.Expand
     using System.Collections.Generic;
 
     using update.Crm.Contracts;
-    using update.Crm.Models;
     using update.Mobile.Extensions;
 
     /// <summary>

@@ -28,7 +28,6 @@ namespace update.Mobile.Web.Views.RecordSelector{
     #line hidden
     
     #line 4 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Models.Favorites;
     
     #line default
     #line hidden
@@ -40,7 +39,6 @@ namespace update.Mobile.Web.Views.RecordSelector{
     #line hidden
     
     #line 6 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Models.RecentlyUsed;
     
     #line default
     #line hidden
@@ -52,57 +50,42 @@ namespace update.Mobile.Web.Views.RecordSelector{
     #line hidden
     
     #line 8 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Models.Scan;
     
     #line default
     #line hidden
     
     #line 9 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Models.Talk;
     
     #line default
     #line hidden
     
     #line 10 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Models.Updayt;
     
     #line default
     #line hidden
-    using update.Mobile.Scheduler;
     using update.Mobile.Web;
     
     #line 12 "..\..\Views\RecordSelector\Index.cshtml"
-    using update.Mobile.Web.Carousel;
     
     #line default
     #line hidden
     using update.Mobile.Web.Controllers;
     using update.Mobile.Web.Extensions;
-    using update.Mobile.Web.Helpers;
     using update.Mobile.Web.Lib;
     using update.Mobile.Web.Models;
-    using update.Mobile.Web.Resources;
-    using update.Mobile.Web.Scripts;
     using update.Web.Base;
-    using update.Web.Contracts.Bundles;
     using update.Web.Mvc;
-    using update.Web.Mvc.Helpers;
-    using update.Web.Mvc.HtmlHelpers;
-    using update.Web.Mvc.HtmlHelpers.Contracts;
     
     #line 1 "..\..\Views\_ViewStart.cshtml"
     using update.Mobile.Extensions;
     
     #line default
     #line hidden
-    using Resources;
     
     #line 6 "..\..\Views\_ViewStart.cshtml"
-    using update.Mobile.Helpers;
     
     #line default
     #line hidden
-    using update.Web.Mvc.Models;
     
     #line 3 "..\..\Views\RecordSelector\Index.cshtml"
     using update.Mobile.Web.Extensions;

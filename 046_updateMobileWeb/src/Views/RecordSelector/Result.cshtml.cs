@@ -16,31 +16,15 @@ namespace update.Mobile.Web.Views.RecordSelector{
     using update.Lib;
     using update.Lib.Contracts;
     using update.Mobile.Models;
-    using update.Mobile.Models.Favorites;
     using update.Mobile.Models.Meetings;
-    using update.Mobile.Models.RecentlyUsed;
     using update.Mobile.Models.Reps;
-    using update.Mobile.Models.Scan;
-    using update.Mobile.Models.Talk;
-    using update.Mobile.Models.Updayt;
-    using update.Mobile.Scheduler;
     using update.Mobile.Web;
-    using update.Mobile.Web.Carousel;
     using update.Mobile.Web.Controllers;
     using update.Mobile.Web.Extensions;
-    using update.Mobile.Web.Helpers;
     using update.Mobile.Web.Lib;
     using update.Mobile.Web.Models;
-    using update.Mobile.Web.Resources;
-    using update.Mobile.Web.Scripts;
     using update.Web.Base;
-    using update.Web.Contracts.Bundles;
     using update.Web.Mvc;
-    using update.Web.Mvc.Helpers;
-    using update.Web.Mvc.HtmlHelpers;
-    using update.Web.Mvc.HtmlHelpers.Contracts;
-    using Resources;
-    using update.Web.Mvc.Models;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RazorGenerator", "2.0.0.0")]
     [System.Web.WebPages.PageVirtualPathAttribute("~/Views/RecordSelector/Result.cshtml")]

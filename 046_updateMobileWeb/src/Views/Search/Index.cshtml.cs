@@ -31,7 +31,6 @@ namespace update.Mobile.Web.Views.Search{
     using update.Web.Mvc;
     
     #line 3 "..\..\Views\Search\_Header.cshtml"
-    using update.Web.Mvc.Helpers;
     
     #line default
     #line hidden
@@ -41,8 +40,6 @@ namespace update.Mobile.Web.Views.Search{
     
     #line default
     #line hidden
-    using update.Web.Mvc.HtmlHelpers;
-    using Resources;
     
     #line 2 "..\..\Views\Search\Index.cshtml"
     using update.Mobile.Extensions;
@@ -56,7 +53,6 @@ namespace update.Mobile.Web.Views.Search{
     #line default
     #line hidden
     using update.Mobile.Web.Models;
-    using update.Mobile.Web.Scripts;
     
     #line 4 "..\..\Views\Search\Index.cshtml"
     using update.Mobile.Web.Extensions;
@@ -64,17 +60,13 @@ namespace update.Mobile.Web.Views.Search{
     #line default
     #line hidden
     using update.Mobile.Web.Controllers;
-    using update.Mobile.Web.Resources;
-    using update.Mobile.Web.Carousel;
     
     #line 10 "..\..\Views\Search\Index.cshtml"
-    using update.Web.Mvc.HtmlHelpers.Contracts;
     
     #line default
     #line hidden
     
     #line 11 "..\..\Views\Search\Index.cshtml"
-    using update.Web.Contracts.Bundles;
     
     #line default
     #line hidden

@@ -4,7 +4,9 @@ using update.Configuration.Contracts;
 using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
+using update.Lib.Extensions;
 using update.Mobile.Models;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

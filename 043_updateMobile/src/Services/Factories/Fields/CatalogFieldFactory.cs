@@ -4,10 +4,10 @@ using System.Linq;
 using update.Configuration.Contracts;
 using update.Crm.Contracts;
 using update.Crm.Extensions;
-using update.Crm.Sys.Attributes;
 using update.Mobile.Extensions;
 using update.Mobile.Models;
 using update.Mobile.Models.Fields;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

@@ -2,6 +2,7 @@ using update.Configuration.Contracts;
 using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
 using update.Mobile.Models;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

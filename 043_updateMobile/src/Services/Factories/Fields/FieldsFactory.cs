@@ -17,6 +17,7 @@ using update.Mobile.Models;
 using update.Mobile.Models.Expand;
 using update.Mobile.Models.Fields;
 using update.Mobile.Models.Search;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields {
     /// <summary>
@@ -96,21 +97,21 @@ namespace update.Mobile.Services.Factories.Fields {
         }
 
         [CanBeNull]
-        public static Field CreateEditorField(IFieldFactoryContext context, FieldDescriptor descriptor, bool isNewMode, bool isLinked) {
+        public static Field CreateEditorField(this IFieldFactoryContext context, FieldDescriptor descriptor, bool isNewMode, bool isLinked) {
             var factory = GetFactoryFor(context, descriptor);
 
             return factory != null ? factory.CreateEditor(context, descriptor, isNewMode, isLinked) : null;
         }
 
         [CanBeNull]
-        public static Field CreateField(IFieldFactoryContext context, FieldDescriptor descriptor, bool isLinked) {
+        public static Field CreateField(this IFieldFactoryContext context, FieldDescriptor descriptor, bool isLinked) {
             var factory = GetFactoryFor(context, descriptor);
 
             return factory != null ? factory.CreateDisplay(context, descriptor, isLinked) : null;
         }
 
         [CanBeNull]
-        public static Field CreateHiddenField(IFieldFactoryContext context, FieldDescriptor descriptor) {
+        public static Field CreateHiddenField(this IFieldFactoryContext context, FieldDescriptor descriptor) {
             var factory = GetFactoryFor(context, descriptor);
 
             return factory != null ? factory.CreateHidden(context, descriptor) : null;
@@ -132,7 +133,7 @@ namespace update.Mobile.Services.Factories.Fields {
         /// empty configured label falls back to the schema label.
         /// </summary>
         [NotNull]
-        public static FieldDescriptor CreateDescriptor(IFieldFactoryContext context, IBusinessObject bo, FieldInfo field, FieldPanel panel) {
+        public static FieldDescriptor CreateDescriptor(this IFieldFactoryContext context, IBusinessObject bo, FieldInfo field, FieldPanel panel) {
             var schema = context.Services.Get<IDatabaseSchema>()[field.InfoAreaId][field.FieldId];
             var value = bo.GetDisplayValue(field.FieldId);
             var label = (string) null;
@@ -187,7 +188,7 @@ namespace update.Mobile.Services.Factories.Fields {
         }
 
         [CanBeNull]
-        public static ActionItem CreateDisplaySelector(IFieldFactoryContext context, FieldDescriptor descriptor) {
+        public static ActionItem CreateDisplaySelector(this IFieldFactoryContext context, FieldDescriptor descriptor) {
             // A configured expand button takes priority over the field factory's own display
             // selector.
             var actionItem = CreateDisplaySelectorAction(context.Services, descriptor);
@@ -200,7 +201,7 @@ namespace update.Mobile.Services.Factories.Fields {
         }
 
         [CanBeNull]
-        public static ActionItem CreateEditorSelector(IFieldFactoryContext context, FieldDescriptor descriptor) {
+        public static ActionItem CreateEditorSelector(this IFieldFactoryContext context, FieldDescriptor descriptor) {
             // A configured record selector takes priority; its text is kept if set, otherwise the
             // field label is used.
             var actionItem = CreateEditorSelectorAction(context.Services, descriptor.FieldInfo);

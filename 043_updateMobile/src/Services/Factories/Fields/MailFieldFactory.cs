@@ -9,6 +9,7 @@ using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Mobile.Lib;
 using update.Mobile.Models;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

@@ -12,6 +12,7 @@ using update.Lib.Extensions;
 using update.Mobile.Models;
 using update.Mobile.Models.Fields;
 using update.Mobile.Models.Meetings;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

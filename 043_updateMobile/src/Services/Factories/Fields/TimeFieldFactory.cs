@@ -3,6 +3,7 @@ using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
 using update.Crm.Extensions;
 using update.Mobile.Models;
+using Field = update.Mobile.Models.Field;
 
 namespace update.Mobile.Services.Factories.Fields
 {

@@ -6,11 +6,13 @@ namespace update.Mobile.Services.Factories.Tiles
     using update.Crm.Contracts;
     using update.Crm.Contracts.Data;
     using update.Crm.Contracts.Services;
+    using update.Crm.Extensions;
     using update.Lib.Contracts;
     using update.Lib.Contracts.Services;
     using update.Lib.Extensions;
     using update.Mobile.Configuration;
     using update.Mobile.Extensions;
+    using update.Mobile.Lib;
     using update.Mobile.Models;
     using update.Mobile.Models.Expand;
     using update.Mobile.Models.Tiles;
