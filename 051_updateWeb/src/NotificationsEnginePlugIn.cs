@@ -20,12 +20,11 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Lib.IO;
 using update.Lib.Logging;
-using update.Web.Base.Context;
 using update.Web.Base.Extensions;
 using update.Web.Jobs;
 using update.Web.Services;
-using update.Configuration.Contracts.Web;
 using update.Crm.Extensions;
+using DatabaseType = Belnevo.NotificationsEngine.DatabaseModel.Migrations.DatabaseType;
 
 namespace update.Web
 {
@@ -95,9 +94,9 @@ namespace update.Web
 				var xmlLoggerConfiguration = "Configs/log4net.config";
 				var notificationEngineConnectionStringName = "NotificationsEngine";
 
-				// SQL Server is tried first and Oracle only when it yields nothing, so when both
-				// ini sections work, SQL Server wins.
-				var connectionContext = ReadAndBuildConnectionString(DatabaseType.SqlServer) ?? ReadAndBuildConnectionString(DatabaseType.Oracle);
+				// A PostgreSql setting is tried first; then SQL Server, and Oracle only when it yields
+				// nothing, so when both ini sections work, SQL Server wins.
+				var connectionContext = ReadAndBuildConnectionString(DatabaseType.Postgres) ?? ReadAndBuildConnectionString(DatabaseType.SqlServer) ?? ReadAndBuildConnectionString(DatabaseType.Oracle);
 				if (connectionContext == null)
 				{
 					Log.Current.Error(LogFacilities.Default, "Failed to resolve connection settings for NotificationsEngineModule");
@@ -266,6 +265,27 @@ namespace update.Web
 		/// </summary>
 		private CrmApplicationConnectionContext ReadAndBuildConnectionString(DatabaseType databaseType)
 		{
+			if (databaseType == DatabaseType.Postgres)
+			{
+				// The plug-in setting DbConnectionSettings/PostgreSql holds an Npgsql connection string.
+				var postgreSqlNode = _settingsNavigator == null ? null : _settingsNavigator.SelectSingleNode("DbConnectionSettings/PostgreSql");
+				if (postgreSqlNode == null || string.IsNullOrEmpty(postgreSqlNode.Value))
+					return null;
+				try
+				{
+					using (var conn = new Npgsql.NpgsqlConnection(postgreSqlNode.Value))
+					{
+						conn.Open();
+					}
+					return new CrmApplicationConnectionContext { ConnectionString = postgreSqlNode.Value, TablePrefix = string.Empty, DatabaseType = "Postgres" };
+				}
+				catch (Exception e)
+				{
+					Log.Current.Error(LogFacilities.Default, e.Message);
+					return null;
+				}
+			}
+
 			var crmApplicationSettings = new CrmBaseApplicationSettings();
 			var crmConfigSrcXmlNode = _services.Get<IXmlSettingsProvider>().GetSection("update.crm.base");
 			crmApplicationSettings.ExtendFrom(crmConfigSrcXmlNode);

@@ -10,10 +10,8 @@ using update.Web.Base.Channels;
 using update.Web.Base.CodeAnalysis;
 using update.Web.Base.Extensions;
 using update.Web.Base.Routing;
-using update.Web.Base.Templating;
 using update.Web.Contracts;
 using update.Web.Offline;
-using update.Web.Services.Server;
 using update.Web.WebServices;
 
 namespace update.Web

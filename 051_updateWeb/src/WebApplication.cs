@@ -181,6 +181,12 @@ namespace update.Web
              Instance = new RequestSignatureService(new HashProvider()),
              Scope = ServiceScope
          });
+         Services.Add(new Service
+         {
+             Id = typeof (Belnevo.Lib.OAuth2.Contract.Interface.IUniqueUserKeyRepository),
+             Instance = new Belnevo.Lib.OAuth2.Provider.UniqueUserKeyRepository(),
+             Scope = ServiceScope
+         });
       }
 
       protected override void UnloadApplication(ComponentShutdownReason reason)

@@ -37,6 +37,7 @@ using update.Web.Base.Security;
 using update.Web.Contracts;
 using update.Web.Contracts.Offline;
 using update.Web.Contracts.Services;
+using LoginRequest = update.Crm.Contracts.LoginRequest;
 
 namespace update.Web
 {
@@ -201,7 +202,7 @@ namespace update.Web
 				var baseSession = CrmBaseSession;
 				if (baseSession == null)
 				{
-					throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated, "Access denied! No user has been authenticated with no session.");
+					throw new AccessDeniedException(update.Crm.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! No user has been authenticated with no session.");
 				}
 
 				// Session authenticated
@@ -219,14 +220,14 @@ namespace update.Web
 						if (CsrfProtectionHandler.IsPotentialCsrfAttack())
 						{
 							Logout();
-							throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated, "Access denied! Session is protected against unauthorized clients.");
+							throw new AccessDeniedException(update.Crm.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! Session is protected against unauthorized clients.");
 						}
 					}
 
 					if (SessionHijackingProtectionHandler.IsPotentialSessionHijacking(Application.Settings.EnableIpBasedSessionProtection, Application.Settings.EnableUserAgentBasedSessionProtection))
 					{
 						Logout();
-						throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated, "Access denied! Session is protected against connection from different ip address or user agent string.");
+						throw new AccessDeniedException(update.Crm.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! Session is protected against connection from different ip address or user agent string.");
 					}
 
 					if (UserAttachedSessionIdManager.PreventAuthenticationOfUserlessSessionIds && UserAttachedSessionIdManager.IsInitialized)
@@ -238,7 +239,7 @@ namespace update.Web
 						}
 
 						Logout();
-						throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated, "Access denied! Session does not match the authenticated CRM user.");
+						throw new AccessDeniedException(update.Crm.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! Session does not match the authenticated CRM user.");
 					}
 
 					return;
@@ -274,7 +275,7 @@ namespace update.Web
 				// Manual sign-in using url parameters
 				if (!Login(httpContext))
 				{
-					throw new AccessDeniedException(ErrorUids.Default.NotAuthenticated, "Access denied! No user has been authenticated with this session.");
+					throw new AccessDeniedException(update.Crm.Contracts.ErrorUids.Default.NotAuthenticated, "Access denied! No user has been authenticated with this session.");
 				}
 				httpContext.Response.Headers.Add("x-crm-authenticated", baseSession.User.UserName);
 			}
@@ -384,7 +385,7 @@ namespace update.Web
 			{
 				if (user.Person == null || !user.Person.Uid.IsValid)
 				{
-					args.ErrorUid = ErrorUids.Default.NoPerson;
+					args.ErrorUid = update.Crm.Contracts.ErrorUids.Default.NoPerson;
 					args.ErrorMessage = string.Format(CultureInfo.InvariantCulture, "Login failed for '{0}'! No person is associated with user '{1}'.", args.LoginName, user.RepName);
 					return;
 				}

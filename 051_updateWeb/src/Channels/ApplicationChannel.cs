@@ -27,8 +27,6 @@ using update.Configuration.Extensions;
 using update.Crm;
 using update.Lib.Security;
 using update.Server.Contracts;
-using update.Server.Timers;
-using update.Server.Users;
 using update.Web.Extensions;
 
 namespace update.Web.Channels

@@ -10,7 +10,6 @@ using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Core.Contracts;
 using update.Crm.WebServices.Authentication;
-using update.Crm.WebServices.Client;
 using update.Lib;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts;
@@ -26,6 +25,7 @@ using update.Web.Lib;
 using update.Crm.Contracts.Services;
 using LoginRequest = update.Crm.WebServices.Authentication.LoginRequest;
 using LoginResponse = update.Crm.WebServices.Authentication.LoginResponse;
+using ProcessState = update.Crm.Core.Contracts.ProcessState;
 
 // NOTE: If you change the name of the 'Channel' class, please also revise 'ChannelService' because there the term 'Channel' is hard-coded
 namespace update.Web.Channels

@@ -6,13 +6,13 @@ using update.Configuration.Contracts.Services;
 using update.Configuration.Extensions;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Services;
-using update.Crm.Services.Commands;
 using update.Lib.Contracts.Annotations;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 
 using ChannelAttribute = update.Web.Base.Contracts.Channels.ChannelAttribute;
 using ChannelMethodAttribute = update.Web.Base.Contracts.Channels.ChannelMethodAttribute;
+using update.Configuration.Contracts;
 
 namespace update.Web.Channels
 {

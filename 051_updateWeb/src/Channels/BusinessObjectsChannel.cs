@@ -11,12 +11,8 @@ namespace update.Web.Channels
     using update.Crm.Contracts.Catalogs;
     using update.Crm.Contracts.Data;
     using update.Crm.Contracts.Formats;
-    using update.Crm.Contracts.Formats.Labels;
-    using update.Crm.Contracts.Formats.Labels.Requests;
     using update.Crm.Contracts.InfoAreaServices;
-    using update.Crm.Contracts.Link;
     using update.Crm.Contracts.Links;
-    using update.Crm.Contracts.Resources;
     using update.Crm.Contracts.Services;
     using update.Crm.Contracts.Views;
     using update.Crm.Core.Contracts;
@@ -25,17 +21,16 @@ namespace update.Web.Channels
     using update.Crm.Links;
     using update.Crm.Schema;
     using update.Lib;
-    using update.Lib.Cmp;
     using update.Lib.Contracts;
     using update.Lib.Contracts.Annotations;
     using update.Lib.Contracts.Export;
     using update.Lib.Contracts.Services;
-    using update.Lib.Diagnostics;
     using update.Lib.Extensions;
     using update.Web.Base.Contracts.Channels;
     using update.Web.Channels.Feeds;
     using update.Web.Contracts.Services;
     using update.Web.Extensions;
+    using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
 
     /// <summary>
     /// Provides an API for CRM business objects.
@@ -127,7 +122,7 @@ namespace update.Web.Channels
             update.Lib.Contracts.Services.IServiceLocator serviceLocator = this.Services;
             IRecordUrl url = serviceLocator.Get<IUrlBuilderService>().BuildUrl(serviceLocator, uid, null);
 
-            dynamic texts = Configuration.Texts.Current;
+            dynamic texts = update.Configuration.Texts.Current;
 
             writer.WriteElementStart("urls");
             writer.Write("title", url.Title);

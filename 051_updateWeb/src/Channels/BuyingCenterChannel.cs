@@ -1,11 +1,9 @@
 using System.CodeDom.Compiler;
 using update.Crm.Contracts.Services;
-using update.Crm.Services.Sales;
 
 using ChannelAttribute = update.Web.Base.Contracts.Channels.ChannelAttribute;
 using ChannelMethodAttribute = update.Web.Base.Contracts.Channels.ChannelMethodAttribute;
 
-using update.Crm.Services.Commands;
 
 using System;
 using update.Crm.Contracts;

@@ -5,17 +5,13 @@ namespace update.Web.Channels
     using System.Linq;
 
     using update.Crm.Contracts;
-    using update.Crm.Contracts.Resources;
     using update.Crm.Contracts.Services;
     using update.Crm.Contracts.Views;
-    using update.Crm.Services.Calendar;
     using update.Lib;
-    using update.Lib.Cmp;
     using update.Lib.Contracts;
     using update.Lib.Contracts.Annotations;
     using update.Lib.Contracts.Export;
     using update.Lib.Contracts.Services;
-    using update.Lib.Diagnostics;
     using update.Lib.Extensions;
     using update.Web.Base.Contracts.Caching;
     using update.Web.Base.Contracts.Channels;

@@ -13,7 +13,7 @@ namespace update.Web.Channels {
 
 	using update.Web.Base.Contracts.Channels;
 	using update.Web.Extensions;
-	using update.Lib.Csv;
+	using static update.Lib.Csv;
 	using update.Configuration;
 	using update.Configuration.Contracts;
 	using update.Lib.Contracts;
@@ -50,6 +50,9 @@ namespace update.Web.Channels {
 	using Graph = update.Lib.Contracts.Graphs.Graph;
 	using CrmCampaignCalculateStatisticOptions = update.Crm.Contracts.Services.CampaignCalculateStatisticOptions;
 	using update.Lib.Contracts.Collections;
+	using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+	using ErrorUids = update.Crm.Contracts.ErrorUids;
+	using Filter = update.Crm.Filters.Filter;
 
 	/// <summary>Wcf methods for campaign management.</summary>
 	[Channel]

@@ -21,6 +21,7 @@ namespace update.Web.Channels
   using update.Crm.Contracts.Catalogs;
   using update.Crm.Core;
   using update.Crm.Core.Contracts;
+  using LanguageText = update.Crm.Contracts.Services.LanguageText;
 
   [Channel]
   public class CatalogChannel : Channel

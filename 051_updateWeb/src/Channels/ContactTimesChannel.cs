@@ -1,5 +1,4 @@
 using update.Crm.Contracts.Services.DataContracts;
-using update.Crm.Services.Commands;
 using update.Lib.Web.Extensions;
 using update.Web.Base.Contracts.Channels;
 

@@ -12,7 +12,6 @@ namespace update.Web.Channels
 	using update.Crm.Contracts.Formats;
 	using update.Crm.Contracts.InfoAreaServices;
 	using update.Crm.Contracts.Services;
-	using update.Crm.Contracts.Services.Features;
 	using update.Crm.Contracts.Catalogs;
 	using update.Crm.Core.Contracts;
 	using update.Crm.Extensions;
@@ -27,6 +26,8 @@ namespace update.Web.Channels
 	using update.Web.Base.Contracts.Channels;
 	using update.Web.Base.Extensions;
 	using update.Web.Extensions;
+	using FieldAndValue = update.Crm.Core.Contracts.FieldAndValue;
+	using ISession = update.Crm.Core.Contracts.ISession;
 
 	/// <summary>
 	/// Channel to read and write format default values.

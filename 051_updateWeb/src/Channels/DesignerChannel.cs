@@ -8,7 +8,6 @@ using update.Web.Base.Contracts.Channels;
 
 using update.Lib.Extensions;
 using update.Lib.Web;
-using update.Lib.Serialization;
 
 using update.Crm;
 using update.Crm.Core.Contracts;
@@ -17,6 +16,7 @@ using update.Crm.Contracts.Services;
 using update.Configuration.Contracts.Services;
 
 using update.Web.Lib;
+using IMaintenanceService = update.Configuration.Contracts.Services.IMaintenanceService;
 using static update.Web.Lib.DesignerConnector;
 
 #endregion

@@ -21,7 +21,6 @@ using update.Crm.Services;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using update.Lib.Helpers;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using BusinessObject = update.Crm.BusinessObjects.Format;
@@ -389,7 +388,7 @@ namespace update.Web.Channels
         {
             if (!IsAllowedToDelete(services, formatRecordId))
             {
-                throw new AccessDeniedException(Configuration.Texts.Current.TXT_error_text_91);
+                throw new AccessDeniedException(update.Configuration.Texts.Current.TXT_error_text_91);
             }
         }
 

@@ -13,7 +13,6 @@ using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Views;
 using update.Crm.Extensions;
 using update.Crm.Lib;
-using update.Crm.Services.Views;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Export;
 using update.Lib.Contracts.Services;

@@ -7,6 +7,8 @@ using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
+using Language = update.Crm.Contracts.Services.Language;
+using LocalizedTexts = update.Crm.Contracts.Services.LocalizedTexts;
 
 #endregion
 

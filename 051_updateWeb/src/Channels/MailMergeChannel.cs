@@ -22,6 +22,7 @@ using update.Lib.Logging;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Contracts;
 using update.Web.Extensions;
+using Filter = update.Crm.Filters.Filter;
 
 namespace update.Web.Channels
 {

@@ -8,7 +8,6 @@ using update.Configuration.Units;
 using update.Crm.Base;
 using update.Crm.Configuration;
 using update.Crm.Contracts;
-using update.Crm.Services.Lib;
 using update.Lib.Contracts;
 using update.Web.Base.Contracts.Caching;
 using update.Web.Base.Contracts.Channels;

@@ -3,12 +3,7 @@ using update.Web.Base;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Services;
 using update.Lib.ComponentModel;
-using update.Lib.Contracts.Logging;
-using update.Lib.Diagnostics;
 using update.Lib.Extensions;
-using update.Lib.I18N;
-using update.Lib.Security.Tickets.Extensions;
-using update.Lib.Security.Tickets.Services;
 using update.Lib.Services;
 using update.Web.Contracts;
 

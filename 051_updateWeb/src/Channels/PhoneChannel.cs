@@ -21,13 +21,10 @@ namespace update.Web.Channels
   using update.Crm.Contracts.Services.DataContracts;
   using update.Crm.Contracts.Services;
   using update.Crm.Contracts.Views;
-  using update.Crm.Core.Contracts.Services;
   using update.Crm.Data;
   using update.Crm.Extensions;
-  using update.Crm.Views;
   using update.Web.Base.Contracts.Caching;
   using update.Web.Base.Contracts.Channels;
-  using update.Web.Caching;
   using update.Web.Channels.Feeds;
   using update.Web.Extensions;
 

@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 using update.Configuration;
 using update.Configuration.Contracts;
-using update.Configuration.Contracts.Channels;
 using update.Lib;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts;
@@ -19,7 +18,6 @@ using update.Lib.Contracts.Threading;
 using update.Lib.Cryptography;
 using update.Lib.Extensions;
 using update.Lib.Logging;
-using update.Lib.Serialization;
 using update.Configuration.Extensions;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Collections;
@@ -41,7 +39,6 @@ using update.Lib.Contracts.Collections;
 using update.Lib.Contracts.Export;
 using update.Lib.Contracts.IO;
 using update.Lib.Contracts.Services;
-using update.Lib.Export;
 using update.Lib.Threading;
 using update.Web.Base.Contracts.Caching;
 using update.Web.Base.Contracts.Channels;
@@ -49,11 +46,12 @@ using update.Web.Base.Contracts.Services;
 using update.Web.Base.Extensions;
 using update.Web.Channels.Feeds;
 using update.Web.Contracts.Services;
-using update.Web.Contracts.SessionContracts;
 using update.Web.Extensions;
 using update.Web.Lib;
-using update.Web.Lib.CrmSessionProxies;
-using update.Web.Lib.LanguageTransformation;
+using Filter = update.Crm.Filters.Filter;
+using UriTools = update.Lib.UriTools;
+using QueryTools = update.Web.Lib.QueryTools;
+using static update.Web.Lib.LanguageTransformation;
 
 namespace update.Web.Channels
 {
@@ -1054,7 +1052,7 @@ namespace update.Web.Channels
             writer.WriteArrayStart("links");
             foreach (var linkWithLabel in links)
             {
-                if ((databaseSchema[linkWithLabel.DestinationInfoAreaId].Rights & InfoAreaRights.Private) != InfoAreaRights.Private)
+                if ((databaseSchema[linkWithLabel.DestinationInfoAreaId].Rights & update.Crm.Core.Contracts.InfoAreaRights.Private) != update.Crm.Core.Contracts.InfoAreaRights.Private)
                     linkWithLabel.Feed(writer);
             }
             writer.WriteArrayEnd();
@@ -1094,7 +1092,7 @@ namespace update.Web.Channels
             writer.WriteArrayStart("linkedInfoAreas");
             foreach (var linkedInfoArea in linkedInfoAreas)
             {
-                if ((Services.GetInfoAreaService(linkedInfoArea.InfoAreaId).Schema.Rights & InfoAreaRights.Private) == 0)
+                if ((Services.GetInfoAreaService(linkedInfoArea.InfoAreaId).Schema.Rights & update.Crm.Core.Contracts.InfoAreaRights.Private) == 0)
                     writer.Write(linkedInfoArea.InfoAreaId);
             }
 
@@ -1105,7 +1103,7 @@ namespace update.Web.Channels
                 {
                     if (linkedInfoAreas.Any(x => x.InfoAreaId == itemTable.InfoAreaId)) continue;
 
-                    if ((Services.GetInfoAreaService(itemTable.InfoAreaId).Schema.Rights & InfoAreaRights.Private) == 0)
+                    if ((Services.GetInfoAreaService(itemTable.InfoAreaId).Schema.Rights & update.Crm.Core.Contracts.InfoAreaRights.Private) == 0)
                         writer.Write(itemTable.InfoAreaId);
                 }
             }
@@ -1121,7 +1119,7 @@ namespace update.Web.Channels
                 writer.WriteArrayStart("linkedInfoAreas");
                 foreach (var linkedInfoArea in linkedInfoAreas)
                 {
-                    if ((Services.GetInfoAreaService(linkedInfoArea.InfoAreaId).Schema.Rights & InfoAreaRights.Private) == 0)
+                    if ((Services.GetInfoAreaService(linkedInfoArea.InfoAreaId).Schema.Rights & update.Crm.Core.Contracts.InfoAreaRights.Private) == 0)
                     {
                         writer.WriteElementStart("item");
                         writer.Write("id", linkedInfoArea.InfoAreaId);

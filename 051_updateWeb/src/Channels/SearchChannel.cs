@@ -19,7 +19,6 @@ using update.Configuration.Web.Extensions;
 using update.Lib.Extensions;
 using update.Crm.Contracts.Services;
 using update.Crm.Services;
-using update.Crm.Services.Views;
 using update.Web.Lib;
 using update.Web.Extensions;
 using update.Crm.Configuration.Extensions;

@@ -4,7 +4,6 @@ using update.Crm.SerialEntry;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Channels.Feeds;
 using update.Crm.Contracts;
-using update.Lib.Export;
 using update.Lib.Reflection;
 using update.Web.Contracts.Services;
 using update.Web.Extensions;

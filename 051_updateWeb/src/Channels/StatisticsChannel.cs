@@ -39,7 +39,7 @@ namespace update.Web.Channels
             // Success and the success message are written even when no case matched and nothing
             // was computed.
             writer.Write("success", true);
-            Messages.Write(Lib.Contracts.Severity.Success, (string)Texts.Current.TXT_save_text_15);
+            Messages.Write(update.Lib.Contracts.Severity.Success, (string)Texts.Current.TXT_save_text_15);
         }
     }
 }

@@ -171,7 +171,7 @@ namespace update.Web.Channels
                     {
                         throw;
                     }
-                    throw new Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Default.Unspecified, String.Format("Failed to render survey '{0}'! Please make sure that the file exists and is valid.", viewPath), e);
+                    throw new update.Lib.Contracts.Exceptions.BusinessLogicException(ErrorUids.Default.Unspecified, String.Format("Failed to render survey '{0}'! Please make sure that the file exists and is valid.", viewPath), e);
                 }
                 writer.Flush();
             }

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using update.Configuration.Contracts.Exceptions;
 using update.Lib.Contracts.Services;
-using update.Server.Contracts.Utilities;
 using update.Web.Base.Contracts.Channels;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Data;
@@ -12,18 +11,15 @@ using update.Crm.Contracts.Services;
 using update.Crm.Contracts.Views;
 using update.Crm.Data;
 using update.Crm.Extensions;
-using update.Crm.Web.Contracts.Services;
 using update.Lib.Workflows;
 using update.Lib;
 using update.Lib.ComponentModel;
-using update.Lib.Export;
 using update.Lib.Extensions;
 using update.Lib.Jobs;
 using update.Lib.Logging;
 using update.Lib.Reflection;
 using update.Lib.Threading;
 using update.Lib.Web.Json;
-using update.Server.Contracts.Extensions;
 using update.Server.Web.Extensions;
 using update.Web.Channels.Feeds;
 using update.Web.Contracts.Services;
@@ -40,12 +36,8 @@ using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.Jobs;
 using update.Lib.Contracts.Sessions;
 using update.Web.Base.Contracts;
-using update.Web.Base.Contracts.Channels.EntPerm;
 using update.Lib.Xml;
-using update.Web.Contracts.Channels.EntPerm;
-using update.Web.Structs;
-using update.Crm.Web.Contracts;
-using update.Crm.Web.Contracts.Channels.EntPerm;
+using Task = System.Threading.Tasks.Task;
 
 namespace update.Web.Channels
 {
@@ -435,9 +427,9 @@ namespace update.Web.Channels
             // session. The scope is disposed before the result is returned.
             var task = Task.Run(() =>
                 {
-                    using ( Session.CreateScope() )
+                    using ( update.Lib.ComponentModel.Session.CreateScope() )
                     {
-                        var services = Session.Current;
+                        var services = update.Lib.ComponentModel.Session.Current;
                         CrmBaseApplicationExtensions.CreateSpecialUserSession ( Application.Current.Get<ICrmBaseApplication>(), services, "Special" );
                         return toExecute ( services );
                     }

@@ -6,11 +6,9 @@ using System.Linq;
 using update.Crm;
 using update.Crm.BusinessObjects;
 using update.Crm.Configuration;
-using update.Crm.Contracts.Configuration;
 using update.Crm.Contracts.Services;
 using update.Configuration.Contracts;
 using update.Configuration.Extensions;
-using update.Crm.Configuration.Services;
 using update.Crm.Contracts;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Filters;
@@ -20,16 +18,14 @@ using update.Crm.Core.Contracts;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Filters;
-using update.Crm.Services.Views;
 using update.Lib.Contracts.Export;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Services.Channels;
 using update.Web.Channels.Feeds;
-using update.Web.Contracts.Channels;
 using update.Web.Extensions;
 using update.Web.Contracts.Services;
+using update.Crm.Contracts.BusinessObjects;
 
 namespace update.Web.Channels {
 

@@ -15,6 +15,7 @@ using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
 using update.Web.Channels;
 using update.Web.Extensions;
+using Message = update.Crm.Core.Contracts.Message;
 
 
 namespace update.Web.Channels {

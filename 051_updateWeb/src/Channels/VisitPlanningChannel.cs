@@ -8,16 +8,15 @@ namespace update.Web.Channels
     using update.Lib;
     using update.Lib.ComponentModel;
     using update.Lib.Contracts.Exceptions;
-    using update.Lib.Contracts.PhoneNumbers;
     using update.Lib.Contracts.Sessions;
     using update.Lib.Extensions;
     using update.Lib.Services;
     using update.Lib.Threading;
     using update.Crm.Contracts.VisitPlanning;
-    using update.Crm.Services.VisitPlanning;
     using update.Lib.Contracts;
     using update.Crm.Contracts;
     using update.Lib.Contracts.Services;
+    using ErrorUids = update.Crm.Contracts.ErrorUids;
 
     /// <summary>
     /// Channel to the Visit planning optimizer <see cref="IVisitPlanningService"/>.
@@ -38,9 +37,9 @@ namespace update.Web.Channels
             var sessionId = Services.Get<ISessionId>().Id;
             var operation = new AsyncOperation<object>(o =>
             {
-                using (Session.CreateScope(sessionId))
+                using (update.Lib.ComponentModel.Session.CreateScope(sessionId))
                 {
-                    var command = Session.Current.Get<IVisitPlanningService>().CreateCommand<ICreateSuggestionsCommand>();
+                    var command = update.Lib.ComponentModel.Session.Current.Get<IVisitPlanningService>().CreateCommand<ICreateSuggestionsCommand>();
                     command.RepId = options.RepId;
                     command.StartTime = options.StartTime;
                     command.EndTime = options.EndTime;
@@ -132,9 +131,9 @@ namespace update.Web.Channels
             var sessionId = Services.Get<ISessionId>().Id;
             var operation = new AsyncOperation<OptimizedVisitPlan>(o =>
             {
-                using (Session.CreateScope(sessionId))
+                using (update.Lib.ComponentModel.Session.CreateScope(sessionId))
                 {
-                    var command = Session.Current.Get<IVisitPlanningService>().CreateCommand<IOptimizePlanCommand>();
+                    var command = update.Lib.ComponentModel.Session.Current.Get<IVisitPlanningService>().CreateCommand<IOptimizePlanCommand>();
                     command.RepId = options.RepId;
                     command.Date = options.Date;
                     command.ImpactOfAnnotations = options.ImpactOfAnnotations;

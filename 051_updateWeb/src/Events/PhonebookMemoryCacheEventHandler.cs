@@ -23,6 +23,7 @@ using update.Lib.Extensions;
 using update.Lib.Logging;
 using update.Web.Base.Contracts.Caching;
 using update.Web.Lib;
+using ISession = update.Crm.Core.Contracts.ISession;
 
 namespace update.Web.Events
 {
@@ -48,13 +49,13 @@ namespace update.Web.Events
 		public PhonebookMemoryCacheEventHandler(IServiceLocator services)
 		{
 			_services = services;
-			_events = Extensions.ServiceExtensions.Get<IEventHub>(_services);
-			_cache = Extensions.ServiceExtensions.Get<IRuntimeMemoryCache>(_services);
+			_events = update.Lib.Extensions.ServiceExtensions.Get<IEventHub>(_services);
+			_cache = update.Lib.Extensions.ServiceExtensions.Get<IRuntimeMemoryCache>(_services);
 			_hashtable = _cache.Get<Hashtable>(TnKey);
       // Stays empty when there is no profile or the country code is unknown, and PhoneNumberTools
       // is then built with an empty country.
       var countryCode = string.Empty;
-      var telephoneProfile = Extensions.ServiceExtensions.Get<ISession>(_services).Telephone.GetStandardProfileXml();
+      var telephoneProfile = update.Lib.Extensions.ServiceExtensions.Get<ISession>(_services).Telephone.GetStandardProfileXml();
       if (!string.IsNullOrEmpty(telephoneProfile))
       {
         var doc = new XmlDocument().LoadXmlEx(telephoneProfile);

@@ -4,11 +4,10 @@ using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Schema;
 using update.Lib;
-using update.Lib.FieldModel.ClientTypes;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using System.Collections.Generic;
-using update.Web.Channels.CrudChannel;
+using static update.Web.Channels.CrudChannel;
 
 namespace update.Web.Extensions
 {

@@ -1,7 +1,7 @@
 using update.Crm.Contracts;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
-using update.Web.Channels.CalendarChannel;
+using static update.Web.Channels.CalendarChannel;
 
 namespace update.Web.Extensions
 {

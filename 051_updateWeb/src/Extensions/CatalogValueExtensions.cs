@@ -1,6 +1,7 @@
 using update.Crm.Contracts.Catalogs;
 using update.Web.Extensions;
 using update.Web.Base.Contracts.Channels;
+using update.Web.Base.Extensions;
 namespace update.Web.Extensions
 {
     static class CatalogValueExtensions
@@ -18,7 +19,7 @@ namespace update.Web.Extensions
             writer.WriteArrayEnd();
         }
 
-        public static void Feed(this ICatalogValue value, IChannelWriter writer, string elementName)
+        public static void Feed(this ICatalogValue value, IChannelWriter writer, string elementName = null)
         {
             if (elementName != null)
                 writer.WriteElementStart(elementName);

@@ -10,13 +10,11 @@ using update.Lib;
 using update.Crm;
 using update.Configuration.Contracts;
 using update.Crm.Contracts.Data;
-using update.Core;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
 using update.Configuration.Extensions;
 using update.Configuration.Web.Extensions;
 using update.Crm.Contracts.Schema;
-using update.Crm.Contracts.Expressions.Builders;
 
 namespace update.Web.Extensions
 {

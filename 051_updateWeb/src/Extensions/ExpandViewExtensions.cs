@@ -1,10 +1,8 @@
 using System.Diagnostics.Contracts;
 using update.Configuration.Contracts;
 using update.Crm.Contracts;
-using update.Crm.Contracts.Collections.Generic;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Data.Views;
-using update.Crm.Contracts.Expressions.Builders;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Views;
 using update.Web.Base.Contracts.Channels;

@@ -1,6 +1,7 @@
 using update.Crm.Contracts.Services;
 using update.Web.Extensions;
 using update.Web.Base.Contracts.Channels;
+using update.Web.Base.Extensions;
 namespace update.Web.Extensions
 {
 	public static class FilterSetExtensions

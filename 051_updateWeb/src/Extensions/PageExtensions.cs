@@ -27,7 +27,7 @@ namespace update.Web.Extensions
 
 			// "LinkUid" takes precedence over all other link parameters.
 			if (linkUid != null)
-				return LinkRecordUidExtensions.AsLink(LinkRecordUid.Parse(linkUid));
+				return update.Crm.Extensions.LinkRecordUidExtensions.AsLink(LinkRecordUid.Parse(linkUid));
 
 			var linkInfoArea = parameters["linkInfoAreaId"];
 			var linkId = parameters["linkRecordId"];

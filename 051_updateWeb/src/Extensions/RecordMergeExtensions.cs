@@ -2,7 +2,7 @@ using System;
 using update.Crm.Contracts;
 using update.Crm.Core.Contracts;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Channels.RecordMergeChannel;
+using static update.Web.Channels.RecordMergeChannel;
 
 namespace update.Web.Extensions
 {

@@ -1,5 +1,4 @@
 using update.Crm.Contracts.Collections;
-using update.Crm.Contracts.Collections.Generic;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Services;
 using update.Web.Base.Contracts.Channels;

@@ -4,7 +4,6 @@ using update.Crm.Contracts.Services;
 using update.Web.Base.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Lib.Extensions;
-using update.Crm.Contracts.Expressions.Builders;
 using update.Crm.Contracts.Catalogs;
 
 namespace update.Web.Extensions

@@ -81,12 +81,12 @@ namespace update.Web.Extensions
 			using (var xw = XmlWriter.Create(sb))
 			{
 				xw.WriteStartElement("Report");
-				xw.WriteAttributeString("xmlns", "r", string.Empty, "http://schema.vendor.example/reporting");
+				xw.WriteAttributeString("xmlns", "r", string.Empty, XmlNamespaces.Reporting);
 				// Emits one DataSourceOutput element per data source, in dictionary order,
 				// referring to it by its id.
 				foreach (var item in dataSources)
 				{
-					xw.WriteStartElement("DataSourceOutput", "http://schema.vendor.example/reporting");
+					xw.WriteStartElement("DataSourceOutput", XmlNamespaces.Reporting);
 					xw.WriteAttributeString("dataSourceId", item.Key);
 					xw.WriteEndElement();
 				}

@@ -1,10 +1,7 @@
 using System.Diagnostics.Contracts;
 using update.Crm.Contracts.Collections;
-using update.Crm.Contracts.Collections.Generic;
-using update.Crm.Contracts.Collections.ReadableQueryFields;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Data.Views;
-using update.Crm.Contracts.Expressions;
 using update.Crm.Contracts.Schema;
 using update.Crm.Contracts.Services;
 using update.Web.Base.Contracts.Channels;
@@ -12,7 +9,6 @@ using update.Configuration.Contracts;
 using update.Configuration.Web.Extensions;
 using update.Crm.Contracts.Extensions;
 using update.Web.Base.Extensions;
-using update.Lib.ComponentModel.Properties.Predefined;
 
 namespace update.Web.Extensions
 {

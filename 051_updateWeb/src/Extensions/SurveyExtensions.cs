@@ -8,7 +8,8 @@ using update.Crm.Extensions;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
-using update.Crm.Services.Extensions;
+using SurveyResponse = update.Crm.Contracts.Services.SurveyResponse;
+using Survey = update.Crm.Contracts.Services.Survey;
 
 namespace update.Web.Extensions
 {
@@ -33,7 +34,7 @@ namespace update.Web.Extensions
 
 			var sections = survey.Sections.Where(section => command.VisibleSectionIds.Contains(section.Id));
 			if (survey.Questions.Where(q => q.IsVisible).Select(q => q.SectionId == null).Distinct().Count() > 1)
-				sections = sections.Prepend<SurveySection>(new SurveySection());
+				sections = update.Lib.Extensions.EnumerableExtensions.Prepend(sections, new SurveySection());
 
 			writer.WriteArray("sections", sections, (s, w) => s.FeedView(command, w));
 

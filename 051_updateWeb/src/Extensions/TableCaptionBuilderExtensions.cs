@@ -1,7 +1,6 @@
 using update.Configuration.Contracts;
 using update.Configuration.Web.Extensions;
 using update.Crm.Contracts.Services;
-using update.Lib.Contracts.Diagnostics;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
 using update.Web.Channels.DataContracts;

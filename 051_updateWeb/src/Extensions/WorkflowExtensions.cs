@@ -3,6 +3,7 @@ using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Services;
 using update.Crm.Core.Contracts;
 using update.Web.Base.Contracts.Channels;
+using Message = update.Crm.Contracts.Data.Message;
 
 namespace update.Web.Extensions
 {

@@ -11,6 +11,7 @@ using update.Lib.ComponentModel;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Jobs;
+using HostingEnvironment = System.Web.Hosting.HostingEnvironment;
 
 namespace update.Web.Jobs
 {

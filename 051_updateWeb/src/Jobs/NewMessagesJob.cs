@@ -12,6 +12,7 @@ using update.Configuration;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using update.Server.Web.Jobs;
+using update.Crm.Contracts;
 
 namespace update.Web.Jobs
 {

@@ -15,6 +15,7 @@ using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using update.Server.Web.Jobs;
+using update.Crm.BusinessObjects;
 
 namespace update.Web.Jobs
 {

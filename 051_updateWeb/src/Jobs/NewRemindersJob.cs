@@ -56,7 +56,7 @@ namespace update.Web.Jobs
 
             writer.WriteElementStart("Reminders");
             writer.Write("reminderSubject", newestReminder.Get(5));
-            writer.Feed(newestReminder.Uid);
+            newestReminder.Uid.Feed(writer);
 
             writer.Write("newRecords", reminders.Count);
             writer.Write("newRecordsMessage", Configuration.Texts.Current.TXT_CheckForNewRecords_Text_2);

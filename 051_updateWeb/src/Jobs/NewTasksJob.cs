@@ -67,7 +67,7 @@ namespace update.Web.Jobs
 
             writer.WriteElementStart("Tasks");
             writer.Write("tasksSubject", newestTask.Get(58));
-            writer.Feed(newestTask.Uid);
+            newestTask.Uid.Feed(writer);
 
             writer.Write("newRecords", tasks.Count);
             writer.Write("newRecordsMessage", Configuration.Texts.Current.TXT_CheckForNewRecords_Text_4);

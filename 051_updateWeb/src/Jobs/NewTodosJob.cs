@@ -62,7 +62,7 @@ namespace update.Web.Jobs
             writer.WriteElementStart("Todos");
             writer.Write("todoType", newestTodo.Get(4));
             writer.Write("todoStatus", newestTodo.Get(18));
-            writer.Feed(newestTodo.Uid);
+            newestTodo.Uid.Feed(writer);
 
             string todoText = newestTodo.Get(34);
 

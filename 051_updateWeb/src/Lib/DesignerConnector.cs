@@ -10,6 +10,7 @@ using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Contracts;
+using LoginRequest = update.Crm.Contracts.LoginRequest;
 
 namespace update.Web.Lib
 {

@@ -14,7 +14,9 @@ using update.Crm.Extensions;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
-using update.Web.Channels.QueryChannel.ExecuteOptions;
+using static update.Web.Channels.QueryChannel.ExecuteOptions;
+using Language = update.Crm.Contracts.Services.Language;
+using FieldAndValue = update.Crm.Contracts.FieldAndValue;
 
 namespace update.Web.Lib
 {

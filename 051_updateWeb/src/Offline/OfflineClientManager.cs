@@ -9,18 +9,18 @@ namespace update.Web.Offline
     using System.Text;
     using System.Web;
     using Crm.Contracts;
-    using Lib.Contracts;
-    using Lib.Contracts.Annotations;
-    using Lib.Contracts.Cryptography;
-    using Lib.Contracts.Jobs;
-    using Lib.Contracts.Services;
-    using Lib.Cryptography;
-    using Lib.Extensions;
-    using Lib.Logging;
-    using Lib.Settings;
+    using update.Lib.Contracts;
+    using update.Lib.Contracts.Annotations;
+    using update.Lib.Contracts.Cryptography;
+    using update.Lib.Contracts.Jobs;
+    using update.Lib.Contracts.Services;
+    using update.Lib.Cryptography;
+    using update.Lib.Extensions;
+    using update.Lib.Logging;
+    using update.Lib.Settings;
     using update.Configuration;
     using Web.Contracts.Offline;
-    using Task = Lib.Contracts.Jobs.Task;
+    using Task = update.Lib.Contracts.Jobs.Task;
 
     [Export(typeof(IOfflineClientManager), Scope = "update/Session/CrmBase/Logout")]
     internal class OfflineClientManager : IOfflineClientManager
@@ -70,7 +70,7 @@ namespace update.Web.Offline
             {
                 AuthenticationTicket = session.CreateAuthenticationTicket();
 
-                Lib.Contracts.ICredentials creds = session.DecryptAuthenticationTicket(AuthenticationTicket);
+                update.Lib.Contracts.ICredentials creds = session.DecryptAuthenticationTicket(AuthenticationTicket);
 
                 Password = creds.Password;
                 UserName = creds.UserName;
@@ -96,7 +96,7 @@ namespace update.Web.Offline
                 Settings.ConfigurationPath = System.IO.Path.GetFullPath(configurationPath);
             }
 
-            Log = Lib.Logging.Log.CreateFacilityLog(LogFacilities.Offline, null);
+            Log = update.Lib.Logging.Log.CreateFacilityLog(update.Web.LogFacilities.Offline, null);
         }
 
         public IFacilityLog Log { get; set; }
@@ -368,7 +368,7 @@ namespace update.Web.Offline
             ICrmBaseApplication app = _services.Get<ICrmBaseApplication>();
             var ticketBuilder = new AuthenticationTicketBuilder { Settings = app.Settings.AuthenticationTicketSettings };
 
-            Lib.Contracts.ICredentials creds = ticketBuilder.DecryptTicket(ticket);
+            update.Lib.Contracts.ICredentials creds = ticketBuilder.DecryptTicket(ticket);
 
             var credentials = creds == null
                                   ? null

@@ -10,7 +10,6 @@ using update.Lib.Contracts.Annotations;
 using update.Lib.Contracts.Exceptions;
 using update.Lib.Contracts.IO;
 using update.Lib.Cryptography;
-using update.Lib.Diagnostics;
 using update.Lib.IO;
 using update.Lib.Logging;
 using update.Lib.Xml;

@@ -20,7 +20,7 @@ namespace update.Web.Offline
         public OfflineServerManager()
         {
             Settings = OfflineServerSettings.Create();
-            Log = Lib.Logging.Log.CreateFacilityLog(LogFacilities.Offline, null);
+            Log = update.Lib.Logging.Log.CreateFacilityLog(LogFacilities.Offline, null);
         }
 
         public IFacilityLogWithIsLogged Log { get; set; }

@@ -19,6 +19,7 @@ using update.Lib.IO;
 using update.Lib.Logging;
 using update.Lib.Logging.Writers;
 using update.Web.Contracts.Offline;
+using Process = System.Diagnostics.Process;
 
 namespace update.Web.Offline
 {

@@ -80,7 +80,7 @@ namespace update.Web.Offline
         {
             Uri serverUri = new Uri(url);
 
-            var request = (HttpWebRequest)WebRequest.Create(serverUri);
+            var request = (HttpWebRequest)System.Net.WebRequest.Create(serverUri);
             request.Method = "GET";
             request.ContentType = "application/xml";
             request.Credentials = credentials;

@@ -1,4 +1,3 @@
-using update.Crm.Messages;
 using update.Web.Base;
 
 namespace update.Web.Pages

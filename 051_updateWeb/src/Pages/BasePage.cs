@@ -24,6 +24,7 @@ using update.Web.Contracts;
 using update.Web.Lib;
 using update.Configuration.Extensions;
 using update.Crm.Extensions;
+using update.Web.Base.Channels;
 
 namespace update.Web.Pages
 {

@@ -20,8 +20,9 @@ using update.Web.Base;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Channels.FeedWriters;
 using update.Web.Extensions;
-using MimeTypeNames = update.Web.Base.MimeTypeNames;
 using update.Lib.Contracts.Services;
+using DocumentInfo = update.Crm.Contracts.Services.DocumentInfo;
+using FieldAndValue = update.Crm.Contracts.FieldAndValue;
 
 namespace update.Web.Pages
 {

@@ -4,8 +4,6 @@ using System.IO;
 using System.Web;
 using update.Configuration;
 using update.Lib;
-using update.Lib.Diagnostics;
-using update.Lib.Globalization;
 using update.Lib.IO;
 using update.Lib.Logging;
 using update.Lib.Web;
@@ -13,6 +11,7 @@ using update.Lib.Web.Http;
 using update.Web.Base;
 using update.Web.Contracts;
 using update.Web.Lib;
+using update.Web.Base.Channels;
 
 namespace update.Web.Pages
 {

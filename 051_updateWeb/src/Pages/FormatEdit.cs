@@ -13,6 +13,7 @@ using update.Lib.Extensions;
 using update.Web.Base;
 using update.Web.Extensions;
 using update.Web.Lib;
+using update.Web.Base.Channels;
 
 namespace update.Web.Pages
 {

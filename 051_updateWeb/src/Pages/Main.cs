@@ -38,7 +38,7 @@ namespace update.Web.Pages
             catch (ConfigurationUnitNotFoundException ex)
             {
               feedWriter.WriteNull("headerHotKeys");
-              Trace.TraceError("Unable to configure header feed: {0}", ex);
+              System.Diagnostics.Trace.TraceError("Unable to configure header feed: {0}", ex);
             }
             return writer.ToString();
           }

@@ -8,6 +8,7 @@ using update.Web.Base;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using update.Crm.Core.Contracts;
+using ProcessState = update.Crm.Core.Contracts.ProcessState;
 
 namespace update.Web.Pages
 {

@@ -3,7 +3,6 @@ using System.Web;
 using update.Configuration;
 using update.Crm.Extensions;
 using update.Crm.Links;
-using update.Crm.Messages;
 using update.Lib;
 using update.Lib.Extensions;
 using update.Lib.Logging;
@@ -93,8 +92,8 @@ namespace update.Web.Pages
             }
 
             string warningMessage = WarnOnNavigate
-                        ? Configuration.Texts.Current.TXT_error_text_99
-                        : Configuration.Texts.Current.TXT_error_text_100;
+                        ? update.Configuration.Texts.Current.TXT_error_text_99
+                        : update.Configuration.Texts.Current.TXT_error_text_100;
 
             // The URL is HTML-encoded because the message is inserted into the page markup.
             NavigationMessage = warningMessage.FormatVar(new Dictionary<string, string> { { "url", HttpUtility.HtmlEncode(CombinedUrl) } });

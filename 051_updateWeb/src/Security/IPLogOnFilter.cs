@@ -188,7 +188,7 @@ namespace update.Web.Security
                     if (logVerbose)
                         Log.Current.Info(LogFacilities.IpFilter, string.Format(CultureInfo.InvariantCulture,
                             "Login request for '{0}' **WITHOUT** an IP address has been blocked because an allow list was defined.", userName));
-                    return ErrorUids.Default.InvalidLogin;
+                    return update.Crm.Core.Contracts.ErrorUids.Default.InvalidLogin;
                 }
               
                 return ErrorUid.Success;
@@ -208,7 +208,7 @@ namespace update.Web.Security
                     Log.Current.Info(LogFacilities.IpFilter, string.Format(CultureInfo.InvariantCulture,
                          "Login request for '{1}' from address '{0}' has been blocked because it is in the deny list.",
                         ipAddress, userName));
-                return ErrorUids.Default.InvalidLogin;
+                return update.Crm.Core.Contracts.ErrorUids.Default.InvalidLogin;
             }
 
             // Is there an allow list and is it in the allow list.
@@ -217,7 +217,7 @@ namespace update.Web.Security
                     Log.Current.Info(LogFacilities.IpFilter, string.Format(CultureInfo.InvariantCulture,
                         "Login request for '{1}' from address '{0}' has been blocked because it is **NOT** in the allow list.",
                         ipAddress, userName));
-                return ErrorUids.Default.InvalidLogin;
+                return update.Crm.Core.Contracts.ErrorUids.Default.InvalidLogin;
             }
 
             // Has the login to be blocked for a time?
@@ -235,7 +235,7 @@ namespace update.Web.Security
                         Log.Current.Info(LogFacilities.IpFilter,
                             string.Format(CultureInfo.InvariantCulture, "Login request for '{1}' from address '{0}' was rejected, because the block period is still active.",
                             ipAddress, userName));
-                    return ErrorUids.Default.InvalidLogin;
+                    return update.Crm.Core.Contracts.ErrorUids.Default.InvalidLogin;
                 }
             }
 
@@ -259,9 +259,9 @@ namespace update.Web.Security
             var logVerbose = Log.Current.IsLogged(LogFacilities.IpFilter, LogLevel.Verbose);
 
             // Block check:
-            if (Equals(errorUid, ErrorUids.Default.PasswordExpired)
-                || Equals(errorUid, ErrorUids.Default.Password)
-                || Equals(errorUid, ErrorUids.Default.InvalidLogin)) {
+            if (Equals(errorUid, update.Crm.Core.Contracts.ErrorUids.Default.PasswordExpired)
+                || Equals(errorUid, update.Crm.Core.Contracts.ErrorUids.Default.Password)
+                || Equals(errorUid, update.Crm.Core.Contracts.ErrorUids.Default.InvalidLogin)) {
                 var blockInfo = GetBlockInfo(userHostAddress);
                 blockInfo.BlockCount++;
                 // BlockedAt is set on every failure from the limit onwards, so each further failed

@@ -36,6 +36,9 @@ using update.Web;
 using update.Web.Lib;
 using update.Web.Contracts;
 using update.Web.Contracts.Offline;
+using IConfiguration = update.Configuration.Contracts.IConfiguration;
+using Filter = update.Crm.Filters.Filter;
+using Attribute = System.Attribute;
 
 namespace update.Web.Services
 {

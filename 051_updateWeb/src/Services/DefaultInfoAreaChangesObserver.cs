@@ -230,7 +230,7 @@ namespace update.Web.Services
         /// Builds an "label-caption" name, falling back to the info area id and the record id when
         /// either cannot be read.
         /// </summary>
-        private static string GetBusinessObjectName(Lib.Contracts.Services.IServiceLocator services, RecordUid id)
+        private static string GetBusinessObjectName(update.Lib.Contracts.Services.IServiceLocator services, RecordUid id)
         {
             // An invalid uid throws here; in InfoAreaChanged that is caught and logged, so no
             // notification is sent.

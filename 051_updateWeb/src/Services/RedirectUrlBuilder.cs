@@ -7,8 +7,6 @@ namespace update.Web.Services
 	using System.Web;
 	using update.Crm.Contracts;
 	using update.Crm.Contracts.BusinessObjects;
-	using update.Crm.Contracts.Dataflow.Interactive;
-	using update.Crm.Contracts.InfoAreas.Definitions;
 	using update.Crm.Contracts.InfoAreaServices;
 	using update.Crm.Contracts.Links;
 	using update.Crm.Contracts.Services;

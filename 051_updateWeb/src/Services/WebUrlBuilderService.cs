@@ -1,13 +1,10 @@
 namespace update.Web.Services
 {
 	using update.Crm.Contracts;
-	using update.Crm.Contracts.Actions;
 	using update.Crm.Contracts.Services;
 	using update.Lib;
 	using update.Lib.ComponentModel;
 	using update.Lib.Contracts;
-	using update.Lib.Contracts.Actions;
-	using update.Lib.Contracts.Extensibility;
 	using update.Lib.Contracts.Services;
 	using update.Lib.Extensions;
 

@@ -8,7 +8,7 @@ using update.Crm.Data;
 using update.Lib.Contracts.Services;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Contracts;
-using update.Web.Contracts.Base;
+using ProcessState = update.Configuration.Contracts.ProcessState;
 
 namespace update.Web.Channels.Feeds
 {

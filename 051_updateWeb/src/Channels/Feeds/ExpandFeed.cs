@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using update.Configuration.Contracts;
-using update.Configuration.Contracts.Attributes;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
@@ -11,7 +10,6 @@ using update.Crm.Core.Contracts;
 using update.Crm.Schema;
 using update.Crm.Contracts.Views;
 using update.Lib.Contracts;
-using update.Lib.Contracts.Attributes;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;

@@ -11,8 +11,8 @@ namespace update.Web.Channels.Feeds
   /// <summary>
   /// Feed <see cref="Header"/> units, including applying filter by function permission.
   /// </summary>
-  [Export(typeof(HeaderFeed), Scope = DependencyScope.Transient)]
-  [Export(typeof(global::update.Configuration.Web.Channels.Feed.HeaderFeed), Scope = DependencyScope.Transient)]
+  [Export(typeof(HeaderFeed), Scope = "$transient")]
+  [Export(typeof(global::update.Configuration.Web.Channels.Feed.HeaderFeed), Scope = "$transient")]
   public class HeaderFeed : global::update.Configuration.Web.Channels.Feed.HeaderFeed
   {
     private MenuFilter _filter;

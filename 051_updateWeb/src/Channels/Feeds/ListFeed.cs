@@ -18,8 +18,8 @@ using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
-using update.Web.Contracts.Base;
 using update.Web.Extensions;
+using update.Crm.Contracts;
 
 namespace update.Web.Channels.Feeds
 {

@@ -3,6 +3,7 @@ using update.Crm.Contracts;
 using update.Lib.Contracts;
 using update.Lib.Extensions;
 using update.Web.Contracts.Offline;
+using update.Lib;
 
 namespace update.Web.Offline.Requests
 {

@@ -70,7 +70,7 @@ namespace update.Web.Offline.Requests
                     if (ex != null)
                     {
                         xmlWriter.WriteElementString("ErrorUid", ex.ErrorUid.ToString());
-                        var errorService = Services.TryGet<Lib.Contracts.Services.IErrorMessagesService>();
+                        var errorService = Services.TryGet<update.Lib.Contracts.Services.IErrorMessagesService>();
                         if (errorService != null)
                         {
                             string message = errorService.Get(ex);
