@@ -165,7 +165,7 @@ namespace update.Mobile.Services
                 {
                     var eventSite = new QueryEventScopeOptions { DisabledTweaks = false };
                     int cnt;
-                    using (QueryTools.BuildQueryEventScope(cmd, eventSite))
+                    using (cmd.BuildQueryEventScope(eventSite))
                     {
                         // Only the number of returned rows is written, so the count is also capped
                         // by MaxRows.
@@ -190,7 +190,7 @@ namespace update.Mobile.Services
                 {
                     IResultSet resultSet;
                     var eventSite = new QueryEventScopeOptions { DisabledTweaks = false };
-                    using (QueryTools.BuildQueryEventScope(cmd, eventSite))
+                    using (cmd.BuildQueryEventScope(eventSite))
                     {
                         resultSet = cmd.Execute(context.Services);
                     }

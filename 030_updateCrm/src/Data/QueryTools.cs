@@ -26,7 +26,7 @@ namespace update.Crm.Data
 		/// </summary>
 		/// <param name="query">The query command being executed.</param>
 		/// <returns>An IDisposable object.</returns>
-		public static IDisposable BuildQueryEventScope(IQueryCommand query)
+		public static IDisposable BuildQueryEventScope(this IQueryCommand query)
 		{
 			return BuildQueryEventScope(query, _defaultQueryEventScopeOptions);
 		}
@@ -42,7 +42,7 @@ namespace update.Crm.Data
 		/// <para>Argument '<paramref name="options"/>' is <b>null</b>.</para>
 		/// </exception>
 
-		public static IDisposable BuildQueryEventScope(IQueryCommand query, QueryEventScopeOptions options)
+		public static IDisposable BuildQueryEventScope(this IQueryCommand query, QueryEventScopeOptions options)
 		{
 			if (null == query)
 				throw new ArgumentNullException("query");

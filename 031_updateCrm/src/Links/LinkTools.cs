@@ -40,7 +40,7 @@ namespace update.Crm.Links
     ///   A string containing the name of the link.
     /// </returns>
     [NotNull]
-    public static string FormatLinkName([NotNull] string infoAreaId, int linkId)
+    public static string FormatLinkName([NotNull] this string infoAreaId, int linkId)
     {
       return DefaultLinkBuilder.FormatLinkName(infoAreaId, linkId);
     }

@@ -193,7 +193,7 @@ namespace update.Crm.Schema {
 		/// Equal strings, including two nulls, return true without touching the schema; any other
 		/// pair needs an initialized schema.
 		/// </summary>
-		public static bool EqualsInfoAreaIdOrBase ( string infoAreaId1, string infoAreaId2 ) {
+		public static bool EqualsInfoAreaIdOrBase ( this string infoAreaId1, string infoAreaId2 ) {
 			// before doing any conversion try a simple string comparison
 			if ( String.CompareOrdinal ( infoAreaId1, infoAreaId2 ) == 0 )
 				return true;

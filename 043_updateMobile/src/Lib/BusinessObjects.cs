@@ -166,7 +166,7 @@ namespace update.Mobile.Lib
 
 				// Only fields of the record's own info area, or of its base info area, can be read
 				// from it.
-				if (localBo.Uid.IsValid && update.Crm.Schema.SchemaTools.EqualsInfoAreaIdOrBase(localBo.Uid.InfoAreaId, f.InfoAreaId))
+				if (localBo.Uid.IsValid && localBo.Uid.InfoAreaId.EqualsInfoAreaIdOrBase(f.InfoAreaId))
 				{
 					// at this point, the record is tied to the expand path
 					fieldId = f.FieldId;

@@ -1155,7 +1155,7 @@ namespace update.Mobile.Services
                     // Current business object contains link
                     if (_businessObject.Uid.IsValid)
                     {
-                        IBusinessObject linkedBo = _businessObject.GetLinkedBusinessObject(LinkTools.FormatLinkName(selectorOptions.InfoAreaId, selectorOptions.LinkId));
+                        IBusinessObject linkedBo = _businessObject.GetLinkedBusinessObject(selectorOptions.InfoAreaId.FormatLinkName(selectorOptions.LinkId));
                         if (linkedBo != null)
                         {
                             ProcessExistingLink(searchService, new LinkRecordUid(linkedBo.Uid, selectorOptions.LinkId), selectorOptions, descriptor);
@@ -1199,7 +1199,7 @@ namespace update.Mobile.Services
                 string fieldInfoAreaId = descriptor.FieldInfo.InfoAreaId;
 
                 // A field from the root info area or its base is not linked.
-                return !update.Crm.Schema.SchemaTools.EqualsInfoAreaIdOrBase(rootInfoAreaId, fieldInfoAreaId);
+                return !rootInfoAreaId.EqualsInfoAreaIdOrBase(fieldInfoAreaId);
             }
 
             #endregion

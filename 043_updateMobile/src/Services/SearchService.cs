@@ -652,7 +652,7 @@ namespace update.Mobile.Services {
             // The parent record is looked up only when a valid link and a parent link name are
             // both given. Otherwise parentLink stays an empty uid, which is not valid.
             if (options.Link != null && options.Link.IsValid && !string.IsNullOrEmpty(options.ParentLink)) {
-                parentLink = _services.GetInfoAreaService(options.Link.InfoAreaId).GetLinkedRecord(options.Link, LinkTools.FormatLinkName(options.ParentLink, options.ParentLinkId));
+                parentLink = _services.GetInfoAreaService(options.Link.InfoAreaId).GetLinkedRecord(options.Link, options.ParentLink.FormatLinkName(options.ParentLinkId));
             }
 
             // The resolved parent replaces the link only when it is a different record. The
@@ -750,7 +750,7 @@ namespace update.Mobile.Services {
                 }
                 else {
                     // Linked records are reached through the root object by info area and link id.
-                    bo = view.BusinessObject.GetLinkedBusinessObject(LinkTools.FormatLinkName(item.InfoAreaId, item.LinkId));
+                    bo = view.BusinessObject.GetLinkedBusinessObject(item.InfoAreaId.FormatLinkName(item.LinkId));
 
                     if (bo != null) {
                         bo.Read(item.Fields.Select(f => f.FieldId));
