@@ -51,11 +51,11 @@ namespace update.Configuration.Contracts
 		/// Check HasParent before using Parent, which may have no value at the root.
 		/// </summary>
 		bool HasParent();
-        void Refresh(RefreshOptions options);
+        void Refresh(RefreshOptions options = RefreshOptions.ClearCache);
         /// <summary>
         /// This overload refreshes only the given unit type.
         /// </summary>
-        void Refresh(UnitType unitType, RefreshOptions options);
+        void Refresh(UnitType unitType, RefreshOptions options = RefreshOptions.ClearCache);
 
         /// <summary>
         /// Returns the paths it wrote; includeParentConfigurations also writes the parent chain.

@@ -45,7 +45,7 @@ namespace update.Configuration.Contracts
         void SetRoles(IEnumerable<string> roleNames);
         [SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         IList<string> GetRoles();
-        void Refresh(RefreshOptions options);
+        void Refresh(RefreshOptions options = RefreshOptions.ClearCache);
 
         /// <summary>
         /// Raised when the configuration changes.

@@ -135,7 +135,7 @@ namespace update.Crm
             return Filter.Equals(0, Filter.Value(repId));
         }
 
-        public static string FormatId(int repId)
+        public static string FormatId(this int repId)
         {
             // Zero and negative IDs give an empty string; 42 gives "000000042".
             return repId > 0 ? repId.ToString(RepIdFormat) : string.Empty;

@@ -120,6 +120,9 @@ namespace update.Crm.Contracts
 
       /// <summary>The value for KPI field is invalid.</summary>
       public static readonly ErrorUid KpiInvalidFieldValue = ErrorUid.From(Facility, 2020);
+
+      /// <summary>The suggestions of a visit plan could not be deleted.</summary>
+      public static readonly ErrorUid UnableToDeleteSuggestion = ErrorUid.From(Facility, 2021);
     }
 
     /// <summary>Error uids used by the documents service.</summary>

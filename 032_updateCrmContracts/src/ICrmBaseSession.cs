@@ -158,7 +158,7 @@ namespace update.Crm.Contracts
     /// <param name="authenticationTicket">The authentication ticket.</param>
     /// <param name="language">Language.</param>
     /// <param name="options">Login options.</param>
-    void LoginFromTicket(string authenticationTicket, LanguageUid language, LoginOptions options);
+    void LoginFromTicket(string authenticationTicket, LanguageUid language, LoginOptions options = LoginOptions.None);
 
     /// <summary>
     /// Creates an authentication ticket containing the users credentials for this session.

@@ -1,5 +1,4 @@
 using Autofac;
-using Microsoft.Owin;
 using Microsoft.AspNet.SignalR;
 using Owin;
 

@@ -61,5 +61,13 @@ namespace update.Lib
                 .Select(p => HttpUtility.UrlEncode(p.Key) + "=" + HttpUtility.UrlEncode(Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture)));
             return "?" + string.Join("&", parameters);
         }
+
+        /// <summary>
+        /// The protocol, host and port of a request, for example "http://127.0.0.1:8080".
+        /// </summary>
+        public static string GetHostUri(HttpRequest request)
+        {
+            return request.Url.GetLeftPart(UriPartial.Authority);
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace update.Crm.Core.Contracts
 
         ISession CreateSession();
 
-        string GetVersionString(VersionStringType versionStringType);
+        string GetVersionString(VersionStringType type);
 
         LocaleSettings GetLocaleSettings();
 

@@ -17,6 +17,11 @@ namespace update.Crm.Core.Contracts
             ErrorCode = errorCode;
         }
 
+        public CoreException(string message)
+            : this(Contracts.ErrorCode.InternalError, message)
+        {
+        }
+
         public CoreException(ErrorCode errorCode, string message)
             : this((int)errorCode, message)
         {
@@ -38,6 +43,7 @@ namespace update.Crm.Core.Contracts
             public static readonly ErrorUid PasswordExpired = ErrorUid.From(Facility, 101);
             public static readonly ErrorUid UserBlocked = ErrorUid.From(Facility, 102);
             public static readonly ErrorUid DuplicateRecord = ErrorUid.From(Facility, 103);
+            public static readonly ErrorUid Password = ErrorUid.From(Facility, 104);
         }
 
         public static ErrorUid FromCoreErrorCode(int errorCode)

@@ -361,7 +361,7 @@ namespace update.Crm.Core.Contracts
 
         public FieldAndValue[] Fields { get; set; }
 
-        public int[] BadFields { get; set; }
+        public FieldAndValue[] BadFields { get; set; }
     }
 
     public class BlobInfo

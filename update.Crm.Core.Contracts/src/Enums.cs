@@ -126,6 +126,8 @@ namespace update.Crm.Core.Contracts
         RightSubselect = 0x100000,
         Private = 0x200000,
         Traverse = 0x400000,
+        Use = View,
+        Write = New | Update | Delete,
     }
 
     [Flags]
@@ -453,6 +455,7 @@ namespace update.Crm.Core.Contracts
     {
         NotFound = 0,
         Active = 1,
+        On = Active,
         Enabled = 2,
         Disabled = 3,
     }

@@ -9,6 +9,7 @@ namespace update.Crm.Services
 		/// No default value.
 		/// </summary>
 		None,
+		Default = None,
 
 		/// <summary>
 		/// The sender is the rep of the currently logged in user.

@@ -589,5 +589,22 @@ namespace update.Crm.BusinessObjects
 			}
 		}
 
+		/// <summary>
+		/// The catalog codes of the message type (MD field 3) of the messages that announce query results.
+		/// </summary>
+		public enum MessageType
+		{
+			ExecuteByServer = 1,
+		}
+
+		/// <summary>
+		/// The catalog codes of the to-do type (TD field 4) of the to-dos that query results hang on.
+		/// </summary>
+		public enum Type
+		{
+			Standard = 0,
+		}
+
+
 	}
 }

@@ -74,7 +74,7 @@ namespace update.Crm.Lib
 			return fileName;
 		}
 
-		public static string SaveDocumentIntoFolder(IServiceLocator services, string destinationFolderPath, string documentKey, bool overwriteExisting)
+		public static string SaveDocumentIntoFolder(this IServiceLocator services, string destinationFolderPath, string documentKey, bool overwriteExisting)
 		{
 			var destinationFilePath = MakeDocumentKeyPath(services, destinationFolderPath, documentKey);
 			SaveDocument(services, destinationFilePath, documentKey, overwriteExisting);

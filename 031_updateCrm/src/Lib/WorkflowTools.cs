@@ -34,7 +34,7 @@ namespace update.Crm.Lib
             return parameters[response.Parameters.Count - 1];
         }
 
-        public static IEnumerable<ExecuteParameter> BuildParameters(IEnumerable<KeyValuePair<string, object>> parameters)
+        public static IEnumerable<ExecuteParameter> BuildParameters(this IEnumerable<KeyValuePair<string, object>> parameters)
         {
             if (parameters == null)
                 yield break;

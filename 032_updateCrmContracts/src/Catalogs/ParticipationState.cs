@@ -10,6 +10,7 @@ namespace update.Crm.Contracts.Catalogs
 		/// Invalid participation state.
 		/// </summary>
 		Invalid = -1,
+		None = Invalid,
 
 		/// <summary>
 		/// Start participation state.

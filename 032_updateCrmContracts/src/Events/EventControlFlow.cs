@@ -48,6 +48,11 @@ namespace update.Crm.Contracts.Events
 		Skip = SkipAction,
 		SkipSave = 12,
 		ProceedWithoutRaisingClosingEvent = 13,
+
+		/// <summary>
+		/// A command stops after its PreExecute handlers have run and its results are set up, without running its query.
+		/// </summary>
+		StopProcessing = 14,
 		StopPropagation = 14,
 		Normal = 15,
 		DoNotInvokeOtherHandlers = StopPropagation,

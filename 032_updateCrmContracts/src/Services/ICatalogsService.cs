@@ -21,7 +21,7 @@ namespace update.Crm.Contracts.Services
 		/// Returns the catalogs of one kind: fixed catalogs when fixedCatalogs is true, the other
 		/// catalogs when false.
 		/// </summary>
-		ICollection<ICatalog> GetCatalogs(bool fixedCatalogs);
+		ICollection<ICatalog> GetCatalogs(bool fixedCatalogs = false);
 
 		/// <summary>
 		/// Must never return null; use TryGetCatalog where a missing catalog is an expected case.

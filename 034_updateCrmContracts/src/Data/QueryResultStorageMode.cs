@@ -10,6 +10,7 @@ namespace update.Crm.Contracts.Data
     /// Save Result in Config Repository as ResultSet
     /// </summary>
     QueryResultSet = 0,
+    Todo = QueryResultSet,
 
     /// <summary>
     /// Save Result in Config Respository as File

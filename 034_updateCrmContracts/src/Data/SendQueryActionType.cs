@@ -9,6 +9,7 @@ namespace update.Crm.Contracts.Data
     Created = 1,
     Updated = 2,
     Skipped = 3,
+    CreatedFolder = 4,
     Error = 100,
   }
 }

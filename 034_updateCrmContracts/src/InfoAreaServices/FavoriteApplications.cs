@@ -11,6 +11,7 @@ namespace update.Crm.Contracts.InfoAreaServices
     Win = 1,
 
     Web = 2,
+    InfoAreaFavorites = Web,
 
     Pda = 4,
 

@@ -14,6 +14,7 @@ namespace update.Crm.Contracts.Views
         /// Output is from a recor ddisplayed on screen
         /// </summary>
         Screen = 0,
+        List = Screen,
         /// <summary>
         /// Output is from a record or to create for export
         /// </summary>

@@ -24,6 +24,7 @@ using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Extensions;
 using BusinessObject = update.Crm.BusinessObjects.Format;
+using Rights = update.Crm.Core.Contracts.RightsFlags;
 
 namespace update.Web.Channels
 {

@@ -2,6 +2,8 @@ using System;
 using update.Crm.Contracts.Meetings;
 using update.Web.Base.Extensions;
 using update.Web.Base.Contracts.Channels;
+using UserStatus = update.Crm.Contracts.Catalogs.ParticipationState;
+using ParticipantType = update.Crm.Contracts.Catalogs.ParticipationType;
 
 namespace update.Web.Extensions
 {

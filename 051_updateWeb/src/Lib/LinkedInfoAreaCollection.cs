@@ -9,6 +9,7 @@ using update.Crm.Extensions;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
+using InfoAreaSchemaRights = update.Crm.Core.Contracts.RightsFlags;
 
 namespace update.Web.Lib
 {

@@ -171,7 +171,7 @@ namespace update.Web.Offline
         private IEnumerable<BrowsedFile> GetAllFiles(int stationNumber, OfflineFileTypes fileTypes, bool computeHashes, string launcherVersion)
         {
             var allFiles =
-                Enum.GetValues(typeof (OfflineFileTypes)).Cast<OfflineFileTypes>()
+                Enum.GetValues(typeof (OfflineFileTypes)).Cast<OfflineFileTypes>().Distinct()
                     .Where(fileType => (fileTypes & fileType) != 0)
                         .SelectMany(
                             fileType =>

@@ -121,11 +121,11 @@ namespace update.Web.Pages
 
 		protected RecordId MyPersonRecordId => CrmBaseSession.User.Person.Uid.RecordId;
 
-		protected string MyPersonCaption => CrmBaseSession.User.PersonTableCaption;
+		protected string MyPersonCaption => ((ICrmPrincipal)CrmBaseSession.User).PersonTableCaption;
 
 		protected RecordId MyCompanyRecordId => CrmBaseSession.User.Company.Uid.RecordId;
 		
-		protected string MyCompanyCaption => CrmBaseSession.User.CompanyTableCaption;
+		protected string MyCompanyCaption => ((ICrmPrincipal)CrmBaseSession.User).CompanyTableCaption;
 
 		[SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
 		public string GetLoginUrl()

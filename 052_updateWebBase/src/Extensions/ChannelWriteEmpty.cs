@@ -9,13 +9,16 @@ namespace update.Web.Base.Extensions
 		/// as &lt;null /&gt;
 		/// </summary>
 		AsNull,
+		WriteNull = AsNull,
 		/// <summary>
 		/// as an empty string
 		/// </summary>
 		AsEmpty,
+		Object = AsEmpty,
 		/// <summary>
 		/// do not write if the value is null
 		/// </summary>
 		NotAtAll,
+		Undefined = NotAtAll,
 	}
 }

@@ -9,6 +9,16 @@ namespace update.Web.Base.Contracts.Caching
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true, Inherited=true)]
 	public sealed class InvalidateCacheOutputAttribute : Attribute, IInvalidateCacheOutputMetadata
 	{
+		public InvalidateCacheOutputAttribute()
+		{
+		}
+
+		public InvalidateCacheOutputAttribute(string methodName, Type channelType)
+		{
+			MethodName = methodName;
+			ChannelType = channelType;
+		}
+
 		#region IInvalidateCacheOutputMetadata Members
 
 		public string MethodName { get; set; }

@@ -9,11 +9,13 @@ namespace update.Web.Contracts.Offline
 		///     Import only
 		/// </summary>
 		Import,
+		Imports = Import,
 
 		/// <summary>
 		///     Export only
 		/// </summary>
 		Export,
+		Exports = Export,
 
 		/// <summary>
 		///     Import and export

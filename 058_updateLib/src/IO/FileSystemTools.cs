@@ -199,7 +199,7 @@ namespace update.Lib.IO
         /// <summary>
         /// Returns a valid and safe file name to represent a given text.
         /// </summary>
-        public static string ToFileName(string text, char replacement = '_')
+        public static string ToFileName(this string text, char replacement = '_')
         {
             if (string.IsNullOrEmpty(text))
             {
@@ -222,7 +222,7 @@ namespace update.Lib.IO
         }
 
         [NotNull]
-        public static string AssertPath([NotNull] string path)
+        public static string AssertPath([NotNull] this string path)
         {
             if (path == null)
             {

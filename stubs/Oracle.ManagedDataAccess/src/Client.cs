@@ -38,6 +38,10 @@ namespace Oracle.ManagedDataAccess.Client
 
         public OracleCommand CreateCommand() => new OracleCommand();
 
+        public void Close()
+        {
+        }
+
         public void Dispose()
         {
         }

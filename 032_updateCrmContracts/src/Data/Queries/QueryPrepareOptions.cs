@@ -12,7 +12,7 @@ namespace update.Crm.Contracts.Data.Queries
 		/// Both values are fixed at construction. Only DisableAutoAddArrayFields can be changed
 		/// afterwards.
 		/// </summary>
-		public QueryPrepareOptions(ExpressionEvaluationPolicies expressionEvaluationPolicies, bool autoAddOutputFields)
+		public QueryPrepareOptions(ExpressionEvaluationPolicies expressionEvaluationPolicies, bool autoAddOutputFields = true)
 		{
 			ExpressionEvaluationPolicy = expressionEvaluationPolicies;
 			AutoAddOutputFields = autoAddOutputFields;

@@ -9,10 +9,12 @@ namespace update.Crm.Contracts.CampaignManagement.CampaignDesigner
     /// Everything is Ok.
     /// </summary>
     Done,
+    Success = Done,
 
     /// <summary>
     /// Activity format name is empty.
     /// </summary>
     FormatNameEmpty,
+    RequiredDataIsMissing = FormatNameEmpty,
   }
 }

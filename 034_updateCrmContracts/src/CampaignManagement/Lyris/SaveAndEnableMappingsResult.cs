@@ -14,10 +14,12 @@ namespace update.Crm.Contracts.CampaignManagement.Lyris
     /// Demographics could not be enabled.
     /// </summary>
     CouldNotEnableDemographics,
+    DemographicsEnableFailed = CouldNotEnableDemographics,
 
     /// <summary>
     /// Validation failed, so nothing has been saved.
     /// </summary>
-    ValidationFails
+    ValidationFails,
+    ValidationOfMappingsFailed = ValidationFails
   }
 }

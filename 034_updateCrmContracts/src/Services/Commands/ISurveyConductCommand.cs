@@ -75,6 +75,10 @@ namespace update.Crm.Contracts.Services.Commands
 		/// gefilterte DefinitionIDs der auf dieser Seite sichtbaren Kapitel
 		/// </summary>
 		IEnumerable<string> VisibleSectionIds { get; }
+		/// <summary>
+		/// The questions shown on this page, in survey order.
+		/// </summary>
+		IEnumerable<SurveyQuestion> GetActualQuestions();
 
 		/// <summary>
 		/// Bestimmt, ob eine neue Antwort erstellt (z.B. beim Import von extern) oder ob eine bestehende gesucht werden soll.

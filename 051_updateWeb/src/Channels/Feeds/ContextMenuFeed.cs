@@ -99,7 +99,7 @@ namespace update.Web.Channels.Feeds
 
             // Optimize runs after filtering so entries hidden by the filter count as hidden when
             // empty items are removed.
-            rootItem.Optimize(hideEmpty: true);
+            rootItem.Optimize(keepStructure: true);
 
             // With IncludeActions set, every action is kept and nothing below runs.
             if (IncludeActions)

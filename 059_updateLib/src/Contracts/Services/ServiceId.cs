@@ -6,8 +6,8 @@ namespace update.Lib.Contracts.Services {
     /// </summary>
     [Serializable]
     public struct ServiceId : IEquatable<ServiceId> {
-        private readonly Type _type;
-        private readonly string _name;
+        private Type _type;
+        private string _name;
 
         /// <summary>Initializes a new <see cref="ServiceId"/> for a type.</summary>
         public ServiceId(Type type) {
@@ -19,13 +19,15 @@ namespace update.Lib.Contracts.Services {
             _type = null;
             _name = name;
         }
-        /// <summary>Gets the service type (null for a named service).</summary>
+        /// <summary>Gets or sets the service type (null for a named service).</summary>
         public Type Type {
             get { return _type; }
+            set { _type = value; }
         }
-        /// <summary>Gets the service name (null for a typed service).</summary>
+        /// <summary>Gets or sets the service name (null for a typed service); a name is the key even when a type is set.</summary>
         public string Name {
             get { return _name; }
+            set { _name = value; }
         }
         /// <summary>Returns the registry key: the name, or the full name of the type.</summary>
         public override string ToString() {
