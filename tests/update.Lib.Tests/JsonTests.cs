@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using update.Lib.Web.Json;
 using update.Lib.Web.Json.Serialization;
 using Xunit;
@@ -31,6 +32,14 @@ namespace update.Lib.Tests
             Assert.Equal(sample.Values, back.Values);
             Assert.Equal("child", back.Child.Name);
             Assert.Null(back.Child.Child);
+        }
+
+        [Fact]
+        public void ArrayFillsAParameterTypedAsAnInterfaceList()
+        {
+            var list = new JsonDeserializer().Deserialize<IList<Sample>>("[{\"name\":\"a\"},{\"name\":\"b\"}]");
+
+            Assert.Equal(new[] { "a", "b" }, list.Select(s => s.Name));
         }
 
         [Theory]

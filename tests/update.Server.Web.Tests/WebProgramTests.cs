@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace update.Server.Web.Tests
@@ -87,6 +90,46 @@ namespace update.Server.Web.Tests
             Assert.Contains("206", part.Split('\n')[0]);
             Assert.EndsWith("\r\n\r\n" + new string(Enumerable.Range(10, 10).Select(i => (char)i).ToArray()), part);
             Assert.Contains("404", _web.Curl("crm/AutoUpdateDownload.aspx?product=Launcher&version=3.0.0.0").Split('\n')[0]);
+        }
+
+        [WebFact]
+        public void MetadataOfEachServerChannelIsReturned()
+        {
+            foreach (var channel in new[] { "AutoUpdateChannel", "JobsChannel", "JobManagerChannel", "SettingsChannel" })
+            {
+                Assert.Contains("{\"name\":\"" + channel + "\"", _web.Curl("api/types/get-channel-metadata", "-d", "channelName=" + channel));
+            }
+        }
+
+        [WebFact]
+        public void TenDownloadsInARowOfAnUpdateAtAnHttpUrlAllComplete()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var http = new HttpListener())
+            {
+                http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                http.Start();
+                Task.Run(() =>
+                {
+                    while (http.IsListening)
+                    {
+                        var response = http.GetContext().Response;
+                        response.ContentLength64 = 100000;
+                        response.OutputStream.Write(new byte[100000], 0, 100000);
+                        response.Close();
+                    }
+                });
+                using (var web = new WebProgram("", "<Update product='Remote' version='1.0.0.0' url='http://127.0.0.1:" + port + "/remote.bin'/>"))
+                {
+                    for (var i = 0; i < 10; i++)
+                    {
+                        Assert.Equal("200 100000", web.Curl("crm/AutoUpdateDownload.aspx?product=Remote&version=1.0.0.0", "--max-time", "20", "-o", "/dev/null", "-w", "%{http_code} %{size_download}"));
+                    }
+                }
+            }
         }
 
         [WebFact]

@@ -58,6 +58,21 @@ namespace update.Web.Base.Tests
         }
 
         [Fact]
+        public void FormKeyNamedWithTheParameterPrefixFillsTheParameter()
+        {
+            using (var host = new WebHost())
+            {
+                var scripts = Application.Current.Get<Contracts.Services.IScriptManager>().ScriptsFolder;
+                Directory.CreateDirectory(Path.Combine(scripts, "reflection"));
+                File.WriteAllText(Path.Combine(scripts, "reflection", "scriptsModule-def.json"), "{\"entries\":[{\"name\":\"$types\",\"category\":\"reflection\",\"scripts\":[\"types.js\"]}]}");
+                Application.Current.Get<Contracts.Services.IScriptManager>().InvalidateCache();
+
+                var types = (Dictionary<string, object>)((Dictionary<string, object>)Parse(host.Send("POST", "/api/types/get-types", "application/x-www-form-urlencoded", "options.CategoryFilter=reflection")))["types"];
+                Assert.Equal(new[] { "$types" }, types.Keys);
+            }
+        }
+
+        [Fact]
         public void BatchOfTwoCallsAnswersBothInOrder()
         {
             using (var host = new WebHost())

@@ -96,16 +96,18 @@ namespace update.Server.Web.Pages
             webRequest.Headers.Add("Range", rangeHeader);
          }
 
-         WebResponse webResponse = webRequest.GetResponse();
-         Stream serverStream = webResponse.GetResponseStream();
-         string fileName = GetFileName(uri.AbsolutePath);
-         var contentLength = serverStream != null && serverStream.CanSeek ? serverStream.Length : webResponse.ContentLength;
-         IHttpFileTransmitter ft = CreateTransmitterCommand();
-         ft.Response = _downloadRequest.Response;
-         ft.InputStream = serverStream;
-         ft.ClientFileName = fileName;
-         ft.ContentLength = contentLength;
-         ft.Execute();
+         using (WebResponse webResponse = webRequest.GetResponse())
+         using (Stream serverStream = webResponse.GetResponseStream())
+         {
+            string fileName = GetFileName(uri.AbsolutePath);
+            var contentLength = serverStream != null && serverStream.CanSeek ? serverStream.Length : webResponse.ContentLength;
+            IHttpFileTransmitter ft = CreateTransmitterCommand();
+            ft.Response = _downloadRequest.Response;
+            ft.InputStream = serverStream;
+            ft.ClientFileName = fileName;
+            ft.ContentLength = contentLength;
+            ft.Execute();
+         }
 
          _downloadRequest.Response.Flush();
          _downloadRequest.Response.Close();

@@ -87,7 +87,7 @@ namespace update.Web.Base.Channels.Metadata
 				};
 
 				// Only public methods are listed, including inherited ones; members declared on
-				// object and property accessors are filtered out by IsChannelMethod.
+				// object, property accessors and generic methods are filtered out by IsChannelMethod.
 				foreach (var method in type.GetMethods())
 				{
 					if (!IsChannelMethod(method))
@@ -293,7 +293,7 @@ namespace update.Web.Base.Channels.Metadata
 
 			static bool IsChannelMethod(MethodBase method)
 			{
-				if (method.IsSpecialName)
+				if (method.IsSpecialName || method.IsGenericMethodDefinition)
 					return false;
 
 				if (method.DeclaringType == typeof(object))

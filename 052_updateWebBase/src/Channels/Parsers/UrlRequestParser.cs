@@ -141,7 +141,7 @@ namespace update.Web.Base.Channels.Parsers {
 					 * For example, model.carriage.tuMeasure; model.carriage.priority; model.carriage. 
 					 * When defined SaveModel(Carriage model), model should be added as prefix as show above description to demonstrate the situation.
 					 */
-					if(prefix != null && !prefix.StartsWith(parameter)) {
+					if(prefix != null && !(parameter + ".").StartsWith(prefix)) {
 						psName = prefix + psName;
 					}
 					var psPath = psName.Split('.');

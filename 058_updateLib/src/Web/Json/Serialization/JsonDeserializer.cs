@@ -167,6 +167,7 @@ namespace update.Lib.Web.Json.Serialization
 
 		private object DeserializeArray( IJsonReader reader, Type type )
 		{
+			if ( type.IsInterface && type.IsGenericType && type.GetGenericArguments().Length == 1 ) type = typeof( List<> ).MakeGenericType( type.GetGenericArguments() );
 			var surrogate = GetTypeSurrogate( type );
 			var instance = surrogate.CreateInstance();
 			if ( instance.GetType() == typeof( object ) ) instance = new List<object>();
