@@ -18,6 +18,9 @@ namespace update.Configuration.Tests
 
         public string Folder { get; }
 
+        /// <summary>The PostgreSQL configuration database, when the test made one.</summary>
+        public string ConnectionString { get; set; }
+
         /// <summary>Writes a file as the configuration export does, every file ending with its catalog usages.</summary>
         public void WriteConfig(int id, string collections)
         {

@@ -29,7 +29,7 @@ namespace update.Configuration.Dao
         public override System.Collections.Generic.IEnumerable<TextGroupCustomText> Find(IConfigAndVerticalId configAndVertical)
         {
             var writer = Entities.EntityWriterProvider.Default.CreateEntityWriter();
-            Entities.EntityDataTools.Read(
+            Entities.EntityDataTools.Read<TextGroupCustomText>(
                 Connection.ExecuteQuery(@"SELECT tge.textgroupid, tge.nr, tc.text, tc.langid, tc.textid, tc.configid, tc.is_sealed, tc.meaning 
 FROM portal_textgroup_entry tge, portal_text_custom tc 
 WHERE tge.textid = tc.textid 
@@ -49,7 +49,7 @@ ORDER BY tge.textgroupid, tge.nr, langid", configAndVertical.ConfigId), writer);
         public TextGroupCustomText Read(IConfigIdHierarchy hierarchy, int textId, int langId = DefaultTextLanguageId)
         {
             var writer = Entities.EntityWriterProvider.Default.CreateEntityWriter();
-            Entities.EntityDataTools.Read(
+            Entities.EntityDataTools.Read<TextGroupCustomText>(
                 Connection.ExecuteQuery(@"SELECT tge.textgroupid, tge.nr, tc.text, tc.langid, tc.textid, tc.configid, tc.is_sealed, tc.meaning 
 FROM portal_textgroup_entry tge, portal_text_custom tc
 WHERE tge.textid = tc.textid 
@@ -70,7 +70,7 @@ ORDER BY tc.configid DESC", textId, langId), writer);
         public TextGroupCustomText ReadById(int textId, int langId = DefaultTextLanguageId)
         {
             var writer = Entities.EntityWriterProvider.Default.CreateEntityWriter();
-            Entities.EntityDataTools.Read(
+            Entities.EntityDataTools.Read<TextGroupCustomText>(
                 Connection.ExecuteQuery(@"SELECT tge.textgroupid, tge.nr, tc.text, tc.langid, tc.textid, tc.configid, tc.is_sealed, tc.meaning 
 FROM portal_textgroup_entry tge, portal_text_custom tc
 WHERE tge.textid = tc.textid

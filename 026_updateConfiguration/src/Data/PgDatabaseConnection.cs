@@ -7,6 +7,7 @@ namespace update.Configuration.Data {
 	using System.Text;
 	using System.Text.RegularExpressions;
 	using Npgsql;
+	using NpgsqlTypes;
 	using update.Configuration.Exceptions;
 
 	/// <summary>
@@ -168,10 +169,41 @@ namespace update.Configuration.Data {
 				var i = 0;
 				foreach (var parameter in parameters) {
 					// Bound by position: the n-th '?' became @pn.
-					cmd.Parameters.AddWithValue("p" + i++, parameter.Value ?? DBNull.Value);
+					cmd.Parameters.Add(CreateParameter("p" + i++, parameter.Value));
 				}
 			}
 			return cmd;
+		}
+
+		/// <summary>
+		/// Values go as untyped text, so the server reads each as the type of the column or argument
+		/// it meets, as SQL Server converts them (a number compared with a text column, a flag set
+		/// from a bool). Values of other types keep their own type.
+		/// </summary>
+		private static NpgsqlParameter CreateParameter(string name, object value) {
+			string text;
+			switch (value) {
+				case string s:
+					text = s;
+					break;
+				case bool b:
+					text = b ? "1" : "0";
+					break;
+				case DateTime d:
+					text = d.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture);
+					break;
+				case Enum e:
+					text = Convert.ToInt64(e, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+					break;
+				case char _:
+				case sbyte _: case byte _: case short _: case ushort _: case int _: case uint _: case long _: case ulong _:
+				case float _: case double _: case decimal _:
+					text = ((IConvertible)value).ToString(CultureInfo.InvariantCulture);
+					break;
+				default:
+					return new NpgsqlParameter(name, value ?? DBNull.Value);
+			}
+			return new NpgsqlParameter(name, NpgsqlDbType.Unknown) { Value = text };
 		}
 
 		~PgDatabaseConnection() {
@@ -181,8 +213,9 @@ namespace update.Configuration.Data {
 
 	/// <summary>
 	/// Rewrites the SQL Server dialect the statements are written in for PostgreSQL: positional '?'
-	/// parameters, TOP n, getdate(), ISNULL, CONVERT(datetime, x, 20), [quoted] names and DELETE
-	/// without FROM. Text inside string literals is left alone.
+	/// parameters, TOP n, getdate(), ISNULL, CONVERT(datetime, x, 20), CONVERT(varchar(n), x), '+'
+	/// joining a string literal, [quoted] names, DELETE without FROM and EXECUTE procedure @name=value.
+	/// Text inside string literals is left alone.
 	/// </summary>
 	internal static class PgSql {
 		private static readonly Regex _top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
@@ -190,20 +223,29 @@ namespace update.Configuration.Data {
 		private static readonly Regex _deleteWithoutFrom = new Regex(@"^(\s*DELETE)\s+(?!FROM\b)", RegexOptions.IgnoreCase);
 		private static readonly Regex _functions = new Regex(@"\bgetdate\s*\(\s*\)|\bISNULL\s*\(", RegexOptions.IgnoreCase);
 		private static readonly Regex _bracketName = new Regex(@"\[(\w+)\]");
+		private static readonly Regex _convertVarchar = new Regex(@"CONVERT\s*\(\s*(n?varchar\s*(?:\(\s*\d+\s*\))?)\s*,\s*([\w.@]+)\s*\)", RegexOptions.IgnoreCase);
+		private static readonly Regex _execute = new Regex(@"^\s*EXEC(?:UTE)?\s+(\w+)\s*(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+		private static readonly Regex _namedArgument = new Regex(@"@(\w+)\s*=\s*");
 
 		public static string Translate(string sql) {
+			Match execute = _execute.Match(sql);
+			if (execute.Success) {
+				// A procedure is a function; named arguments keep their names.
+				sql = "SELECT " + execute.Groups[1].Value + "(" + _namedArgument.Replace(execute.Groups[2].Value, "$1 => ") + ")";
+			}
 			var result = new StringBuilder(sql.Length + 16);
 			var code = new StringBuilder();
 			int parameter = 0;
-			bool inLiteral = false;
+			bool inLiteral = false, afterLiteral = false;
 			foreach (char c in sql) {
 				if (c == '\'') {
 					// A doubled quote inside a literal leaves and re-enters it, so it stays a literal.
 					if (!inLiteral) {
-						result.Append(TranslateCode(code.ToString(), ref parameter));
+						result.Append(TranslateCode(code.ToString(), ref parameter, afterLiteral, true));
 						code.Clear();
 					}
 					inLiteral = !inLiteral;
+					afterLiteral = true;
 					result.Append(c);
 				}
 				else if (inLiteral) {
@@ -213,7 +255,7 @@ namespace update.Configuration.Data {
 					code.Append(c);
 				}
 			}
-			result.Append(TranslateCode(code.ToString(), ref parameter));
+			result.Append(TranslateCode(code.ToString(), ref parameter, afterLiteral, false));
 			string translated = _deleteWithoutFrom.Replace(result.ToString(), "$1 FROM ");
 			Match top = _top.Match(translated);
 			if (top.Success) {
@@ -222,7 +264,20 @@ namespace update.Configuration.Data {
 			return translated;
 		}
 
-		private static string TranslateCode(string code, ref int parameter) {
+		/// <summary>
+		/// SQL Server joins strings with '+', PostgreSQL with '||': a '+' that starts the code after a
+		/// string literal or ends the code before one becomes '||'.
+		/// </summary>
+		private static string TranslateCode(string code, ref int parameter, bool afterLiteral, bool beforeLiteral) {
+			string trimmed = code.Trim();
+			if (afterLiteral && trimmed.StartsWith("+", StringComparison.Ordinal)) {
+				code = code.Substring(0, code.IndexOf('+')) + "||" + code.Substring(code.IndexOf('+') + 1);
+				trimmed = code.Trim();
+			}
+			if (beforeLiteral && trimmed.Length > 0 && trimmed.EndsWith("+", StringComparison.Ordinal) && !trimmed.EndsWith("||", StringComparison.Ordinal)) {
+				int plus = code.LastIndexOf('+');
+				code = code.Substring(0, plus) + "||" + code.Substring(plus + 1);
+			}
 			var builder = new StringBuilder(code.Length + 16);
 			foreach (char c in code) {
 				if (c == '?') {
@@ -233,6 +288,7 @@ namespace update.Configuration.Data {
 				}
 			}
 			string result = _convertDateTime.Replace(builder.ToString(), "CAST($1 AS timestamp)");
+			result = _convertVarchar.Replace(result, "CAST($2 AS $1)");
 			result = _functions.Replace(result, m => m.Value.StartsWith("g", StringComparison.OrdinalIgnoreCase) ? "now()" : "COALESCE(");
 			return _bracketName.Replace(result, "\"$1\"");
 		}
