@@ -16,7 +16,7 @@ using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Configuration
 {
     [Export(typeof(ICrmProcessProvider), Scope = "update/Session/CrmBase")]
-    internal sealed class CrmProcessProvider : ICrmProcessProvider
+    internal sealed class CrmProcessProvider : ICrmProcessProvider, IInitAndDisposableService
     {
         private bool _isDisposed;
 

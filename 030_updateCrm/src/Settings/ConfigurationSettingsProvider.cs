@@ -35,7 +35,9 @@ namespace update.Crm.Settings {
 		/// no configuration session is registered.
 		/// </summary>
 		static string GetValue(IServiceLocator services, string path) {
-			var configurationSession = services.TryGet<IConfigurationSession>();
+			// Reads the configuration session the locator already holds; a lookup from the application
+			// (no user session) must not create one there, where every session would then find it.
+			var configurationSession = services.TryGet<IConfigurationSession>(ServiceCreationPolicy.NoCreate);
 			if(configurationSession == null) { return null; }
 
 			var value = configurationSession.Configuration[path];

@@ -15,7 +15,7 @@ using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Services
 {
 	[Export(typeof(IRecordMergeService), Scope = "update/Session/CrmBase")]
-	sealed class RecordMergeService : IRecordMergeService
+	sealed class RecordMergeService : IRecordMergeService, IInitAndDisposableService
 	{
 		IServiceLocator _services;
 

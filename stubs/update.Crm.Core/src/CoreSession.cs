@@ -252,8 +252,17 @@ namespace update.Crm.Core
             }
         }
 
-        public IRecordMerge CreateRecordMerge(RecordMergeOptions options) { throw new NotSupportedException("The CRM core stand-in does not merge records."); }
-        public void ComputeData(ComputeDataType computationType, RecordReference record) { throw new NotSupportedException("The CRM core stand-in has no data computation engine."); }
+        /// <summary>A merge of two records of the data file; the stand-in keeps no matchup data, so it finds no conflicts.</summary>
+        public IRecordMerge CreateRecordMerge(RecordMergeOptions options)
+        {
+            InfoArea area = Store.Area(options.InfoAreaId);
+            RecordTools.Find(area, options.SourceRecordId);
+            RecordTools.Find(area, options.DestinationRecordId);
+            return new RecordMerge();
+        }
+
+        /// <summary>The data file holds no computed statistics fields, so there is nothing to compute.</summary>
+        public void ComputeData(ComputeDataType computationType, RecordReference record) { RecordTools.Find(Store.Area(record.InfoAreaIndex), record.RecordId); }
         public string EvaluateFilterExpression(int infoAreaIndex, int fieldId, string expression) { return expression; }
 
         public VariableValue GetVariableValue(string name)
@@ -311,6 +320,11 @@ namespace update.Crm.Core
             {
                 return TimeZoneInfo.Local;
             }
+        }
+
+        private sealed class RecordMerge : IRecordMerge
+        {
+            public RecordMergeConflict[] GetConflicts() { return new RecordMergeConflict[0]; }
         }
 
         private sealed class Transaction : ITransaction

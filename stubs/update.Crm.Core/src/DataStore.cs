@@ -161,9 +161,11 @@ namespace update.Crm.Core
             return Links.Where(l => l.Target.InfoAreaIndex == infoAreaIndex).Select(l => l.ToDataModelLink()).ToArray();
         }
 
+        /// <summary>The links to the info area with the id; for the default ids (0, -1) the link that FindLink takes.</summary>
         public DataModelLink[] GetLinks(int infoAreaIndex, int linkId, bool checkRights)
         {
-            return GetLinks(infoAreaIndex, checkRights).Where(l => l.LinkId == linkId).ToArray();
+            Link link = FindLink(Links.Select(l => l.Target).FirstOrDefault(t => t.InfoAreaIndex == infoAreaIndex), linkId);
+            return link == null ? new DataModelLink[0] : new[] { link.ToDataModelLink() };
         }
 
         public DataModelReferenceField[] GetReferenceFields() { return new DataModelReferenceField[0]; }
@@ -420,6 +422,15 @@ namespace update.Crm.Core
                 r.Values.OrderBy(v => v.Key).Select(v => new XElement("value", new XAttribute("field", v.Key), v.Value ?? string.Empty)),
                 r.Blob == null ? null : new XElement("blob", Convert.ToBase64String(r.Blob))))));
             _document.Save(FileName);
+        }
+
+        /// <summary>Sets the field's label in the data model and in the data file's field element.</summary>
+        public void SetFieldLabel(InfoArea area, int fieldId, string label)
+        {
+            area.Field(fieldId).Label = label;
+            Elements(_document.Root, "infoAreas", "infoArea").Where(e => Str(e, "id", null) == area.InfoAreaId)
+                .SelectMany(e => e.Elements("field")).Where(f => Int(f, "id", -1) == fieldId).ToList()
+                .ForEach(f => f.SetAttributeValue("label", label));
         }
 
         private void LoadDataModel(XElement root)

@@ -1,11 +1,17 @@
 // Stands in for the product's native CRM core engine: the session's smaller facets. Rights allow everything and
 // no roles or processes are configured; the system lock and document locks are kept in memory for the process;
-// the telephone search looks through the Phone and Email fields. The business engines (workflows, geocoding,
-// import/export, reports, campaigns, selections, ...) are not part of the stand-in and refuse with NotSupportedException.
+// the telephone search looks through the Phone and Email fields. The engines the web application's channels call
+// answer plainly from the data file: a workflow runs no steps and changes nothing, a report writes the records' fields
+// as XML, the standard phone profile is empty. The other business engines (geocoding, import/export, campaigns,
+// selections, ...) are not part of the stand-in and refuse with NotSupportedException.
 namespace update.Crm.Core
 {
     using System;
+    using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
+    using System.Text;
+    using System.Xml.Linq;
     using update.Crm.Core.Contracts;
     using update.Lib.Contracts.Jobs;
 
@@ -149,13 +155,48 @@ namespace update.Crm.Core
         }
 
         public ExecuteWorkflowResult Execute(long todoRecordId) { throw None("workflow"); }
-        public ExecuteWorkflowResult Execute(ExecuteWorkflowRequest request) { throw None("workflow"); }
-        public IJob<ExecuteWorkflowResult> CreateJob(ExecuteWorkflowRequest request) { throw None("workflow"); }
+
+        /// <summary>The data file holds no workflow steps: the workflow runs none, changes no record and hands its parameters back.</summary>
+        public ExecuteWorkflowResult Execute(ExecuteWorkflowRequest request)
+        {
+            _session.AssertLoggedIn();
+            return new ExecuteWorkflowResult { ChangedRecords = new List<ChangedTriggerRecord>(), Messages = new List<Message>(), Parameters = (request.Parameters ?? new ExecuteParameter[0]).ToList() };
+        }
+
+        public IJob<ExecuteWorkflowResult> CreateJob(ExecuteWorkflowRequest request) { return new Job<ExecuteWorkflowResult>(() => Execute(request)); }
         public IJob CreateGeocodingJob(GeocodingOptions options) { throw None("geocoding"); }
         public IJob CreateGeorecodingJob(GeorecodingOptions options) { throw None("geocoding"); }
         public IJob CreateImportJob(JobImportOptions options) { throw None("import"); }
         public IJob CreateExportJob(JobExportOptions options) { throw None("export"); }
-        public ExecuteReportResult Execute(ExecuteReportRequest request) { throw None("report"); }
+        /// <summary>Writes the records' fields (catalog values as texts) as XML, to the output file when one is given, else into the result.</summary>
+        public ExecuteReportResult Execute(ExecuteReportRequest request)
+        {
+            DataStore store = _session.Store;
+            var report = new XElement("Report", new XAttribute("format", request.FormatName ?? string.Empty));
+            lock (store)
+            {
+                foreach (RecordReference reference in request.Records ?? new RecordReference[0])
+                {
+                    InfoArea area = store.Area(reference.InfoAreaIndex);
+                    Record record = RecordTools.Find(area, reference.RecordId);
+                    report.Add(new XElement(
+                        "Record",
+                        new XAttribute("infoArea", area.InfoAreaId),
+                        new XAttribute("id", new StatSeqNo(record.Id).ToString()),
+                        area.Fields.Select(f => new XElement("Field", new XAttribute("id", f.FieldId), new XAttribute("name", f.XmlName ?? string.Empty), RecordTools.Output(store, area, record, f.FieldId, CursorFlags.None)))));
+                }
+            }
+
+            byte[] data = Encoding.UTF8.GetBytes(report.ToString());
+            if (string.IsNullOrEmpty(request.OutputFilename))
+            {
+                return new ExecuteReportResult { OutputData = data };
+            }
+
+            File.WriteAllBytes(request.OutputFilename, data);
+            return new ExecuteReportResult { OutputFilename = request.OutputFilename };
+        }
+
         public ExecuteReportBatchResponse ExecuteBatch(ExecuteReportBatchRequest request) { throw None("report"); }
         public void CalculateCampaign(CalculateCampaignRequest request) { throw None("campaign"); }
         public void CalculateActivity(CalculateActivityRequest request) { throw None("campaign"); }
@@ -169,7 +210,7 @@ namespace update.Crm.Core
         public void UpdateInventory(UpdateInventoryRequest request) { throw None("stock management"); }
         public void GenerateRootTicket(ExecuteTicketComputeRequest request) { throw None("ticket"); }
         public void GenerateTelEmail() { throw None("telephone index"); }
-        public string GetStandardProfileXml() { throw None("telephone"); }
+        public string GetStandardProfileXml() { return string.Empty; }
         public void CalculateSupportCosts(CalculateSupportCostsRequest request) { throw None("service management"); }
         public void UpdateRepHierarchy() { throw None("account management"); }
         public void AttachSalesGroups() { throw None("sales"); }

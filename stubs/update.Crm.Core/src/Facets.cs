@@ -1,4 +1,5 @@
-// Stands in for the product's native CRM core engine: the session facets over the data file: the data model,
+// Stands in for the product's native CRM core engine: the session facets over the data file: the data model (whose
+// field labels can be changed),
 // the catalogs (one text per value, for every language), the configuration entries and the stored formats
 // (records of the info area FT when the data file has one: type F1, owner F2 for private formats, name F4, XML as blob).
 namespace update.Crm.Core
@@ -91,9 +92,34 @@ namespace update.Crm.Core
             }
         }
 
+        /// <summary>Sets the labels of fields (in the session's language, else the first text given) and writes them to the data file;
+        /// adding or deleting info areas and fields is done by editing the file.</summary>
         public void Update(UpdateRequest request)
         {
-            throw new NotSupportedException("The CRM core stand-in reads its data model from the data file; edit the file to change it.");
+            DataStore store = _session.Store;
+            lock (store)
+            {
+                foreach (InfoAreaUpdateRequest infoArea in request.InfoAreas ?? new List<InfoAreaUpdateRequest>())
+                {
+                    InfoArea area = store.Area(infoArea.InfoAreaId);
+                    foreach (FieldUpdateRequest field in infoArea.Fields ?? new List<FieldUpdateRequest>())
+                    {
+                        if (area.Field(field.FieldId) == null || field.Operation == UpdateOperation.Delete || (infoArea.Operation != UpdateOperation.None && infoArea.Operation != UpdateOperation.Update))
+                        {
+                            throw Errors.Internal("The data file defines the info areas and fields; field {0} of info area {1} is changed there.", field.FieldId, area.InfoAreaId);
+                        }
+
+                        var texts = field.Label == null || field.Label.Texts == null ? new List<LocalizedText>() : field.Label.Texts;
+                        LocalizedText text = texts.FirstOrDefault(t => t.LanguageNo == _session.LanguageNo) ?? texts.FirstOrDefault();
+                        if (text != null)
+                        {
+                            store.SetFieldLabel(area, field.FieldId, text.Text);
+                        }
+                    }
+                }
+
+                store.Save();
+            }
         }
     }
 
@@ -398,7 +424,7 @@ namespace update.Crm.Core
 
     internal sealed class CoreFormats : IFormats
     {
-        private const int TypeField = 1, OwnerField = 2, NameField = 4;
+        private const int TypeField = 1, OwnerField = 2, NameField = 4, QueryType = 32;
         private readonly CoreSession _session;
 
         public CoreFormats(CoreSession session)
@@ -451,9 +477,16 @@ namespace update.Crm.Core
             output.Write(xml, 0, xml.Length);
         }
 
+        /// <summary>The empty format of a query (type 32), the one format whose body the stand-in knows.</summary>
         public void ReadTemplate(int formatType, Stream output)
         {
-            throw new CoreException(-1, string.Format(CultureInfo.InvariantCulture, "The CRM core stand-in has no template for format type {0}.", formatType));
+            if (formatType != QueryType)
+            {
+                throw new CoreException(-1, string.Format(CultureInfo.InvariantCulture, "The CRM core stand-in has no template for format type {0}.", formatType));
+            }
+
+            byte[] xml = Encoding.Unicode.GetBytes("<FormatDefinition id=\"0\" type=\"32\" name=\"Query\"><Version /><FormatHeader type=\"32\" attr=\"0\"><Name /><User /></FormatHeader><Query /></FormatDefinition>");
+            output.Write(xml, 0, xml.Length);
         }
 
         public long Create(string xml, out bool newFormat) { return Write(0, xml, out newFormat); }
