@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Web.SessionState;
+using System.Xml.Linq;
+using update.Lib.ComponentModel;
+using update.Lib.Contracts.Sessions;
+using update.Lib.Extensions;
+using update.Web.Base.Channels;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace update.Web.Tests
+{
+    /// <summary>
+    /// Starts the host the way the web program does, over a settings file whose plug-in list is the CRM part of
+    /// web/settings.xml: update.Web.Base and its channels, the configuration (web/system's Config_*.xml), the CRM base
+    /// on the core stand-in (over a copy of its sample data: FI, KP, user SU/crm), the application layer and update.Web.
+    /// Send passes one request through ChannelHttpHandler, in the session scope of the host's session id (the cookie
+    /// of the web program) and an operation scope, as the web program's Global does.
+    /// </summary>
+    internal sealed class WebHost : IDisposable
+    {
+        private static readonly string BaseDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly string _currentDirectory = Environment.CurrentDirectory;
+        private readonly Dictionary<string, HttpSessionStateContainer> _sessions = new Dictionary<string, HttpSessionStateContainer>();
+
+        /// <param name="data">Adds to the copy of the sample data before the core stand-in opens it.</param>
+        public WebHost(Action<XDocument> data = null)
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "update.Web.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(Folder, "system"));
+            File.Copy(Path.Combine(BaseDirectory, "data", "crm-data.xml"), DataFile);
+            if (data != null)
+            {
+                var document = XDocument.Load(DataFile);
+                data(document);
+                document.Save(DataFile);
+            }
+            foreach (var config in Directory.GetFiles(Path.Combine(BaseDirectory, "system"), "Config_*.xml"))
+            {
+                File.Copy(config, Path.Combine(Folder, "system", Path.GetFileName(config)));
+            }
+            var settingsFile = Path.Combine(Folder, "settings.xml");
+            File.WriteAllText(settingsFile,
+                "<settings><update.lib>" +
+                "<Logging logLevel='Warning'><Writer type='update.Lib.Logging.Writers.FileLogWriter, update.Lib' name='file' filePath='" + Path.Combine(Folder, "host.log") + "' closeOnIdleTimeout='0'/><Channel writerName='file'/></Logging>" +
+                "<PlugIns><PlugIn assembly='update.Web.Base'/><PlugIn type='update.Web.Base.Channels.PlugIn, update.Web.Base.Channels'/>" +
+                "<PlugIn type='update.Configuration.PlugIn, update.Configuration'/><PlugIn type='update.Crm.Base.PlugIn, update.Crm'/>" +
+                "<PlugIn type='update.Crm.PlugIn, update.Crm.Application'/><PlugIn type='update.Web.PlugIn, update.Web'/></PlugIns></update.lib>" +
+                "<update.web><Name>CRM web</Name><SessionTempPath>" + Path.Combine(Folder, "sessions") + "</SessionTempPath></update.web>" +
+                "<update.configuration><XmlStoragePath>.</XmlStoragePath><ApplicationName>update.crm</ApplicationName></update.configuration>" +
+                "<update.crm.base><SystemFolder>" + Path.Combine(Folder, "system") + "</SystemFolder><CoreSystemFolder>" + Folder + "</CoreSystemFolder><ApplicationType>Web</ApplicationType>" +
+                "<Users><User type='Default'><Name>SU</Name><Password>crm</Password></User><User type='Special'><Name>SU</Name><Password>crm</Password></User></Users>" +
+                "<AuthenticationSettings validationKey='" + new string('a', 64) + "' decryptionKey='" + new string('b', 48) + "'/></update.crm.base>" +
+                "<update.crm.core type='update.Crm.Core.CoreApplication, update.Crm.Core'><Settings><core><data><file>crm-data.xml</file></data></core></Settings></update.crm.core>" +
+                "</settings>");
+            // What the ASP.NET host sets for the application domain, so System.Web finds the application folder.
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appPath", BaseDirectory);
+            HostingEnvironment.Create(() => new DefaultHostingEnvironment { Name = "test", SettingsLocation = settingsFile });
+        }
+
+        public string Folder { get; }
+
+        /// <summary>The core stand-in's data file, which it rewrites when data changes.</summary>
+        public string DataFile => Path.Combine(Folder, "crm-data.xml");
+
+        /// <summary>The session cookie of the client that Send speaks for.</summary>
+        public string SessionId { get; } = "client1";
+
+        public int StatusCode { get; private set; }
+
+        public static object Parse(string text) => new JavaScriptSerializer().DeserializeObject(text);
+
+        /// <summary>Posts a JSON body to a channel method, e.g. Post("crud/read", "{...}"), and returns the answer parsed.</summary>
+        public Dictionary<string, object> Post(string method, string json)
+        {
+            var answer = Send("POST", "/api/" + method, "application/json", json);
+            try
+            {
+                return Parse(answer) as Dictionary<string, object>;
+            }
+            catch (ArgumentException)
+            {
+                throw new InvalidOperationException("Not a JSON answer (HTTP " + StatusCode + "): " + answer);
+            }
+        }
+
+        /// <summary>Logs in through the web application's authentication channel.</summary>
+        public Dictionary<string, object> Login(string userName = "SU", string password = "crm") =>
+            Post("authentication/login", new JavaScriptSerializer().Serialize(new { UserName = userName, Password = password }));
+
+        public string Send(string method, string url, string contentType = null, string body = null)
+        {
+            var worker = new TestWorkerRequest(method, url, contentType, body);
+            var context = new HttpContext(worker);
+            HttpSessionStateContainer state;
+            if (!_sessions.TryGetValue(SessionId, out state))
+            {
+                state = new HttpSessionStateContainer(SessionId, new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+                _sessions.Add(SessionId, state);
+            }
+            SessionStateUtility.AddHttpSessionStateToContext(context, state);
+            HttpContext.Current = context;
+            try
+            {
+                using (Session.EnsureScope(SessionId))
+                using (Operation.CreateScope(Session.Current))
+                {
+                    new ChannelHttpHandler().ProcessRequest(context);
+                }
+                context.Response.Flush();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+            StatusCode = worker.Status;
+            return worker.Body;
+        }
+
+        public void Dispose()
+        {
+            // The sessions end first, as the web program's sessions do before the application ends.
+            foreach (var sessionId in _sessions.Keys)
+            {
+                Application.Current.Get<ISessionManager>().AbandonSession(sessionId);
+            }
+            HostingEnvironment.Dispose();
+            Environment.CurrentDirectory = _currentDirectory;
+            Directory.Delete(Folder, true);
+        }
+
+        /// <summary>
+        /// A request as the web server hands it to ASP.NET; the response body and status are kept.
+        /// </summary>
+        private sealed class TestWorkerRequest : HttpWorkerRequest
+        {
+            private readonly string _method;
+            private readonly string _path;
+            private readonly string _query;
+            private readonly string _contentType;
+            private readonly byte[] _body;
+            private readonly MemoryStream _output = new MemoryStream();
+
+            public TestWorkerRequest(string method, string url, string contentType, string body)
+            {
+                _method = method;
+                var question = url.IndexOf('?');
+                _path = question < 0 ? url : url.Substring(0, question);
+                _query = question < 0 ? string.Empty : url.Substring(question + 1);
+                _contentType = contentType;
+                _body = Encoding.UTF8.GetBytes(body ?? string.Empty);
+            }
+
+            public int Status { get; private set; } = 200;
+
+            public string Body => Encoding.UTF8.GetString(_output.ToArray());
+
+            public override string GetUriPath() => _path;
+            public override string GetQueryString() => _query;
+            public override string GetRawUrl() => _query.Length == 0 ? _path : _path + "?" + _query;
+            public override string GetHttpVerbName() => _method;
+            public override string GetHttpVersion() => "HTTP/1.0";
+            public override string GetRemoteAddress() => "127.0.0.1";
+            public override int GetRemotePort() => 50000;
+            public override string GetLocalAddress() => "127.0.0.1";
+            public override int GetLocalPort() => 80;
+            public override string GetServerName() => "localhost";
+            public override string GetAppPath() => "/";
+            public override string GetFilePath() => _path;
+            public override string GetAppPathTranslated() => BaseDirectory;
+            public override string MapPath(string virtualPath) => Path.Combine(BaseDirectory, (virtualPath ?? string.Empty).TrimStart('~', '/'));
+            public override string GetFilePathTranslated() => Path.Combine(BaseDirectory, _path.TrimStart('/'));
+
+            public override string GetKnownRequestHeader(int index)
+            {
+                if (index == HeaderContentType)
+                    return _contentType;
+                if (index == HeaderContentLength)
+                    return _body.Length.ToString();
+                if (index == HeaderUserAgent)
+                    return "update.Web.Tests";
+                return null;
+            }
+
+            public override byte[] GetPreloadedEntityBody() => _body;
+            public override int GetPreloadedEntityBodyLength() => _body.Length;
+            public override int GetTotalEntityBodyLength() => _body.Length;
+            public override bool IsEntireEntityBodyIsPreloaded() => true;
+            public override int ReadEntityBody(byte[] buffer, int size) => 0;
+
+            public override void SendStatus(int statusCode, string statusDescription) => Status = statusCode;
+            public override void SendKnownResponseHeader(int index, string value) { }
+            public override void SendUnknownResponseHeader(string name, string value) { }
+            public override void SendResponseFromMemory(byte[] data, int length) => _output.Write(data, 0, length);
+            public override void SendResponseFromFile(string filename, long offset, long length) { }
+            public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
+            public override void FlushResponse(bool finalFlush) { }
+            public override void EndOfRequest() { }
+        }
+    }
+}
