@@ -440,17 +440,17 @@ namespace update.Configuration.Designer
       base.OnLoad(e);
       PreventCaching();
       var queryStringNameValueCollection = Request.Params;
-      var configId = queryStringNameValueCollection.GetInt32("configurationid");
+      var configId = queryStringNameValueCollection.GetInt32("configurationid", -1);
       if (configId < 0)
       {
-        configId = queryStringNameValueCollection.GetInt32("configid");
+        configId = queryStringNameValueCollection.GetInt32("configid", -1);
       }
       if (configId < 0)
       {
         configId = Session.ConfigId;
       }
       ConfigId = configId;
-      var verticalId = queryStringNameValueCollection.GetInt32("verticalid");
+      var verticalId = queryStringNameValueCollection.GetInt32("verticalid", -1);
       if (verticalId < 0)
       {
         verticalId = Session.VerticalId;
@@ -460,7 +460,7 @@ namespace update.Configuration.Designer
       Authorize();
       var application = queryStringNameValueCollection.GetString("application");
       bool? offline = null;
-      var offline2 = queryStringNameValueCollection.GetInt32("offline");
+      var offline2 = queryStringNameValueCollection.GetInt32("offline", -1);
       if (offline2 >= 0)
       {
         offline = offline2 > 0;

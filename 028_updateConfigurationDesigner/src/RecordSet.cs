@@ -178,9 +178,9 @@ namespace update.Configuration.Designer {
 
         [SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "int")]
         private int GetInt(int ordinal) {
-            // Oracle may return integer columns as long or decimal, so they are narrowed to int
-            // here; other databases must deliver Int32.
-            if ( Database.IsOracle ) {
+            // Oracle may return integer columns as long or decimal, and PostgreSQL counts as long,
+            // so they are narrowed to int here; other databases must deliver Int32.
+            if ( Database.IsOracle || Database.IsPostgreSql ) {
                 Type type = _reader.GetFieldType(ordinal);
                 if ( type == typeof(long) )
                     return (int)_reader.GetInt64(ordinal);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -50,7 +49,7 @@ namespace update.Configuration.Designer.Tests
         private string Url(string app) => "http://127.0.0.1:" + _port + "/" + app;
 
         private DesignerHost Start() => new DesignerHost(
-            "CREATE TABLE portal_table (tableid int, verticalid int, og varchar(8), tablename varchar(64), deleted int);", "<EnableAnonymousAccess/>",
+            "", "<EnableAnonymousAccess/>",
             "<Serial>SN-1</Serial><AuthServiceEndpoint>" + Url("AuthService/") + "</AuthServiceEndpoint><OnDemandServiceEndpoint>" + Url("OnDemandService/") + "</OnDemandServiceEndpoint>");
 
         /// <summary>An agent is connected through the channel once, a CRM database backup is made and its task is listed.</summary>
@@ -98,44 +97,19 @@ namespace update.Configuration.Designer.Tests
         }
 
         /// <summary>
-        /// Renders what the page's markup does: the model once the service is available, the
-        /// availability check resuming on the request's thread as ASP.NET resumes it.
+        /// Renders what the page's markup does: the model once the service is available. As on
+        /// Mono, the availability check resumes after its await on a pool thread that has none of
+        /// the request's context.
         /// </summary>
         private sealed class TestPage : CloudBackups
         {
             protected override void Render(HtmlTextWriter writer)
             {
-                if (new RequestContext().Run(GetServiceAvailability))
+                Task<bool> available;
+                using (ExecutionContext.SuppressFlow())
+                    available = GetServiceAvailability();
+                if (available.Result)
                     WriteScripts();
-            }
-        }
-
-        private sealed class RequestContext : SynchronizationContext
-        {
-            private readonly BlockingCollection<Action> _queue = new BlockingCollection<Action>();
-
-            public override void Post(SendOrPostCallback d, object state) => _queue.Add(() => d(state));
-
-            public T Run<T>(Func<Task<T>> start)
-            {
-                var previous = Current;
-                SetSynchronizationContext(this);
-                try
-                {
-                    Task<T> task;
-                    // Without the captured flow the continuations keep the request thread's call
-                    // context, which holds the session as the request's items do in ASP.NET.
-                    using (ExecutionContext.SuppressFlow())
-                        task = start();
-                    task.ContinueWith(t => _queue.CompleteAdding(), TaskScheduler.Default);
-                    foreach (var action in _queue.GetConsumingEnumerable())
-                        action();
-                    return task.GetAwaiter().GetResult();
-                }
-                finally
-                {
-                    SetSynchronizationContext(previous);
-                }
             }
         }
     }

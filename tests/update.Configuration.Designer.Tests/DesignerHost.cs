@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Web;
+using System.Xml;
 using Npgsql;
 using update.Lib.ComponentModel;
 using update.Web.Base.Channels;
@@ -11,7 +12,8 @@ namespace update.Configuration.Designer.Tests
 {
     /// <summary>
     /// Starts the host the way the web program does, with the web base, the configuration and the
-    /// designer plug-ins over a fresh PostgreSQL configuration database, and keeps a session open.
+    /// designer plug-ins over a fresh PostgreSQL configuration database made from the shipped
+    /// ConfigurationDatabase.sql and the test's data, and keeps a session open.
     /// Send passes one request through ChannelHttpHandler inside an operation scope.
     /// </summary>
     internal sealed class DesignerHost : IDisposable
@@ -22,18 +24,27 @@ namespace update.Configuration.Designer.Tests
         private readonly IDisposable _session;
 
         /// <summary>Configuration 1 derives from the base configuration 0; DefaultUser works in it.</summary>
-        private const string BaseTables = @"
-CREATE TABLE portal_config (configid int PRIMARY KEY, name varchar(64), parentid int, description varchar(255), pda int, updateable int, fileexporttarget varchar(255), offlinename varchar(64), processid int);
-CREATE TABLE portal_user (userid serial PRIMARY KEY, loginname varchar(64), configid int, createnewgrouponchange int, application varchar(64), logintype int, dynamicparent int, processid int);
-INSERT INTO portal_config (configid, name, parentid, updateable) VALUES (0, 'Base', -1, 1), (1, 'Custom', 0, 1);
+        private const string BaseData = @"
+INSERT INTO portal_config (configid, name, parentid, updateable) VALUES (1, 'Custom', 0, 1);
 INSERT INTO portal_user (loginname, configid, createnewgrouponchange, application, dynamicparent, processid) VALUES ('DefaultUser', 1, 0, 'update.generic', 0, -1);";
 
-        public DesignerHost(string tables, string designerSettings = "", string configurationSettings = "")
+        /// <param name="settingsTemplate">A settings file (such as designer/settings.xml) to start from instead,
+        /// with its database and its log moved to the test's.</param>
+        public DesignerHost(string data, string designerSettings = "", string configurationSettings = "", string settingsTemplate = null)
         {
             Folder = Path.Combine(Path.GetTempPath(), "update.Configuration.Designer.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            ConnectionString = CreateDatabase(tables);
+            ConnectionString = CreateDatabase(data);
             var settingsFile = Path.Combine(Folder, "settings.xml");
+            if (settingsTemplate != null)
+            {
+                var settings = new XmlDocument();
+                settings.Load(settingsTemplate);
+                settings.SelectSingleNode("//update.configuration/PostgreSql").InnerText = ConnectionString;
+                ((XmlElement)settings.SelectSingleNode("//Logging/Writer")).SetAttribute("filePath", Path.Combine(Folder, "host.log"));
+                settings.Save(settingsFile);
+            }
+            else
             File.WriteAllText(settingsFile,
                 "<settings><update.lib>" +
                 "<Logging logLevel='Warning'><Writer type='update.Lib.Logging.Writers.FileLogWriter, update.Lib' name='file' filePath='" + Path.Combine(Folder, "host.log") + "' closeOnIdleTimeout='0'/><Channel writerName='file'/></Logging>" +
@@ -94,7 +105,7 @@ INSERT INTO portal_user (loginname, configid, createnewgrouponchange, applicatio
             Directory.Delete(Folder, true);
         }
 
-        private static string CreateDatabase(string tables)
+        private static string CreateDatabase(string data)
         {
             const string name = "designer_test";
             NpgsqlConnection.ClearAllPools();
@@ -108,7 +119,8 @@ INSERT INTO portal_user (loginname, configid, createnewgrouponchange, applicatio
             using (var connection = new NpgsqlConnection(connectionString))
             {
                 connection.Open();
-                new NpgsqlCommand("CREATE TABLE portal_dbversion (version varchar(20)); INSERT INTO portal_dbversion VALUES ('8.90'); CREATE TABLE portal_settings (settingname varchar(64), stringvalue varchar(255), intvalue int);" + BaseTables + tables, connection).ExecuteNonQuery();
+                new NpgsqlCommand(File.ReadAllText(Path.Combine(BaseDirectory, "ConfigurationDatabase.sql")), connection).ExecuteNonQuery();
+                new NpgsqlCommand(BaseData + data, connection).ExecuteNonQuery();
             }
             return connectionString;
         }

@@ -14,9 +14,8 @@ namespace update.Configuration.Designer.Tests
         [Fact]
         public void SignInChecksThePasswordAndTheUserGroupsAccessList()
         {
-            var tables = "CREATE TABLE portal_login (userid serial PRIMARY KEY, username varchar(64), password varchar(255), configid int, verticalid int, configmode varchar(32), designermode varchar(32));" +
-                "INSERT INTO portal_login (username, password, designermode) VALUES ('alice', '#" + PasswordHash.Create("secret") + "', 'customer');";
-            using (var host = new DesignerHost(tables))
+            var data = "INSERT INTO portal_login (username, password, designermode) VALUES ('alice', '#" + PasswordHash.Create("secret") + "', 'customer');";
+            using (var host = new DesignerHost(data))
             {
                 Assert.Contains("has been denied for anonymous users", host.Send("/api/session/access?configId=1&verticalId=0"));
                 Assert.Contains("Access denied for user", host.Send("/api/authentication/login", "{\"UserName\":\"alice\",\"Password\":\"wrong\"}"));

@@ -17,12 +17,12 @@ namespace update.Configuration.Designer.Lib
             return new Uri(endpoint);
         }
 
-        public static void SaveToken(string token)
+        public static void SaveToken(IDesignerSession session, string token)
         {
-            DesignerSession.Current.Cache.Invalidate(TokenKey);
+            session.Cache.Invalidate(TokenKey);
             if (!string.IsNullOrEmpty(token))
             {
-                DesignerSession.Current.Cache.Put(TokenKey, token);
+                session.Cache.Put(TokenKey, token);
             }
         }
 

@@ -49,6 +49,9 @@ namespace update.Configuration.Designer.Pages
             var timeout = TimeSpan.FromSeconds(10);
             var serialNumber = update.Lib.ComponentModel.Application.SerialNumber;
             var instanceId = update.Lib.ComponentModel.Application.AuthServiceEndpoint;
+            // The continuation after the await may run on another thread, which has no request
+            // and so no session of its own (as on Mono); the token goes to the request's session.
+            var session = Session;
 
             // Both the serial number and the auth service endpoint must be non-empty. If either is
             // missing, no request is made and the current flag value is returned.
@@ -65,7 +68,7 @@ namespace update.Configuration.Designer.Pages
                     {
                         // The token is stored here so that WriteScripts can read it back through
                         // CloudBackupsTools.GetToken when it loads test environments.
-                        CloudBackupsTools.SaveToken(response.SecurityToken);
+                        CloudBackupsTools.SaveToken(session, response.SecurityToken);
                     }
                 }
                 catch (Exception)

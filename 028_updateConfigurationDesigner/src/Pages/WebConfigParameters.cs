@@ -14,7 +14,7 @@ namespace update.Configuration.Designer.Pages
 {
     public class WebConfigParameters : DesignerPage
     {
-        private List<Values> _parameterValues;
+        private List<Values> _parameterValues = new List<Values>();
 
         #region Properties
 

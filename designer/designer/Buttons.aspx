@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.Buttons" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+<script><% WriteScripts(); %></script>
+</asp:Content>

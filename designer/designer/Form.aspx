@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.Form" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+<script><% WriteScript(); %></script>
+</asp:Content>

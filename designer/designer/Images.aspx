@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.Images" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+
+</asp:Content>

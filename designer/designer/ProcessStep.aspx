@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.ProcessStep" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+<script><% WriteScript(); %></script>
+</asp:Content>

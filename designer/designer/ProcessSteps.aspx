@@ -1,0 +1,4 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.ProcessSteps" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+<script><% WriteScript(); %></script>
+</asp:Content>

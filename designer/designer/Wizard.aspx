@@ -1,0 +1,5 @@
+<%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.Wizard" MasterPageFile="Designer.Master" %>
+<asp:Content ContentPlaceHolderID="Body" runat="server">
+<script><% WriteScripts(); %></script>
+<% WriteHtml(); %>
+</asp:Content>

@@ -1,0 +1,7 @@
+-- What a fresh configuration database (026's ConfigurationDatabase.sql) lacks for the designer's first start:
+-- the designer account admin with the password designer (user group SU; change it on the Logins page), the
+-- default user of the base configuration, whose configuration session each designer page opens, and the
+-- languages German (0) and English (1), which the text pages list.
+INSERT INTO portal_login (username, password, designermode) VALUES ('admin', '#1000|Ee4dbVvpYunpbfAKYh6s43iHdmloYgiv|17kkX/Aw+6HsKUO9Xza56kPZoO3eqjrR', 'SU');
+INSERT INTO portal_user (loginname, configid, createnewgrouponchange, application, dynamicparent, processid) VALUES ('DefaultUser', 0, 0, 'update.generic', 0, -1);
+INSERT INTO portal_language (langid, name, export2file, mmlangid, mmsublanguage) VALUES (0, 'German', 1, 0, 0), (1, 'English', 1, 1, 0);

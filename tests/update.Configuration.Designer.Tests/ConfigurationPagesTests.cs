@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Web.UI;
+using update.Configuration.Designer.Pages;
+using Xunit;
+
+namespace update.Configuration.Designer.Tests
+{
+    /// <summary>The designer's pages of whole configurations, rendered as their markup renders them.</summary>
+    public class ConfigurationPagesTests
+    {
+        /// <summary>
+        /// A configuration is made under the one the URL names, the next under the new one, and a
+        /// name that is taken is refused with the page's message.
+        /// </summary>
+        [Fact]
+        public void ConfigurationIsCreatedUnderTheOneTheUrlNames()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                Assert.StartsWith("1001:", host.Render(new CreatePage(), "/designer/configurationcreate.aspx?configid=1&verticalid=0&name=First"));
+                var second = host.Render(new CreatePage(), "/designer/configurationcreate.aspx?configid=1001&name=Second");
+                Assert.StartsWith("1002:", second);
+                Assert.Contains("<strong>Custom</strong> ()</div><div style='padding-left:20px;'><strong>First</strong>", second);
+                Assert.Equal(1001, host.Scalar("SELECT parentid FROM portal_config WHERE configid = 1002"));
+                Assert.Contains("A configuraton with name 'First' (id = 1001) already exists!", host.Render(new CreatePage(), "/designer/configurationcreate.aspx?configid=1&name=First"));
+            }
+        }
+
+        /// <summary>The units overview lists the units of the configuration, and the delete page removes it with its units.</summary>
+        [Fact]
+        public void UnitsOfAConfigurationAreListedAndGoWithIt()
+        {
+            var data = "INSERT INTO portal_config (configid, name, parentid, updateable) VALUES (1001, 'First', 1, 1);" +
+                "INSERT INTO portal_textgroup (textgroupid, name, configid, verticalid) VALUES (7, 'Labels', 1001, 0);";
+            using (var host = new DesignerHost(data, "<EnableAnonymousAccess/>"))
+            {
+                Assert.Contains("\"units\":[{\"unitType\":\"TextGroup\",\"id\":7,\"name\":\"Labels\"", host.Render(new UnitsPage(), "/designer/unitsoverview.aspx?configid=1001&verticalid=0"));
+
+                Assert.Contains("Configuration 'First' was deleted.", host.Render(new DeletePage(), "/designer/configurationdelete.aspx", "configurationid=1001"));
+                Assert.Equal(0L, host.Scalar("SELECT count(*) FROM portal_config WHERE configid = 1001"));
+                Assert.Equal(0L, host.Scalar("SELECT count(*) FROM portal_textgroup WHERE textgroupid = 7"));
+            }
+        }
+
+        /// <summary>The host starts from designer/settings.xml; its sample account signs in and opens the start page.</summary>
+        [Fact]
+        public void HostStartsFromTheDesignersSettings()
+        {
+            var designer = Path.Combine(FindRoot(), "designer");
+            using (var host = new DesignerHost(File.ReadAllText(Path.Combine(designer, "sample.sql")), settingsTemplate: Path.Combine(designer, "settings.xml")))
+            {
+                Assert.Contains("\"startPage\":\"~/designer/main.aspx\"", host.Send("/api/authentication/login", "{\"UserName\":\"admin\",\"Password\":\"designer\"}"));
+                Assert.Contains("\"authenticatedUserName\":\"admin\"", host.Render(new MainPage(), "/designer/main.aspx?configid=1&verticalid=0"));
+            }
+        }
+
+        private static string FindRoot()
+        {
+            var folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "designer", "settings.xml")))
+            {
+                folder = Path.GetDirectoryName(folder.TrimEnd('/')) ?? throw new DirectoryNotFoundException("designer/settings.xml");
+            }
+            return folder;
+        }
+
+        private sealed class CreatePage : ConfigurationCreate
+        {
+            protected override void Render(HtmlTextWriter writer)
+            {
+                Response.Write(NewConfigId + ":");
+                WriteConfigArray();
+            }
+        }
+
+        private sealed class UnitsPage : UnitsOverview
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class DeletePage : ConfigurationDelete
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteHtml();
+        }
+
+        private sealed class MainPage : Main
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+    }
+}
