@@ -4,3 +4,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("update.Configuration.Designer")]
 [assembly: InternalsVisibleTo("update.Configuration.Web")]
 [assembly: InternalsVisibleTo("update.Web")]
+// The tests call the data access objects as the designer does.
+[assembly: InternalsVisibleTo("update.Configuration.Tests")]

@@ -6,11 +6,14 @@ using Npgsql;
 using update.Configuration.Contracts;
 using update.Configuration.Contracts.Maintenance;
 using update.Configuration.Contracts.Services;
+using update.Configuration.Dao;
+using update.Configuration.Data;
 using update.Configuration.Units;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using Xunit;
+using Entities = update.Configuration.Entities;
 
 namespace update.Configuration.Tests
 {
@@ -57,6 +60,105 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
                     Assert.Equal(1, form.ConfigurationId);
                     Assert.Equal("subtitle", form.Items.Single().ItemId);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A configuration made under the base configuration 0 gets its units from the base; moving
+        /// it to another id (PORTAL_MOVEALLUNITS) takes its own units along, and deleting it
+        /// (PORTAL_DELETE_CONFIGURATION) removes them.
+        /// </summary>
+        [Fact]
+        public void ConfigurationIsCreatedDerivedMovedAndDeleted()
+        {
+            using (var host = StartHost())
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var configurations = connection.CreateDao<ConfigurationInfoDao>();
+                configurations.Create(new Entities.ConfigurationInfo { Id = 5, ParentId = 0, Name = "Derived" });
+                var session = Session.Current.Get<IConfigurationSession>();
+                var derived = session.Application.GetConfiguration(5, session.CrmLanguage);
+                var baseForm = session.Application.CreateUnitService<IFormService>(derived).GetUnit(UnitName.Create(UnitType.Form, "Start"), UnitLookupOptions.ConfigurationHierarchy);
+                Assert.Equal("base", baseForm.Items.Single().ItemId);
+
+                connection.CreateDao<FormDao>().Update(new Entities.Form { Name = "Own", ConfigId = 5, VerticalId = 0, Items = Entities.EntityCollection.Create<Entities.FormItem>() });
+                configurations.UpdateConfigId(5, 6);
+                Assert.Equal("0 1 6", Scalar(host, "SELECT string_agg(configid::text, ' ' ORDER BY configid) FROM portal_config"));
+                Assert.Equal(6, Scalar(host, "SELECT configid FROM portal_form WHERE form_name = 'Own'"));
+
+                configurations.DeleteWithUnits(6);
+                Assert.Equal("0 1", Scalar(host, "SELECT string_agg(configid::text, ' ' ORDER BY configid) FROM portal_config"));
+                Assert.Equal(0L, Scalar(host, "SELECT count(*) FROM portal_form WHERE form_name = 'Own'"));
+            }
+        }
+
+        /// <summary>
+        /// The configuration's units written to Config_&lt;id&gt;.xml (with its parents) read back,
+        /// with no database, as the same units the database gave.
+        /// </summary>
+        [Fact]
+        public void UnitsExportedToConfigFilesAreReadBackTheSame()
+        {
+            Form form;
+            TextGroup group;
+            using (var files = new ConfigurationHost())
+            {
+                using (var host = StartHost("", TextData))
+                using (Session.CreateScope())
+                {
+                    var session = Session.Current.Get<IConfigurationSession>();
+                    Assert.Equal(Path.Combine(files.Folder, "Config_1.xml"), session.Configuration.WriteToXmlFiles(files.Folder, true, false).Single());
+                    form = GetForm("Start");
+                    group = GetTextGroup("greetings");
+                }
+                files.Start();
+                using (Session.CreateScope())
+                {
+                    Assert.Equal(form, GetForm("Start"));
+                    Assert.Equal(group, GetTextGroup("greetings"));
+                    Assert.Equal("Hi", (string)update.Configuration.Texts.Current.TXT_greetings_0);
+                }
+            }
+        }
+
+        /// <summary>A text group and its text with a translation are written and read back by the session.</summary>
+        [Fact]
+        public void TextGroupWithItsTextsIsWrittenAndReadBack()
+        {
+            using (var host = StartHost("", Language))
+            {
+                using (Session.CreateScope())
+                using (var connection = OpenConnection())
+                {
+                    var dao = connection.CreateDao<TextGroupDao>();
+                    var group = dao.Create(new Entities.TextGroup { Name = "greetings", ConfigId = 1, VerticalId = 0 });
+                    var text = new Entities.TextGroupText { TextGroupId = group.Id, DefaultText = "Hello", ConfigId = 1, VerticalId = 0 };
+                    text.SetTextForLanguage(2, "Hi");
+                    dao.AddText(text);
+                }
+                using (Session.CreateScope())
+                {
+                    Assert.Equal("Hi", GetTextGroup("greetings").Texts.Single().Text);
+                }
+            }
+        }
+
+        /// <summary>A catalog of vertical 1 and its values are written and read back.</summary>
+        [Fact]
+        public void CatalogWithValuesIsWrittenAndReadBack()
+        {
+            using (var host = StartHost("<Vertical>1</Vertical>"))
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var catalogs = new CatalogDao(connection);
+                catalogs.CreateCatalogIfNotExists(new Entities.Catalog { Id = 7, ParentId = -1, VerticalId = 0, CatalogNoVertical = 7 });
+                catalogs.CreateValue(new Entities.CatalogValue { CatalogId = 7, DefaultText = "Red", CrmCode = 1, VerticalId = 0, TenantNo = 0, ExternalKey = "r" });
+                catalogs.CreateValue(new Entities.CatalogValue { CatalogId = 7, DefaultText = "Blue", CrmCode = 2, VerticalId = 0, TenantNo = 0 });
+
+                var catalog = catalogs.ReadById(0, 7);
+                Assert.Equal("Red:1:r Blue:2:", string.Join(" ", catalog.Values.Select(v => v.DefaultText + ":" + v.CrmCode + ":" + v.ExternalKey)));
             }
         }
 
@@ -134,6 +236,29 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             var host = new ConfigurationHost { ConnectionString = CreateDatabase(data) };
             host.Start("<PostgreSql>" + host.ConnectionString + "</PostgreSql><VersionCheckOff>true</VersionCheckOff>" + settings);
             return host;
+        }
+
+        /// <summary>English, the session's language (CRM language 1), as language 2.</summary>
+        private const string Language = "INSERT INTO portal_language (langid, name, export2file, mmlangid, mmsublanguage) VALUES (2, 'English', 1, 1, 1);";
+
+        /// <summary>The base's text group "greetings" with a text and its translation.</summary>
+        private const string TextData = Language + @"
+INSERT INTO portal_textgroup (textgroupid, name, configid, verticalid) VALUES (5, 'greetings', 0, 0);
+INSERT INTO portal_text (textid, default_text, configid) VALUES (50, 'Hello', 0);
+INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES (5, 0, 50, 0);
+INSERT INTO portal_text_lang (textid, langid, text, configid) VALUES (50, 2, 'Hi', 0);";
+
+        /// <summary>The session's connection to the configuration database, as the designer opens it.</summary>
+        private static IDatabaseConnection OpenConnection()
+        {
+            Session.Current.Get<IConfigurationSession>();
+            return Database.OpenConnection();
+        }
+
+        private static TextGroup GetTextGroup(string name)
+        {
+            var service = Session.Current.Get<IConfigurationSession>().GetUnitService<ITextGroupService>();
+            return service.GetUnit(UnitName.Create(UnitType.TextGroup, name), UnitLookupOptions.ConfigurationHierarchy);
         }
 
         private static Form GetForm(string name)

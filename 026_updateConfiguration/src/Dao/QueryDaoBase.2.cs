@@ -18,7 +18,7 @@ namespace update.Configuration.Dao
 	/// </summary>
 	/// <typeparam name="T">The entity type.</typeparam>
 	[SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1402:FileMayOnlyContainASingleClass", Justification = "Reviewed. Suppression is OK here.")]
-	internal abstract class QueryDaoBase<T> : QueryDaoBase, IReadByIdDao<T>
+	internal abstract class QueryDaoBase<T> : QueryDaoBase, IReadByIdDao<T>, ILazyLoadDao<T>
 		where T : Query, new()
 	{
 		/// <summary>

@@ -105,7 +105,7 @@ CREATE TABLE portal_fieldgroup_entry (
 CREATE TABLE portal_fieldgroup_attr (
 	fieldconfigid int, attrname varchar(255), attrvalue text);
 CREATE TABLE portal_fieldgroup_sort (
-	fieldconfigid int, nr int, tableid int, fieldid int, linkid int, direction varchar(255));
+	fieldconfigid int, nr int, tableid int, fieldid int, linkid int, direction int);
 CREATE TABLE portal_fielddetails_new (
 	fieldconfigid int, tableid int, fieldid int, entry int, attrmode int, attrid int, addvalue text, linkid int);
 CREATE TABLE portal_fielddetails_attr (
@@ -128,7 +128,7 @@ CREATE TABLE portal_headergroup (
 	extendsparent int);
 CREATE TABLE portal_header (
 	headerid serial PRIMARY KEY, headergroupid int, headertypeid int, headername varchar(255), configid int,
-	textgroupid int, textid int, imagename varchar(255), displaytype varchar(255), attrlistname varchar(255),
+	textgroupid int, textid int, imagename varchar(255), displaytype int, attrlistname varchar(255),
 	description text);
 CREATE TABLE portal_header_special (
 	headerid int, headername varchar(255), configid int, verticalid int, description text);
@@ -190,7 +190,7 @@ CREATE TABLE portal_searchandlist (
 	searchandlistid serial PRIMARY KEY, name varchar(255), configid int, verticalid int, tableid int,
 	fieldgroupname varchar(255), headergroupname varchar(255), filtername varchar(255), menu varchar(255),
 	defaultaction varchar(255), bottomcontextmenu varchar(255), viewmanagerobject varchar(255),
-	abcsearchfield varchar(255), helpid varchar(255), description text);
+	abcsearchfield int, helpid varchar(255), description text);
 CREATE TABLE portal_table_caption (
 	tablecaptionid serial PRIMARY KEY, tablecaptionname varchar(255), configid int, verticalid int, tableid int,
 	formattextgroupid int, formattextid int, prefixtextgroupid int, prefixtextid int, imagename varchar(255),
@@ -216,7 +216,7 @@ CREATE TABLE portal_timeline (
 CREATE TABLE portal_timeline_infoarea (
 	timelineid int, infonr int, tableid int, datefieldid int, filtername varchar(255), linkid int);
 CREATE TABLE portal_timeline_criteria (
-	timelineid int, infonr int, crittype int, critnr int, setting1 varchar(255), setting2 varchar(255),
+	timelineid int, infonr int, crittype varchar(255), critnr int, setting1 varchar(255), setting2 varchar(255),
 	setting3 varchar(255), fieldid int, operator varchar(255), valuefrom varchar(255), valueto varchar(255),
 	valuefromcatvalid int);
 CREATE TABLE portal_quicksearch (
@@ -292,7 +292,7 @@ CREATE TABLE portal_proc (
 	proc_id serial PRIMARY KEY, name varchar(255), configid int, verticalid int, description text, flags int,
 	step_name varchar(255), helptextgroupid int, helptextid int, processid int, header varchar(255));
 CREATE TABLE portal_proc_item (
-	proc_item_id serial PRIMARY KEY, proc_id int, item_type int, name varchar(255), nr int, description text,
+	proc_item_id serial PRIMARY KEY, proc_id int, item_type varchar(255), name varchar(255), nr int, description text,
 	flags int, action_id int, textgroupid int, textid int, step_name varchar(255), view varchar(255),
 	data_provider varchar(255), expression_type varchar(255), expression text, parent_nr int, helptextgroupid int,
 	helptextid int);
@@ -300,7 +300,7 @@ CREATE TABLE portal_proc_step (
 	proc_step_id serial PRIMARY KEY, name varchar(255), configid int, verticalid int, description text,
 	action_id int, helptextgroupid int, helptextid int, processid int);
 CREATE TABLE portal_proc_step_item (
-	proc_step_item_id serial PRIMARY KEY, proc_step_id int, item_type int, name varchar(255), nr int,
+	proc_step_item_id serial PRIMARY KEY, proc_step_id int, item_type varchar(255), name varchar(255), nr int,
 	description text, flags int, action_id int, textgroupid int, textid int, step_name varchar(255),
 	view varchar(255), data_provider varchar(255), expression_type varchar(255), expression text, parent_nr int,
 	helptextgroupid int, helptextid int);
@@ -311,7 +311,7 @@ CREATE TABLE portal_process_dep (
 	parentid int, childid int, flags int, nr int);
 CREATE TABLE portal_wizard (
 	wizardid serial PRIMARY KEY, name varchar(255), configid int, verticalid int, helpid varchar(255),
-	wizardstartstep varchar(255), headlinetextgroupid int, headlinetextid int, initialevent varchar(255),
+	wizardstartstep varchar(255), headlinetextgroupid int, headlinetextid int, initialevent int,
 	description text);
 CREATE TABLE portal_wizardstep (
 	wizardstepid serial PRIMARY KEY, name varchar(255), configid int, verticalid int, wizardstep varchar(255),
@@ -323,7 +323,7 @@ CREATE TABLE portal_wizardevent (
 	wizardstepid int, eventnr int, returned_type varchar(255), flag int, resulttextgroupid int, resulttextid int,
 	nextstep varchar(255));
 CREATE TABLE portal_wizardparameter (
-	wizardstepid int, eventnr int, nr int, parameter varchar(255), vartext text, javascript text, addtoarray int);
+	wizardstepid int, eventnr int, nr int, parameter int, vartext text, javascript text, addtoarray int);
 CREATE TABLE portal_wizardcondition (
 	wizardstepid int, conditionnr int, name varchar(255), description text, refid int, verticalid int);
 CREATE TABLE portal_wizardcond_node (
@@ -363,7 +363,7 @@ CREATE TABLE portal_query_filtervalues (
 	fieldid int);
 CREATE TABLE portal_stat (
 	statid serial PRIMARY KEY, name varchar(255), queryname varchar(255), configid int, verticalid int, maxbars int,
-	defaulttype varchar(255), flags int, options text, new timestamp, upd timestamp, username varchar(255),
+	defaulttype varchar(255), flags int, options int, new timestamp, upd timestamp, username varchar(255),
 	processid int, description text, migrationversion int);
 CREATE TABLE portal_stat_table (
 	statid int, tableid int, infoareaid int, occurrence int);
@@ -371,10 +371,10 @@ CREATE TABLE portal_stat_field (
 	statid int, tableid int, fieldid int, flags int, default_start varchar(255), default_end varchar(255),
 	slices int, listcolnr int, listwidth int, statcategory varchar(255), options text);
 CREATE TABLE portal_stat_value (
-	statid int, valueid int, valuename varchar(255), valuetype varchar(255), fixedstattype int,
+	statid int, valueid int, valuename varchar(255), valuetype varchar(255), fixedstattype varchar(255),
 	parameter varchar(255), options text, textgroupid int, textid int);
 CREATE TABLE portal_stat_defaultvalue (
-	defaultvalueid int, statid int, stattype int, tableid int, fieldid int, valuename varchar(255),
+	defaultvalueid int, statid int, stattype varchar(255), tableid int, fieldid int, valuename varchar(255),
 	categoryname varchar(255));
 CREATE TABLE portal_stat_category (
 	statcategoryid serial PRIMARY KEY, name varchar(255), configid int, verticalid int, tableid int, fieldid int,
@@ -382,7 +382,7 @@ CREATE TABLE portal_stat_category (
 CREATE TABLE portal_stat_category_value (
 	statcategoryid int, valnr int, subcategoryname varchar(255), refvalue varchar(255), textgroupid int, textid int);
 CREATE TABLE portal_stat_category_crit (
-	statcategoryid int, valnr int, critnr int, crittype int, valuefrom varchar(255), valueto varchar(255),
+	statcategoryid int, valnr int, critnr int, crittype varchar(255), valuefrom varchar(255), valueto varchar(255),
 	valuefromcatvalid int);
 CREATE TABLE portal_stat_charttype (
 	statcharttypeid serial PRIMARY KEY, name varchar(255), configid int, displaytype varchar(255),
@@ -402,12 +402,13 @@ CREATE TABLE portal_textgroup (
 	extrainfo text, extrainfo2 text, singledimension int, singledimension_name varchar(255));
 CREATE TABLE portal_textgroup_entry (
 	textgroupid int, nr int, textid int, configid int);
+-- TextGroupDao.FindDefaultAndUserTexts reads portal_text.* and portal_text_custom.* by position.
 CREATE TABLE portal_text (
-	textid serial PRIMARY KEY, default_text text, meaning text, configid int, is_sealed int);
+	textid serial PRIMARY KEY, meaning text, default_text text, configid int, is_sealed int);
 CREATE TABLE portal_text_lang (
 	textid int, langid int, text text, configid int);
 CREATE TABLE portal_text_custom (
-	textid int, langid int, text text, meaning text, configid int, is_sealed int);
+	textid int, langid int, configid int, text text, meaning text, is_sealed int);
 CREATE TABLE portal_language (
 	langid int, name varchar(255), export2file int, mmlangid int, mmsublanguage int, parentname varchar(255),
 	PRIMARY KEY (langid));
