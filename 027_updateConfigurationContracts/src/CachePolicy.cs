@@ -12,7 +12,7 @@ namespace update.Configuration.Contracts
         // Other names the callers use for the policies above.
         Undefined = UseDefault, Default = UseDefault, NoPreference = UseDefault,
         Persistent = Cached, UseCache = Cached, UseCaches = Cached, ConfigurationCache = Cached,
-        AbsoluteExpiration = Cached, TargetConfigurationOnly = Cached,
-        BypassCaches = NotCached, LocalCache = NotCached, NoCachePut = NotCached,
+        AbsoluteExpiration = Cached, TargetConfigurationOnly = Cached, NoCachePut = Cached,
+        BypassCaches = NotCached, LocalCache = NotCached,
     }
 }
