@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using Xunit;
 
 namespace update.Web.Tests
@@ -163,38 +162,10 @@ namespace update.Web.Tests
             }
         }
 
-        /// <summary>
-        /// The relation info area PB (which the sample data lacks): a relation belongs to its node, a company (fields
-        /// 0, 1) or person (0 to 3), and names the related company (7, 8) or person (7 to 10). Acme Trading has two:
-        /// its supplier Nordwind Logistics and its contact Hansen (a person of Nordwind); Nordwind has its customer Acme.
-        /// </summary>
-        private static void AddRelations(XDocument data)
-        {
-            data.Root.Element("infoAreas").Add(XElement.Parse(
-                "<infoArea id='PB' index='8' label='Relation' name='Relation' statNoField='11' seqNoField='12' reference='5'>" +
-                "<field id='0' name='CoGrp' type='Long'/><field id='1' name='CoNo' type='Long'/><field id='2' name='PeGrp' type='Long'/><field id='3' name='PeNo' type='Long'/>" +
-                "<field id='5' name='Relation' type='Char' length='50'/><field id='7' name='RelCoGrp' type='Long'/><field id='8' name='RelCoNo' type='Long'/>" +
-                "<field id='9' name='RelPeGrp' type='Long'/><field id='10' name='RelPeNo' type='Long'/><field id='11' name='StatNo' type='Long'/><field id='12' name='SeqNo' type='Long'/>" +
-                "<link id='0' to='FI' fields='0=0,1=1' type='ToOne' relation='Parent'/><link id='1' to='KP' fields='2=2,3=3' type='ToOne' relation='Parent'/></infoArea>"));
-            foreach (var relation in new[] { "1-1:1,1:Supplier:1,2", "1-2:1,1:Contact:1,2,1,2", "1-3:1,2:Customer:1,1" })
-            {
-                var parts = relation.Split(':');
-                var record = new XElement("record", new XAttribute("area", "PB"), new XAttribute("id", parts[0]));
-                var node = parts[1].Split(',');
-                var related = parts[3].Split(',');
-                for (var i = 0; i < node.Length; i++)
-                    record.Add(new XElement("value", new XAttribute("field", i), node[i]));
-                for (var i = 0; i < related.Length; i++)
-                    record.Add(new XElement("value", new XAttribute("field", 7 + i), related[i]));
-                record.Add(new XElement("value", new XAttribute("field", 5), parts[2]));
-                data.Root.Element("records").Add(record);
-            }
-        }
-
         [Fact]
         public void RelationsOfACompanyAreReadWithTheirRelatedRecords()
         {
-            using (var host = new WebHost(AddRelations))
+            using (var host = new WebHost())
             {
                 host.Login();
                 var relations = (object[])host.Post("relation/get-children", "{\"infoAreaId\":\"FI\",\"options\":{\"parentUid\":" + AcmeTrading + "}," +

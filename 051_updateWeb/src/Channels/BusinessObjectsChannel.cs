@@ -179,7 +179,7 @@ namespace update.Web.Channels
 
             IInfoAreaService infoAreaService = serviceLocator.GetInfoAreaService(recordInfoArea);
             var result = new BusinessObject(infoAreaService, null);
-            IEnumerable<IBusinessObject> resultBOs = srvResults.Cast<IDictionary<string, ICrudReadEntity>>().Select(readResult => readResult["Root"].BusinessObject);
+            IEnumerable<IBusinessObject> resultBOs = srvResults.Cast<CrudReadResult>().Select(readResult => readResult.Entities["Root"].BusinessObject);
 
             if (!resultBOs.Any())
             {
