@@ -3,9 +3,6 @@
 <script><% WriteScripts(); %></script>
 <% if (IsReadOnly) { %><p>read only</p><% } %>
 <form id="frm" name="frm" method="post" action="SearchAndList.aspx">
-<label>Id <input name="searchandlistid" /></label>
-<label>Filter <input name="filtername" /></label>
-<label>Description <input name="description" /></label>
 <% WriteHtml(); %>
 <input type="submit" value="Save" />
 </form>

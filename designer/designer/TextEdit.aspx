@@ -1,9 +1,9 @@
 <%@ Page Language="C#" Inherits="update.Configuration.Designer.Pages.TextEdit" MasterPageFile="Designer.Master" %>
 <asp:Content ContentPlaceHolderID="Body" runat="server">
 <script><% WriteScript(); %></script>
-<p><%: LanguageName %> <%: Description %></p>
+<p><%: LanguageName %> <%= Description %></p>
 <% WriteDefault(); %>
-<% WriteText(); %>
+<textarea id="text" name="text"><% WriteText(); %></textarea>
 <form id="frm" name="frm" method="get" action="TextEdit.aspx">
 <label>Text id <input name="textid" /></label>
 <label>Language id <input name="langid" /></label>

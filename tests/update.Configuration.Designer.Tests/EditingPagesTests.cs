@@ -74,6 +74,181 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>
+        /// A text is added to a group by its page, its English text saved through the text channel
+        /// and both read back by the text editor.
+        /// </summary>
+        [Fact]
+        public void TextIsAddedAndItsTranslationReadBack()
+        {
+            using (var host = new DesignerHost("INSERT INTO portal_textgroup (textgroupid, name, configid, verticalid) VALUES (3, 'Labels', 1, 0);", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                var created = host.Render(new TextCreatePage(), "/designer/textcreate.aspx", "textgroupid=3&groupname=Labels&nr=-1&text=Hello&meaning=greeting");
+                var id = host.Scalar("SELECT textid FROM portal_text WHERE default_text = 'Hello'");
+                Assert.Contains("var param=\"&textgroupid=3&id=" + id + "\";", created);
+                host.Send("/api/text/update-language-text", "{\"textId\":" + id + ",\"langId\":1,\"text\":\"Hi there\"}");
+                var edit = host.Render(new TextEditPage(), "/designer/textedit.aspx?textid=" + id + "&langid=1&lang=English");
+                Assert.Contains(">Hello</textarea><div class='u8-label-caption'>Info</div>greeting", edit);
+                Assert.EndsWith("Hi there", edit);
+            }
+        }
+
+        /// <summary>A special header made through the header channel is saved by its page and read back.</summary>
+        [Fact]
+        public void HeaderIsSavedAndReadBack()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/header/create", "{\"name\":\"Start\",\"headerGroupId\":-1,\"headerTypeId\":-1}");
+                var id = host.Scalar("SELECT headerid FROM portal_header_special WHERE headername = 'Start'");
+                host.Render(new HeaderPage(), "/designer/header.aspx", "headerid=" + id + "&headergroupid=-1&headertypeid=-1&headername=Start&displaytype=4&description=The+start+header&textgroupid=-1&textid=-1");
+                var page = host.Render(new HeaderPage(), "/designer/header.aspx?id=" + id);
+                Assert.Contains("editable = true;", page);
+                Assert.Contains("var description = \"The start header\";", page);
+                Assert.Contains("<input type='checkbox' name='buttonwithtexts' id='buttonwithtexts' checked='checked' />", page);
+            }
+        }
+
+        /// <summary>A search-and-list definition is made by its page, its filter and description saved and read back.</summary>
+        [Fact]
+        public void SearchAndListIsSavedAndReadBack()
+        {
+            using (var host = new DesignerHost(CompanyTable, "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Render(new SearchAndListPage(), "/designer/searchandlist.aspx?mode=New&name=Companies&tableid=1");
+                var id = host.Scalar("SELECT searchandlistid FROM portal_searchandlist WHERE name = 'Companies'");
+                host.Render(new SearchAndListPage(), "/designer/searchandlist.aspx", "searchandlistid=" + id + "&fieldgroupname=FI&headergroupname=FI&filtername=Active&description=All+companies");
+                var page = host.Render(new SearchAndListPage(), "/designer/searchandlist.aspx?id=" + id);
+                Assert.Contains("var description = \"All companies\";", page);
+                Assert.Contains("<strong>Company (FI)</strong>", page);
+                Assert.Contains("<input type='hidden' name='filtername' value='Active' />", page);
+            }
+        }
+
+        /// <summary>A menu made and saved through the menu channel is read back by the menu editor.</summary>
+        [Fact]
+        public void MenuIsSavedAndReadBack()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/menu/create", "{\"entity\":{\"name\":\"M_Company\",\"configId\":1,\"verticalId\":0},\"type\":\"context\"}");
+                var id = host.Scalar("SELECT menuid FROM portal_menuitem WHERE label = 'M_Company'");
+                host.Send("/api/menu/save", "{\"menuItem\":{\"id\":" + id + ",\"name\":\"M_Company\",\"configId\":1,\"verticalId\":0,\"description\":\"Company actions\",\"textGroupId\":-1,\"textId\":-1,\"visible\":true,\"processId\":-1,\"captionTextGroupId\":-1,\"captionTextId\":-1},\"action\":null,\"history\":null}");
+                Assert.Contains("var model={\"menu\":{\"description\":\"Company actions\"", host.Render(new MenuEditPage(), "/designer/menuedit.aspx?id=" + id));
+            }
+        }
+
+        /// <summary>An analysis is made by the analyses page, saved with a table by its page and read back.</summary>
+        [Fact]
+        public void AnalysisIsSavedAndReadBack()
+        {
+            using (var host = new DesignerHost(CompanyTable, "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Render(new AnalysesPage(), "/designer/analyses.aspx?mode=New&name=Sales&AddStatMode=0");
+                var id = host.Scalar("SELECT statid FROM portal_stat WHERE name = 'Sales'");
+                host.Render(new AnalysisPage(), "/designer/analysis.aspx", "statid=" + id + "&selQuery=&selType=bar&maxbars=10&options=769&flags=1&processid=-1&description=Sales+by+company&migrationVersion=0&tabledefs=1&table_0=1;0&ExtraValueCount=0&DefaultValueCount=0");
+                var page = host.Render(new AnalysisPage(), "/designer/analysis.aspx?id=" + id);
+                Assert.Contains("var maxbars = 10;", page);
+                Assert.Contains("var description = \"Sales by company\";", page);
+                Assert.Contains("stattable[0] = [1, 0, \"FI\", \"Company\"];", page);
+            }
+        }
+
+        /// <summary>A process step made and updated through the step channel is read back by the step pages.</summary>
+        [Fact]
+        public void ProcessStepIsSavedAndReadBack()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/process-step/create", "{\"entity\":{\"name\":\"Check\",\"configId\":1,\"verticalId\":0},\"copyFromId\":-1,\"action\":null}");
+                var id = host.Scalar("SELECT proc_step_id FROM portal_proc_step WHERE name = 'Check'");
+                host.Send("/api/process-step/update", "{\"entity\":{\"id\":" + id + ",\"name\":\"Check\",\"configId\":1,\"verticalId\":0,\"description\":\"Checks the input\",\"actionId\":-1,\"helpTextGroupId\":-1,\"helpTextId\":-1,\"processId\":-1},\"action\":null,\"itemsWithActions\":[],\"items\":[]}");
+                Assert.Contains("\"step\":{\"description\":\"Checks the input\"", host.Render(new ProcessStepPage(), "/designer/processstep.aspx?id=" + id));
+                Assert.Contains("var model={\"steps\":[{\"description\":\"Checks the input\"", host.Render(new ProcessStepsPage(), "/designer/processsteps.aspx"));
+            }
+        }
+
+        /// <summary>The image picker opens on a configuration without images.</summary>
+        [Fact]
+        public void ImagePickerOpensWithoutImages()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"image\":{\"id\":-1,\"name\":\"<No image>\",\"fileName\":\"\"},\"images\":[]", host.Render(new ImageSelectPage(), "/designer/imageselect.aspx"));
+            }
+        }
+
+        private const string CompanyTable = "INSERT INTO portal_table (tableid, verticalid, og, tablename, deleted) VALUES (1, 0, 'FI', 'Company', 0);";
+
+        private sealed class TextCreatePage : TextCreate
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class TextEditPage : TextEdit
+        {
+            protected override void Render(HtmlTextWriter writer)
+            {
+                WriteDefault();
+                WriteText();
+            }
+        }
+
+        private sealed class HeaderPage : Header
+        {
+            protected override void Render(HtmlTextWriter writer)
+            {
+                WriteScripts();
+                WriteHtml();
+            }
+        }
+
+        private sealed class SearchAndListPage : SearchAndList
+        {
+            protected override void Render(HtmlTextWriter writer)
+            {
+                WriteScripts();
+                WriteHtml();
+            }
+        }
+
+        private sealed class MenuEditPage : MenuEdit
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class AnalysesPage : Analyses
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteHtml();
+        }
+
+        private sealed class AnalysisPage : Analysis
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class ProcessStepPage : ProcessStep
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScript();
+        }
+
+        private sealed class ProcessStepsPage : ProcessSteps
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScript();
+        }
+
+        private sealed class ImageSelectPage : ImageSelect
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScript();
+        }
+
         private sealed class TextGroupPage : TextGroupProperties
         {
             protected override void Render(HtmlTextWriter writer) => WriteHtml();

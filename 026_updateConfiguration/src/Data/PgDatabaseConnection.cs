@@ -213,7 +213,7 @@ namespace update.Configuration.Data {
 
 	/// <summary>
 	/// Rewrites the SQL Server dialect the statements are written in for PostgreSQL: positional '?'
-	/// parameters, TOP n, getdate(), ISNULL, CONVERT(datetime, x, 20), CONVERT(varchar(n), x), '+'
+	/// parameters, TOP n, getdate(), ISNULL, CONVERT(datetime, x, 20), CONVERT(varchar(n), x), a number in UPPER, RTRIM or LIKE, '+'
 	/// joining a string literal, [quoted] names, DELETE without FROM and EXECUTE procedure @name=value.
 	/// Text inside string literals is left alone.
 	/// </summary>
@@ -224,6 +224,8 @@ namespace update.Configuration.Data {
 		private static readonly Regex _functions = new Regex(@"\bgetdate\s*\(\s*\)|\bISNULL\s*\(", RegexOptions.IgnoreCase);
 		private static readonly Regex _bracketName = new Regex(@"\[(\w+)\]");
 		private static readonly Regex _convertVarchar = new Regex(@"CONVERT\s*\(\s*(n?varchar\s*(?:\(\s*\d+\s*\))?)\s*,\s*([\w.@]+)\s*\)", RegexOptions.IgnoreCase);
+		private static readonly Regex _textFunction = new Regex(@"\b(UPPER|LOWER|RTRIM|LTRIM)\s*\(\s*([\w.@]+)\s*\)", RegexOptions.IgnoreCase);
+		private static readonly Regex _like = new Regex(@"(?<![\w.@])(?!(?:NOT|AND|OR|WHERE)\s)([\w.]+)(\s+(?:NOT\s+)?LIKE\b)", RegexOptions.IgnoreCase);
 		private static readonly Regex _execute = new Regex(@"^\s*EXEC(?:UTE)?\s+(\w+)\s*(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		private static readonly Regex _namedArgument = new Regex(@"@(\w+)\s*=\s*");
 
@@ -289,6 +291,9 @@ namespace update.Configuration.Data {
 			}
 			string result = _convertDateTime.Replace(builder.ToString(), "CAST($1 AS timestamp)");
 			result = _convertVarchar.Replace(result, "CAST($2 AS $1)");
+			// SQL Server's text functions and LIKE take a number as its text, PostgreSQL's only text.
+			result = _textFunction.Replace(result, "$1(CAST($2 AS varchar))");
+			result = _like.Replace(result, "CAST($1 AS varchar)$2");
 			result = _functions.Replace(result, m => m.Value.StartsWith("g", StringComparison.OrdinalIgnoreCase) ? "now()" : "COALESCE(");
 			return _bracketName.Replace(result, "\"$1\"");
 		}

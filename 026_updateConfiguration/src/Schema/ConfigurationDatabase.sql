@@ -214,7 +214,7 @@ CREATE TABLE portal_treeview_table (
 CREATE TABLE portal_timeline (
 	timelineid serial PRIMARY KEY, name varchar(255), configid int, verticalid int, description text);
 CREATE TABLE portal_timeline_infoarea (
-	timelineid int, infonr int, tableid int, datefieldid int, filtername varchar(255), linkid int);
+	timelineid int, infonr int, tableid int, datefieldid int, filtername varchar(255), linkid int, textgroupid int, textid int);
 CREATE TABLE portal_timeline_criteria (
 	timelineid int, infonr int, crittype varchar(255), critnr int, setting1 varchar(255), setting2 varchar(255),
 	setting3 varchar(255), fieldid int, operator varchar(255), valuefrom varchar(255), valueto varchar(255),

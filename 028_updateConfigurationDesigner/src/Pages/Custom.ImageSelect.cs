@@ -50,7 +50,8 @@ namespace update.Configuration.Designer.Pages
                 var images = dao.FindDistinctById(configData);
 
                 jsonWriter.WriteArrayStart("images");
-                foreach (var img in images)
+                // The DAO gives null, not an empty collection, when the hierarchy has no images.
+                foreach (var img in images ?? EntityCollection.Create<Image>())
                 {
                     jsonWriter.WriteElementStart();
                     jsonWriter.Write("id", img.Id);
