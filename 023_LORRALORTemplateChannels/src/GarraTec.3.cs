@@ -12,15 +12,10 @@ using update.Crm.Extensions;
 using update.Crm.BusinessObjects;
 using System.IO;
 using iTextSharp.text.pdf;
-using update.Lib.Contracts.Users;
 using update.Lib.Extensions;
 using update.Lib.Contracts.Services;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Channels;
-using update.Lib.Contracts.Integrity;
-using update.Crm.Contracts.Lib;
-using update.Crm.Contracts.InfoRowServices;
-using update.Crm.Contracts.InfoRowServices.InfoRowServicesCommands;
 using System.Text.RegularExpressions;
 
 namespace LORRALOR.Template.Channels

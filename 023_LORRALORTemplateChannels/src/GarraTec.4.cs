@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using update.Crm.Links;
 using update.Web.Base.Contracts.Channels;
-using update.Web.Base.Contracts.Context.Params;
-using update.Web.Base.Contracts.Context.Results;
 using update.Web.Channels;
 using update.Web.Base.Contracts;
 using update.Crm.Extensions;
@@ -16,7 +14,6 @@ using iTextSharp.text.xml;
 using update.Lib.Extensions;
 using update.Crm.Lib;
 using update.Crm.BusinessObjects;
-using update.Crm.Properties;
 
 namespace LORRALOR.Template.Channels
 {

@@ -5,7 +5,6 @@ using iTextSharp.text.pdf;
 using update.Crm.Extensions;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
-using update.Crm.Contracts.Messages;
 using update.Crm.Contracts.Services;
 using update.Lib.Contracts.Export;
 using update.Lib.Contracts.Services;

@@ -11,7 +11,6 @@ using update.Crm.Extensions;
 using update.Crm.Links;
 using update.Lib;
 using update.Lib.Contracts.Export;
-using update.Lib.Contracts.Logging;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;

@@ -1,25 +1,18 @@
 using System;
 using System.ComponentModel;
-using update.Lib.Data;
 using update.Lib.Extensions;
 using update.Lib.Logging;
-using update.Lib.Pooling;
-using update.Crm.Base.Contracts;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Data;
 using update.Crm.Contracts.Services;
-using update.Crm.Contracts.Scripting;
 using update.Crm.Core.Contracts;
-using update.Crm.Core.Data;
 using update.Crm.Data;
 using update.Crm.Extensions;
-using update.Crm.Scripting;
 using update.Lib;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Channels;
-using update.Crm.Contracts.Web;
 using System.IO;
 
 namespace RenriRio
@@ -78,7 +71,7 @@ namespace RenriRio
 							dsv.LoadDocument(dsv.ToDocumentKey(d1Uid), memoryStream, null);
 							dsv.DeleteDocument(d1Uid);
 							memoryStream.Position = 0;
-							dsv.SaveDocument(dsv.ToDocumentKey(d2Uid), memoryStream);
+							dsv.SaveDocument(dsv.ToDocumentKey(d2Uid), memoryStream, null);
 						}
 
 						transaction.Commit();

@@ -1,5 +1,4 @@
 using update.Lib.Extensions;
-using update.Lib.Hosting;
 using update.Lib.Services;
 using update.Lib.Settings;
 using update.Lib.Contracts;
@@ -7,33 +6,22 @@ using update.Lib.Contracts.Hosting;
 using update.Lib.Contracts.Services;
 using update.Web.Base.Extensions;
 using update.Web.Base.Contracts.Channels;
-using update.Crm.Base.Contracts.Services;
-using update.Crm.Contracts.Web;
 using update.Crm.Contracts.Data;
 using System.Xml.XPath;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security;
-using update.Lib.Pooling;
 using update.Web.Base.Contracts;
 using update.Web.Base;
 using update.Lib.Contracts.Settings;
 using System.Linq.Expressions;
 using update.Lib;
 using update.Crm.Data;
-using update.Lib.Data;
-using update.Crm.Base.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Contracts;
-using update.Crm.Contracts.Scripting;
-using update.Crm.Contracts.Scripting.Actions;
 using update.Crm.Core.Contracts;
 using update.Crm.Base.Extensions;
-using update.Lib.Data.Parameters;
-using update.Crm.Core.Data;
 using update.Crm.Contracts.Services;
-using update.Crm.Core.Extensions;
-using update.Lib.Helpers;
 
 namespace RenriRio
 {

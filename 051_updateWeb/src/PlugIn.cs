@@ -87,6 +87,8 @@ namespace update.Web
 
 			routes.Add(new Route("crm/services/client/{*url}", new RouteHttpHandler<ServiceClientHttpHandler>("~/crm/services/client")));
 			routes.Add(new Route("crm/services/offline", new RouteHttpHandler<OfflineServerHttpHandler>("~/crm/services/offline")));
+			routes.Add(new Route("crm/services/odata/{*url}", new RouteHttpHandler<ODataHttpHandler>("~/crm/services/odata")));
+			routes.Add(new Route("crm/services/{service}", new RouteHttpHandler<WebServiceHttpHandler>("~/crm/services")));
 			routes.AddOrReplace("log", new Route("api-log", new RouteHttpHandler<update.Web.Base.LogHttpHandler>("~/api-log") { CheckAccessToPath = false }));
 
 		}

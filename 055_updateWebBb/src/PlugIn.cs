@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.XPath;
 using update.Lib.Contracts.Hosting;
 using update.Lib.Extensions;
-using update.Lib.Transaction;
 using update.Web.Base.Extensions;
 
 namespace update.Web.Bb
@@ -16,11 +15,11 @@ namespace update.Web.Bb
 			GC.SuppressFinalize(this);
 		}
 
-		public void Init(Lib.Contracts.Services.IServiceContainer services, XPathNavigator settingsNavigator)
+		public void Init(update.Lib.Contracts.Services.IServiceContainer services, XPathNavigator settingsNavigator)
 		{
 			// Registers every channel type in this assembly with the web client, so
 			// ServiceManagementChannel becomes callable once the add-on is initialised.
-			services.Get<Lib.Contracts.Services.IServiceFactory>().RegisterChannels(GetType().Assembly);
+			services.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(GetType().Assembly);
 		}
 
 		public void Load()

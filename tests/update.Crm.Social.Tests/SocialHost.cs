@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using update.Crm.Contracts;
 using update.Crm.Data;
 using update.Lib.ComponentModel;
@@ -33,15 +35,28 @@ namespace update.Crm.Social.Tests
             var extraSettings = "";
             if (withCrm)
             {
-                // The CRM core stand-in over a copy of the test data file; users and ticket keys of the CRM base.
+                // The CRM core stand-in over the sample data with the test's records (social-data.xml); users and ticket
+                // keys of the CRM base; the configuration (the web program's Config_*.xml in the system folder), which
+                // holds the texts.
                 var data = Path.Combine(_folder, "data");
                 Directory.CreateDirectory(data);
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "social-data.xml"), Path.Combine(data, "crm-data.xml"));
-                extraSettings = "<update.crm.core type='update.Crm.Core.CoreApplication, update.Crm.Core'/><update.crm.base><SystemFolder>" + _folder +
+                var sample = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "crm-data.xml"));
+                foreach (var record in XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "social-data.xml")).Descendants("record"))
+                {
+                    sample.Root.Element("records").Elements().Where(r => (string)r.Attribute("area") == (string)record.Attribute("area") && (string)r.Attribute("id") == (string)record.Attribute("id")).Remove();
+                    sample.Root.Element("records").Add(record);
+                }
+                sample.Save(Path.Combine(data, "crm-data.xml"));
+                foreach (var config in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system"), "Config_*.xml"))
+                {
+                    File.Copy(config, Path.Combine(_folder, Path.GetFileName(config)));
+                }
+                extraSettings = "<update.configuration><XmlStoragePath>.</XmlStoragePath><ApplicationName>update.crm</ApplicationName></update.configuration>" +
+                    "<update.crm.core type='update.Crm.Core.CoreApplication, update.Crm.Core'/><update.crm.base><SystemFolder>" + _folder +
                     "</SystemFolder><CoreSystemFolder>" + data + "</CoreSystemFolder><Users>" +
                     "<User type='Default'><Name>SU</Name><Password>crm</Password></User><User type='Special'><Name>SU</Name><Password>crm</Password></User></Users>" +
                     "<AuthenticationSettings validationKey='0102030405060708090A0B0C0D0E0F10' decryptionKey='0102030405060708090A0B0C0D0E0F101112131415161718'/></update.crm.base>";
-                plugIns = "<PlugIn type='update.Crm.Base.PlugIn, update.Crm'/><PlugIn assembly='update.Crm.Social.Tests'/>" + plugIns;
+                plugIns = "<PlugIn type='update.Configuration.PlugIn, update.Configuration'/><PlugIn type='update.Crm.Base.PlugIn, update.Crm'/><PlugIn assembly='update.Crm.Social.Tests'/>" + plugIns;
             }
 
             var port = FreePort();

@@ -90,6 +90,19 @@ namespace update.Crm.Tests
         }
 
         [Fact]
+        public void FieldsOfTheCoreAreReadAsTheirTypes()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                var query = new QueryCommand("select (Company, Revenue) from (FI) where (Company='Acme*')") { MaxRows = 1 };
+                var company = query.Execute(Session.Current).Rows.Single()[0];
+                Assert.Equal("Acme Trading", company.GetObject(2));
+                Assert.Equal(1500000d, company.GetObject(28));
+            }
+        }
+
+        [Fact]
         public void WrittenCompanyIsReadBackAndKept()
         {
             using (Session.CreateScope())

@@ -36,6 +36,17 @@ namespace update.Crm.Tests
         }
 
         [Fact]
+        public void SkipAndTakeOnTheSourceItselfBecomePaging()
+        {
+            var query = CrmQueryable.InfoArea(ServiceContainerFactory.CreateRootContainer(), "FI").Skip(5).Take(10);
+
+            var command = new QueryBuilder("FI").Build(query.Expression);
+
+            Assert.Equal(10, command.MaxRows);
+            Assert.Equal(5, command.SkipRows);
+        }
+
+        [Fact]
         public void TypedBusinessObjectsQueryTheirInfoAreaByFieldName()
         {
             var query = CrmQueryable.InfoArea<Company>(ServiceContainerFactory.CreateRootContainer())

@@ -22,6 +22,15 @@ namespace update.Lib.Contracts.Tests
         }
 
         [Fact]
+        public void SessionAndOperationScopesAreNotUnderTheRootAlone()
+        {
+            Assert.True(Match("update/Application/Designer", "update"));
+            Assert.False(Match("update/Session/CrmBase", "update"));
+            Assert.False(Match("update/Operation", "update"));
+            Assert.True(Match("update/Session/CrmBase", "update/Session"));
+        }
+
+        [Fact]
         public void RelativeScopeMatchesTheEndOfAPath()
         {
             Assert.True(Match("/Application/Designer", "update/Application/Designer"));

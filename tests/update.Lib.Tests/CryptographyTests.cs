@@ -37,5 +37,15 @@ namespace update.Lib.Tests
                 new RSACryptoServiceProvider(new CspParameters { KeyContainerName = key }) { PersistKeyInCsp = false }.Clear();
             }
         }
+
+        [Fact]
+        public void TicketWithTheSettingsKeysRoundTrips()
+        {
+            var settings = new CryptographySettings();
+            settings.Create(new XmlDocument { InnerXml = "<a validationKey='" + new string('a', 64) + "' decryptionKey='" + new string('b', 48) + "'/>" }.DocumentElement.CreateNavigator());
+            var builder = new TicketBuilder { Settings = settings };
+
+            Assert.Equal("user=SU", builder.DecryptPayload(builder.EncryptPayload("user=SU")));
+        }
     }
 }

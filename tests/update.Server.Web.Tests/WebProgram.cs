@@ -27,6 +27,12 @@ namespace update.Server.Web.Tests
             {
                 Copy(file, Path.Combine(Folder, file.Substring(web.Length + 1)));
             }
+            // The CRM core stand-in starts on a fresh copy of its sample data, whatever earlier runs wrote to web/bin/data.
+            var sampleData = Path.Combine(FindRoot(), "stubs", "update.Crm.Core", "data", "crm-data.xml");
+            if (File.Exists(sampleData) && Directory.Exists(Path.Combine(Folder, "bin", "data")))
+            {
+                File.Copy(sampleData, Path.Combine(Folder, "bin", "data", "crm-data.xml"), true);
+            }
             var tests = Path.GetDirectoryName(new Uri(typeof(WebProgram).Assembly.CodeBase).LocalPath);
             foreach (var file in Directory.GetFiles(tests, "*.dll"))
             {

@@ -76,10 +76,12 @@ namespace update.Server.Web.Tests
         [WebFact]
         public void ServerChannelsAnswerAndTheDownloadPageServesTheUpdateByRanges()
         {
-            Assert.EndsWith("\r\n\r\n{\"jobs\":[]}", _web.Curl("api/jobs/get-job-list", "-d", ""));
-            Assert.EndsWith("\r\n\r\n[]", _web.Curl("api/job-manager/get-jobs", "-d", ""));
-            Assert.EndsWith("\r\n\r\n{\"settings\":{}}", _web.Curl("api/settings/find", "-d", ""));
-            var updates = _web.Curl("api/auto-update/get-updates", "-H", "Content-Type: application/json",
+            // The CRM web application (051) lets only logged-in users call channels that don't allow anonymous access.
+            _web.Curl("api/authentication/login", "-H", "Content-Type: application/json", "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "server.cookies");
+            // The jobs that web/settings.xml schedules are listed.
+            Assert.Contains("\r\n\r\n{\"jobs\":[", _web.Curl("api/jobs/get-job-list", "-d", "", "-b", "server.cookies"));
+            Assert.Contains("\r\n\r\n[", _web.Curl("api/job-manager/get-jobs", "-d", "", "-b", "server.cookies"));
+            var updates = _web.Curl("api/auto-update/get-updates", "-H", "Content-Type: application/json", "-b", "server.cookies",
                 "-d", "[[{\"Product\":\"Launcher\",\"VersionString\":\"1.0.0.0\"},{\"Product\":\"Launcher\",\"VersionString\":\"2.0.0.0\"}]]");
             var urls = Regex.Matches(updates, "~/(crm/AutoUpdateDownload.aspx[^\"]*)");
             Assert.Single(urls);

@@ -138,8 +138,6 @@ namespace update.Crm.Configuration
 					switch (field.DataType)
 					{
 						case FieldDataType.Text:
-						case FieldDataType.LargeText:
-						case FieldDataType.MemoText:
 						case FieldDataType.Other:
 						case FieldDataType.SubTableLabel:
 						case FieldDataType.MixedCatalog:

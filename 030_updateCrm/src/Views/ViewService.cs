@@ -7,7 +7,7 @@ namespace update.Crm.Views
 {
     /// <summary>
     /// Session-scoped service whose commands build the list and search views of the configuration's SearchAndList
-    /// and FieldControl units.
+    /// and FieldControl units, and the tree views of its TreeView units.
     /// </summary>
     [Export(typeof(IViewService), Scope = "update/Session/CrmBase")]
     internal sealed class ViewService : IViewService
@@ -35,6 +35,10 @@ namespace update.Crm.Views
             else if (typeof(T) == typeof(IBuildSearchViewCommand))
             {
                 command = new BuildSearchViewCommand(_services);
+            }
+            else if (typeof(T) == typeof(IBuildTreeViewCommand))
+            {
+                command = new BuildTreeViewCommand(_services);
             }
 
             if (command == null)

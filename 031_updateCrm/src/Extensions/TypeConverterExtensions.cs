@@ -475,7 +475,6 @@ namespace update.Crm.Extensions
                         return value;
                     }
 				case FieldDataType.Text:
-				case FieldDataType.RemarkId:
 					// Text and remark IDs are copied verbatim with no conversion.
 					return value;
 				default:

@@ -206,7 +206,6 @@ namespace update.Crm.Filters
                     }
 
                     return ushort.Parse(filterValue, culture);
-                case FieldDataType.Number:
                     if (string.IsNullOrEmpty(filterValue))
                     {
                         filterValue = "0";
@@ -291,7 +290,6 @@ namespace update.Crm.Filters
 
                     return double.Parse(filterValue, culture);
                 case FieldDataType.Text:
-                case FieldDataType.Html:
                     if (string.IsNullOrEmpty(filterValue))
                     {
                         return string.Empty;

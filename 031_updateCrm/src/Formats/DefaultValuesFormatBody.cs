@@ -88,7 +88,6 @@ namespace update.Crm.Formats {
                 switch (schema.DataType) {
                     case FieldDataType.NumericCatalog:
                     case FieldDataType.Selection:
-                    case FieldDataType.StringCatalog:
                         var fieldNode = doc.CreateElement("Field");
                         fieldNode.SetAttribute("short", infoAreaId);
                         fieldNode.SetAttribute("fid", XmlConvert.ToString(value.FieldId));

@@ -13,7 +13,7 @@ namespace update.Crm.Services
 	/// This service offers update-CRM configuration entries from the CRM server.
 	/// </summary>
 	[Export(typeof(ICoreConfigurationService), Scope = "update/Session/CrmBase")]
-	public class CoreConfigurationService : ICoreConfigurationService
+	public class CoreConfigurationService : ICoreConfigurationService, IInitAndDisposableService
 	{
 		private bool _isDisposed;
 		private IServiceLocator _services;

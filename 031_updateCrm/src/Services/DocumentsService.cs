@@ -36,7 +36,7 @@ namespace update.Crm.Services {
 	///	A service for performing document related operations.
 	/// </summary>
 	[Export(typeof(IDocumentsService), Scope = "update/Session/CrmBase")]
-	internal class DocumentsService : IDocumentsService {
+	internal class DocumentsService : IDocumentsService, IInitAndDisposableService {
 
 		#region Private Fields
 

@@ -12,7 +12,7 @@ namespace update.Crm.Services
 	///	A service for performing variable related operations.
 	/// </summary>
 	[Export(typeof(IVariableService), Scope = "update/Session/CrmBase")]
-	public class VariableService : IVariableService
+	public class VariableService : IVariableService, IInitAndDisposableService
 	{
 		#region Private Fields
 

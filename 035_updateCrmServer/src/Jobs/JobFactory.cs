@@ -66,7 +66,7 @@ namespace update.Crm.Server.Jobs
 				return;
 
 			IInfoAreaService infoAreaService = services.GetInfoAreaService("TD");
-			IBusinessObject todo = infoAreaService.Read(RecordUid.Parse(request.TodoId), infoAreaService.Schema.FieldIds);
+			IBusinessObject todo = TodoJobTools.ReadTodo(infoAreaService, RecordUid.Parse(request.TodoId), infoAreaService.Schema.FieldIds);
 			request.Todo = todo;
 		}
 
@@ -157,7 +157,7 @@ namespace update.Crm.Server.Jobs
 		private static TodoExecutionRequest CreateRequest(IServiceLocator services, RecordUid uid)
 		{
 			IInfoAreaService infoAreaService = services.GetInfoAreaService("TD");
-			IBusinessObject todo = infoAreaService.Read(uid, infoAreaService.Schema.FieldIds);
+			IBusinessObject todo = TodoJobTools.ReadTodo(infoAreaService, uid, infoAreaService.Schema.FieldIds);
 
 			string executionType = TodoJobTools.ParseExecutionType(todo);
 

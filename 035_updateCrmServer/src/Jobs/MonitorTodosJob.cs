@@ -94,13 +94,15 @@ namespace update.Crm.Server.Jobs {
         ExternalKey = ToJobKey(uid),
         ExecutionType = request.ExecutionType,
         JobName = jobName,
-        Request = request
+        // The job runs later in a session of its own, after this job's session has ended: the request goes without
+        // this session's services and to-do, which the job factory reads again in the job's session.
+        Request = (TodoExecutionRequest) request.Clone()
       };
     }
 
     private TodoExecutionRequest CreateRequest(IServiceLocator services, RecordUid uid) {
       var activity = services.GetInfoAreaService("TD");
-      var todo = activity.Read(uid, activity.Schema.FieldIds);
+      var todo = TodoJobTools.ReadTodo(activity, uid, activity.Schema.FieldIds);
       var executionType = TodoJobTools.ParseExecutionType(todo);
       var desc = todo.Get(34);
       char activitySeparator = TodoJobTools.ParseSeparator(desc);

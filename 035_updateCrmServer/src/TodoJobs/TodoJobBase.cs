@@ -103,7 +103,7 @@ using Message = update.Crm.BusinessObjects.Message;
 
             using (ITransaction transaction = services.Get<ITransactionService>().BeginTransaction())
             {
-                IBusinessObject td = todoInfoArea.Read(Request.Todo.Uid, (int)Todo.Fields.DashboardState);
+                IBusinessObject td = TodoJobTools.ReadTodo(todoInfoArea, Request.Todo.Uid, new[] { (int)Todo.Fields.DashboardState });
 
                 switch (td.GetCatalog<TodoState>((int)Todo.Fields.DashboardState))
                 {

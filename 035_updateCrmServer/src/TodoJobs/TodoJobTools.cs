@@ -10,6 +10,7 @@ using update.Crm.Contracts.Catalogs;
 using update.Crm.Contracts.Collections;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Contracts.Extensions;
+using update.Crm.Contracts.InfoAreaServices;
 using update.Crm.Contracts.Links;
 using update.Crm.Contracts.Services;
 using update.Crm.Data;
@@ -43,6 +44,13 @@ namespace update.Crm.Server.TodoJobs
                 return combined.Substring(0, index);
             }
             return combined;
+        }
+
+        /// <summary>Reads the to-do with numeric catalog values, which <c>GetCatalog</c> requires; null if it is not found.</summary>
+        public static IBusinessObject ReadTodo(IInfoAreaService todos, RecordUid uid, IEnumerable<int> fieldIds)
+        {
+            var todo = new BusinessObject(todos, uid.RecordId) { CatalogValueEncoding = CatalogValueEncoding.NumericValue };
+            return todo.Read(fieldIds) ? todo : null;
         }
 
         public static RecordUid ParseRecordId(IServiceLocator services, string infoAreaId, string value)

@@ -226,7 +226,6 @@ namespace update.Crm.WebServices.OData
             {
                 case FieldDataType.AlphaNumeric:
                     return ResourceType.GetPrimitiveResourceType(typeof(string));
-                case FieldDataType.Character:
                     return ResourceType.GetPrimitiveResourceType(typeof(string));
                 case FieldDataType.Counter:
                     // Counter fields are exposed as 16-bit values, so larger counter values cannot

@@ -26,7 +26,7 @@ namespace update.Crm.WebServices.Reporting
 			if (dataExportService == null || !dataExportService.CanExport) throw new NotSupportedException("The current operation context does not support exporting data.");
 			// Both paths are made absolute before the prefix test, so a name containing ".." or a
 			// rooted path cannot escape the reports folder.
-			string reportsFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"data\reports\"));
+			string reportsFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "reports")) + Path.DirectorySeparatorChar;
 			string filePath = Path.GetFullPath(Path.Combine(reportsFolder, reportName));
 			// The length check rejects a name that resolves to the folder itself, such as an empty
 			// name or ".".

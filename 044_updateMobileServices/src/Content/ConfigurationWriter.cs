@@ -36,7 +36,8 @@ namespace update.Mobile.Services.Content
 			WriteUnits<IHeaderService, Header>(writer, "headers");
 			WriteUnits<IButtonService, Button>(writer, "buttons");
 			WriteUnits<IExpandService, Expand>(writer, "expands");
-			WriteUnits<IFieldControlService, FieldControl>(writer, "fieldControls");
+			// The field control service lists the units of one configuration only.
+			WriteUnits<IFieldControlService, FieldControl>(writer, "fieldControls", UnitLookupOptions.Private);
 			WriteUnits<ISearchAndListService, SearchAndList>(writer, "searchAndLists");
 			WriteUnits<IQuickSearchService, QuickSearch>(writer, "quickSearches");
 			WriteUnits<IFilterService, Filter>(writer, "filters");
@@ -57,8 +58,13 @@ namespace update.Mobile.Services.Content
 
 		private void WriteUnits<TService, TUnit>(IChannelWriter writer, string name) where TService : IUnitService<TUnit> where TUnit : UnitBase, new()
 		{
+			WriteUnits<TService, TUnit>(writer, name, UnitLookupOptions.ConfigurationHierarchy);
+		}
+
+		private void WriteUnits<TService, TUnit>(IChannelWriter writer, string name, UnitLookupOptions scope) where TService : IUnitService<TUnit> where TUnit : UnitBase, new()
+		{
 			writer.WriteArrayStart(name);
-			foreach (var unit in _session.GetUnitService<TService>().GetUnits(UnitLookupOptions.ConfigurationHierarchy))
+			foreach (var unit in _session.GetUnitService<TService>().GetUnits(scope))
 			{
 				WriteJson(writer, unit);
 			}

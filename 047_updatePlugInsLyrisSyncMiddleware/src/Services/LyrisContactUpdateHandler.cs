@@ -132,7 +132,6 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                         businessObjectToBeUpdated.Set(crmField.FieldId, catalogValue.Text);
                         break;
                     case FieldDataType.Bitmask:
-                    case FieldDataType.Email:
                     case FieldDataType.File:
                     case FieldDataType.None:
                     case FieldDataType.Password:
@@ -157,7 +156,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                 };
             }
 
-            var lyrisInfoAreaObserver = _services.Get<ILyrisInfoAreaObserver>();
+            var lyrisInfoAreaObserver = _services.TryGet<ILyrisInfoAreaObserver>();
             UpdateResult result;
             try
             {
@@ -264,7 +263,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             // The new flag value is the settings value itself: true for trashed, false for active.
             targetGroup.Set(10, settings.TargetGroupTargetInactiveStatus);
 
-            var infoAreaObserver = _services.Get<ILyrisInfoAreaObserver>();
+            var infoAreaObserver = _services.TryGet<ILyrisInfoAreaObserver>();
             try
             {
                 // If the save fails, only a warning is logged and no message is created, so the
@@ -389,14 +388,15 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             {
                 // The record's Uid is suppressed while it is saved so the info area observer does
                 // not react to this write and send the change back out. The finally block always
-                // restores observation, even when Update throws.
-                observerService.IgnoreUpdateForUid(businessObjectToUpdate.Uid);
+                // restores observation, even when Update throws. The observer is optional, as for
+                // the CRM base's commands: with none registered, nothing observes the write.
+                observerService?.IgnoreUpdateForUid(businessObjectToUpdate.Uid);
                 var result = businessObjectToUpdate.Update();
                 return result;
             }
             finally
             {
-                observerService.StopIgnoringUpdatesForUid(businessObjectToUpdate.Uid);
+                observerService?.StopIgnoringUpdatesForUid(businessObjectToUpdate.Uid);
             }
         }
 
@@ -417,7 +417,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
             }
 
             var business = service.Find().Where(Filter.Create(Filter.Field(CompanyFieldIds.Email1), ComparisonOperator.Equals, Filter.Value(updateDetail.Email))).ExecuteSingle();
-            var observerService = _services.Get<ILyrisInfoAreaObserver>();
+            var observerService = _services.TryGet<ILyrisInfoAreaObserver>();
             if (business != null)
             {
                 SetFields(business, updateDetail);
@@ -504,7 +504,6 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                 switch (field.DataType)
                 {
                     case FieldDataType.Bitmask:
-                    case FieldDataType.Email:
                     case FieldDataType.File:
                     case FieldDataType.None:
                     case FieldDataType.Password:

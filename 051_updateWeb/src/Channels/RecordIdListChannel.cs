@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Serialization;
 using update.Configuration;
 using update.Crm.Base.Queries;
@@ -72,12 +73,17 @@ namespace update.Web.Channels
             if (options.FieldIds != null)
             {
                 query = new QueryCommand();
+                query.Statement.From(options.InfoAreaId);
                 query.Statement.OutputFields.Add(options.InfoAreaId, options.FieldIds);
 
+                // The fields asked for are the list's fields, so the records are read with them.
+                var fields = options.FieldIds.Select(fieldId => new update.Configuration.Contracts.FieldInfo { Alias = options.InfoAreaId, InfoAreaId = options.InfoAreaId, FieldId = fieldId });
                 result = new ListView()
                 {
                     Query = query,
-                    SkipRows = options.SkipRows
+                    SkipRows = options.SkipRows,
+                    InfoAreaId = options.InfoAreaId,
+                    FieldControl = new update.Configuration.Contracts.FieldControl { Panels = new[] { new update.Configuration.Contracts.FieldPanel { Fields = fields.ToArray() } } }
                 };
             }
             else

@@ -7,6 +7,7 @@ using update.Crm.Contracts.Views;
 using update.Crm.Data;
 using update.Crm.Extensions;
 using update.Crm.Links;
+using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Channels;
 using update.Web.Channels.Feeds;

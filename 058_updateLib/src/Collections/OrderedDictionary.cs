@@ -81,7 +81,7 @@ namespace update.Lib.Collections
 
         public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
         {
-            this.ToList().CopyTo(array, arrayIndex);
+            _keys.Select(k => new KeyValuePair<TKey, TValue>(k, _values[k])).ToList().CopyTo(array, arrayIndex);
         }
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()

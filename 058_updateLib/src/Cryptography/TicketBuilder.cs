@@ -17,16 +17,14 @@ namespace update.Lib.Cryptography
     /// </remarks>
     public class TicketBuilder
     {
-        private static readonly ICryptographySettings _defaultSettings;
-        private ICryptographySettings _settings;
-
-        [SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline")]
-        static TicketBuilder()
+        // The default settings are made on first use, so a builder given its own settings never reads the default keys.
+        private static readonly Lazy<ICryptographySettings> _defaultSettings = new Lazy<ICryptographySettings>(() =>
         {
             CryptographySettings settings = new CryptographySettings();
             settings.CreateDefault();
-            _defaultSettings = settings;
-        }
+            return settings;
+        });
+        private ICryptographySettings _settings;
 
         public TicketBuilder()
         {
@@ -43,7 +41,7 @@ namespace update.Lib.Cryptography
         {
             get
             {
-                return _settings ?? _defaultSettings;
+                return _settings ?? _defaultSettings.Value;
             }
             set
             {

@@ -670,9 +670,10 @@ namespace update.Lib.Jobs
         return;
       }
 
-      // Without a SessionId the scope is private. With one it is owned, and the server sessions
-      // are created only on its first use.
-      using (var scope = Session.CreateScope(queuedJob.SessionId, string.IsNullOrEmpty(queuedJob.SessionId) ? ServiceOwnership.Private : ServiceOwnership.Owned))
+      // Without a SessionId the scope owns its new session and disposes it after the job. With one
+      // the session is borrowed: it lives on for the later runs, and its server session is created
+      // only on its first use.
+      using (var scope = Session.CreateScope(queuedJob.SessionId, string.IsNullOrEmpty(queuedJob.SessionId) ? ServiceOwnership.Owned : ServiceOwnership.Borrowed))
       {
         if (string.IsNullOrEmpty(queuedJob.SessionId) || !_initializedSessions.ContainsKey(queuedJob.SessionId))
         {
@@ -680,8 +681,8 @@ namespace update.Lib.Jobs
           sessions.CreateConfigurationSession(session, "Server");
         }
 
-        // Services resolved from this session get this manager.
-        Session.Current.Set<IJobManager>(this);
+        // Services resolved from this session get this manager; the session does not dispose it.
+        Session.Current.Set(new Service { Id = typeof(IJobManager), Instance = this, OwnedBy = ServiceOwnership.Borrowed });
         CreateAndExecuteJob(queuedJob, Session.Current);
       }
     }

@@ -24,8 +24,8 @@ namespace update.Lib.Linq
         }
 
         /// <summary>
-        /// Replaces every subtree that uses no lambda parameter by a constant holding its value, so
-        /// captured variables and member accesses on them become plain constants.
+        /// Replaces every subtree that uses no lambda parameter and no queryable constant by a constant
+        /// holding its value, so captured variables and member accesses on them become plain constants.
         /// </summary>
         public static Expression PartialEvaluate(this Expression expression)
         {
@@ -62,7 +62,8 @@ namespace update.Lib.Linq
         }
 
         /// <summary>
-        /// Collects the largest subtrees that contain no parameter and no quoted lambda.
+        /// Collects the largest subtrees that contain no parameter, no quoted lambda and no queryable
+        /// constant (a query operator over the query's source is left to the query provider).
         /// </summary>
         private sealed class CandidateFinder : ExpressionVisitor
         {
@@ -86,7 +87,8 @@ namespace update.Lib.Linq
                 base.Visit(node);
                 if (!_cannotBeEvaluated)
                 {
-                    if (node.NodeType == ExpressionType.Parameter || node.NodeType == ExpressionType.Lambda || node.NodeType == ExpressionType.Quote)
+                    if (node.NodeType == ExpressionType.Parameter || node.NodeType == ExpressionType.Lambda || node.NodeType == ExpressionType.Quote
+                        || (node as ConstantExpression)?.Value is System.Linq.IQueryable)
                     {
                         _cannotBeEvaluated = true;
                     }

@@ -58,7 +58,7 @@ namespace update.Crm.Core
             return other.Records.Values.Where(o => link.Links(record, o));
         }
 
-        /// <summary>The test that a record is linked to each of the references; a reference to a missing record fails at once.</summary>
+        /// <summary>The test that a record is linked to each of the references (or is the referenced record of its own info area); a reference to a missing record fails at once.</summary>
         public static Func<Record, bool> LinkedTo(DataStore store, InfoArea area, LinkRecordReference[] references)
         {
             Func<Record, bool> test = r => true;
@@ -66,8 +66,15 @@ namespace update.Crm.Core
             {
                 InfoArea other = store.Area(reference.InfoAreaIndex);
                 Record linked = Find(other, reference.RecordId);
-                Link link = FindLink(area, other, reference.LinkId);
                 Func<Record, bool> previous = test;
+                if (other == area && area.FindLink(other, reference.LinkId) == null)
+                {
+                    // a record of the info area itself, where it has no link to itself, is that record
+                    test = r => previous(r) && r.Id == linked.Id;
+                    continue;
+                }
+
+                Link link = FindLink(area, other, reference.LinkId);
                 test = r => previous(r) && link.Links(r, linked);
             }
 
@@ -557,6 +564,13 @@ namespace update.Crm.Core
                     record.Values[value.Key] = value.Value;
                 }
 
+                if (isNew && _area.KeyCopyFields.Length == 2 && new[] { string.Empty, "0" }.Contains(record.Get(_area.KeyCopyFields[0])))
+                {
+                    var key = new StatSeqNo(record.Id);
+                    record.Values[_area.KeyCopyFields[0]] = key.StatNo.ToString(CultureInfo.InvariantCulture);
+                    record.Values[_area.KeyCopyFields[1]] = unchecked((uint)key.SeqNo).ToString(CultureInfo.InvariantCulture);
+                }
+
                 DateTime now = DateTime.Now;
                 record.Values[isNew ? 4010 : 4011] = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 record.Values[isNew ? 4015 : 4016] = now.ToString("HHmm", CultureInfo.InvariantCulture);
@@ -568,6 +582,11 @@ namespace update.Crm.Core
                     for (int i = 0; i < declared.SourceFields.Length; i++)
                     {
                         holder.Values[declared.SourceFields[i]] = keyed.Get(declared.TargetFields[i]);
+                    }
+
+                    foreach (var constant in declared.Constants)
+                    {
+                        holder.Values[constant.Key] = constant.Value;
                     }
                 }
 

@@ -50,6 +50,8 @@ namespace update.Crm.Core
         public int Id;
         public InfoArea Source, Target;
         public int[] SourceFields, TargetFields;
+        /// <summary>Source fields that hold a fixed value in each linked record, e.g. the info area of a generic link.</summary>
+        public Dictionary<int, string> Constants = new Dictionary<int, string>();
         public InfoAreaLinkType Type;
         public InfoAreaRelationType Relation;
         public Link Declared;
@@ -57,6 +59,11 @@ namespace update.Crm.Core
         /// <summary>True when the source record's link fields hold the target record's values.</summary>
         public bool Matches(Record source, Record target)
         {
+            if (Constants.Any(c => source.Get(c.Key) != c.Value))
+            {
+                return false;
+            }
+
             for (int i = 0; i < SourceFields.Length; i++)
             {
                 string value = source.Get(SourceFields[i]);
@@ -104,6 +111,10 @@ namespace update.Crm.Core
         public Dictionary<long, Record> Records = new Dictionary<long, Record>();
         public int StatNoField = -1, SeqNoField = -1;
         public int[] ReferenceFields;
+        /// <summary>Two fields that a new record writes empty (or 0) take its own key, e.g. the key of the first text of a text group.</summary>
+        public int[] KeyCopyFields;
+        /// <summary>The link fields (a field with link="XX"): field id to the id of the info area it refers to.</summary>
+        public readonly Dictionary<int, string> LinkFields = new Dictionary<int, string>();
 
         public string InfoAreaId { get; set; }
         public string InfoAreaIdBase { get { return InfoAreaId; } }
@@ -168,7 +179,14 @@ namespace update.Crm.Core
             return link == null ? new DataModelLink[0] : new[] { link.ToDataModelLink() };
         }
 
-        public DataModelReferenceField[] GetReferenceFields() { return new DataModelReferenceField[0]; }
+        /// <summary>Each link field refers to its info area by the first link to it.</summary>
+        public DataModelReferenceField[] GetReferenceFields()
+        {
+            return LinkFields.Select(f => new { FieldId = f.Key, Link = Links.Where(l => l.Target.InfoAreaId == f.Value).OrderBy(l => l.Id).FirstOrDefault() })
+                .Where(f => f.Link != null)
+                .Select(f => new DataModelReferenceField { FieldId = f.FieldId, LinkId = f.Link.Id, ReferencedInfoAreaId = f.Link.Target.InfoAreaId, ReferencedFieldLinks = f.Link.ToDataModelLink().LinkFields })
+                .ToArray();
+        }
 
         public InfoAreaRights GetRights()
         {
@@ -446,7 +464,8 @@ namespace update.Crm.Core
                         InfoAreaXmlName = Str(e, "name", Str(e, "id", null)),
                         StatNoField = Int(e, "statNoField", -1),
                         SeqNoField = Int(e, "seqNoField", -1),
-                        ReferenceFields = Ints(Str(e, "reference", string.Empty), ',')
+                        ReferenceFields = Ints(Str(e, "reference", string.Empty), ','),
+                        KeyCopyFields = Ints(Str(e, "keyCopy", string.Empty), ',')
                     };
                 foreach (XElement f in e.Elements("field"))
                 {
@@ -469,6 +488,10 @@ namespace update.Crm.Core
                             DeleteRight = true,
                             NewCatalogRight = type != FieldDataType.FixedCatalog
                         });
+                    if (f.Attribute("link") != null)
+                    {
+                        area.LinkFields[Int(f, "id", -1)] = Str(f, "link", null);
+                    }
                 }
 
                 InfoAreas.Add(area);
@@ -481,7 +504,9 @@ namespace update.Crm.Core
                 foreach (XElement l in e.Elements("link"))
                 {
                     InfoArea target = Area(Str(l, "to", null));
-                    var pairs = Str(l, "fields", string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(p => Ints(p, '=')).ToArray();
+                    // a pair "field='text'" is a source field that holds the text in every linked record
+                    var all = Str(l, "fields", string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var pairs = all.Where(p => !p.Contains("'")).Select(p => Ints(p, '=')).ToArray();
                     var link = new Link
                         {
                             Id = Int(l, "id", 0),
@@ -490,7 +515,8 @@ namespace update.Crm.Core
                             SourceFields = pairs.Select(p => p[0]).ToArray(),
                             TargetFields = pairs.Select(p => p[1]).ToArray(),
                             Type = Enum(l, "type", InfoAreaLinkType.ToOne),
-                            Relation = Enum(l, "relation", InfoAreaRelationType.Parent)
+                            Relation = Enum(l, "relation", InfoAreaRelationType.Parent),
+                            Constants = all.Where(p => p.Contains("'")).ToDictionary(p => Ints(p.Substring(0, p.IndexOf('=')), '=')[0], p => p.Substring(p.IndexOf('=') + 1).Trim().Trim('\''))
                         };
                     link.Declared = link;
                     source.Links.Add(link);

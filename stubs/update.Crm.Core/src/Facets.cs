@@ -273,13 +273,15 @@ namespace update.Crm.Core
         {
             MaintenanceCatalogEntryLanguage language = request.Languages == null ? null : request.Languages.FirstOrDefault();
             CatalogDef catalog = Catalog(request.CatalogNo);
+            // an update that gives no text or key keeps the value's own
+            CatalogEntry existing = catalog.Entries.FirstOrDefault(e => code != 0 && e.NumericValue == code);
             var entry = new CatalogEntry
                 {
                     NumericValue = code,
                     NumericParentValue = request.ParentCatalogCode,
                     TenantNo = request.TenantNo,
-                    TextValue = language == null ? null : language.Text,
-                    ExternalKey = language == null ? null : language.ExternalKey,
+                    TextValue = language != null && language.Text != null ? language.Text : existing == null ? null : existing.TextValue,
+                    ExternalKey = language != null && language.ExternalKey != null ? language.ExternalKey : existing == null ? null : existing.ExternalKey,
                     SortNumber = language == null ? 0 : language.SortNumber
                 };
             Put(_session.Store, catalog, entry);
@@ -311,10 +313,17 @@ namespace update.Crm.Core
         private IEnumerable<MaintenanceCatalogEntry> Find(CatalogDef catalog, FindCatalogEntriesOptions options)
         {
             return catalog.Entries
-                .Where(e => options == null || (options.Text == null || string.Equals(e.TextValue, options.Text, StringComparison.OrdinalIgnoreCase))
+                .Where(e => options == null || (options.Text == null || TextMatches(e.TextValue, options.Text))
                     && (options.ExternalKey == null || e.ExternalKey == options.ExternalKey)
                     && (options.TenantNo <= 0 || e.TenantNo == options.TenantNo))
                 .Select(e => ToMaintenance(catalog, e));
+        }
+
+        /// <summary>The text equals the value ignoring case; "*" and "?" in it stand for any characters and any one.</summary>
+        private static bool TextMatches(string value, string text)
+        {
+            string pattern = "^" + System.Text.RegularExpressions.Regex.Escape(text).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
+            return System.Text.RegularExpressions.Regex.IsMatch(value ?? string.Empty, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
         }
 
         private CatalogDef Catalog(int catalogNo)
@@ -424,7 +433,10 @@ namespace update.Crm.Core
 
     internal sealed class CoreFormats : IFormats
     {
-        private const int TypeField = 1, OwnerField = 2, NameField = 4, QueryType = 32;
+        private const int TypeField = 1, OwnerField = 2, NameField = 4;
+
+        /// <summary>The body element of each format type that the stand-in has a template of.</summary>
+        private static readonly Dictionary<int, string> TemplateBodies = new Dictionary<int, string> { { 32, "Query" }, { 19, "DefaultValues" } };
         private readonly CoreSession _session;
 
         public CoreFormats(CoreSession session)
@@ -477,15 +489,16 @@ namespace update.Crm.Core
             output.Write(xml, 0, xml.Length);
         }
 
-        /// <summary>The empty format of a query (type 32), the one format whose body the stand-in knows.</summary>
+        /// <summary>The empty format of a type whose body the stand-in knows: a query (32) or default values (19).</summary>
         public void ReadTemplate(int formatType, Stream output)
         {
-            if (formatType != QueryType)
+            string body;
+            if (!TemplateBodies.TryGetValue(formatType, out body))
             {
                 throw new CoreException(-1, string.Format(CultureInfo.InvariantCulture, "The CRM core stand-in has no template for format type {0}.", formatType));
             }
 
-            byte[] xml = Encoding.Unicode.GetBytes("<FormatDefinition id=\"0\" type=\"32\" name=\"Query\"><Version /><FormatHeader type=\"32\" attr=\"0\"><Name /><User /></FormatHeader><Query /></FormatDefinition>");
+            byte[] xml = Encoding.Unicode.GetBytes(string.Format(CultureInfo.InvariantCulture, "<FormatDefinition id=\"0\" type=\"{0}\" name=\"{1}\"><Version /><FormatHeader type=\"{0}\" attr=\"0\"><Name /><User /></FormatHeader><{1} /></FormatDefinition>", formatType, body));
             output.Write(xml, 0, xml.Length);
         }
 

@@ -166,6 +166,14 @@ namespace update.Crm.Core
             CatalogDef catalog = _store.Catalog(field);
             bool numeric = IsNumeric(field) || left.IsNumber || right.IsNumber && left.FieldId < 0;
             Func<Record, string> a = left.Value, b = right.Value;
+            if (field != null && field.DataType == FieldDataType.Boolean)
+            {
+                // a boolean is compared by its truth: "1", "true", "t" and "Y" are true, anything else (empty too) false
+                Func<Record, string> x = a, y = b;
+                a = r => Truth(x(r));
+                b = r => Truth(y(r));
+            }
+
             if (catalog != null && right.Literal != null)
             {
                 if (right.Literal.StartsWith("#", StringComparison.Ordinal))
@@ -209,6 +217,11 @@ namespace update.Crm.Core
                 default:
                     return r => Compare(a(r), b(r), numeric) >= 0;
             }
+        }
+
+        private static string Truth(string value)
+        {
+            return value == "1" || value.Length > 0 && "true".StartsWith(value, StringComparison.OrdinalIgnoreCase) || string.Equals(value, "Y", StringComparison.OrdinalIgnoreCase) ? "1" : "0";
         }
 
         private Operand ParseOperand()

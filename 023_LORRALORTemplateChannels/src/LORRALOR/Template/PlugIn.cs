@@ -1,5 +1,4 @@
 using update.Crm.Base.Extensions;
-using update.Crm.Base.Forms;
 using update.Lib;
 using update.Lib.Contracts.Hosting;
 using update.Lib.Contracts.Services;

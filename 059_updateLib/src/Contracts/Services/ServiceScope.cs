@@ -6,7 +6,9 @@ namespace update.Lib.Contracts.Services {
     /// </summary>
     /// <remarks>
     /// <para><c>a.IsMatch(b)</c> holds when a equals b or lies under b ("update/Session/CrmBase/Logout" matches
-    /// "update/Session/CrmBase"). <see cref="None"/> matches every scope both ways.</para>
+    /// "update/Session/CrmBase"). <see cref="None"/> matches every scope both ways. The session and operation scopes
+    /// ("update/Session...", "update/Operation...") do not lie under the root scope alone: their services are created
+    /// only in a session's or an operation's container, never in the application's.</para>
     /// <para>A path with a leading "/" is relative: it matches an absolute path that ends with it
     /// ("/Application/Designer" matches "update/Application/Designer").</para>
     /// <para>"$transient" (a new instance on every request) and "$local" (one instance per container) are special:
@@ -46,8 +48,12 @@ namespace update.Lib.Contracts.Services {
 
         private static bool IsUnder(string path, string parent) {
             return path.Length > parent.Length && path[parent.Length] == Separator
-                && path.StartsWith(parent, StringComparison.Ordinal);
+                && path.StartsWith(parent, StringComparison.Ordinal)
+                && !(parent == RootPath && Array.Exists(ContextPaths, c => path == c || IsUnder(path, c)));
         }
+        private const string RootPath = "update";
+        // Sessions and operations open these scopes in their own containers.
+        private static readonly string[] ContextPaths = { "update/Session", "update/Operation" };
         private static bool EndsWithPath(string path, string relative) {
             return path.EndsWith(relative, StringComparison.Ordinal);
         }

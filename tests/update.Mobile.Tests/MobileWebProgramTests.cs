@@ -1,0 +1,119 @@
+using System;
+using update.Server.Web.Tests;
+using Xunit;
+
+namespace update.Mobile.Tests
+{
+    /// <summary>
+    /// The mobile screens (part 046 at mobile/{controller}/{action}) and the iPad client's services (part 044 at
+    /// mobile.axd) as web/run starts them, on the sample configuration and the core stand-in's sample data (SU/crm).
+    /// Each test starts its own web program.
+    /// </summary>
+    public sealed class MobileWebProgramTests : IDisposable
+    {
+        private const string Ajax = "X-Requested-With: XMLHttpRequest";
+        private readonly WebProgram _web = new WebProgram();
+
+        public MobileWebProgramTests()
+        {
+            Assert.True(_web.Address != null, _web.Error);
+        }
+
+        public void Dispose()
+        {
+            _web.Dispose();
+        }
+
+        private string Screen(string cookies, string url, params string[] arguments)
+        {
+            return _web.Curl("mobile/" + url, arguments.Length == 0 ? new[] { "-c", cookies, "-b", cookies } : Join(arguments, "-c", cookies, "-b", cookies));
+        }
+
+        private string Service(string cookies, string service, params string[] form)
+        {
+            var arguments = new string[form.Length * 2];
+            for (var i = 0; i < form.Length; i++)
+            {
+                arguments[i * 2] = "--data-urlencode";
+                arguments[i * 2 + 1] = form[i];
+            }
+            return _web.Curl("mobile.axd?Service=" + service, Join(arguments, "-c", cookies, "-b", cookies));
+        }
+
+        private static string[] Join(string[] first, params string[] second)
+        {
+            var result = new string[first.Length + second.Length];
+            first.CopyTo(result, 0);
+            second.CopyTo(result, first.Length);
+            return result;
+        }
+
+        [WebFact]
+        public void StartScreenOpensForSuAndAWrongPasswordIsRefused()
+        {
+            Assert.Contains("name=\"Password\"", Screen("start.cookies", "home/login"));
+
+            var wrong = Screen("start.cookies", "home/login", "-d", "UserName=SU&Password=wrong&Language=1");
+            Assert.Contains("200 OK", wrong);
+            Assert.Contains("validation-summary-errors", wrong);
+            Assert.Contains("302 Found", Screen("start.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1"));
+
+            var start = Screen("start.cookies", "home/index");
+            Assert.Contains("200 OK", start);
+            Assert.Contains("data-widget=\"View:/mobile/tiles?name=M_DASHBOARD\"", start);
+        }
+
+        [WebFact]
+        public void TilesSearchRecordSelectorRecentlyUsedAndCalendarOpenOnTheSampleData()
+        {
+            Screen("screens.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            Assert.Contains("tileName=M_TILE_RECENT", Screen("screens.cookies", "tiles/index?name=M_DASHBOARD"));
+            Assert.Contains("<h3>Recently used</h3>", Screen("screens.cookies", "tiles/tile?tileName=M_TILE_RECENT"));
+
+            var search = Screen("screens.cookies", "search/result?infoAreaId=FI&term=Acme&fields=Company", "-H", Ajax);
+            Assert.Contains("data-uid=\"FI;x0000000100000001\"", search);
+            Assert.DoesNotContain("x0000000100000002", search);
+
+            var selector = Screen("screens.cookies", "recordselector/result?infoAreaId=FI&term=Nord&fields=Company", "-H", Ajax);
+            Assert.Contains("data-uid=\"FI;x0000000100000002\"", selector);
+            Assert.Contains("/mobile/recordselector/select", selector);
+
+            Assert.Contains("u8-record-list", Screen("screens.cookies", "recentlyused"));
+
+            Assert.Contains("View:/mobile/calendar/monthView?infoAreaId=MA&amp;date=2026-12-14", Screen("screens.cookies", "calendar?date=2026-12-14"));
+            var month = Screen("screens.cookies", "calendar/monthView?infoAreaId=MA&date=2026-12-14", "-H", Ajax);
+            Assert.Contains("December 2026", month);
+            Assert.Contains("<th>Mon</th>", month);
+            Assert.Contains("monthView?date=2026-12-31&amp;infoAreaId=MA\">31</a>", month);
+        }
+
+        [WebFact]
+        public void ClientDownloadsItsDataAndItsUploadedChangeShowsInTheCrudChannel()
+        {
+            Assert.Contains("\"authenticated\":true", Service("client.cookies", "Authenticate", "Username=SU", "Password=crm", "ClientVersion=1.0"));
+
+            var sync = Service("client.cookies", "Synchronization", "SyncDataModel=true", "SyncRecordData=true");
+            Assert.Contains("\"datasetName\":\"Companies\"", sync);
+            Assert.Contains("\"Acme Trading\"", sync);
+
+            var save = Service("client.cookies", "SaveRecords", "RecordCount=1", "Record0=[\"Update\",\"FI.x0000000100000002\",[[8,\"Kiel\"]],[]]");
+            Assert.Contains("{\"Record0\":[\"FI\",\"x0000000100000002\"", save);
+
+            var read = _web.Curl("api/crud/read", "-H", "Content-Type: application/json", "-d", "[\"FI;x0000000100000002\",[\"8\"],null]", "-c", "client.cookies", "-b", "client.cookies");
+            Assert.Contains("\"values\":{\"8\":\"Kiel\"}", read);
+        }
+
+        [WebFact]
+        public void SyncLoggerReportsAFullSyncWhenTheClientMovesOn()
+        {
+            Service("logger.cookies", "Authenticate", "Username=SU", "Password=crm", "ClientVersion=1.0");
+            Service("logger.cookies", "Synchronization", "SyncDataModel=true", "SyncCatalogs=true", "SyncConfiguration=true", "InvalidateCache=true", "SyncRecordData=true");
+            Assert.DoesNotContain("Sync Type:  FullSync", _web.Log);
+
+            Service("logger.cookies", "SaveRecords", "RecordCount=0");
+            Assert.Contains("update.Mobile.Services.Performance", _web.Log);
+            Assert.Contains("Sync Type:  FullSync", _web.Log);
+        }
+    }
+}
