@@ -78,7 +78,11 @@ namespace update.Crm.Views
                 return Results;
             }
 
-            ReadRows(Results);
+            // A PreExecute handler may supply the rows itself.
+            if (Results.ResultSet == null)
+            {
+                ReadRows(Results);
+            }
 
             args.Results = Results;
             if (PostExecute != null)
