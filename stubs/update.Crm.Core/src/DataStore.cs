@@ -204,6 +204,7 @@ namespace update.Crm.Core
         public string Name, PasswordHash, RepName;
         public int RepId, GroupId;
         public LanguageCode Language;
+        public string[] Roles;
         public XElement Element;
 
         public bool HasPassword(string password)
@@ -230,6 +231,14 @@ namespace update.Crm.Core
         public XElement Element;
     }
 
+    /// <summary>A process of the data file: active for the users holding one of its roles (all users when it names none), unless disabled or under an inactive parent.</summary>
+    internal sealed class ProcessDef
+    {
+        public Process Process;
+        public string[] Roles;
+        public bool Disabled;
+    }
+
     internal sealed class DataStore
     {
         private readonly XDocument _document;
@@ -240,6 +249,8 @@ namespace update.Crm.Core
         public readonly List<User> Users = new List<User>();
         public readonly List<SalesRep> Reps = new List<SalesRep>();
         public readonly List<CatalogDef> Catalogs = new List<CatalogDef>();
+        public readonly List<Role> Roles = new List<Role>();
+        public readonly List<ProcessDef> Processes = new List<ProcessDef>();
         public readonly Dictionary<int, string> Texts = new Dictionary<int, string>();
         public readonly List<KeyValuePair<ConfigurationEntryKey, string>> Configuration = new List<KeyValuePair<ConfigurationEntryKey, string>>();
         public readonly Dictionary<string, VariableValue> Variables = new Dictionary<string, VariableValue>(StringComparer.OrdinalIgnoreCase);
@@ -279,6 +290,7 @@ namespace update.Crm.Core
                         RepName = Str(e, "repName", Str(e, "name", null)),
                         GroupId = Int(e, "group", 0),
                         Language = Enum(e, "language", LanguageCode.English),
+                        Roles = Str(e, "roles", string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries),
                         Element = e
                     };
                 Users.Add(user);
@@ -305,6 +317,23 @@ namespace update.Crm.Core
                     }));
                 Catalogs.Add(catalog);
             }
+
+            foreach (XElement e in Elements(root, "roles", "role"))
+            {
+                Roles.Add(new Role { RoleId = Str(e, "id", null), Label = Str(e, "label", null) });
+            }
+
+            foreach (XElement e in Elements(root, "processes", "process"))
+            {
+                Processes.Add(new ProcessDef
+                    {
+                        Process = new Process { Id = Str(e, "id", null), ProcessId = Str(e, "id", null), ParentId = Str(e, "parent", null), Label = Str(e, "label", null) },
+                        Roles = Str(e, "roles", string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries),
+                        Disabled = Str(e, "state", "Active") == "Disabled"
+                    });
+            }
+
+            Processes.ForEach(p => p.Process.ChildIds = Processes.Where(c => c.Process.ParentId == p.Process.Id).Select(c => c.Process.Id).ToArray());
 
             foreach (XElement e in Elements(root, "texts", "text"))
             {
@@ -479,6 +508,8 @@ namespace update.Crm.Core
                             Label = Str(f, "label", Str(f, "name", null)),
                             DataType = type,
                             Length = Int(f, "length", 0),
+                            // Whole numbers show no decimal digits (FieldFormats.NoDecimalDigits) unless the field names its format.
+                            Format = Int(f, "format", type == FieldDataType.Long || type == FieldDataType.Short ? 4 : 0),
                             CatalogNumber = Int(f, "catalog", 0),
                             ParentCatalogFieldId = Int(f, "parentField", -1),
                             MustField = Str(f, "must", "false") == "true",
