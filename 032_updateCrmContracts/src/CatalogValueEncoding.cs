@@ -66,7 +66,7 @@ namespace update.Crm.Contracts
     ContentValue = 38,
     Number = 39,
     Raw = 40,
-    Absolute = 41,
+    Absolute = Numeric,
     Array = 42,
     Encoded = 43,
     FieldName = 44,

@@ -189,7 +189,7 @@ namespace update.Crm.Processes
                             {
                                 if (value.IndexOfAny(_whiteSpaces) > 0)
                                 {
-                                    writer.WriteAttributeString("xml:space", "preserve");
+                                    writer.WriteAttributeString("xml", "space", null, "preserve");
                                 }
                                 writer.WriteAttributeString("isHTML", mergeField.IsHTML.ToString());
                                 writer.WriteString(value);

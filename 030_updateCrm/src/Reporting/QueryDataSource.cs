@@ -87,7 +87,7 @@ namespace update.Crm.Reporting
 			// XML declaration.
 			XmlWriterSettings writerSettings = new XmlWriterSettings {
 				ConformanceLevel = ConformanceLevel.Fragment,
-				Encoding = output.Encoding
+				Encoding = output.Encoding ?? System.Text.Encoding.UTF8
 			};
 			using (XmlWriter writer = XmlWriter.Create(output.GetOutputStream(), writerSettings)) {
 				DateTime start = DateTime.Now;

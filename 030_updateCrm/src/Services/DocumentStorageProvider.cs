@@ -108,6 +108,7 @@ namespace update.Crm.Services
                     DocumentName = info.DocumentName,
                     DocumentClass = info.DocumentClass,
                     ContentType = info.ContentType,
+                    SizeInBytes = info.SizeInBytes,
                     Keyword = info.Keyword,
                     LastModified = info.LastModified
                 };

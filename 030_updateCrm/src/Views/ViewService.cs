@@ -7,7 +7,7 @@ namespace update.Crm.Views
 {
     /// <summary>
     /// Session-scoped service whose commands build the list and search views of the configuration's SearchAndList
-    /// and FieldControl units, and the tree views of its TreeView units.
+    /// and FieldControl units, the tree views of its TreeView units and the timeline views of its Timeline units.
     /// </summary>
     [Export(typeof(IViewService), Scope = "update/Session/CrmBase")]
     internal sealed class ViewService : IViewService
@@ -39,6 +39,10 @@ namespace update.Crm.Views
             else if (typeof(T) == typeof(IBuildTreeViewCommand))
             {
                 command = new BuildTreeViewCommand(_services);
+            }
+            else if (typeof(T) == typeof(IBuildTimelineViewCommand))
+            {
+                command = new BuildTimelineViewCommand(_services);
             }
 
             if (command == null)

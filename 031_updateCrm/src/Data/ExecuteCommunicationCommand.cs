@@ -68,7 +68,7 @@ namespace update.Crm.Data {
             }
             // Only files directly in the "out" subfolder are compressed, and only after the
             // process has finished.
-            foreach (var file in Directory.GetFiles(LocalFolder + "\\out")) {
+            foreach (var file in Directory.GetFiles(Path.Combine(LocalFolder, "out"))) {
                 CompressionTools.CompressFile(file);
             }
         }

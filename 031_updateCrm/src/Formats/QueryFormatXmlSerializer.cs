@@ -199,8 +199,6 @@ namespace update.Crm.Formats
 			// Conditions are always written as active.
 			writer.WriteElementString("ConditionActive", System.Xml.XmlConvert.ToString(true));
 
-			writer.WriteStartElement("TableCondition");
-
 			IFilterNode filter = node.Filter;
 
 			IInfoAreaSchema infoAreaSchema = _schema[node.InfoAreaId];
@@ -213,6 +211,13 @@ namespace update.Crm.Formats
 				filter = Filter.And(filter, virtualInfoAreaFilter);
 			}
 
+			// A node without a filter has no table condition (the reader takes a condition to hold one).
+			if (filter == null)
+			{
+				return;
+			}
+
+			writer.WriteStartElement("TableCondition");
 			writer.WriteStartElement("Table");
 			writer.WriteAttributeString("short", infoAreaSchema.BaseInfoAreaId());
 			writer.WriteEndElement();

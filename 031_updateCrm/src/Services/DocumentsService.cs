@@ -25,6 +25,7 @@ namespace update.Crm.Services {
 	using update.Crm.Core.Contracts;
 	using update.Crm.InfoAreaServices;
 	using update.Crm.Links;
+	using update.Crm.Schema;
 	using update.Crm.Contracts;
 	using BusinessObjects = update.Crm.BusinessObjects;
 	using DocumentInfo = update.Crm.Contracts.Services.DocumentInfo;
@@ -222,15 +223,16 @@ namespace update.Crm.Services {
 
 				var documents = new BusinessObjects::Documents(_services) { RecordId = uid.RecordId };
 				if(!documents.Read(
-					(int)DocumentFields.Name,
-					(int)DocumentFields.Keyword,
-					(int)DocumentFields.ReadOnly,
-					(int)DocumentFields.Filesize,
-					(int)DocumentFields.ContentType,
-					(int)DocumentFields.LastModifiedByUser,
-					(int)DocumentFields.LastModifiedDateTime,
-					(int)DocumentFields.CreatedDateTime,
-					(int)DocumentFields.CreatedByUser))
+					DocumentsFieldIds.Name,
+					DocumentsFieldIds.Keyword,
+					DocumentsFieldIds.ReadOnly,
+					DocumentsFieldIds.Length,
+					DocumentsFieldIds.ContentType,
+					DocumentsFieldIds.DocClass,
+					DocumentsFieldIds.Upd,
+					DocumentsFieldIds.UpdTime,
+					DocumentsFieldIds.New,
+					DocumentsFieldIds.NewTime))
 
 					return null;
 
@@ -246,14 +248,15 @@ namespace update.Crm.Services {
 				
 				var customerDocuments = new BusinessObjects::CustomerDocuments(_services) { RecordId = uid.RecordId };
 				if(!customerDocuments.Read(
-					(int)CustomerDocumentFields.Name,
-					(int)CustomerDocumentFields.Keyword,
-					(int)CustomerDocumentFields.ContentType,
-					(int)CustomerDocumentFields.Filesize,
-					(int)CustomerDocumentFields.LastModifiedByUser,
-					(int)CustomerDocumentFields.LastModifiedDateTime,
-					(int)CustomerDocumentFields.CreatedDateTime,
-					(int)CustomerDocumentFields.CreatedByUser))
+					CustomerDocumentsFieldIds.Name,
+					CustomerDocumentsFieldIds.Keyword,
+					CustomerDocumentsFieldIds.ContentType,
+					CustomerDocumentsFieldIds.Length,
+					CustomerDocumentsFieldIds.DocClass,
+					CustomerDocumentsFieldIds.Upd,
+					CustomerDocumentsFieldIds.UpdTime,
+					CustomerDocumentsFieldIds.New,
+					CustomerDocumentsFieldIds.NewTime))
 
 					return null;
 

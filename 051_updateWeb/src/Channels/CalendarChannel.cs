@@ -43,6 +43,7 @@ namespace update.Web.Channels
             var retVal = new CalendarOptions
             {
                 Reps = options.Reps,
+                ItemLimit = options.ItemLimit,
                 FixedFilterNames = options.FixedFilterNames,
                 Providers = options.Providers.Select(provider => new CalendarProviderOptions { Id = provider.Id, Filter = provider.Filter, TableCaption = provider.TableCaption }).ToList()
             };

@@ -1,3 +1,4 @@
+using System.Linq;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Extensions;
@@ -39,21 +40,21 @@ namespace update.Web.Channels
     public void GetCategories(IChannelWriter writer)
     {
       var categories = Services.Get<update.Lib.Contracts.Services.IPerformanceMonitor>().GetCategories();
-      writer.WriteArray("categories", categories);
+      writer.WriteArray("categories", categories.ToArray());
     }
 
     [ChannelMethod]
     public void GetInstances(IChannelWriter writer, string categoryName)
     {
       var instances = Services.Get<update.Lib.Contracts.Services.IPerformanceMonitor>().GetInstances(categoryName);
-      writer.WriteArray("instances", instances);
+      writer.WriteArray("instances", instances.ToArray());
     }
 
     [ChannelMethod]
     public void GetCounters(IChannelWriter writer, string categoryName, string instanceName)
     {
       var counters = Services.Get<update.Lib.Contracts.Services.IPerformanceMonitor>().GetCounters(categoryName, instanceName);
-      writer.WriteArray("counters", counters);
+      writer.WriteArray("counters", counters.ToArray());
     }
 
     [ChannelMethod]

@@ -5,6 +5,7 @@ using update.Crm.Contracts.Services.Commands;
 using update.Crm.Contracts.Services.DataContracts;
 using update.Crm.Extensions;
 using update.Crm.Links;
+using update.Crm.Schema;
 using update.Lib.Contracts.Services;
 using ContactTimesRecord = update.Crm.BusinessObjects.ContactTimes;
 
@@ -28,7 +29,9 @@ namespace update.Web.Channels
         public ContactTimes Execute()
         {
             var uid = Options.Uid;
-            var records = _services.GetInfoAreaService("CT").Find(LinkTools.CreateLink(uid.InfoAreaId, uid.RecordId))
+            var records = _services.GetInfoAreaService("CT").Find(LinkTools.CreateLink(uid.InfoAreaId, uid.RecordId),
+                    ContactTimesFieldIds.Type, ContactTimesFieldIds.Weekday, ContactTimesFieldIds.MorningFrom, ContactTimesFieldIds.MorningTo,
+                    ContactTimesFieldIds.AfternoonFrom, ContactTimesFieldIds.AfternoonTo, ContactTimesFieldIds.VacationStart, ContactTimesFieldIds.VacationEnd)
                 .Select(bo => new ContactTimesRecord(bo))
                 .Where(ct => ct.GetInt32(8, 0) == (int)Options.ContactTimesType);
             return new ContactTimes

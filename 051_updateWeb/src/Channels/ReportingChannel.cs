@@ -94,7 +94,7 @@ namespace update.Web.Channels
 			XslCompiledTransform t = new XslCompiledTransform();
             // The stylesheet path is resolved against the application base directory, not the
             // request path.
-            t.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"data\reports\xslt\MyReport.xslt"));
+            t.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "reports", "xslt", "MyReport.xslt"));
 
 			XsltArgumentList argList = new XsltArgumentList();
 

@@ -604,6 +604,7 @@ namespace update.Web.Offline
 		{
 			request.ClientStationNumber = parameters.GetClientStationNumber();
 			request.FileName = parameters["Filename"];
+			request.MD5 = parameters["MD5"];
 
 			return request;
 		}

@@ -248,7 +248,7 @@ namespace update.Web.Offline
 
                     if (!string.IsNullOrEmpty(_settings.CommunicationPath))
                     {
-                        return OfflineTools.GenerateRootedPath(_settings.CommunicationPath, String.Format(@"{0}\patches", stationNumber), true);
+                        return OfflineTools.GenerateRootedPath(_settings.CommunicationPath, Path.Combine(stationNumber.ToString(CultureInfo.InvariantCulture), "patches"), true);
                     }
 
                     return null;
@@ -261,7 +261,7 @@ namespace update.Web.Offline
 
                     if (!string.IsNullOrEmpty(_settings.CommunicationPath))
                     {
-                        return OfflineTools.GenerateRootedPath(_settings.CommunicationPath, String.Format(@"{0}\out", stationNumber), true);
+                        return OfflineTools.GenerateRootedPath(_settings.CommunicationPath, Path.Combine(stationNumber.ToString(CultureInfo.InvariantCulture), "out"), true);
                     }
 
                     return null;

@@ -59,7 +59,7 @@ namespace update.Web.Offline
             fileName = Path.GetFileName(fileName);
             Assumes.NotNull(fileName);
 
-            return Path.Combine(OfflineTools.GenerateRootedPath(Settings.CommunicationPath, $"{stationNumber}\\in", true), fileName);
+            return Path.Combine(OfflineTools.GenerateRootedPath(Settings.CommunicationPath, Path.Combine(stationNumber.ToString(CultureInfo.InvariantCulture), "in"), true), fileName);
         }
 
         #endregion

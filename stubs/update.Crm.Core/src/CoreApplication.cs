@@ -35,8 +35,7 @@ namespace update.Crm.Core
             set { _stationNumber = value; }
         }
 
-        /// <summary>The system lock and the locked documents, shared by all sessions.</summary>
-        internal readonly Dictionary<string, ProcessTrackingEntry> DocumentLocks = new Dictionary<string, ProcessTrackingEntry>();
+        /// <summary>The sessions and the system lock, shared by all sessions.</summary>
         internal readonly List<CoreSession> Sessions = new List<CoreSession>();
         internal NewSystemLock SystemLock;
         internal long SystemLockId, DataModelLock;

@@ -79,6 +79,9 @@ namespace update.Crm.Core
         public bool IsTransactionActive { get { return _application.Store.IsTransactionActive; } }
         public bool IsLoggedInUser { get { return _user != null; } }
 
+        /// <summary>The roles the session works in: at login all roles of the user.</summary>
+        internal string[] CurrentRoles { get; set; }
+
         /// <summary>The data file; a session must be logged in to reach it.</summary>
         public DataStore Store
         {
@@ -109,6 +112,7 @@ namespace update.Crm.Core
             }
 
             _user = user;
+            CurrentRoles = user.Roles;
             Language = request.Language != LanguageCode.Invalid ? request.Language : user.Language;
             LanguageNo = request.LanguageNo > 0 ? request.LanguageNo : (int)Language + 1;
             _locale = store.Locale;
@@ -223,7 +227,18 @@ namespace update.Crm.Core
             }
         }
 
-        public RecordReference GetGenericLinkedRecord(RecordReference record) { return new RecordReference { InfoAreaIndex = -1 }; }
+        /// <summary>The record that a generic link names: its info area (field 4006) and key (4007, 4008); none (index -1) when it names none.</summary>
+        public RecordReference GetGenericLinkedRecord(RecordReference record)
+        {
+            DataStore store = Store;
+            lock (store)
+            {
+                Record source = RecordTools.Find(store.Area(record.InfoAreaIndex), record.RecordId);
+                InfoArea target = store.InfoAreas.FirstOrDefault(a => a.InfoAreaId == source.Get(4006));
+                long id = target == null ? 0 : new StatSeqNo(int.Parse("0" + source.Get(4007), CultureInfo.InvariantCulture), uint.Parse("0" + source.Get(4008), CultureInfo.InvariantCulture)).ToInt64();
+                return target != null && target.Records.ContainsKey(id) ? RecordReference.Create(target.InfoAreaIndex, id) : new RecordReference { InfoAreaIndex = -1 };
+            }
+        }
 
         public RecordIdKeyValues GetRecordIdKeyValues(int infoAreaIndex, long recordId)
         {

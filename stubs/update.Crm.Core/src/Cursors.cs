@@ -460,10 +460,14 @@ namespace update.Crm.Core
         public void Dispose() { }
     }
 
+    /// <summary>
+    /// Reads the records of each info area's record ids; a row holds a result for every info area of the cursor: the
+    /// record's own, and an empty one (record id 0) for each other info area.
+    /// </summary>
     internal sealed class FavoritesCursor : IFavoritesCursor
     {
         private readonly CoreSession _session;
-        private Queue<FavoritesCursorInfoAreaResult> _results;
+        private Queue<FavoritesCursorInfoAreaResult[]> _results;
 
         public FavoritesCursor(CoreSession session)
         {
@@ -478,19 +482,21 @@ namespace update.Crm.Core
             DataStore store = _session.Store;
             lock (store)
             {
-                _results = new Queue<FavoritesCursorInfoAreaResult>();
-                foreach (FavoritesCursorInfoAreaSettings settings in InfoAreas ?? new FavoritesCursorInfoAreaSettings[0])
+                _results = new Queue<FavoritesCursorInfoAreaResult[]>();
+                FavoritesCursorInfoAreaSettings[] all = InfoAreas ?? new FavoritesCursorInfoAreaSettings[0];
+                for (int k = 0; k < all.Length; k++)
                 {
+                    FavoritesCursorInfoAreaSettings settings = all[k];
                     InfoArea area = store.Area(settings.InfoAreaIndex);
                     var records = (settings.RecordIds ?? new long[0]).Where(area.Records.ContainsKey).Select(id => area.Records[id]);
                     foreach (Record record in RecordTools.Sort(store, area, records, settings.SortFields, CursorFlags.None))
                     {
-                        _results.Enqueue(new FavoritesCursorInfoAreaResult
+                        _results.Enqueue(all.Select((other, j) => new FavoritesCursorInfoAreaResult
                             {
-                                InfoAreaSettings = settings,
-                                RecordId = record.Id,
-                                Values = (settings.FieldIds ?? new int[0]).Select(f => RecordTools.Output(store, area, record, f, CursorFlags.None)).ToArray()
-                            });
+                                InfoAreaSettings = other,
+                                RecordId = j == k ? record.Id : 0,
+                                Values = (other.FieldIds ?? new int[0]).Select(f => j == k ? RecordTools.Output(store, area, record, f, CursorFlags.None) : string.Empty).ToArray()
+                            }).ToArray());
                     }
                 }
             }
@@ -503,7 +509,7 @@ namespace update.Crm.Core
                 return false;
             }
 
-            row.InfoAreaResults = new[] { _results.Dequeue() };
+            row.InfoAreaResults = _results.Dequeue();
             return true;
         }
 
@@ -647,7 +653,39 @@ namespace update.Crm.Core
         public ExecuteCalculationsResult ExecuteCalculations(int[] fieldIds) { return new ExecuteCalculationsResult { ChangedFields = new WriteCursorField[0] }; }
         public long Matchup() { return 0; }
         public MatchupResponse[] ExternalMatchup() { return new MatchupResponse[0]; }
-        public FindAddressResponseItem[] ExternalFindAddress() { return new FindAddressResponseItem[0]; }
+
+        /// <summary>
+        /// The address check: the cities (info area OR) whose postcode or name is the written ZipCode or City; both
+        /// matching scores 100, one 50. Each suggestion gives the city's postcode and name; a written value that
+        /// differs from the suggestion is a bad field.
+        /// </summary>
+        public FindAddressResponseItem[] ExternalFindAddress()
+        {
+            DataModelFieldDetails zip = _area.Fields.FirstOrDefault(f => f.XmlName == "ZipCode"), city = _area.Fields.FirstOrDefault(f => f.XmlName == "City");
+            InfoArea cities = _session.Store.InfoAreas.FirstOrDefault(a => a.InfoAreaId == "OR");
+            if (zip == null || city == null || cities == null)
+            {
+                return new FindAddressResponseItem[0];
+            }
+
+            string zipValue = Value(zip.FieldId).Trim(), cityValue = Value(city.FieldId).Trim();
+            lock (_session.Store)
+            {
+                return cities.Records.Values
+                    .Select(r => new { Zip = r.Get(3), City = r.Get(5) })
+                    .Select(c => new { c.Zip, c.City, ZipMatch = c.Zip == zipValue, CityMatch = string.Equals(c.City, cityValue, StringComparison.OrdinalIgnoreCase) })
+                    .Where(c => c.ZipMatch || c.CityMatch)
+                    .OrderByDescending(c => (c.ZipMatch ? 1 : 0) + (c.CityMatch ? 1 : 0))
+                    .Select(c => new FindAddressResponseItem
+                        {
+                            Score = c.ZipMatch && c.CityMatch ? 100 : 50,
+                            Fields = new[] { new FieldAndValue { FieldId = zip.FieldId, Value = c.Zip }, new FieldAndValue { FieldId = city.FieldId, Value = c.City } },
+                            BadFields = (c.ZipMatch ? new FieldAndValue[0] : new[] { new FieldAndValue { FieldId = zip.FieldId, Value = zipValue } })
+                                .Concat(c.CityMatch ? new FieldAndValue[0] : new[] { new FieldAndValue { FieldId = city.FieldId, Value = cityValue } }).ToArray()
+                        })
+                    .ToArray();
+            }
+        }
 
         private Record NewRecord()
         {
@@ -712,7 +750,15 @@ namespace update.Crm.Core
         {
             lock (_session.Store)
             {
-                RecordTools.Find(_area, _recordId).Blob = blob;
+                Record record = RecordTools.Find(_area, _recordId);
+                record.Blob = blob;
+                // a document's length field follows its content
+                DataModelFieldDetails length = _area.Fields.FirstOrDefault(f => f.XmlName == "Length");
+                if (length != null)
+                {
+                    record.Values[length.FieldId] = blob == null ? string.Empty : blob.Length.ToString(CultureInfo.InvariantCulture);
+                }
+
                 _session.Store.Save();
             }
         }

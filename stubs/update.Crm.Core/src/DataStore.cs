@@ -241,6 +241,8 @@ namespace update.Crm.Core
 
     internal sealed class DataStore
     {
+        private const int EmailFieldAttribute = 0x00200000;
+
         private readonly XDocument _document;
         private Dictionary<InfoArea, Dictionary<long, Record>> _snapshot;
 
@@ -254,6 +256,8 @@ namespace update.Crm.Core
         public readonly Dictionary<int, string> Texts = new Dictionary<int, string>();
         public readonly List<KeyValuePair<ConfigurationEntryKey, string>> Configuration = new List<KeyValuePair<ConfigurationEntryKey, string>>();
         public readonly Dictionary<string, VariableValue> Variables = new Dictionary<string, VariableValue>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The standard phone profile: the content of the data file's element phoneProfile.</summary>
+        public readonly string PhoneProfileXml;
         public readonly int StationNumber;
         public readonly int MinimumPasswordLength;
         public readonly LocaleSettings Locale;
@@ -265,6 +269,7 @@ namespace update.Crm.Core
             XElement root = _document.Root;
             StationNumber = Int(root, "station", 1);
             MinimumPasswordLength = Int(root, "minPasswordLength", 0);
+            PhoneProfileXml = string.Concat(root.Elements("phoneProfile").Elements().Select(p => p.ToString(SaveOptions.DisableFormatting)));
 
             XElement locale = root.Element("locale");
             Locale = new LocaleSettings
@@ -517,7 +522,9 @@ namespace update.Crm.Core
                             NewRight = true,
                             UpdateRight = true,
                             DeleteRight = true,
-                            NewCatalogRight = type != FieldDataType.FixedCatalog
+                            NewCatalogRight = type != FieldDataType.FixedCatalog,
+                            // the attribute bit of an e-mail field, as the CRM base reads the field attributes
+                            Attributes = type == FieldDataType.Email ? (DataModelFieldAttribute)EmailFieldAttribute : 0
                         });
                     if (f.Attribute("link") != null)
                     {
@@ -562,6 +569,25 @@ namespace update.Crm.Core
                             Relation = Enum(l, "reverseRelation", InfoAreaRelationType.Child),
                             Declared = link
                         });
+                }
+            }
+
+            // A phone field's prefixes="XX,c,a": the info area whose record holds its country code (field c) and area code (field a).
+            foreach (XElement e in areaElements)
+            {
+                foreach (XElement f in e.Elements("field").Where(f => f.Attribute("prefixes") != null))
+                {
+                    string[] prefixes = Str(f, "prefixes", null).Split(',');
+                    InfoArea area = Area(Str(e, "id", null));
+                    area.Field(Int(f, "id", -1)).TelephoneDetails = new DataModelFieldTelephoneDetails
+                        {
+                            TelephoneFieldId = Int(f, "id", -1),
+                            TelephoneInfoAreaIndex = area.InfoAreaIndex,
+                            PrefixInfoAreaIndex = Area(prefixes[0]).InfoAreaIndex,
+                            CountryCodeFieldId = Ints(prefixes[1], ',')[0],
+                            AreaCodeFieldId = Ints(prefixes[2], ',')[0],
+                            ExtensionFieldId = -1
+                        };
                 }
             }
         }

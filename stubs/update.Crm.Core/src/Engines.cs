@@ -1,13 +1,14 @@
-// Stands in for the product's native CRM core engine: the session's smaller facets. Rights allow everything and
-// no roles or processes are configured; the system lock and document locks are kept in memory for the process;
+// Stands in for the product's native CRM core engine: the session's smaller facets. Rights allow everything;
+// processes and roles are those of the data file (a process is active for the users holding one of its roles); the system lock is kept in memory for the process, a document lock as a process tracking record (T3);
 // the telephone search looks through the Phone and Email fields. The engines the web application's channels call
 // answer plainly from the data file: a workflow runs no steps and changes nothing, a report writes the records' fields
-// as XML, the standard phone profile is empty. The other business engines (geocoding, import/export, campaigns,
+// as XML, the standard phone profile is the data file's (element phoneProfile). The other business engines (geocoding, import/export, campaigns,
 // selections, ...) are not part of the stand-in and refuse with NotSupportedException.
 namespace update.Crm.Core
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Text;
@@ -29,17 +30,51 @@ namespace update.Crm.Core
         public IRight[] GetCurrentRights() { return new IRight[0]; }
         public bool IsAllowedToUse(ApplicationType applicationType) { return true; }
 
-        public Role GetRole(string roleId) { return null; }
-        public Role[] GetCurrentRoles() { return new Role[0]; }
-        public RepRole[] GetCurrentRepRoles() { return new RepRole[0]; }
-        public void SetCurrentRoles(string[] roleIds) { }
-        public bool IsCurrentRole(string roleId) { return false; }
-        public Role[] FindRoles(FindRolesOptions options) { return new Role[0]; }
-        public Process GetProcess(string id) { return null; }
-        public Process[] GetCurrentProcesses() { return new Process[0]; }
-        public ProcessAndState[] GetCurrentProcessesAndStates() { return new ProcessAndState[0]; }
-        public Process[] FindProcesses(FindProcessesOptions options) { return new Process[0]; }
-        public ProcessState GetAggregatedProcessState(string[] processIds) { return ProcessState.NotFound; }
+        public Role GetRole(string roleId) { return _session.Store.Roles.FirstOrDefault(r => r.RoleId == roleId); }
+        public Role[] GetCurrentRoles() { return _session.Store.Roles.Where(r => IsCurrentRole(r.RoleId)).ToArray(); }
+
+        public RepRole[] GetCurrentRepRoles()
+        {
+            return _session.User.Roles.Select(id => new RepRole { RoleId = id, Label = (GetRole(id) ?? new Role()).Label, Active = IsCurrentRole(id), Default = true }).ToArray();
+        }
+
+        /// <summary>The session works in the given roles; each must be one of the user's.</summary>
+        public void SetCurrentRoles(string[] roleIds)
+        {
+            string missing = roleIds.FirstOrDefault(id => !_session.User.Roles.Contains(id));
+            if (missing != null)
+            {
+                throw Errors.Internal("The role '{0}' is not a role of {1}.", missing, _session.UserName);
+            }
+
+            _session.CurrentRoles = roleIds;
+        }
+
+        public bool IsCurrentRole(string roleId) { return _session.CurrentRoles.Contains(roleId); }
+        public Role[] FindRoles(FindRolesOptions options) { return _session.Store.Roles.ToArray(); }
+        public Process GetProcess(string id) { return _session.Store.Processes.Where(p => p.Process.Id == id).Select(p => p.Process).FirstOrDefault(); }
+        public Process[] GetCurrentProcesses() { return _session.Store.Processes.Where(p => State(p) == ProcessState.Active).Select(p => p.Process).ToArray(); }
+        public ProcessAndState[] GetCurrentProcessesAndStates() { return _session.Store.Processes.Select(p => new ProcessAndState { Process = p.Process, State = State(p) }).ToArray(); }
+
+        /// <summary>The top processes, or with Recursive all of them.</summary>
+        public Process[] FindProcesses(FindProcessesOptions options)
+        {
+            return _session.Store.Processes.Where(p => options.Recursive || p.Process.ParentId == null).Select(p => p.Process).ToArray();
+        }
+
+        /// <summary>NotFound when the data file holds none of the processes, Disabled when one found is not active, else Active.</summary>
+        public ProcessState GetAggregatedProcessState(string[] processIds)
+        {
+            var found = _session.Store.Processes.Where(p => processIds.Contains(p.Process.Id)).ToList();
+            return found.Count == 0 ? ProcessState.NotFound : found.All(p => State(p) == ProcessState.Active) ? ProcessState.Active : ProcessState.Disabled;
+        }
+
+        private ProcessState State(ProcessDef process)
+        {
+            ProcessDef parent = _session.Store.Processes.FirstOrDefault(p => p.Process.Id == process.Process.ParentId);
+            bool active = !process.Disabled && (process.Roles.Length == 0 || process.Roles.Any(IsCurrentRole)) && (parent == null || State(parent) == ProcessState.Active);
+            return active ? ProcessState.Active : ProcessState.Disabled;
+        }
 
         public RecordHistoryItem[] Get(int infoAreaIndex, long recordId) { return new RecordHistoryItem[0]; }
 
@@ -98,44 +133,75 @@ namespace update.Crm.Core
 
         public int Cleanup() { return 0; }
 
+        /// <summary>Locks the document for the session's user: a process tracking record (T3) "&lt;name&gt; &lt;D1-id&gt; File locked &lt;D1-statno-seqno&gt;".</summary>
         public void LockDocument(RecordReference document)
         {
-            var locks = _session.Application.DocumentLocks;
-            lock (locks)
+            DataStore store = _session.Store;
+            lock (store)
             {
-                ProcessTrackingEntry entry;
-                if (locks.TryGetValue(document.ToString(), out entry) && entry.User != _session.UserName)
+                ProcessTrackingEntry entry = IsDocumentLocked(document);
+                if (entry != null && entry.User != _session.UserName)
                 {
                     throw Errors.Internal("The document {0} is locked by {1}.", document, entry.User);
                 }
 
-                locks[document.ToString()] = new ProcessTrackingEntry
+                if (entry == null)
+                {
+                    InfoArea area = store.Area(document.InfoAreaIndex);
+                    RecordTools.Find(area, document.RecordId);
+                    var key = new StatSeqNo(document.RecordId);
+                    string text = string.Format(CultureInfo.InvariantCulture, "{0} {1} File locked <{2}-{3}-{4}>", _session.GetRecordReferenceString(document.InfoAreaIndex, document.RecordId), LockMark(area, document.RecordId), area.InfoAreaId, key.StatNo, unchecked((uint)key.SeqNo));
+                    new WriteCursor(_session, store.Area("T3"), 0)
+                        {
+                            Fields = new[]
+                                {
+                                    new WriteCursorField { FieldId = 0, Value = _session.UserName },
+                                    new WriteCursorField { FieldId = 1, Value = text },
+                                    new WriteCursorField { FieldId = 2, Value = "0" },
+                                    new WriteCursorField { FieldId = 3, Value = "#0" }
+                                }
+                        }.Write();
+                }
+            }
+        }
+
+        public void UnLockDocument(RecordReference document)
+        {
+            DataStore store = _session.Store;
+            lock (store)
+            {
+                ProcessTrackingEntry entry = IsDocumentLocked(document);
+                if (entry != null)
+                {
+                    store.Area("T3").Records.Remove(entry.RecordId);
+                    store.Save();
+                }
+            }
+        }
+
+        public ProcessTrackingEntry IsDocumentLocked(RecordReference document)
+        {
+            DataStore store = _session.Store;
+            lock (store)
+            {
+                InfoArea locks = store.Area("T3");
+                string mark = LockMark(store.Area(document.InfoAreaIndex), document.RecordId);
+                Record record = locks.Records.Values.FirstOrDefault(r => r.Get(1).Contains(mark));
+                return record == null ? null : new ProcessTrackingEntry
                     {
-                        RecordId = document.RecordId,
-                        User = _session.UserName,
-                        Text = "Document locked",
-                        DateTimeCreated = DateTime.Now,
+                        RecordId = record.Id,
+                        User = record.Get(0),
+                        Text = record.Get(1),
+                        DateTimeCreated = DateTime.ParseExact(record.Get(4010) + record.Get(4015), "yyyyMMddHHmm", CultureInfo.InvariantCulture),
                         WindowsUserName = Environment.UserName,
                         WindowsComputerName = Environment.MachineName
                     };
             }
         }
 
-        public void UnLockDocument(RecordReference document)
+        private static string LockMark(InfoArea area, long recordId)
         {
-            lock (_session.Application.DocumentLocks)
-            {
-                _session.Application.DocumentLocks.Remove(document.ToString());
-            }
-        }
-
-        public ProcessTrackingEntry IsDocumentLocked(RecordReference document)
-        {
-            lock (_session.Application.DocumentLocks)
-            {
-                ProcessTrackingEntry entry;
-                return _session.Application.DocumentLocks.TryGetValue(document.ToString(), out entry) ? entry : null;
-            }
+            return string.Format(CultureInfo.InvariantCulture, "<{0}-{1}>", area.InfoAreaId, recordId);
         }
 
         /// <summary>The records whose Phone fields (digits compared) or Email fields (case ignored) hold what is searched for.</summary>
@@ -210,7 +276,7 @@ namespace update.Crm.Core
         public void UpdateInventory(UpdateInventoryRequest request) { throw None("stock management"); }
         public void GenerateRootTicket(ExecuteTicketComputeRequest request) { throw None("ticket"); }
         public void GenerateTelEmail() { throw None("telephone index"); }
-        public string GetStandardProfileXml() { return string.Empty; }
+        public string GetStandardProfileXml() { return _session.Store.PhoneProfileXml; }
         public void CalculateSupportCosts(CalculateSupportCostsRequest request) { throw None("service management"); }
         public void UpdateRepHierarchy() { throw None("account management"); }
         public void AttachSalesGroups() { throw None("sales"); }

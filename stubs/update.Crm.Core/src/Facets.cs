@@ -436,7 +436,7 @@ namespace update.Crm.Core
         private const int TypeField = 1, OwnerField = 2, NameField = 4;
 
         /// <summary>The body element of each format type that the stand-in has a template of.</summary>
-        private static readonly Dictionary<int, string> TemplateBodies = new Dictionary<int, string> { { 32, "Query" }, { 19, "DefaultValues" } };
+        private static readonly Dictionary<int, string> TemplateBodies = new Dictionary<int, string> { { 32, "Query" }, { 19, "DefaultValues" }, { 259, "RepSets" } };
         private readonly CoreSession _session;
 
         public CoreFormats(CoreSession session)
@@ -489,7 +489,7 @@ namespace update.Crm.Core
             output.Write(xml, 0, xml.Length);
         }
 
-        /// <summary>The empty format of a type whose body the stand-in knows: a query (32) or default values (19).</summary>
+        /// <summary>The empty format of a type whose body the stand-in knows: a query (32), default values (19) or rep sets (259).</summary>
         public void ReadTemplate(int formatType, Stream output)
         {
             string body;

@@ -174,7 +174,13 @@ namespace update.Crm.Core
                 b = r => Truth(y(r));
             }
 
-            if (catalog != null && right.Literal != null)
+            if (catalog == null && numeric && right.Literal != null && right.Literal.StartsWith("#", StringComparison.Ordinal))
+            {
+                // "#n" is the code n, also of a numeric field that holds codes (a format's type)
+                string code = right.Literal.Substring(1);
+                b = r => code;
+            }
+            else if (catalog != null && right.Literal != null)
             {
                 if (right.Literal.StartsWith("#", StringComparison.Ordinal))
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using update.Crm.Contracts;
 using update.Crm.Extensions;
 using update.Crm.Schema;
@@ -17,16 +18,25 @@ namespace update.Crm.Services.Calendar
 		/// </summary>
 		public static DateTime GetStartOf(IServiceLocator services, RecordUid uid)
 		{
-			var bo = services.GetInfoAreaService(uid.InfoAreaId).Read(uid.RecordId);
 			switch (uid.InfoAreaId)
 			{
 				case "MA":
-					return bo.GetDateTime(ContactFieldIds.Date, ContactFieldIds.Time);
+					return Read(services, uid, ContactFieldIds.Date, ContactFieldIds.Time);
 				case "TD":
-					return bo.GetDateTime(TodoFieldIds.StartDate, TodoFieldIds.StartTime);
+					return Read(services, uid, TodoFieldIds.StartDate, TodoFieldIds.StartTime);
 				default:
-					return bo.GetDateTime(ContactFieldIds.New, ContactFieldIds.NewTime);
+					return Read(services, uid, ContactFieldIds.New, ContactFieldIds.NewTime);
 			}
+		}
+
+		private static DateTime Read(IServiceLocator services, RecordUid uid, int dateFieldId, int timeFieldId)
+		{
+			var bo = services.GetInfoAreaService(uid.InfoAreaId).Read(uid.RecordId, dateFieldId, timeFieldId);
+			if (bo == null)
+			{
+				throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to get the start! The record {0} does not exist.", uid), "uid");
+			}
+			return bo.GetDateTime(dateFieldId, timeFieldId);
 		}
 	}
 }
