@@ -46,6 +46,21 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void SystemInfoListsThePlugInsAndTheSessions()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var info = host.Post("administration/get-system-info", "[{\"UserName\":\"SU\"}]");
+                Assert.Equal(new object[] { "update.Web.Base.Channels", "update.Configuration", "update.Crm", "update.Crm.Application", "update.Web" },
+                    ((object[])info["plugIns"]).Select(p => Value(p, "name")).ToArray());
+                Assert.Equal(1, info["numberOfSessions"]);
+                Assert.Equal("ADMIN", Value(info, "roles", 0, "roleId"));
+                Assert.Equal("RecordNotFoundException", ErrorType(host.Post("administration/get-system-info", "[{\"UserName\":\"Nobody\"}]")));
+            }
+        }
+
+        [Fact]
         public void LogLevelIsOverriddenAndTheLogTailRead()
         {
             using (var host = new WebHost())

@@ -197,7 +197,8 @@ namespace update.Configuration.Caches
         }
 
         /// <summary>
-        /// Returns null when the element is missing. Throws if called before Init.
+        /// A top-level element by name, or the document element when it has that name; null when neither is there.
+        /// Throws if called before Init.
         /// </summary>
         public XmlNode GetRootNode(string name)
         {
@@ -206,7 +207,8 @@ namespace update.Configuration.Caches
                 throw new InvalidOperationException("You must not call method 'XmlCache.GetRootNode(...)' before the cache has been initialized.");
             }
             XmlNode node;
-            return _rootElements.TryGetValue(name, out node) ? node : null;
+            // The document element itself (XmlConfig) is the root node of the whole configuration.
+            return _rootElements.TryGetValue(name, out node) ? node : _doc.DocumentElement != null && _doc.DocumentElement.Name == name ? _doc.DocumentElement : null;
         }
 
         public override string ToString()

@@ -430,7 +430,8 @@ namespace update.Web.Services
             IHostingEnvironment environment = HostingEnvironment.Current;
             List<SystemInfoPlugIn> result = new List<SystemInfoPlugIn>();
 
-            foreach (IPlugIn plugIn in environment.PlugIns)
+            // Entries that name only an assembly have no plug-in instance.
+            foreach (IPlugIn plugIn in environment.PlugIns.Where(p => p != null))
             {
                 Assembly assembly = plugIn.GetType().Assembly;
                 AssemblyName name = assembly.GetName();
