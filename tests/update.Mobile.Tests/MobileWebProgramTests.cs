@@ -89,6 +89,71 @@ namespace update.Mobile.Tests
         }
 
         [WebFact]
+        public void CountingTileCountsTheCompaniesOfTheSampleData()
+        {
+            Screen("count.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            var tile = Screen("count.cookies", "tiles/tile?name=M_ALL_COMPANIES&tileName=M_TILE_COMPANIES", "-H", Ajax);
+            Assert.Contains("<span class=\"value\">2</span>", tile);
+            Assert.Contains("<span class=\"footer\">Companies</span>", tile);
+        }
+
+        [WebFact]
+        public void AFavoriteAddedIsListedOnTheFavoritesScreen()
+        {
+            Screen("favorites.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+            Assert.DoesNotContain("KP;x0000000100000001", Screen("favorites.cookies", "favorites"));
+
+            _web.Curl("api/favorites/add", "-H", "Content-Type: application/json", "-d", "[{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}]", "-c", "favorites.cookies", "-b", "favorites.cookies");
+
+            var favorites = Screen("favorites.cookies", "favorites");
+            Assert.Contains("data-uid=\"KP;x0000000100000001\"", favorites);
+            Assert.Contains("Anna Berger", favorites);
+            Assert.Contains("data-uid=\"FI;x0000000100000002\"", favorites);
+        }
+
+        [WebFact]
+        public void CalendarDayShowsTheRepsAppointmentsAndFreeTime()
+        {
+            Screen("appointments.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            var day = Screen("appointments.cookies", "calendar/monthView?infoAreaId=MA&date=2026-01-12", "-H", Ajax);
+            Assert.Contains("data-uid=\"MA;x0000000100000001\"", day);
+            Assert.Contains("Project kick-off", day);
+            Assert.Contains("Weekly sales meeting", day);
+            Assert.Contains("Free 10:00 am - 06:00 pm", day);
+            Assert.DoesNotContain("Delivery planning", day);
+        }
+
+        [WebFact]
+        public void RepsSelectorListsTheActiveRepsAndSearchesThem()
+        {
+            Screen("reps.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            var selector = Screen("reps.cookies", "reps/search");
+            Assert.Contains("data-rep-id=\"1\"", selector);
+            Assert.Contains("Maria Huber", selector);
+            Assert.DoesNotContain("Peter Alt", selector);
+            Assert.DoesNotContain("Sales team", selector);
+
+            var search = Screen("reps.cookies", "reps/search", "-H", Ajax, "-d", "term=Mar");
+            Assert.Contains("data-rep-id=\"2\"", search);
+            Assert.DoesNotContain("Super User", search);
+        }
+
+        [WebFact]
+        public void MeetingParticipantShowsTheRepsAcceptanceOfTheAppointment()
+        {
+            Screen("meetings.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            var participant = Screen("meetings.cookies", "meetings/participant?repId=2&parentUid=MA;x0000000100000001", "-H", Ajax);
+            Assert.Contains("200 OK", participant);
+            Assert.Contains("<span class=\"text\">Maria Huber</span>", participant);
+            Assert.Contains("name=\"participants.Acceptance\" value=\"#1\"", participant);
+            Assert.Contains("Accepted", participant);
+        }
+
+        [WebFact]
         public void ClientDownloadsItsDataAndItsUploadedChangeShowsInTheCrudChannel()
         {
             Assert.Contains("\"authenticated\":true", Service("client.cookies", "Authenticate", "Username=SU", "Password=crm", "ClientVersion=1.0"));
@@ -102,6 +167,17 @@ namespace update.Mobile.Tests
 
             var read = _web.Curl("api/crud/read", "-H", "Content-Type: application/json", "-d", "[\"FI;x0000000100000002\",[\"8\"],null]", "-c", "client.cookies", "-b", "client.cookies");
             Assert.Contains("\"values\":{\"8\":\"Kiel\"}", read);
+        }
+
+        [WebFact]
+        public void ClientFetchesADocument()
+        {
+            Service("document.cookies", "Authenticate", "Username=SU", "Password=crm", "ClientVersion=1.0");
+
+            var document = Service("document.cookies", "Documents", "InfoAreaId=D1", "RecordId=x0000000100000003");
+            Assert.Contains("200 OK", document);
+            Assert.Contains("filename*=UTF-8''Letter%20template.txt", document);
+            Assert.Contains("Dear customer of <<Company>>", document);
         }
 
         [WebFact]

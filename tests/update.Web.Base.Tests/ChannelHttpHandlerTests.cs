@@ -2,12 +2,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.Script.Serialization;
+using System.Xml;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Exceptions;
+using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts;
 using update.Web.Base.Contracts.Channels;
+using update.Web.Base.Extensions;
+using update.Web.Base.Channels;
 using Xunit;
 
 namespace update.Web.Base.Tests
@@ -133,7 +137,7 @@ namespace update.Web.Base.Tests
         }
 
         [Fact]
-        public void PostOnlyMethodRefusesGetAndCachesItsOutputWithETag()
+        public void PostOnlyMethodRefusesGetAndItsPrivateOutputIsCachedByTheClientOnly()
         {
             using (var host = new WebHost())
             {
@@ -142,17 +146,44 @@ namespace update.Web.Base.Tests
 
                 var first = host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}");
                 Assert.Equal(new object[] { "~/scripts/core/root.js" }, ((Dictionary<string, object>)((Dictionary<string, object>)((Dictionary<string, object>)Parse(first))["types"])["$root"])["scripts"]);
-                var etag = host.Headers["ETag"];
-                Assert.Contains("max-age=3600", host.Headers["Cache-Control"]);
+                Assert.Equal("private, must-revalidate, max-age=3600", host.Headers["Cache-Control"]);
+                Assert.False(host.Headers.ContainsKey("ETag"));
 
-                // The server keeps the output for an hour, so a changed module is not seen yet.
+                // [CacheOutput(Private = true)]: the server keeps nothing that another user could be
+                // given, so a changed module is seen at once.
                 File.WriteAllText(Path.Combine(Application.Current.Get<Contracts.Services.IScriptManager>().ScriptsFolder, "core", "scriptsModule-def.json"), "{\"name\":\"core\",\"entries\":[]}");
                 Application.Current.Get<Contracts.Services.IScriptManager>().InvalidateCache();
-                Assert.Equal(first, host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}"));
-
-                Assert.Equal(string.Empty, host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}", etag));
-                Assert.Equal(304, host.StatusCode);
+                Assert.Empty((Dictionary<string, object>)((Dictionary<string, object>)Parse(host.Send("POST", "/api/types/get-types", Json, "{\"UseCompiledScripts\":false}")))["types"]);
             }
+        }
+
+        [Fact]
+        public void EmptyArgumentArrayCallsMethodWhoseOnlyParameterIsTheWriter()
+        {
+            using (var host = new WebHost())
+            {
+                Assert.Equal(host.Send("POST", "/api/types/get-reflection-scripts", Json, "{}"), host.Send("POST", "/api/types/get-reflection-scripts", Json, "[]"));
+                Assert.Equal("#336699", ((Dictionary<string, object>)Parse(host.Send("POST", "/api/theme/get-colors", Json, "[]")))["!u8-color-main"]);
+            }
+        }
+
+        [Fact]
+        public void XmlWritingMethodAnswersUrlCallThroughTheAcceptHeader()
+        {
+            using (var host = new WebHost())
+            {
+                Application.Current.Get<IServiceFactory>().RegisterChannel(typeof(DocumentChannel));
+
+                Assert.Equal("<document>x</document>", host.Send("GET", "/api/document/get-xml", accept: "application/xml"));
+                // The accepted type named in a JSON-RPC envelope wins over the header.
+                Assert.Contains("The client accepts 'application/json'", host.Send("POST", "/api/rpc", Json, "{\"n\":\"DocumentChannel.GetXml\",\"ac\":\"application/json\"}", accept: "application/xml"));
+            }
+        }
+
+        /// <summary>A channel method that writes XML, as the web application's format and schema methods do.</summary>
+        public class DocumentChannel : ChannelBase, IAllowAnonymousAccess
+        {
+            public void GetXml(XmlWriter writer) => writer.WriteElementString("document", "x");
         }
     }
 }

@@ -53,9 +53,9 @@ namespace update.Web.Base.Tests
 
         public IDictionary<string, string> Headers { get; private set; }
 
-        public string Send(string method, string url, string contentType = null, string body = null, string ifNoneMatch = null)
+        public string Send(string method, string url, string contentType = null, string body = null, string ifNoneMatch = null, string accept = null)
         {
-            var worker = new TestWorkerRequest(method, url, contentType, body, ifNoneMatch);
+            var worker = new TestWorkerRequest(method, url, contentType, body, ifNoneMatch, accept);
             var context = new HttpContext(worker);
             HttpContext.Current = context;
             try
@@ -105,10 +105,12 @@ namespace update.Web.Base.Tests
             private readonly string _contentType;
             private readonly byte[] _body;
             private readonly string _ifNoneMatch;
+            private readonly string _accept;
             private readonly MemoryStream _output = new MemoryStream();
 
-            public TestWorkerRequest(string method, string url, string contentType, string body, string ifNoneMatch)
+            public TestWorkerRequest(string method, string url, string contentType, string body, string ifNoneMatch, string accept)
             {
+                _accept = accept;
                 _ifNoneMatch = ifNoneMatch;
                 _method = method;
                 var question = url.IndexOf('?');
@@ -148,6 +150,8 @@ namespace update.Web.Base.Tests
                     return _body.Length.ToString();
                 if (index == HeaderIfNoneMatch)
                     return _ifNoneMatch;
+                if (index == HeaderAccept)
+                    return _accept;
                 return null;
             }
 

@@ -28,7 +28,7 @@ namespace update.Crm.Services
 {
     /// <summary>
     /// The table captions of records: a TableCaption unit of the configuration names the fields of a record (of its own
-    /// info area or of a record linked to it) and a format text that places their values by number ("%1, %2"); a special
+    /// info area or of a record linked to it) and a format text that places their values by number ("%1, %2" or "{1}"); a special
     /// format stands in when all of its fields are empty. Init must run before any other member is used.
     /// </summary>
     [Export(typeof(ITableCaptionService), Scope = "update/Session/CrmBase")]
@@ -311,10 +311,21 @@ namespace update.Crm.Services
                 {
                     return item;
                 }
-                IList<TableCaptionField> fields = Fields;
                 item.RecordExists = true;
+                return Fill(item, bo);
+            }
+
+            /// <summary>
+            /// The caption's values from the record; the first line of the formatted text is the text, the lines below
+            /// it are the additional texts.
+            /// </summary>
+            private TableCaptionResultItem Fill(TableCaptionResultItem item, IBusinessObject bo)
+            {
+                IList<TableCaptionField> fields = Fields;
                 item.Values = fields.Select(f => Value(bo, f)).ToArray();
-                item.Text = Format(caption, fields, item.Values);
+                string[] lines = Format(Caption, fields, item.Values).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+                item.Text = lines[0];
+                item.AdditionalTexts = lines.Length > 1 ? lines.Skip(1).ToList() : null;
                 return item;
             }
 
@@ -403,6 +414,11 @@ namespace update.Crm.Services
                     throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to build table caption! The results hold no node '{0}'.", alias));
                 }
                 IBusinessObject bo = column.ColumnIndex < row.Count ? row[column.ColumnIndex] : null;
+                if (bo != null && !bo.Uid.IsValid && !onlyIfExists)
+                {
+                    // a row of no stored record (a count, for example) is captioned from its own values
+                    return Fill(new TableCaptionResultItem { Uid = RecordUid.Invalid, TableCaptionConfig = Caption }, bo);
+                }
                 if (bo == null || !bo.Uid.IsValid)
                 {
                     return onlyIfExists ? null : new TableCaptionResultItem { Uid = RecordUid.Invalid, TableCaptionConfig = Caption };
@@ -469,7 +485,7 @@ namespace update.Crm.Services
                 {
                     return bo.InfoArea.ReadReferenceString(bo.RecordId);
                 }
-                if (!string.IsNullOrEmpty(field.InfoAreaId) && field.InfoAreaId != bo.Uid.InfoAreaId)
+                if (!string.IsNullOrEmpty(field.InfoAreaId) && field.InfoAreaId != bo.InfoArea.InfoAreaId)
                 {
                     bo = _services.GetInfoAreaService(field.InfoAreaId).CreateCommand<IFindCommand>()
                         .LinkedTo(bo.Uid.AsLink(field.LinkId)).Select(field.FieldId).LimitTo(1).Execute().FirstOrDefault();
@@ -507,7 +523,8 @@ namespace update.Crm.Services
                 }
                 foreach (TableCaptionField field in fields.OrderByDescending(f => f.Index))
                 {
-                    format = format.Replace("%" + field.Index.ToString(CultureInfo.InvariantCulture), valueOf(field.Index));
+                    string nr = field.Index.ToString(CultureInfo.InvariantCulture);
+                    format = format.Replace("%" + nr, valueOf(field.Index)).Replace("{" + nr + "}", valueOf(field.Index));
                 }
                 return format.Trim();
             }

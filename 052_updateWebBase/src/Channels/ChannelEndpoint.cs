@@ -131,13 +131,14 @@ namespace update.Web.Base.Channels
 		/// <summary>
 		/// The feed is rendered into a buffer once and kept for ServerTimeSpan seconds; hits write
 		/// the stored text into the response writer, or answer 304 when the client's ETag matches.
+		/// Private output is cached by the client only, never on the server.
 		/// </summary>
 		private object InvokeCached(ICacheOutputMetadata cacheOutput, object[] arguments, IChannelRequestContext context, int writerIndex, out bool ifFromCache)
 		{
 			ifFromCache = false;
 			var httpContext = HttpContext.Current;
 			var isAuthenticated = httpContext != null && httpContext.User != null && httpContext.User.Identity.IsAuthenticated;
-			if (cacheOutput.ServerTimeSpan <= 0 || (cacheOutput.AnonymousOnly && isAuthenticated) || !MimeTypes.IsJson(context.Writer.ContentType))
+			if (cacheOutput.ServerTimeSpan <= 0 || cacheOutput.Private || (cacheOutput.AnonymousOnly && isAuthenticated) || !MimeTypes.IsJson(context.Writer.ContentType))
 			{
 				WriteClientCacheHeaders(context, cacheOutput, null);
 				return _method.Invoke(Instance, arguments);

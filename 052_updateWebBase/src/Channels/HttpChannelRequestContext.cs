@@ -18,6 +18,9 @@ namespace update.Web.Base.Channels
 			: base(request)
 		{
 			_context = context;
+			// A call that names no accepted type (URL, form or plain JSON arguments) takes the HTTP Accept header.
+			if (request.Accept == null)
+				request.Accept = context.Request.Headers["Accept"];
 		}
 
 		public override string ContentType

@@ -118,7 +118,7 @@ namespace update.Web.Base.Channels.Parsers {
 			var parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
 			// Skip the leading built-in parameters; they are not supplied by clients.
-			while(ChannelEndpoint.IsBuiltInParameter(parameterDefinition[index])) {
+			while(index < parameterDefinition.Count && ChannelEndpoint.IsBuiltInParameter(parameterDefinition[index])) {
 				index++;
 			}
 
