@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using update.Crm.Contracts;
+using update.Crm.Contracts.BusinessObjects;
+using update.Crm.Contracts.Filters;
+using update.Crm.Contracts.InfoAreaServices;
+using update.Crm.Contracts.Services;
+using update.Crm.Contracts.Services.DataContracts;
+using update.Crm.Core.Contracts;
+using update.Crm.Extensions;
+using update.Crm.Schema;
+using update.Lib.Contracts;
+using update.Lib.Contracts.Services;
+using update.Lib.Extensions;
+using Filter = update.Crm.Filters.Filter;
+
+namespace update.Crm.Services
+{
+    /// <summary>
+    /// Accounts and their relations: a company (FI) is its own account, a person (KP) belongs to the account of its
+    /// company (fields CoGrp, CoNo). A relation is a record of info area PB linked to its account that names the
+    /// related company (RelCoGrp, RelCoNo) and person (RelPeGrp, RelPeNo); its field Association tells whether it
+    /// belongs to the association. Init must run before any other member is used.
+    /// </summary>
+    [Export(typeof(IAccountManagementService), Scope = "update/Session/CrmBase")]
+    internal sealed class AccountManagementService : IAccountManagementService, IInitAndDisposableService
+    {
+        private const string RelationInfoAreaId = "PB";
+        private IServiceLocator _services;
+
+        public void Init(IServiceLocator services)
+        {
+            if (services == null)
+            {
+                throw new ArgumentNullException("services");
+            }
+            if (_services != null)
+            {
+                throw new InvalidOperationException("The service has already been initialized.");
+            }
+            _services = services;
+        }
+
+        public void Dispose()
+        {
+            _services = null;
+        }
+
+        /// <summary>
+        /// Links the person to its main person: a relation of the person that names the main person as identical.
+        /// </summary>
+        public void LinkToMainPerson(RecordUid mainPersonUid, RecordUid personUid)
+        {
+            AssertPerson(mainPersonUid, "mainPersonUid");
+            AssertPerson(personUid, "personUid");
+            var fields = RelatedFields(mainPersonUid);
+            fields.Add(new CrudWriteField { Field = "PersonIdentical", Value = "true" });
+            Create(personUid, fields);
+        }
+
+        /// <summary>
+        /// The relation of Account1 to Account2 and, when asked for, the reciprocal relation of Account2 to Account1.
+        /// </summary>
+        public CreateRelationResponse CreateRelation(CreateRelationRequest request)
+        {
+            if (request == null)
+            {
+                throw new ArgumentNullException("request");
+            }
+            AssertAccount(request.Account1, "Account1");
+            AssertAccount(request.Account2, "Account2");
+            var response = new CreateRelationResponse { RelationUid = CreateRelation(request.Account1, request.Account2, request.Relation), ReciprocalRelationUid = RecordUid.Invalid };
+            if (request.CreateReciprocalRelation)
+            {
+                response.ReciprocalRelationUid = CreateRelation(request.Account2, request.Account1, request.ReciprocalRelation ?? request.Relation);
+            }
+            return response;
+        }
+
+        public void GetRelationshipTree(RelationshipTreeMask flags, RecordUid recordUid, XmlWriter writer)
+        {
+            throw new NotSupportedException("The relationship tree is not available.");
+        }
+
+        public void GetRelationshipTree(RecordUid uid, RelationshipTreeRequest request, XmlWriter writer)
+        {
+            throw new NotSupportedException("The relationship tree is not available.");
+        }
+
+        public RecordUid GetReciprocalRelation(RecordUid uid)
+        {
+            throw new NotSupportedException("Reading the reciprocal relation is not available.");
+        }
+
+        public GetAccountResponse GetAccount(RecordUid uid)
+        {
+            var response = new GetAccountResponse { Uid = uid, AccountUid = RecordUid.Invalid };
+            if (uid.IsValid && uid.InfoAreaId == "FI" && Service("FI").Exists(uid.RecordId))
+            {
+                response.AccountUid = uid;
+            }
+            else if (uid.IsValid && uid.InfoAreaId == "KP" && Service("KP").Exists(uid.RecordId))
+            {
+                IBusinessObject person = Service("KP").Read(uid.RecordId, "CoGrp", "CoNo");
+                IInfoAreaService companies = Service("FI");
+                IBusinessObject company = companies.FindFirst(
+                    Filter.Equals(FieldId(companies, "CoGrp"), person.Get(FieldId(Service("KP"), "CoGrp")))
+                    & Filter.Equals(FieldId(companies, "CoNo"), person.Get(FieldId(Service("KP"), "CoNo"))), FieldId(companies, "CoNo"));
+                response.AccountUid = company == null ? RecordUid.Invalid : company.Uid;
+            }
+            return response;
+        }
+
+        public IEnumerable<GetAccountResponse> GetAccounts(IEnumerable<RecordUid> uids)
+        {
+            return (uids ?? Enumerable.Empty<RecordUid>()).Select(GetAccount).ToList();
+        }
+
+        /// <summary>
+        /// Sets the field Association of each relation.
+        /// </summary>
+        public void UpdateAssociation(IEnumerable<RecordUid> uids, bool inAssociation)
+        {
+            var crud = _services.Get<ICrudService>();
+            foreach (RecordUid uid in uids ?? Enumerable.Empty<RecordUid>())
+            {
+                if (!uid.IsValid || uid.InfoAreaId != RelationInfoAreaId)
+                {
+                    throw new ArgumentException("Failed to update the association! Only relations (PB) can be in an association.", "uids");
+                }
+                crud.Update(uid, new List<ICrudWriteField> { new CrudWriteField { Field = "Association", Value = inAssociation ? "true" : "false" } }, null);
+            }
+        }
+
+        /// <summary>
+        /// No filter of its own: the relations in the association are those whose field Association is set.
+        /// </summary>
+        public IFilterNode GetVariableFilter()
+        {
+            return null;
+        }
+
+        private RecordUid CreateRelation(RecordUid account, RecordUid related, RelationInfo relation)
+        {
+            var fields = RelatedFields(related);
+            if (relation != null)
+            {
+                Add(fields, "Relation", relation.Value);
+                Add(fields, "RelationType", relation.RelationType);
+                Add(fields, "Department", relation.Department);
+            }
+            return Create(account, fields);
+        }
+
+        private RecordUid Create(RecordUid node, List<ICrudWriteField> fields)
+        {
+            CrudCreateResult result = _services.Get<ICrudService>().Create(RelationInfoAreaId, fields, new CrudCreateOptions { Links = new[] { new LinkRecordUid(node, -1) } });
+            if (result.BusinessObject == null)
+            {
+                throw new InvalidOperationException("Failed to create the relation! " + string.Join(" ", (result.Messages ?? new List<update.Crm.Contracts.Data.Message>()).Select(m => m.Text)));
+            }
+            return result.BusinessObject.Uid;
+        }
+
+        /// <summary>
+        /// The fields that name the related company and, for a person, the related person.
+        /// </summary>
+        private List<ICrudWriteField> RelatedFields(RecordUid related)
+        {
+            IInfoAreaService infoArea = Service(related.InfoAreaId);
+            var fields = new List<ICrudWriteField>();
+            bool person = related.InfoAreaId == "KP";
+            IBusinessObject bo = infoArea.Read(related.RecordId, person ? new[] { "CoGrp", "CoNo", "PeGrp", "PeNo" } : new[] { "CoGrp", "CoNo" });
+            Add(fields, "RelCoGrp", bo.Get(FieldId(infoArea, "CoGrp")));
+            Add(fields, "RelCoNo", bo.Get(FieldId(infoArea, "CoNo")));
+            if (person)
+            {
+                Add(fields, "RelPeGrp", bo.Get(FieldId(infoArea, "PeGrp")));
+                Add(fields, "RelPeNo", bo.Get(FieldId(infoArea, "PeNo")));
+            }
+            return fields;
+        }
+
+        private static void Add(List<ICrudWriteField> fields, string field, string value)
+        {
+            if (!string.IsNullOrEmpty(value))
+            {
+                fields.Add(new CrudWriteField { Field = field, Value = value });
+            }
+        }
+
+        private void AssertAccount(RecordUid uid, string name)
+        {
+            if (!uid.IsValid || (uid.InfoAreaId != "FI" && uid.InfoAreaId != "KP") || !Service(uid.InfoAreaId).Exists(uid.RecordId))
+            {
+                throw new ArgumentException("Failed to create the relation! '" + name + "' must be an existing company (FI) or person (KP).", name);
+            }
+        }
+
+        private void AssertPerson(RecordUid uid, string name)
+        {
+            if (!uid.IsValid || uid.InfoAreaId != "KP" || !Service("KP").Exists(uid.RecordId))
+            {
+                throw new ArgumentException("Failed to link to the main person! '" + name + "' must be an existing person (KP).", name);
+            }
+        }
+
+        private static int FieldId(IInfoAreaService infoArea, string fieldName)
+        {
+            int fieldId;
+            if (!infoArea.Schema.TryGetFieldId(fieldName, out fieldId))
+            {
+                throw new InvalidOperationException("The data model lacks the field " + infoArea.Schema.InfoAreaId + "." + fieldName + ".");
+            }
+            return fieldId;
+        }
+
+        private IInfoAreaService Service(string infoAreaId)
+        {
+            return _services.GetInfoAreaService(infoAreaId);
+        }
+    }
+}
