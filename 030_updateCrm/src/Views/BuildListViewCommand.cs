@@ -252,7 +252,7 @@ namespace update.Crm.Views
             }
 
             string alias = linkId > 0 ? infoAreaId + "_" + linkId : infoAreaId;
-            IQueryNode node = root.Children.FirstOrDefault(child => child.Alias == alias);
+            IQueryNode node = root.Children == null ? null : root.Children.FirstOrDefault(child => child.Alias == alias);
             if (node == null)
             {
                 node = root.Join(QueryLinkType.ToParent, infoAreaId);
