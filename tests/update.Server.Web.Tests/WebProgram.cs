@@ -12,14 +12,14 @@ using Xunit;
 namespace update.Server.Web.Tests
 {
     /// <summary>
-    /// A copy of web/ (with this assembly in its bin and the given plug-ins and updates in its settings),
+    /// A copy of web/ (with this assembly in its bin and the given plug-ins, updates and edits in its settings),
     /// started with its <c>run</c> script the way a user starts the web program, and called with curl.
     /// </summary>
     public sealed class WebProgram : IDisposable
     {
         private readonly Process _run;
 
-        public WebProgram(string plugIns = "", string updates = "")
+        public WebProgram(string plugIns = "", string updates = "", Action<XmlDocument> editSettings = null)
         {
             Folder = Path.Combine(Path.GetTempPath(), "update.Server.Web.Tests." + Guid.NewGuid().ToString("N"));
             var web = Path.Combine(FindRoot(), "web");
@@ -42,6 +42,7 @@ namespace update.Server.Web.Tests
             settings.Load(Path.Combine(Folder, "settings.xml"));
             settings.SelectSingleNode("//PlugIns").InnerXml += plugIns;
             settings.SelectSingleNode("//AutoUpdate").InnerXml += updates;
+            editSettings?.Invoke(settings);
             settings.Save(Path.Combine(Folder, "settings.xml"));
 
             var listener = new TcpListener(IPAddress.Loopback, 0);

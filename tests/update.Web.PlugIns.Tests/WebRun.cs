@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Web.Script.Serialization;
 using System.Xml.Linq;
+using update.Server.Web.Tests;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace update.Web.PlugIns.Tests
 {
@@ -20,49 +17,26 @@ namespace update.Web.PlugIns.Tests
     /// </summary>
     public sealed class WebRun : IDisposable
     {
-        private readonly Process _run;
+        private readonly WebProgram _program;
         private readonly CookieContainer _cookies = new CookieContainer();
 
         public WebRun()
         {
-            Folder = Path.Combine(Path.GetTempPath(), "update.Web.PlugIns.Tests." + Guid.NewGuid().ToString("N"));
-            var root = FindRoot();
-            var web = Path.Combine(root, "web");
-            foreach (var file in Directory.GetFiles(web, "*", SearchOption.AllDirectories).Where(f => !f.Contains("/App_Data/") && !f.Contains("/obj/")))
-            {
-                var to = Path.Combine(Folder, file.Substring(web.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(file, to);
-            }
-            File.Copy(Path.Combine(root, "stubs", "update.Crm.Core", "data", "crm-data.xml"), DataFile, true);
             // A queue of its own on the Lyris sync middleware's broker, which other copies of the program may share.
-            var settings = Path.Combine(Folder, "settings.xml");
-            File.WriteAllText(settings, File.ReadAllText(settings).Replace("<consume>lyris.crm.contacts</consume>", "<consume>" + LyrisQueue + "</consume>"));
-
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _run = Process.Start(new ProcessStartInfo("sh", Path.Combine(Folder, "run") + " " + port)
+            _program = new WebProgram(editSettings: settings => settings.SelectSingleNode("//consume[.='lyris.crm.contacts']").InnerText = LyrisQueue);
+            if (_program.Address == null)
             {
-                UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-            });
-            var error = _run.StandardError.ReadToEndAsync();
-            Address = _run.StandardOutput.ReadLine();
-            if (Address == null)
-            {
-                _run.WaitForExit();
-                throw new InvalidOperationException("web/run did not start: " + error.Result);
+                throw new InvalidOperationException("web/run did not start: " + _program.Error);
             }
             Post("authentication/login", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]");
         }
 
-        public string Folder { get; }
+        public string Folder => _program.Folder;
 
         /// <summary>The queue that this copy's Lyris sync middleware consumer listens to.</summary>
         public string LyrisQueue { get; } = "lyris.crm.contacts." + Guid.NewGuid().ToString("N");
 
-        public string Address { get; }
+        public string Address => _program.Address;
 
         /// <summary>The core stand-in's data file, which it rewrites when data changes.</summary>
         public string DataFile => Path.Combine(Folder, "bin", "data", "crm-data.xml");
@@ -123,22 +97,7 @@ namespace update.Web.PlugIns.Tests
 
         public void Dispose()
         {
-            if (!_run.HasExited)
-            {
-                Process.Start("kill", "-TERM " + _run.Id).WaitForExit();
-                _run.WaitForExit(30000);
-            }
-            Directory.Delete(Folder, true);
-        }
-
-        private static string FindRoot()
-        {
-            var folder = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(folder, "web", "run")))
-            {
-                folder = Path.GetDirectoryName(folder.TrimEnd('/')) ?? throw new DirectoryNotFoundException("web/run");
-            }
-            return folder;
+            _program.Dispose();
         }
     }
 
