@@ -35,9 +35,7 @@ namespace update.Crm.Settings {
 		/// no configuration session is registered.
 		/// </summary>
 		static string GetValue(IServiceLocator services, string path) {
-			// Reads the configuration session the locator already holds; a lookup from the application
-			// (no user session) must not create one there, where every session would then find it.
-			var configurationSession = services.TryGet<IConfigurationSession>(ServiceCreationPolicy.NoCreate);
+			var configurationSession = services.TryGet<IConfigurationSession>();
 			if(configurationSession == null) { return null; }
 
 			var value = configurationSession.Configuration[path];
