@@ -109,16 +109,36 @@ namespace update.Programs.Tests
 
         /// <summary>
         /// A self-signed certificate made with openssl and put with its key into the user's personal
-        /// store with Mono's certmgr.
+        /// store with Mono's certmgr. Mono's store loses the private key of some keys (a private exponent
+        /// shorter than the modulus), so such a key is made again.
         /// </summary>
         static void AddCertificate(string folder, string subject)
         {
             var key = Path.Combine(folder, "key.pem");
             var cert = Path.Combine(folder, "cert.pem");
             var pfx = Path.Combine(folder, "cert.pfx");
-            Tool("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN={subject} -keyout {key} -out {cert}");
-            Tool("openssl", $"pkcs12 -export -legacy -inkey {key} -in {cert} -out {pfx} -passout pass:pw");
-            Tool("certmgr", $"-add -c -p pw My {pfx}");
+            for (var attempt = 0; attempt < 10 && !HasPrivateKey(subject); attempt++)
+            {
+                RemoveCertificate(subject);
+                Tool("openssl", $"req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN={subject} -keyout {key} -out {cert}");
+                Tool("openssl", $"pkcs12 -export -legacy -inkey {key} -in {cert} -out {pfx} -passout pass:pw");
+                Tool("certmgr", $"-add -c -p pw My {pfx}");
+            }
+        }
+
+        static bool HasPrivateKey(string subject)
+        {
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            try
+            {
+                var found = store.Certificates.Find(X509FindType.FindBySubjectName, subject, false);
+                return found.Count == 1 && found[0].HasPrivateKey;
+            }
+            finally
+            {
+                store.Close();
+            }
         }
 
         static void RemoveCertificate(string subject)

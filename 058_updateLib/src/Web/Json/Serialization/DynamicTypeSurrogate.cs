@@ -90,7 +90,7 @@ namespace update.Lib.Web.Json.Serialization
             // types.
             if ( !_type.IsAbstract && !_type.IsInterface )
             {
-                foreach ( PropertyInfo propertyInfo in _type.GetProperties() )
+                foreach ( PropertyInfo propertyInfo in _type.GetProperties( BindingFlags.Public | BindingFlags.Instance ) )
                 {
                     // Indexers are skipped since they need arguments; members marked with
                     // VolatileAttribute are excluded from the JSON mapping.
