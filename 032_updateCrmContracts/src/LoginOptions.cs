@@ -28,6 +28,6 @@ namespace update.Crm.Contracts
     DetermineLanguageFromDatabase = 0x10,
     RemainOpen = 0x20,
     Silent = 0x40,
-    CreateSpecialSession = 0x80,
+    CreateSpecialSession = LoginSpecialUsers,
   }
 }

@@ -127,7 +127,7 @@ namespace update.Web.Tests
                 var computed = host.Post("statistics/compute", "[" + AcmeTrading + "]");
                 Assert.Equal(true, computed["success"]);
                 Assert.Equal("The statistics have been computed.", Value(computed, "messages", 0, "text"));
-                Assert.Equal("Undefined info area 'AK'!", Error(host.Post("statistics/compute", "[{\"infoAreaId\":\"AK\",\"recordId\":\"x0000000100000001\"}]")));
+                Assert.Equal("Record 1-119 of info area AK does not exist.", Error(host.Post("statistics/compute", "[{\"infoAreaId\":\"AK\",\"recordId\":\"x0000000100000077\"}]")));
             }
         }
 

@@ -85,16 +85,16 @@ namespace update.Web.Channels
 
             if (command.ProvideType == SurveyProvideType.View)
             {
+                // FeedView writes the response itself.
                 command.FeedView(writer);
             }
             else
             {
                 command.FeedState(writer);
-            }
-
-            if (command.Response != null)
-            {
-                command.Response.Feed(writer);
+                if (command.Response != null)
+                {
+                    command.Response.Feed(writer);
+                }
             }
         }
 

@@ -63,8 +63,8 @@ namespace update.Web.Extensions
 			writer.Write("previousQuestionId", command.PreviousQuestionId);
 			writer.Write("previousSectionQuestionId", command.PreviousSectionQuestionId);
 			writer.Write("previousMandatoryQuestionId", command.PreviousMandatoryQuestionId);
-			writer.WriteArray("visibleQuestionIds", command.VisibleQuestionIds);
-			writer.WriteArray("visibleSectionIds", command.VisibleSectionIds);
+			writer.WriteArray("visibleQuestionIds", command.VisibleQuestionIds.ToArray());
+			writer.WriteArray("visibleSectionIds", command.VisibleSectionIds.ToArray());
 		}
 
 		public static void FeedStatus(this ISurveyConductCommand command, IChannelWriter writer)

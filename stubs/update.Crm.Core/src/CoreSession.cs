@@ -220,8 +220,11 @@ namespace update.Crm.Core
                 var cursor = new WriteCursor(this, destination, 0)
                     {
                         Flags = CursorFlags.Translation_Code,
-                        Fields = record.Values.Where(v => v.Key < 4000 && v.Key != sourceArea.StatNoField && v.Key != sourceArea.SeqNoField && destination.Field(v.Key) != null)
-                            .Select(v => new WriteCursorField { FieldId = v.Key, Value = v.Value }).ToArray()
+                        // A field is copied to the destination's field of the same name.
+                        Fields = record.Values.Where(v => v.Key < 4000 && v.Key != sourceArea.StatNoField && v.Key != sourceArea.SeqNoField && sourceArea.Field(v.Key) != null)
+                            .Select(v => new { Value = v.Value, Field = destination.Fields.FirstOrDefault(f => f.XmlName == sourceArea.Field(v.Key).XmlName) })
+                            .Where(v => v.Field != null && v.Field.FieldId != destination.StatNoField && v.Field.FieldId != destination.SeqNoField)
+                            .Select(v => new WriteCursorField { FieldId = v.Field.FieldId, Value = v.Value }).ToArray()
                     };
                 return RecordReference.Create(destinationInfoAreaIndex, cursor.Write());
             }
