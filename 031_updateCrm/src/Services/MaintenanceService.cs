@@ -10,7 +10,7 @@ using IApplication = update.Crm.Core.Contracts.IApplication;
 namespace update.Crm.Services
 {
 	[Export(typeof(IMaintenanceService), Scope = "update/Session/CrmBase")]
-	sealed class MaintenanceService : IMaintenanceService
+	sealed class MaintenanceService : IMaintenanceService, IInitAndDisposableService
 	{
 		IServiceLocator _services;
 

@@ -270,9 +270,10 @@ namespace update.Web.Channels
             };
 
             // Enqueues the job and writes its state back to the caller without waiting for it to
-            // finish.
+            // finish. The job is handed on with its description, so it runs in the caller's session
+            // rather than in a new server session created into it.
             jobService
-                .Enqueue ( job )
+                .Enqueue ( job, job.Job )
                 .Feed ( writer, Services );
         }
 
