@@ -232,7 +232,8 @@ namespace update.Web.Tests
                 Assert.Equal("Acme Trading", Value(host.Post("crud/read", "{\"uid\":" + WebHost_Uid(copy) + ",\"fields\":[\"Company\"]}"), "businessObject", "values", "2"));
 
                 var merge = host.Post("record-merge/create", "[" + Acme + "," + Nordwind + "]");
-                Assert.Empty((object[])merge["conflicts"]);
+                Assert.Equal("Acme Trading", Value(merge, "conflicts", 0, "fields", 0, "source", "value"));
+                Assert.Equal("Nordwind Logistics", Value(merge, "conflicts", 0, "fields", 0, "target", "value"));
                 Assert.Equal("x0000000100000002", Value(merge, "destination", "recordId"));
             }
         }

@@ -270,13 +270,26 @@ namespace update.Crm.Core
             }
         }
 
-        /// <summary>A merge of two records of the data file; the stand-in keeps no matchup data, so it finds no conflicts.</summary>
+        /// <summary>A merge of two records of the data file; its conflict is the fields (not the key fields) that both records fill with different values.</summary>
         public IRecordMerge CreateRecordMerge(RecordMergeOptions options)
         {
-            InfoArea area = Store.Area(options.InfoAreaId);
-            RecordTools.Find(area, options.SourceRecordId);
-            RecordTools.Find(area, options.DestinationRecordId);
-            return new RecordMerge();
+            DataStore store = Store;
+            lock (store)
+            {
+                InfoArea area = store.Area(options.InfoAreaId);
+                Record source = RecordTools.Find(area, options.SourceRecordId), destination = RecordTools.Find(area, options.DestinationRecordId);
+                RecordMergeConflictField[] fields = source.Values.Keys.Where(f => f < 4000 && f != area.StatNoField && f != area.SeqNoField
+                        && source.Get(f).Length > 0 && destination.Get(f).Length > 0 && source.Get(f) != destination.Get(f))
+                    .OrderBy(f => f).Select(f => new RecordMergeConflictField { FieldId = f, SourceValue = source.Get(f), DestinationValue = destination.Get(f) }).ToArray();
+                return new RecordMerge(fields.Length == 0 ? new RecordMergeConflict[0] : new[]
+                    {
+                        new RecordMergeConflict
+                            {
+                                ParentInfoAreaId = area.InfoAreaId, ChildInfoAreaId = area.InfoAreaId, LinkId = -1,
+                                SourceRecordId = source.Id, DestinationRecordId = destination.Id, Fields = fields
+                            }
+                    });
+            }
         }
 
         /// <summary>The data file holds no computed statistics fields, so there is nothing to compute.</summary>
@@ -342,7 +355,11 @@ namespace update.Crm.Core
 
         private sealed class RecordMerge : IRecordMerge
         {
-            public RecordMergeConflict[] GetConflicts() { return new RecordMergeConflict[0]; }
+            private readonly RecordMergeConflict[] _conflicts;
+
+            public RecordMerge(RecordMergeConflict[] conflicts) { _conflicts = conflicts; }
+
+            public RecordMergeConflict[] GetConflicts() { return _conflicts; }
         }
 
         private sealed class Transaction : ITransaction
