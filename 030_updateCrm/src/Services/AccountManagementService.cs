@@ -81,12 +81,54 @@ namespace update.Crm.Services
 
         public void GetRelationshipTree(RelationshipTreeMask flags, RecordUid recordUid, XmlWriter writer)
         {
-            throw new NotSupportedException("The relationship tree is not available.");
+            GetRelationshipTree(recordUid, new RelationshipTreeRequest { Flags = flags }, writer);
         }
 
+        /// <summary>
+        /// The account (element Record) with its relations (element Relation, read by the relation service "PB"), each
+        /// holding the related account with its own relations in turn, down to MaxRecursionDepth levels (1 when not
+        /// given); an account already in the tree is named again but not expanded. RelationFilter names a filter unit
+        /// that the relations pass.
+        /// </summary>
         public void GetRelationshipTree(RecordUid uid, RelationshipTreeRequest request, XmlWriter writer)
         {
-            throw new NotSupportedException("The relationship tree is not available.");
+            if (writer == null)
+            {
+                throw new ArgumentNullException("writer");
+            }
+            if (!uid.IsValid || (uid.InfoAreaId != "FI" && uid.InfoAreaId != "KP") || !Service(uid.InfoAreaId).Exists(uid.RecordId))
+            {
+                throw new ArgumentException("Failed to read the relationship tree! 'uid' must be an existing company (FI) or person (KP).", "uid");
+            }
+            request = request ?? new RelationshipTreeRequest();
+            var relations = _services.Get<IRelationService>(new ServiceId { Type = typeof(IRelationService), Name = RelationInfoAreaId });
+            var filters = string.IsNullOrEmpty(request.RelationFilter) ? null : new[] { request.RelationFilter };
+            writer.WriteStartElement("RelationshipTree");
+            WriteAccount(relations, filters, uid, Service(uid.InfoAreaId).ReadReferenceString(uid.RecordId), Math.Max(request.MaxRecursionDepth, 1), new HashSet<RecordUid>(), writer);
+            writer.WriteEndElement();
+        }
+
+        private static void WriteAccount(IRelationService relations, string[] filters, RecordUid uid, string caption, int depth, ISet<RecordUid> written, XmlWriter writer)
+        {
+            writer.WriteStartElement("Record");
+            writer.WriteAttributeString("uid", uid.ToString());
+            writer.WriteAttributeString("caption", caption ?? string.Empty);
+            if (written.Add(uid) && depth > 0)
+            {
+                var options = new RelationChildrenOptions { ParentUid = uid, RelationFilterNames = filters };
+                foreach (RelationResult relation in relations.GetChildren(options, new RelationReadOptions { ReadNodeTableCaption = true, ReadRelationTableCaption = true }))
+                {
+                    writer.WriteStartElement("Relation");
+                    writer.WriteAttributeString("uid", relation.RelationTableCaption.Uid.ToString());
+                    writer.WriteAttributeString("caption", relation.RelationTableCaption.Text ?? string.Empty);
+                    if (relation.NodeTableCaption != null)
+                    {
+                        WriteAccount(relations, filters, relation.NodeTableCaption.Uid, relation.NodeTableCaption.Text, depth - 1, written, writer);
+                    }
+                    writer.WriteEndElement();
+                }
+            }
+            writer.WriteEndElement();
         }
 
         public RecordUid GetReciprocalRelation(RecordUid uid)

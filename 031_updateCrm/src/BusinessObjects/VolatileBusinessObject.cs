@@ -99,7 +99,7 @@ namespace update.Crm.BusinessObjects
             // field definitions, even when they use the same info area ID.
             var schema = new VolatileInfoAreaSchema(services)
             {
-                InfoAreaId = infoAreaId, InfoAreaName = infoAreaName
+                InfoAreaId = infoAreaId, InfoAreaName = infoAreaName, InfoAreaLabel = infoAreaName
             };
             schema.Add(fields);
 

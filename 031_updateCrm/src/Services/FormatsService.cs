@@ -430,8 +430,8 @@ namespace update.Crm.Services
 			{
 				result.RecordId = RecordId.FromInt64(session.Formats.Update(recordId.ToInt64(), xml, out newFormat, bypassPrivateCheck));
 			}
-			// IsUpdate is set straight from the core's newFormat out flag.
-			result.IsUpdate = newFormat;
+			// The core's out flag tells of a new format; an update is the other case.
+			result.IsUpdate = !newFormat;
 
 			// Notify the change service
 			ILyrisInfoAreaObserver observer = Services.TryGet<ILyrisInfoAreaObserver>();

@@ -94,9 +94,13 @@ namespace update.Crm.Xml
 
             foreach (var column in resultSet.Columns)
             {
+                // A volatile info area (index -1, e.g. a list built from rows of its own) is not in the database
+                // schema: its records carry the schema.
+                var first = resultSet.Rows.Count > 0 ? resultSet.Rows[0][column.ColumnIndex] : null;
+                var schema = first != null && first.InfoArea.Schema.InfoAreaIndex < 0 ? first.InfoArea.Schema : null;
                 foreach (var fieldId in GetFieldIds(resultSet, column))
                 {
-                    WriteField(column, fieldId);
+                    WriteField(column, fieldId, schema);
                 }
             }
 
@@ -107,9 +111,9 @@ namespace update.Crm.Xml
         /// Writes one field description element; throws a SchemaException when the field id is
         /// unknown in the column's info area.
         /// </summary>
-        protected void WriteField(IResultSetColumn column, int fieldId)
+        protected void WriteField(IResultSetColumn column, int fieldId, IInfoAreaSchema areaSchema = null)
         {
-            var areaSchema = DatabaseSchema[column.InfoAreaId];
+            areaSchema = areaSchema ?? DatabaseSchema[column.InfoAreaId];
             var fieldSchema = areaSchema[fieldId];
 
             if (fieldSchema == null)

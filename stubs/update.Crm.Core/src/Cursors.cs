@@ -188,8 +188,33 @@ namespace update.Crm.Core
             return new BlobInfo { Length = blob.Length };
         }
 
-        public ConditionalRight[] CheckConditionalRights(long recordId, FieldAndValue[] values, CheckConditionalRightsOptions options) { return new ConditionalRight[0]; }
-        public ConditionalRight[] CheckConditionalRights(FieldAndValue[] values, CheckConditionalRightsOptions options) { return new ConditionalRight[0]; }
+        public ConditionalRight[] CheckConditionalRights(long recordId, FieldAndValue[] values, CheckConditionalRightsOptions options)
+        {
+            lock (_session.Store)
+            {
+                return ConditionalRights(RecordTools.Find(_area, recordId).Clone(), values);
+            }
+        }
+
+        public ConditionalRight[] CheckConditionalRights(FieldAndValue[] values, CheckConditionalRightsOptions options)
+        {
+            lock (_session.Store)
+            {
+                return ConditionalRights(new Record(), values);
+            }
+        }
+
+        /// <summary>The conditional rights whose filter the record passes, with the values given ("#code" for a catalog) in place of its own.</summary>
+        private ConditionalRight[] ConditionalRights(Record record, FieldAndValue[] values)
+        {
+            foreach (FieldAndValue value in values ?? new FieldAndValue[0])
+            {
+                record.Values[value.FieldId] = value.Value != null && value.Value.StartsWith("#", StringComparison.Ordinal) ? value.Value.Substring(1) : value.Value;
+            }
+
+            DataStore store = _session.Store;
+            return store.ConditionalRights.Where(r => r.InfoAreaId == _area.InfoAreaId && FilterExpression.Parse(r.Filter, _area, store)(record)).Select(r => r.Right).ToArray();
+        }
 
         public void Delete(long feContactRecordId, int flags = 0)
         {

@@ -1,5 +1,6 @@
 // Stands in for the product's native CRM core engine: its database. One XML data file holds the data model
-// (info areas, numbered fields, links), users and reps, catalogs, texts, configuration, variables and the records;
+// (info areas, numbered fields, links), users and reps, catalogs, texts, configuration, variables, conditional rights
+// and the records;
 // it is kept in memory and written back after each change. A record's id is StatNo<<32|SeqNo; its key fields
 // (statNoField/seqNoField) hold the two numbers, and a link copies the linked record's key into link fields.
 namespace update.Crm.Core
@@ -42,6 +43,14 @@ namespace update.Crm.Core
         {
             return new Record { Id = Id, Values = new Dictionary<int, string>(Values), Blob = Blob };
         }
+    }
+
+    /// <summary>A conditional right of the data file: the right of a field (-1: of the record) and the filter of the records it holds for.</summary>
+    internal sealed class ConditionalRightDef
+    {
+        public string InfoAreaId;
+        public string Filter;
+        public ConditionalRight Right;
     }
 
     /// <summary>One direction of a link between two info areas; the declared direction's source records hold the link fields.</summary>
@@ -256,6 +265,8 @@ namespace update.Crm.Core
         public readonly Dictionary<int, string> Texts = new Dictionary<int, string>();
         public readonly List<KeyValuePair<ConfigurationEntryKey, string>> Configuration = new List<KeyValuePair<ConfigurationEntryKey, string>>();
         public readonly Dictionary<string, VariableValue> Variables = new Dictionary<string, VariableValue>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The conditional rights (element rights): each holds for the records of its info area that its filter passes.</summary>
+        public readonly List<ConditionalRightDef> ConditionalRights = new List<ConditionalRightDef>();
         /// <summary>The standard phone profile: the content of the data file's element phoneProfile.</summary>
         public readonly string PhoneProfileXml;
         public readonly int StationNumber;
@@ -354,6 +365,16 @@ namespace update.Crm.Core
             foreach (XElement e in Elements(root, "variables", "variable"))
             {
                 Variables[Str(e, "name", null)] = new VariableValue { Value = e.Value, DataType = Enum(e, "type", FieldDataType.Char), CatNo = Int(e, "catalog", 0), CatNumericValue = Int(e, "code", 0) };
+            }
+
+            foreach (XElement e in Elements(root, "rights", "conditional"))
+            {
+                ConditionalRights.Add(new ConditionalRightDef
+                {
+                    InfoAreaId = Str(e, "area", null),
+                    Filter = e.Value,
+                    Right = new ConditionalRight { FieldId = Int(e, "field", -1), Reason = Enum(e, "access", AccessType.None), Message = Str(e, "message", null) }
+                });
             }
 
             LoadDataModel(root);
