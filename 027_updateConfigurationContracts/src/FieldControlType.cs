@@ -18,16 +18,7 @@ namespace update.Configuration.Contracts
         AllFields = 1001,
 		Filter = 100,
 		Default_ = 101,
-		// Other names the callers use for the control types above.
-		None = Undefined, SystemDefault = Default_, Full = AllFields,
-		View = Details, Standard = Details, Expand = Details, Panels = Details, ReversePairValue = Details, SimpleForm = Details,
-		SearchResultList = List, Result = List, ListFieldControl = List, Selector = List, TextBox = List,
-		DialogFieldControl = Search, ReversePairCaption = Search, SimpleButton = Search,
-		FieldMasterDataSearch = Search, MultilineTextField = Search,
-		Input = Edit, PairValue = Edit, TextField = Edit,
-		Link = MatchupList, MultilineDetails = MiniDetails,
-		// The build order of an anonymous field group's controls (FieldGroupService), one per type.
-		DataControl = Details, FreeText = List, Button = Search, Date = Edit, Time = Matchup,
-		CheckBox = MatchupList, RadioButton = MiniDetails,
+		// Another name the callers use for Undefined.
+		None = Undefined,
 	}
 }

@@ -39,7 +39,7 @@ namespace update.Mobile.Services
 			{
 				return null;
 			}
-			FieldControl rcFieldControl = FieldGroupTools.TryGetFieldControl(configurationSession, FieldControlType.Input, new string[] { fieldControlName });
+			FieldControl rcFieldControl = FieldGroupTools.TryGetFieldControl(configurationSession, FieldControlType.Edit, new string[] { fieldControlName });
 			if(rcFieldControl == null || rcFieldControl.Panels == null || rcFieldControl.Panels.Length == 0)
 			{
 				return null;
@@ -97,7 +97,7 @@ namespace update.Mobile.Services
 			this.RequestControlRecordId = parts[1];
 
 			this._session = context;
-			this._fieldControl = FieldGroupTools.TryGetFieldControl(config, FieldControlType.Input, new string[] {this.RequestControlSystem});
+			this._fieldControl = FieldGroupTools.TryGetFieldControl(config, FieldControlType.Edit, new string[] {this.RequestControlSystem});
 			if(this._fieldControl == null || this._fieldControl.Panels == null || this._fieldControl.Panels.Length < 1)
 			{
 				throw new NotSupportedException("invalid field control");

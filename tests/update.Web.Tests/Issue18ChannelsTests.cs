@@ -56,6 +56,31 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void NavigationUrlsTakeTheRecordsFieldsAndIds()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var url = (Dictionary<string, object>)Answer(host, "navigation/build-url",
+                    "[{\"uid1\":{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"},\"url\":\"http://x/\",\"urlParameters\":\"city={1:8}&id={1:ID}&none={4:2}\"}]");
+                Assert.Equal("http://x/?city=Vienna&id=x0000000100000001&none=", url["url"]);
+            }
+        }
+
+        [Fact]
+        public void AFixedCatalogFieldIsExported()
+        {
+            using (var host = new WebHost())
+            {
+                LoginWithReporting(host);
+                var report = host.Send("POST", Rpc, "application/json", "{\"n\":\"QueryChannel.ExecuteExport\",\"ac\":\"*/*\",\"ps\":[{\"n\":\"queryStatement\",\"v\":\"select (Type) from (TD)\"}," +
+                    "{\"n\":\"options\",\"v\":{\"maxRows\":10,\"report\":{\"dataSources\":[{\"type\":\"List\"}]}}}]}");
+                Assert.Contains("fieldname=\"Type\"", report);
+                Assert.DoesNotContain("error", report);
+            }
+        }
+
+        [Fact]
         public void AnUploadedListOfNoInfoAreaIsExportedWithItsColumns()
         {
             using (var host = new WebHost())

@@ -418,10 +418,10 @@ namespace update.Configuration.Dao
                 fieldControl.PanelCustomizations.AddRange(this.FindPanelCustomizationsById(fieldControlId));
             }
 
-            if (fieldControl.ControlType == FieldControlType.TextBox ||
-                fieldControl.ControlType == FieldControlType.SimpleButton ||
-                fieldControl.ControlType == FieldControlType.MultilineDetails ||
-                fieldControl.ControlType == FieldControlType.Link)
+            if (fieldControl.ControlType == FieldControlType.List ||
+                fieldControl.ControlType == FieldControlType.Search ||
+                fieldControl.ControlType == FieldControlType.MiniDetails ||
+                fieldControl.ControlType == FieldControlType.MatchupList)
             {
                 // Single-panel control types always get a panel here, so callers never see them
                 // without one, even when none is stored.
@@ -715,10 +715,10 @@ namespace update.Configuration.Dao
                 "ORDER BY ctrl.name, fg.name, c.configid, fg.verticalid, fg.configid DESC",
                 vertical.VerticalId,
                 tableId,
-                FieldControlType.ReversePairValue,
-                FieldControlType.TextBox,
-                FieldControlType.ReversePairCaption,
-                FieldControlType.PairValue);
+                FieldControlType.Details,
+                FieldControlType.List,
+                FieldControlType.Search,
+                FieldControlType.Edit);
 
             // The query runs at once but the rows are mapped lazily on each enumeration.
             return from row in dataTable.Rows.Cast<DataRow>()

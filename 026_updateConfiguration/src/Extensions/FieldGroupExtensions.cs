@@ -71,8 +71,8 @@ namespace update.Configuration.Extensions
             FieldControl control = fieldGroup.GetControl(fieldControlType);
             // A master-data search falls back to the SimpleForm control when the group has no
             // dedicated search control.
-            if (control == null && fieldControlType == FieldControlType.FieldMasterDataSearch)
-                control = fieldGroup.GetControl(FieldControlType.SimpleForm);
+            if (control == null && fieldControlType == FieldControlType.Search)
+                control = fieldGroup.GetControl(FieldControlType.Details);
 
             // A null control yields an empty sequence rather than throwing, but a null fieldGroup
             // throws in GetControl.

@@ -850,7 +850,7 @@ namespace update.Configuration.UnitServices
               editMode = EditModes.Search;
               break;
             }
-          case FieldControlType.SearchResultList:
+          case FieldControlType.List:
             {
               editMode = EditModes.SearchResultList;
               break;

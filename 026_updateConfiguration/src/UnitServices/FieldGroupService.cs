@@ -24,13 +24,13 @@ namespace update.Configuration.UnitServices
         /// </summary>
         private static readonly FieldControlType[] _fieldControlTypes = 
         {
-            FieldControlType.DataControl,
-            FieldControlType.FreeText,
-            FieldControlType.Button,
-            FieldControlType.Date,
-            FieldControlType.Time,
-            FieldControlType.CheckBox,
-            FieldControlType.RadioButton
+            FieldControlType.Details,
+            FieldControlType.List,
+            FieldControlType.Search,
+            FieldControlType.Edit,
+            FieldControlType.Matchup,
+            FieldControlType.MatchupList,
+            FieldControlType.MiniDetails
         };
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace update.Configuration.UnitServices
             fieldGroup.DefaultControl = FieldControlService.BuildFieldControl(
                 this,
                 fieldGroup.UnitId,
-                FieldControlType.SystemDefault,
+                FieldControlType.Default_,
                 scope);
             if (fieldControlType == FieldControlType.Undefined)
             {

@@ -357,7 +357,7 @@ namespace update.Crm.Configuration
 
             var control = new FieldControl
             {
-                ControlType = FieldControlType.Expand,
+                ControlType = FieldControlType.Details,
                 InfoAreaId = infoAreaId,
                 Panels = new[]
                 {

@@ -16,7 +16,7 @@ namespace update.Crm.Lib
 			if( fieldControl == null )
 				throw new System.ArgumentNullException("fieldControl");
 			
-			if( fieldControl.ControlType != FieldControlType.Selector )
+			if( fieldControl.ControlType != FieldControlType.List )
 				return fieldControl;
 
 			// Picks list attributes of non-mandatory fields that are limited to affiliations or

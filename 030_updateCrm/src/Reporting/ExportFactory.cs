@@ -12,7 +12,8 @@ namespace update.Crm.Reporting
 
 	/// <summary>
 	/// Creates the export of a report data source that no "ReportDataSources/{Type}" service serves: type "List" (the
-	/// default of an export request) exports the list view that the report is given as its data.
+	/// default of an export request) exports the list view that the report is given as its data, type "Expand" the
+	/// expand view.
 	/// </summary>
 	[Export(typeof(IExportFactory))]
 	public class ExportFactory : IExportFactory
@@ -25,8 +26,51 @@ namespace update.Crm.Reporting
 			if (string.Equals(request.Type, "List", StringComparison.OrdinalIgnoreCase))
 				return new ListViewExport(services, request);
 
+			if (string.Equals(request.Type, "Expand", StringComparison.OrdinalIgnoreCase))
+				return new ExpandViewExport(services, request);
+
 			throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture,
 				"Failed to create export! Export type '{0}' is not supported.", request.Type));
+		}
+
+		/// <summary>
+		/// Writes an expand view (its record, panels and fields) as report XML.
+		/// </summary>
+		private sealed class ExpandViewExport : IExport<ExpandView>
+		{
+			private readonly IServiceLocator _services;
+			private readonly IDictionary<string, object> _parameters;
+
+			public ExpandViewExport(IServiceLocator services, IDictionary<string, object> parameters)
+			{
+				_services = services;
+				_parameters = parameters;
+			}
+
+			public IDictionary<string, object> Parameters
+			{
+				get { return _parameters; }
+			}
+
+			public ExpandView Data { get; set; }
+
+			public void Export(IOutput output)
+			{
+				if (output == null)
+					throw new ArgumentNullException("output");
+				if (Data == null)
+					throw new InvalidOperationException("Failed to export expand view! No expand view is given.");
+
+				output.ContentType = "application/xml";
+				var writerSettings = new XmlWriterSettings {
+					ConformanceLevel = ConformanceLevel.Document,
+					Encoding = output.Encoding ?? System.Text.Encoding.UTF8
+				};
+				using (XmlWriter writer = XmlWriter.Create(output.GetOutputStream(), writerSettings))
+				{
+					new ExpandViewXmlWriter(writer, new ExpandXmlWriterSettings { Services = _services }).Write(Data);
+				}
+			}
 		}
 
 		/// <summary>

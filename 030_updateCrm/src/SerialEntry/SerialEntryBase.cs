@@ -182,7 +182,7 @@ namespace update.Crm.SerialEntry
                 // A configured or derived name without a dialog field control falls back to the
                 // bare source info area id, even when it was set by the caller.
                 if (!configSession.HasUnit<FieldControl>(options.SearchFieldGroupName,
-                    FieldControlType.DialogFieldControl.ToString()))
+                    FieldControlType.Search.ToString()))
                 {
                     options.SearchFieldGroupName = sourceInfoArea;
                 }
@@ -212,7 +212,7 @@ namespace update.Crm.SerialEntry
                 }
 
                 // remove wrong groups
-                if (!configSession.HasUnit<FieldControl>(options.ListFieldGroupName, FieldControlType.ListFieldControl.ToString()))
+                if (!configSession.HasUnit<FieldControl>(options.ListFieldGroupName, FieldControlType.List.ToString()))
                 {
                     options.ListFieldGroupName = null;
                 }
@@ -222,7 +222,7 @@ namespace update.Crm.SerialEntry
                 if (totalsOptions != null && string.IsNullOrEmpty(totalsOptions.ListFieldGroupName))
                 {
                     totalsOptions.ListFieldGroupName = targetInfoArea + ".SerialEntry.Totals";
-                    if (!configSession.HasUnit<FieldControl>(totalsOptions.ListFieldGroupName, FieldControlType.ListFieldControl.ToString()))
+                    if (!configSession.HasUnit<FieldControl>(totalsOptions.ListFieldGroupName, FieldControlType.List.ToString()))
                     {
                         totalsOptions.ListFieldGroupName = options.ListFieldGroupName;
                     }

@@ -201,7 +201,7 @@ namespace update.Crm.Services
         {
             FieldControl fieldGroup = Services.Get<update.Configuration.Contracts.IConfigurationSession>().
                 GetUnitService<update.Configuration.Contracts.Services.IFieldControlService>().
-                GetUnit(Options.RecipientsFieldGroupName, update.Configuration.Contracts.FieldControlType.Panels);
+                GetUnit(Options.RecipientsFieldGroupName, update.Configuration.Contracts.FieldControlType.Details);
 
             // When the group exists but has no fields, returning null makes BuildFields fall back
             // to the schema's default fields.

@@ -7,7 +7,7 @@ namespace update.Crm.Views
 {
     /// <summary>
     /// Session-scoped service whose commands build the list and search views of the configuration's SearchAndList
-    /// and FieldControl units, the tree views of its TreeView units and the timeline views of its Timeline units.
+    /// and FieldControl units, the tree views of its TreeView units, the timeline views of its Timeline units and the expand views of its Expand units.
     /// </summary>
     [Export(typeof(IViewService), Scope = "update/Session/CrmBase")]
     internal sealed class ViewService : IViewService
@@ -43,6 +43,10 @@ namespace update.Crm.Views
             else if (typeof(T) == typeof(IBuildTimelineViewCommand))
             {
                 command = new BuildTimelineViewCommand(_services);
+            }
+            else if (typeof(T) == typeof(IBuildExpandViewCommand))
+            {
+                command = new BuildExpandViewCommand(_services);
             }
 
             if (command == null)

@@ -464,6 +464,7 @@ namespace update.Crm.Extensions
 					}
 				case FieldDataType.String:
 				case FieldDataType.NonLocalizedString:
+				case FieldDataType.FixedCatalog:
                     // Digit-only strings are re-rendered as Int32; digit strings beyond int range
                     // are handled by the converter's fallback of 0.
                     if (value.IsDigit())

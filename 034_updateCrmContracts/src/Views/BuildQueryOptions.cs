@@ -21,7 +21,7 @@ namespace update.Crm.Contracts.Views
 			// -1 marks the phonetic field as not chosen.
 			PhoneticFieldId = -1;
 		  // Full returns every value in the control description, not only row identifiers.
-		  FieldControlType = FieldControlType.Full;
+		  FieldControlType = FieldControlType.AllFields;
 		  VirtualInfoAreaReadMode = VirtualInfoAreaReadMode.ReadColumns;
 		}
 
@@ -102,7 +102,7 @@ namespace update.Crm.Contracts.Views
     /// <summary>
     /// Gets or sets the type of the field control.
     /// 
-    /// Defaults to <see cref="FieldControlType.Full"/>.
+    /// Defaults to <see cref="FieldControlType.AllFields"/>.
     /// If set to <see cref="FieldControlType.Simple"/>, it returns only values
     /// that are row identifiers. If not, it returns all values that are 
     /// included in the XML description of the control.

@@ -434,7 +434,7 @@ namespace update.Mobile.Services
                     IncludeTriggers = false,
                     IncludeValueExtras = false,
                     IncludeTableCaption = true,
-                    FieldControlType = Mode != ExpandMode.Read ? Configuration.Contracts.FieldControlType.Edit : Configuration.Contracts.FieldControlType.View
+                    FieldControlType = Mode != ExpandMode.Read ? Configuration.Contracts.FieldControlType.Edit : Configuration.Contracts.FieldControlType.Details
                 };
 
                 _expandView = command.Execute();
@@ -939,7 +939,7 @@ namespace update.Mobile.Services
                 };
                 // In view mode PARTICIPANTS gets the combined builder, which adds rep participants
                 // in front of link participants.
-                if (controlType == Configuration.Contracts.FieldControlType.View)
+                if (controlType == Configuration.Contracts.FieldControlType.Details)
                     builders.Set("PARTICIPANTS", BuildParticipantsPanel);
 
                 return builders;

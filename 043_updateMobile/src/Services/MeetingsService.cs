@@ -525,7 +525,7 @@ namespace update.Mobile.Services
                     _parentParentUid = ReadParentLink(parentUid.Value); // $Link[KP;FI;PE]
                 
                 var unitFactory = services.Get<IUnitFactory>();
-                FieldControl = unitFactory.GetFieldControl(fieldGroupName, FieldControlType.Result);
+                FieldControl = unitFactory.GetFieldControl(fieldGroupName, FieldControlType.List);
                 if(FieldControl != null)
                 {
                     _acceptanceField = FieldControl.GetFieldByFunctionOrDefault("Acceptance");

@@ -9,7 +9,7 @@ namespace update.Lib.Extensions
 {
     public static class StringExtensions
     {
-        private static readonly Regex _variable = new Regex(@"\{(\w+)\}", RegexOptions.Compiled);
+        private static readonly Regex _variable = new Regex(@"\{([^{}]+)\}", RegexOptions.Compiled);
 
         /// <summary>
         /// Joins the items' texts with the separator.

@@ -297,8 +297,8 @@ namespace update.Configuration.Validation.Validators
         {
             // Only text and multiline text controls are checked; every other control type passes
             // whatever its value.
-            if (entity.ControlType != FieldControlType.TextField &&
-                entity.ControlType != FieldControlType.MultilineTextField)
+            if (entity.ControlType != FieldControlType.Edit &&
+                entity.ControlType != FieldControlType.Search)
             {
                 return null;
             }

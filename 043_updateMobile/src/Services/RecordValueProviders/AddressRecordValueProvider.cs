@@ -26,7 +26,7 @@ namespace update.Mobile.Services.RecordValueProviders
             value = null;
             IServiceContainer services = businessObject.Session.Services;
             string groupName = businessObject.InfoArea.InfoAreaId + ":Map";
-            FieldControl fieldControl = services.Get<IUnitFactory>().GetFieldControl(groupName, FieldControlType.Standard);
+            FieldControl fieldControl = services.Get<IUnitFactory>().GetFieldControl(groupName, FieldControlType.Details);
             if (fieldControl != null)
             {
                 List<FieldInfo> list = fieldControl.GetFieldInfos().Skip(2).ToList();
