@@ -24,27 +24,40 @@ namespace update.Crm.Reporting
 				throw new ArgumentNullException("request");
 
 			if (string.Equals(request.Type, "List", StringComparison.OrdinalIgnoreCase))
-				return new ListViewExport(services, request);
+				return new ViewExport<ListView>(request, ConformanceLevel.Fragment, (writer, view) =>
+				{
+					if (view.ResultSet == null)
+						throw new InvalidOperationException("Failed to export list! The list view has no result set.");
+					// A list built from rows of its own has no query statement to write.
+					var xmlSettings = new ResultSetXmlWriterSettings { Services = services, EmitQueryStatement = view.Query != null };
+					writer.WriteStartElement("report");
+					new ResultSetXmlWriter(writer, xmlSettings).Write(view.ResultSet);
+					writer.WriteEndElement();
+				});
 
 			if (string.Equals(request.Type, "Expand", StringComparison.OrdinalIgnoreCase))
-				return new ExpandViewExport(services, request);
+				return new ViewExport<ExpandView>(request, ConformanceLevel.Document, (writer, view) =>
+					new ExpandViewXmlWriter(writer, new ExpandXmlWriterSettings { Services = services }).Write(view));
 
 			throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture,
 				"Failed to create export! Export type '{0}' is not supported.", request.Type));
 		}
 
 		/// <summary>
-		/// Writes an expand view (its record, panels and fields) as report XML.
+		/// Writes the view that the report is given as its data as report XML: the rows of a list view, the way the query
+		/// data source writes a query's result, or an expand view's record, panels and fields.
 		/// </summary>
-		private sealed class ExpandViewExport : IExport<ExpandView>
+		private sealed class ViewExport<T> : IExport<T> where T : class
 		{
-			private readonly IServiceLocator _services;
 			private readonly IDictionary<string, object> _parameters;
+			private readonly ConformanceLevel _conformanceLevel;
+			private readonly Action<XmlWriter, T> _write;
 
-			public ExpandViewExport(IServiceLocator services, IDictionary<string, object> parameters)
+			public ViewExport(IDictionary<string, object> parameters, ConformanceLevel conformanceLevel, Action<XmlWriter, T> write)
 			{
-				_services = services;
 				_parameters = parameters;
+				_conformanceLevel = conformanceLevel;
+				_write = write;
 			}
 
 			public IDictionary<string, object> Parameters
@@ -52,67 +65,23 @@ namespace update.Crm.Reporting
 				get { return _parameters; }
 			}
 
-			public ExpandView Data { get; set; }
+			public T Data { get; set; }
 
 			public void Export(IOutput output)
 			{
 				if (output == null)
 					throw new ArgumentNullException("output");
 				if (Data == null)
-					throw new InvalidOperationException("Failed to export expand view! No expand view is given.");
+					throw new InvalidOperationException("Failed to export! No view is given.");
 
 				output.ContentType = "application/xml";
 				var writerSettings = new XmlWriterSettings {
-					ConformanceLevel = ConformanceLevel.Document,
+					ConformanceLevel = _conformanceLevel,
 					Encoding = output.Encoding ?? System.Text.Encoding.UTF8
 				};
 				using (XmlWriter writer = XmlWriter.Create(output.GetOutputStream(), writerSettings))
 				{
-					new ExpandViewXmlWriter(writer, new ExpandXmlWriterSettings { Services = _services }).Write(Data);
-				}
-			}
-		}
-
-		/// <summary>
-		/// Writes the rows of a list view as report XML, the way the query data source writes a query's result.
-		/// </summary>
-		private sealed class ListViewExport : IExport<ListView>
-		{
-			private readonly IServiceLocator _services;
-			private readonly IDictionary<string, object> _parameters;
-
-			public ListViewExport(IServiceLocator services, IDictionary<string, object> parameters)
-			{
-				_services = services;
-				_parameters = parameters;
-			}
-
-			public IDictionary<string, object> Parameters
-			{
-				get { return _parameters; }
-			}
-
-			public ListView Data { get; set; }
-
-			public void Export(IOutput output)
-			{
-				if (output == null)
-					throw new ArgumentNullException("output");
-				if (Data == null || Data.ResultSet == null)
-					throw new InvalidOperationException("Failed to export list! The list view has no result set.");
-
-				output.ContentType = "application/xml";
-				var writerSettings = new XmlWriterSettings {
-					ConformanceLevel = ConformanceLevel.Fragment,
-					Encoding = output.Encoding ?? System.Text.Encoding.UTF8
-				};
-				using (XmlWriter writer = XmlWriter.Create(output.GetOutputStream(), writerSettings))
-				{
-					// A list built from rows of its own has no query statement to write.
-					var xmlSettings = new ResultSetXmlWriterSettings { Services = _services, EmitQueryStatement = Data.Query != null };
-					writer.WriteStartElement("report");
-					new ResultSetXmlWriter(writer, xmlSettings).Write(Data.ResultSet);
-					writer.WriteEndElement();
+					_write(writer, Data);
 				}
 			}
 		}
