@@ -30,7 +30,8 @@ namespace update.Crm.Services
     /// Session-scoped Lyris business service. Written: the look-up of the activity target groups (AG) of a Lyris contact,
     /// which the Lyris sync middleware consumer (part 047) calls for each contact update, and the members that the
     /// campaign management channel's Lyris calls reach (state, e-mail format, mandatory fields, transfer overview,
-    /// demographic field candidates and mappings). The others are not written yet and refuse.
+    /// demographic field candidates and mappings, new demographics, message and segment ids and URLs, the segment's
+    /// contacts, response URLs) and the look-ups of the sync middleware consumer. The others are not written yet and refuse.
     /// </summary>
     [Export(typeof(ILyrisBusinessService), Scope = "update/Session/CrmBase")]
     internal sealed class LyrisBusinessService : ILyrisBusinessService, IInitAndDisposableService
@@ -90,7 +91,7 @@ namespace update.Crm.Services
         };
 
         /// <summary>The to-do job type of a scheduled transfer of a target group to Lyris (the server's LyrisTransfer job).</summary>
-        private const string LyrisTransferJobType = "23";
+        internal const string LyrisTransferJobType = "23";
 
         private ILyrisConfigurationProvider Configuration
         {
@@ -314,7 +315,7 @@ namespace update.Crm.Services
             return _services.GetInfoAreaService("AG").Find().LinkedTo(activityUid.AsLink()).Select(TargetGroupFields).Execute().ToList();
         }
 
-        private static RecordUid ContactOf(IBusinessObject targetGroupEntity)
+        internal static RecordUid ContactOf(IBusinessObject targetGroupEntity)
         {
             int peNo = targetGroupEntity.GetInt32(ActivityTargetGroupFieldIds.PeNo);
             return peNo > 0
@@ -358,15 +359,21 @@ namespace update.Crm.Services
             return GetTargetGroupEntitiesToTransferToLyris(activityUid).Count();
         }
 
-        /// <summary>A transfer is scheduled while a to-do of the Lyris transfer job for the activity is open or in progress.</summary>
+        /// <summary>A transfer is scheduled while a to-do of the Lyris transfer job for the activity is open, due or in progress.</summary>
         public bool IsTransferAlreadyScheduled(RecordUid activityUid)
         {
             RecordUid activity = ActivityOf(ReadExecution(activityUid));
-            string parameter = String.Join(";", LyrisTransferJobType, "AK", activity.RecordId.ToInt64().ToString(CultureInfo.InvariantCulture));
+            string parameter = TransferJobParameter(activity);
             return _services.GetInfoAreaService("TD").Find().Where(Filter.Equals((int)Todo.Fields.UserStrategyParameter, parameter))
                 .ReturnCatalogsAs(CatalogValueEncoding.Code).Select((int)Todo.Fields.DashboardState).Execute()
                 .Select(todo => (TodoState)todo.GetInt32((int)Todo.Fields.DashboardState))
-                .Any(state => state == TodoState.Open || state == TodoState.InProgress);
+                .Any(state => state == TodoState.Open || state == TodoState.Show || state == TodoState.Missed || state == TodoState.InProgress);
+        }
+
+        /// <summary>The strategy parameter of the Lyris transfer to-do of the activity: job type, "AK" and the activity's record id.</summary>
+        internal static string TransferJobParameter(RecordUid activityUid)
+        {
+            return String.Join(";", LyrisTransferJobType, "AK", activityUid.RecordId.ToInt64().ToString(CultureInfo.InvariantCulture));
         }
 
         public TransferTargetGroupToLyrisOverview GetTransferTargetGroupToLyrisOverview(RecordUid activityUid)
@@ -520,6 +527,214 @@ namespace update.Crm.Services
             return info;
         }
 
+        /// <summary>The message of the mailing list with its URL; Lyris must hold the message.</summary>
+        public LyrisMessageUrlInfo GetLyrisMessageUrlInfo(string lyrisMessageId, string lyrisMailingListId)
+        {
+            if (String.IsNullOrEmpty(lyrisMessageId) || String.IsNullOrEmpty(lyrisMailingListId))
+            {
+                throw new ArgumentException("A Lyris message id and mailing list id must be given.");
+            }
+
+            LyrisResponseBase response = ((LyrisAPIService)_services.Get<ILyrisAPIService>()).GetMessage(lyrisMailingListId, lyrisMessageId);
+            if (response.Result != LyrisApiCallResult.Success)
+            {
+                throw new InvalidOperationException(response.ErrorMessage);
+            }
+
+            return new LyrisMessageUrlInfo { Id = lyrisMessageId, Url = ConstructLyrisMessageUrl(lyrisMessageId, lyrisMailingListId) };
+        }
+
+        /// <summary>The demographic types that can hold the values of a CRM field of the data type; the first is the default.</summary>
+        public LyrisDemographicType[] GetCompatibleDemographicTypes(FieldDataType fieldDataType)
+        {
+            if (fieldDataType == FieldDataType.Char)
+            {
+                return new[] { LyrisDemographicType.Text, LyrisDemographicType.TextArea };
+            }
+
+            if (fieldDataType == FieldDataType.Text)
+            {
+                return new[] { LyrisDemographicType.TextArea, LyrisDemographicType.Text };
+            }
+
+            if (fieldDataType == FieldDataType.Date)
+            {
+                return new[] { LyrisDemographicType.Date, LyrisDemographicType.Text };
+            }
+
+            if (fieldDataType == FieldDataType.Boolean)
+            {
+                return new[] { LyrisDemographicType.Checkbox };
+            }
+
+            if (fieldDataType == FieldDataType.Catalog || fieldDataType == FieldDataType.FixedCatalog)
+            {
+                return new[] { LyrisDemographicType.SelectList, LyrisDemographicType.RadioButton };
+            }
+
+            if (fieldDataType == FieldDataType.Short || fieldDataType == FieldDataType.Long || fieldDataType == FieldDataType.Float || fieldDataType == FieldDataType.Time)
+            {
+                return new[] { LyrisDemographicType.Text };
+            }
+
+            return new LyrisDemographicType[0];
+        }
+
+        /// <summary>
+        /// A new demographic for the mapping's CRM field in the activity's mailing list: named after the field's label, of
+        /// the types that can hold its values, enabled.
+        /// </summary>
+        public LyrisNewDemographicInfo GetNewLyrisDemographicInfo(RecordUid activityUid, LyrisDemographicMapping mapping)
+        {
+            if (mapping == null || String.IsNullOrEmpty(mapping.InfoAreaId))
+            {
+                throw new ArgumentException("A mapping of a CRM field must be given.", "mapping");
+            }
+
+            IBusinessObject execution = ReadExecution(activityUid);
+            string mailingListId = GetLyrisMailingListIdFromActivity(ActivityOf(execution));
+            if (String.IsNullOrEmpty(mailingListId))
+            {
+                throw new InvalidOperationException(String.Format(CultureInfo.InvariantCulture, "The activity {0} names no Lyris mailing list.", ActivityOf(execution)));
+            }
+
+            IFieldSchema field = _services.GetInfoAreaService(mapping.InfoAreaId).Schema[mapping.FieldId];
+            LyrisDemographicType[] types = GetCompatibleDemographicTypes(field.DataType);
+            LyrisGetMailingListsReply mailingLists = _services.Get<ILyrisOperationsService>().GetLyrisMailingLists();
+            return new LyrisNewDemographicInfo
+            {
+                Name = String.IsNullOrEmpty(field.Label) ? field.Name : field.Label,
+                AllowedTypes = types,
+                DefaultType = types.Length == 0 ? (LyrisDemographicType?)null : types[0],
+                Type = types.Length == 0 ? LyrisDemographicType.None : types[0],
+                Options = new string[0],
+                Enabled = true,
+                Mapping = mapping,
+                MailingListId = mailingListId,
+                MailingListName = mailingLists.Success ? mailingLists.MailingLists.Where(l => l.Id == mailingListId).Select(l => l.Name).FirstOrDefault() : null,
+                MailingListUrl = ConstructLyrisMailingListUrl(mailingListId)
+            };
+        }
+
+        public void SaveLyrisSegmentId(RecordUid activityUid, string lyrisSegmentId)
+        {
+            IBusinessObject execution = ReadExecution(activityUid);
+            execution.Set(ActivityExecutionFieldIds.LyrisSegmentId, lyrisSegmentId ?? String.Empty);
+            execution.Update();
+        }
+
+        public string GetLyrisSegmentId(RecordUid activityUid)
+        {
+            return ReadExecution(activityUid).Get(ActivityExecutionFieldIds.LyrisSegmentId);
+        }
+
+        public string ConstructLyrisSegmentUrl(string segmentId, string mailingListId)
+        {
+            return FillUrlTemplate(Configuration.SegmentUrlTemplate, "{segmentId}", segmentId, mailingListId);
+        }
+
+        public bool IsActivityExecutionIdDemographicIdConfigured()
+        {
+            return !String.IsNullOrEmpty(Configuration.ActivityExecutionIdDemographicId);
+        }
+
+        /// <summary>The activity execution whose segment is <paramref name="segmentId"/>; null when there is none.</summary>
+        public IBusinessObject GetActivityFromSegmentId(string segmentId)
+        {
+            return String.IsNullOrEmpty(segmentId) ? null
+                : _services.GetInfoAreaService("AD").Find().Where(Filter.Equals(ActivityExecutionFieldIds.LyrisSegmentId, segmentId)).Select(ExecutionFields).LimitTo(1).Execute().FirstOrDefault();
+        }
+
+        /// <summary>The activities of the mailing list; with <paramref name="messageId"/>, those whose execution has that message.</summary>
+        public IList<IBusinessObject> GetActivitiesFromLyrisMailingListId(string mailingListId, string messageId)
+        {
+            var activities = _services.GetInfoAreaService("AK").Find().Where(Filter.Equals(ActivityFieldIds.LyrisMailingListId, mailingListId))
+                .Select(ActivityFieldIds.LyrisMailingListId).Execute().ToList();
+            return messageId == null ? activities
+                : activities.Where(a => _services.GetInfoAreaService("AD").Find().LinkedTo(a.Uid.AsLink()).Select(ExecutionFields).Execute()
+                    .Any(e => e.Get(ActivityExecutionFieldIds.LyrisMessageId) == messageId)).ToList();
+        }
+
+        /// <summary>
+        /// Marks the transferred members of the segments' activities as recipients of the execution's message: a member
+        /// whose Lyris contact is in the segment gets the message id, the others lose it.
+        /// </summary>
+        public void RefreshSegmentContacts(string mailingListId, IEnumerable<string> segmentIds)
+        {
+            foreach (string segmentId in segmentIds ?? Enumerable.Empty<string>())
+            {
+                IBusinessObject execution = GetActivityFromSegmentId(segmentId);
+                if (execution == null)
+                {
+                    continue;
+                }
+
+                LyrisGetSegmentContactsResponse contacts = _services.Get<ILyrisCommunicationService>().GetSegmentContacts(mailingListId, segmentId);
+                if (contacts.Result != LyrisApiCallResult.Success)
+                {
+                    throw new InvalidOperationException(contacts.ErrorMessage);
+                }
+
+                var emails = new HashSet<string>(contacts.Contacts.Select(c => c.Email), StringComparer.OrdinalIgnoreCase);
+                string messageId = GetLyrisMessageIdFromActivityExecution(execution);
+                foreach (IBusinessObject member in TargetGroup(ActivityOf(execution)).Where(m => m.Get(ActivityTargetGroupFieldIds.LyrisMailingListId) == mailingListId))
+                {
+                    string recipientOf = emails.Contains(member.Get(ActivityTargetGroupFieldIds.LyrisContactId)) ? messageId : String.Empty;
+                    if (member.Get(ActivityTargetGroupFieldIds.LyrisMessageId) != recipientOf)
+                    {
+                        member.Set(ActivityTargetGroupFieldIds.LyrisMessageId, recipientOf);
+                        member.Update();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Detaches the execution's message, so that the next transfer creates a new one; not once its sendout has
+        /// begun. False when nothing was detached.
+        /// </summary>
+        public bool DetachMessage(RecordUid activityExecutionUid)
+        {
+            IBusinessObject execution = ReadExecution(activityExecutionUid);
+            if (String.IsNullOrEmpty(GetLyrisMessageIdFromActivityExecution(execution)) || LyrisMessageSendoutHasBeenStarted(execution.Uid))
+            {
+                return false;
+            }
+
+            execution.Set(ActivityExecutionFieldIds.LyrisMessageId, String.Empty);
+            execution.Update();
+            return true;
+        }
+
+        private IBusinessObject ReadResponse(RecordUid responseUid)
+        {
+            if (!responseUid.IsValid || responseUid.InfoAreaId != "AN")
+            {
+                throw new ArgumentException(String.Format(CultureInfo.InvariantCulture, "A valid activity response uid must be given, not '{0}'.", responseUid), "responseUid");
+            }
+
+            var response = new BusinessObject(_services.GetInfoAreaService("AN"), responseUid.RecordId);
+            if (!response.Read(ActivityResponseFieldIds.LyrisEmailResponseUrl))
+            {
+                throw new RecordNotFoundException(responseUid);
+            }
+
+            return response;
+        }
+
+        /// <summary>The URL of the message link whose click in Lyris stands for the response.</summary>
+        public void SaveLyrisEmailResponseUrl(RecordUid responseUid, string lyrisEmailResponseUrl)
+        {
+            IBusinessObject response = ReadResponse(responseUid);
+            response.Set(ActivityResponseFieldIds.LyrisEmailResponseUrl, lyrisEmailResponseUrl ?? String.Empty);
+            response.Update();
+        }
+
+        public string GetLyrisEmailResponseUrl(RecordUid responseUid)
+        {
+            return ReadResponse(responseUid).Get(ActivityResponseFieldIds.LyrisEmailResponseUrl);
+        }
+
         public LyrisEmailFormatType GetLyrisEmailFormatType(RecordUid activityUid) => throw NotWritten();
         public string GetLyrisMailingListIdFromActivity(IBusinessObject activity) => throw NotWritten();
         public string GetLyrisMessageIdFromActivity(RecordUid activityUid) => throw NotWritten();
@@ -528,23 +743,10 @@ namespace update.Crm.Services
         public void SaveLyrisContactEmailIfNeeded(IBusinessObject activityTargetGroup, string lyrisEmail) => throw NotWritten();
         public string GetLyrisContactEmail(RecordUid targetGroupRecordUid) => throw NotWritten();
         public string GetLyrisContactEmailToBeUsed(IBusinessObject targetGroupEntity) => throw NotWritten();
-        public string ConstructLyrisSegmentUrl(string segmentId, string mailingListId) => throw NotWritten();
         public void AdjustLyrisMailingListId(RecordUid activityExecutionUid, IFormatContents<XmlFormatBody> contents) => throw NotWritten();
         public bool TargetGroupHasBeenTransferredToLyris(RecordUid activityUid) => throw NotWritten();
         public int GetTargetGroupEntitiesNotTransferedToLyrisCount(RecordUid activityUid) => throw NotWritten();
-        public LyrisNewDemographicInfo GetNewLyrisDemographicInfo(RecordUid activityUid, LyrisDemographicMapping mapping) => throw NotWritten();
-        public void SaveLyrisSegmentId(RecordUid activityUid, string lyrisSegmentId) => throw NotWritten();
-        public string GetLyrisSegmentId(RecordUid activityUid) => throw NotWritten();
-        public bool IsActivityExecutionIdDemographicIdConfigured() => throw NotWritten();
         public string[] GetLyrisOptionsFromCrmFieldSchema(IFieldSchema fieldSchema, LanguageUid languageUid) => throw NotWritten();
-        public LyrisMessageUrlInfo GetLyrisMessageUrlInfo(string lyrisMessageId, string lyrisMailingListId) => throw NotWritten();
-        public LyrisDemographicType[] GetCompatibleDemographicTypes(FieldDataType fieldDataType) => throw NotWritten();
-        public IList<IBusinessObject> GetActivitiesFromLyrisMailingListId(string mailingListId, string messageId) => throw NotWritten();
-        public void SaveLyrisEmailResponseUrl(RecordUid responseUid, string lyrisEmailResponseUrl) => throw NotWritten();
-        public string GetLyrisEmailResponseUrl(RecordUid responseUid) => throw NotWritten();
-        public bool DetachMessage(RecordUid activityExecutionUid) => throw NotWritten();
-        public IBusinessObject GetActivityFromSegmentId(string segmentId) => throw NotWritten();
-        public void RefreshSegmentContacts(string mailingListId, IEnumerable<string> segmentIds) => throw NotWritten();
 
         private static NotSupportedException NotWritten()
         {

@@ -14,7 +14,7 @@ namespace update.Crm.Services
     /// <summary>
     /// Session-scoped bridge between the CRM records and the Lyris API: each call builds its request with the request
     /// provider and sends it with the API client. Written: the calls that the campaign management channel's Lyris calls
-    /// reach (messages, mailing lists, demographics); the others refuse.
+    /// and the target group transfer reach (messages, mailing lists, demographics, segments, contacts); the others refuse.
     /// </summary>
     [Export(typeof(ILyrisCommunicationService), Scope = "update/Session/CrmBase")]
     internal sealed class LyrisCommunicationService : ILyrisCommunicationService, IInitAndDisposableService
@@ -76,21 +76,61 @@ namespace update.Crm.Services
             return Api.EnableAttributesForMailingList(Requests.CreateForEnableDemographics(activityUid, demographicIds));
         }
 
-        public LyrisCreateMailingListResponse CreateMailingList(string mailingListName) => throw NotWritten();
-        public LyrisCreateContactResponse CreateContact(LyrisTransferBusinessObjectBag targetGroupEntity, LyrisDemographicMapping[] mappings, LyrisMultiSelectDemographicOptionsUpdateType optionsUpdateType, string mailingListId, RecordUid activityExecutionUid) => throw NotWritten();
-        public LyrisUpdateContactResponse UpdateContact(LyrisTransferBusinessObjectBag targetGroupEntity, LyrisDemographicMapping[] mappings, LyrisMultiSelectDemographicOptionsUpdateType optionsUpdateType, string mailingListId, RecordUid activityExecutionUid) => throw NotWritten();
+        public LyrisCreateMailingListResponse CreateMailingList(string mailingListName)
+        {
+            return Api.CreateMailingList(Requests.CreateForCreateMailingList(mailingListName));
+        }
+
+        public LyrisCreateOrUpdateDemographicResponse CreateDemographic(LyrisNewDemographicInfo demographicInfo)
+        {
+            return Api.CreateDemographic(Requests.CreateForCreateDemographic(demographicInfo));
+        }
+
+        public LyrisGetSingleDemographicResponse GetActivityExecutionDemographic(RecordUid activityUid)
+        {
+            return Api.GetSingleDemographic(Requests.CreateForGetActivityExecutionDemographic(activityUid));
+        }
+
+        public LyrisGetSingleDemographicResponse GetSingleDemographic(string mailingListId, string demographicId)
+        {
+            return Api.GetSingleDemographic(Requests.CreateForGetSingleDemographic(mailingListId, demographicId));
+        }
+
+        public LyrisCreateOrUpdateDemographicResponse PrepareActivityExecutionDemographic(RecordUid activityUid)
+        {
+            return Api.UpdateEnumeratedDemographic(Requests.CreateForPrepareActivityExecutionDemographic(activityUid));
+        }
+
+        public LyrisCreateSegmentResponse CreateSegmentForTargetGroup(RecordUid activityUid)
+        {
+            return Api.CreateSegment(Requests.CreateForCreateSegmentForTargetGroup(activityUid));
+        }
+
+        public LyrisGetSegmentsResponse GetSegments(RecordUid activityUid)
+        {
+            return Api.GetSegments(Requests.CreateForGetSegments(activityUid));
+        }
+
+        public LyrisGetSegmentContactsResponse GetSegmentContacts(string mailingListId, string segmentId)
+        {
+            return Api.GetSegmentContacts(Requests.CreateForGetSegmentContacts(mailingListId, segmentId));
+        }
+
+        public LyrisCreateContactResponse CreateContact(LyrisTransferBusinessObjectBag targetGroupEntity, LyrisDemographicMapping[] mappings, LyrisMultiSelectDemographicOptionsUpdateType optionsUpdateType, string mailingListId, RecordUid activityExecutionUid)
+        {
+            return Api.CreateContact(Requests.CreateForCreateContact(targetGroupEntity, mappings, optionsUpdateType, mailingListId, activityExecutionUid));
+        }
+
+        public LyrisUpdateContactResponse UpdateContact(LyrisTransferBusinessObjectBag targetGroupEntity, LyrisDemographicMapping[] mappings, LyrisMultiSelectDemographicOptionsUpdateType optionsUpdateType, string mailingListId, RecordUid activityExecutionUid)
+        {
+            return Api.UpdateContact(Requests.CreateForUpdateContact(targetGroupEntity, mappings, optionsUpdateType, mailingListId, activityExecutionUid));
+        }
+
         public LyrisUpdateContactStateResponse UpdateContactState(string emailInLyris, string mailingListId, LyrisContactState lyrisContactState) => throw NotWritten();
-        public LyrisCreateOrUpdateDemographicResponse CreateDemographic(LyrisNewDemographicInfo demographicInfo) => throw NotWritten();
-        public LyrisGetSingleDemographicResponse GetActivityExecutionDemographic(RecordUid activityUid) => throw NotWritten();
         public LyrisCreateOrUpdateDemographicResponse UpdateDemographic(LyrisUpdateDemographicInfo updateDemographicInfo) => throw NotWritten();
-        public LyrisCreateSegmentResponse CreateSegmentForTargetGroup(RecordUid activityUid) => throw NotWritten();
-        public LyrisGetSegmentsResponse GetSegments(RecordUid activityUid) => throw NotWritten();
         public LyrisGetContactResponse GetContact(LyrisTransferBusinessObjectBag targetGroupEntity, string mailingListId) => throw NotWritten();
         public LyrisGenerateSegmentResponse GenerateSegment(RecordUid activityUid) => throw NotWritten();
-        public LyrisCreateOrUpdateDemographicResponse PrepareActivityExecutionDemographic(RecordUid activityUid) => throw NotWritten();
-        public LyrisGetSingleDemographicResponse GetSingleDemographic(string mailingListId, string demographicId) => throw NotWritten();
         public LyrisDeleteSegmentResponse DeleteSegment(string mailingListId, string segmentId) => throw NotWritten();
-        public LyrisGetSegmentContactsResponse GetSegmentContacts(string mailingListId, string segmentId) => throw NotWritten();
 
         private static NotSupportedException NotWritten()
         {

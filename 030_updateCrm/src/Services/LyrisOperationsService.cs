@@ -1,11 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.CampaignManagement.Lyris;
 using update.Crm.Contracts.CampaignManagement.Lyris.Responses;
+using update.Crm.Contracts.Catalogs;
+using update.Crm.Contracts.CampaignManagement.Lyris.Requests;
 using update.Crm.Contracts.Services;
+using update.Crm.Extensions;
+using update.Crm.Schema;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
@@ -14,9 +21,10 @@ namespace update.Crm.Services
 {
     /// <summary>
     /// Session-scoped Lyris operations: they call Lyris through the communication service and record the outcome in the
-    /// CRM. Written: transferring an activity execution as a message to its activity's mailing list, listing the mailing
-    /// lists and enabling the mapped demographics; the others refuse. A Lyris that cannot be reached makes the reply fail
-    /// with its message.
+    /// CRM. Written: transferring an activity execution as a message to its activity's mailing list, listing, finding and
+    /// creating mailing lists, creating and enabling demographics, creating and finding the execution's segment and its
+    /// contacts, and the target group transfer (scheduled as a to-do of the server's Lyris transfer job, type 23); the
+    /// others refuse. A Lyris that cannot be reached makes the reply fail with its message.
     /// </summary>
     [Export(typeof(ILyrisOperationsService), Scope = "update/Session/CrmBase")]
     internal sealed class LyrisOperationsService : ILyrisOperationsService, IInitAndDisposableService
@@ -140,19 +148,293 @@ namespace update.Crm.Services
             }
         }
 
+        public LyrisGetMailingListByIdReply GetLyrisMailingListById(string lyrisMailingListId)
+        {
+            LyrisGetMailingListsReply mailingLists = GetLyrisMailingLists();
+            if (!mailingLists.Success)
+            {
+                return new LyrisGetMailingListByIdReply { ErrorMessage = mailingLists.ErrorMessage };
+            }
+
+            LyrisMailingList mailingList = mailingLists.MailingLists.FirstOrDefault(l => l.Id == lyrisMailingListId);
+            return mailingList == null
+                ? new LyrisGetMailingListByIdReply { ErrorMessage = String.Format(CultureInfo.InvariantCulture, "Lyris has no mailing list '{0}'.", lyrisMailingListId) }
+                : new LyrisGetMailingListByIdReply { Success = true, MailingList = mailingList };
+        }
+
+        public LyrisCreateMailingListReply CreateMailingList(string name)
+        {
+            try
+            {
+                var response = Communication.CreateMailingList(name);
+                return new LyrisCreateMailingListReply { Success = response.Result == LyrisApiCallResult.Success, ErrorMessage = response.ErrorMessage, MailingListId = response.MailingListId };
+            }
+            catch (LyrisCommunicationException e)
+            {
+                return new LyrisCreateMailingListReply { ErrorMessage = e.Message };
+            }
+        }
+
+        public LyrisCreateDemographicReply CreateDemographic(LyrisNewDemographicInfo demographicInfo)
+        {
+            if (demographicInfo == null)
+            {
+                throw new ArgumentNullException("demographicInfo");
+            }
+
+            try
+            {
+                var response = Communication.CreateDemographic(demographicInfo);
+                return new LyrisCreateDemographicReply
+                {
+                    Success = response.Result == LyrisApiCallResult.Success,
+                    ErrorMessage = response.ErrorMessage,
+                    DemographicId = response.DemographicId,
+                    DemographicName = demographicInfo.Name
+                };
+            }
+            catch (LyrisCommunicationException e)
+            {
+                return new LyrisCreateDemographicReply { ErrorMessage = e.Message };
+            }
+        }
+
+        /// <summary>
+        /// Creates the segment of the execution's contacts: the configured activity execution demographic (a multiple
+        /// select list of the mailing list) gets the execution's id as option, and the segment holds the contacts with
+        /// that option; its id is kept on the execution.
+        /// </summary>
+        public LyrisCreateSegmentReply CreateSegment(RecordUid activityUid)
+        {
+            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            IBusinessObject execution = business.ReadExecution(activityUid);
+            if (!business.IsActivityExecutionIdDemographicIdConfigured())
+            {
+                return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.ActivityExecutionDemographicIsNotConfigured };
+            }
+
+            try
+            {
+                var demographic = Communication.GetActivityExecutionDemographic(execution.Uid);
+                if (demographic.Result != LyrisApiCallResult.Success)
+                {
+                    return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.CouldNotRetrieveActivityExecutionDemographic, ErrorMessage = demographic.ErrorMessage };
+                }
+
+                if (demographic.Demographic.Type != LyrisDemographicType.MultipleSelectList && demographic.Demographic.Type != LyrisDemographicType.MultipleCheckbox)
+                {
+                    return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.ActivityExecutionDemographicNotMultiSelectList };
+                }
+
+                var prepared = Communication.PrepareActivityExecutionDemographic(execution.Uid);
+                if (prepared.Result != LyrisApiCallResult.Success)
+                {
+                    return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.CouldNotUpdateActivityExecutionDemographic, ErrorMessage = prepared.ErrorMessage };
+                }
+
+                var created = Communication.CreateSegmentForTargetGroup(execution.Uid);
+                if (created.Result != LyrisApiCallResult.Success)
+                {
+                    return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.CouldNotCreateSegment, ErrorMessage = created.ErrorMessage };
+                }
+
+                business.SaveLyrisSegmentId(execution.Uid, created.SegmentId);
+                return new LyrisCreateSegmentReply
+                {
+                    Result = LyrisCreateSegmentResult.Success,
+                    SegmentId = created.SegmentId,
+                    SegmentName = created.SegmentName,
+                    SegmentUrl = business.ConstructLyrisSegmentUrl(created.SegmentId, demographic.Demographic.MailingListId)
+                };
+            }
+            catch (LyrisCommunicationException e)
+            {
+                return new LyrisCreateSegmentReply { Result = LyrisCreateSegmentResult.CouldNotCreateSegment, ErrorMessage = e.Message };
+            }
+        }
+
+        public LyrisGetSegmentReply GetSegment(RecordUid activityUid)
+        {
+            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            IBusinessObject execution = business.ReadExecution(activityUid);
+            string segmentId = business.GetLyrisSegmentId(execution.Uid);
+            if (String.IsNullOrEmpty(segmentId))
+            {
+                return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.NoSegmentAttachedToActivity };
+            }
+
+            LyrisGetSegmentsResponse segments;
+            try
+            {
+                segments = Communication.GetSegments(execution.Uid);
+            }
+            catch (LyrisCommunicationException)
+            {
+                return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.ErrorDuringRetrievingSegments };
+            }
+
+            if (segments.Result != LyrisApiCallResult.Success)
+            {
+                return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.ErrorDuringRetrievingSegments };
+            }
+
+            LyrisSegment segment = segments.Segments.FirstOrDefault(g => g.Id == segmentId);
+            if (segment == null)
+            {
+                return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.SegmentNotFound };
+            }
+
+            segment.Url = business.ConstructLyrisSegmentUrl(segment.Id, business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(execution)));
+            return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.Success, Segment = segment };
+        }
+
+        public LyrisGetSegmentContactsReply GetSegmentContacts(string mailingListId, string segmentId)
+        {
+            try
+            {
+                var response = Communication.GetSegmentContacts(mailingListId, segmentId);
+                return response.Result == LyrisApiCallResult.Success
+                    ? new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Success, Contacts = response.Contacts }
+                    : new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Error };
+            }
+            catch (LyrisCommunicationException)
+            {
+                return new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Error };
+            }
+        }
+
+        /// <summary>
+        /// Schedules the transfer of the activity's target group when it can be started: a to-do of the server user (the
+        /// configuration's UpdateServer.RepID) for the Lyris transfer job with no due date, which the server's MonitorTodos job
+        /// runs at its next look.
+        /// </summary>
+        public ScheduleTransferTargetGroupToLyrisReply ScheduleTransferTargetGroupToLyris(RecordUid activityUid)
+        {
+            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            IBusinessObject execution = business.ReadExecution(activityUid);
+            TransferTargetGroupToLyrisOverview overview = business.GetTransferTargetGroupToLyrisOverview(execution.Uid);
+            if (overview.Status != TransferTargetGroupToLyrisPreconditionStatus.CanBeStarted)
+            {
+                return new ScheduleTransferTargetGroupToLyrisReply
+                {
+                    ErrorMessage = String.Format(CultureInfo.InvariantCulture, "The transfer of the target group cannot be started: {0}.", overview.Status)
+                };
+            }
+
+            RecordUid activity = LyrisBusinessService.ActivityOf(execution);
+            IBusinessObject scheduled = _services.Get<ISchedulerService>().Schedule(new ScheduleRequest
+            {
+                TodoType = TodoType.Owner,
+                Request = LyrisBusinessService.TransferJobParameter(activity)
+            });
+            var todo = new BusinessObject(_services.GetInfoAreaService("TD"), scheduled.Uid.RecordId) { CatalogValueEncoding = CatalogValueEncoding.NumericValue };
+            todo.Set((int)Todo.Fields.DashboardState, (int)TodoStarted.Today);
+            todo.Set(21, "Lyris transfer of " + _services.GetInfoAreaService("AK").ReadReferenceString(activity.RecordId));
+            todo.Update();
+            return new ScheduleTransferTargetGroupToLyrisReply { Success = true, ScheduledToDoUid = scheduled.Uid };
+        }
+
+        /// <summary>
+        /// Adds the members of the activity's target group that are to be transferred as contacts to the activity's mailing
+        /// list (a contact that the list holds already is updated) with the values of the mapped demographics and the
+        /// execution's id; a transferred member keeps its contact e-mail address and the mailing list.
+        /// </summary>
+        public TransferTargetGroupToLyrisWithSegmentReply TransferTargetGroupToLyris(RecordUid activityUid)
+        {
+            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            IBusinessObject execution = business.ReadExecution(activityUid);
+            var reply = new TransferTargetGroupToLyrisWithSegmentReply();
+            string mailingListId = business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(execution));
+            if (String.IsNullOrEmpty(mailingListId))
+            {
+                reply.Result = TransferTargetGroupToLyrisResult.NotTransferred;
+                reply.ErrorMessage = "The activity names no Lyris mailing list.";
+                return reply;
+            }
+
+            LyrisDemographicMapping[] mappings = _services.Get<ILyrisDemographicsMappingStorageService>().GetCurrentCrmFieldsToLyrisDemographicsMappings(execution)
+                .Where(m => !String.IsNullOrEmpty(m.DemographicId)).ToArray();
+            LyrisGetDemographicsResponse demographics;
+            try
+            {
+                demographics = Communication.GetDemographics(execution.Uid, LyrisGetDemographicsType.OnlyEnabledWithDetails);
+            }
+            catch (LyrisCommunicationException e)
+            {
+                demographics = new LyrisGetDemographicsResponse { Result = LyrisApiCallResult.Error, ErrorMessage = e.Message };
+            }
+
+            if (demographics.Result != LyrisApiCallResult.Success)
+            {
+                reply.Result = TransferTargetGroupToLyrisResult.ErrorDuringRetrievingDemographics;
+                reply.ErrorMessage = demographics.ErrorMessage;
+                return reply;
+            }
+
+            var errors = new List<LyrisTransferContactError>();
+            var members = business.GetTargetGroupEntitiesToTransferToLyris(execution.Uid).ToList();
+            reply.TotalEntities = reply.EntitiesInChunk = members.Count;
+            foreach (IBusinessObject member in members)
+            {
+                RecordUid contactUid = LyrisBusinessService.ContactOf(member);
+                var contact = new BusinessObject(_services.GetInfoAreaService(contactUid.InfoAreaId), contactUid.RecordId);
+                contact.Read(mappings.Where(m => m.InfoAreaId == contactUid.InfoAreaId).Select(m => m.FieldId).ToArray());
+                var bag = new LyrisTransferBusinessObjectBag { BusinessObjectAG = member };
+                if (contactUid.InfoAreaId == "KP")
+                {
+                    bag.BusinessObjectKP = contact;
+                }
+                else
+                {
+                    bag.BusinessObjectFI = contact;
+                }
+
+                string error;
+                try
+                {
+                    LyrisResponseBase response = Communication.CreateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid);
+                    if (response.Result == LyrisApiCallResult.ContactExists)
+                    {
+                        response = Communication.UpdateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid);
+                    }
+
+                    error = response.Result == LyrisApiCallResult.Success ? null : response.ErrorMessage;
+                }
+                catch (LyrisCommunicationException e)
+                {
+                    error = e.Message;
+                }
+
+                if (error != null)
+                {
+                    errors.Add(new LyrisTransferContactError
+                    {
+                        Result = LyrisTransferContactResult.LyrisError,
+                        Message = error,
+                        TargetGroupEntityUserFriendlyDescription = _services.GetInfoAreaService(contactUid.InfoAreaId).ReadReferenceString(contactUid.RecordId)
+                    });
+                    continue;
+                }
+
+                member.Set(ActivityTargetGroupFieldIds.LyrisContactId, business.GetLyrisContactEmail(member));
+                member.Set(ActivityTargetGroupFieldIds.LyrisMailingListId, mailingListId);
+                member.Update();
+                reply.SuccessfullyTransferred++;
+            }
+
+            reply.Errors = errors.ToArray();
+            reply.NotTransferred = errors.Count;
+            reply.Result = errors.Count == 0 ? TransferTargetGroupToLyrisResult.Success
+                : reply.SuccessfullyTransferred == 0 ? TransferTargetGroupToLyrisResult.NotTransferred
+                : TransferTargetGroupToLyrisResult.PartiallyTransferred;
+            return reply;
+        }
+
         public Task CreateOrUpdateContactAsync(IBusinessObject activityTargetGroup, RecordUid activityUid) => throw NotWritten();
         public Task UpdateContactAsync(IBusinessObject activityTargetGroup) => throw NotWritten();
         public Task UpdateContactStateAsync(RecordUid activityTargetGroupUid, string emailInLyris, string mailingListId, LyrisContactState lyrisContactState) => throw NotWritten();
         public Task GetUpdateMessageTask(IBusinessObject activityExecution) => throw NotWritten();
-        public LyrisGetMailingListByIdReply GetLyrisMailingListById(string lyrisMailingListId) => throw NotWritten();
-        public LyrisCreateMailingListReply CreateMailingList(string name) => throw NotWritten();
-        public ScheduleTransferTargetGroupToLyrisReply ScheduleTransferTargetGroupToLyris(RecordUid activityUid) => throw NotWritten();
-        public TransferTargetGroupToLyrisWithSegmentReply TransferTargetGroupToLyris(RecordUid activityUid) => throw NotWritten();
-        public LyrisCreateDemographicReply CreateDemographic(LyrisNewDemographicInfo demographicInfo) => throw NotWritten();
-        public LyrisCreateSegmentReply CreateSegment(RecordUid activityUid) => throw NotWritten();
-        public LyrisGetSegmentReply GetSegment(RecordUid activityUid) => throw NotWritten();
         public LyrisDeleteSegmentReply DeleteSegment(RecordUid activityUid) => throw NotWritten();
-        public LyrisGetSegmentContactsReply GetSegmentContacts(string mailingListId, string segmentId) => throw NotWritten();
 
         private static NotSupportedException NotWritten()
         {

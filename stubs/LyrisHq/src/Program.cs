@@ -2,8 +2,8 @@
 // LyrisAPIService) call and which cannot be had here. Runs on 127.0.0.1:
 //   mono LyrisHq.exe [Config_0.xml=web/system/Config_0.xml] [lyris.xml=data/lyris.xml beside the exe]
 // It listens at the configuration's Lyris.Host value, checks the site id (Lyris.SiteID) and API password
-// (Lyris.APIPassword) of each request, keeps mailing lists, demographics, contacts and messages in memory (seeded from
-// lyris.xml), prints each call, and runs until it is killed.
+// (Lyris.APIPassword) of each request, keeps mailing lists, demographics, contacts, messages and segments in memory
+// (seeded from lyris.xml), prints each call, and runs until it is killed.
 using System;
 using System.IO;
 using System.Linq;
