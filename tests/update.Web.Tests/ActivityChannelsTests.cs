@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -21,18 +22,7 @@ namespace update.Web.Tests
 
         private static string Appointment(int seqNo) => "{\"infoAreaId\":\"MA\",\"recordId\":\"x000000010000000" + seqNo + "\"}";
 
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
         private static IEnumerable<object> Items(object answer, params object[] path) => (object[])Value(answer, path);
-
-        private static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
 
         private static IEnumerable<string> RecordIds(object items) => ((object[])items).Select(item => (string)Value(item, "recordId"));
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -20,15 +21,6 @@ namespace update.Web.Tests
         private const string FairInvitation = "{\"infoAreaId\":\"AK\",\"recordId\":\"x0000000100000003\"}";
         private const string Interested = "{\"infoAreaId\":\"AN\",\"recordId\":\"x0000000100000001\"}";
         private const string NotInterested = "{\"infoAreaId\":\"AN\",\"recordId\":\"x0000000100000002\"}";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         /// <summary>The tree as lines "info area caption", indented by two blanks a level.</summary>
         private static List<string> Tree(object node, int depth = 0, List<string> lines = null)

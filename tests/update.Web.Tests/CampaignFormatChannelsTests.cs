@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -19,15 +20,6 @@ namespace update.Web.Tests
         private const string FairInvitation = "{\"infoAreaId\":\"AK\",\"recordId\":\"x0000000100000003\"}";
         private const string FairExecution = "{\"infoAreaId\":\"AD\",\"recordId\":\"x0000000100000002\"}";
         private const string LetterDocument = "Mailing/Channels/Channel[@name='Letter']/Document";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         /// <summary>A public activity format (type 257) whose body is the channels given, as a JSON string.</summary>
         private static string Format(string channels, int type = 257, string body = "Mailing") =>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -15,15 +16,6 @@ namespace update.Web.Tests
         private const string AcmeTrading = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"}";
         private const string Berger = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}";
         private const string Missing = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000900000009\"}";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         private static string Uid(object answer) =>
             "{\"infoAreaId\":\"" + Value(answer, "businessObject", "uid", "infoAreaId") + "\",\"recordId\":\"" + Value(answer, "businessObject", "uid", "recordId") + "\"}";

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -15,17 +16,6 @@ namespace update.Web.Tests
     {
         private const string Austria = "{\"infoAreaId\":\"D1\",\"recordId\":\"x0000000100000001\"}";
         private const string AcmeTrading = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"}";
-
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
 
         [Fact]
         public void ADocumentIsDescribedLockedListedAndUnlocked()

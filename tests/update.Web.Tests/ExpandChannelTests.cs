@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using update.Lib.Extensions;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -16,17 +17,6 @@ namespace update.Web.Tests
         private const string AcmeTrading = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"}";
         private const string Nordwind = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\"}";
         private const string Berger = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}";
-
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
 
         private static Dictionary<string, object> Item(Dictionary<string, object> view, string alias) =>
             ((object[])view["items"]).Cast<Dictionary<string, object>>().Single(item => (string)item["alias"] == alias);

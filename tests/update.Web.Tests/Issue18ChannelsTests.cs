@@ -4,6 +4,7 @@ using update.Lib.ComponentModel;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -16,19 +17,6 @@ namespace update.Web.Tests
     public class Issue18ChannelsTests
     {
         private const string Rpc = "/api/rpc";
-
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
-
-        private static object Answer(WebHost host, string method, string json) => WebHost.Parse(host.Send("POST", "/api/" + method, "application/json", json));
 
         /// <summary>Logs in and joins the reporting of update.Lib.Services, which web/settings.xml loads as a plug-in.</summary>
         private static void LoginWithReporting(WebHost host)

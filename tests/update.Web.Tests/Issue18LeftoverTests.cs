@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -11,15 +12,6 @@ namespace update.Web.Tests
     /// </summary>
     public class Issue18LeftoverTests
     {
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
         [Fact]
         public void WorkingTimesAreTheRepsOwnAndValidatedAgainstTheDefaults()
         {

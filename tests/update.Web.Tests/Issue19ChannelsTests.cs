@@ -11,6 +11,7 @@ using update.Lib.Contracts.Jobs;
 using update.Lib.Extensions;
 using update.Web.Contracts;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -25,17 +26,6 @@ namespace update.Web.Tests
         private const string Nordwind = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\"}";
         private const string Berger = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}";
         private const string Hansen = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000002\"}";
-
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static object Answer(WebHost host, string method, string json) => WebHost.Parse(host.Send("POST", "/api/" + method, "application/json", json));
 
         private static string ErrorType(object answer) => (string)Value(answer, "error", "type");
 

@@ -11,6 +11,7 @@ using update.Crm.Contracts.Services;
 using update.Lib.ComponentModel;
 using update.Lib.Extensions;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -26,15 +27,6 @@ namespace update.Web.Tests
         private const string FairExecution = "{\"infoAreaId\":\"AD\",\"recordId\":\"x0000000100000002\"}";
         private const string InvitationExecution = "{\"infoAreaId\":\"AD\",\"recordId\":\"x0000000100000001\"}";
         private const string FairInvitation = "{\"infoAreaId\":\"AK\",\"recordId\":\"x0000000100000003\"}";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         private static string Mapping(int fieldId, string demographicId) =>
             "{\"fieldId\":" + fieldId + ",\"infoAreaId\":\"FI\"" + (demographicId == null ? "" : ",\"demographicId\":\"" + demographicId + "\"") + "}";

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -13,15 +14,6 @@ namespace update.Web.Tests
     {
         private const string Nordwind = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\"}";
         private const string Berger = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         private static bool WaitFor(WebHost host, string text)
         {

@@ -5,6 +5,7 @@ using update.Lib.ComponentModel;
 using update.Lib.Extensions;
 using update.Web.Contracts;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -15,17 +16,6 @@ namespace update.Web.Tests
     /// </summary>
     public class ProcessAdminChannelsTests
     {
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static object Answer(WebHost host, string method, string json) => WebHost.Parse(host.Send("POST", "/api/" + method, "application/json", json));
-
         private static string ErrorType(object answer) => (string)Value(answer, "error", "type");
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -15,19 +16,6 @@ namespace update.Web.Tests
         private const string AcmeTrading = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"}";
         private const string Nordwind = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\"}";
         private const string Berger = "{\"infoAreaId\":\"KP\",\"recordId\":\"x0000000100000001\"}";
-
-        private static object Value(object answer, params object[] path)
-        {
-            foreach (var step in path)
-            {
-                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
-            }
-            return answer;
-        }
-
-        private static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
-
-        private static object Answer(WebHost host, string method, string json) => WebHost.Parse(host.Send("POST", "/api/" + method, "application/json", json));
 
         private static IEnumerable<string> Texts(object items) => ((object[])items).Select(item => (string)Value(item, "text"));
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static update.Web.Tests.WebHost;
 
 namespace update.Web.Tests
 {
@@ -16,15 +17,6 @@ namespace update.Web.Tests
         private const string Ticket1 = "{\"infoAreaId\":\"KM\",\"recordId\":\"x0000000100000001\"}";
         private const string Ticket2 = "{\"infoAreaId\":\"KM\",\"recordId\":\"x0000000100000002\"}";
         private const string Contract = "{\"infoAreaId\":\"WR\",\"recordId\":\"x0000000100000001\"}";
-
-        private static object Value(object answer, params string[] path)
-        {
-            foreach (var name in path)
-            {
-                answer = ((Dictionary<string, object>)answer)[name];
-            }
-            return answer;
-        }
 
         /// <summary>The record's field values in the data file, by field id; the record of uid x0000000S0000000N is "S-N".</summary>
         private static Dictionary<int, string> Record(WebHost host, string infoAreaId, object recordId)

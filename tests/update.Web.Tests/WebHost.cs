@@ -77,6 +77,22 @@ namespace update.Web.Tests
 
         public static object Parse(string text) => new JavaScriptSerializer().DeserializeObject(text);
 
+        /// <summary>The part of a parsed answer that the path names: a name steps into an object, a number into an array.</summary>
+        public static object Value(object answer, params object[] path)
+        {
+            foreach (var step in path)
+            {
+                answer = step is int ? ((object[])answer)[(int)step] : ((Dictionary<string, object>)answer)[(string)step];
+            }
+            return answer;
+        }
+
+        /// <summary>The message of an error answer.</summary>
+        public static string Error(Dictionary<string, object> answer) => (string)Value(answer, "error", "message");
+
+        /// <summary>Posts to api/{method} and parses the answer, whatever its type.</summary>
+        public static object Answer(WebHost host, string method, string json) => Parse(host.Send("POST", "/api/" + method, "application/json", json));
+
         /// <summary>Posts a JSON body to a channel method, e.g. Post("crud/read", "{...}"), and returns the answer parsed.</summary>
         public Dictionary<string, object> Post(string method, string json)
         {
