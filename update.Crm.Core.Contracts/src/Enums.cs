@@ -126,7 +126,7 @@ namespace update.Crm.Core.Contracts
         ConditionalDelete = 0x10000,
         HideInFilterAndQuery = 0x20000,
         ReadOnlyInfoArea = 0x40000,
-        RightWhen = 0x80000,
+        RightWhen = Update,
         RightSubselect = 0x100000,
         Private = 0x200000,
         Traverse = 0x400000,

@@ -122,7 +122,7 @@ namespace update.Crm.Views
         {
             if (uid.IsNew)
             {
-                var bo = new BusinessObject(_services, uid.InfoAreaId);
+                var bo = new BusinessObject(_services, uid.InfoAreaId) { CatalogValueEncoding = CatalogValueEncoding.Code };
                 if (Defaults != null)
                 {
                     foreach (int fieldId in Defaults.FieldIds.Where(Defaults.IsSet))
@@ -147,7 +147,7 @@ namespace update.Crm.Views
 
             ReadFlags flags = (Options.ReadWithoutRights ? ReadFlags.IgnoreRights : ReadFlags.None)
                               | (Options.ReadDeletedRecords ? ReadFlags.ReadDeletedRecords : ReadFlags.None);
-            IBusinessObject record = _services.From(uid).Select(fieldIds).AddFlags(flags).Execute();
+            IBusinessObject record = _services.From(uid).Select(fieldIds).AddFlags(flags).ReturnCatalogsAs(CatalogValueEncoding.Code).Execute();
             if (record == null)
             {
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to build expand view! The record '{0}' does not exist.", uid));

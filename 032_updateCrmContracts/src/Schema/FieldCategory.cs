@@ -38,7 +38,7 @@ namespace update.Crm.Contracts.Schema
         HardCoded = 29,
         Hidden = 30,
         Link = 31,
-        MdReadonly = 32,
+        MdReadonly = 0x40,
         NonFieldColumn = 33,
         Opportunity = 34,
         Order = 35,

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Web.Mvc;
 
 using update.Configuration.Extensions;
@@ -16,6 +17,21 @@ namespace update.Mobile.Web.Controllers
 	public class ExpandController : MobileController
 	{
 		private const string BackActionValue = "Return";
+
+		[HttpGet]
+		public ActionResult Index(ExpandOptions options) { return View("Index", Model(options, ExpandService.Create)); }
+
+		[HttpGet]
+		public ActionResult Details(ExpandOptions options) { return View("Index", Model(options, ExpandService.CreateDetails)); }
+
+		[HttpGet]
+		public ActionResult Overview(ExpandOptions options) { return View("Index", Model(options, ExpandService.CreateOverview)); }
+
+		[HttpGet]
+		public ActionResult Edit(ExpandOptions options) { return View("Edit", Model(options, ExpandService.CreateEdit)); }
+
+		[HttpGet]
+		public ActionResult New(ExpandOptions options) { return View("Edit", Model(options, ExpandService.CreateNew)); }
 
 		[HttpGet]
 		public ActionResult Delete([NotNull] DeleteOptions options)
@@ -48,6 +64,9 @@ namespace update.Mobile.Web.Controllers
 		[HttpPost]
 		public ActionResult Edit(ExpandSave options)
 		{
+			// The form posts fields[alias/fieldId]=value; MVC 3's binder reads a dictionary only from [i].Key/[i].Value.
+			options.Fields = options.Fields ?? Request.Form.AllKeys.Where(k => k != null && k.StartsWith("fields[", System.StringComparison.OrdinalIgnoreCase) && k.EndsWith("]"))
+				.ToDictionary(k => k.Substring(7, k.Length - 8), k => Request.Form[k]);
 			var result = ExpandService.CreateSaveCommand(options).Execute();
 			options.Uid = result.BusinessObject.Uid;
 			return CreateResult(options);
