@@ -27,7 +27,7 @@ namespace update.Crm.Services
     /// Init must run once before any other member is used.
     /// </summary>
     [Export(typeof(IQueryResultSnapshotsService), Scope = "update/Session/CrmBase")]
-    internal sealed class QueryResultSnapshotsService : IQueryResultSnapshotsService
+    internal sealed class QueryResultSnapshotsService : IQueryResultSnapshotsService, IInitAndDisposableService
     {
         public void Init( IServiceLocator services )
         {

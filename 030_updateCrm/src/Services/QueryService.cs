@@ -67,6 +67,14 @@ namespace update.Crm.Services
             {
                 command = new DeleteQueryCommand(this);
             }
+            else if (typeof(T) == typeof(IExecuteQueryInBackgroundCommand))
+            {
+                command = new ExecuteQueryInBackgroundCommand(_services);
+            }
+            else if (typeof(T) == typeof(ISendQueryCommand))
+            {
+                command = new SendQueryCommand(_services);
+            }
 
             if (command == null)
             {
