@@ -318,8 +318,8 @@ namespace update.Crm.Core
             return rep == null ? new int[0] : rep.Groups;
         }
 
-        public BatchOperationResponse BatchUpdate(BatchUpdateRequest request) { throw new NotSupportedException("The CRM core stand-in has no batch update engine."); }
-        public BatchOperationResponse BatchDelete(BatchUpdateRequest request) { throw new NotSupportedException("The CRM core stand-in has no batch delete engine."); }
+        public BatchOperationResponse BatchUpdate(BatchUpdateRequest request) { return BatchOperations.Update(this, request); }
+        public BatchOperationResponse BatchDelete(BatchUpdateRequest request) { return BatchOperations.Delete(this, request); }
         public void GenerateLicenseReport(LicenseReportOptions options, XmlWriter writer) { throw new NotSupportedException("The CRM core stand-in has no licence."); }
 
         public object Clone()
