@@ -11,7 +11,7 @@ namespace update.Crm.InfoAreaServices {
     /// <summary>
     /// Default implementation of <see cref="IFindResultsCollection"/>
     /// </summary>
-    public class FindResultsCollection : ResultSetListView, IFindResultsCollection {
+    public class FindResultsCollection : ResultSetListView, IFindResultsCollection, IQueryResultSetListView {
         /// <summary>
         /// The typed result set is kept alongside the base view so callers can reach the full query
         /// result, not only the list.

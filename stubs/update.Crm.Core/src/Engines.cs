@@ -2,7 +2,8 @@
 // processes and roles are those of the data file (a process is active for the users holding one of its roles); the system lock is kept in memory for the process, a document lock as a process tracking record (T3);
 // the telephone search looks through the Phone and Email fields. The engines the web application's channels call
 // answer plainly from the data file: a workflow runs no steps and changes nothing, a report writes the records' fields
-// as XML, the standard phone profile is the data file's (element phoneProfile). The other business engines (geocoding, import/export, campaigns,
+// as XML, the standard phone profile is the data file's (element phoneProfile), a background query is run into a snapshot or a
+// CSV file (QueryResults). The other business engines (geocoding, import/export, campaigns,
 // selections, ...) are not part of the stand-in and refuse with NotSupportedException.
 namespace update.Crm.Core
 {
@@ -283,8 +284,8 @@ namespace update.Crm.Core
         public void UpdateTerritoryManagement(UpdateTerritoryManagementRequest request) { throw None("territory management"); }
         public void BuildCalendars(BuildCalendarsOptions options) { throw None("calendar"); }
         public void UpdateEscalations(UpdateEscalationRequest request) { throw None("escalation"); }
-        public string ExportToFile(ExportQueryToFileRequest request) { throw None("query export"); }
-        public long CreateSnapshot(CreateQueryResultSnapshotRequest request) { throw None("query snapshot"); }
+        public string ExportToFile(ExportQueryToFileRequest request) { _session.AssertLoggedIn(); return new QueryResults(_session).ExportToFile(request); }
+        public long CreateSnapshot(CreateQueryResultSnapshotRequest request) { _session.AssertLoggedIn(); return new QueryResults(_session).CreateSnapshot(request); }
         public byte[] Request(RequestCode code, byte[] inputData) { throw None("smart client"); }
 
         private static SystemLock ToSystemLock(NewSystemLock systemLock)
