@@ -87,6 +87,15 @@ namespace update.Crm.Core.Tests
 
             IReadCursor afterRollback = reopened.CreateReadCursor(KP);
             Assert.True(afterRollback.Read(id, afterRollback.CreateResultRow()));
+
+            // A deleted record's key is not given again.
+            afterRollback.Delete(id);
+            using (IWriteCursor cursor = reopened.CreateWriteCursor(KP, 0))
+            {
+                cursor.Fields = new[] { new WriteCursorField { FieldId = 4, Value = "Horak" } };
+                cursor.Open();
+                Assert.Equal(new StatSeqNo(1, 4).ToInt64(), cursor.Write());
+            }
         }
 
         [Fact]

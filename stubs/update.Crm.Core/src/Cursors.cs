@@ -715,7 +715,9 @@ namespace update.Crm.Core
         private Record NewRecord()
         {
             int station = _session.Application.StationNumber;
-            uint seqNo = 1 + _area.Records.Keys.Select(id => new StatSeqNo(id)).Where(id => id.StatNo == station).Select(id => unchecked((uint)id.SeqNo)).DefaultIfEmpty(0u).Max();
+            // A deleted record's key is not given again, so links that still name it find no other record.
+            uint seqNo = 1 + Math.Max(_area.LastSeqNo, _area.Records.Keys.Select(id => new StatSeqNo(id)).Where(id => id.StatNo == station).Select(id => unchecked((uint)id.SeqNo)).DefaultIfEmpty(0u).Max());
+            _area.LastSeqNo = seqNo;
             var record = new Record { Id = new StatSeqNo(station, seqNo).ToInt64() };
             if (_area.StatNoField >= 0 && _area.SeqNoField >= 0)
             {

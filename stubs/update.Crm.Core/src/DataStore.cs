@@ -119,6 +119,8 @@ namespace update.Crm.Core
         public readonly List<Link> Links = new List<Link>();
         public Dictionary<long, Record> Records = new Dictionary<long, Record>();
         public int StatNoField = -1, SeqNoField = -1;
+        /// <summary>The highest sequence number this station gave a new record of the info area (the data file's lastSeqNo).</summary>
+        public uint LastSeqNo;
         public int[] ReferenceFields;
         /// <summary>Two fields that a new record writes empty (or 0) take its own key, e.g. the key of the first text of a text group.</summary>
         public int[] KeyCopyFields;
@@ -494,6 +496,14 @@ namespace update.Crm.Core
                 new XAttribute("id", new StatSeqNo(r.Id).ToString()),
                 r.Values.OrderBy(v => v.Key).Select(v => new XElement("value", new XAttribute("field", v.Key), v.Value ?? string.Empty)),
                 r.Blob == null ? null : new XElement("blob", Convert.ToBase64String(r.Blob))))));
+            foreach (XElement e in Elements(root, "infoAreas", "infoArea"))
+            {
+                InfoArea area = InfoAreas.FirstOrDefault(a => a.InfoAreaId == Str(e, "id", null));
+                if (area != null && area.LastSeqNo > 0)
+                {
+                    e.SetAttributeValue("lastSeqNo", area.LastSeqNo);
+                }
+            }
             _document.Save(FileName);
         }
 
@@ -519,6 +529,7 @@ namespace update.Crm.Core
                         InfoAreaXmlName = Str(e, "name", Str(e, "id", null)),
                         StatNoField = Int(e, "statNoField", -1),
                         SeqNoField = Int(e, "seqNoField", -1),
+                        LastSeqNo = (uint)Int(e, "lastSeqNo", 0),
                         ReferenceFields = Ints(Str(e, "reference", string.Empty), ','),
                         KeyCopyFields = Ints(Str(e, "keyCopy", string.Empty), ',')
                     };
