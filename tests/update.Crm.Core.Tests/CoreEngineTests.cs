@@ -128,6 +128,37 @@ namespace update.Crm.Core.Tests
             Assert.Equal(new[] { "Berger/Austria", "Hansen/Germany" }, Rows(cursor));
         }
 
+        [Fact]
+        public void EscalationShowsTheTodosThatAreDue()
+        {
+            const int TD = 40;
+            ISession session = Login();
+            Func<string, long> todo = date =>
+            {
+                using (IWriteCursor cursor = session.CreateWriteCursor(TD, 0))
+                {
+                    cursor.Fields = new[] { new WriteCursorField { FieldId = 7, Value = date }, new WriteCursorField { FieldId = 8, Value = "0000" }, new WriteCursorField { FieldId = 18, Value = "0" } };
+                    cursor.Open();
+                    return cursor.Write();
+                }
+            };
+            long yesterday = todo(DateTime.Today.AddDays(-1).ToString("yyyyMMdd")), today = todo(DateTime.Today.ToString("yyyyMMdd")), tomorrow = todo(DateTime.Today.AddDays(1).ToString("yyyyMMdd"));
+
+            session.Collaboration.UpdateEscalations(new UpdateEscalationRequest());
+
+            using (IReadCursor cursor = session.CreateReadCursor(TD))
+            {
+                cursor.FieldIds = new[] { 18 };
+                Func<long, string> state = id =>
+                {
+                    ICursorResultRow row = cursor.CreateResultRow();
+                    Assert.True(cursor.Read(id, row));
+                    return row.Values[0];
+                };
+                Assert.Equal(new[] { "Missed", "Show", "Open" }, new[] { state(yesterday), state(today), state(tomorrow) });
+            }
+        }
+
         private ISession Login()
         {
             IApplication application = new CoreApplication();

@@ -283,7 +283,41 @@ namespace update.Crm.Core
         public void AttachSalesGroups() { throw None("sales"); }
         public void UpdateTerritoryManagement(UpdateTerritoryManagementRequest request) { throw None("territory management"); }
         public void BuildCalendars(BuildCalendarsOptions options) { throw None("calendar"); }
-        public void UpdateEscalations(UpdateEscalationRequest request) { throw None("escalation"); }
+
+        /// <summary>
+        /// The to-dos (TD) that are not done and still Open (or have no State) become due when their NextDate and NextTime
+        /// have come: Show (1) when due today, Missed (3) when due on an earlier day; a shown to-do of an earlier day
+        /// becomes Missed. Dates and times are the data file's yyyyMMdd and HHmm.
+        /// </summary>
+        public void UpdateEscalations(UpdateEscalationRequest request)
+        {
+            _session.AssertLoggedIn();
+            DataStore store = _session.Store;
+            lock (store)
+            {
+                InfoArea todos = store.Area("TD");
+                Func<string, int> field = name => todos.Fields.First(f => f.XmlName == name).FieldId;
+                int done = field("Done"), nextDate = field("NextDate"), nextTime = field("NextTime"), state = field("State");
+                DateTime now = DateTime.Now;
+                string today = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture), time = now.ToString("HHmm", CultureInfo.InvariantCulture);
+                bool changed = false;
+                foreach (Record todo in todos.Records.Values.Where(r => (r.Get(done) == string.Empty || r.Get(done) == "0") && r.Get(nextDate).Length == 8))
+                {
+                    string current = todo.Get(state), date = todo.Get(nextDate);
+                    string due = string.CompareOrdinal(date, today) < 0 ? "3"
+                        : date == today && string.CompareOrdinal(todo.Get(nextTime).PadLeft(4, '0'), time) <= 0 ? "1" : null;
+                    if (due != null && (current == string.Empty || current == "0" || (current == "1" && due == "3")))
+                    {
+                        todo.Values[state] = due;
+                        changed = true;
+                    }
+                }
+                if (changed)
+                {
+                    store.Save();
+                }
+            }
+        }
         public string ExportToFile(ExportQueryToFileRequest request) { _session.AssertLoggedIn(); return new QueryResults(_session).ExportToFile(request); }
         public long CreateSnapshot(CreateQueryResultSnapshotRequest request) { _session.AssertLoggedIn(); return new QueryResults(_session).CreateSnapshot(request); }
         public byte[] Request(RequestCode code, byte[] inputData) { throw None("smart client"); }
