@@ -54,8 +54,8 @@ namespace update.Crm.Server.Tests
         {
             var job = Run(new ScheduledJobDescription { JobName = "escalate", JobType = typeof(EscalateTodosJob) });
 
-            Assert.Equal(JobStatus.Failed, job.Status);
-            Assert.Equal("The CRM core stand-in has no escalation engine.", job.Error.Message);
+            Assert.Null(job.Error);
+            Assert.Equal(JobStatus.Completed, job.Status);
         }
     }
 }
