@@ -23,17 +23,10 @@ namespace update.Web.Tests
     /// </summary>
     public class BatchJobsTests
     {
-        private static Assembly ServerAssembly() => typeof(update.Crm.Server.Jobs.MonitorTodosJob).Assembly;
-
-        private static XElement Record(WebHost host, string area, string id) =>
-            XDocument.Load(host.DataFile).Descendants("record").SingleOrDefault(r => (string)r.Attribute("area") == area && (string)r.Attribute("id") == id);
 
         /// <summary>The data file's id ("StatNo-SeqNo") of a record id such as x0000000100000004.</summary>
         private static string Id(object recordId) =>
             Convert.ToInt64(((string)recordId).Substring(1, 8), 16) + "-" + Convert.ToInt64(((string)recordId).Substring(9), 16);
-
-        private static string Field(XElement record, int field) =>
-            record.Elements("value").Where(v => (int)v.Attribute("field") == field).Select(v => v.Value).SingleOrDefault();
 
         /// <summary>
         /// Makes the to-do one that MonitorTodos selects (the scheduler writes a requested job, type 10, due now, which its
@@ -41,29 +34,11 @@ namespace update.Web.Tests
         /// </summary>
         private static IQueuedJob RunTodo(WebHost host, object todoRecordId, string strategyParameter = null)
         {
-            var server = ServerAssembly();
-            Application.Current.Get<IServiceFactory>().Register(server, true);
-            var application = Application.Current.Get<ICrmBaseApplication>();
-            Application.Current.Add((ISessionFactory)application);
-            // The user of type Server that runs the queued jobs (web/settings.xml names SU): the test host's settings name none.
-            var type = application.GetType();
-            while (type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance) == null)
-            {
-                type = type.BaseType;
-            }
-            var users = (IDictionary)type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(application);
-            users["Server"] = users["Default"];
+            host.JoinServer();
             var parameter = strategyParameter == null ? string.Empty : ",{\"Field\":\"StrategyParameter\",\"Value\":\"" + strategyParameter + "\"}";
             host.Post("crud/update", "[\"TD." + todoRecordId + "\", [{\"Field\":\"Type\",\"Value\":\"#9\"},{\"Field\":\"State\",\"Value\":\"#1\"}," +
                 "{\"Field\":\"NextDate\",\"Value\":\"" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd") + "\"},{\"Field\":\"NextTime\",\"Value\":\"0000\"}" + parameter + "], null]");
-
-            var jobs = Application.Current.Get<IJobManager>();
-            var monitor = jobs.Enqueue(new ScheduledJobDescription { JobName = "MonitorTodos", JobType = server.GetType("update.Crm.Server.Jobs.MonitorTodosJob") });
-            monitor.Wait();
-            Assert.Null(monitor.Error);
-            var job = jobs.FindJobByExternalKey("TD;" + todoRecordId);
-            Assert.True(job.Wait(TimeSpan.FromSeconds(20)));
-            return job;
+            return host.RunTodo(todoRecordId);
         }
 
         private static object Schedule(WebHost host, string method, string options) => Value(host.Post("business-objects/" + method, "[" + options + "]"), "uid", "recordId");

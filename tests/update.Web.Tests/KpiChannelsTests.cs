@@ -41,9 +41,6 @@ namespace update.Web.Tests
             return todo;
         }
 
-        private static XElement Record(WebHost host, string area, string id) =>
-            XDocument.Load(host.DataFile).Descendants("record").SingleOrDefault(r => (string)r.Attribute("area") == area && (string)r.Attribute("id") == id);
-
         private static string Field(XElement record, int fieldId) =>
             (string)record.Elements("value").Single(v => (string)v.Attribute("field") == fieldId.ToString());
 

@@ -14,12 +14,6 @@ namespace update.Web.Tests
     /// </summary>
     public class QueryBackgroundTests
     {
-        private static XElement[] Records(WebHost host, string area) =>
-            XDocument.Load(host.DataFile).Descendants("record").Where(r => (string)r.Attribute("area") == area).ToArray();
-
-        private static string Field(XElement record, int field) =>
-            record.Elements("value").Where(v => (int)v.Attribute("field") == field).Select(v => v.Value).SingleOrDefault();
-
         private static string Send(WebHost host, string target, string repIds, bool overwrite, string message = null) =>
             host.Send("POST", "/api/query/send-to-reps", "application/json",
                 "[{\"QueryName\":\"Companies\",\"QueryTargetName\":\"" + target + "\",\"ToRepIds\":" + repIds + ",\"OverwriteExisting\":" +

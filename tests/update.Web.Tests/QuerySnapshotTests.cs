@@ -25,37 +25,11 @@ namespace update.Web.Tests
     /// </summary>
     public class QuerySnapshotTests
     {
-        private static XElement[] Records(WebHost host, string area) =>
-            XDocument.Load(host.DataFile).Descendants("record").Where(r => (string)r.Attribute("area") == area).ToArray();
-
-        private static string Field(XElement record, int field) =>
-            record.Elements("value").Where(v => (int)v.Attribute("field") == field).Select(v => v.Value).SingleOrDefault();
-
-        /// <summary>
-        /// Loads the server part as its plug-in does (its to-do jobs, the CRM application as the session factory of queued
-        /// jobs, SU as the user of type Server), lets MonitorTodos queue the background query's to-do and waits for its job.
-        /// </summary>
+        /// <summary>Joins the server part and lets MonitorTodos run the background query's to-do.</summary>
         private static IQueuedJob RunTodo(WebHost host, object todoRecordId)
         {
-            var server = typeof(update.Crm.Server.Jobs.MonitorTodosJob).Assembly;
-            Application.Current.Get<IServiceFactory>().Register(server, true);
-            var application = Application.Current.Get<ICrmBaseApplication>();
-            Application.Current.Add((ISessionFactory)application);
-            var type = application.GetType();
-            while (type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance) == null)
-            {
-                type = type.BaseType;
-            }
-            var users = (IDictionary)type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(application);
-            users["Server"] = users["Default"];
-
-            var jobs = Application.Current.Get<IJobManager>();
-            var monitor = jobs.Enqueue(new ScheduledJobDescription { JobName = "MonitorTodos", JobType = server.GetType("update.Crm.Server.Jobs.MonitorTodosJob") });
-            monitor.Wait();
-            Assert.Null(monitor.Error);
-            var job = jobs.FindJobByExternalKey("TD;" + todoRecordId);
-            Assert.True(job.Wait(TimeSpan.FromSeconds(20)));
-            return job;
+            host.JoinServer();
+            return host.RunTodo(todoRecordId);
         }
 
         private static XElement Message(WebHost host, object todoRecordId)

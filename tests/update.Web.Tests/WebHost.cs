@@ -1,12 +1,19 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.SessionState;
 using System.Xml.Linq;
+using update.Crm.Contracts;
 using update.Lib.ComponentModel;
+using update.Lib.Contracts;
+using update.Lib.Contracts.Jobs;
+using update.Lib.Contracts.Services;
 using update.Lib.Contracts.Sessions;
 using update.Lib.Extensions;
 using update.Web.Base.Channels;
@@ -92,6 +99,49 @@ namespace update.Web.Tests
 
         /// <summary>Posts to api/{method} and parses the answer, whatever its type.</summary>
         public static object Answer(WebHost host, string method, string json) => Parse(host.Send("POST", "/api/" + method, "application/json", json));
+
+        /// <summary>The records of an info area in the core stand-in's data file.</summary>
+        public static XElement[] Records(WebHost host, string area) =>
+            XDocument.Load(host.DataFile).Descendants("record").Where(r => (string)r.Attribute("area") == area).ToArray();
+
+        /// <summary>The data file's record of the id "StatNo-SeqNo"; null when there is none.</summary>
+        public static XElement Record(WebHost host, string area, string id) => Records(host, area).SingleOrDefault(r => (string)r.Attribute("id") == id);
+
+        /// <summary>A field's value in a record of the data file; null when the record has none.</summary>
+        public static string Field(XElement record, int field) =>
+            record.Elements("value").Where(v => (int)v.Attribute("field") == field).Select(v => v.Value).SingleOrDefault();
+
+        /// <summary>
+        /// Loads the server part (035) as its plug-in does: its to-do jobs, the CRM application as the session factory of
+        /// queued jobs, SU as the user of type Server.
+        /// </summary>
+        public void JoinServer()
+        {
+            var server = typeof(update.Crm.Server.Jobs.MonitorTodosJob).Assembly;
+            Application.Current.Get<IServiceFactory>().Register(server, true);
+            var application = Application.Current.Get<ICrmBaseApplication>();
+            Application.Current.Add((ISessionFactory)application);
+            // The test host's settings name no user of type Server (web/settings.xml names SU).
+            var type = application.GetType();
+            while (type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            {
+                type = type.BaseType;
+            }
+            var users = (IDictionary)type.GetField("_reservedUserCredentials", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(application);
+            users["Server"] = users["Default"];
+        }
+
+        /// <summary>Lets MonitorTodos of the joined server part queue the to-do and waits for its job.</summary>
+        public IQueuedJob RunTodo(object todoRecordId)
+        {
+            var jobs = Application.Current.Get<IJobManager>();
+            var monitor = jobs.Enqueue(new ScheduledJobDescription { JobName = "MonitorTodos", JobType = typeof(update.Crm.Server.Jobs.MonitorTodosJob) });
+            monitor.Wait();
+            Assert.Null(monitor.Error);
+            var job = jobs.FindJobByExternalKey("TD;" + todoRecordId);
+            Assert.True(job.Wait(TimeSpan.FromSeconds(20)));
+            return job;
+        }
 
         /// <summary>Posts a JSON body to a channel method, e.g. Post("crud/read", "{...}"), and returns the answer parsed.</summary>
         public Dictionary<string, object> Post(string method, string json)
