@@ -137,6 +137,9 @@ namespace update.Crm.Services
             return RecordUid.From("AK", RecordId.FromStatNoSeqNo(execution.GetInt32(ActivityExecutionFieldIds.ActivityStatNo), execution.GetInt32(ActivityExecutionFieldIds.ActivitySeqNo)));
         }
 
+        /// <summary>The mailing list id of the activity of an activity execution.</summary>
+        internal string MailingListOf(IBusinessObject execution) => GetLyrisMailingListIdFromActivity(ActivityOf(execution));
+
         public LyrisRelatedInformationState GetLyrisState(RecordUid activityExecutionUid)
         {
             IBusinessObject execution = ReadExecution(activityExecutionUid);
@@ -148,7 +151,7 @@ namespace update.Crm.Services
                 LyrisIsEnabled = Configuration.Enabled,
                 LyrisEmailFormatType = GetLyrisEmailFormatType(execution),
                 LyrisMessageStatus = String.IsNullOrEmpty(messageId) ? LyrisMessageStatus.NotCreated
-                    : LyrisMessageSendoutHasBeenStarted(execution.Uid) ? LyrisMessageStatus.SendOutHasBeenStarted : LyrisMessageStatus.Created,
+                    : LyrisMessageSendoutHasBeenStarted(execution) ? LyrisMessageStatus.SendOutHasBeenStarted : LyrisMessageStatus.Created,
                 CurrentMessageId = messageId,
                 CurrentMessageUrl = String.IsNullOrEmpty(messageId) ? null : ConstructLyrisMessageUrl(messageId, mailingListId),
                 CurrentMailingListUrl = String.IsNullOrEmpty(mailingListId) ? null : ConstructLyrisMailingListUrl(mailingListId),
@@ -174,7 +177,7 @@ namespace update.Crm.Services
         public bool ActivityIsReadyForTransferToLyris(RecordUid activityUid)
         {
             IBusinessObject execution = ReadExecution(activityUid);
-            return !String.IsNullOrEmpty(GetLyrisMailingListIdFromActivity(ActivityOf(execution)))
+            return !String.IsNullOrEmpty(MailingListOf(execution))
                 && GetLyrisEmailFormatType(execution) != LyrisEmailFormatType.None
                 && AllMandatoryFieldsAreSet(execution, GetLyrisMandatoryExpandFieldsDefinition());
         }
@@ -267,7 +270,11 @@ namespace update.Crm.Services
         /// <summary>The sendout has begun once a target group member has received the execution's message.</summary>
         public bool LyrisMessageSendoutHasBeenStarted(RecordUid activityExecutionUid)
         {
-            IBusinessObject execution = ReadExecution(activityExecutionUid);
+            return LyrisMessageSendoutHasBeenStarted(ReadExecution(activityExecutionUid));
+        }
+
+        private bool LyrisMessageSendoutHasBeenStarted(IBusinessObject execution)
+        {
             string messageId = GetLyrisMessageIdFromActivityExecution(execution);
             return !String.IsNullOrEmpty(messageId)
                 && TargetGroup(ActivityOf(execution)).Any(m => m.Get(ActivityTargetGroupFieldIds.LyrisMessageId) == messageId);
@@ -345,7 +352,13 @@ namespace update.Crm.Services
         /// </summary>
         public IEnumerable<IBusinessObject> GetTargetGroupEntitiesToTransferToLyris(RecordUid activityUid)
         {
-            RecordUid activity = ActivityOf(ReadExecution(activityUid));
+            return GetTargetGroupEntitiesToTransferToLyris(ReadExecution(activityUid));
+        }
+
+        /// <summary>The members to be transferred of the target group of the execution (read already).</summary>
+        internal IEnumerable<IBusinessObject> GetTargetGroupEntitiesToTransferToLyris(IBusinessObject execution)
+        {
+            RecordUid activity = ActivityOf(execution);
             string mailingListId = GetLyrisMailingListIdFromActivity(activity);
             return TargetGroup(activity)
                 .Where(m => !m.GetBoolean(ActivityTargetGroupFieldIds.Inactive))
@@ -362,7 +375,12 @@ namespace update.Crm.Services
         /// <summary>A transfer is scheduled while a to-do of the Lyris transfer job for the activity is open, due or in progress.</summary>
         public bool IsTransferAlreadyScheduled(RecordUid activityUid)
         {
-            RecordUid activity = ActivityOf(ReadExecution(activityUid));
+            return IsTransferAlreadyScheduled(ReadExecution(activityUid));
+        }
+
+        private bool IsTransferAlreadyScheduled(IBusinessObject execution)
+        {
+            RecordUid activity = ActivityOf(execution);
             string parameter = TransferJobParameter(activity);
             return _services.GetInfoAreaService("TD").Find().Where(Filter.Equals((int)Todo.Fields.UserStrategyParameter, parameter))
                 .ReturnCatalogsAs(CatalogValueEncoding.Code).Select((int)Todo.Fields.DashboardState).Execute()
@@ -378,14 +396,19 @@ namespace update.Crm.Services
 
         public TransferTargetGroupToLyrisOverview GetTransferTargetGroupToLyrisOverview(RecordUid activityUid)
         {
-            IBusinessObject execution = ReadExecution(activityUid);
+            return GetTransferTargetGroupToLyrisOverview(ReadExecution(activityUid));
+        }
+
+        /// <summary>The overview of the execution (read already).</summary>
+        internal TransferTargetGroupToLyrisOverview GetTransferTargetGroupToLyrisOverview(IBusinessObject execution)
+        {
             var overview = new TransferTargetGroupToLyrisOverview
             {
                 SegmentHasBeenCreated = !execution.IsEmpty(ActivityExecutionFieldIds.LyrisSegmentId),
-                TargetGroupEntitiesToBeTransferred = CountTargetGroupEntitiesToTransferToLyris(execution.Uid)
+                TargetGroupEntitiesToBeTransferred = GetTargetGroupEntitiesToTransferToLyris(execution).Count()
             };
             overview.Status = execution.IsEmpty(ActivityExecutionFieldIds.LyrisMessageId) ? TransferTargetGroupToLyrisPreconditionStatus.ActivityDoesNotExistInLyris
-                : IsTransferAlreadyScheduled(execution.Uid) ? TransferTargetGroupToLyrisPreconditionStatus.AlreadyScheduled
+                : IsTransferAlreadyScheduled(execution) ? TransferTargetGroupToLyrisPreconditionStatus.AlreadyScheduled
                 : overview.TargetGroupEntitiesToBeTransferred == 0 ? TransferTargetGroupToLyrisPreconditionStatus.NoTargetGroupEligibleToBeTransferred
                 : !overview.SegmentHasBeenCreated ? TransferTargetGroupToLyrisPreconditionStatus.SegmentHasNotBeenCreated
                 : TransferTargetGroupToLyrisPreconditionStatus.CanBeStarted;
@@ -592,7 +615,7 @@ namespace update.Crm.Services
             }
 
             IBusinessObject execution = ReadExecution(activityUid);
-            string mailingListId = GetLyrisMailingListIdFromActivity(ActivityOf(execution));
+            string mailingListId = MailingListOf(execution);
             if (String.IsNullOrEmpty(mailingListId))
             {
                 throw new InvalidOperationException(String.Format(CultureInfo.InvariantCulture, "The activity {0} names no Lyris mailing list.", ActivityOf(execution)));
@@ -696,7 +719,7 @@ namespace update.Crm.Services
         public bool DetachMessage(RecordUid activityExecutionUid)
         {
             IBusinessObject execution = ReadExecution(activityExecutionUid);
-            if (String.IsNullOrEmpty(GetLyrisMessageIdFromActivityExecution(execution)) || LyrisMessageSendoutHasBeenStarted(execution.Uid))
+            if (String.IsNullOrEmpty(GetLyrisMessageIdFromActivityExecution(execution)) || LyrisMessageSendoutHasBeenStarted(execution))
             {
                 return false;
             }

@@ -78,14 +78,13 @@ namespace update.Crm.Services
             record.Set(LyrisMappingFieldIds.InfoAreaId, mapping.InfoAreaId);
             record.Set(LyrisMappingFieldIds.CrmFieldId, mapping.FieldId);
             record.Set(LyrisMappingFieldIds.LyrisDemographicId, mapping.DemographicId ?? String.Empty);
-            record.Set(LyrisMappingFieldIds.LyrisMailingListId, MailingListOf(activityExecution));
+            record.Set(LyrisMappingFieldIds.LyrisMailingListId, Business.MailingListOf(activityExecution));
             record.New(activityExecution.Uid.AsLink());
         }
 
-        private string MailingListOf(IBusinessObject activityExecution)
+        private LyrisBusinessService Business
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
-            return business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(business.ReadExecution(activityExecution.Uid)));
+            get { return (LyrisBusinessService)_services.Get<ILyrisBusinessService>(); }
         }
     }
 }

@@ -56,39 +56,50 @@ namespace update.Crm.Services
             get { return _services.Get<ILyrisCommunicationService>(); }
         }
 
+        private LyrisBusinessService Business
+        {
+            get { return (LyrisBusinessService)_services.Get<ILyrisBusinessService>(); }
+        }
+
+        /// <summary>The response of the call; an error response with its message when Lyris cannot be reached.</summary>
+        private static T Safely<T>(Func<T> call) where T : LyrisResponseBase, new()
+        {
+            try
+            {
+                return call();
+            }
+            catch (LyrisCommunicationException e)
+            {
+                return new T { Result = LyrisApiCallResult.Error, ErrorMessage = e.Message };
+            }
+        }
+
         /// <summary>
         /// Creates the execution's message in the activity's mailing list, or updates it when the execution has one, and
         /// keeps the message id on the execution.
         /// </summary>
         public TransferActivityToLyrisReply TransferActivityToLyris(RecordUid activityExecutionUid)
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityExecutionUid);
-            string mailingListId = business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(execution));
+            string mailingListId = business.MailingListOf(execution);
             if (String.IsNullOrEmpty(mailingListId))
             {
                 return new TransferActivityToLyrisReply { Result = TransferActivityToLyrisResult.NoMailingListAttached };
             }
 
             string messageId = business.GetLyrisMessageIdFromActivityExecution(execution);
-            LyrisResponseBase response;
-            try
+            LyrisResponseBase response = Safely<LyrisResponseBase>(() =>
             {
                 if (String.IsNullOrEmpty(messageId))
                 {
                     var created = Communication.CreateMessage(execution.Uid);
                     messageId = created.MessageId;
-                    response = created;
+                    return created;
                 }
-                else
-                {
-                    response = Communication.UpdateMessage(execution);
-                }
-            }
-            catch (LyrisCommunicationException e)
-            {
-                response = new LyrisResponseBase { Result = LyrisApiCallResult.Error, ErrorMessage = e.Message };
-            }
+
+                return Communication.UpdateMessage(execution);
+            });
 
             if (response.Result != LyrisApiCallResult.Success)
             {
@@ -206,7 +217,7 @@ namespace update.Crm.Services
         /// </summary>
         public LyrisCreateSegmentReply CreateSegment(RecordUid activityUid)
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityUid);
             if (!business.IsActivityExecutionIdDemographicIdConfigured())
             {
@@ -255,7 +266,7 @@ namespace update.Crm.Services
 
         public LyrisGetSegmentReply GetSegment(RecordUid activityUid)
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityUid);
             string segmentId = business.GetLyrisSegmentId(execution.Uid);
             if (String.IsNullOrEmpty(segmentId))
@@ -284,7 +295,7 @@ namespace update.Crm.Services
                 return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.SegmentNotFound };
             }
 
-            segment.Url = business.ConstructLyrisSegmentUrl(segment.Id, business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(execution)));
+            segment.Url = business.ConstructLyrisSegmentUrl(segment.Id, business.MailingListOf(execution));
             return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.Success, Segment = segment };
         }
 
@@ -310,9 +321,9 @@ namespace update.Crm.Services
         /// </summary>
         public ScheduleTransferTargetGroupToLyrisReply ScheduleTransferTargetGroupToLyris(RecordUid activityUid)
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityUid);
-            TransferTargetGroupToLyrisOverview overview = business.GetTransferTargetGroupToLyrisOverview(execution.Uid);
+            TransferTargetGroupToLyrisOverview overview = business.GetTransferTargetGroupToLyrisOverview(execution);
             if (overview.Status != TransferTargetGroupToLyrisPreconditionStatus.CanBeStarted)
             {
                 return new ScheduleTransferTargetGroupToLyrisReply
@@ -341,10 +352,10 @@ namespace update.Crm.Services
         /// </summary>
         public TransferTargetGroupToLyrisWithSegmentReply TransferTargetGroupToLyris(RecordUid activityUid)
         {
-            var business = (LyrisBusinessService)_services.Get<ILyrisBusinessService>();
+            LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityUid);
             var reply = new TransferTargetGroupToLyrisWithSegmentReply();
-            string mailingListId = business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(execution));
+            string mailingListId = business.MailingListOf(execution);
             if (String.IsNullOrEmpty(mailingListId))
             {
                 reply.Result = TransferTargetGroupToLyrisResult.NotTransferred;
@@ -354,15 +365,7 @@ namespace update.Crm.Services
 
             LyrisDemographicMapping[] mappings = _services.Get<ILyrisDemographicsMappingStorageService>().GetCurrentCrmFieldsToLyrisDemographicsMappings(execution)
                 .Where(m => !String.IsNullOrEmpty(m.DemographicId)).ToArray();
-            LyrisGetDemographicsResponse demographics;
-            try
-            {
-                demographics = Communication.GetDemographics(execution.Uid, LyrisGetDemographicsType.OnlyEnabledWithDetails);
-            }
-            catch (LyrisCommunicationException e)
-            {
-                demographics = new LyrisGetDemographicsResponse { Result = LyrisApiCallResult.Error, ErrorMessage = e.Message };
-            }
+            LyrisGetDemographicsResponse demographics = Safely(() => Communication.GetDemographics(execution.Uid, LyrisGetDemographicsType.OnlyEnabledWithDetails));
 
             if (demographics.Result != LyrisApiCallResult.Success)
             {
@@ -372,7 +375,7 @@ namespace update.Crm.Services
             }
 
             var errors = new List<LyrisTransferContactError>();
-            var members = business.GetTargetGroupEntitiesToTransferToLyris(execution.Uid).ToList();
+            var members = business.GetTargetGroupEntitiesToTransferToLyris(execution).ToList();
             reply.TotalEntities = reply.EntitiesInChunk = members.Count;
             foreach (IBusinessObject member in members)
             {

@@ -75,13 +75,13 @@ namespace update.Crm.Services
             request.MessageFormat = business.GetLyrisEmailFormatType(execution) == LyrisEmailFormatType.Text ? "TEXT" : "HTML";
             request.MessageHtml = business.GetLyrisMessageHtmlContent(execution);
             request.MessageText = business.GetLyrisMessageTextContent(execution);
-            request.MailingListId = MailingListOf(execution.Uid);
+            request.MailingListId = business.MailingListOf(execution);
             return request;
         }
 
         private string MailingListOf(RecordUid activityUid)
         {
-            return Business.GetLyrisMailingListIdFromActivity(LyrisBusinessService.ActivityOf(Business.ReadExecution(activityUid)));
+            return Business.MailingListOf(Business.ReadExecution(activityUid));
         }
 
         public LyrisGetDemographicsRequest CreateForGetDemographics(RecordUid activityUid, LyrisGetDemographicsType getDemographicsType)
@@ -130,12 +130,13 @@ namespace update.Crm.Services
         /// <summary>Adds the execution's id to the options of the activity execution demographic.</summary>
         public LyrisUpdateEnumeratedDemographicRequest CreateForPrepareActivityExecutionDemographic(RecordUid activityUid)
         {
+            IBusinessObject execution = Business.ReadExecution(activityUid);
             return new LyrisUpdateEnumeratedDemographicRequest
             {
                 IdInLyris = _services.Get<ILyrisConfigurationProvider>().ActivityExecutionIdDemographicId,
                 DemographicType = LyrisDemographicType.MultipleSelectList,
-                Options = new[] { ExecutionIdOf(Business.ReadExecution(activityUid)) },
-                MailingListId = MailingListOf(activityUid),
+                Options = new[] { ExecutionIdOf(execution) },
+                MailingListId = Business.MailingListOf(execution),
                 Enabled = true,
                 OptionsUpdateType = LyrisMultiSelectDemographicOptionsUpdateType.AddOptions
             };
@@ -151,7 +152,7 @@ namespace update.Crm.Services
             return new LyrisCreateSegmentRequest
             {
                 Name = String.Format(CultureInfo.InvariantCulture, "{0} ({1})", activityRecord.Get(ActivityFieldIds.ActName), ExecutionIdOf(execution)),
-                MailingListId = MailingListOf(execution.Uid),
+                MailingListId = Business.MailingListOf(execution),
                 Conditions = new List<LyrisSegmentDemographicCondition>
                 {
                     new LyrisSegmentDemographicCondition { DemographicId = _services.Get<ILyrisConfigurationProvider>().ActivityExecutionIdDemographicId, Value = ExecutionIdOf(execution) }

@@ -55,6 +55,7 @@ namespace LyrisHq
         private readonly string _siteId, _password;
         private int _nextMessageId = 5001, _nextListId = 1101, _nextDemographicId = 101, _nextSegmentId = 7001;
         private static readonly int[] EnumeratedTypes = { 1, 2, 7, 8 }, MultipleTypes = { 7, 8 };
+        private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         public Api(XElement data, string siteId, string password)
         {
@@ -121,52 +122,55 @@ namespace LyrisHq
 
         private XElement QueryDemographics(XElement input)
         {
-            MailingList list;
-            if (!_lists.TryGetValue((string)input.Element("MLID") ?? string.Empty, out list)) return Error("Unknown mailing list.");
-            bool enabledOnly = Data(input, "extra", "enabled") == "true", details = Data(input, "extra", "details") == "true";
-            return Success(null, list.Demographics.Where(d => !enabledOnly || d.Enabled).Select(d => Record(
-                new[] { Item("id", d.Id), Item("name", d.Name), Item("type", d.Type.ToString()), Item("enabled", d.Enabled ? "true" : "false") }
-                    .Concat(details ? d.Options.Select(o => Item("option", o)) : Enumerable.Empty<XElement>()).ToArray())));
+            return WithList(input, list =>
+            {
+                bool enabledOnly = Data(input, "extra", "enabled") == "true", details = Data(input, "extra", "details") == "true";
+                return Success(null, list.Demographics.Where(d => !enabledOnly || d.Enabled).Select(d => Record(
+                    new[] { Item("id", d.Id), Item("name", d.Name), Item("type", d.Type.ToString()), Item("enabled", d.Enabled ? "true" : "false") }
+                        .Concat(details ? d.Options.Select(o => Item("option", o)) : Enumerable.Empty<XElement>()).ToArray())));
+            });
         }
 
         private XElement EnableDemographics(XElement input)
         {
-            MailingList list;
-            if (!_lists.TryGetValue((string)input.Element("MLID") ?? string.Empty, out list)) return Error("Unknown mailing list.");
-            var ids = input.Elements("DATA").Where(e => (string)e.Attribute("type") == "id").Select(e => e.Value).ToList();
-            var unknown = ids.FirstOrDefault(id => list.Demographics.All(d => d.Id != id));
-            if (unknown != null) return Error("Unknown demographic " + unknown + ".");
-            foreach (var d in list.Demographics.Where(d => ids.Contains(d.Id))) d.Enabled = true;
-            Console.WriteLine("list {0}: demographics {1} enabled", list.Id, string.Join(",", ids));
-            return Success(ids.Count.ToString(), null);
+            return WithList(input, list =>
+            {
+                var ids = Items(input, "id");
+                var unknown = ids.FirstOrDefault(id => list.Demographics.All(d => d.Id != id));
+                if (unknown != null) return Error("Unknown demographic " + unknown + ".");
+                foreach (var d in list.Demographics.Where(d => ids.Contains(d.Id))) d.Enabled = true;
+                Console.WriteLine("list {0}: demographics {1} enabled", list.Id, string.Join(",", ids));
+                return Success(ids.Count.ToString(), null);
+            });
         }
 
         private XElement SaveMessage(XElement input, string messageId)
         {
-            MailingList list;
-            if (!_lists.TryGetValue((string)input.Element("MLID") ?? string.Empty, out list)) return Error("Unknown mailing list.");
-            Message message;
-            if (messageId == null)
+            return WithList(input, list =>
             {
-                message = new Message { Id = (_nextMessageId++).ToString() };
-            }
-            else if (!list.Messages.TryGetValue(messageId, out message))
-            {
-                return Error("Unknown message " + messageId + ".");
-            }
+                Message message;
+                if (messageId == null)
+                {
+                    message = new Message { Id = (_nextMessageId++).ToString() };
+                }
+                else if (!list.Messages.TryGetValue(messageId, out message))
+                {
+                    return Error("Unknown message " + messageId + ".");
+                }
 
-            string subject = Data(input, "subject", null), fromEmail = Data(input, "from-email", null);
-            if (string.IsNullOrEmpty(subject)) return Error("The message has no subject.");
-            if (fromEmail == null || !Regex.IsMatch(fromEmail, @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return Error("The sender e-mail '" + fromEmail + "' is not valid.");
-            message.Subject = subject;
-            message.FromEmail = fromEmail;
-            message.FromName = Data(input, "from-name", null);
-            message.Format = Data(input, "message-format", null) ?? "HTML";
-            message.Html = Data(input, "message-html", null);
-            message.Text = Data(input, "message-text", null);
-            list.Messages[message.Id] = message;
-            Console.WriteLine("list {0}: message {1} {2} ({3}, from {4})", list.Id, message.Id, messageId == null ? "added" : "updated", message.Subject, message.FromEmail);
-            return Success(message.Id, null);
+                string subject = Data(input, "subject", null), fromEmail = Data(input, "from-email", null);
+                if (string.IsNullOrEmpty(subject)) return Error("The message has no subject.");
+                if (fromEmail == null || !EmailPattern.IsMatch(fromEmail)) return Error("The sender e-mail '" + fromEmail + "' is not valid.");
+                message.Subject = subject;
+                message.FromEmail = fromEmail;
+                message.FromName = Data(input, "from-name", null);
+                message.Format = Data(input, "message-format", null) ?? "HTML";
+                message.Html = Data(input, "message-html", null);
+                message.Text = Data(input, "message-text", null);
+                list.Messages[message.Id] = message;
+                Console.WriteLine("list {0}: message {1} {2} ({3}, from {4})", list.Id, message.Id, messageId == null ? "added" : "updated", message.Subject, message.FromEmail);
+                return Success(message.Id, null);
+            });
         }
 
         private XElement WithList(XElement input, Func<MailingList, XElement> call)
@@ -268,20 +272,26 @@ namespace LyrisHq
             return WithList(input, list =>
             {
                 string email = Data(input, "email", null) ?? string.Empty;
-                if (!Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return Error("The e-mail '" + email + "' is not valid.");
+                if (!EmailPattern.IsMatch(email)) return Error("The e-mail '" + email + "' is not valid.");
                 string current = update ? Data(input, "extra", "current-email") ?? email : email;
                 var contact = list.Contacts.FirstOrDefault(c => string.Equals(c.Email, current, StringComparison.OrdinalIgnoreCase));
                 if (!update && contact != null) return Error("Email address already exists.");
                 if (update && contact == null) return Error("Unknown contact " + current + ".");
                 if (update && !string.Equals(current, email, StringComparison.OrdinalIgnoreCase) && list.Contacts.Any(c => string.Equals(c.Email, email, StringComparison.OrdinalIgnoreCase))) return Error("Email address already exists.");
                 var values = new Dictionary<string, List<string>>();
+                var demographics = new Dictionary<string, Demographic>();
                 foreach (var item in input.Elements("DATA").Where(e => (string)e.Attribute("type") == "demographic"))
                 {
                     string id = (string)item.Attribute("id");
                     var demographic = list.Demographics.FirstOrDefault(d => d.Id == id);
                     if (demographic == null) return Error("Unknown demographic " + id + ".");
                     if (EnumeratedTypes.Contains(demographic.Type) && !demographic.Options.Contains(item.Value)) return Error("The demographic " + id + " has no option '" + item.Value + "'.");
-                    if (!values.ContainsKey(id)) values[id] = new List<string>();
+                    if (!values.ContainsKey(id))
+                    {
+                        values[id] = new List<string>();
+                        demographics[id] = demographic;
+                    }
+
                     values[id].Add(item.Value);
                 }
 
@@ -290,7 +300,7 @@ namespace LyrisHq
                 foreach (var value in values)
                 {
                     List<string> old;
-                    bool multiple = MultipleTypes.Contains(list.Demographics.First(d => d.Id == value.Key).Type);
+                    bool multiple = MultipleTypes.Contains(demographics[value.Key].Type);
                     contact.Values[value.Key] = multiple && add && contact.Values.TryGetValue(value.Key, out old) ? old.Union(value.Value).ToList() : value.Value;
                 }
                 contact.Email = email;
