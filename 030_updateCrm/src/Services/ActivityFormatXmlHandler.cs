@@ -90,7 +90,7 @@ namespace update.Crm.Services
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "A valid {0} record uid must be given, not '{1}'.", infoAreaId, ownerUid), "ownerUid");
             }
             var area = _services.GetInfoAreaService(infoAreaId);
-            if (area.Read(ownerUid.RecordId) == null)
+            if (!area.Exists(ownerUid.RecordId))
             {
                 throw new RecordNotFoundException(ownerUid);
             }

@@ -40,21 +40,6 @@ namespace update.Crm.Services
     [Export(typeof(ICampaignManagementService), Scope = "update/Session/CrmBase")]
     internal sealed class CampaignManagementService : ICampaignManagementService, IInitAndDisposableService
     {
-        // Campaign (CM) fields, as the Campaign business object names them.
-        internal const int CampName = 3;
-        internal const int CampRepId = 4;
-        internal const int CampStart = 5;
-        internal const int CampEnd = 6;
-        internal const int CampTargetGrpSizeTarg = 8;
-        internal const int CampStatus = 9;
-        internal const int CampTemplate = 106;
-        internal const int ApprovalRequired = 121;
-        internal const int ApprovedById = 122;
-        internal const int ApprovalDate = 124;
-        internal const int VerificationRequired = 125;
-        internal const int VerifiedById = 126;
-        internal const int VerificationDate = 128;
-
         // Activity execution status (AD field Status).
         private const int ExecutionIdle = 0;
         private const int ExecutionTargetGroupPending = 1;
@@ -112,9 +97,7 @@ namespace update.Crm.Services
         {
             if (uid.IsValid)
             {
-                var key = uid.RecordId.ToStatNoSeqNo();
-                bo.Set(statNoField, key.StatNo);
-                bo.Set(seqNoField, key.SeqNo);
+                bo.SetLinkRecordUid(statNoField, seqNoField, uid);
             }
             else
             {
@@ -136,8 +119,9 @@ namespace update.Crm.Services
         // The fields that this service reads from the records it reads and finds.
         private static readonly int[] CampaignFields =
         {
-            2, CampName, CampRepId, CampStart, CampEnd, CampTargetGrpSizeTarg, CampStatus, ApprovalRequired, ApprovedById, ApprovalDate,
-            VerificationRequired, VerifiedById, VerificationDate
+            CampaignFieldIds.CampType, CampaignFieldIds.CampName, CampaignFieldIds.RepID, CampaignFieldIds.CampStart, CampaignFieldIds.CampEnd,
+            CampaignFieldIds.TargetGrpSizeTarg, CampaignFieldIds.CampStatus, CampaignFieldIds.ApprovalRequired, CampaignFieldIds.ApprovedByID,
+            CampaignFieldIds.ApprovalDate, CampaignFieldIds.VerificationRequired, CampaignFieldIds.VerifiedByID, CampaignFieldIds.VerificationDate
         };
 
         private static readonly int[] ActivityFields =
@@ -179,30 +163,38 @@ namespace update.Crm.Services
             }
         }
 
+        /// <summary>Finds the info area's records linked to the record: the fields that this service uses, catalog values as their codes.</summary>
+        private IFindCommand Linked(string infoAreaId, RecordUid uid)
+        {
+            return Area(infoAreaId).Find().LinkedTo(uid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(FieldsOf(infoAreaId));
+        }
+
         private IList<IBusinessObject> Activities(RecordUid campaignUid)
         {
-            return Area("AK").Find().LinkedTo(campaignUid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(ActivityFields).Execute().ToList();
+            return Linked("AK", campaignUid).Execute().ToList();
         }
 
-        private IList<IBusinessObject> Responses(RecordUid activityUid)
+        /// <summary>The responses of the activity, or of all the campaign's activities.</summary>
+        private IList<IBusinessObject> Responses(RecordUid activityOrCampaignUid)
         {
-            return Area("AN").Find().LinkedTo(activityUid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(ResponseFields).Execute().ToList();
-        }
-
-        private IList<IBusinessObject> CampaignResponses(RecordUid campaignUid)
-        {
-            return Area("AN").Find().LinkedTo(campaignUid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(ResponseFields).Execute().ToList();
+            return Linked("AN", activityOrCampaignUid).Execute().ToList();
         }
 
         private IList<IBusinessObject> TargetGroup(RecordUid activityUid, bool activeOnly)
         {
-            return Area("AG").Find().LinkedTo(activityUid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(TargetGroupFields).Execute()
+            return Linked("AG", activityUid).Execute()
                 .Where(m => !activeOnly || !m.GetBoolean(ActivityTargetGroupFieldIds.Inactive)).ToList();
         }
 
         internal IBusinessObject Execution(RecordUid activityUid)
         {
-            return Area("AD").Find().LinkedTo(activityUid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(ExecutionFields).LimitTo(1).Execute().FirstOrDefault();
+            return Linked("AD", activityUid).LimitTo(1).Execute().FirstOrDefault();
+        }
+
+        /// <summary>The mailings (BR) that the activity's execution wrote.</summary>
+        private IFindResultsCollection Mailings(RecordUid activityUid)
+        {
+            return Area("BR").Find().LinkedTo(activityUid.AsLink()).Execute();
         }
 
         internal IBusinessObject ReadActivity(RecordUid activityUid)
@@ -213,16 +205,17 @@ namespace update.Crm.Services
         /// <summary>Reads the record's fields that this service uses, catalog values as their codes; null when it does not exist.</summary>
         private IBusinessObject Read(string infoAreaId, RecordId recordId)
         {
-            var command = Area(infoAreaId).CreateCommand<IReadCommand>();
-            command.RecordId = recordId;
-            command.CatalogValueEncoding = CatalogValueEncoding.Code;
-            command.OutputFields.Add(FieldsOf(infoAreaId));
-            return command.Execute();
+            return Area(infoAreaId).From(recordId).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(FieldsOf(infoAreaId)).Execute();
         }
 
         internal IBusinessObject GetOrCreateExecution(RecordUid activityUid)
         {
-            IBusinessObject execution = Execution(activityUid);
+            return GetOrCreateExecution(activityUid, Execution(activityUid));
+        }
+
+        /// <summary>The activity's execution as already read (null when it has none), created when it has none.</summary>
+        private IBusinessObject GetOrCreateExecution(RecordUid activityUid, IBusinessObject execution)
+        {
             if (execution == null)
             {
                 execution = new BusinessObject(Area("AD"));
@@ -234,7 +227,7 @@ namespace update.Crm.Services
         /// <summary>The activities that follow a response of the campaign.</summary>
         private ISet<RecordUid> FollowUps(RecordUid campaignUid)
         {
-            return new HashSet<RecordUid>(CampaignResponses(campaignUid).Select(FollowUpOf).Where(u => u.IsValid));
+            return new HashSet<RecordUid>(Responses(campaignUid).Select(FollowUpOf).Where(u => u.IsValid));
         }
 
         /// <summary>The company or person that a target-group member addresses (the person when it has one).</summary>
@@ -270,22 +263,26 @@ namespace update.Crm.Services
             }
 
             IBusinessObject campaign = ReadRequired(source, "CM");
-            DateTime start = campaign.GetDate(CampStart);
+            DateTime start = campaign.GetDate(CampaignFieldIds.CampStart);
             TimeSpan offset = options.NewStart.Date - start.Date;
             var copy = new BusinessObject(Area("CM"));
-            foreach (int fieldId in new[] { 2, CampName, CampRepId, CampTargetGrpSizeTarg, ApprovalRequired, VerificationRequired })
+            foreach (int fieldId in new[]
+                {
+                    CampaignFieldIds.CampType, CampaignFieldIds.CampName, CampaignFieldIds.RepID, CampaignFieldIds.TargetGrpSizeTarg,
+                    CampaignFieldIds.ApprovalRequired, CampaignFieldIds.VerificationRequired
+                })
             {
                 if (!campaign.IsEmpty(fieldId))
                 {
                     copy.Set(fieldId, campaign.Get(fieldId));
                 }
             }
-            copy.Set(CampStart, options.NewStart.Date);
-            if (!campaign.IsEmpty(CampEnd))
+            copy.Set(CampaignFieldIds.CampStart, options.NewStart.Date);
+            if (!campaign.IsEmpty(CampaignFieldIds.CampEnd))
             {
-                copy.Set(CampEnd, campaign.GetDate(CampEnd) + offset);
+                copy.Set(CampaignFieldIds.CampEnd, campaign.GetDate(CampaignFieldIds.CampEnd) + offset);
             }
-            copy.Set(CampStatus, "#" + (int)CampaignState.Planned);
+            copy.Set(CampaignFieldIds.CampStatus, "#" + (int)CampaignState.Planned);
             copy.New();
 
             ISet<RecordUid> followUps = FollowUps(source);
@@ -343,7 +340,7 @@ namespace update.Crm.Services
 
             foreach (IBusinessObject response in Responses(activity.Uid))
             {
-                var responseCopy = NewResponse(copy.Uid, campaignUid, response.Get(ActivityResponseFieldIds.ActResponse), response.GetInt32(ActivityResponseFieldIds.Code));
+                var responseCopy = NewResponse(campaignUid, response.Get(ActivityResponseFieldIds.ActResponse), response.GetInt32(ActivityResponseFieldIds.Code));
                 if (!response.IsEmpty(ActivityResponseFieldIds.TargetNumber))
                 {
                     responseCopy.Set(ActivityResponseFieldIds.TargetNumber, response.Get(ActivityResponseFieldIds.TargetNumber));
@@ -359,7 +356,7 @@ namespace update.Crm.Services
             return copy.Uid;
         }
 
-        private IBusinessObject NewResponse(RecordUid activityUid, RecordUid campaignUid, string text, int code)
+        private IBusinessObject NewResponse(RecordUid campaignUid, string text, int code)
         {
             var response = new BusinessObject(Area("AN"));
             response.Set(ActivityResponseFieldIds.ActResponse, text);
@@ -381,7 +378,7 @@ namespace update.Crm.Services
             // responses elsewhere that lead to this activity lose their follow-up
             if (campaignUid.IsValid)
             {
-                foreach (IBusinessObject response in CampaignResponses(campaignUid).Where(r => FollowUpOf(r) == activityUid))
+                foreach (IBusinessObject response in Responses(campaignUid).Where(r => FollowUpOf(r) == activityUid))
                 {
                     SetKey(response, ActivityResponseFieldIds.FollowupActStatNo, ActivityResponseFieldIds.FollowupActNo, RecordUid.Invalid);
                     response.Update();
@@ -411,13 +408,13 @@ namespace update.Crm.Services
             {
                 member.Delete();
             }
-            foreach (IBusinessObject execution in Area("AD").Find().LinkedTo(activity.Uid.AsLink()).ReturnCatalogsAs(CatalogValueEncoding.Code).Select(ExecutionFields).Execute().ToList())
+            foreach (IBusinessObject execution in Linked("AD", activity.Uid).Execute().ToList())
             {
                 execution.Delete();
             }
             if (deleteGeneratedRecords)
             {
-                foreach (IBusinessObject mailing in Area("BR").Find().LinkedTo(activity.Uid.AsLink()).Execute().ToList())
+                foreach (IBusinessObject mailing in Mailings(activity.Uid).ToList())
                 {
                     mailing.Delete();
                 }
@@ -444,7 +441,7 @@ namespace update.Crm.Services
             var statistic = new CampaignStatistic
             {
                 Caption = Caption(campaignUid, options.CampaignTableCaptionName).Text,
-                CampaignPredictedTargetGroupSize = campaign.GetInt32(CampTargetGrpSizeTarg),
+                CampaignPredictedTargetGroupSize = campaign.GetInt32(CampaignFieldIds.TargetGrpSizeTarg),
                 Responses = new List<CampaignStatisticResponse>()
             };
             foreach (IBusinessObject activity in Activities(campaignUid))
@@ -539,28 +536,31 @@ namespace update.Crm.Services
             switch (node.Uid.InfoAreaId)
             {
                 case "CM":
-                    var state = (CampaignState)bo.GetInt32(CampStatus, (int)CampaignState.Planned);
+                    var state = (CampaignState)bo.GetInt32(CampaignFieldIds.CampStatus, (int)CampaignState.Planned);
                     return new CampaignVertexData
                     {
-                        Uid = node.Uid, TableCaption = node.TableCaption, StartDate = bo.GetDate(CampStart), EndDate = bo.GetDate(CampEnd),
+                        Uid = node.Uid, TableCaption = node.TableCaption, StartDate = bo.GetDate(CampaignFieldIds.CampStart), EndDate = bo.GetDate(CampaignFieldIds.CampEnd),
                         State = state, StateDisplayText = state.ToString()
                     };
                 case "AK":
+                    // the activity (bo), its execution and its active target group are read once for all the vertex's values
                     IBusinessObject execution = Execution(node.Uid);
+                    DateTime startDate = bo.GetDate(ActivityFieldIds.Date), endDate = bo.GetDate(ActivityFieldIds.ActCampEnd);
+                    IList<IBusinessObject> members = TargetGroup(node.Uid, true);
                     return new MarketingActivityVertexData
                     {
                         Uid = node.Uid, TableCaption = node.TableCaption,
-                        StartDate = bo.GetDate(ActivityFieldIds.Date), EndDate = bo.GetDate(ActivityFieldIds.ActCampEnd),
-                        TargetGroupItemsCount = TargetGroup(node.Uid, true).Count,
-                        EditTargetGroupState = GetTargetGroupStateInfo(node.Uid).EditTargetGroupState,
+                        StartDate = startDate, EndDate = endDate,
+                        TargetGroupItemsCount = members.Count,
+                        EditTargetGroupState = TargetGroupStateInfoOf(execution).EditTargetGroupState,
                         TargetGroupState = execution == null ? TargetGroupState.NotReadyForExecution : TargetGroupState.ReadyForExecution,
-                        ChannelInfos = GetActivityExecutionChannelInfo(node.Uid),
-                        CanStartExecution = AllHold(StartPreconditions(node.Uid)),
-                        CanAbortExecution = AbortPreconditions(node.Uid).ActivityWaitingToBeExecuted,
+                        ChannelInfos = ChannelInfosOf(execution, members),
+                        CanStartExecution = AllHold(StartPreconditions(bo, execution, members)),
+                        CanAbortExecution = AbortPreconditions(execution).ActivityWaitingToBeExecuted,
                         CanResetExecution = IsExecuted(execution),
                         AllLinkedActivitiesHaveResponse = node.Children.Count > 0,
-                        ExecutionState = GetActivityExecutionState(node.Uid),
-                        MailingsCount = Area("BR").Find().LinkedTo(node.Uid.AsLink()).Execute().Count()
+                        ExecutionState = ExecutionStateOf(execution),
+                        MailingsCount = Mailings(node.Uid).Count()
                     };
                 default:
                     RecordUid activityUid = parent == null ? RecordUid.Invalid : parent.Uid;
@@ -624,7 +624,12 @@ namespace update.Crm.Services
         public CreateTargetGroupPreconditionsInfo GetCreateTargetGroupPreconditionsInfo(RecordUid activityUid)
         {
             IBusinessObject activity = ReadRequired(activityUid, "AK");
-            IBusinessObject execution = Execution(activityUid);
+            return CreateTargetGroupPreconditions(activity, Execution(activityUid));
+        }
+
+        /// <summary>The preconditions of the activity and its execution as already read (null when it has none).</summary>
+        private CreateTargetGroupPreconditionsInfo CreateTargetGroupPreconditions(IBusinessObject activity, IBusinessObject execution)
+        {
             int executionType = execution == null ? 0 : execution.GetInt32(ActivityExecutionFieldIds.ExecutionType);
             return new CreateTargetGroupPreconditionsInfo
             {
@@ -640,7 +645,11 @@ namespace update.Crm.Services
 
         public bool TargetGroupCreationIsPermitted(RecordUid activityUid)
         {
-            var info = GetCreateTargetGroupPreconditionsInfo(activityUid);
+            return TargetGroupCreationIsPermitted(GetCreateTargetGroupPreconditionsInfo(activityUid));
+        }
+
+        private static bool TargetGroupCreationIsPermitted(CreateTargetGroupPreconditionsInfo info)
+        {
             return info.ActivityFormatExists && info.DateIsBetweenStartAndDatesOfCampaign && info.QueryExists && info.HasNotBeenCreatedBefore
                 && info.ExecutionTypeIsCompatible && info.EditTargetGroupUntilDateHasBeenDefined;
         }
@@ -648,13 +657,16 @@ namespace update.Crm.Services
         /// <summary>Fills the activity's target group from the companies and persons of its execution's query.</summary>
         public CreateTargetGroupResult CreateTargetGroup(RecordUid uid, bool checkPreconditions)
         {
-            var info = GetCreateTargetGroupPreconditionsInfo(uid);
+            // the activity and its execution are read once, for the preconditions and for the execution to update
+            IBusinessObject activity = ReadRequired(uid, "AK");
+            IBusinessObject execution = Execution(uid);
+            var info = CreateTargetGroupPreconditions(activity, execution);
             var result = new CreateTargetGroupResult { Uid = uid, PreconditionsInfo = info, ExecutionType = info.ExecutionType };
-            if (checkPreconditions && !TargetGroupCreationIsPermitted(uid))
+            if (checkPreconditions && !TargetGroupCreationIsPermitted(info))
             {
                 return result;
             }
-            IBusinessObject execution = GetOrCreateExecution(uid);
+            execution = GetOrCreateExecution(uid, execution);
             string queryName = execution.Get(ActivityExecutionFieldIds.StartSelection);
             if (string.IsNullOrEmpty(queryName))
             {
@@ -704,7 +716,7 @@ namespace update.Crm.Services
 
         public ActivityTargetGroupQueryInfo GetActivityTargetGroupQueryInfo(RecordUid activityUid)
         {
-            ReadRequired(activityUid, "AK");
+            IBusinessObject activity = ReadRequired(activityUid, "AK");
             IBusinessObject execution = Execution(activityUid);
             string queryName = execution == null ? null : execution.Get(ActivityExecutionFieldIds.StartSelection);
             return new ActivityTargetGroupQueryInfo
@@ -712,7 +724,7 @@ namespace update.Crm.Services
                 ActivityUid = activityUid,
                 HasQuery = !string.IsNullOrEmpty(queryName),
                 QueryName = queryName,
-                TargetGroupCanBeCreated = TargetGroupCreationIsPermitted(activityUid)
+                TargetGroupCanBeCreated = TargetGroupCreationIsPermitted(CreateTargetGroupPreconditions(activity, execution))
             };
         }
 
@@ -730,9 +742,15 @@ namespace update.Crm.Services
         public TargetGroupStateInfo GetTargetGroupStateInfo(RecordUid activityUid)
         {
             ReadRequired(activityUid, "AK");
+            return TargetGroupStateInfoOf(Execution(activityUid));
+        }
+
+        /// <summary>The target-group state of the activity whose execution (null when it has none) is given.</summary>
+        private TargetGroupStateInfo TargetGroupStateInfoOf(IBusinessObject execution)
+        {
             return new TargetGroupStateInfo
             {
-                EditTargetGroupState = IsExecuted(Execution(activityUid)) ? EditTargetGroupState.TargetGroupEditDeadlineHasExpired : EditTargetGroupState.TargetGroupCanBeEdited,
+                EditTargetGroupState = IsExecuted(execution) ? EditTargetGroupState.TargetGroupEditDeadlineHasExpired : EditTargetGroupState.TargetGroupCanBeEdited,
                 LyrisIsEnabled = _services.Get<ILyrisConfigurationProvider>().Enabled
             };
         }
@@ -753,12 +771,12 @@ namespace update.Crm.Services
 
         public ParticipationState GetApprovalState(RecordUid campaignUid)
         {
-            return State(ReadRequired(campaignUid, "CM"), ApprovalRequired, ApprovedById);
+            return State(ReadRequired(campaignUid, "CM"), CampaignFieldIds.ApprovalRequired, CampaignFieldIds.ApprovedByID);
         }
 
         public ParticipationState GetVerificationState(RecordUid campaignUid)
         {
-            return State(ReadRequired(campaignUid, "CM"), VerificationRequired, VerifiedById);
+            return State(ReadRequired(campaignUid, "CM"), CampaignFieldIds.VerificationRequired, CampaignFieldIds.VerifiedByID);
         }
 
         /// <summary>
@@ -776,12 +794,12 @@ namespace update.Crm.Services
 
         public void Approve(RecordUid campaignUid, ParticipationState action)
         {
-            SetState(campaignUid, action, ApprovalRequired, ApprovedById, ApprovalDate, "approval");
+            SetState(campaignUid, action, CampaignFieldIds.ApprovalRequired, CampaignFieldIds.ApprovedByID, CampaignFieldIds.ApprovalDate, "approval");
         }
 
         public void Verify(RecordUid campaignUid, ParticipationState action)
         {
-            SetState(campaignUid, action, VerificationRequired, VerifiedById, VerificationDate, "verification");
+            SetState(campaignUid, action, CampaignFieldIds.VerificationRequired, CampaignFieldIds.VerifiedByID, CampaignFieldIds.VerificationDate, "verification");
         }
 
         /// <summary>Approve (Acknowledge) records the rep and the date; Declined withdraws them.</summary>
@@ -815,7 +833,7 @@ namespace update.Crm.Services
         public IEnumerable<string> GetParticipantRepIds(RecordUid campaignUid)
         {
             IBusinessObject campaign = ReadRequired(campaignUid, "CM");
-            return new[] { campaign.GetInt32(CampRepId), campaign.GetInt32(ApprovedById), campaign.GetInt32(VerifiedById) }
+            return new[] { campaign.GetInt32(CampaignFieldIds.RepID), campaign.GetInt32(CampaignFieldIds.ApprovedByID), campaign.GetInt32(CampaignFieldIds.VerifiedByID) }
                 .Concat(Activities(campaignUid).Select(a => a.GetInt32(ActivityFieldIds.RepID)))
                 .Where(id => id > 0).Distinct().Select(id => id.ToString(CultureInfo.InvariantCulture)).ToList();
         }
@@ -880,11 +898,11 @@ namespace update.Crm.Services
             }
             DateTime start = (campaignStartDate ?? DateTime.Today).Date;
             var campaign = new BusinessObject(Area("CM"));
-            campaign.Set(CampName, campaignName);
-            campaign.Set(CampRepId, RepId);
-            campaign.Set(CampStart, start);
-            campaign.Set(CampEnd, start);
-            campaign.Set(CampStatus, "#" + (int)CampaignState.Planned);
+            campaign.Set(CampaignFieldIds.CampName, campaignName);
+            campaign.Set(CampaignFieldIds.RepID, RepId);
+            campaign.Set(CampaignFieldIds.CampStart, start);
+            campaign.Set(CampaignFieldIds.CampEnd, start);
+            campaign.Set(CampaignFieldIds.CampStatus, "#" + (int)CampaignState.Planned);
             campaign.New();
 
             var activity = new BusinessObject(Area("AK"));
@@ -905,6 +923,12 @@ namespace update.Crm.Services
             return execution != null && !execution.IsEmpty(ActivityExecutionFieldIds.GenDateActual);
         }
 
+        /// <summary>The execution's status; idle when the activity has no execution.</summary>
+        private static int StatusOf(IBusinessObject execution)
+        {
+            return execution == null ? ExecutionIdle : execution.GetInt32(ActivityExecutionFieldIds.Status);
+        }
+
         private bool TodayInCampaign(IBusinessObject activity)
         {
             RecordUid campaignUid = CampaignOf(activity);
@@ -914,7 +938,7 @@ namespace update.Crm.Services
                 return false;
             }
             DateTime today = DateTime.Today;
-            return campaign.GetDate(CampStart) <= today && (campaign.IsEmpty(CampEnd) || today <= campaign.GetDate(CampEnd));
+            return campaign.GetDate(CampaignFieldIds.CampStart) <= today && (campaign.IsEmpty(CampaignFieldIds.CampEnd) || today <= campaign.GetDate(CampaignFieldIds.CampEnd));
         }
 
         internal static bool AllHold(ActivityExecutionStartPreconditionsInfo info)
@@ -928,12 +952,18 @@ namespace update.Crm.Services
         {
             IBusinessObject activity = ReadRequired(activityUid, "AK");
             IBusinessObject execution = Execution(activityUid);
-            int status = execution == null ? ExecutionIdle : execution.GetInt32(ActivityExecutionFieldIds.Status);
+            return StartPreconditions(activity, execution, TargetGroup(activityUid, true));
+        }
+
+        /// <summary>The preconditions of the activity, its execution (null when it has none) and its active target group, as already read.</summary>
+        private ActivityExecutionStartPreconditionsInfo StartPreconditions(IBusinessObject activity, IBusinessObject execution, IList<IBusinessObject> activeMembers)
+        {
+            int status = StatusOf(execution);
             return new ActivityExecutionStartPreconditionsInfo
             {
                 IsNotAlreadyAssignedForExecution = status != ExecutionActivityPending,
                 IsNotAlreadyExecuted = !IsExecuted(execution),
-                TargetGroupExists = TargetGroup(activityUid, true).Count > 0,
+                TargetGroupExists = activeMembers.Count > 0,
                 AllSelectedChannelsAreProperlyConfigured = execution != null && !execution.IsEmpty(ActivityExecutionFieldIds.ActivityFormat),
                 CurrentDateIsBetweenCampaignStartEndDates = TodayInCampaign(activity),
                 NoTargetGroupCreationPending = status != ExecutionTargetGroupPending,
@@ -944,8 +974,12 @@ namespace update.Crm.Services
 
         internal ActivityExecutionAbortPreconditionsInfo AbortPreconditions(RecordUid activityUid)
         {
-            IBusinessObject execution = Execution(activityUid);
-            int status = execution == null ? ExecutionIdle : execution.GetInt32(ActivityExecutionFieldIds.Status);
+            return AbortPreconditions(Execution(activityUid));
+        }
+
+        private static ActivityExecutionAbortPreconditionsInfo AbortPreconditions(IBusinessObject execution)
+        {
+            int status = StatusOf(execution);
             return new ActivityExecutionAbortPreconditionsInfo { ActivityWaitingToBeExecuted = status == ExecutionActivityPending || status == ExecutionTargetGroupPending };
         }
 
@@ -955,9 +989,11 @@ namespace update.Crm.Services
         /// </summary>
         public ExecuteActivityResult ExecuteActivity(RecordUid uid, bool setContactType = false, bool checkPreconditions = false)
         {
-            ActivityExecutionStartPreconditionsInfo info = StartPreconditions(uid);
-            IBusinessObject activity = ReadActivity(uid);
-            IBusinessObject execution = GetOrCreateExecution(uid);
+            // the activity and its execution are read once, for the preconditions and for the mailings
+            IBusinessObject activity = ReadRequired(uid, "AK");
+            IBusinessObject execution = Execution(uid);
+            ActivityExecutionStartPreconditionsInfo info = StartPreconditions(activity, execution, TargetGroup(uid, true));
+            execution = GetOrCreateExecution(uid, execution);
             var result = new ExecuteActivityResult
             {
                 Uid = uid,
@@ -995,8 +1031,12 @@ namespace update.Crm.Services
         public ActivityExecutionState GetActivityExecutionState(RecordUid activityUid)
         {
             ReadRequired(activityUid, "AK");
-            IBusinessObject execution = Execution(activityUid);
-            switch (execution == null ? ExecutionIdle : execution.GetInt32(ActivityExecutionFieldIds.Status))
+            return ExecutionStateOf(Execution(activityUid));
+        }
+
+        private static ActivityExecutionState ExecutionStateOf(IBusinessObject execution)
+        {
+            switch (StatusOf(execution))
             {
                 case ExecutionTargetGroupPending: return ActivityExecutionState.PendingTargetGroupCreation;
                 case ExecutionActivityPending: return ActivityExecutionState.PendingActivityExecution;
@@ -1024,7 +1064,7 @@ namespace update.Crm.Services
             {
                 return result;
             }
-            foreach (IBusinessObject mailing in Area("BR").Find().LinkedTo(uid.AsLink()).Execute().ToList())
+            foreach (IBusinessObject mailing in Mailings(uid).ToList())
             {
                 mailing.Delete();
             }
@@ -1042,10 +1082,10 @@ namespace update.Crm.Services
         public AbortActivityResult AbortActivity(RecordUid uid)
         {
             ReadRequired(uid, "AK");
-            var result = new AbortActivityResult { Uid = uid, PreconditionsInfo = AbortPreconditions(uid) };
+            IBusinessObject execution = Execution(uid);
+            var result = new AbortActivityResult { Uid = uid, PreconditionsInfo = AbortPreconditions(execution) };
             if (result.PreconditionsInfo.ActivityWaitingToBeExecuted)
             {
-                IBusinessObject execution = Execution(uid);
                 execution.Set(ActivityExecutionFieldIds.Status, ExecutionIdle);
                 execution.Update();
                 result.Done = true;
@@ -1056,6 +1096,12 @@ namespace update.Crm.Services
         public IList<ActivityExecutionChannelInfo> GetActivityExecutionChannelInfo(RecordUid activityUid)
         {
             IBusinessObject execution = Execution(activityUid);
+            return ChannelInfosOf(execution, execution == null ? null : TargetGroup(activityUid, true));
+        }
+
+        /// <summary>The channels of the execution (null when the activity has none) and the activity's active target group, as already read.</summary>
+        private static IList<ActivityExecutionChannelInfo> ChannelInfosOf(IBusinessObject execution, IList<IBusinessObject> activeMembers)
+        {
             if (execution == null)
             {
                 return new List<ActivityExecutionChannelInfo>();
@@ -1065,7 +1111,7 @@ namespace update.Crm.Services
                 new ActivityExecutionChannelInfo
                 {
                     Name = MailingChannel,
-                    TargetGroupEntities = TargetGroup(activityUid, true).Count,
+                    TargetGroupEntities = activeMembers.Count,
                     IsReady = !execution.IsEmpty(ActivityExecutionFieldIds.ActivityFormat)
                 }
             };
@@ -1103,7 +1149,7 @@ namespace update.Crm.Services
             IBusinessObject activity = ReadRequired(activityUid, "AK");
             IList<IBusinessObject> own = Responses(activityUid);
             RecordUid campaignUid = CampaignOf(activity);
-            IEnumerable<IBusinessObject> all = campaignUid.IsValid ? CampaignResponses(campaignUid) : own;
+            IEnumerable<IBusinessObject> all = campaignUid.IsValid ? Responses(campaignUid) : own;
             var usages = all.Concat(own)
                 .GroupBy(r => r.Get(ActivityResponseFieldIds.ActResponse))
                 .Select(g =>
@@ -1133,29 +1179,39 @@ namespace update.Crm.Services
 
         private IList<IBusinessObject> Dropped(ActivityResponsesState responsesState)
         {
+            IBusinessObject activity;
+            IList<IBusinessObject> responses;
+            return Dropped(responsesState, out activity, out responses);
+        }
+
+        /// <summary>The responses to delete, with the activity and all its responses as read for them.</summary>
+        private IList<IBusinessObject> Dropped(ActivityResponsesState responsesState, out IBusinessObject activity, out IList<IBusinessObject> responses)
+        {
             if (responsesState == null || responsesState.ResponseUsages == null)
             {
                 throw new ArgumentNullException("responsesState");
             }
-            ReadRequired(responsesState.ActivityRecordUid, "AK");
+            activity = ReadRequired(responsesState.ActivityRecordUid, "AK");
             var kept = new HashSet<string>(responsesState.ResponseUsages.Where(u => u.Selected).Select(u => u.ResponseText));
-            return Responses(responsesState.ActivityRecordUid).Where(r => !kept.Contains(r.Get(ActivityResponseFieldIds.ActResponse))).ToList();
+            responses = Responses(responsesState.ActivityRecordUid);
+            return responses.Where(r => !kept.Contains(r.Get(ActivityResponseFieldIds.ActResponse))).ToList();
         }
 
         /// <summary>Creates the selected responses the activity lacks and deletes the others with their follow-up activities.</summary>
         public void SaveActivityResponsesState(ActivityResponsesState responsesState)
         {
-            IList<IBusinessObject> dropped = Dropped(responsesState);
+            IBusinessObject activity;
+            IList<IBusinessObject> responses;
+            IList<IBusinessObject> dropped = Dropped(responsesState, out activity, out responses);
             RecordUid activityUid = responsesState.ActivityRecordUid;
-            IBusinessObject activity = ReadRequired(activityUid, "AK");
-            var present = new HashSet<string>(Responses(activityUid).Select(r => r.Get(ActivityResponseFieldIds.ActResponse)));
+            var present = new HashSet<string>(responses.Select(r => r.Get(ActivityResponseFieldIds.ActResponse)));
             foreach (ResponseUsage usage in responsesState.ResponseUsages.Where(u => u.Selected && !present.Contains(u.ResponseText)))
             {
                 if (string.IsNullOrEmpty(usage.ResponseText))
                 {
                     throw new ArgumentException("A selected response needs its text.", "responsesState");
                 }
-                NewResponse(activityUid, CampaignOf(activity), usage.ResponseText, usage.Code).New(activityUid.AsLink());
+                NewResponse(CampaignOf(activity), usage.ResponseText, usage.Code).New(activityUid.AsLink());
             }
             foreach (IBusinessObject response in dropped)
             {
@@ -1224,7 +1280,7 @@ namespace update.Crm.Services
         public CalendarItem GetCampaignAsCalendarItem(RecordUid campaignUid, CalendarOptions calendarOptions)
         {
             IBusinessObject campaign = ReadRequired(campaignUid, "CM");
-            return CalendarItemOf(campaign, campaign.GetDate(CampStart), campaign.IsEmpty(CampEnd) ? campaign.GetDate(CampStart) : campaign.GetDate(CampEnd), campaign.GetInt32(CampRepId));
+            return CalendarItemOf(campaign, campaign.GetDate(CampaignFieldIds.CampStart), campaign.IsEmpty(CampaignFieldIds.CampEnd) ? campaign.GetDate(CampaignFieldIds.CampStart) : campaign.GetDate(CampaignFieldIds.CampEnd), campaign.GetInt32(CampaignFieldIds.RepID));
         }
 
         public IEnumerable<CalendarItem> GetActivitiesAsCalendarItems(RecordUid campaignUid)
