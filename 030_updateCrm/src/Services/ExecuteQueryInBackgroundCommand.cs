@@ -1,9 +1,6 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
@@ -109,25 +106,11 @@ namespace update.Crm.Services
             return parameter.ToString();
         }
 
+        /// <summary>The query's document, written as the scheduler writes it, linked to the to-do through this command's services.</summary>
         private void CreateQueryDocument(RecordUid todo)
         {
-            IFormatContents<QueryFormatBody> queryFormat = _services.Get<IFormatsService>().CreateContents<QueryFormatBody>(FormatType.Query);
-            queryFormat.Body.FromQueryCommand(_services, QueryCommand);
-            var xml = new StringWriter(CultureInfo.InvariantCulture);
-            using (XmlWriter writer = XmlWriter.Create(xml))
-            {
-                ((IXmlSerializable)queryFormat).WriteXml(writer);
-            }
-
-            var document = new Documents(_services) { Name = "query.xml" };
-            // The document's storage key comes from its record, so the record is written first.
-            document.New();
-            IDocumentsService documents = _services.Get<IDocumentsService>();
-            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml.ToString()), false))
-            {
-                documents.SaveDocument(documents.ToDocumentKey(document.Uid), stream, new StoreDocumentOptions());
-            }
-
+            string xml = SchedulerDocuments.QueryToXml(_services, QueryCommand);
+            Documents document = SchedulerDocuments.CreateDocument(_services, "query.xml", Encoding.UTF8.GetBytes(xml));
             new DocumentLink(_services).New(todo.AsLink(TodoDocumentLinkId), document.AsLink());
         }
     }

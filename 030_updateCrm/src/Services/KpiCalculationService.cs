@@ -51,17 +51,18 @@ namespace update.Crm.Services
         /// <summary>The to-do type of the server's KPI calculation job (TodoJob/22).</summary>
         internal const string TodoJobType = "22";
 
-        // The to-do (TD) fields the job and the to-do monitor read.
+        // The to-do (TD) fields the job and the to-do monitor read; those the server jobs name are taken from Todo.Fields
+        // (the due date and time, fields 11 and 12, are what the jobs read as the pause).
         private const int TodoRepId = 0;
         private const int TodoDone = 3;
         private const int TodoType = 4;
-        private const int TodoNextDate = 7;
-        private const int TodoNextTime = 8;
-        private const int TodoDueDate = 11;
-        private const int TodoDueTime = 12;
-        private const int TodoState = 18;
+        private const int TodoNextDate = (int)Todo.Fields.DateNextExecutionDate;
+        private const int TodoNextTime = (int)Todo.Fields.TimeNextExecutionTime;
+        private const int TodoDueDate = (int)Todo.Fields.DatePause;
+        private const int TodoDueTime = (int)Todo.Fields.TimePause;
+        private const int TodoState = (int)Todo.Fields.DashboardState;
         private const int TodoName = 21;
-        private const int TodoStrategyParameter = 34;
+        private const int TodoStrategyParameter = (int)Todo.Fields.UserStrategyParameter;
 
         private static readonly ComparisonOperator[] ConditionOperators =
         {
@@ -264,9 +265,7 @@ namespace update.Crm.Services
             {
                 return;
             }
-            IFilterNode ofDefinition = Filter.And(
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionStatNo, definition.Get(KpiDefinitionFieldIds.StatNo)),
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionSeqNo, definition.Get(KpiDefinitionFieldIds.SeqNo)));
+            IFilterNode ofDefinition = OfDefinition(definition);
             foreach (string infoAreaId in new[] { InfoAreaIds.KpiDefinitionCondition, InfoAreaIds.KpiCalculationResult })
             {
                 foreach (IBusinessObject child in _services.GetInfoAreaService(infoAreaId).Find(ofDefinition, KpiDefinitionConditionFieldIds.StatNo).ToList())
@@ -320,9 +319,7 @@ namespace update.Crm.Services
             short method = definition.GetInt16(KpiDefinitionFieldIds.CalculationMethod);
             int fieldId = Validate(infoAreaId, definition.Get(KpiDefinitionFieldIds.FieldID), method.ToString(CultureInfo.InvariantCulture));
 
-            IFilterNode ofDefinition = Filter.And(
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionStatNo, definition.Get(KpiDefinitionFieldIds.StatNo)),
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionSeqNo, definition.Get(KpiDefinitionFieldIds.SeqNo)));
+            IFilterNode ofDefinition = OfDefinition(definition);
             List<IFilterNode> conditions = _services.GetInfoAreaService(InfoAreaIds.KpiDefinitionCondition)
                 .Find(ofDefinition, KpiDefinitionConditionFieldIds.InfoAreaID, KpiDefinitionConditionFieldIds.FieldID,
                     KpiDefinitionConditionFieldIds.Operator, KpiDefinitionConditionFieldIds.Value, KpiDefinitionConditionFieldIds.Value2)
@@ -454,6 +451,14 @@ namespace update.Crm.Services
         private static string TodoParameter(RecordId recordId)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", TodoJobType, InfoAreaIds.KpiDefinition, recordId.ToInt64());
+        }
+
+        /// <summary>The filter on the records of the definition (its conditions and results), by its StatNo and SeqNo.</summary>
+        private static IFilterNode OfDefinition(IBusinessObject definition)
+        {
+            return Filter.And(
+                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionStatNo, definition.Get(KpiDefinitionFieldIds.StatNo)),
+                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionSeqNo, definition.Get(KpiDefinitionFieldIds.SeqNo)));
         }
 
         private static void SetNextRun(IBusinessObject definition, DateTime next)

@@ -102,6 +102,23 @@ namespace update.Crm.Services
         }
 
         /// <summary>
+        /// Writes the query into the query format's contents (a new or a read one): its header's name, private flag, user
+        /// and the query's quick query and mail merge properties, and its body from the query command.
+        /// </summary>
+        internal static FormatWriteResult WriteQueryFormat(IServiceLocator services, IFormatsService formats, IFormatContents<QueryFormatBody> contents,
+            IQueryCommand query, QueryProperties properties, string name, bool isPrivate, string user, bool bypassPrivateCheck)
+        {
+            IFormatHeader header = contents.Header;
+            header.Name = name;
+            header.Private = isPrivate;
+            header.User = user;
+            header.QuickQuery = properties.QuickQuery;
+            header.UsedByMailMerge = properties.UsedByMailMerge;
+            contents.Body.FromQueryCommand(services, query);
+            return formats.WriteContents(contents, bypassPrivateCheck);
+        }
+
+        /// <summary>
         /// A saved query as it was found: a configuration unit, or the record id of a CRM format.
         /// </summary>
         private sealed class SavedQuery
@@ -334,16 +351,9 @@ namespace update.Crm.Services
                 }
 
                 contents = contents ?? formats.CreateContents<QueryFormatBody>(FormatType.Query);
-                IFormatHeader header = contents.Header;
-                header.Name = properties.Name;
-                header.Private = properties.Private;
                 // A private format belongs to its user; a public one to nobody.
-                header.User = properties.Private ? properties.User ?? _service.UserName : null;
-                header.QuickQuery = properties.QuickQuery;
-                header.UsedByMailMerge = properties.UsedByMailMerge;
-                contents.Body.FromQueryCommand(_service._services, QueryCommand);
-
-                FormatWriteResult result = formats.WriteContents(contents);
+                FormatWriteResult result = WriteQueryFormat(_service._services, formats, contents, QueryCommand, properties,
+                    properties.Name, properties.Private, properties.Private ? properties.User ?? _service.UserName : null, bypassPrivateCheck: false);
                 return QueryFormatTools.CreateUri(result.RecordId);
             }
         }

@@ -99,29 +99,25 @@ namespace update.Crm.Services
         /// </summary>
         public IList<RelationResult> GetHierarchyChildren(RelationHierarchyOptions options, RelationReadOptions readOptions)
         {
-            IList<Node> nodes = Walk(options, readOptions);
-            var below = new HashSet<RecordUid> { options.Uid };
-            var result = new List<RelationResult>();
-            foreach (Node node in nodes.Where(n => below.Contains(n.Record)))
-            {
-                // Walk gives a node after the node of its record's relation, so one pass finds the whole subtree.
-                result.Add(node.Result);
-                below.Add(node.Related);
-            }
-            return result;
-        }
-
-        public IList<RelationResult> GetHierarchyParentsAndChildren(RelationHierarchyOptions options, RelationReadOptions readOptions)
-        {
-            return GetHierarchyParents(options, readOptions).Concat(GetHierarchyChildren(options, readOptions)).ToList();
+            return ChildrenOf(Walk(options, readOptions), options.Uid);
         }
 
         /// <summary>
-        /// The relations of the first level: those of the root record.
+        /// The relations on the way from the root to the record, then those below it, from one walk of the hierarchy.
+        /// </summary>
+        public IList<RelationResult> GetHierarchyParentsAndChildren(RelationHierarchyOptions options, RelationReadOptions readOptions)
+        {
+            IList<Node> nodes = Walk(options, readOptions);
+            return PathTo(nodes, options.Uid).Select(n => n.Result).Concat(ChildrenOf(nodes, options.Uid)).ToList();
+        }
+
+        /// <summary>
+        /// The relations of the first level: those of the root record (the first level of the walk, read alone).
         /// </summary>
         public IList<RelationResult> GetHierarchyRoots(RelationHierarchyOptions options, RelationReadOptions readOptions)
         {
-            return Walk(options, readOptions).Where(n => n.Result.Hierarchy.LevelIndex == 0).Select(n => n.Result).ToList();
+            RecordUid root = Root(options);
+            return Level(root, options, readOptions, new Node(root, null, 0)).Select(n => n.Result).ToList();
         }
 
         /// <summary>
@@ -181,6 +177,22 @@ namespace update.Crm.Services
                 }
             }
             return nodes;
+        }
+
+        /// <summary>
+        /// The relations below the record: those of the record and of the records reached through them.
+        /// </summary>
+        private static IList<RelationResult> ChildrenOf(IList<Node> nodes, RecordUid uid)
+        {
+            var below = new HashSet<RecordUid> { uid };
+            var result = new List<RelationResult>();
+            foreach (Node node in nodes.Where(n => below.Contains(n.Record)))
+            {
+                // Walk gives a node after the node of its record's relation, so one pass finds the whole subtree.
+                result.Add(node.Result);
+                below.Add(node.Related);
+            }
+            return result;
         }
 
         /// <summary>

@@ -123,15 +123,8 @@ namespace update.Crm.Services
                 ? formats.CreateContents<QueryFormatBody>(FormatType.Query)
                 : formats.ReadContents<QueryFormatBody>(existing.Uid.RecordId);
             QueryProperties properties = QueryCommand.Properties ?? new QueryProperties();
-            IFormatHeader header = contents.Header;
-            header.Name = QueryTargetName;
-            header.Private = true;
-            header.User = userName;
-            header.QuickQuery = properties.QuickQuery;
-            header.UsedByMailMerge = properties.UsedByMailMerge;
-            contents.Body.FromQueryCommand(_services, QueryCommand);
             // The format belongs to the recipient, not to the sender.
-            formats.WriteContents(contents, true);
+            QueryService.WriteQueryFormat(_services, formats, contents, QueryCommand, properties, QueryTargetName, isPrivate: true, user: userName, bypassPrivateCheck: true);
 
             Notify(repId);
             return existing == null ? SendQueryActionType.Created : SendQueryActionType.Updated;

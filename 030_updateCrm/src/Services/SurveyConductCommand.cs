@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using update.Crm.Contracts;
+using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Services;
 using update.Crm.Contracts.Services.Commands;
 using update.Crm.Schema;
@@ -231,12 +232,14 @@ namespace update.Crm.Services
         /// </summary>
         public void Execute(RecordUid uid, RecordUid linkUid)
         {
-            RecordUid questionnaireUid = _service.QuestionnaireUid(uid);
+            IBusinessObject header;
+            RecordUid questionnaireUid = _service.QuestionnaireUid(uid, out header);
             Survey = _service.ReadSurvey(questionnaireUid);
             _link = linkUid;
             RecordUid responseUid = uid.InfoAreaId == InfoAreaIds.Survey ? uid
                 : linkUid.IsValid ? _service.FindOpenResponse(questionnaireUid, linkUid) : RecordUid.Invalid;
-            Response = responseUid.IsValid ? _service.ReadResponse(Survey, responseUid) : null;
+            // A conducted survey given as the uid was read for its questionnaire already (the survey's reads write nothing).
+            Response = responseUid.IsValid ? _service.ReadResponse(Survey, responseUid, responseUid == uid ? header : null) : null;
             List<SurveyQuestion> shown = Shown();
             _currentQuestionId = shown.Count > 0 ? shown[0].Id : null;
         }

@@ -166,15 +166,7 @@ namespace update.Crm.Services
             foreach (RecordUid uid in uids)
             {
                 string token = Guid.NewGuid().ToString("N");
-                var bo = new BusinessObject(surveys);
-                bo.Set(SurveyFieldIds.Questionnaire, survey.SurveyName);
-                bo.Set(tokenFieldId, token);
-                var links = new List<IBusinessObjectLink> { survey.Uid.AsLink(), uid.AsLink() };
-                if (link != null && link.IsValid)
-                {
-                    links.Add(link.AsLink());
-                }
-                surveys.New(bo, false, links);
+                NewHeader(surveys, survey, uid, tokenFieldId, token, link);
                 tokens.Add(new KeyValuePair<RecordUid, string>(uid, token));
             }
             return tokens;
@@ -230,9 +222,20 @@ namespace update.Crm.Services
         /// </summary>
         internal RecordUid QuestionnaireUid(RecordUid uid)
         {
+            IBusinessObject header;
+            return QuestionnaireUid(uid, out header);
+        }
+
+        /// <summary>
+        /// The questionnaire (F1) of the uid, with the conducted survey (U1) that was read for it (null when the uid is
+        /// no conducted survey).
+        /// </summary>
+        internal RecordUid QuestionnaireUid(RecordUid uid, out IBusinessObject header)
+        {
+            header = null;
             if (uid.IsValid && uid.InfoAreaId == InfoAreaIds.Survey)
             {
-                IBusinessObject header = _services.From(uid).SelectAll().Execute();
+                header = _services.From(uid).SelectAll().Execute();
                 if (header != null)
                 {
                     return LinkedUid(header, InfoAreaIds.Questionnaire);
@@ -335,10 +338,13 @@ namespace update.Crm.Services
             };
         }
 
-        /// <summary>The conducted survey (U1) with its answers (U2).</summary>
-        internal SurveyResponse ReadResponse(Survey survey, RecordUid uid)
+        /// <summary>
+        /// The conducted survey (U1) with its answers (U2); the header is the conducted survey as read just before, or
+        /// null to read it.
+        /// </summary>
+        internal SurveyResponse ReadResponse(Survey survey, RecordUid uid, IBusinessObject header)
         {
-            IBusinessObject header = _services.From(uid).SelectAll().Execute();
+            header = header ?? _services.From(uid).SelectAll().Execute();
             if (header == null)
             {
                 throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to read the survey response! There is no conducted survey '{0}'.", uid), "uid");
@@ -388,14 +394,7 @@ namespace update.Crm.Services
             }
             else
             {
-                var bo = new BusinessObject(surveys);
-                bo.Set(SurveyFieldIds.Questionnaire, survey.SurveyName);
-                var links = new List<IBusinessObjectLink> { survey.Uid.AsLink() };
-                if (link != null && link.IsValid)
-                {
-                    links.Add(link.AsLink());
-                }
-                header = surveys.New(bo, false, links).BusinessObject;
+                header = NewHeader(surveys, survey, RecordUid.Invalid, 0, null, link);
             }
 
             var given = response.Answers.Where(a => questions.Any(q => q.Id == a.QuestionId)).ToList();
@@ -440,6 +439,30 @@ namespace update.Crm.Services
                 }
                 answer.Uid = responses.New(bo, false, new[] { header.Uid.AsLink() }).BusinessObject.Uid;
             }
+        }
+
+        /// <summary>
+        /// Writes a new conducted survey (U1) of the questionnaire, linked to it, to the company or person asked (when
+        /// valid) and to the link (when given), holding the token (when given).
+        /// </summary>
+        private static IBusinessObject NewHeader(IInfoAreaService surveys, Survey survey, RecordUid respondent, int tokenFieldId, string token, LinkRecordUid link)
+        {
+            var bo = new BusinessObject(surveys);
+            bo.Set(SurveyFieldIds.Questionnaire, survey.SurveyName);
+            if (token != null)
+            {
+                bo.Set(tokenFieldId, token);
+            }
+            var links = new List<IBusinessObjectLink> { survey.Uid.AsLink() };
+            if (respondent.IsValid)
+            {
+                links.Add(respondent.AsLink());
+            }
+            if (link != null && link.IsValid)
+            {
+                links.Add(link.AsLink());
+            }
+            return surveys.New(bo, false, links).BusinessObject;
         }
 
         private static double Points(IList<SurveyQuestion> questions, SurveyResponseAnswer answer)

@@ -150,38 +150,14 @@ namespace update.Crm.Services {
     }
 
     private void CreateDocument(string documentName, byte[] data, RecordUid link) {
-      var service = new Documents(_services) {
-        Name = documentName
-      };
-      // The document record must exist before saving its content, because the storage key comes
-      // from its Uid.
-      service.New();
-
-      IDocumentsService ds = _services.Get<IDocumentsService>();
-  
-      StoreDocumentOptions opt = new StoreDocumentOptions();
-
-      using (var stream = new MemoryStream(data, false)) {
-        ds.SaveDocument(ds.ToDocumentKey(service.Uid), stream, opt);
-      }
+      Documents service = SchedulerDocuments.CreateDocument(_services, documentName, data);
 
       // Link the "to be created" Todo with the document
       new DocumentLink().New(RecordUidExtension.AsLink(link), service.AsLink());
     }
 
     private string QueryToXml(IQueryCommand query) {
-      // Build a QueryFormat for the Todo. We can't load a format object directly from a different context, not even a root read command creates a session. So model the object build on a format.
-      IFormatsService formats = _services.Get<IFormatsService>();
-      IFormatContents<QueryFormatBody> queryFormat = formats.CreateContents<QueryFormatBody>(FormatType.Query);
-      queryFormat.Body.FromQueryCommand(_services, query);
-
-      // Serialize format into an XML
-      var writer = new StringWriter(CultureInfo.CurrentCulture);
-      // Disposing the writer flushes it, so the string must be read only afterwards.
-      using (XmlWriter xml = XmlWriter.Create(writer)) {
-        ((IXmlSerializable)queryFormat).WriteXml(xml);
-      }
-      return writer.ToString();
+      return SchedulerDocuments.QueryToXml(_services, query);
     }
 
     #endregion
@@ -192,5 +168,47 @@ namespace update.Crm.Services {
     private IServiceLocator _services;
 
     #endregion
+  }
+
+  /// <summary>
+  /// The documents of a scheduled to-do: the query as a query format's XML, and a document record with its content.
+  /// Each caller links the document to its to-do itself (<see cref="SchedulerService"/> through the current session,
+  /// the background query through its own services).
+  /// </summary>
+  public static class SchedulerDocuments {
+    /// <summary>The query as the XML of a query format.</summary>
+    public static string QueryToXml(IServiceLocator services, IQueryCommand query) {
+      // Build a QueryFormat for the Todo. We can't load a format object directly from a different context, not even a root read command creates a session. So model the object build on a format.
+      IFormatsService formats = services.Get<IFormatsService>();
+      IFormatContents<QueryFormatBody> queryFormat = formats.CreateContents<QueryFormatBody>(FormatType.Query);
+      queryFormat.Body.FromQueryCommand(services, query);
+
+      // Serialize format into an XML
+      var writer = new StringWriter(CultureInfo.CurrentCulture);
+      // Disposing the writer flushes it, so the string must be read only afterwards.
+      using (XmlWriter xml = XmlWriter.Create(writer)) {
+        ((IXmlSerializable)queryFormat).WriteXml(xml);
+      }
+      return writer.ToString();
+    }
+
+    /// <summary>A new document (D1) of the name holding the data; not yet linked to anything.</summary>
+    public static Documents CreateDocument(IServiceLocator services, string documentName, byte[] data) {
+      var service = new Documents(services) {
+        Name = documentName
+      };
+      // The document record must exist before saving its content, because the storage key comes
+      // from its Uid.
+      service.New();
+
+      IDocumentsService ds = services.Get<IDocumentsService>();
+  
+      StoreDocumentOptions opt = new StoreDocumentOptions();
+
+      using (var stream = new MemoryStream(data, false)) {
+        ds.SaveDocument(ds.ToDocumentKey(service.Uid), stream, opt);
+      }
+      return service;
+    }
   }
 }
