@@ -2,7 +2,8 @@
 // (the Query body that the CRM layer writes: Tables/Table with its TableCondition and linked child tables) becomes the
 // stand-in's read cursor (filter text per table, a child table with Must or SelectExists must have a linked record,
 // one with SelectNotExists must have none); each record it selects gets the default values format's values (the
-// DefaultValues body's Table/Field elements) through the write cursor, or is deleted. The log file names each record.
+// DefaultValues body's Table/Field elements) through the write cursor, or is deleted, and the data file is written once
+// after the loop. The log file names each record. The parts that the query engine reads alike are in QueryFormat.
 namespace update.Crm.Core
 {
     using System;
@@ -39,10 +40,15 @@ namespace update.Crm.Core
             }
 
             var log = new StringBuilder();
-            foreach (long recordId in recordIds)
+            DataStore store = session.Store;
+            lock (store)
+            using (store.HoldSaves())
             {
-                new WriteCursor(session, area, recordId) { Fields = fields }.Write();
-                log.AppendLine(string.Format(CultureInfo.InvariantCulture, "Updated {0}.{1}", area.InfoAreaId, new StatSeqNo(recordId)));
+                foreach (long recordId in recordIds)
+                {
+                    new WriteCursor(session, area, recordId) { Fields = fields }.Write();
+                    log.AppendLine(string.Format(CultureInfo.InvariantCulture, "Updated {0}.{1}", area.InfoAreaId, new StatSeqNo(recordId)));
+                }
             }
 
             return Finish(request, log, string.Format(CultureInfo.InvariantCulture, "{0} record(s) of {1} updated.", recordIds.Length, area.InfoAreaId));
@@ -54,10 +60,15 @@ namespace update.Crm.Core
             long[] recordIds = Select(session, request, out area);
             var log = new StringBuilder();
             var cursor = new ReadCursor(session, area);
-            foreach (long recordId in recordIds)
+            DataStore store = session.Store;
+            lock (store)
+            using (store.HoldSaves())
             {
-                cursor.Delete(recordId);
-                log.AppendLine(string.Format(CultureInfo.InvariantCulture, "Deleted {0}.{1}", area.InfoAreaId, new StatSeqNo(recordId)));
+                foreach (long recordId in recordIds)
+                {
+                    cursor.Delete(recordId);
+                    log.AppendLine(string.Format(CultureInfo.InvariantCulture, "Deleted {0}.{1}", area.InfoAreaId, new StatSeqNo(recordId)));
+                }
             }
 
             return Finish(request, log, string.Format(CultureInfo.InvariantCulture, "{0} record(s) of {1} deleted{2}.", recordIds.Length, area.InfoAreaId, request.NoCommunication ? " without communication" : string.Empty));
@@ -79,15 +90,7 @@ namespace update.Crm.Core
                 throw Errors.Internal("The query format reads {0}, not {1}.", area.InfoAreaId, request.InfoAreaId);
             }
 
-            var cursor = new ReadCursorMD(session) { InfoAreaSettings = Settings(session.Store, root, -1) };
-            var recordIds = new List<long>();
-            var row = new CursorMDResultRow();
-            while (cursor.Read(row))
-            {
-                recordIds.Add(row.InfoAreaResults[0].RecordId);
-            }
-
-            return recordIds.Distinct().ToArray();
+            return QueryFormat.Rows(session, Settings(session.Store, root, -1), 0).Select(row => row[0].RecordId).Distinct().ToArray();
         }
 
         private static InfoAreaSettings Settings(DataStore store, XElement table, int parentLinkId)
@@ -112,7 +115,7 @@ namespace update.Crm.Core
                     InfoAreaIndex = area.InfoAreaIndex,
                     FieldIds = new int[0],
                     ParentLinkId = parentLinkId,
-                    Filter = condition == null ? null : string.Join(" AND ", condition.Elements().Where(e => e.Name != "Table").Select(e => FilterText(store, area, e))),
+                    Filter = QueryFormat.TableFilter(condition, e => FilterText(store, area, e)),
                     Children = children.ToArray()
                 };
         }
@@ -132,28 +135,25 @@ namespace update.Crm.Core
                 throw Errors.Internal("The query format's condition element {0} is not supported.", element.Name);
             }
 
-            string field = "F" + (string)element.Attribute("fid");
             XElement condition = element.Element("Condition");
-            string compare = (string)condition.Element("CompOp");
-            if (compare == "()" || compare == ")(")
-            {
-                return field + compare;
-            }
+            return QueryFormat.FieldFilter(
+                element,
+                e => "F" + (string)e.Attribute("fid"),
+                (string)condition.Element("CompOp"),
+                (string)condition.Element("FieldCompare") == "true",
+                field =>
+                    {
+                        // the first value only (a catalog field's code as "#code", a date as the data file holds it)
+                        DataModelFieldDetails details = area.Field(int.Parse((string)element.Attribute("fid"), CultureInfo.InvariantCulture));
+                        XElement value = condition.Element("Value");
+                        string text = value == null ? string.Empty : (string)value.Attribute("value") ?? value.Value;
+                        if (value != null && value.Attribute("value") != null && store.Catalog(details) != null && !text.StartsWith("#", StringComparison.Ordinal))
+                        {
+                            text = "#" + text;
+                        }
 
-            if ((string)condition.Element("FieldCompare") == "true")
-            {
-                return field + compare + "F" + (string)condition.Element("Field").Attribute("fid");
-            }
-
-            DataModelFieldDetails details = area.Field(int.Parse((string)element.Attribute("fid"), CultureInfo.InvariantCulture));
-            XElement value = condition.Element("Value");
-            string text = value == null ? string.Empty : (string)value.Attribute("value") ?? value.Value;
-            if (value != null && value.Attribute("value") != null && store.Catalog(details) != null && !text.StartsWith("#", StringComparison.Ordinal))
-            {
-                text = "#" + text;
-            }
-
-            return field + compare + "'" + Normalize(details, text).Replace("'", "''") + "'";
+                        return new[] { Normalize(details, text) };
+                    });
         }
 
         /// <summary>A date as the data file holds it (yyyyMMdd); other values as they are.</summary>

@@ -385,7 +385,8 @@ namespace update.Crm.Core
             }
         }
 
-        private static IEnumerable<IReadCursorMDInfoAreaSettings> Nodes(IReadCursorMDInfoAreaSettings settings)
+        /// <summary>The node and its descendants in tree order (the order of a row's results).</summary>
+        internal static IEnumerable<IReadCursorMDInfoAreaSettings> Nodes(IReadCursorMDInfoAreaSettings settings)
         {
             return new[] { settings }.Concat((settings.Children ?? new IReadCursorMDInfoAreaSettings[0]).SelectMany(Nodes));
         }

@@ -1,8 +1,9 @@
 // Stands in for the product's native CRM core engine: its database. One XML data file holds the data model
 // (info areas, numbered fields, links), users and reps, catalogs, texts, configuration, variables, conditional rights
 // and the records;
-// it is kept in memory and written back after each change. A record's id is StatNo<<32|SeqNo; its key fields
-// (statNoField/seqNoField) hold the two numbers, and a link copies the linked record's key into link fields.
+// it is kept in memory and written back after each change (after a loop of changes once, see HoldSaves). A record's id
+// is StatNo<<32|SeqNo; its key fields (statNoField/seqNoField) hold the two numbers, and a link copies the linked
+// record's key into link fields.
 namespace update.Crm.Core
 {
     using System;
@@ -126,6 +127,8 @@ namespace update.Crm.Core
         public int[] KeyCopyFields;
         /// <summary>The link fields (a field with link="XX"): field id to the id of the info area it refers to.</summary>
         public readonly Dictionary<int, string> LinkFields = new Dictionary<int, string>();
+        /// <summary>The data file's infoArea element, which keeps the lastSeqNo.</summary>
+        public XElement Element;
 
         public string InfoAreaId { get; set; }
         public string InfoAreaIdBase { get { return InfoAreaId; } }
@@ -256,6 +259,8 @@ namespace update.Crm.Core
 
         private readonly XDocument _document;
         private Dictionary<InfoArea, Dictionary<long, Record>> _snapshot;
+        private int _holds;
+        private bool _unsaved;
 
         public readonly string FileName;
         public readonly List<InfoArea> InfoAreas = new List<InfoArea>();
@@ -475,11 +480,28 @@ namespace update.Crm.Core
             }
         }
 
-        /// <summary>Writes the changes to the data file, unless a transaction holds them back.</summary>
+        /// <summary>
+        /// Holds the saves back until the returned object is disposed, e.g. while a loop writes many records: Save() only
+        /// notes the changes, and the release of the outermost hold writes the data file once when there are any. The
+        /// caller holds the store's lock until the release.
+        /// </summary>
+        public IDisposable HoldSaves()
+        {
+            _holds++;
+            return new SaveHold(this);
+        }
+
+        /// <summary>Writes the changes to the data file, unless a transaction or a hold (<see cref="HoldSaves"/>) holds them back.</summary>
         public void Save()
         {
             if (_snapshot != null)
             {
+                return;
+            }
+
+            if (_holds > 0)
+            {
+                _unsaved = true;
                 return;
             }
 
@@ -496,15 +518,21 @@ namespace update.Crm.Core
                 new XAttribute("id", new StatSeqNo(r.Id).ToString()),
                 r.Values.OrderBy(v => v.Key).Select(v => new XElement("value", new XAttribute("field", v.Key), v.Value ?? string.Empty)),
                 r.Blob == null ? null : new XElement("blob", Convert.ToBase64String(r.Blob))))));
-            foreach (XElement e in Elements(root, "infoAreas", "infoArea"))
+            foreach (InfoArea area in InfoAreas.Where(a => a.LastSeqNo > 0))
             {
-                InfoArea area = InfoAreas.FirstOrDefault(a => a.InfoAreaId == Str(e, "id", null));
-                if (area != null && area.LastSeqNo > 0)
-                {
-                    e.SetAttributeValue("lastSeqNo", area.LastSeqNo);
-                }
+                area.Element.SetAttributeValue("lastSeqNo", area.LastSeqNo);
             }
             _document.Save(FileName);
+        }
+
+        /// <summary>Ends a hold: the outermost one writes the changes that Save() noted meanwhile.</summary>
+        private void ReleaseSaves()
+        {
+            if (--_holds == 0 && _unsaved)
+            {
+                _unsaved = false;
+                Save();
+            }
         }
 
         /// <summary>Sets the field's label in the data model and in the data file's field element.</summary>
@@ -531,7 +559,8 @@ namespace update.Crm.Core
                         SeqNoField = Int(e, "seqNoField", -1),
                         LastSeqNo = (uint)Int(e, "lastSeqNo", 0),
                         ReferenceFields = Ints(Str(e, "reference", string.Empty), ','),
-                        KeyCopyFields = Ints(Str(e, "keyCopy", string.Empty), ',')
+                        KeyCopyFields = Ints(Str(e, "keyCopy", string.Empty), ','),
+                        Element = e
                     };
                 foreach (XElement f in e.Elements("field"))
                 {
@@ -620,6 +649,26 @@ namespace update.Crm.Core
                             AreaCodeFieldId = Ints(prefixes[2], ',')[0],
                             ExtensionFieldId = -1
                         };
+                }
+            }
+        }
+
+        private sealed class SaveHold : IDisposable
+        {
+            private DataStore _store;
+
+            public SaveHold(DataStore store)
+            {
+                _store = store;
+            }
+
+            public void Dispose()
+            {
+                if (_store != null)
+                {
+                    DataStore store = _store;
+                    _store = null;
+                    store.ReleaseSaves();
                 }
             }
         }

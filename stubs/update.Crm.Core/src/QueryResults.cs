@@ -1,6 +1,7 @@
 // Stands in for the product's native CRM core engine: its query engine for the server's background queries. The query
 // comes as a query format's XML (Query/Tables/Table with Prefix, Flags, IndexRel, MaxRecords, TableCondition, DataFields,
-// SortFields and child tables); its conditions become the stand-in's filter text and the multi-dimensional cursor runs it.
+// SortFields and child tables); its conditions become the stand-in's filter text and the multi-dimensional cursor runs it
+// (the parts that the batch operations read alike are in QueryFormat).
 // A snapshot is a query result (Q1) with one column (Q2) per output field, one row (Q3) per result row and, in each row,
 // one record (Q4) per column group holding the record id of that table's record; an export writes a ';'-separated file.
 namespace update.Crm.Core
@@ -32,11 +33,13 @@ namespace update.Crm.Core
             }
 
             DataStore store = _session.Store;
+            // the data file is written once, when all records of the snapshot are written
             lock (store)
+            using (store.HoldSaves())
             {
                 IReadCursorMDInfoAreaSettings root = Parse(request.QueryXml);
-                List<ReadCursorMDInfoAreaResult[]> rows = Execute(root, request.MaxRows);
-                IReadCursorMDInfoAreaSettings[] nodes = Nodes(root).ToArray();
+                List<ReadCursorMDInfoAreaResult[]> rows = QueryFormat.Rows(_session, root, Math.Max(request.MaxRows, 0));
+                IReadCursorMDInfoAreaSettings[] nodes = ReadCursorMD.Nodes(root).ToArray();
                 SalesRep rep = Rep(request.OnBehalfOfRepId);
                 User user = store.Users.FirstOrDefault(u => u.RepId == rep.Id);
                 InfoArea results = store.Area("Q1"), columns = store.Area("Q2"), resultRows = store.Area("Q3"), records = store.Area("Q4");
@@ -83,8 +86,8 @@ namespace update.Crm.Core
             lock (store)
             {
                 IReadCursorMDInfoAreaSettings root = Parse(request.QueryXml);
-                List<ReadCursorMDInfoAreaResult[]> rows = Execute(root, request.MaxRows);
-                var header = Nodes(root).SelectMany(n => (n.FieldIds ?? new int[0]).Select(f => store.Area(n.InfoAreaIndex).Field(f)).Select(f => f == null ? string.Empty : f.Label ?? f.XmlName));
+                List<ReadCursorMDInfoAreaResult[]> rows = QueryFormat.Rows(_session, root, Math.Max(request.MaxRows, 0));
+                var header = ReadCursorMD.Nodes(root).SelectMany(n => (n.FieldIds ?? new int[0]).Select(f => store.Area(n.InfoAreaIndex).Field(f)).Select(f => f == null ? string.Empty : f.Label ?? f.XmlName));
                 text.AppendLine(string.Join(";", header.Select(Csv)));
                 foreach (ReadCursorMDInfoAreaResult[] row in rows)
                 {
@@ -101,19 +104,6 @@ namespace update.Crm.Core
 
             File.WriteAllText(path, text.ToString(), new UTF8Encoding(true));
             return path;
-        }
-
-        private List<ReadCursorMDInfoAreaResult[]> Execute(IReadCursorMDInfoAreaSettings root, int maxRows)
-        {
-            var cursor = new ReadCursorMD(_session) { InfoAreaSettings = root, MaxRecords = Math.Max(maxRows, 0) };
-            var rows = new List<ReadCursorMDInfoAreaResult[]>();
-            var row = new CursorMDResultRow();
-            while (cursor.Read(row))
-            {
-                rows.Add(row.InfoAreaResults);
-            }
-
-            return rows;
         }
 
         private long Write(InfoArea area, long recordId, LinkRecordReference link, params object[] fieldsAndValues)
@@ -149,11 +139,6 @@ namespace update.Crm.Core
         {
             value = value ?? string.Empty;
             return value.IndexOfAny(new[] { ';', '"', '\r', '\n' }) < 0 ? value : "\"" + value.Replace("\"", "\"\"") + "\"";
-        }
-
-        private static IEnumerable<IReadCursorMDInfoAreaSettings> Nodes(IReadCursorMDInfoAreaSettings settings)
-        {
-            return new[] { settings }.Concat((settings.Children ?? new IReadCursorMDInfoAreaSettings[0]).SelectMany(Nodes));
         }
 
         /// <summary>The query format's first table and its child tables as cursor settings.</summary>
@@ -194,7 +179,7 @@ namespace update.Crm.Core
                     ParentLinkId = table.Element("IndexRel") == null ? -1 : (int)table.Element("IndexRel"),
                     MaxRecords = table.Element("MaxRecords") == null ? 0 : (int)table.Element("MaxRecords"),
                     Flags = flag("SelectNotExists") ? InfoAreaCursorFlags.NotExisting : InfoAreaCursorFlags.None,
-                    Filter = condition == null || !active ? null : string.Join(" AND ", condition.Elements().Where(e => e.Name != "Table").Select(e => Filter(area, e))),
+                    Filter = QueryFormat.TableFilter(active ? condition : null, e => Filter(area, e)),
                     FieldIds = table.Elements("DataFields").Concat(table.Elements("SumFields")).Elements("Field").Select(f => (int)f.Attribute("fid")).ToArray(),
                     SortFields = table.Elements("SortFields").Elements("Field")
                         .Select(f => new SortField { FieldId = (int)f.Attribute("fid"), Descending = (((int?)f.Element("FormatFlag2") ?? 0) & 1) != 0 })
@@ -223,30 +208,26 @@ namespace update.Crm.Core
                 throw Errors.Internal("The query condition element '{0}' is not supported.", element.Name);
             }
 
-            string field = "F" + (int)element.Attribute("fid");
-            bool catalog = _session.Store.Catalog(area.Field((int)element.Attribute("fid"))) != null;
             XElement condition = element.Element("Condition");
-            string compare = condition == null ? "=" : (string)condition.Element("CompOp") ?? "=";
-            if (compare == "()" || compare == ")(")
-            {
-                return field + compare;
-            }
+            return QueryFormat.FieldFilter(
+                element,
+                e => "F" + (int)e.Attribute("fid"),
+                condition == null ? "=" : (string)condition.Element("CompOp") ?? "=",
+                condition != null && string.Equals((string)condition.Element("FieldCompare"), "true", StringComparison.OrdinalIgnoreCase),
+                field =>
+                    {
+                        // each value (a code of a catalog field as "#code") is compared, several joined by OR
+                        bool catalog = _session.Store.Catalog(area.Field((int)element.Attribute("fid"))) != null;
+                        var values = (condition == null ? Enumerable.Empty<XElement>() : condition.Elements("Value"))
+                            .Select(v => (string)v.Attribute("value") == null ? v.Value : catalog && char.IsDigit(((string)v.Attribute("value") + "x")[0]) ? "#" + (string)v.Attribute("value") : (string)v.Attribute("value"))
+                            .ToList();
+                        if (values.Count == 0)
+                        {
+                            throw Errors.Internal("The query condition on {0} has no value.", field);
+                        }
 
-            if (condition != null && string.Equals((string)condition.Element("FieldCompare"), "true", StringComparison.OrdinalIgnoreCase))
-            {
-                return field + compare + "F" + (int)condition.Element("Field").Attribute("fid");
-            }
-
-            var values = (condition == null ? Enumerable.Empty<XElement>() : condition.Elements("Value"))
-                .Select(v => (string)v.Attribute("value") == null ? v.Value : catalog && char.IsDigit(((string)v.Attribute("value") + "x")[0]) ? "#" + (string)v.Attribute("value") : (string)v.Attribute("value"))
-                .Select(v => field + compare + "'" + v.Replace("'", "''") + "'")
-                .ToList();
-            if (values.Count == 0)
-            {
-                throw Errors.Internal("The query condition on {0} has no value.", field);
-            }
-
-            return values.Count == 1 ? values[0] : "(" + string.Join(" OR ", values) + ")";
+                        return values;
+                    });
         }
     }
 }
