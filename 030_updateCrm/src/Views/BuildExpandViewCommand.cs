@@ -195,6 +195,8 @@ namespace update.Crm.Views
                 }
             }
 
+            // the trigger fields depend only on the info area (the options are the same for all items)
+            var triggers = new Dictionary<string, TriggerFields>();
             foreach (ExpandViewItem item in view.Items.Values)
             {
                 bool isRecord = item.BusinessObject != null && item.BusinessObject.Uid.IsValid;
@@ -204,12 +206,18 @@ namespace update.Crm.Views
                 }
                 if (Options.IncludeTriggers || Options.IncludeCalculations)
                 {
-                    item.Triggers = _services.Get<IDatabaseSchema>()[item.InfoAreaId].GetTriggerFields(new GetTriggerFieldsOptions
+                    TriggerFields itemTriggers;
+                    if (!triggers.TryGetValue(item.InfoAreaId, out itemTriggers))
                     {
-                        IncludeRightsTriggers = Options.IncludeTriggers,
-                        IncludeManagedTriggers = Options.IncludeTriggers,
-                        IncludeCalculations = Options.IncludeCalculations
-                    });
+                        triggers[item.InfoAreaId] = itemTriggers = _services.Get<IDatabaseSchema>()[item.InfoAreaId].GetTriggerFields(new GetTriggerFieldsOptions
+                        {
+                            IncludeRightsTriggers = Options.IncludeTriggers,
+                            IncludeManagedTriggers = Options.IncludeTriggers,
+                            IncludeCalculations = Options.IncludeCalculations
+                        });
+                    }
+
+                    item.Triggers = itemTriggers;
                 }
             }
         }
