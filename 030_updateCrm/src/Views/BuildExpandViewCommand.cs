@@ -85,7 +85,7 @@ namespace update.Crm.Views
 
             if (uid.IsValid && options.IncludeTableCaption)
             {
-                view.TableCaption = TableCaptionTools.Build(_services, uid, expand.TableCaptionName);
+                view.TableCaption = TableCaptionTools.Build(_services, uid, string.IsNullOrEmpty(expand.TableCaptionName) ? new string[0] : new[] { expand.TableCaptionName });
             }
             if (options.IncludeParentLinks)
             {
