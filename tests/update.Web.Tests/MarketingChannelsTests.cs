@@ -61,6 +61,7 @@ namespace update.Web.Tests
                 Assert.Equal("Consultant", Value(relation, "relation", "relationTableCaption", "text"));
                 Assert.Equal("Anna Berger", Value(relation, "relation", "nodeTableCaption", "text"));
                 Assert.Equal("Client", Value(reciprocal, "relation", "relationTableCaption", "text"));
+                Assert.Equal(Value(created, "reciprocalUid", "recordId"), Value(host.Post("account-management/get-reciprocal-relation", "[" + Value(created, "uid").ToJson() + "]"), "recordId"));
                 Assert.Equal("ArgumentException", Value(host.Post("account-management/create-relation",
                     "[{\"Account1\":" + Nordwind + ",\"Account2\":{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000900000009\"}}]"), "error", "type"));
             }

@@ -131,9 +131,36 @@ namespace update.Crm.Services
             writer.WriteEndElement();
         }
 
+        /// <summary>
+        /// The relation that the related account holds back to the relation's own account (as CreateRelation makes it
+        /// with CreateReciprocalRelation), or an invalid uid when there is none.
+        /// </summary>
         public RecordUid GetReciprocalRelation(RecordUid uid)
         {
-            throw new NotSupportedException("Reading the reciprocal relation is not available.");
+            if (!uid.IsValid || uid.InfoAreaId != RelationInfoAreaId)
+            {
+                throw new ArgumentException("Failed to read the reciprocal relation! 'uid' must be a relation (PB).", "uid");
+            }
+            IInfoAreaService relations = Service(RelationInfoAreaId);
+            IBusinessObject relation = relations.Read(uid.RecordId, "CoGrp", "CoNo", "PeGrp", "PeNo", "RelCoGrp", "RelCoNo", "RelPeGrp", "RelPeNo");
+            IBusinessObject reciprocal = relations.FindFirst(AccountFilter(relations, string.Empty, relation, "Rel") & AccountFilter(relations, "Rel", relation, string.Empty), FieldId(relations, "StatNo"));
+            return reciprocal == null ? RecordUid.Invalid : reciprocal.Uid;
+        }
+
+        /// <summary>
+        /// The relations whose fields of the prefix name the account that the relation's fields of <paramref name="from"/>
+        /// name: a person by its person key, a company by its company key and no person.
+        /// </summary>
+        private static update.Crm.Filters.FilterNodeBase AccountFilter(IInfoAreaService relations, string prefix, IBusinessObject relation, string from)
+        {
+            string peNo = relation.Get(FieldId(relations, from + "PeNo"));
+            if (!string.IsNullOrEmpty(peNo))
+            {
+                return Filter.Equals(FieldId(relations, prefix + "PeGrp"), relation.Get(FieldId(relations, from + "PeGrp"))) & Filter.Equals(FieldId(relations, prefix + "PeNo"), peNo);
+            }
+            return Filter.Equals(FieldId(relations, prefix + "CoGrp"), relation.Get(FieldId(relations, from + "CoGrp")))
+                & Filter.Equals(FieldId(relations, prefix + "CoNo"), relation.Get(FieldId(relations, from + "CoNo")))
+                & Filter.Equals(FieldId(relations, prefix + "PeNo"), string.Empty);
         }
 
         public GetAccountResponse GetAccount(RecordUid uid)
