@@ -138,7 +138,10 @@ namespace update.Web.Tests
                 string token = (string)Value(tokens[0], "value");
 
                 Assert.Equal("false", host.Send("POST", "/api/external-surveys/has-responded", Form, "token=" + token));
-                Assert.Contains("\"U1\"", host.Send("POST", "/api/external-surveys/respond", Form, "token=" + token + "&F2_1=2&F2_3=1&F2_4=Fine"));
+                Assert.Contains("\"U1\"", host.Send("POST", "/api/external-surveys/respond", Form, "token=" + token + "&F2_1=1&F2_2=1&F2_3=1&F2_3=2&F2_4=Fine"));
+                // Both answers of the multiple-answer question 3 count, and so does its maximum.
+                var response = Records(host, "U1").Last();
+                Assert.Equal(new[] { "40", "40" }, new[] { Field(response, 7), Field(response, 6) });
                 Assert.Equal("true", host.Send("POST", "/api/external-surveys/has-responded", Form, "token=" + token));
                 Assert.Contains(">Fine<", File.ReadAllText(host.DataFile));
                 Assert.Contains("InvalidOperationException", host.Send("POST", "/api/external-surveys/respond", Form, "token=" + token + "&F2_1=1"));
@@ -159,8 +162,9 @@ namespace update.Web.Tests
                 Answer(host, processId, "{\"QuestionId\":\"2\",\"Answers\":[{\"AnswerId\":\"2\"}]}");
                 var result = host.Post("portfolio/calculate", "[\"" + processId + "\"]");
 
-                // X: question 1's 10 points of 15 (questions 1 and 3); Y: 5 points of 10 (question 2, weight 2).
-                Assert.Equal(66.67, Convert.ToDouble(result["x"]), 2);
+                // X: question 1's 10 points of 20 (questions 1 and 3, whose two answers may both be chosen); Y: 5 points of 10
+                // (question 2, weight 2).
+                Assert.Equal(50.0, Convert.ToDouble(result["x"]), 2);
                 Assert.Equal(50.0, Convert.ToDouble(result["y"]), 2);
                 Assert.Equal("Customer focus", host.Post("portfolio/read-chart-info", "[\"" + processId + "\"]")["labelYAxis"]);
             }

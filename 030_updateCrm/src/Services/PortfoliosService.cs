@@ -94,7 +94,7 @@ namespace update.Crm.Services
                 .Sum(a => a.Points));
             if (maxPoints <= 0)
             {
-                maxPoints = questions.Sum(q => q.Weight * q.Answers.Max(a => a.Points));
+                maxPoints = questions.Sum(q => q.Weight * SurveysService.MaxPoints(q));
             }
 
             return maxPoints > 0 ? 100.0 * points / maxPoints : 0.0;

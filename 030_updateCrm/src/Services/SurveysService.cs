@@ -403,7 +403,7 @@ namespace update.Crm.Services
             header.Set(SurveyFieldIds.Date, response.Date);
             header.Set(SurveyFieldIds.Finalized, response.IsFinalized);
             header.Set(SurveyFieldIds.PointsAttained, given.Sum(a => Points(questions, a)));
-            header.Set(SurveyFieldIds.MaxPoints, questions.Sum(q => q.Weight * (q.Answers.Count == 0 ? 0.0 : q.Answers.Max(x => x.Points))));
+            header.Set(SurveyFieldIds.MaxPoints, questions.Sum(q => q.Weight * MaxPoints(q)));
             header.Update();
             response.Uid = header.Uid;
             if (!response.AccountUid.IsValid)
@@ -463,6 +463,16 @@ namespace update.Crm.Services
                 links.Add(link.AsLink());
             }
             return surveys.New(bo, false, links).BusinessObject;
+        }
+
+        /// <summary>The most points that a question's answers give: its best answer, or all answers with points where several may be chosen.</summary>
+        internal static double MaxPoints(SurveyQuestion question)
+        {
+            if (question.Answers.Count == 0)
+            {
+                return 0.0;
+            }
+            return question.AllowMultipleAnswers ? question.Answers.Where(a => a.Points > 0).Sum(a => a.Points) : question.Answers.Max(a => a.Points);
         }
 
         private static double Points(IList<SurveyQuestion> questions, SurveyResponseAnswer answer)
