@@ -99,6 +99,8 @@ namespace update.Server.Web.Tests
             Assert.Contains("<td>Acme Trading</td>", austria);
             Assert.DoesNotContain("Nordwind", austria);
             Assert.Contains("<p>2 companies</p>", Report("report.cookies", "ReportingChannel.Report", "request", "{\"fileName\":\"CompaniesList.xml\"}"));
+            Assert.Contains("Content-Type: text/html", Curl("api/rpc", "report.cookies", "-i", "-H", Json, "-d",
+                "{\"n\":\"ReportingChannel.Report\",\"ac\":\"*/*\",\"ps\":[{\"n\":\"request\",\"v\":{\"fileName\":\"CompaniesList.xml\"}}]}"));
 
             Curl("api/rpc", "report.cookies", "-H", Json, "-o", "companies.pdf", "-d",
                 "{\"n\":\"ReportingChannel.Report\",\"ac\":\"*/*\",\"ps\":[{\"n\":\"request\",\"v\":{\"fileName\":\"CompaniesPdf.xml\",\"argumentValues\":{\"Country\":\"Germany\"}}}]}");

@@ -37,6 +37,10 @@ namespace update.Lib.Reporting
                 }
             }
 
+            // The stylesheet's output method gives the type of what it writes.
+            var method = transform.OutputSettings.OutputMethod;
+            request.Output.ContentType = method == XmlOutputMethod.Html ? "text/html" : method == XmlOutputMethod.Text ? "text/plain" : "application/xml";
+
             using (var input = XmlReader.Create(request.Input.GetInputStream()))
             {
                 var output = request.Output.GetOutputStream();
