@@ -42,6 +42,7 @@ namespace update.Crm.Social.Tests
 
                 var invitation = social.CreateInvitation(MessageUid, "ideas");
                 Assert.Equal("http://127.0.0.1/invitations/1", invitation.Url);
+                Assert.EndsWith("community: http://127.0.0.1/invitations/1", invitation.Fields["Content"]);
                 invitation.Fields = Fields("Join us", "Vote on the idea: " + invitation.Url);
                 var sent = social.SendInvitation(MessageUid, invitation);
                 var response = social.SendResponse(MessageUid, new Response { SendPrivate = true, Fields = Fields("Re: Search is slow", "We are on it.") });

@@ -10,7 +10,7 @@ namespace update.Web.PlugIns.Tests
     /// <summary>
     /// Part 047 in the web program: contact updates of the Lyris sync middleware, put on the program's queue of the local
     /// ActiveMQ broker (STOMP on 127.0.0.1:61613, which must run before the program starts), reach its consumer, which
-    /// sets the double opt-in field (200, the configuration's Lyris.DoubleOptinMapping FI:1=200) of the company that
+    /// sets the double opt-in field (200, the configuration's Lyris.DoubleOptinMapping FI:1=200|KP:1=200|PE:1=200) of the company that
     /// has the contact's e-mail address. The sample configuration's Lyris site is "site1".
     /// </summary>
     [Collection("web")]
@@ -34,15 +34,25 @@ namespace update.Web.PlugIns.Tests
             Send(string.Format(Update, "another-site", "info@acme.example", "from another site"));
             Send(string.Format(Update, "site1", "info@nordwind.example", "confirmed"));
 
-            Assert.Equal("confirmed", WaitForOptIn("1-2"));
+            Assert.Equal("confirmed", WaitForOptIn("FI", "1-2"));
             Assert.Null(WebRun.Value(_web.Records("FI")["1-1"], 200));
         }
 
-        private string WaitForOptIn(string company)
+        [BrokerFact]
+        public void ADoubleOptInOfAPersonsAddressSetsItsOptInAndAnUnknownAddressBecomesAPerson()
+        {
+            Send(string.Format(Update, "site1", "nobody@unknown.example", "new"));
+            Send(string.Format(Update, "site1", "anna.berger@example.com", "confirmed"));
+
+            Assert.Equal("confirmed", WaitForOptIn("PE", "1-1"));
+            Assert.Contains(_web.Records("PE").Values, r => WebRun.Value(r, 5) == "nobody@unknown.example" && WebRun.Value(r, 200) == "new");
+        }
+
+        private string WaitForOptIn(string area, string record)
         {
             for (var i = 0; i < 100; i++)
             {
-                var value = WebRun.Value(_web.Records("FI")[company], 200);
+                var value = WebRun.Value(_web.Records(area)[record], 200);
                 if (value != null)
                 {
                     return value;

@@ -74,7 +74,7 @@ namespace update.Web.Tests
                 host.Login();
 
                 var answer = host.Post("resource-planning/get-reps-group-by-values",
-                    "[{\"RepIds\":[2,10],\"GroupBy\":{\"InfoAreaId\":\"ID\",\"FieldIds\":[1,7]}}]");
+                    "[{\"RepIds\":[2,10],\"GroupBy\":{\"InfoAreaId\":\"ID\",\"FieldIds\":[3,2]}}]");
 
                 var reps = ((IEnumerable)answer["reps"]).Cast<Dictionary<string, object>>().ToList();
                 Assert.Equal(new object[] { "Maria Huber", "10" }, (object[])reps[0]["repGroups"]);

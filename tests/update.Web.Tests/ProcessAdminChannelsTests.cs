@@ -46,6 +46,8 @@ namespace update.Web.Tests
                     ((object[])info["plugIns"]).Select(p => Value(p, "name")).ToArray());
                 Assert.Equal(1, info["numberOfSessions"]);
                 Assert.Equal("ADMIN", Value(info, "roles", 0, "roleId"));
+                var other = host.Post("administration/get-system-info", "[{\"UserName\":\"MH\"}]");
+                Assert.Equal(new object[] { "Maria Huber", "10" }, new[] { other["repName"], other["userGroup"] });
                 Assert.Equal("RecordNotFoundException", ErrorType(host.Post("administration/get-system-info", "[{\"UserName\":\"Nobody\"}]")));
             }
         }

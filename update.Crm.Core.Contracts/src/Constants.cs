@@ -1,18 +1,18 @@
 namespace update.Crm.Core.Contracts
 {
-    /// <summary>The field ids of the rep info area.</summary>
+    /// <summary>The field ids of the rep info area, as 031's RepUserFieldIds names them.</summary>
     public static class RepFields
     {
         public const int RepId = 0;
-        public const int Name = 1;
-        public const int Type = 2;
-        public const int Inactive = 3;
-        public const int Internal = 4;
-        public const int SuperiorId = 5;
-        public const int DeputeId = 6;
-        public const int OrgGroupId = 7;
-        public const int Tenant = 8;
-        public const int LeaderId = 9;
+        public const int Name = 3;
+        public const int Type = 68;
+        public const int Inactive = 69;
+        public const int Internal = 103;
+        public const int SuperiorId = 72;
+        public const int DeputeId = 73;
+        public const int OrgGroupId = 2;
+        public const int Tenant = 4003;
+        public const int LeaderId = 71;
         public const int IndividualWorkingTime = 105;
         public const int Calendar = 120;
         public const int MofromAm = 29;
