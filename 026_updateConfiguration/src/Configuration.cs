@@ -282,7 +282,7 @@ namespace update.Configuration
 			var list = new Dictionary<string, WebConfigValue>(StringComparer.Ordinal);
 
 			var lookup = new EntityLookupOptions<WebConfigParameter>(
-				EntityLookupScope.ThisOrParentConfiguration, CachePolicy.UseCaches);
+				EntityLookupScope.ThisOrParentConfiguration, _application.DisableCaches ? CachePolicy.BypassCaches : CachePolicy.UseCaches);
 
 			var sessionServices = Session.Current;
 

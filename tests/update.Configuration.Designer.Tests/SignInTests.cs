@@ -1,3 +1,5 @@
+using System.Web.UI;
+using update.Configuration.Designer.Pages;
 using update.Lib.Cryptography;
 using Xunit;
 
@@ -24,6 +26,50 @@ namespace update.Configuration.Designer.Tests
                 Assert.Equal("", host.Send("/api/session/access?configId=1&verticalId=0"));
                 Assert.Contains("Entities/Button", host.Send("/api/button/delete", "{\"id\":1}"));
             }
+        }
+
+        /// <summary>A "User" login is refused the pages its group's list withdraws ("Pages/!Users.aspx") and opens the others.</summary>
+        [Fact]
+        public void UserGroupsListWithdrawsItsPages()
+        {
+            var data = "INSERT INTO portal_login (username, password, designermode) VALUES ('bob', '#" + PasswordHash.Create("secret") + "', 'simple');";
+            using (var host = new DesignerHost(data))
+            {
+                host.Send("/api/authentication/login", "{\"UserName\":\"bob\",\"Password\":\"secret\"}");
+                Assert.StartsWith("refused", host.Render(new UsersPage(), "/designer/users.aspx?configid=1&verticalid=0"));
+                Assert.Equal("opened", host.Render(new MainPage(), "/designer/main.aspx?configid=1&verticalid=0"));
+            }
+        }
+
+        /// <summary>
+        /// An action that the login's configuration limit refuses answers the access error as JSON, also when the
+        /// error text is looked up in a configuration that holds web configuration values.
+        /// </summary>
+        [Fact]
+        public void RefusedActionAnswersTheAccessError()
+        {
+            var data = "INSERT INTO portal_config (configid, name, parentid, updateable) VALUES (2, 'Other', 0, 1);" +
+                "INSERT INTO portal_webconfig (name, configid, verticalid, textgroupid, textid) VALUES ('Timeout', 1, 0, -1, -1);" +
+                "INSERT INTO portal_webconfig_value (name, configid, verticalid, textvalue) VALUES ('Timeout', 1, 0, '45');" +
+                "INSERT INTO portal_login (username, password, configid, verticalid, configmode, designermode) VALUES ('alice', '#" + PasswordHash.Create("secret") + "', 1, 0, 'Current', 'full');";
+            using (var host = new DesignerHost(data))
+            {
+                host.Send("/api/authentication/login", "{\"UserName\":\"alice\",\"Password\":\"secret\"}");
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"type\":\"AccessDeniedException\"", host.Send("/api/menu/create", "[{\"Name\":\"Other\",\"ConfigId\":2,\"VerticalId\":0},\"application\",true]"));
+            }
+        }
+
+        private sealed class UsersPage : Users
+        {
+            protected override void OnUnauthorized() => Response.Write("refused");
+            protected override void Render(HtmlTextWriter writer) => Response.Write("opened");
+        }
+
+        private sealed class MainPage : Main
+        {
+            protected override void OnUnauthorized() => Response.Write("refused");
+            protected override void Render(HtmlTextWriter writer) => Response.Write("opened");
         }
     }
 }

@@ -63,6 +63,10 @@ namespace update.Configuration.Designer.Lib
                     // Literal? - Match and out if matching, otherwise "no match" - continue
                     string token = tokens[j];
                     bool not = state.Length > 0 && state[0] == '!';
+                    if (not)
+                    {
+                        state = state.Substring(1);
+                    }
                     bool success;
                     if (state.IndexOf('*') >= 0)
                     {
@@ -89,7 +93,12 @@ namespace update.Configuration.Designer.Lib
                     {
                         success = false;
                     }
-                    if (success == not)
+                    if (success && not)
+                    {
+                        // a "!" entry withdraws the given role
+                        return AccessControlMatch.Deny;
+                    }
+                    if (!success || not)
                     {
                         // unmatch the given role
                         unmatch = false;
