@@ -55,6 +55,31 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>
+        /// Validation of a configuration runs over the base configuration's units and reports the issues of its own,
+        /// and their CSV with the issues' texts.
+        /// </summary>
+        [Fact]
+        public void ConfigurationIsValidatedAndItsIssuesExported()
+        {
+            using (var host = new DesignerHost("INSERT INTO portal_directbuttons (name, configid, verticalid, flags) VALUES ('Direct Export All', 1, 0, 0);", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"issueId\":\"M0044\",\"unitType\":\"Button\"", host.Send("/api/validation/validate", "[]"));
+                Assert.Contains("\"Button\";\"Direct Export All\";\"\";\"\";\"Error\";\"M0044\";\"The export button has no action.\"", host.Send("/api/validation/export", "[]"));
+            }
+        }
+
+        /// <summary>The comparison page lists the field control types that the base configuration holds.</summary>
+        [Fact]
+        public void ComparisonListsTheControlTypes()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                Assert.Contains("\"name\":\"List\"", host.Render(new ComparePage(), "/designer/compareconfigurations.aspx?configid=1&verticalid=0"));
+            }
+        }
+
         private static string FindRoot()
         {
             var folder = AppDomain.CurrentDomain.BaseDirectory;
@@ -82,6 +107,11 @@ namespace update.Configuration.Designer.Tests
         private sealed class DeletePage : ConfigurationDelete
         {
             protected override void Render(HtmlTextWriter writer) => WriteHtml();
+        }
+
+        private sealed class ComparePage : CompareConfigurations
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
         }
 
         private sealed class MainPage : Main

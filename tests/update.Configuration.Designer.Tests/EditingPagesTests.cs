@@ -111,6 +111,20 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A field group's page opens with the field controls of its info area that it could copy.</summary>
+        [Fact]
+        public void FieldGroupPageOpens()
+        {
+            var data = "INSERT INTO portal_fieldgroup (groupid, name, configid, verticalid) VALUES (4, 'Company', 1, 0);" +
+                "INSERT INTO portal_fieldgroup_info (groupid, infoid, tableid) VALUES (4, 0, 1);" +
+                "INSERT INTO portal_fieldgroup_control (groupid, infoid, controlid, configid) VALUES (4, 0, 1, 1);";
+            using (var host = new DesignerHost(data, "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"fieldControlsToCopy\":[{", host.Render(new FieldGroupPage(), "/designer/fieldgroup.aspx?id=4"));
+            }
+        }
+
         /// <summary>A search-and-list definition is made by its page, its filter and description saved and read back.</summary>
         [Fact]
         public void SearchAndListIsSavedAndReadBack()
@@ -220,6 +234,11 @@ namespace update.Configuration.Designer.Tests
         }
 
         private sealed class MenuEditPage : MenuEdit
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class FieldGroupPage : FieldGroup
         {
             protected override void Render(HtmlTextWriter writer) => WriteScripts();
         }

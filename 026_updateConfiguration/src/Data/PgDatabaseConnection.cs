@@ -228,6 +228,11 @@ namespace update.Configuration.Data {
 		private static readonly Regex _like = new Regex(@"(?<![\w.@])(?!(?:NOT|AND|OR|WHERE)\s)([\w.]+)(\s+(?:NOT\s+)?LIKE\b)", RegexOptions.IgnoreCase);
 		private static readonly Regex _execute = new Regex(@"^\s*EXEC(?:UTE)?\s+(\w+)\s*(.*?)\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		private static readonly Regex _namedArgument = new Regex(@"@(\w+)\s*=\s*");
+		// SQL Server also reads a number run into the next word ("100000ORDER"), a string literal as a column alias,
+		// and [...] character sets in a LIKE pattern, which PostgreSQL's SIMILAR TO reads alike.
+		private static readonly Regex _numberBeforeWord = new Regex(@"(?<![\w.@])(\d+)(?=[A-Za-z_])");
+		private static readonly Regex _literalAlias = new Regex(@"\bAS\s+'(\w+)'", RegexOptions.IgnoreCase);
+		private static readonly Regex _likeCharacterSet = new Regex(@"\bLIKE(\s+'[^']*\[[^']*')", RegexOptions.IgnoreCase);
 
 		public static string Translate(string sql) {
 			Match execute = _execute.Match(sql);
@@ -259,6 +264,7 @@ namespace update.Configuration.Data {
 			}
 			result.Append(TranslateCode(code.ToString(), ref parameter, afterLiteral, false));
 			string translated = _deleteWithoutFrom.Replace(result.ToString(), "$1 FROM ");
+			translated = _likeCharacterSet.Replace(_literalAlias.Replace(translated, "AS \"$1\""), "SIMILAR TO$1");
 			Match top = _top.Match(translated);
 			if (top.Success) {
 				translated = top.Groups[1].Value + translated.Substring(top.Length) + " LIMIT " + top.Groups[2].Value;
@@ -290,6 +296,7 @@ namespace update.Configuration.Data {
 				}
 			}
 			string result = _convertDateTime.Replace(builder.ToString(), "CAST($1 AS timestamp)");
+			result = _numberBeforeWord.Replace(result, "$1 ");
 			result = _convertVarchar.Replace(result, "CAST($2 AS $1)");
 			// SQL Server's text functions and LIKE take a number as its text, PostgreSQL's only text.
 			result = _textFunction.Replace(result, "$1(CAST($2 AS varchar))");

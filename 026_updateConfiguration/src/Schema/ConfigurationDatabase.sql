@@ -1177,3 +1177,18 @@ BEGIN
 	END LOOP;
 	RETURN n;
 END $$ LANGUAGE plpgsql;
+
+-- The base configuration's units that the code presumes: the validators read the action templates, buttons, text
+-- groups, web configuration parameters (of which they check Style) and layouts and wizards of a configuration's
+-- hierarchy through DAOs that answer null, not an empty list, when there are none. They take id 0, so the units a
+-- designer makes still count from 1. And the field control types (FieldControlType) that the field controls, the
+-- units' views and CompareConfigurations.aspx name.
+INSERT INTO portal_page (pageid, pagename, configid, verticalid, flags, call) VALUES (0, 'Process', 0, 0, 0, 'Process');
+INSERT INTO portal_directbuttons (directbuttonid, name, configid, verticalid, flags, processid) VALUES (0, 'Default', 0, 0, 0, -1);
+INSERT INTO portal_textgroup (textgroupid, name, configid, verticalid) VALUES (0, 'SelfAdmin_FieldControl', 0, 0);
+INSERT INTO portal_webconfig (webconfigid, name, configid, verticalid, textgroupid, textid) VALUES (0, 'Style', 0, 0, -1, -1);
+INSERT INTO portal_webconfig_layout (webconfiglayoutid, name, configid, verticalid) VALUES (0, 'Default', 0, 0);
+INSERT INTO portal_wizard (wizardid, name, configid, verticalid, wizardstartstep) VALUES (0, 'Default', 0, 0, 'Default');
+INSERT INTO portal_wizardstep (wizardstepid, name, configid, verticalid) VALUES (0, 'Default', 0, 0);
+INSERT INTO portal_control (controlid, name) VALUES (0, 'Details'), (1, 'List'), (3, 'Search'), (4, 'Edit'), (6, 'Matchup'),
+	(7, 'MatchupList'), (12, 'MiniDetails');
