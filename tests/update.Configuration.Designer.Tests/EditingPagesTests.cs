@@ -125,6 +125,21 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>The web configuration page posts back how many parameters it shows; a value saved there is stored.</summary>
+        [Fact]
+        public void WebConfigurationValueIsSavedByItsPage()
+        {
+            var data = "INSERT INTO portal_webconfig_type (webconfigtypeid, name, hasconfigid, hasverticalid, hasoptions) VALUES (1, 'Character', 0, 0, 0);" +
+                "INSERT INTO portal_webconfig (name, configid, verticalid, webconfigtypeid, textgroupid, textid) VALUES ('Timeout', 1, 0, 1, -1, -1);";
+            using (var host = new DesignerHost(data, "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("<input type='hidden' name='parametercount' value='1' />", host.Render(new WebConfigParametersPage(), "/designer/webconfigparameters.aspx"));
+                host.Render(new WebConfigParametersPage(), "/designer/webconfigparameters.aspx", "parametercount=1&layoutname=&parameter_1=Timeout&inherit_1=on&value_1=60");
+                Assert.Equal("60", host.Scalar("SELECT textvalue FROM portal_webconfig_value WHERE name = 'Timeout' AND configid = 1"));
+            }
+        }
+
         /// <summary>A search-and-list definition is made by its page, its filter and description saved and read back.</summary>
         [Fact]
         public void SearchAndListIsSavedAndReadBack()
@@ -241,6 +256,11 @@ namespace update.Configuration.Designer.Tests
         private sealed class FieldGroupPage : FieldGroup
         {
             protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class WebConfigParametersPage : WebConfigParameters
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteHtml();
         }
 
         private sealed class AnalysesPage : Analyses

@@ -249,6 +249,8 @@ namespace update.Configuration.Designer.Pages
             Response.WriteButton("Save", "save();", @"btnSave");
 
             Response.Write("</TD></TR></TABLE>");
+            Response.Write(@"<input type='hidden' name='parametercount' value='" + ParameterCount + @"' />");
+            Response.Write(@"<input type='hidden' name='layoutname' value='" + HttpUtility.HtmlAttributeEncode(LayoutName) + @"' />");
         }
 
         private void WriteText(int textGroupId, int textId)
