@@ -64,6 +64,17 @@ namespace update.Mobile.Tests
         }
 
         [WebFact]
+        public void SearchAndRecordSelectorRowsShowTheCompanysNameAndCity()
+        {
+            Screen("rows.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");
+
+            var search = Screen("rows.cookies", "search/result?infoAreaId=FI&term=Hamburg&fields=City", "-H", Ajax);
+            Assert.Contains("<span class=\"content\">Nordwind Logistics</span>  <br />  <span class=\"content\">Hamburg</span>", search);
+            var selector = Screen("rows.cookies", "recordselector/result?infoAreaId=FI&term=Acme&fields=Company", "-H", Ajax);
+            Assert.Contains("<span class=\"content\">Acme Trading</span>  <br />  <span class=\"content\">Vienna</span>", selector);
+        }
+
+        [WebFact]
         public void TilesSearchRecordSelectorRecentlyUsedAndCalendarOpenOnTheSampleData()
         {
             Screen("screens.cookies", "home/login", "-d", "UserName=SU&Password=crm&Language=1");

@@ -29,6 +29,14 @@ namespace update.Web.PlugIns.Tests
         }
 
         [Fact]
+        public void GetServiceContractsForAnswersTheNumberOfItsRows()
+        {
+            var answer = (Dictionary<string, object>)_web.Call("ServiceManagementChannel.Bb.GetServiceContractsFor", "options", new Dictionary<string, object> { { "Uid", "IB.x0000000100000001" } });
+
+            Assert.Equal(2, ((Dictionary<string, object>)answer["list"])["numberOfRows"]);
+        }
+
+        [Fact]
         public void HasServiceContractNamesTheProductAndItsContractOnlyWhenItHasOne()
         {
             var withContract = (Dictionary<string, object>)_web.Call("ServiceManagementChannel.Bb.HasServiceContract", "uid", "IB.x0000000100000002");

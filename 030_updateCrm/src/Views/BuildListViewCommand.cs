@@ -83,6 +83,10 @@ namespace update.Crm.Views
             {
                 ReadRows(Results);
             }
+            else
+            {
+                Results.NumberOfRows = Results.ResultSet.Rows.Count;
+            }
 
             args.Results = Results;
             if (PostExecute != null)
@@ -136,7 +140,8 @@ namespace update.Crm.Views
                 Parameters = Parameters.Builder.Build(options.Parameters).ToListOrNull()
             };
             IQueryStatement statement = query.Statement;
-            IQueryNode root = statement.From(infoAreaId);
+            // The root is named as the field control names the fields of its own info area.
+            IQueryNode root = statement.From(infoAreaId).As("Root");
 
             foreach (FieldInfo field in fieldControl.GetFieldInfos())
             {
