@@ -42,6 +42,18 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void SearchDefaultIsTakenFromTheLinkedRecord()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var view = Result(host.Post("search/get-search-and-list", "{\"infoAreaId\":\"KP\",\"defaultFieldValues\":\"22=FI.8\"," +
+                    "\"link\":{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\",\"linkId\":-1}}"), "searchAndList");
+                Assert.Equal("Hamburg", WebHost.Value(view, "defaults", 0, "value"));
+            }
+        }
+
+        [Fact]
         public void SavedQueryRuns()
         {
             using (var host = new WebHost())

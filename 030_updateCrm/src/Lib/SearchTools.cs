@@ -37,7 +37,8 @@ namespace update.Crm.Lib
 			{
 				if (linkUid.IsValid && string.Equals(linkUid.InfoAreaId, value.SourceInfoAreaId, StringComparison.OrdinalIgnoreCase))
 				{
-					linkRecord = linkRecord ?? services.GetInfoAreaService(linkUid.InfoAreaId).Read(linkUid.RecordId);
+					linkRecord = linkRecord ?? services.GetInfoAreaService(linkUid.InfoAreaId).Read(linkUid.RecordId,
+						values.Where(v => v.SourceFieldId >= 0 && v.SourceInfoAreaId == value.SourceInfoAreaId).Select(v => v.SourceFieldId));
 					value.Value = linkRecord?.Get(value.SourceFieldId);
 				}
 				value.IsApplicable = !string.IsNullOrEmpty(value.Value);
