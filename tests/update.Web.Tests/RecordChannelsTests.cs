@@ -88,6 +88,18 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void TreeViewWithTheTreeHoldsTheCompanysPersons()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var tree = host.Post("tree/get", "{\"uid\":" + AcmeTrading + ",\"treeViewName\":\"FI\",\"includeTree\":true}");
+                Assert.Equal("Acme Trading, Vienna", Value(tree, "treeView", "tree", "label"));
+                Assert.Equal("Anna Berger", Value(tree, "treeView", "tree", "children", 0, "children", 0, "label"));
+            }
+        }
+
+        [Fact]
         public void FavoritesAreAddedReadAndRemoved()
         {
             using (var host = new WebHost())

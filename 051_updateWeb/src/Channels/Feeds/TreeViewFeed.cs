@@ -10,6 +10,7 @@ using update.Crm.Contracts.Services;
 using update.Crm.Contracts.Views;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Annotations;
+using update.Lib.Contracts.Collections;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using update.Web.Base.Contracts.Channels;
@@ -91,9 +92,13 @@ namespace update.Web.Channels.Feeds
       {
         view.Uid.Feed(writer);
       }
-      
 
-      
+      // The records below the root record, when the tree was built (IncludeTree).
+      if (view.Tree != null && view.Tree.Root != null)
+      {
+        FeedTreeNode(writer, view.Tree.Root, "tree");
+      }
+
       if (view.SelectedUid.IsValid)
       {
         view.SelectedUid.Feed(writer, "selectedUid");
@@ -127,6 +132,33 @@ namespace update.Web.Channels.Feeds
       }
 
       writer.WriteArrayEnd();
+    }
+
+    /// <summary>
+    /// A record item writes its uid and label, a node configuration item its node id only; the children follow.
+    /// </summary>
+    private static void FeedTreeNode(IChannelWriter writer, ITreeNode<ITreeItem> treeNode, string elementName)
+    {
+      writer.WriteElementStart(elementName);
+      writer.Write("nodeId", treeNode.Item.NodeConfiguration.Id);
+      var record = treeNode.Item as RecordTreeItem;
+      if (record != null)
+      {
+        record.Uid.Feed(writer);
+        writer.WriteIfNotNull("label", record.Label);
+      }
+
+      if (treeNode.Children.Count > 0)
+      {
+        writer.WriteArrayStart("children");
+        foreach (ITreeNode<ITreeItem> child in treeNode.Children)
+        {
+          FeedTreeNode(writer, child, "node");
+        }
+        writer.WriteArrayEnd();
+      }
+
+      writer.WriteElementEnd();
     }
 
     private void FeedTreeViewConfiguration(IChannelWriter writer)
