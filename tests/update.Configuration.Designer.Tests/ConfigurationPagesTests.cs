@@ -80,7 +80,7 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
-        private static string FindRoot()
+        internal static string FindRoot()
         {
             var folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(folder, "designer", "settings.xml")))

@@ -30,7 +30,7 @@ namespace update.Configuration.Dao
 	[Export(typeof(IFindDao<TextGroup>), Scope = "$transient")]
 	[Export(typeof(IReadByNameDao<TextGroup>), Scope = "$transient")]
 	[Export(typeof(IReadByIdDao<TextGroup>), Scope = "$transient")]
-	internal class TextGroupDao : SimpleDaoBase<TextGroup>, IReadByNameDao<TextGroup>
+	internal class TextGroupDao : SimpleDaoBase<TextGroup>, IReadByNameDao<TextGroup>, IReadByIdDao<TextGroup>
 	{
 		/// <summary>
 		/// The length to shorten text in history infos to.

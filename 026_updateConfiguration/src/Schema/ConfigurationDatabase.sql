@@ -158,7 +158,7 @@ CREATE TABLE portal_menuaction (
 	menuid int, refid int);
 CREATE TABLE portal_page (
 	pageid serial PRIMARY KEY, pagename varchar(255), configid int, verticalid int, description text, flags int,
-	call text, helpid varchar(255), linktable varchar(255), pagetextid int);
+	call text, helpid varchar(255), linktable varchar(255), pagetextid varchar(255));
 CREATE TABLE portal_page_arguments (
 	pageid int, nr int, parametername varchar(255), argtype int, argvalue text, name2 varchar(255), description text,
 	argdirection int);
@@ -325,7 +325,7 @@ CREATE TABLE portal_wizardevent (
 CREATE TABLE portal_wizardparameter (
 	wizardstepid int, eventnr int, nr int, parameter int, vartext text, javascript text, addtoarray int);
 CREATE TABLE portal_wizardcondition (
-	wizardstepid int, conditionnr int, name varchar(255), description text, refid int, verticalid int);
+	wizardstepid int, conditionnr int, name varchar(255), description text, refid int, verticalid int DEFAULT 0);
 CREATE TABLE portal_wizardcond_node (
 	wizardstepid int, conditionnr int, knoten int, conditiontype varchar(255), variable varchar(255), val text,
 	child_left int, child_right int, krit varchar(255));
@@ -541,7 +541,7 @@ CREATE VIEW portal_tableusage AS
 		FROM portal_timeline_infoarea i JOIN portal_timeline t ON t.timelineid = i.timelineid
 	UNION ALL SELECT q.configid, q.verticalid, i.tableid, CASE WHEN q.tableid IS NULL THEN 'Query' ELSE 'Filter' END, 'InfoArea', q.name, CAST(i.infonr AS varchar), q.queryid
 		FROM portal_query_infoarea i JOIN portal_query q ON q.queryid = i.queryid
-	UNION ALL SELECT s.configid, s.verticalid, t.tableid, 'Analysis', 'InfoArea', s.name, NULL, s.statid FROM portal_stat_table t JOIN portal_stat s ON s.statid = t.statid
+	UNION ALL SELECT s.configid, s.verticalid, t.infoareaid, 'Analysis', 'InfoArea', s.name, NULL, s.statid FROM portal_stat_table t JOIN portal_stat s ON s.statid = t.statid
 	UNION ALL SELECT configid, verticalid, tableid, 'InfoAreaLabel', 'Label', NULL, NULL, tableid FROM portal_infoareas
 	UNION ALL SELECT configid, verticalid, tableid, 'DocumentGroup', 'InfoArea', name, NULL, docgroupid FROM portal_docs_group WHERE tableid IS NOT NULL
 	UNION ALL SELECT configid, verticalid, tableid, 'OfflineDataSet', 'InfoArea', name, NULL, datasetid FROM portal_dataset WHERE tableid IS NOT NULL
@@ -561,7 +561,8 @@ CREATE VIEW portal_fieldusage AS
 	UNION ALL SELECT q.configid, q.verticalid, i.tableid, f.fieldid, CASE WHEN q.tableid IS NULL THEN 'Query' ELSE 'Filter' END, 'Condition', q.name, NULL, q.queryid
 		FROM portal_query_filter f JOIN portal_query q ON q.queryid = f.queryid
 		JOIN portal_query_infoarea i ON i.queryid = f.queryid AND i.infonr = f.infonr
-	UNION ALL SELECT s.configid, s.verticalid, f.tableid, f.fieldid, 'Analysis', 'Field', s.name, NULL, s.statid FROM portal_stat_field f JOIN portal_stat s ON s.statid = f.statid
+	UNION ALL SELECT s.configid, s.verticalid, t.infoareaid, f.fieldid, 'Analysis', 'Field', s.name, NULL, s.statid FROM portal_stat_field f JOIN portal_stat s ON s.statid = f.statid
+		JOIN portal_stat_table t ON t.statid = f.statid AND t.tableid = f.tableid
 	UNION ALL SELECT configid, verticalid, tableid, fieldid, 'AnalysisCategory', 'Field', name, NULL, statcategoryid FROM portal_stat_category WHERE fieldid IS NOT NULL
 	UNION ALL SELECT t.configid, t.verticalid, f.tableid, f.fieldid, 'TableCaption', 'Field', t.tablecaptionname, NULL, t.tablecaptionid
 		FROM portal_tc_fields f JOIN portal_table_caption t ON t.tablecaptionid = f.tablecaptionid
@@ -725,6 +726,17 @@ INSERT INTO portal_tablelist (tablename, mode_subconfig)
 	SELECT 'tmp_' || tablename, 1 FROM portal_configtables()
 	UNION ALL VALUES ('tmp_portal_config', 1), ('tmp_portal_control', 1), ('tmp_portal_textgrouplist', 1), ('tmp_portal_fieldgrouplist', 1),
 		('tmp_portal_headergrouplist', 1);
+
+-- The lists of types that action templates and process asks choose from: the argument types
+-- (Contracts.ActionArgumentType), the action flags (Contracts.ActionFlags) and the ask item types
+-- (Contracts.ProcessAskItemType).
+INSERT INTO portal_page_argumenttypes (argtype, description, must, fixed) VALUES (1, 'Value', 0, 0), (2, 'Record', 0, 0),
+	(3, 'Special', 0, 0), (4, 'Form', 0, 0), (5, 'RecordSet', 0, 0), (6, 'Callback', 0, 0), (7, 'Script', 0, 0),
+	(8, 'DataSource', 0, 0), (9, 'Row', 0, 0), (10, 'Column', 0, 0), (11, 'Item', 0, 0), (12, 'RowToSelect', 0, 0);
+INSERT INTO portal_page_flags (pageflag) VALUES (1), (2), (4), (8), (256), (512), (131072);
+INSERT INTO portal_wizardask_types (wizardasktype, name) VALUES (1, 'Favorites'), (2, 'LastRecentUsed'), (3, 'LinkRecords'),
+	(4, 'Button'), (5, 'Separator'), (6, 'Text'), (7, 'Caption'), (8, 'StepCaption'), (9, 'Link'), (10, 'ExpandView'),
+	(11, 'ConditionIf'), (12, 'ConditionEndIf');
 
 -- The base configuration 0, its version (AssertConfigurationVersion compares it with the web
 -- application's assembly version) and the verticals that Sql.VerticalSql knows.
