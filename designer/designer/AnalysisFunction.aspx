@@ -3,8 +3,6 @@
 <script><% WriteScripts(); %></script>
 <form id="frm" name="frm" method="post" action="AnalysisFunction.aspx">
 <input type="hidden" name="id" value="<%= FunctionId %>" />
-<label>Function <input name="FunctionName" /></label>
-<label>Description <input name="Description" /></label>
 <% WritePage(); %>
 <input type="submit" value="Save" />
 </form>

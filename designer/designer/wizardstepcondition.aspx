@@ -7,8 +7,6 @@
 <input type="hidden" name="conditionid" value="<%= ConditionNr %>" />
 <input type="hidden" name="args" value="<%: Args %>" />
 <input type="hidden" name="argvalues" value="<%: ArgValues %>" />
-<label>Name <input name="conditionname" /></label>
-<label>Description <input name="conditiondescription" /></label>
 <label>Node ids <input name="nodeids" /></label>
 <label>Child nodes <input name="childnodes" /></label>
 <% WriteHtml(); %>
