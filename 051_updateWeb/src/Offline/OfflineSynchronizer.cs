@@ -184,9 +184,9 @@ namespace update.Web.Offline
 
         public void CommunicationDownloadFiles()
         {
-            // Files are received into "<server station>\in" under the communication path, for
-            // example "5\in".
-            string subfolder = String.Format(@"{0}\in", ClientSettings.ServerStationNumber);
+            // Files are received into "<server station>/in" under the communication path, for
+            // example "5/in".
+            string subfolder = Path.Combine(ClientSettings.ServerStationNumber.ToString(CultureInfo.InvariantCulture), "in");
             string localCommunicationsFolder = GetLocalCommunicationsFolder(subfolder);
 
             Log.Info(@"Downloading communication files to '{0}'.", localCommunicationsFolder);
@@ -233,7 +233,7 @@ namespace update.Web.Offline
             string uncompressedPath =sourcePath.Remove(sourcePath.IndexOf(".gz", StringComparison.OrdinalIgnoreCase));
             if (uncompressedPath.Contains("users.xml"))
             {
-                string target = update.Lib.Settings.XmlFileSettingsManager.DefaultSettingsBaseDirectory + @"\users.xml";
+                string target = Path.Combine(update.Lib.Settings.XmlFileSettingsManager.DefaultSettingsBaseDirectory, "users.xml");
                 try
                 {
                     File.Copy(uncompressedPath, target, true);
@@ -272,10 +272,10 @@ namespace update.Web.Offline
 
         public void CommunicationUploadFiles()
         {
-            string subfolder = String.Format(@"{0}\out", ClientSettings.ServerStationNumber);
+            string subfolder = Path.Combine(ClientSettings.ServerStationNumber.ToString(CultureInfo.InvariantCulture), "out");
             string localCommunicationsFolder = GetLocalCommunicationsFolder(subfolder);
 
-            // Files are sent from "<server station>\out"; each one is deleted only after its own
+            // Files are sent from "<server station>/out"; each one is deleted only after its own
             // upload succeeds, so a failure keeps the rest.
             string[] paths = Directory.GetFiles(localCommunicationsFolder);
 
@@ -285,7 +285,7 @@ namespace update.Web.Offline
             {
                 CommunicationUploadFileRequest uploadRequest = new CommunicationUploadFileRequest();
                 uploadRequest.ClientStationNumber = ClientStationNumber;
-                uploadRequest.FileName = path;
+                uploadRequest.FileName = Path.GetFileName(path);
                 uploadRequest.MD5 = update.Lib.Cryptography.Checksums.GetMd5(path, false);
                 string serverUrl = MakeServerUrl(uploadRequest.ToUrlParameters());
                 UploadFile(serverUrl, path);
@@ -342,7 +342,7 @@ namespace update.Web.Offline
             {
                 UploadFileRequest request = new UploadFileRequest();
                 request.ClientStationNumber = ClientStationNumber;
-                request.FileName = fileName;
+                request.FileName = Path.GetFileName(fileName);
                 var serverUrl = MakeServerUrl(request.ToUrlParameters(null));
                 UploadFile(serverUrl, fileName);
             }
@@ -398,9 +398,9 @@ namespace update.Web.Offline
         /// </summary>
         private IEnumerable<BrowsedFile> BrowseFiles(string url)
         {
-            string localSubFolder = String.Format("{0}\\browseFiles", ClientStationNumber);
+            string localSubFolder = Path.Combine(ClientStationNumber.ToString(CultureInfo.InvariantCulture), "browseFiles");
             string localCommunicationsFolder = GetLocalCommunicationsFolder(localSubFolder);
-            string dowloadBrowsedFilesLocalFileName = localCommunicationsFolder + "\\browseFiles.xml";
+            string dowloadBrowsedFilesLocalFileName = Path.Combine(localCommunicationsFolder, "browseFiles.xml");
 
             ConstructDownloadCommand(url, dowloadBrowsedFilesLocalFileName,null).Execute();
             List<BrowsedFile> browsedFiles = new List<BrowsedFile>();
