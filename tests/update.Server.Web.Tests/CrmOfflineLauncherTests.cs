@@ -85,6 +85,13 @@ namespace update.Server.Web.Tests
         }
 
         [WebFact]
+        public void LaunchersGetVersionAnswersTheVersionAndTheStationsFiles()
+        {
+            Assert.Matches("<Version>[0-9.]+</Version><FileCount>[0-9]+</FileCount>",
+                _web.Curl(Offline + "GetVersion&ClientStationNumber=2&LauncherVersion=1.0&FileTypes=1", "-u", "SU:crm"));
+        }
+
+        [WebFact]
         public void PerformanceCountersAreListedStartedAndStopped()
         {
             Login(_web, "monitor.cookies");

@@ -52,7 +52,7 @@ namespace update.Web.Offline.Requests
             ITempFolder tempStorage = webSession.GetTempStorage(clientStationNumber);
             if (ApiVersion < 2)
             {
-               fileTypes ^= OfflineFileTypes.SendLogs;
+               fileTypes &= ~OfflineFileTypes.SendLogs;
             }
             if (fileTypes != OfflineFileTypes.None)
             {
