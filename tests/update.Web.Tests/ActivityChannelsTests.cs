@@ -52,6 +52,25 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void BooleansAndTimesReadBackAsWritten()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                // A Boolean written "true" and a time written in the display form are kept in the raw form that readers use.
+                host.Post("crud/create", "[\"MA\", [{\"Field\":\"Subject\",\"Value\":\"Evening call\"},{\"Field\":\"RepID\",\"Value\":\"1\"},{\"Field\":\"Private\",\"Value\":\"true\"}," +
+                    "{\"Field\":\"Date\",\"Value\":\"20260120\"},{\"Field\":\"Time\",\"Value\":\"08:06 pm\"},{\"Field\":\"EndDate\",\"Value\":\"20260120\"},{\"Field\":\"EndTime\",\"Value\":\"09:00 pm\"}], null]");
+                var call = Items(host.Post("calendar/get-items", "[{" + January + "," + Appointments + "}]"), "calendarItems").Single(item => (string)Value(item, "caption") == "Evening call");
+                Assert.Equal(true, Value(call, "isPrivate"));
+                Assert.Equal("2026-01-20T20:06:00.000Z", Value(call, "start"));
+
+                var todo = Value(host.Post("crud/create", "[\"TD\", [{\"Field\":\"Done\",\"Value\":\"false\"},{\"Field\":\"NextDate\",\"Value\":\"20260120\"},{\"Field\":\"NextTime\",\"Value\":\"08:06 pm\"}], null]"), "businessObject", "uid", "recordId");
+                var read = host.Post("crud/read", "[\"TD." + todo + "\", [\"Done\",\"NextDate\",\"NextTime\"], null]");
+                Assert.Equal(new object[] { "N", "20260120", "2006" }, new[] { "3", "7", "8" }.Select(f => Value(read, "businessObject", "values", f)));
+            }
+        }
+
+        [Fact]
         public void CalendarRefusesProvidersWithoutIntervalsAndReversedRanges()
         {
             using (var host = new WebHost())

@@ -10,6 +10,7 @@ namespace update.Crm.Core
     using System.IO;
     using System.Linq;
     using System.Text;
+    using System.Text.RegularExpressions;
     using System.Xml;
     using update.Crm.Core.Contracts;
 
@@ -729,10 +730,20 @@ namespace update.Crm.Core
             return record;
         }
 
-        /// <summary>A catalog field keeps the value's code: "#n", a code when codes are written, or the code of the text.</summary>
+        /// <summary>
+        /// A catalog field keeps the value's code: "#n", a code when codes are written, or the code of the text. A date,
+        /// time or Boolean field keeps its raw form (yyyyMMdd, HHmm or HHmmss, Y or N), whether it is written raw or in the
+        /// session's display form (e.g. 08:06 pm or true).
+        /// </summary>
         private string StoredValue(int fieldId, string value)
         {
-            CatalogDef catalog = _session.Store.Catalog(_area.Field(fieldId));
+            DataModelFieldDetails field = _area.Field(fieldId);
+            if (field != null && !string.IsNullOrEmpty(value) && (field.DataType == FieldDataType.Date || field.DataType == FieldDataType.Time || field.DataType == FieldDataType.Boolean))
+            {
+                return RawValue(field.DataType, value);
+            }
+
+            CatalogDef catalog = _session.Store.Catalog(field);
             if (catalog == null || string.IsNullOrEmpty(value))
             {
                 return value ?? string.Empty;
@@ -757,6 +768,45 @@ namespace update.Crm.Core
             }
 
             throw Errors.Internal("'{0}' is not a value of catalog {1} (field F{2} of info area {3}).", value, catalog.No, fieldId, _area.InfoAreaId);
+        }
+
+        /// <summary>
+        /// The raw form of a date (day, month and year in the order of the session's date format, a two-digit year in
+        /// this century), a time (hours, minutes and seconds, am/pm of a 12-hour time) or a Boolean (true, t, 1 or the
+        /// yes character); a value that is none of these is kept as written.
+        /// </summary>
+        private string RawValue(FieldDataType type, string value)
+        {
+            if (type == FieldDataType.Boolean)
+            {
+                return FilterExpression.Truth(value) == "1" ? _session.YesCharacter.ToString() : _session.NoCharacter.ToString();
+            }
+
+            if (value.All(char.IsDigit))
+            {
+                return value;
+            }
+
+            int[] parts = Regex.Matches(value, @"\d+").Cast<Match>().Select(m => int.Parse(m.Value, CultureInfo.InvariantCulture)).ToArray();
+            if (type == FieldDataType.Time && parts.Length >= 2 && parts.Length <= 3 && parts[0] <= 24 && parts[1] < 60)
+            {
+                bool pm = Regex.IsMatch(value, @"\d\s*p", RegexOptions.IgnoreCase), am = Regex.IsMatch(value, @"\d\s*a", RegexOptions.IgnoreCase);
+                int hours = pm || am ? parts[0] % 12 + (pm ? 12 : 0) : parts[0];
+                return string.Concat(parts.Select((p, i) => (i == 0 ? hours : p).ToString("00", CultureInfo.InvariantCulture)));
+            }
+
+            if (type == FieldDataType.Date && parts.Length == 3)
+            {
+                string order = _session.GetLocaleSettings().DateFormat.ToString().ToUpperInvariant();
+                int year = parts[order.IndexOf('Y')];
+                DateTime date;
+                if (DateTime.TryParseExact(string.Format(CultureInfo.InvariantCulture, "{0}-{1}-{2}", year < 100 ? 2000 + year : year, parts[order.IndexOf('M')], parts[order.IndexOf('D')]), "yyyy-M-d", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+                {
+                    return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                }
+            }
+
+            return value;
         }
 
         private string Value(int fieldId)

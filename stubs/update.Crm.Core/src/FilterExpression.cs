@@ -225,7 +225,7 @@ namespace update.Crm.Core
             }
         }
 
-        private static string Truth(string value)
+        internal static string Truth(string value)
         {
             return value == "1" || value.Length > 0 && "true".StartsWith(value, StringComparison.OrdinalIgnoreCase) || string.Equals(value, "Y", StringComparison.OrdinalIgnoreCase) ? "1" : "0";
         }
