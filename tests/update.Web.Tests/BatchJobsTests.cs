@@ -29,14 +29,14 @@ namespace update.Web.Tests
             Convert.ToInt64(((string)recordId).Substring(1, 8), 16) + "-" + Convert.ToInt64(((string)recordId).Substring(9), 16);
 
         /// <summary>
-        /// Makes the to-do one that MonitorTodos selects (the scheduler writes a requested job, type 10, due now, which its
-        /// filter of owner to-dos shown and due before today leaves out), lets MonitorTodos queue it and waits for its job.
+        /// Makes the to-do an owner to-do (type 5) shown and due since yesterday, with the strategy parameter if one is given,
+        /// lets MonitorTodos queue it and waits for its job.
         /// </summary>
         private static IQueuedJob RunTodo(WebHost host, object todoRecordId, string strategyParameter = null)
         {
             host.JoinServer();
             var parameter = strategyParameter == null ? string.Empty : ",{\"Field\":\"StrategyParameter\",\"Value\":\"" + strategyParameter + "\"}";
-            host.Post("crud/update", "[\"TD." + todoRecordId + "\", [{\"Field\":\"Type\",\"Value\":\"#9\"},{\"Field\":\"State\",\"Value\":\"#1\"}," +
+            host.Post("crud/update", "[\"TD." + todoRecordId + "\", [{\"Field\":\"Type\",\"Value\":\"#5\"},{\"Field\":\"State\",\"Value\":\"#1\"}," +
                 "{\"Field\":\"NextDate\",\"Value\":\"" + DateTime.Today.AddDays(-1).ToString("yyyyMMdd") + "\"},{\"Field\":\"NextTime\",\"Value\":\"0000\"}" + parameter + "], null]");
             return host.RunTodo(todoRecordId);
         }
@@ -57,6 +57,24 @@ namespace update.Web.Tests
                 var todoRecord = Record(host, "TD", Id(todo));
                 Assert.Equal("2", Field(todoRecord, 18));
                 Assert.Contains(XDocument.Load(host.DataFile).Descendants("record"), r => (string)r.Attribute("area") == "MD" && Field(r, 8).EndsWith("2 record(s) of FI updated."));
+            }
+        }
+
+        [Fact]
+        public void ScheduledToDosAreShownAndRunWithoutAnEdit()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                // The scheduler's to-dos of the server's rep: a bulk update due now and a calculation with no due date.
+                var update = Schedule(host, "bulk-update", "{\"InfoAreaId\":\"FI\",\"Changes\":[{\"Field\":\"Division\",\"Value\":\"Retail\"}]}");
+                var calculation = Value(host.Post("scheduler/schedule", "[\"Calculation\",\"17;20260101;20261231\",null]"), "uid", "recordId");
+                host.JoinServer();
+
+                Assert.Equal(JobStatus.Completed, host.RunTodo(update).Status);
+                // The calculation's job ends in the stand-in's missing engine; its to-do is marked Error and not queued again.
+                Assert.Equal(JobStatus.Failed, host.RunTodo(calculation).Status);
+                Assert.Equal(new[] { "Retail", "Retail", "2", "6" }, new[] { Field(Record(host, "FI", "1-1"), 4), Field(Record(host, "FI", "1-2"), 4), Field(Record(host, "TD", Id(update)), 18), Field(Record(host, "TD", Id(calculation)), 18) });
             }
         }
 

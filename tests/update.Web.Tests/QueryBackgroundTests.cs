@@ -31,7 +31,7 @@ namespace update.Web.Tests
                 // (UpdateServer.RepID 1) on behalf of SU, and the query document linked to it (link 127).
                 var todo = Records(host, "TD").Single(r => Field(r, 34) != null && Field(r, 34).StartsWith("7;"));
                 Assert.Equal("7;-n:All companies;-r:10;-f:1", Field(todo, 34));
-                Assert.Equal(new[] { "1", "9", "1", "1" }, new[] { Field(todo, 0), Field(todo, 4), Field(todo, 5), Field(todo, 18) });
+                Assert.Equal(new[] { "1", "5", "1", "1" }, new[] { Field(todo, 0), Field(todo, 4), Field(todo, 5), Field(todo, 18) });
                 var key = ((string)todo.Attribute("id")).Split('-').Select(int.Parse).ToArray();
                 Assert.Equal(string.Format("x{0:x8}{1:x8}", key[0], key[1]), answer["todoRecordId"]);
                 var link = Records(host, "D3").Single(r => Field(r, 4006) == "TD" && Field(r, 4008) == Field(todo, 2));

@@ -131,10 +131,13 @@ namespace update.Web.Tests
             users["Server"] = users["Default"];
         }
 
-        /// <summary>Lets MonitorTodos of the joined server part queue the to-do and waits for its job.</summary>
+        /// <summary>Lets EscalateTodos and MonitorTodos of the joined server part show and queue the to-do and waits for its job.</summary>
         public IQueuedJob RunTodo(object todoRecordId)
         {
             var jobs = Application.Current.Get<IJobManager>();
+            var escalate = jobs.Enqueue(new ScheduledJobDescription { JobName = "EscalateTodos", JobType = typeof(update.Crm.Server.Jobs.EscalateTodosJob) });
+            escalate.Wait();
+            Assert.Null(escalate.Error);
             var monitor = jobs.Enqueue(new ScheduledJobDescription { JobName = "MonitorTodos", JobType = typeof(update.Crm.Server.Jobs.MonitorTodosJob) });
             monitor.Wait();
             Assert.Null(monitor.Error);

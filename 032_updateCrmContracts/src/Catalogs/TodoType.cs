@@ -42,7 +42,7 @@ namespace update.Crm.Contracts.Catalogs
 		Verification = 6,
 		ActivationAttach = 7,
 		ActivationExecute = 8,
-		Owner = 9,
-		RequestedJob = 10,
+		Owner = Calculation,
+		RequestedJob = Calculation,
 	}
 }

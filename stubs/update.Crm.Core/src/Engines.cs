@@ -286,8 +286,8 @@ namespace update.Crm.Core
 
         /// <summary>
         /// The to-dos (TD) that are not done and still Open (or have no State) become due when their NextDate and NextTime
-        /// have come: Show (1) when due today, Missed (3) when due on an earlier day; a shown to-do of an earlier day
-        /// becomes Missed. Dates and times are the data file's yyyyMMdd and HHmm.
+        /// have come: Show (1) when due today or without a NextDate (due now), Missed (3) when due on an earlier day; a
+        /// shown to-do of an earlier day becomes Missed. Dates and times are the data file's yyyyMMdd and HHmm.
         /// </summary>
         public void UpdateEscalations(UpdateEscalationRequest request)
         {
@@ -301,9 +301,9 @@ namespace update.Crm.Core
                 DateTime now = DateTime.Now;
                 string today = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture), time = now.ToString("HHmm", CultureInfo.InvariantCulture);
                 bool changed = false;
-                foreach (Record todo in todos.Records.Values.Where(r => (r.Get(done) == string.Empty || r.Get(done) == "0") && r.Get(nextDate).Length == 8))
+                foreach (Record todo in todos.Records.Values.Where(r => FilterExpression.Truth(r.Get(done)) == "0"))
                 {
-                    string current = todo.Get(state), date = todo.Get(nextDate);
+                    string current = todo.Get(state), date = todo.Get(nextDate).Length == 0 ? today : todo.Get(nextDate);
                     string due = string.CompareOrdinal(date, today) < 0 ? "3"
                         : date == today && string.CompareOrdinal(todo.Get(nextTime).PadLeft(4, '0'), time) <= 0 ? "1" : null;
                     if (due != null && (current == string.Empty || current == "0" || (current == "1" && due == "3")))
