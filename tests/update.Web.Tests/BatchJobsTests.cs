@@ -79,6 +79,21 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void BulkUpdateJobWithAnAggregatingConditionChangesNoRecord()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var todo = Schedule(host, "bulk-update", "{\"InfoAreaId\":\"FI\",\"FilterStatement\":\"select from (FI) where (COUNT()>'1')\",\"Changes\":[{\"Field\":\"Division\",\"Value\":\"Retail\"}]}");
+                var job = RunTodo(host, todo);
+
+                Assert.Equal(JobStatus.Failed, job.Status);
+                Assert.Contains("complex (aggregating) query conditions", job.Error.Message);
+                Assert.DoesNotContain(Records(host, "FI"), r => Field(r, 4) == "Retail");
+            }
+        }
+
+        [Fact]
         public void BulkDeleteJobDeletesTheRecordsOfTheQuery()
         {
             using (var host = new WebHost())

@@ -3,7 +3,8 @@
 // stand-in's read cursor (filter text per table, a child table with Must or SelectExists must have a linked record,
 // one with SelectNotExists must have none); each record it selects gets the default values format's values (the
 // DefaultValues body's Table/Field elements) through the write cursor, or is deleted, and the data file is written once
-// after the loop. The log file names each record. The parts that the query engine reads alike are in QueryFormat.
+// after the loop. The log file names each record. A query with complex (aggregating) conditions is refused, as the
+// query engine refuses it. The parts that the query engine reads alike are in QueryFormat.
 namespace update.Crm.Core
 {
     using System;
@@ -83,6 +84,8 @@ namespace update.Crm.Core
             {
                 throw Errors.Internal("The query format has no table.");
             }
+
+            QueryFormat.AssertNoComplexFilters(root);
 
             area = session.Store.Area((string)root.Attribute("short"));
             if (!string.IsNullOrEmpty(request.InfoAreaId) && request.InfoAreaId != area.InfoAreaId)

@@ -1,7 +1,8 @@
 // Stands in for the product's native CRM core engine: what its query engine (QueryResults) and its batch operations
 // (BatchOperations) share in running a query format's XML: a table's TableCondition and a Field condition as the
-// stand-in's filter text, and the rows that the multi-dimensional cursor reads. Where the two read a query format
-// differently (link operators, values, dates, flags, child tables) each keeps its own code.
+// stand-in's filter text, the rows that the multi-dimensional cursor reads, and the refusal of complex (aggregating)
+// conditions. Where the two read a query format differently (link operators, values, dates, flags, child tables) each
+// keeps its own code.
 namespace update.Crm.Core
 {
     using System;
@@ -12,6 +13,15 @@ namespace update.Crm.Core
 
     internal static class QueryFormat
     {
+        /// <summary>Refuses a query whose root table or a table under it has complex (aggregating) conditions, which the stand-in does not run.</summary>
+        public static void AssertNoComplexFilters(XElement rootTable)
+        {
+            if (rootTable.DescendantsAndSelf("Table").Elements("ComplexFilters").Any())
+            {
+                throw new NotSupportedException("The CRM core stand-in runs no complex (aggregating) query conditions.");
+            }
+        }
+
         /// <summary>The filter text of a table's TableCondition: its conditions (not its child Table elements) joined by AND; null without a condition.</summary>
         public static string TableFilter(XElement condition, Func<XElement, string> filter)
         {

@@ -157,17 +157,13 @@ namespace update.Crm.Core
                 throw Errors.Internal("The query XML holds no table.");
             }
 
+            QueryFormat.AssertNoComplexFilters(table);
             return Table(table);
         }
 
         private InfoAreaSettings Table(XElement table)
         {
             InfoArea area = _session.Store.Area((string)table.Attribute("short"));
-            if (table.Element("ComplexFilters") != null)
-            {
-                throw new NotSupportedException("The CRM core stand-in runs no complex (aggregating) query conditions.");
-            }
-
             XElement flags = table.Element("Flags");
             Func<string, bool> flag = name => flags != null && string.Equals((string)flags.Element(name), "true", StringComparison.OrdinalIgnoreCase);
             XElement condition = table.Element("TableCondition");
