@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using update.Lib.Extensions;
 using Xunit;
 
 namespace update.Web.Tests
@@ -32,6 +33,23 @@ namespace update.Web.Tests
                 Assert.Equal(new object[] { "Forklift T-200", "Forklift T-200" }, ((object[])rows[0][1]).Take(2));
                 Assert.Equal(new object[] { "Conveyor C-40", "Conveyor C-40" }, ((object[])rows[1][1]).Take(2));
                 Assert.Equal(new object[] { null, "Pallet scale P-5" }, ((object[])rows[2][1]).Take(2));
+            }
+        }
+
+        [Fact]
+        public void SerialEntryExportWritesTheListAsAReport()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().Register(typeof(update.Lib.Services.Reporting.ReportingService).Assembly, true);
+
+                var report = host.Send("POST", "/api/rpc", "application/json", "{\"n\":\"SerialEntryChannel.ExportList\",\"ac\":\"*/*\",\"ps\":[{\"n\":\"options\",\"v\":" +
+                    "{\"serialEntryType\":\"Default\",\"infoAreaId\":\"WP\",\"fieldGroupName\":\"WP.SerialEntry\",\"maxRows\":10," +
+                    "\"link\":{\"infoAreaId\":\"WR\",\"recordId\":\"x0000000100000002\",\"linkId\":-1},\"report\":{\"dataSources\":[{\"type\":\"List\"}]}}}]}");
+
+                Assert.DoesNotContain("\"error\"", report);
+                Assert.Contains("Conveyor C-40", report);
             }
         }
 

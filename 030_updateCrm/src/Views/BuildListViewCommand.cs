@@ -260,7 +260,7 @@ namespace update.Crm.Views
             IQueryNode node = root.Children == null ? null : root.Children.FirstOrDefault(child => child.Alias == alias);
             if (node == null)
             {
-                node = root.Join(QueryLinkType.ToParent, infoAreaId);
+                node = root.Join(QueryLinkType.MustQuery, infoAreaId);
                 node.Alias = alias;
                 node.LinkId = linkId;
             }
