@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using update.Lib.Extensions;
+using update.Web.Base.Extensions;
 using Xunit;
 using static update.Web.Tests.WebHost;
 
@@ -251,6 +253,19 @@ namespace update.Web.Tests
                 host.Send("POST", "/api/settings/save", "application/json", "[{\"Web.Client/Grid\":\"10\"}]");
                 Assert.Equal("\"10\"", host.Send("POST", "/api/settings/load", "application/json", "[\"Web.Client/Grid\"]"));
                 Assert.Equal("Failed to access settings! The settings path must not be null or empty.\nParameter name: path", Error(host.Post("settings/load", "[\"\"]")));
+            }
+        }
+
+        [Fact]
+        public void PolledMessagesJobAnswersTheRepsNewMessage()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
+                host.Post("crud/create", "[\"MD\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"MessageType\",\"Value\":\"INFO\"},{\"Field\":\"Message\",\"Value\":\"Call back Acme Trading\"}], null]");
+                var answer = host.Post("jobs/poll", "[{\"JobNames\":\"Messages\",\"LastPoll\":\"2026-01-01T00:00:00\"}]");
+                Assert.Equal("Call back Acme Trading", Value(answer, "jobs", "Messages", "messageText"));
             }
         }
     }

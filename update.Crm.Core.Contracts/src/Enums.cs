@@ -100,7 +100,8 @@ namespace update.Crm.Core.Contracts
         None = 0,
         RightNone = None,
         View = 0x1,
-        Read = 0x2,
+        // The read right that the schema builds from the core's rights is the View bit (0x1) that its readers test.
+        Read = View,
         RightRead = Read,
         AllowRead = Read,
         ReadAccess = Read,

@@ -74,7 +74,7 @@ namespace update.Crm.Schema {
 			bool updateRight = bool.Parse ( nodeField.GetElementText ( "updateright", bool.TrueString ) );
 			bool deleteRight = bool.Parse ( nodeField.GetElementText ( "deleteright", bool.TrueString ) );
 			bool newCatalogRight = bool.Parse ( nodeField.GetElementText ( "newcatalogright", bool.FalseString ) );
-			if ( viewRight ) rights |= RightsFlags.View | RightsFlags.Read;
+			if ( viewRight ) rights |= RightsFlags.View;
 			if ( newRight ) rights |= RightsFlags.New;
 			if ( updateRight ) rights |= RightsFlags.Update;
 			if ( deleteRight ) rights |= RightsFlags.Delete;

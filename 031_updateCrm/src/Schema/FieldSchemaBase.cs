@@ -279,12 +279,11 @@ namespace update.Crm.Schema
             _associatedFieldId = fieldDetails.ParentCatalogFieldId;
             _isMustField = fieldDetails.MustField;
             
-            // Each right flag is ORed separately; with view and update only, the mask is View | Read |
+            // Each right flag is ORed separately; with view and update only, the mask is View |
             // Update.
             var rightsMask = RightsFlags.None;
-            // A field that may be viewed may be read: readers of field rights ask for Read.
             if (fieldDetails.ViewRight)
-                rightsMask |= RightsFlags.View | RightsFlags.Read;
+                rightsMask |= RightsFlags.View;
             
             if (fieldDetails.NewRight)
                 rightsMask |= RightsFlags.New;
