@@ -257,15 +257,17 @@ namespace update.Web.Tests
         }
 
         [Fact]
-        public void PolledMessagesJobAnswersTheRepsNewMessage()
+        public void PolledJobsAnswerTheRepsNewTodoAndMessage()
         {
             using (var host = new WebHost())
             {
                 host.Login();
                 update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
+                host.Post("crud/create", "[\"TD\", [{\"Field\":\"RepID\",\"Value\":\"1\"},{\"Field\":\"State\",\"Value\":\"#0\"},{\"Field\":\"StrategyParameter\",\"Value\":\"Visit Acme Trading\"}], null]");
                 host.Post("crud/create", "[\"MD\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"MessageType\",\"Value\":\"INFO\"},{\"Field\":\"Message\",\"Value\":\"Call back Acme Trading\"}], null]");
-                var answer = host.Post("jobs/poll", "[{\"JobNames\":\"Messages\",\"LastPoll\":\"2026-01-01T00:00:00\"}]");
-                Assert.Equal("Call back Acme Trading", Value(answer, "jobs", "Messages", "messageText"));
+                var jobs = (Dictionary<string, object>)host.Post("jobs/poll", "[{\"JobNames\":\"Todos,Messages,QueryResults\",\"LastPoll\":\"2026-01-01T00:00:00\"}]")["jobs"];
+                Assert.Equal(new[] { "Visit Acme Trading", "Call back Acme Trading" }, new[] { Value(jobs, "Todos", "todoText"), Value(jobs, "Messages", "messageText") });
+                Assert.False(jobs.ContainsKey("QueryResults"));
             }
         }
     }
