@@ -77,6 +77,21 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void APrivateQueryIsReadBackPrivateWithItsDescriptionAndCreationTime()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var uri = (string)host.Post("query/save", "[\"select (Company) from (FI) where (City='Vienna')\",{\"Name\":\"ViennaCompanies\",\"IsPrivate\":true,\"Description\":\"Companies in Vienna\"}]")["uri"];
+                var query = Result(host.Post("query/get-query", "[\"ViennaCompanies\",null]"), "query");
+                var listed = ((object[])Result(host.Post("query/get-query-list", "[{}]"), "queries")["rows"]).Cast<object[]>().Single(row => (string)row[0] == "ViennaCompanies");
+                var today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+                Assert.Equal(new object[] { true, "Companies in Vienna", uri, today, today },
+                    new[] { query["isPrivate"], query["description"], query["uri"], ((string)query["creationTime"]).Substring(0, 10), ((string)listed[1]).Substring(0, 10) });
+            }
+        }
+
+        [Fact]
         public void AnUnknownQueryIsNotFound()
         {
             using (var host = new WebHost())

@@ -103,7 +103,8 @@ namespace update.Crm.Services
 
         /// <summary>
         /// Writes the query into the query format's contents (a new or a read one): its header's name, private flag, user
-        /// and the query's quick query and mail merge properties, and its body from the query command.
+        /// and the query's quick query and mail merge properties, and its body from the query command; the description,
+        /// sharing and read-only flag go to the format's query information record (Q5).
         /// </summary>
         internal static FormatWriteResult WriteQueryFormat(IServiceLocator services, IFormatsService formats, IFormatContents<QueryFormatBody> contents,
             IQueryCommand query, QueryProperties properties, string name, bool isPrivate, string user, bool bypassPrivateCheck)
@@ -115,7 +116,13 @@ namespace update.Crm.Services
             header.QuickQuery = properties.QuickQuery;
             header.UsedByMailMerge = properties.UsedByMailMerge;
             contents.Body.FromQueryCommand(services, query);
-            return formats.WriteContents(contents, bypassPrivateCheck);
+            FormatWriteResult result = formats.WriteContents(contents, bypassPrivateCheck);
+            update.Crm.Data.FormatFlagWriter.SaveQ5RecordForQueryWithoutRightsCheck(services, result.RecordId.ToInt64(), new Bookmark
+            {
+                Name = name, OwnerUserName = user, IsPrivate = isPrivate, Description = properties.Description,
+                SharedWith = properties.SharedWith, SharedToAll = properties.SharedToAll, IsReadOnly = properties.IsReadOnly
+            }, QueryInformationType.CrmQuery, false);
+            return result;
         }
 
         /// <summary>
@@ -246,7 +253,8 @@ namespace update.Crm.Services
             }
 
             /// <summary>
-            /// Returns null when no saved query matches.
+            /// Returns null when no saved query matches. A query format gets its description, sharing and read-only flag from
+            /// its query information record (Q5).
             /// </summary>
             public IQueryCommand Execute()
             {
@@ -267,7 +275,17 @@ namespace update.Crm.Services
 
                 IFormatContents<QueryFormatBody> contents = _service.Formats.ReadContents<QueryFormatBody>(found.FormatId);
                 OriginalQueryDefinition = contents;
-                return contents.Body.ToQueryCommand(services);
+                IQueryCommand format = contents.Body.ToQueryCommand(services);
+                var information = new Bookmark();
+                if (update.Crm.Data.FormatFlagWriter.ReadQ5RecordDataForQueryWithoutRightsCheck(services, found.FormatId.ToInt64(), information, QueryInformationType.CrmQuery))
+                {
+                    format.Properties.Description = information.Description;
+                    format.Properties.SharedWith = information.SharedWith;
+                    format.Properties.SharedToAll = information.SharedToAll;
+                    format.Properties.IsReadOnly = information.IsReadOnly;
+                }
+
+                return format;
             }
         }
 
@@ -470,7 +488,8 @@ namespace update.Crm.Services
             public string InfoAreaId { get; set; }
 
             /// <summary>
-            /// Deletes the saved query found as IReadQueryCommand finds it; throws when there is none.
+            /// Deletes the saved query found as IReadQueryCommand finds it (a query format with its query information record);
+            /// throws when there is none.
             /// </summary>
             public void Execute()
             {
@@ -483,6 +502,7 @@ namespace update.Crm.Services
                 if (found.Unit == null)
                 {
                     _service.Formats.Delete(found.FormatId);
+                    update.Crm.Data.FormatFlagWriter.DeleteQ5Record(_service._services, found.FormatId.ToInt64(), QueryInformationType.CrmQuery);
                 }
                 else if (found.Unit is update.Configuration.Contracts.Filter)
                 {

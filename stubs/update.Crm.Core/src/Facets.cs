@@ -1,7 +1,9 @@
 // Stands in for the product's native CRM core engine: the session facets over the data file: the data model (whose
 // field labels can be changed),
 // the catalogs (one text per value, for every language), the configuration entries and the stored formats
-// (records of the info area FT when the data file has one: type F1, owner F2 for private formats, name F4, XML as blob).
+// (records of the info area FT when the data file has one: type F1, owner F2 for private formats, name F4, XML as blob;
+// a format is read with its record id, dates and, when private, the header's Local; found rows give dates and times
+// in the locale's display form).
 namespace update.Crm.Core
 {
     using System;
@@ -465,12 +467,13 @@ namespace update.Crm.Core
                             RecordId = r.Id,
                             FormatName = r.Get(NameField),
                             FormatType = int.Parse(r.Get(TypeField), CultureInfo.InvariantCulture),
-                            FieldValues = (options.FieldIds ?? new int[0]).Select(r.Get).ToArray()
+                            FieldValues = (options.FieldIds ?? new int[0]).Select(f => Display(area.Field(f), r.Get(f))).ToArray()
                         });
                 return (options.MaxResults > 0 ? rows.Take(options.MaxResults) : rows).ToArray();
             }
         }
 
+        /// <summary>The format as written, with its record id, its header's creation and update dates (yyyyMMdd) and, for a user's own (private) format, the header's Local.</summary>
         public void Read(long recordId, Stream output, FormatReadOptions options)
         {
             DataStore store = _session.Store;
@@ -483,7 +486,17 @@ namespace update.Crm.Core
                     throw new CoreException(-1, string.Format(CultureInfo.InvariantCulture, "The format {0} does not exist.", new StatSeqNo(recordId)));
                 }
 
-                xml = Encoding.Unicode.GetBytes(Encoding.UTF8.GetString(record.Blob));
+                XDocument format = XDocument.Parse(Encoding.UTF8.GetString(record.Blob));
+                format.Root.SetAttributeValue("id", recordId.ToString(CultureInfo.InvariantCulture));
+                XElement header = format.Root.Element("FormatHeader");
+                if (header != null)
+                {
+                    header.SetAttributeValue("new", record.Get(4010).Length == 0 ? null : record.Get(4010));
+                    header.SetAttributeValue("upd", record.Get(4011).Length == 0 ? null : record.Get(4011));
+                    header.SetElementValue("Local", record.Get(OwnerField).Length == 0 ? null : "true");
+                }
+
+                xml = Encoding.Unicode.GetBytes(format.ToString(SaveOptions.DisableFormatting));
             }
 
             output.Write(xml, 0, xml.Length);
@@ -516,6 +529,21 @@ namespace update.Crm.Core
         private static InfoArea Area(DataStore store)
         {
             return store.InfoAreas.FirstOrDefault(a => a.InfoAreaId == "FT");
+        }
+
+        /// <summary>A date (yyyyMMdd) or time (HHmm) in the display form of the session's locale, as the core's format rows give it; other values as they are.</summary>
+        private string Display(DataModelFieldDetails field, string value)
+        {
+            bool time = field != null && field.DataType == FieldDataType.Time && value.Length == 4;
+            if (!time && (field == null || field.DataType != FieldDataType.Date || value.Length != 8))
+            {
+                return value;
+            }
+
+            LocaleSettings locale = _session.GetLocaleSettings();
+            return time
+                ? value.Substring(0, 2) + locale.TimeSeparator + value.Substring(2, 2)
+                : string.Join(locale.DateSeparator.ToString(), locale.DateFormat.ToString().ToUpperInvariant().Select(part => value.Substring(part == 'Y' ? 0 : part == 'M' ? 4 : 6, part == 'Y' ? 4 : 2)));
         }
 
         private static bool IsInScope(string owner, FormatScope scope, string user)
