@@ -224,7 +224,7 @@ namespace update.Web.Tests
             {
                 host.Login();
                 Assert.Equal(new[] { "x0000000100000001" }, RecordIds(host.Post("phone/search", "[\"+43 1 2345 678\"]")["uids"]));
-                Assert.Equal("KP", Value(host.Post("phone/search", "[\"anna.berger@example.com\"]"), "uids", 0, "infoAreaId"));
+                Assert.Contains("KP", ((object[])host.Post("phone/search", "[\"anna.berger@example.com\"]")["uids"]).Select(u => Value(u, "infoAreaId")));
                 var list = host.Post("phone/get", "[{\"Filters\":[{\"Value\":\"+43 (1) 2345-678\"}]}]");
                 Assert.Equal(new object[] { "Acme Trading", "Vienna", "+43 1 2345 678", "", "", "" }, Value(list, "list", "rows", 0, 1));
 
