@@ -144,6 +144,36 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             }
         }
 
+        /// <summary>A list's panel customization is stored, then changed in the same row (the row count decides).</summary>
+        [Fact]
+        public void FieldControlCustomizationIsWrittenAndChanged()
+        {
+            using (var host = StartHost())
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var dao = connection.CreateDao<FieldControlDao>();
+                dao.CreateOrUpdateCustomization(3, "Main", FieldControlCustomizationType.Collapsed, true);
+                dao.CreateOrUpdateCustomization(3, "Main", FieldControlCustomizationType.Order, 2);
+                Assert.Equal("Main:2:1", Scalar(host, "SELECT string_agg(name || ':' || ord || ':' || collapsed, ' ') FROM portal_tabs_customize WHERE fieldconfigid = 3"));
+            }
+        }
+
+        /// <summary>A filter is saved as a filter of its info area's table, named info area.name.</summary>
+        [Fact]
+        public void FilterIsSavedForItsInfoArea()
+        {
+            using (var host = StartHost("", "INSERT INTO portal_table (tableid, verticalid, og, tablename, deleted) VALUES (1, 0, 'FI', 'Company', 0);"))
+            using (Session.CreateScope())
+            {
+                var session = Session.Current.Get<IConfigurationSession>();
+                session.Login(new LoginRequest { UserName = "SU" });
+                var filter = new Filter { UnitId = -1, UnitType = UnitType.Filter, UnitName = "FI", UnitSubName = "FI.Linz", InfoAreaId = "FI", Name = "Linz" };
+                session.GetUnitService<IFilterService>().UpdateUnit(filter, UnitLookupOptions.Private);
+                Assert.Equal("FI.Linz:1", Scalar(host, "SELECT name || ':' || tableid FROM portal_query WHERE configid = 1"));
+            }
+        }
+
         /// <summary>A catalog of vertical 1 and its values are written and read back.</summary>
         [Fact]
         public void CatalogWithValuesIsWrittenAndReadBack()
@@ -271,12 +301,13 @@ INSERT INTO portal_text_lang (textid, langid, text, configid) VALUES (50, 2, 'Hi
         private static string CreateDatabase(string data)
         {
             const string name = "configuration_test";
-            // The previous test's pooled connections still hold the database.
+            // The previous test's pooled connections still hold the database, and a login's
+            // connection stays open with its call context.
             NpgsqlConnection.ClearAllPools();
             using (var connection = new NpgsqlConnection(Server + ";Database=postgres"))
             {
                 connection.Open();
-                new NpgsqlCommand("DROP DATABASE IF EXISTS " + name, connection).ExecuteNonQuery();
+                new NpgsqlCommand("DROP DATABASE IF EXISTS " + name + " WITH (FORCE)", connection).ExecuteNonQuery();
                 new NpgsqlCommand("CREATE DATABASE " + name, connection).ExecuteNonQuery();
             }
             var connectionString = Server + ";Database=" + name;

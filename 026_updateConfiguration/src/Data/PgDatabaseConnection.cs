@@ -214,7 +214,7 @@ namespace update.Configuration.Data {
 	/// <summary>
 	/// Rewrites the SQL Server dialect the statements are written in for PostgreSQL: positional '?'
 	/// parameters, TOP n, getdate(), ISNULL, CONVERT(datetime, x, 20), CONVERT(varchar(n), x), a number in UPPER, RTRIM or LIKE, '+'
-	/// joining a string literal, [quoted] names, DELETE without FROM and EXECUTE procedure @name=value.
+	/// joining a string literal, [quoted] names, DELETE without FROM, EXECUTE procedure @name=value and count, an int.
 	/// Text inside string literals is left alone.
 	/// </summary>
 	internal static class PgSql {
@@ -233,6 +233,7 @@ namespace update.Configuration.Data {
 		private static readonly Regex _numberBeforeWord = new Regex(@"(?<![\w.@])(\d+)(?=[A-Za-z_])");
 		private static readonly Regex _literalAlias = new Regex(@"\bAS\s+'(\w+)'", RegexOptions.IgnoreCase);
 		private static readonly Regex _likeCharacterSet = new Regex(@"\bLIKE(\s+'[^']*\[[^']*')", RegexOptions.IgnoreCase);
+		private static readonly Regex _count = new Regex(@"\bcount\s*\(([^()]*)\)", RegexOptions.IgnoreCase);
 
 		public static string Translate(string sql) {
 			Match execute = _execute.Match(sql);
@@ -302,6 +303,8 @@ namespace update.Configuration.Data {
 			result = _textFunction.Replace(result, "$1(CAST($2 AS varchar))");
 			result = _like.Replace(result, "CAST($1 AS varchar)$2");
 			result = _functions.Replace(result, m => m.Value.StartsWith("g", StringComparison.OrdinalIgnoreCase) ? "now()" : "COALESCE(");
+			// SQL Server's count is an int, PostgreSQL's a bigint.
+			result = _count.Replace(result, "CAST(count($1) AS int)");
 			return _bracketName.Replace(result, "\"$1\"");
 		}
 	}
