@@ -1,3 +1,6 @@
+using System.Diagnostics;
+using System.IO;
+using System.Xml;
 using Xunit;
 
 namespace update.Server.Web.Tests
@@ -40,6 +43,41 @@ namespace update.Server.Web.Tests
                     Assert.EndsWith("\r\n\r\n{\"jobs\":{}}", web.Curl("api/jobs/poll", "-H", json, "-d", "[{\"JobNames\":\"" + job + "\",\"LastPoll\":\"2026-01-01T00:00:00\"}]", "-b", "su.cookies"));
                 }
             }
+        }
+
+        /// <summary>
+        /// Over the configuration database (settings.database.xml's section, on a database made from
+        /// ConfigurationDatabase.sql and system/Config_0.sql) the list shows Config_0.xml's columns, and a filter is
+        /// saved and listed.
+        /// </summary>
+        [WebFact]
+        public void OverTheConfigurationDatabaseAFilterIsSavedAndListed()
+        {
+            var root = WebProgram.FindRoot();
+            Psql("postgres", "-c 'DROP DATABASE IF EXISTS update_web_test WITH (FORCE)' -c 'CREATE DATABASE update_web_test'");
+            Psql("update_web_test", "-f " + Path.Combine(root, "026_updateConfiguration/src/Schema/ConfigurationDatabase.sql") + " -f " + Path.Combine(root, "web/system/Config_0.sql"));
+            var database = new XmlDocument();
+            database.Load(Path.Combine(root, "web", "settings.database.xml"));
+            var section = database.SelectSingleNode("//update.configuration").InnerXml.Replace("Database=update_config", "Database=update_web_test");
+            using (var web = new WebProgram(editSettings: settings => settings.SelectSingleNode("//update.configuration").InnerXml = section))
+            {
+                Assert.True(web.Address != null, web.Error);
+                const string json = "Content-Type: application/json";
+                web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies");
+                Assert.Contains("\"fieldIds\":[2,8,5]", web.Curl("api/list/get", "-H", json, "-d", "[{\"InfoAreaId\":\"FI\",\"MaxRows\":10}]", "-b", "su.cookies"));
+
+                web.Curl("api/query/save-filter", "-H", json, "-d", "[\"select (Company) from (FI)\", {\"Name\":\"All\"}]", "-b", "su.cookies");
+                Assert.Contains("\"name\":\"All\"", web.Curl("api/query/get-filter-list", "-H", json, "-d", "[\"FI\",null]", "-b", "su.cookies"));
+            }
+        }
+
+        private static void Psql(string database, string arguments)
+        {
+            var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U notif -q -v ON_ERROR_STOP=1 -d " + database + " " + arguments) { UseShellExecute = false };
+            start.EnvironmentVariables["PGPASSWORD"] = "notif";
+            var psql = Process.Start(start);
+            psql.WaitForExit();
+            Assert.Equal(0, psql.ExitCode);
         }
     }
 }

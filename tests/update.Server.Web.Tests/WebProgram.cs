@@ -105,7 +105,7 @@ namespace update.Server.Web.Tests
             }
         }
 
-        private static string FindRoot()
+        internal static string FindRoot()
         {
             var folder = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(folder, "web", "run")))
