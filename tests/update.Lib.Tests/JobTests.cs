@@ -37,5 +37,24 @@ namespace update.Lib.Tests
                 Assert.Equal(JobStatus.Waiting, nightly.Status);
             }
         }
+
+        [Fact]
+        public void DequeueOfAWaitingJobKeepsTheQueueRunning()
+        {
+            using (new TestHost())
+            {
+                var jobs = Application.Current.Get<IJobManager>();
+                jobs.Schedule.Add("0 3 * * *", new JobDescription { JobName = "nightly" });
+                jobs.Schedule.Add("0 4 * * *", new JobDescription { JobName = "early" });
+                ((JobManager)jobs).ExecuteNow();
+                var nightly = jobs.QueuedJobs.Single(j => j.JobDescription.JobName == "nightly");
+
+                Assert.Same(nightly, jobs.Dequeue(nightly.Id));
+                var job = jobs.Enqueue(new JobDescription { JobName = "answer" }, new FuncJob<int>(() => 42));
+                Assert.True(job.Wait(TimeSpan.FromSeconds(20)));
+                Assert.Equal(42, job.Result);
+                Assert.Equal("early", jobs.QueuedJobs.Single().JobDescription.JobName);
+            }
+        }
     }
 }

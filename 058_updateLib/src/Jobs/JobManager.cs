@@ -409,7 +409,7 @@ namespace update.Lib.Jobs
       QueuedJob queuedJob = null;
       lock (_queueLock)
       {
-        var queue = new PriorityQueue<QueuedJob>();
+        var queue = new PriorityQueue<QueuedJob>(new DueDateComparer());
         foreach (var j in _queue)
         {
           if (j.Id != id)
