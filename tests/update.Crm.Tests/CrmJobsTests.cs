@@ -76,6 +76,18 @@ namespace update.Crm.Tests
         }
 
         [Fact]
+        public void SystemTrackingOfASessionAnswersWithNoPendingLock()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                var tracking = Session.Current.Get<update.Crm.Contracts.Services.ISystemTrackingService>();
+                Assert.Null(tracking.GetPendingLock());
+                Assert.False(tracking.IsLocked);
+            }
+        }
+
+        [Fact]
         public void CompanyIsReadWithItsPersons()
         {
             using (Session.CreateScope())

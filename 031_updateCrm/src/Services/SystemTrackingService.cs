@@ -12,7 +12,7 @@ using ISession = update.Crm.Core.Contracts.ISession;
 namespace update.Crm.Services
 {
 	[Export(typeof(ISystemTrackingService), Scope = "update/Session/CrmBase")]
-	sealed class SystemTrackingService : ISystemTrackingService
+	sealed class SystemTrackingService : ISystemTrackingService, IInitAndDisposableService
 	{
 		bool _isDisposed;
 		IServiceLocator _services;
