@@ -66,6 +66,10 @@ namespace update.Server.Web.Tests
             var download = File.ReadAllBytes(Path.Combine(_web.Folder, "Config_0.gz"));
             var start = Encoding.ASCII.GetString(download).IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4;
             Assert.Equal(listed.Groups[2].Value, Md5(download.Skip(start).ToArray()));
+            // A resumed download sends the rest from the position.
+            _web.Curl(Offline + "DownloadFile&ClientStationNumber=2&FileType=Configuration&Filename=Config_0.gz&Position=20", "-o", "rest.gz", "-c", station, "-b", station);
+            var rest = File.ReadAllBytes(Path.Combine(_web.Folder, "rest.gz"));
+            Assert.Equal(download.Skip(start + 20), rest.Skip(Encoding.ASCII.GetString(rest).IndexOf("\r\n\r\n", StringComparison.Ordinal) + 4));
             _web.Curl(Offline + "DownloadFileAcknowledge&ClientStationNumber=2&FileType=Configuration&Filename=Config_0.gz&MD5=" + listed.Groups[2].Value +
                 "&LastWriteTime=" + listed.Groups[1].Value, "-c", station, "-b", station);
             Assert.Contains("<Files />", _web.Curl(Offline + "BrowseFiles&ClientStationNumber=2&FileTypes=Configuration", "-c", station, "-b", station));

@@ -88,10 +88,12 @@ namespace update.Server.Web.Tests
             var url = urls[0].Groups[1].Value;
             Assert.Equal("crm/AutoUpdateDownload.aspx?product=Launcher&version=2.0.0.0", url);
 
-            var part = _web.Curl(url, "-r", "10-19");
+            var part = _web.Curl(url, "-r", "10-19", "-b", "server.cookies");
             Assert.Contains("206", part.Split('\n')[0]);
             Assert.EndsWith("\r\n\r\n" + new string(Enumerable.Range(10, 10).Select(i => (char)i).ToArray()), part);
-            Assert.Contains("404", _web.Curl("crm/AutoUpdateDownload.aspx?product=Launcher&version=3.0.0.0").Split('\n')[0]);
+            Assert.Contains("404", _web.Curl("crm/AutoUpdateDownload.aspx?product=Launcher&version=3.0.0.0", "-b", "server.cookies").Split('\n')[0]);
+            // Updates are for logged-in users only.
+            Assert.Contains("403", _web.Curl(url).Split('\n')[0]);
         }
 
         [WebFact]
@@ -104,7 +106,7 @@ namespace update.Server.Web.Tests
         }
 
         [WebFact]
-        public void TenDownloadsInARowOfAnUpdateAtAnHttpUrlAllComplete()
+        public void TenDownloadsInARowOfAnUpdateAtAnHttpUrlAllCompleteAndARangeIsPartial()
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -126,10 +128,13 @@ namespace update.Server.Web.Tests
                 });
                 using (var web = new WebProgram("", "<Update product='Remote' version='1.0.0.0' url='http://127.0.0.1:" + port + "/remote.bin'/>"))
                 {
+                    web.Curl("api/authentication/login", "-H", "Content-Type: application/json", "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "remote.cookies");
                     for (var i = 0; i < 10; i++)
                     {
-                        Assert.Equal("200 100000", web.Curl("crm/AutoUpdateDownload.aspx?product=Remote&version=1.0.0.0", "--max-time", "20", "-o", "/dev/null", "-w", "%{http_code} %{size_download}"));
+                        Assert.Equal("200 100000", web.Curl("crm/AutoUpdateDownload.aspx?product=Remote&version=1.0.0.0", "-b", "remote.cookies", "--max-time", "20", "-o", "/dev/null", "-w", "%{http_code} %{size_download}"));
                     }
+                    // A range of it is answered as that part.
+                    Assert.Equal("206 10", web.Curl("crm/AutoUpdateDownload.aspx?product=Remote&version=1.0.0.0", "-b", "remote.cookies", "-r", "10-19", "-o", "/dev/null", "-w", "%{http_code} %{size_download}"));
                 }
             }
         }

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="update.Server.Web.Pages.AutoUpdateDownload" %>
+<%@ Page Language="C#" Inherits="update.Web.Pages.AutoUpdateDownload" %>

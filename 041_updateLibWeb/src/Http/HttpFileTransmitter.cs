@@ -232,9 +232,12 @@ namespace update.Lib.Web.Http
                 // calculate output stream exit position based on offset and contentLength
                 if(ContentLength >= 0)
                 {
-                    // With an explicit length the stream is not sought to offset here, so a
-                    // seekable input is read from its current position.
+                    // With an explicit length a seekable input is also read from the offset.
                     exitPosition = offset + ContentLength;
+                    if(inputStream.CanSeek)
+                    {
+                        inputStream.Seek(offset, SeekOrigin.Begin);
+                    }
                 }
                 else
                 {
@@ -285,8 +288,8 @@ namespace update.Lib.Web.Http
                 response.AddHeader("Content-Disposition", MimeTools.EncodeContentDisposition(ContentDisposition, contentDispositionFileName));
             }
             // The status is set after the headers and before any body write, because the first
-            // flush commits them.
-            response.StatusCode = (rangeRequested ? 206 : 200);
+            // flush commits them; a part of a stream that the caller answers as such (206) stays so.
+            response.StatusCode = (rangeRequested || response.StatusCode == 206 ? 206 : 200);
             #endregion
 
             // start output streaming

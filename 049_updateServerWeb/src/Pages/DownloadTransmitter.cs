@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Net.Http.Headers;
 using update.Lib.Contracts;
 using update.Lib.Web.Http;
 using update.Server.Contracts;
@@ -91,9 +93,13 @@ namespace update.Server.Web.Pages
          // Create a new web request using the given URI 
          WebRequest webRequest = CreateWebRequest(uri);
          string rangeHeader = _downloadRequest.Request.Headers["Range"];
+         RangeItemHeaderValue range = null;
          if (!string.IsNullOrEmpty(rangeHeader))
          {
-            webRequest.Headers.Add("Range", rangeHeader);
+            // HttpWebRequest takes a range only through AddRange.
+            range = RangeHeaderValue.Parse(rangeHeader).Ranges.First();
+            if (range.From.HasValue && range.To.HasValue) ((HttpWebRequest)webRequest).AddRange(range.From.Value, range.To.Value);
+            else ((HttpWebRequest)webRequest).AddRange(range.From ?? -range.To.Value);
          }
 
          using (WebResponse webResponse = webRequest.GetResponse())
@@ -106,6 +112,21 @@ namespace update.Server.Web.Pages
             ft.InputStream = serverStream;
             ft.ClientFileName = fileName;
             ft.ContentLength = contentLength;
+            // The part of the file is answered as such; from a server that sent the whole file it is cut here.
+            string contentRange = webResponse.Headers["Content-Range"];
+            if (range != null && contentRange == null)
+            {
+               long from = range.From ?? contentLength - range.To.Value, to = range.From.HasValue && range.To.HasValue ? Math.Min(range.To.Value, contentLength - 1) : contentLength - 1;
+               var skipped = new byte[HttpFileTransmitter.FileTransferChunkSize];
+               for (long skip = from, read = 1; skip > 0 && read > 0; skip -= read) read = serverStream.Read(skipped, 0, (int)Math.Min(skipped.Length, skip));
+               ft.ContentLength = to - from + 1;
+               contentRange = "bytes " + from + "-" + to + "/" + contentLength;
+            }
+            if (contentRange != null)
+            {
+               _downloadRequest.Response.StatusCode = 206;
+               _downloadRequest.Response.AddHeader("Content-Range", contentRange);
+            }
             ft.Execute();
          }
 
