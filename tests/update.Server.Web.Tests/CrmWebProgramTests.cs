@@ -79,5 +79,22 @@ namespace update.Server.Web.Tests
             psql.WaitForExit();
             Assert.Equal(0, psql.ExitCode);
         }
+
+        [WebFact]
+        public void ADesignerDatabaseCallWithTheConfigurationFromXmlAnswersItsErrorAndTheProgramStaysUp()
+        {
+            using (var web = new WebProgram())
+            {
+                Assert.True(web.Address != null, web.Error);
+                const string json = "Content-Type: application/json";
+                web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "designer.cookies");
+                Assert.Contains("\"type\":\"ConfigurationDatabaseException\"", web.Curl("api/designer/get-catalogs", "-H", json, "-d", "[{\"AllCatalogs\":true,\"Fixed\":false}]", "-b", "designer.cookies"));
+                for (var i = 0; i < 10; i++)
+                {
+                    System.Threading.Thread.Sleep(1000);
+                    Assert.Contains("200 OK", web.Curl("api/types/get-channels", "-d", ""));
+                }
+            }
+        }
     }
 }

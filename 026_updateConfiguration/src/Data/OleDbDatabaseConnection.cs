@@ -46,6 +46,11 @@ namespace update.Configuration.Data {
 				if (_connection == null) {
 					var openedSuccessfully = false;
 					try {
+						// With no OLE DB connection string (XmlStoragePath) no OleDbConnection is made: Mono's throws
+						// from its finalizer even when its constructor failed, which stops the program.
+						if (string.IsNullOrEmpty(Settings.Current.OleDbConnectionString)) {
+							throw new ConfigurationDatabaseException("Failed to establish a connection to the designer database. Check your connection string!");
+						}
 						_connection = new OleDbConnection(Settings.Current.OleDbConnectionString);
 						CommandTimeout = Settings.Current.DefaultCommandTimeout;
 						try {
