@@ -56,5 +56,21 @@ namespace update.Lib.Tests
                 Assert.Equal("early", jobs.QueuedJobs.Single().JobDescription.JobName);
             }
         }
+
+        [Fact]
+        public void ACancelledScheduledJobIsQueuedAgainForItsNextTime()
+        {
+            using (new TestHost())
+            {
+                var jobs = Application.Current.Get<IJobManager>();
+                jobs.Schedule.Add("0 3 * * *", new JobDescription { JobName = "nightly" });
+                ((JobManager)jobs).ExecuteNow();
+                var nightly = jobs.QueuedJobs.Single();
+
+                Assert.Equal(JobStatus.Cancelled, jobs.Cancel(nightly.Id).Status);
+                ((JobManager)jobs).ExecuteNow();
+                Assert.Equal(nightly.Due.AddDays(1), jobs.QueuedJobs.Single().Due);
+            }
+        }
     }
 }

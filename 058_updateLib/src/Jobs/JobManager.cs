@@ -440,7 +440,8 @@ namespace update.Lib.Jobs
           if (!_jobsById.TryGetValue(id, out job)) return null;
           if (job.Status == JobStatus.Waiting)
           {
-            // just dequeue it
+            // dequeue it; as cancelled it no longer holds back the next run of its schedule
+            job.SetStatus(JobStatus.Cancelled);
             return Dequeue(id);
           }
           if (_runningJobs.Contains(job))
