@@ -17,18 +17,35 @@ namespace update.Server.Web
    {
       private const string ScopesItem = "update.Server.Web.Scopes";
 
+      private const string AbandonItem = "update.Server.Web.Abandon";
+
       public event EventHandler Request;
 
       public event EventHandler PostRequest;
 
+      /// <summary>
+      /// The last call of a request decides: a logout (true) followed by a login (false), as a second login does,
+      /// keeps the session.
+      /// </summary>
       public void AbandonSession(bool abandon = true)
       {
          var context = HttpContext.Current;
-         if (abandon && context != null && context.Session != null)
+         if (context != null)
+         {
+            context.Items[AbandonItem] = abandon;
+         }
+      } // AbandonSession
+
+      /// <summary>
+      /// Abandons the ASP.NET session of the request when the last <see cref="AbandonSession"/> asked for it.
+      /// </summary>
+      internal void EndHandler(HttpContext context)
+      {
+         if (true.Equals(context.Items[AbandonItem]) && context.Session != null)
          {
             context.Session.Abandon();
          }
-      } // AbandonSession
+      } // EndHandler
 
       protected override void RegisterServices(IServiceContainer services)
       {

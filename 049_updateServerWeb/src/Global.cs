@@ -19,6 +19,7 @@ namespace update.Server.Web
       {
          base.Init();
          PostAcquireRequestState += (sender, e) => Host?.BeginRequest(Context);
+         PostRequestHandlerExecute += (sender, e) => Host?.EndHandler(Context);
          EndRequest += (sender, e) => Host?.EndRequest(Context);
       } // Init
 

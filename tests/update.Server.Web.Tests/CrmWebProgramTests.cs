@@ -26,6 +26,13 @@ namespace update.Server.Web.Tests
                 Assert.Contains("\"userName\":\"SU\",\"repId\":1,\"isSuperUser\":true", login);
                 Assert.Contains("\"userName\":\"SU\"", web.Curl("api/authentication/who-am-i", "-d", "", "-c", "su.cookies", "-b", "su.cookies"));
                 Assert.Contains("\"code\":\"English\",\"no\":2,\"isValid\":true},\"name\":\"English\"", web.Curl("api/administration/get-system-info", "-H", json, "-d", "[{}]", "-c", "su.cookies", "-b", "su.cookies"));
+                // A second login in the same session keeps it logged in, and so does one in the new session id that
+                // prepare-session-for-login sends.
+                Assert.Contains("\"userName\":\"SU\"", web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies", "-b", "su.cookies"));
+                Assert.Contains("\"userName\":\"SU\"", web.Curl("api/authentication/who-am-i", "-d", "", "-c", "su.cookies", "-b", "su.cookies"));
+                Assert.Contains("Set-Cookie: u8.session=", web.Curl("api/authentication/prepare-session-for-login", "-H", json, "-d", "[{\"UserName\":\"SU\"}]", "-c", "su.cookies", "-b", "su.cookies"));
+                Assert.Contains("\"userName\":\"SU\"", web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies", "-b", "su.cookies"));
+                Assert.Contains("\"userName\":\"SU\"", web.Curl("api/authentication/who-am-i", "-d", "", "-c", "su.cookies", "-b", "su.cookies"));
                 Assert.EndsWith("\r\n\r\nnull", web.Curl("api/authentication/who-am-i", "-d", "", "-c", "other.cookies", "-b", "other.cookies"));
             }
         }

@@ -114,6 +114,8 @@ namespace update.Web.Channels
 
                 // associate the web application session id from the cookie with the user name by creating a new session id
                 var sessionIdManager = new UserAttachedSessionIdManager();
+                // Mono's SessionIDManager reads its configuration only in Initialize.
+                sessionIdManager.Initialize();
                 string newId = sessionIdManager.CreateSessionIdForUser(context, userNameToCheckForAlreadyLoggedIn);
 
                 // do not create an ASP.NET session cookie but save the web application session id before setting the expire time
