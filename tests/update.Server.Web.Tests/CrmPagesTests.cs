@@ -47,6 +47,14 @@ namespace update.Server.Web.Tests
         }
 
         [WebFact]
+        public void TheStartOpenedAfterALoginKeepsTheLogin()
+        {
+            Assert.Contains("\"userName\":\"SU\"", Curl("api/authentication/login", "spa.cookies", "-H", "Content-Type: application/json", "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]"));
+            Assert.Contains("200 OK", Get("crm/start", "spa.cookies"));
+            Assert.Contains("\"userName\":\"SU\"", Curl("api/authentication/who-am-i", "spa.cookies", "-d", ""));
+        }
+
+        [WebFact]
         public void WithoutALoginAPageGoesToTheLoginAndUnknownOrFailingPagesToTheErrorPage()
         {
             var main = Get("crm/Main.aspx", "anonymous.cookies");

@@ -86,7 +86,7 @@ namespace update.Server.Web.Tests
 
             var version = Soap("Application.svc", "IApplicationWebService/GetVersion", "<GetVersion xmlns=\"" + Operations + "\"><sessionId>application</sessionId></GetVersion>");
 
-            Assert.Contains("<d4p1:ApplicationType>Web</d4p1:ApplicationType>", version);
+            Assert.Contains("<d4p1:ApplicationType>CrmSpa</d4p1:ApplicationType>", version);
             Assert.Contains("<d5p1:Code>English</d5p1:Code>", version);
         }
 
