@@ -82,7 +82,7 @@ namespace update.Server.Web.Tests
             Assert.Contains("Location: /crm/Main.aspx", inside);
 
             var outside = Get("crm/Redirect.aspx?URL=http://example.org/x", "query.cookies");
-            Assert.Contains("<p class=\"warning\">", outside);
+            Assert.Contains("<p class=\"warning\">This link leads to another site: http://example.org/x.", outside);
             Assert.Contains("<a href=\"http://example.org/x\">", outside);
         }
 

@@ -96,7 +96,7 @@ namespace update.Web.Pages
                         : update.Configuration.Texts.Current.TXT_error_text_100;
 
             // The URL is HTML-encoded because the message is inserted into the page markup.
-            NavigationMessage = warningMessage.FormatVar(new Dictionary<string, string> { { "url", HttpUtility.HtmlEncode(CombinedUrl) } });
+            NavigationMessage = warningMessage.FormatVar(new Dictionary<string, object> { { "url", HttpUtility.HtmlEncode(CombinedUrl) } });
         }
     }
 }
