@@ -27,7 +27,10 @@ INSERT INTO portal_textgroup (textgroupid, configid, verticalid, name) VALUES
   (906, 0, 0, 'Authentication'),
   (180, 0, 0, 'save_text'),
   (181, 0, 0, 'email_text'),
-  (182, 0, 0, 'net_campaign_mgmt');
+  (182, 0, 0, 'net_campaign_mgmt'),
+  (190, 0, 0, 'net_offline_text'),
+  (909, 0, 0, 'error_text'),
+  (186, 0, 0, 'SocialInbox');
 INSERT INTO portal_text (textid, default_text, configid) VALUES
   (50, 'Start', 0),
   (51, 'Companies', 0),
@@ -104,7 +107,21 @@ INSERT INTO portal_text (textid, default_text, configid) VALUES
   (18132, 'A recipient has no e-mail address.', 0),
   (18139, 'The e-mail has too many attachments.', 0),
   (18255, 'Approve', 0),
-  (18259, 'Acknowledge', 0);
+  (18259, 'Acknowledge', 0),
+  (19001, 'Synchronization of {0} (station {1})', 0),
+  (19019, 'Logging in to the offline server', 0),
+  (19020, 'Comparing the versions', 0),
+  (19021, 'Exporting on the server', 0),
+  (19022, 'Downloading the files', 0),
+  (19023, 'Running the communication', 0),
+  (19024, 'Uploading the files', 0),
+  (19025, 'Importing on the server', 0),
+  (19026, 'Downloading the configuration', 0),
+  (19027, 'Reloading the configuration', 0),
+  (19036, 'Checking the client', 0),
+  (909099, 'This link leads to another site: {url}. Open it only if you trust it.', 0),
+  (909100, 'You are being redirected to {url}.', 0),
+  (18627, '{Author}, you are invited to continue this conversation in our community: {Url}', 0);
 INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES
   (5, 0, 50, 0),
   (5, 1, 51, 0),
@@ -181,7 +198,21 @@ INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES
   (181, 32, 18132, 0),
   (181, 39, 18139, 0),
   (182, 55, 18255, 0),
-  (182, 59, 18259, 0);
+  (182, 59, 18259, 0),
+  (190, 1, 19001, 0),
+  (190, 19, 19019, 0),
+  (190, 20, 19020, 0),
+  (190, 21, 19021, 0),
+  (190, 22, 19022, 0),
+  (190, 23, 19023, 0),
+  (190, 24, 19024, 0),
+  (190, 25, 19025, 0),
+  (190, 26, 19026, 0),
+  (190, 27, 19027, 0),
+  (190, 36, 19036, 0),
+  (909, 99, 909099, 0),
+  (909, 100, 909100, 0),
+  (186, 27, 18627, 0);
 INSERT INTO portal_text_lang (textid, langid, text, configid) VALUES
   (50, 2, 'Start', 0),
   (51, 2, 'Companies', 0),
@@ -281,7 +312,8 @@ INSERT INTO portal_table (tableid, verticalid, og, tablename) SELECT * FROM (VAL
   (171, 0, 'SI', 'Skill'),
   (1301, 0, 'CM', 'Campaign'),
   (1311, 0, 'AK', 'Activity'),
-  (1331, 0, 'AN', 'ActivityResponse')) v (tableid, verticalid, og, tablename)
+  (1331, 0, 'AN', 'ActivityResponse'),
+  (1901, 0, 'Q1', 'QueryResult')) v (tableid, verticalid, og, tablename)
   WHERE NOT EXISTS (SELECT * FROM portal_table x WHERE x.tableid = v.tableid AND x.verticalid = v.verticalid);
 INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquefieldid) SELECT * FROM (VALUES
   (6, 0, 'ContractNo', 2501, 'Char', 6),
@@ -301,7 +333,8 @@ INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquef
   (10, 0, 'Sector', 171, 'Char', 10),
   (3, 0, 'CampName', 1301, 'Char', 3),
   (7, 0, 'ActName', 1311, 'Char', 7),
-  (3, 0, 'ActResponse', 1331, 'Char', 3)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid)
+  (3, 0, 'ActResponse', 1331, 'Char', 3),
+  (2, 0, 'Queryname', 1901, 'Char', 2)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid)
   WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);
 INSERT INTO portal_field (fieldid, verticalid, tableid, type, uniquefieldid, ucat, catalognr) SELECT * FROM (VALUES
   (0, 0, 1, 'Long', 0, -1, -1),
@@ -311,7 +344,7 @@ INSERT INTO portal_field (fieldid, verticalid, tableid, type, uniquefieldid, uca
   (2, 0, 2, 'Long', 2, -1, -1),
   (3, 0, 2, 'Long', 3, -1, -1),
   (0, 0, 4, 'Long', 0, -1, -1),
-  (1, 0, 4, 'Char', 1, -1, -1)) v (fieldid, verticalid, tableid, type, uniquefieldid, ucat, catalognr)
+  (3, 0, 4, 'Char', 3, -1, -1)) v (fieldid, verticalid, tableid, type, uniquefieldid, ucat, catalognr)
   WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);
 INSERT INTO portal_query_fields (queryid, infonr, fieldnr, fieldid, flags) VALUES
   (30, 1, 1, 2, 0),
@@ -322,7 +355,7 @@ INSERT INTO portal_webconfig_value (webconfigvalueid, configid, verticalid, name
   (4701, 0, 0, 'Lyris.Enabled', 'true'),
   (4702, 0, 0, 'Lyris.SiteID', 'site1'),
   (4703, 0, 0, 'Lyris.SyncMiddlewareUri', 'stomp://127.0.0.1:61613'),
-  (4704, 0, 0, 'Lyris.DoubleOptinMapping', 'FI:1=200|KP:1=200'),
+  (4704, 0, 0, 'Lyris.DoubleOptinMapping', 'FI:1=200|KP:1=200|PE:1=200'),
   (4705, 0, 0, 'Lyris.Host', 'http://127.0.0.1:18117'),
   (4706, 0, 0, 'Lyris.APIPassword', 'lyris-api'),
   (4707, 0, 0, 'Lyris.MailingListUrlTemplate', 'http://127.0.0.1:18117/lists/{mailingListId}'),
@@ -461,7 +494,8 @@ INSERT INTO portal_table_caption (tablecaptionid, configid, verticalid, tablecap
   (171, 0, 0, 'SI', 171, 6, 0),
   (1301, 0, 0, 'CM', 1301, 6, 2),
   (1311, 0, 0, 'AK', 1311, 6, 2),
-  (1331, 0, 0, 'AN', 1331, 6, 2);
+  (1331, 0, 0, 'AN', 1331, 6, 2),
+  (1901, 0, 0, 'Q1', 1901, 6, 2);
 INSERT INTO portal_tc_fields (tablecaptionid, nr, tableid, fieldid, linkid) VALUES
   (1, 1, 1, 2, -1),
   (1, 2, 1, 8, -1),
@@ -471,7 +505,8 @@ INSERT INTO portal_tc_fields (tablecaptionid, nr, tableid, fieldid, linkid) VALU
   (171, 2, 171, 10, -1),
   (1301, 1, 1301, 3, -1),
   (1311, 1, 1311, 7, -1),
-  (1331, 1, 1331, 3, -1);
+  (1331, 1, 1331, 3, -1),
+  (1901, 1, 1901, 2, -1);
 INSERT INTO portal_tc_special (tablecaptionid, specnr, formattextgroupid, formattextid) VALUES
   (1, 1, 6, 2);
 INSERT INTO portal_tc_special_fields (tablecaptionid, specnr, pos) VALUES
