@@ -264,10 +264,25 @@ namespace update.Web.Tests
                 host.Login();
                 update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
                 host.Post("crud/create", "[\"TD\", [{\"Field\":\"RepID\",\"Value\":\"1\"},{\"Field\":\"State\",\"Value\":\"#0\"},{\"Field\":\"StrategyParameter\",\"Value\":\"Visit Acme Trading\"}], null]");
-                host.Post("crud/create", "[\"MD\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"MessageType\",\"Value\":\"INFO\"},{\"Field\":\"Message\",\"Value\":\"Call back Acme Trading\"}], null]");
+                host.Post("crud/create", "[\"MD\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"MessageType\",\"Value\":\"Information\"},{\"Field\":\"Message\",\"Value\":\"Call back Acme Trading\"}], null]");
                 var jobs = (Dictionary<string, object>)host.Post("jobs/poll", "[{\"JobNames\":\"Todos,Messages,QueryResults\",\"LastPoll\":\"2026-01-01T00:00:00\"}]")["jobs"];
                 Assert.Equal(new[] { "Visit Acme Trading", "Call back Acme Trading" }, new[] { Value(jobs, "Todos", "todoText"), Value(jobs, "Messages", "messageText") });
                 Assert.False(jobs.ContainsKey("QueryResults"));
+            }
+        }
+
+        [Fact]
+        public void PolledQueryResultsAnswerTheSnapshotOfTheServersBackgroundQuery()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
+                var todo = host.Post("query/execute-in-background", "[\"select (Company, City) from (FI)\", {\"ResultSetName\":\"All companies\",\"MaxRows\":10}]")["todoRecordId"];
+                host.JoinServer();
+                host.RunTodo(todo);
+                var jobs = (Dictionary<string, object>)host.Post("jobs/poll", "[{\"JobNames\":\"QueryResults\",\"LastPoll\":\"2026-01-01T00:00:00\"}]")["jobs"];
+                Assert.Equal("All companies", Value(jobs, "QueryResults", "items", 0, "tableCaption"));
             }
         }
     }

@@ -274,6 +274,9 @@ namespace update.Crm.Services
 
             public Func<string, string> PlaceholderValueProvider { get; set; }
 
+            /// <summary>The alias of the node that ExtendQuery added the caption's fields to.</summary>
+            private string _extendedAlias;
+
             private TableCaption Caption
             {
                 get
@@ -395,8 +398,9 @@ namespace update.Crm.Services
             }
 
             /// <summary>
-            /// The caption of the row's record of the node with the alias (the root node when none is given); when the
-            /// row holds no record there, an empty caption, or null when only existing records are asked for.
+            /// The caption of the row's record of the node with the alias (when none is given, the node that ExtendQuery
+            /// extended, else the root node); when the row holds no record there, an empty caption, or null when only
+            /// existing records are asked for.
             /// </summary>
             public TableCaptionResultItem Build(IResultSet results, IIndexedCollection<IBusinessObject> row, string alias = null, bool onlyIfExists = false)
             {
@@ -408,6 +412,7 @@ namespace update.Crm.Services
                 {
                     throw new ArgumentNullException("row");
                 }
+                alias = alias ?? _extendedAlias;
                 IResultSetColumn column = results.Columns.FirstOrDefault(c => alias == null ? c.ColumnIndex == 0 : c.Alias == alias);
                 if (column == null)
                 {
@@ -458,6 +463,7 @@ namespace update.Crm.Services
                     throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Failed to extend the query! It has no node '{0}'.", alias));
                 }
                 query.Statement.Select(node.Alias, OwnFieldIds(node.InfoAreaId));
+                _extendedAlias = node.Alias;
                 return query;
             }
 

@@ -590,19 +590,21 @@ namespace update.Crm.BusinessObjects
 		}
 
 		/// <summary>
-		/// The catalog codes of the message type (MD field 3) of the messages that announce query results.
+		/// The catalog codes of the message type (MD field 3) of the messages that announce query results: the
+		/// server's to-do jobs write Completion (6).
 		/// </summary>
 		public enum MessageType
 		{
-			ExecuteByServer = 1,
+			ExecuteByServer = 6,
 		}
 
 		/// <summary>
-		/// The catalog codes of the to-do type (TD field 4) of the to-dos that query results hang on.
+		/// The catalog codes of the to-do type (TD field 4) of the to-dos that query results hang on: the server runs
+		/// to-dos of type RequestedJob (5).
 		/// </summary>
 		public enum Type
 		{
-			Standard = 0,
+			Standard = 5,
 		}
 
 

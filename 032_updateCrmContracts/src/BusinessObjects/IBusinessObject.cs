@@ -225,7 +225,8 @@ namespace update.Crm.Contracts.BusinessObjects
     /// </summary>
     Rollback = 2,
     Keep = KeepChanges,
-    Update = KeepChanges,
+    // Ends tracking before an update: only the changed fields stay set, so the update writes only them.
+    Update = KeepChangesOnly,
     KeepAndDrop = KeepChangesOnly,
     Revert = Rollback,
   }
