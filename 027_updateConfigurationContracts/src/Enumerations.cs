@@ -191,8 +191,6 @@ namespace update.Configuration.Contracts
 		[EnumMember]
 		PdaTable = 55,
 		[EnumMember]
-		PrimaryFilter = 56,
-		[EnumMember]
 		ProcessNew = 57,
 		[EnumMember]
 		State = 58,
@@ -208,7 +206,7 @@ namespace update.Configuration.Contracts
 		WebConfigurationParameter = WebConfigParameter, WebconfigLayout = WebConfigLayout,
 		WebConfig = WebConfigValue, WebConfigurationValue = WebConfigValue, WebConfigParameterValue = WebConfigValue,
 		Wizard = WizardProcess, WizardAsk = ProcessAsk, Inquiry = ProcessContinue, TableSetting = TableSettings,
-		Category = AnalysisCategory,
+		Category = AnalysisCategory, PrimaryFilter = Filter,
 		LinkName = Link, TableWithLink = Link, UnitPackage = Package, LoginLanguage = LanguageSetting,
 		Config = ConfigurationInfo, Configuration = ConfigurationInfo,
 		ProcessUnit = Process, ProcessStepNew = ProcessStep, FormLayout = LegacyForm, Mask = LegacyForm

@@ -73,7 +73,7 @@ namespace update.Configuration.UnitServices.Commands
             {
                 // Primary filters and queries use different DAOs, but every later step calls them
                 // through QueryDaoBase.
-                if (Unit.UnitType == UnitType.Filter)
+                if (Unit.UnitType == UnitType.PrimaryFilter)
                 {
                     _dao = new FilterDao
                     {
@@ -98,7 +98,7 @@ namespace update.Configuration.UnitServices.Commands
                 {
                     string queryName;
                     string infoAreaId;
-                    if (Unit.UnitType == UnitType.Filter)
+                    if (Unit.UnitType == UnitType.PrimaryFilter)
                     {
                         // For a primary filter the unit name holds the info area and the sub name
                         // holds the filter name. For a query the unit name is the query name
