@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Web.Script.Serialization;
+using System.Xml;
 using System.Xml.Linq;
 using update.Server.Web.Tests;
 using Xunit;
@@ -42,10 +44,23 @@ namespace update.Web.PlugIns.Tests
         public string DataFile => Path.Combine(Folder, "bin", "data", "crm-data.xml");
 
         /// <summary>The records of an info area in the data file, by record id ("StatNo-SeqNo").</summary>
-        public Dictionary<string, XElement> Records(string infoAreaId) =>
-            XDocument.Load(DataFile).Root.Element("records").Elements("record")
-                .Where(r => (string)r.Attribute("area") == infoAreaId)
-                .ToDictionary(r => (string)r.Attribute("id"));
+        public Dictionary<string, XElement> Records(string infoAreaId)
+        {
+            for (var attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return XDocument.Load(DataFile).Root.Element("records").Elements("record")
+                        .Where(r => (string)r.Attribute("area") == infoAreaId)
+                        .ToDictionary(r => (string)r.Attribute("id"));
+                }
+                catch (XmlException) when (attempt < 50)
+                {
+                    // A consumer of the program may be rewriting the file right now: read it again once it is written.
+                    Thread.Sleep(100);
+                }
+            }
+        }
 
         public static string Value(XElement record, int fieldId) =>
             record.Elements("value").Where(v => (int)v.Attribute("field") == fieldId).Select(v => v.Value).FirstOrDefault();
