@@ -184,17 +184,28 @@ namespace update.Web.Tests
                     kpi.NewDefinitionBeforeSave(definition);
                     definition.New();
                     kpi.NewDefinitionAfterSave(definition);
+                    var condition = new BusinessObject(Operation.Current.GetInfoAreaService("K2"));
+                    condition.Set(3, "29");
+                    condition.Set(4, "4");
+                    condition.Set(5, "100");
+                    condition.Set(7, "1");
+                    condition.Set(8, "2");
+                    condition.New();
                     return true;
                 });
                 string parameter = "22;K1;" + RecordId.FromStatNoSeqNo(1, 2).ToInt64();
                 Assert.Contains(parameter, File.ReadAllText(host.DataFile));
+                Assert.Equal(2, Records(host, "K2").Length);
 
+                // As the delete command (enterprise edition) hands it on: after the definition is deleted.
                 Kpi(host, kpi =>
                 {
+                    new BusinessObject(Operation.Current.GetInfoAreaService("K1"), RecordId.FromStatNoSeqNo(1, 2)).Delete();
                     kpi.KpiDefinitionDeleted(RecordUid.From("K1", RecordId.FromStatNoSeqNo(1, 2)));
                     return true;
                 });
                 Assert.DoesNotContain(parameter, File.ReadAllText(host.DataFile));
+                Assert.Equal(new[] { "1-1" }, Records(host, "K2").Select(r => (string)r.Attribute("id")));
             }
         }
     }

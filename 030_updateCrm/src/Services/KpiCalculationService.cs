@@ -256,16 +256,12 @@ namespace update.Crm.Services
 
         public void KpiDefinitionDeleted(RecordUid uid)
         {
-            IBusinessObject definition = ReadDefinition(uid.RecordId);
             foreach (IBusinessObject todo in FindTodos(uid.RecordId))
             {
                 todo.Delete();
             }
-            if (definition == null)
-            {
-                return;
-            }
-            IFilterNode ofDefinition = OfDefinition(definition);
+            // The definition is already deleted: its records are found by its id.
+            IFilterNode ofDefinition = OfDefinition(uid.RecordId);
             foreach (string infoAreaId in new[] { InfoAreaIds.KpiDefinitionCondition, InfoAreaIds.KpiCalculationResult })
             {
                 foreach (IBusinessObject child in _services.GetInfoAreaService(infoAreaId).Find(ofDefinition, KpiDefinitionConditionFieldIds.StatNo).ToList())
@@ -319,7 +315,7 @@ namespace update.Crm.Services
             short method = definition.GetInt16(KpiDefinitionFieldIds.CalculationMethod);
             int fieldId = Validate(infoAreaId, definition.Get(KpiDefinitionFieldIds.FieldID), method.ToString(CultureInfo.InvariantCulture));
 
-            IFilterNode ofDefinition = OfDefinition(definition);
+            IFilterNode ofDefinition = OfDefinition(definition.RecordId);
             List<IFilterNode> conditions = _services.GetInfoAreaService(InfoAreaIds.KpiDefinitionCondition)
                 .Find(ofDefinition, KpiDefinitionConditionFieldIds.InfoAreaID, KpiDefinitionConditionFieldIds.FieldID,
                     KpiDefinitionConditionFieldIds.Operator, KpiDefinitionConditionFieldIds.Value, KpiDefinitionConditionFieldIds.Value2)
@@ -454,11 +450,12 @@ namespace update.Crm.Services
         }
 
         /// <summary>The filter on the records of the definition (its conditions and results), by its StatNo and SeqNo.</summary>
-        private static IFilterNode OfDefinition(IBusinessObject definition)
+        private static IFilterNode OfDefinition(RecordId definition)
         {
+            var key = definition.ToStatNoSeqNo();
             return Filter.And(
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionStatNo, definition.Get(KpiDefinitionFieldIds.StatNo)),
-                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionSeqNo, definition.Get(KpiDefinitionFieldIds.SeqNo)));
+                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionStatNo, key.StatNo.ToString(CultureInfo.InvariantCulture)),
+                Filter.Equals(KpiDefinitionConditionFieldIds.KpiDefinitionSeqNo, key.SeqNo.ToString(CultureInfo.InvariantCulture)));
         }
 
         private static void SetNextRun(IBusinessObject definition, DateTime next)
