@@ -47,9 +47,11 @@ namespace update.Web.Tests
             using (var host = new WebHost())
             {
                 host.Login();
-                var view = Result(host.Post("search/get-search-and-list", "{\"infoAreaId\":\"KP\",\"defaultFieldValues\":\"22=FI.8\"," +
+                var view = Result(host.Post("search/get-search-and-list", "{\"infoAreaId\":\"KP\",\"defaultFieldValues\":\"22=FI.8;23=fi.7\"," +
                     "\"link\":{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\",\"linkId\":-1}}"), "searchAndList");
                 Assert.Equal("Hamburg", WebHost.Value(view, "defaults", 0, "value"));
+                // The info area of a source is read in any case, as the link's is compared.
+                Assert.Equal("20095", WebHost.Value(view, "defaults", 1, "value"));
             }
         }
 

@@ -38,7 +38,7 @@ namespace update.Crm.Lib
 				if (linkUid.IsValid && string.Equals(linkUid.InfoAreaId, value.SourceInfoAreaId, StringComparison.OrdinalIgnoreCase))
 				{
 					linkRecord = linkRecord ?? services.GetInfoAreaService(linkUid.InfoAreaId).Read(linkUid.RecordId,
-						values.Where(v => v.SourceFieldId >= 0 && v.SourceInfoAreaId == value.SourceInfoAreaId).Select(v => v.SourceFieldId));
+						values.Where(v => v.SourceFieldId >= 0 && string.Equals(linkUid.InfoAreaId, v.SourceInfoAreaId, StringComparison.OrdinalIgnoreCase)).Select(v => v.SourceFieldId));
 					value.Value = linkRecord?.Get(value.SourceFieldId);
 				}
 				value.IsApplicable = !string.IsNullOrEmpty(value.Value);
