@@ -43,7 +43,7 @@ namespace update.Crm.Core
                 SalesRep rep = Rep(request.OnBehalfOfRepId);
                 User user = store.Users.FirstOrDefault(u => u.RepId == rep.Id);
                 InfoArea results = store.Area("Q1"), columns = store.Area("Q2"), resultRows = store.Area("Q3"), records = store.Area("Q4");
-                long snapshotId = Write(results, 0, null, 2, request.SnapshotName, 3, Id(rep.Id), 4, Id(rep.Id), 5, request.IsPrivate ? "Y" : "N", 11, Id(rows.Count), 24, user == null ? string.Empty : user.Name, 25, rep.Name);
+                long snapshotId = Write(results, null, 2, request.SnapshotName, 3, Id(rep.Id), 4, Id(rep.Id), 5, request.IsPrivate ? "Y" : "N", 11, Id(rows.Count), 24, user == null ? string.Empty : user.Name, 25, rep.Name);
                 LinkRecordReference snapshot = LinkRecordReference.Create(results.InfoAreaIndex, snapshotId, -1);
 
                 // the sequence number runs across all columns; a column group is the table's place in the query
@@ -52,19 +52,19 @@ namespace update.Crm.Core
                 {
                     foreach (int fieldId in nodes[group].FieldIds ?? new int[0])
                     {
-                        Write(columns, 0, snapshot, 2, Id(seqNo++), 3, Id(group), 4, store.Area(nodes[group].InfoAreaIndex).InfoAreaId, 5, Id(fieldId));
+                        Write(columns, snapshot, 2, Id(seqNo++), 3, Id(group), 4, store.Area(nodes[group].InfoAreaIndex).InfoAreaId, 5, Id(fieldId));
                     }
                 }
 
                 for (int rowIndex = 0; rowIndex < rows.Count; rowIndex++)
                 {
-                    long rowId = Write(resultRows, 0, snapshot, 2, Id(rowIndex));
+                    long rowId = Write(resultRows, snapshot, 2, Id(rowIndex));
                     LinkRecordReference row = LinkRecordReference.Create(resultRows.InfoAreaIndex, rowId, -1);
                     for (int group = 0; group < nodes.Length; group++)
                     {
                         if ((nodes[group].FieldIds ?? new int[0]).Length > 0)
                         {
-                            Write(records, 0, row, 3, Id(group), 4, rows[rowIndex][group].RecordId.ToString(CultureInfo.InvariantCulture));
+                            Write(records, row, 3, Id(group), 4, rows[rowIndex][group].RecordId.ToString(CultureInfo.InvariantCulture));
                         }
                     }
                 }
@@ -106,7 +106,7 @@ namespace update.Crm.Core
             return path;
         }
 
-        private long Write(InfoArea area, long recordId, LinkRecordReference link, params object[] fieldsAndValues)
+        private long Write(InfoArea area, LinkRecordReference link, params object[] fieldsAndValues)
         {
             var fields = new List<WriteCursorField>();
             for (int i = 0; i < fieldsAndValues.Length; i += 2)
@@ -114,14 +114,14 @@ namespace update.Crm.Core
                 fields.Add(new WriteCursorField { FieldId = (int)fieldsAndValues[i], Value = (string)fieldsAndValues[i + 1] });
             }
 
-            return new WriteCursor(_session, area, recordId) { Fields = fields.ToArray(), LinkRecordReferences = link == null ? null : new[] { link } }.Write();
+            return new WriteCursor(_session, area, 0) { Fields = fields.ToArray(), LinkRecordReferences = link == null ? null : new[] { link } }.Write();
         }
 
         /// <summary>The rep on whose behalf the query runs, else the session's rep.</summary>
         private SalesRep Rep(int repId)
         {
             int id = repId > 0 ? repId : _session.RepId;
-            SalesRep rep = _session.Store.Reps.FirstOrDefault(r => r.Id == id);
+            SalesRep rep = _session.GetSalesRep(id);
             if (rep == null)
             {
                 throw Errors.Internal("There is no rep {0}.", id);
