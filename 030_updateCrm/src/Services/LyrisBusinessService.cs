@@ -623,7 +623,7 @@ namespace update.Crm.Services
 
             IFieldSchema field = _services.GetInfoAreaService(mapping.InfoAreaId).Schema[mapping.FieldId];
             LyrisDemographicType[] types = GetCompatibleDemographicTypes(field.DataType);
-            LyrisGetMailingListsReply mailingLists = _services.Get<ILyrisOperationsService>().GetLyrisMailingLists();
+            LyrisGetMailingListByIdReply mailingList = _services.Get<ILyrisOperationsService>().GetLyrisMailingListById(mailingListId);
             return new LyrisNewDemographicInfo
             {
                 Name = String.IsNullOrEmpty(field.Label) ? field.Name : field.Label,
@@ -634,7 +634,7 @@ namespace update.Crm.Services
                 Enabled = true,
                 Mapping = mapping,
                 MailingListId = mailingListId,
-                MailingListName = mailingLists.Success ? mailingLists.MailingLists.Where(l => l.Id == mailingListId).Select(l => l.Name).FirstOrDefault() : null,
+                MailingListName = mailingList.Success ? mailingList.MailingList.Name : null,
                 MailingListUrl = ConstructLyrisMailingListUrl(mailingListId)
             };
         }

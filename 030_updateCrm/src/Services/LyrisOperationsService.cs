@@ -175,15 +175,8 @@ namespace update.Crm.Services
 
         public LyrisCreateMailingListReply CreateMailingList(string name)
         {
-            try
-            {
-                var response = Communication.CreateMailingList(name);
-                return new LyrisCreateMailingListReply { Success = response.Result == LyrisApiCallResult.Success, ErrorMessage = response.ErrorMessage, MailingListId = response.MailingListId };
-            }
-            catch (LyrisCommunicationException e)
-            {
-                return new LyrisCreateMailingListReply { ErrorMessage = e.Message };
-            }
+            var response = Safely(() => Communication.CreateMailingList(name));
+            return new LyrisCreateMailingListReply { Success = response.Result == LyrisApiCallResult.Success, ErrorMessage = response.ErrorMessage, MailingListId = response.MailingListId };
         }
 
         public LyrisCreateDemographicReply CreateDemographic(LyrisNewDemographicInfo demographicInfo)
@@ -268,22 +261,13 @@ namespace update.Crm.Services
         {
             LyrisBusinessService business = Business;
             IBusinessObject execution = business.ReadExecution(activityUid);
-            string segmentId = business.GetLyrisSegmentId(execution.Uid);
+            string segmentId = execution.Get(ActivityExecutionFieldIds.LyrisSegmentId);
             if (String.IsNullOrEmpty(segmentId))
             {
                 return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.NoSegmentAttachedToActivity };
             }
 
-            LyrisGetSegmentsResponse segments;
-            try
-            {
-                segments = Communication.GetSegments(execution.Uid);
-            }
-            catch (LyrisCommunicationException)
-            {
-                return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.ErrorDuringRetrievingSegments };
-            }
-
+            LyrisGetSegmentsResponse segments = Safely(() => Communication.GetSegments(execution.Uid));
             if (segments.Result != LyrisApiCallResult.Success)
             {
                 return new LyrisGetSegmentReply { Result = LyrisGetSegmentResult.ErrorDuringRetrievingSegments };
@@ -301,17 +285,10 @@ namespace update.Crm.Services
 
         public LyrisGetSegmentContactsReply GetSegmentContacts(string mailingListId, string segmentId)
         {
-            try
-            {
-                var response = Communication.GetSegmentContacts(mailingListId, segmentId);
-                return response.Result == LyrisApiCallResult.Success
-                    ? new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Success, Contacts = response.Contacts }
-                    : new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Error };
-            }
-            catch (LyrisCommunicationException)
-            {
-                return new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Error };
-            }
+            var response = Safely(() => Communication.GetSegmentContacts(mailingListId, segmentId));
+            return response.Result == LyrisApiCallResult.Success
+                ? new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Success, Contacts = response.Contacts }
+                : new LyrisGetSegmentContactsReply { Result = LyrisGetSegmentContactsResult.Error };
         }
 
         /// <summary>
@@ -392,21 +369,14 @@ namespace update.Crm.Services
                     bag.BusinessObjectFI = contact;
                 }
 
-                string error;
-                try
+                LyrisResponseBase response = Safely<LyrisResponseBase>(() =>
                 {
-                    LyrisResponseBase response = Communication.CreateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid);
-                    if (response.Result == LyrisApiCallResult.ContactExists)
-                    {
-                        response = Communication.UpdateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid);
-                    }
-
-                    error = response.Result == LyrisApiCallResult.Success ? null : response.ErrorMessage;
-                }
-                catch (LyrisCommunicationException e)
-                {
-                    error = e.Message;
-                }
+                    LyrisResponseBase created = Communication.CreateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid);
+                    return created.Result == LyrisApiCallResult.ContactExists
+                        ? Communication.UpdateContact(bag, mappings, LyrisMultiSelectDemographicOptionsUpdateType.AddOptions, mailingListId, execution.Uid)
+                        : created;
+                });
+                string error = response.Result == LyrisApiCallResult.Success ? null : response.ErrorMessage;
 
                 if (error != null)
                 {
