@@ -80,6 +80,29 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>
+        /// Started from designer/settings.xml (no vertical), the export holds the document groups that their pages made
+        /// in vertical 0, with their documents.
+        /// </summary>
+        [Fact]
+        public void ExportHoldsTheDocumentGroups()
+        {
+            var designer = Path.Combine(FindRoot(), "designer");
+            using (var host = new DesignerHost(File.ReadAllText(Path.Combine(designer, "sample.sql")), settingsTemplate: Path.Combine(designer, "settings.xml")))
+            {
+                host.Send("/api/authentication/login", "{\"UserName\":\"admin\",\"Password\":\"designer\"}");
+                host.Render(new DocumentGroupsPage(), "/designer/documentgroups.aspx?configid=1&verticalid=0&modus=Add&name=Letters&tableid=1");
+                host.Render(new DocumentGroupsPage(), "/designer/documentgroups.aspx?configid=1&verticalid=0&modus=Add&name=Contracts&tableid=1");
+                host.Render(new DocumentGroupPage(), "/designer/documentgroup.aspx?configid=1&verticalid=0", "docgroupid=1&formatinfo=a&formatname_a=Letter&fields_a=1&flags_a=0");
+                host.Render(new DocumentGroupPage(), "/designer/documentgroup.aspx?configid=1&verticalid=0", "docgroupid=2&formatinfo=a&formatname_a=Contract&fields_a=1&flags_a=0");
+                var export = host.Send("/api/configuration/export", "[1,{\"compress\":false}]");
+                Assert.Contains("<DocumentGroup Id=\"2\" Name=\"Contracts\">", export);
+                Assert.Contains("<Document Name=\"Contract\">", export);
+                Assert.Contains("<DocumentGroup Id=\"1\" Name=\"Letters\">", export);
+                Assert.Contains("<Document Name=\"Letter\">", export);
+            }
+        }
+
         internal static string FindRoot()
         {
             var folder = AppDomain.CurrentDomain.BaseDirectory;
@@ -110,6 +133,16 @@ namespace update.Configuration.Designer.Tests
         }
 
         private sealed class ComparePage : CompareConfigurations
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class DocumentGroupsPage : DocumentGroups
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteHtml();
+        }
+
+        private sealed class DocumentGroupPage : DocumentGroup
         {
             protected override void Render(HtmlTextWriter writer) => WriteScripts();
         }

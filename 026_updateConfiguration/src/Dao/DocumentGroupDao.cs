@@ -28,7 +28,7 @@ namespace update.Configuration.Dao
 					Connection.ExecuteQuery(
 						"SELECT portal_docs_group.name, portal_docs_group.docgroupid, portal_docs_group.tableid, portal_docs.nr, portal_docs.formatname, portal_docs.textgroupid, portal_docs.textid, portal_docs.flags " +
 						"FROM portal_docs_group, portal_docs " +
-						"WHERE portal_docs_group.docgroupid = portal_docs.docgroupid AND portal_docs_group.configid = ? AND portal_docs_group.verticalid = ? " +
+						"WHERE portal_docs_group.docgroupid = portal_docs.docgroupid AND portal_docs_group.configid = ? AND (portal_docs_group.verticalid = ? OR portal_docs_group.verticalid = 0) " +
 						"ORDER BY portal_docs_group.name, portal_docs_group.configid DESC, portal_docs.nr",
 						configAndVertical.ConfigId, configAndVertical.VerticalId), writer,
 					new EntityReaderInfo[2]
@@ -41,7 +41,7 @@ namespace update.Configuration.Dao
 				EntityDataTools.Read<DocumentField>(
 					Connection.ExecuteQuery(
 						"SELECT docgroupid, nr, docnr, fieldid FROM portal_docs_fields " +
-						"WHERE docgroupid IN (SELECT docgroupid FROM portal_docs_group WHERE configid = ? AND verticalid = ?) " +
+						"WHERE docgroupid IN (SELECT docgroupid FROM portal_docs_group WHERE configid = ? AND (verticalid = ? OR verticalid = 0)) " +
 						"ORDER BY docgroupid, nr, docnr",
 						configAndVertical.ConfigId, configAndVertical.VerticalId), writer);
 
@@ -49,7 +49,7 @@ namespace update.Configuration.Dao
 				EntityDataTools.Read<DocumentFormat>(
 					Connection.ExecuteQuery(
 						"SELECT docgroupid, nr, langid, mmformatname FROM portal_docs_formats " +
-						"WHERE docgroupid IN (SELECT docgroupid FROM portal_docs_group WHERE configid = ? AND verticalid = ?) " +
+						"WHERE docgroupid IN (SELECT docgroupid FROM portal_docs_group WHERE configid = ? AND (verticalid = ? OR verticalid = 0)) " +
 						"ORDER BY docgroupid, nr, langid",
 						configAndVertical.ConfigId, configAndVertical.VerticalId), writer);
 			}
