@@ -272,6 +272,21 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void PolledRemindersAndTasksAndAnUnknownUserAnswerTheSampleTexts()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
+                host.Post("crud/create", "[\"ER\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"DueDate\",\"Value\":\"20260101\"},{\"Field\":\"Subject\",\"Value\":\"Call Nordwind back\"}], null]");
+                host.Post("crud/create", "[\"A1\", [{\"Field\":\"RepID\",\"Value\":\"1\"},{\"Field\":\"Subject\",\"Value\":\"Prepare the offer\"}], null]");
+                var jobs = host.Post("jobs/poll", "[{\"JobNames\":\"Reminders,Tasks\",\"LastPoll\":\"2026-01-01T00:00:00\"}]")["jobs"];
+                Assert.Equal(new[] { "You have reminders that are due.", "You have new tasks." }, new[] { Value(jobs, "Reminders", "newRecordsMessage"), Value(jobs, "Tasks", "newRecordsMessage") });
+                Assert.Equal("'Nobody' is not a known user.", Error(host.Post("administration/get-system-info", "[{\"UserName\":\"Nobody\"}]")));
+            }
+        }
+
+        [Fact]
         public void PolledQueryResultsAnswerTheSnapshotOfTheServersBackgroundQuery()
         {
             using (var host = new WebHost())

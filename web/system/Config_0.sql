@@ -30,7 +30,9 @@ INSERT INTO portal_textgroup (textgroupid, configid, verticalid, name) VALUES
   (182, 0, 0, 'net_campaign_mgmt'),
   (190, 0, 0, 'net_offline_text'),
   (909, 0, 0, 'error_text'),
-  (186, 0, 0, 'SocialInbox');
+  (186, 0, 0, 'SocialInbox'),
+  (183, 0, 0, 'SystemInfo_text'),
+  (184, 0, 0, 'CheckForNewRecords_Text');
 INSERT INTO portal_text (textid, default_text, configid) VALUES
   (50, 'Start', 0),
   (51, 'Companies', 0),
@@ -121,7 +123,12 @@ INSERT INTO portal_text (textid, default_text, configid) VALUES
   (19036, 'Checking the client', 0),
   (909099, 'This link leads to another site: {url}. Open it only if you trust it.', 0),
   (909100, 'You are being redirected to {url}.', 0),
-  (18627, '{Author}, you are invited to continue this conversation in our community: {Url}', 0);
+  (18627, '{Author}, you are invited to continue this conversation in our community: {Url}', 0),
+  (18335, 'is not a known user.', 0),
+  (18401, 'You have new messages.', 0),
+  (18402, 'You have reminders that are due.', 0),
+  (18403, 'You have new to-dos.', 0),
+  (18404, 'You have new tasks.', 0);
 INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES
   (5, 0, 50, 0),
   (5, 1, 51, 0),
@@ -212,7 +219,12 @@ INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES
   (190, 36, 19036, 0),
   (909, 99, 909099, 0),
   (909, 100, 909100, 0),
-  (186, 27, 18627, 0);
+  (186, 27, 18627, 0),
+  (183, 35, 18335, 0),
+  (184, 1, 18401, 0),
+  (184, 2, 18402, 0),
+  (184, 3, 18403, 0),
+  (184, 4, 18404, 0);
 INSERT INTO portal_text_lang (textid, langid, text, configid) VALUES
   (50, 2, 'Start', 0),
   (51, 2, 'Companies', 0),
