@@ -26,6 +26,17 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void ASortFieldNamedByTheListsInfoAreaSortsTheRoot()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var list = Result(host.Post("list/get", "{\"infoAreaId\":\"FI\",\"maxRows\":10,\"sortFields\":[{\"alias\":\"FI\",\"fieldId\":2,\"sortOrder\":\"Descending\"}]}"), "list");
+                Assert.Equal(new[] { "Nordwind Logistics", "Acme Trading" }, Column(list, Company));
+            }
+        }
+
+        [Fact]
         public void SearchOfCompanies()
         {
             using (var host = new WebHost())

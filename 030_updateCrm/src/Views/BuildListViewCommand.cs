@@ -160,7 +160,9 @@ namespace update.Crm.Views
             {
                 foreach (ListSortField sortField in options.SortFields)
                 {
-                    statement.SortFields.Add(new QuerySortField(sortField.Alias ?? root.Alias, sortField.FieldId) { SortOrder = sortField.SortOrder });
+                    // A sort field named by the list's own info area sorts the root, as before the root was named "Root".
+                    string alias = sortField.Alias == null || sortField.Alias == infoAreaId ? root.Alias : sortField.Alias;
+                    statement.SortFields.Add(new QuerySortField(alias, sortField.FieldId) { SortOrder = sortField.SortOrder });
                 }
             }
             else if (fieldControl.SortFields != null)
