@@ -53,7 +53,8 @@ namespace update.Lib.Tests
                 var job = jobs.Enqueue(new JobDescription { JobName = "answer" }, new FuncJob<int>(() => 42));
                 Assert.True(job.Wait(TimeSpan.FromSeconds(20)));
                 Assert.Equal(42, job.Result);
-                Assert.Equal("early", jobs.QueuedJobs.Single().JobDescription.JobName);
+                // The dequeued job no longer holds back its schedule, which queues its next run.
+                Assert.Equal(new[] { "early", "nightly" }, jobs.QueuedJobs.Select(j => j.JobDescription.JobName).OrderBy(name => name));
             }
         }
 

@@ -405,7 +405,7 @@ namespace update.Lib.Jobs
     public IQueuedJob Dequeue(int id)
     {
       // Rebuilds the queue without the matching job and swaps it in only when one was found. The
-      // job stays in the id index.
+      // job stays in the id index, marked cancelled, so it no longer holds back the next run of its schedule.
       QueuedJob queuedJob = null;
       lock (_queueLock)
       {
@@ -418,6 +418,7 @@ namespace update.Lib.Jobs
             continue;
           }
           queuedJob = j;
+          queuedJob.SetStatus(JobStatus.Cancelled);
         }
         if (queuedJob != null)
           _queue = queue;
@@ -440,8 +441,7 @@ namespace update.Lib.Jobs
           if (!_jobsById.TryGetValue(id, out job)) return null;
           if (job.Status == JobStatus.Waiting)
           {
-            // dequeue it; as cancelled it no longer holds back the next run of its schedule
-            job.SetStatus(JobStatus.Cancelled);
+            // dequeue it, which marks it cancelled
             return Dequeue(id);
           }
           if (_runningJobs.Contains(job))
