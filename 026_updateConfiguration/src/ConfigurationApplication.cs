@@ -271,7 +271,9 @@ namespace update.Configuration
                 // A unit type that maps to no entity type invalidates nothing.
                 if (request.ConfigId >= 0 && entityType != null)
                 {
-                    var configAndVerticalId = new ConfigAndVerticalId { ConfigId = request.ConfigId, VerticalId = request.Vertical.ToVerticalId() };
+                    // A vertical without an id (None, as a designer's change of a base unit carries it) is the application's, as for a configuration.
+                    var verticalId = request.Vertical.ToVerticalId();
+                    var configAndVerticalId = new ConfigAndVerticalId { ConfigId = request.ConfigId, VerticalId = verticalId < 0 ? Settings.Current.VerticalId : verticalId };
                     this.InvalidateCache(Cache.CreateCachePath(request.ConfigId, Cache.CreateCacheKey(entityType, (IConfigAndVerticalId)configAndVerticalId)));
                 }
             }

@@ -60,13 +60,7 @@ namespace update.Server.Web.Tests
         [WebFact]
         public void OverTheConfigurationDatabaseAFilterIsSavedAndListed()
         {
-            var root = WebProgram.FindRoot();
-            Psql("postgres", "-c 'DROP DATABASE IF EXISTS update_web_test WITH (FORCE)' -c 'CREATE DATABASE update_web_test'");
-            Psql("update_web_test", "-f " + Path.Combine(root, "026_updateConfiguration/src/Schema/ConfigurationDatabase.sql") + " -f " + Path.Combine(root, "web/system/Config_0.sql"));
-            var database = new XmlDocument();
-            database.Load(Path.Combine(root, "web", "settings.database.xml"));
-            var section = database.SelectSingleNode("//update.configuration").InnerXml.Replace("Database=update_config", "Database=update_web_test");
-            using (var web = new WebProgram(editSettings: settings => settings.SelectSingleNode("//update.configuration").InnerXml = section))
+            using (var web = OverTheConfigurationDatabase())
             {
                 Assert.True(web.Address != null, web.Error);
                 const string json = "Content-Type: application/json";
@@ -76,6 +70,43 @@ namespace update.Server.Web.Tests
                 web.Curl("api/query/save-filter", "-H", json, "-d", "[\"select (Company) from (FI)\", {\"Name\":\"All\"}]", "-b", "su.cookies");
                 Assert.Contains("\"name\":\"All\"", web.Curl("api/query/get-filter-list", "-H", json, "-d", "[\"FI\",null]", "-b", "su.cookies"));
             }
+        }
+
+        /// <summary>
+        /// A text that the designer changes in the database reaches the web program with the designer's unit change
+        /// (a change of a base unit names no vertical); get-texts and the menu answer the new text.
+        /// </summary>
+        [WebFact]
+        public void OverTheConfigurationDatabaseATextChangedInTheDesignerIsAnswered()
+        {
+            using (var web = OverTheConfigurationDatabase())
+            {
+                Assert.True(web.Address != null, web.Error);
+                const string json = "Content-Type: application/json";
+                web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies");
+                Assert.Contains("\"texts\":[\"Start\",", web.Curl("api/configuration/get-texts", "-H", json, "-d", "[[\"menu_texts\"]]", "-b", "su.cookies"));
+                web.Curl("api/designer/connect", "-H", json, "-d", "{}", "-b", "su.cookies");
+
+                Psql("update_web_test", "-c \"UPDATE portal_text_lang SET text = 'Begin' WHERE textid = 50 AND langid = 2\"");
+                web.Curl("api/designer/unit-change", "-H", json, "-d", "[{\"Operation\":\"Update\",\"UnitType\":\"textgroup\",\"ConfigId\":0,\"UnitId\":5,\"UnitName\":\"menu_texts\",\"Vertical\":\"invalid\"}]", "-b", "su.cookies");
+                Assert.Contains("\"texts\":[\"Begin\",", web.Curl("api/configuration/get-texts", "-H", json, "-d", "[[\"menu_texts\"]]", "-b", "su.cookies"));
+                Assert.Contains("\"label\":\"Begin\"", web.Curl("api/menus/get-menu", "-H", json, "-d", "[\"ID_NET\"]", "-b", "su.cookies"));
+            }
+        }
+
+        /// <summary>
+        /// The web program over a fresh configuration database update_web_test, made from ConfigurationDatabase.sql and
+        /// system/Config_0.sql, with settings.database.xml's section.
+        /// </summary>
+        private static WebProgram OverTheConfigurationDatabase()
+        {
+            var root = WebProgram.FindRoot();
+            Psql("postgres", "-c 'DROP DATABASE IF EXISTS update_web_test WITH (FORCE)' -c 'CREATE DATABASE update_web_test'");
+            Psql("update_web_test", "-f " + Path.Combine(root, "026_updateConfiguration/src/Schema/ConfigurationDatabase.sql") + " -f " + Path.Combine(root, "web/system/Config_0.sql"));
+            var database = new XmlDocument();
+            database.Load(Path.Combine(root, "web", "settings.database.xml"));
+            var section = database.SelectSingleNode("//update.configuration").InnerXml.Replace("Database=update_config", "Database=update_web_test");
+            return new WebProgram(editSettings: settings => settings.SelectSingleNode("//update.configuration").InnerXml = section);
         }
 
         private static void Psql(string database, string arguments)
