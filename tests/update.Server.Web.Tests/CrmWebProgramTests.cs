@@ -95,6 +95,27 @@ namespace update.Server.Web.Tests
         }
 
         /// <summary>
+        /// Over the configuration database of the base vertical, whose vertical columns are the base ones, the data
+        /// model update and the catalog update run, and the update brings the CRM's fields that Config_0.sql does not
+        /// list: a filter on the person's City (KP 22) is saved and listed.
+        /// </summary>
+        [WebFact]
+        public void OverTheConfigurationDatabaseTheDataModelUpdateBringsTheCrmFields()
+        {
+            using (var web = OverTheConfigurationDatabase())
+            {
+                Assert.True(web.Address != null, web.Error);
+                const string json = "Content-Type: application/json";
+                web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies");
+                Assert.Contains("\"success\":true", web.Curl("api/configuration-maintenance/update-database-schema", "-H", json, "-d", "[{\"OnlyTMPTables\":false}]", "-b", "su.cookies"));
+                Assert.Contains("{\"catalog\":{\"catalogNr\":1,\"catalogName\":\"Country\"", web.Curl("api/configuration-maintenance/update-catalogs", "-H", json, "-d", "[{\"CatalogNrs\":[1]}]", "-b", "su.cookies"));
+
+                web.Curl("api/query/save-filter", "-H", json, "-d", "[\"select (LastName) from (KP) where (City=\\u0027Vienna\\u0027)\", {\"Name\":\"Viennese\"}]", "-b", "su.cookies");
+                Assert.Contains("\"name\":\"Viennese\"", web.Curl("api/query/get-filter-list", "-H", json, "-d", "[\"KP\",null]", "-b", "su.cookies"));
+            }
+        }
+
+        /// <summary>
         /// The web program over a fresh configuration database update_web_test, made from ConfigurationDatabase.sql and
         /// system/Config_0.sql, with settings.database.xml's section.
         /// </summary>

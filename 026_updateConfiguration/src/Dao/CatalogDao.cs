@@ -170,7 +170,7 @@ ORDER BY c.KatNr, cv.catvalid";
                     // process is running as.
                     var currentVerticalId = Settings.Current.VerticalId;
                     const string insert = "INSERT INTO portal_catalog (KatNr, ParentKatNr, verticalid, {KatNr}) VALUES (?, ?, ?, ?)";
-                    connection.ExecuteStatement(Sql.VerticalSql(currentVerticalId, insert), entity.Id, entity.ParentId, searchVerticalId, catalogNoVertical);
+                    connection.ExecuteVerticalInsert(Sql.VerticalSql(currentVerticalId, insert), entity.Id, entity.ParentId, searchVerticalId, catalogNoVertical);
                 }
                 else
                 {

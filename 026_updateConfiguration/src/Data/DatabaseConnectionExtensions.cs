@@ -84,6 +84,24 @@ namespace update.Configuration.Data {
       return connection.ExecuteStatement(statement, parameterValues.Select(v => new DbParameter { Value = v }).ToArray());
     }
 
+    /// <summary>Executes an INSERT ... VALUES (?, ...) whose base and vertical columns <see cref="Sql.VerticalSql"/> has named</summary>
+    /// <param name="connection">The connection to the database</param>
+    /// <param name="insert">The SQL-statement, one '?' a column</param>
+    /// <param name="parameterValues">Parameter values to attach to the statement</param>
+    /// <returns>The number of affected rows</returns>
+    public static int ExecuteVerticalInsert(this IDatabaseConnection connection, string insert, params object[] parameterValues) {
+      // For the base vertical a vertical column is the base column itself, so the insert names it
+      // twice; it is written once, with its first value.
+      var open = insert.IndexOf('(');
+      var columns = insert.Substring(open + 1, insert.IndexOf(')') - open - 1).Split(',').Select(c => c.Trim()).ToList();
+      var kept = Enumerable.Range(0, columns.Count).Where(i => columns.FindIndex(c => string.Equals(c, columns[i], StringComparison.OrdinalIgnoreCase)) == i).ToList();
+      if (kept.Count < columns.Count) {
+        insert = insert.Substring(0, open + 1) + string.Join(", ", kept.Select(i => columns[i])) + ") VALUES (" + string.Join(", ", kept.Select(i => "?")) + ")";
+        parameterValues = kept.Select(i => parameterValues[i]).ToArray();
+      }
+      return connection.ExecuteStatement(insert, parameterValues);
+    }
+
     /// <summary>Inserts a row into a table in a way that can accomondate identity column workingaround needs</summary>
     /// <param name="connection">The connection to the database</param>
     /// <param name="table">The name of the table</param>

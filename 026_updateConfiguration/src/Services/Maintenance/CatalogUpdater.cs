@@ -320,7 +320,7 @@ namespace update.Configuration.Services.Maintenance
 							// if designer catalogs is empty, otherwise use same catalog number in designer as in CRM
 							designerCatalogNr = _fixedCatalogs ? realCatalogNr : (currentCatalog.CoreCatalogNr > 0 ? currentCatalog.CoreCatalogNr : realCatalogNr);
 
-							conn.ExecuteStatement(Sql.VerticalSql(verticalid, "INSERT INTO portal_catalog (KatNr, ParentKatNr, verticalid, {KatNr}) VALUES (?, ?, ?, ?)"),
+							conn.ExecuteVerticalInsert(Sql.VerticalSql(verticalid, "INSERT INTO portal_catalog (KatNr, ParentKatNr, verticalid, {KatNr}) VALUES (?, ?, ?, ?)"),
 								designerCatalogNr,
 								parentCatalogNr,
 								currentCatalog.IsBaseCatalog ? 0 : verticalid,

@@ -71,7 +71,7 @@ namespace update.Configuration.Services.Maintenance.DatabaseSchemaUpdate
 
         public void InsertTable(string infoAreaId, int tableVerticalId, InfoAreaSchema infoArea)
         {
-            _connection.ExecuteStatement(_insertTableSql,
+            _connection.ExecuteVerticalInsert(_insertTableSql,
                 infoArea.InfoAreaIndex, infoAreaId, infoArea.InfoAreaId, infoArea.InfoAreaLabel, tableVerticalId);
         }
 
@@ -87,7 +87,7 @@ namespace update.Configuration.Services.Maintenance.DatabaseSchemaUpdate
 
         public void InsertField(int fieldId, FieldSchema field, InfoAreaSchema infoArea, int parentCatalogFieldId, int fieldVerticalId)
         {
-            _connection.ExecuteStatement(_insertFieldSql,
+            _connection.ExecuteVerticalInsert(_insertFieldSql,
                 infoArea.TableId, fieldId, field.Id, field.Label, field.DataType, parentCatalogFieldId, field.Sortable ? 1 : 0,
                 field.FieldIdBase, field.CatalogNoBase, field.FieldId, field.CatalogNo, fieldVerticalId);
         }
