@@ -116,6 +116,23 @@ namespace update.Server.Web.Tests
         }
 
         /// <summary>
+        /// Over the configuration database the maintenance's and the designer's catalog lists name the sample's
+        /// catalog field FI.5 Country (catalog 1), which Config_0.sql stores as 026 reads catalog fields.
+        /// </summary>
+        [WebFact]
+        public void OverTheConfigurationDatabaseTheCatalogListsNameCountry()
+        {
+            using (var web = OverTheConfigurationDatabase())
+            {
+                Assert.True(web.Address != null, web.Error);
+                const string json = "Content-Type: application/json";
+                web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies");
+                Assert.Contains("{\"catalogs\":[{\"catalogNr\":1,\"catalogName\":\"Country\"", web.Curl("api/configuration-maintenance/get-catalogs", "-H", json, "-d", "[{\"AllCatalogs\":true}]", "-b", "su.cookies"));
+                Assert.Contains("\"catalogName\":\"Country\",\"parentCatalogName\":null,\"infoAreaId\":\"FI\",\"fieldId\":5", web.Curl("api/designer/get-catalogs", "-H", json, "-d", "[{\"AllCatalogs\":true}]", "-b", "su.cookies"));
+            }
+        }
+
+        /// <summary>
         /// The web program over a fresh configuration database update_web_test, made from ConfigurationDatabase.sql and
         /// system/Config_0.sql, with settings.database.xml's section.
         /// </summary>

@@ -333,7 +333,6 @@ INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquef
   (13, 0, 'BeginDate', 2501, 'Date', 13),
   (14, 0, 'EndDate', 2501, 'Date', 14),
   (2, 0, 'Company', 1, 'Char', 2),
-  (5, 0, 'Country', 1, 'Catalog', 5),
   (8, 0, 'City', 1, 'Char', 8),
   (4, 0, 'LastName', 2, 'Char', 4),
   (5, 0, 'FirstName', 2, 'Char', 5),
@@ -347,6 +346,11 @@ INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquef
   (7, 0, 'ActName', 1311, 'Char', 7),
   (3, 0, 'ActResponse', 1331, 'Char', 3),
   (2, 0, 'Queryname', 1901, 'Char', 2)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid)
+  WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);
+-- A catalog field has the type 'K' (variable catalog; 'X' fixed) and the CRM's catalog number, as the data model update
+-- writes it and the catalog reads of 026 and the designer take it.
+INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquefieldid, ucat, catalognr) SELECT * FROM (VALUES
+  (5, 0, 'Country', 1, 'K', 5, -1, 1)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid, ucat, catalognr)
   WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);
 INSERT INTO portal_field (fieldid, verticalid, tableid, type, uniquefieldid, ucat, catalognr) SELECT * FROM (VALUES
   (0, 0, 1, 'Long', 0, -1, -1),
