@@ -118,10 +118,16 @@ namespace update.Server.Web.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), "launcher-cert." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            Run(folder, "openssl", "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=crm-launcher-test");
-            Run(folder, "openssl", "pkcs12 -export -inkey key.pem -in cert.pem -out cert.pfx -passout pass:test -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
-            Run(folder, "certmgr", "-add -c -m -p test My cert.pfx");
-            var certificate = new X509Certificate2(Path.Combine(folder, "cert.pem"));
+            X509Certificate2 certificate = null;
+            // Mono's store loses the private key of some keys (a private exponent shorter than the modulus), so such a key is made again.
+            for (int attempt = 0; attempt < 10 && (certificate == null || !HasPrivateKey(certificate)); attempt++)
+            {
+                if (certificate != null) Store(StoreName.My, store => store.Remove(certificate));
+                Run(folder, "openssl", "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=crm-launcher-test");
+                Run(folder, "openssl", "pkcs12 -export -inkey key.pem -in cert.pem -out cert.pfx -passout pass:test -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
+                Run(folder, "certmgr", "-add -c -m -p test My cert.pfx");
+                certificate = new X509Certificate2(Path.Combine(folder, "cert.pem"));
+            }
             Store(StoreName.TrustedPeople, store => store.Add(certificate));
             try
             {
@@ -144,6 +150,7 @@ namespace update.Server.Web.Tests
                     }
 
                     var session = Regex.Match(signed, "\"expirationTimestamp\":\"(\\d+)\",\"signature\":\"([^\"]+)\"");
+                    Assert.True(session.Success, signed);
                     var signatures = new AsymmetricSignatureService();
                     Assert.True(signatures.VerifyMessageSignature("launcher-1:" + session.Groups[1].Value, session.Groups[2].Value, certificate));
                     Assert.False(signatures.VerifyMessageSignature("launcher-2:" + session.Groups[1].Value, session.Groups[2].Value, certificate));
@@ -172,6 +179,13 @@ namespace update.Server.Web.Tests
                 Store(StoreName.My, store => store.Remove(certificate));
                 Directory.Delete(folder, true);
             }
+        }
+
+        private static bool HasPrivateKey(X509Certificate2 certificate)
+        {
+            bool found = false;
+            Store(StoreName.My, store => found = store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Cast<X509Certificate2>().Any(c => c.HasPrivateKey));
+            return found;
         }
 
         private static void Store(StoreName name, Action<X509Store> change)
