@@ -132,6 +132,7 @@ namespace update.Web.Tests
                 host.Login();
                 var list = host.Post("record-id-list/get", "{\"infoAreaId\":\"FI\",\"fieldIds\":[2,8],\"recordIds\":[\"x0000000100000002\"]}");
                 Assert.Equal(new object[] { "Nordwind Logistics", "Hamburg" }, Value(list, "list", "rows", 0, 1));
+                Assert.Equal(1, Value(list, "list", "numberOfRows"));
 
                 var uploaded = host.Post("uploaded-list/get", "{\"infoAreaId\":\"FI\",\"resultSet\":{\"recordsPerRow\":[{\"alias\":\"FI\",\"infoAreaId\":\"FI\"}]," +
                     "\"columns\":[{\"alias\":\"FI\",\"infoAreaId\":\"FI\",\"fieldId\":2,\"label\":\"Company\",\"visible\":true}],\"rows\":[{\"uids\":[" + AcmeTrading + "],\"values\":[\"Acme\"]}]}}");

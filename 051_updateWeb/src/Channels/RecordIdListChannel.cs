@@ -122,6 +122,7 @@ namespace update.Web.Channels
 
             result.MoreRowsExist = false;
             result.ResultSet = resultSet ?? new QueryResultSet(query.Statement);
+            result.NumberOfRows = result.ResultSet.Rows.Count;
             return result;
         }
 
