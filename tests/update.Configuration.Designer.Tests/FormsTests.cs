@@ -30,5 +30,16 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
                 Assert.Equal(0L, host.Scalar("SELECT count(*) FROM portal_form WHERE form_id = 8"));
             }
         }
+
+        /// <summary>A form with no items (as create-from makes it) is copied and answered.</summary>
+        [Fact]
+        public void AFormWithNoItemsIsCopied()
+        {
+            using (var host = new DesignerHost(Data + "INSERT INTO portal_form (form_name, verticalid, configid) VALUES ('Empty', 0, 0);", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"configId\":1,\"id\":10,\"name\":\"Empty\"", host.Send("/api/forms/copy", "{\"id\":9,\"form\":{\"ConfigId\":1,\"VerticalId\":0}}"));
+            }
+        }
     }
 }

@@ -111,7 +111,7 @@ namespace update.Configuration.Dao
 			// Item ids are renumbered 0, 1, 2 in list order on every save, so stored item ids are
 			// positions, not stable keys.
 			var item = 0;
-			foreach (var formItem in entity.Items)
+			foreach (var formItem in entity.Items ?? Enumerable.Empty<FormItem>())
 			{
 				Connection.ExecuteStatement(
 					"INSERT INTO portal_form_item(form_id, form_item_id, item_name, item_kind, item_type, options, binding, processid) VALUES (?,?,?,?,?,?,?,?)",
