@@ -97,6 +97,34 @@ namespace update.Configuration.Designer.Tests
         }
 
         /// <summary>
+        /// get-fields reads the CRM's fields from the web program that CrmWebUrl names, through its administration
+        /// channel, which answers them to a POST of the info area only (here a listener that answers as it does).
+        /// </summary>
+        [Fact]
+        public void GetFieldsReadsTheFieldsFromTheWebProgramsAdministrationChannel()
+        {
+            using (var web = new HttpListener())
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>", "<CrmWebUrl>" + Url("").TrimEnd('/') + "</CrmWebUrl>"))
+            {
+                web.Prefixes.Add(Url("api/"));
+                web.Start();
+                Task.Run(() =>
+                {
+                    for (var i = 0; i < 2; i++)
+                    {
+                        var context = web.GetContext();
+                        var request = context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + new StreamReader(context.Request.InputStream).ReadToEnd();
+                        context.Response.StatusCode = request.StartsWith("GET /api/authentication/login ") || request == "POST /api/administration/get-fields [\"FI\"]" ? 200 : 404;
+                        using (var writer = new StreamWriter(context.Response.OutputStream))
+                            writer.Write("[{\"fieldId\":2,\"label\":\"Company\",\"sqlName\":\"Company\"}]");
+                    }
+                });
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                Assert.Contains("\"2\":{\"fieldId\":2,\"fielName\":\"Company\",\"sqlName\":\"Company\"}", host.Send("/api/cloud-backup/get-fields", "[\"FI\"]"));
+            }
+        }
+
+        /// <summary>
         /// Renders what the page's markup does: the model once the service is available. As on
         /// Mono, the availability check resumes after its await on a pool thread that has none of
         /// the request's context.

@@ -36,8 +36,14 @@ namespace update.Configuration.Designer.Lib
 
         public DataModelField[] GetFields(string infoAreaId)
         {
-            var request = WebRequest.CreateHttp($"{this.crmEndpoint}/api/administration/GetFields?infoAreaId={infoAreaId}");
+            var request = WebRequest.CreateHttp($"{this.crmEndpoint}/api/administration/get-fields");
             request.CookieContainer = this.cookies;
+            request.Method = "POST";
+            request.ContentType = "application/json";
+            using (var body = new StreamWriter(request.GetRequestStream()))
+            {
+                body.Write(JsonConvert.SerializeObject(new[] { infoAreaId }));
+            }
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 var stream = response.GetResponseStream();
