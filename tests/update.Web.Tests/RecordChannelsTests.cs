@@ -288,6 +288,22 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void PolledJobsAnswerATaskAndAMessageMadeInTheMinuteOfTheLastPollOnce()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                update.Lib.ComponentModel.Application.Current.Get<update.Lib.Contracts.Services.IServiceFactory>().RegisterChannels(typeof(update.Server.Web.Channels.JobsChannel).Assembly);
+                host.Post("jobs/poll", "[{\"JobNames\":\"Tasks,Messages\"}]");
+                host.Post("crud/create", "[\"A1\", [{\"Field\":\"RepID\",\"Value\":\"1\"},{\"Field\":\"Subject\",\"Value\":\"Prepare the offer\"}], null]");
+                host.Post("crud/create", "[\"MD\", [{\"Field\":\"RepGrpID\",\"Value\":\"1\"},{\"Field\":\"MessageType\",\"Value\":\"Information\"},{\"Field\":\"Message\",\"Value\":\"Call back Acme Trading\"}], null]");
+                var jobs = host.Post("jobs/poll", "[{\"JobNames\":\"Tasks,Messages\"}]")["jobs"];
+                Assert.Equal(new[] { "Prepare the offer", "Call back Acme Trading" }, new[] { Value(jobs, "Tasks", "tasksSubject"), Value(jobs, "Messages", "messageText") });
+                Assert.Empty((Dictionary<string, object>)host.Post("jobs/poll", "[{\"JobNames\":\"Tasks,Messages\"}]")["jobs"]);
+            }
+        }
+
+        [Fact]
         public void PolledQueryResultsAnswerTheSnapshotOfTheServersBackgroundQuery()
         {
             using (var host = new WebHost())

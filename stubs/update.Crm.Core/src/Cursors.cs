@@ -606,7 +606,7 @@ namespace update.Crm.Core
 
                 DateTime now = DateTime.Now;
                 record.Values[isNew ? 4010 : 4011] = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
-                record.Values[isNew ? 4015 : 4016] = now.ToString("HHmm", CultureInfo.InvariantCulture);
+                record.Values[isNew ? 4015 : 4016] = now.ToString("HHmmssfff", CultureInfo.InvariantCulture);
                 foreach (var link in links)
                 {
                     // the declared direction's source record takes the other record's key into its link fields

@@ -193,7 +193,7 @@ namespace update.Crm.Core
                         RecordId = record.Id,
                         User = record.Get(0),
                         Text = record.Get(1),
-                        DateTimeCreated = DateTime.ParseExact(record.Get(4010) + record.Get(4015), "yyyyMMddHHmm", CultureInfo.InvariantCulture),
+                        DateTimeCreated = DateTime.ParseExact(record.Get(4010) + record.Get(4015), new[] { "yyyyMMddHHmmssfff", "yyyyMMddHHmm" }, CultureInfo.InvariantCulture, DateTimeStyles.None),
                         WindowsUserName = Environment.UserName,
                         WindowsComputerName = Environment.MachineName
                     };

@@ -531,10 +531,10 @@ namespace update.Crm.Core
             return store.InfoAreas.FirstOrDefault(a => a.InfoAreaId == "FT");
         }
 
-        /// <summary>A date (yyyyMMdd) or time (HHmm) in the display form of the session's locale, as the core's format rows give it; other values as they are.</summary>
+        /// <summary>A date (yyyyMMdd) or time (HHmm, or a creation or change time HHmmssfff) in the display form of the session's locale, as the core's format rows give it; other values as they are.</summary>
         private string Display(DataModelFieldDetails field, string value)
         {
-            bool time = field != null && field.DataType == FieldDataType.Time && value.Length == 4;
+            bool time = field != null && field.DataType == FieldDataType.Time && (value.Length == 4 || value.Length == 9);
             if (!time && (field == null || field.DataType != FieldDataType.Date || value.Length != 8))
             {
                 return value;
