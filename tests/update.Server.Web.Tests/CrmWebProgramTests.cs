@@ -97,7 +97,8 @@ namespace update.Server.Web.Tests
         /// <summary>
         /// Over the configuration database of the base vertical, whose vertical columns are the base ones, the data
         /// model update and the catalog update run, and the update brings the CRM's fields that Config_0.sql does not
-        /// list: a filter on the person's City (KP 22) is saved and listed.
+        /// list: a filter on the person's City (KP 22) is saved and listed. The catalog update writes Country's three
+        /// values once, however often it runs, and the designer's catalog list counts them.
         /// </summary>
         [WebFact]
         public void OverTheConfigurationDatabaseTheDataModelUpdateBringsTheCrmFields()
@@ -109,6 +110,8 @@ namespace update.Server.Web.Tests
                 web.Curl("api/authentication/login", "-H", json, "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "su.cookies");
                 Assert.Contains("\"success\":true", web.Curl("api/configuration-maintenance/update-database-schema", "-H", json, "-d", "[{\"OnlyTMPTables\":false}]", "-b", "su.cookies"));
                 Assert.Contains("{\"catalog\":{\"catalogNr\":1,\"catalogName\":\"Country\"", web.Curl("api/configuration-maintenance/update-catalogs", "-H", json, "-d", "[{\"CatalogNrs\":[1]}]", "-b", "su.cookies"));
+                web.Curl("api/configuration-maintenance/update-catalogs", "-H", json, "-d", "[{\"CatalogNrs\":[1]}]", "-b", "su.cookies");
+                Assert.Contains("\"fieldId\":5,\"usageCount\":1,\"catalogInDatabase\":true,\"valuesInDatabase\":3,", web.Curl("api/designer/get-catalogs", "-H", json, "-d", "[{\"AllCatalogs\":true}]", "-b", "su.cookies"));
 
                 web.Curl("api/query/save-filter", "-H", json, "-d", "[\"select (LastName) from (KP) where (City=\\u0027Vienna\\u0027)\", {\"Name\":\"Viennese\"}]", "-b", "su.cookies");
                 Assert.Contains("\"name\":\"Viennese\"", web.Curl("api/query/get-filter-list", "-H", json, "-d", "[\"KP\",null]", "-b", "su.cookies"));

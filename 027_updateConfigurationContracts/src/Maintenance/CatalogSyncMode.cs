@@ -13,8 +13,8 @@ namespace update.Configuration.Contracts.Maintenance
 
 		Code = 3,
 
-		// The updater's mode when none is set: the catalog is left as it is.
-		NoChange = 4,
+		// The updater's mode of a catalog that has none of its own: Auto, resolved to Code or ExternalKey.
+		NoChange = Auto,
 
 		// Other names the callers use for the modes above.
 		Default = Auto, Full = Text, Partial = ExternalKey, CrmKey = Code
