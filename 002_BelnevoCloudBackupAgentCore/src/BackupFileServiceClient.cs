@@ -54,6 +54,7 @@ namespace Belnevo.CloudBackup.Agent.Core
                 {
                     communicationObj.Close();
                 }
+                factory.Close();
 
                 return retVal;
             }
@@ -66,6 +67,7 @@ namespace Belnevo.CloudBackup.Agent.Core
                 {
                     communicationObj.Abort();
                 }
+                factory.Abort();
             }
         }
 
