@@ -92,7 +92,7 @@ namespace Belnevo.CloudBackup.Agent.Core
         }
 
         /// <summary>
-        /// Each call builds a new ChannelFactory, which is never closed or disposed here.
+        /// Each call builds a new ChannelFactory, which is closed or aborted before returning.
         /// </summary>
         private T ExecuteWithClient<T>(Func<IBackupService, T> action)
         {
@@ -115,6 +115,7 @@ namespace Belnevo.CloudBackup.Agent.Core
                     communicationObj.Close();
                 }
 
+                factory.Close();
                 return retVal;
             }
             finally
@@ -124,6 +125,8 @@ namespace Belnevo.CloudBackup.Agent.Core
                 {
                     communicationObj.Abort();
                 }
+
+                factory.Abort();
             }
         }
 	}
