@@ -97,17 +97,20 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
             // The file is reloaded and the agent is found again with Equals. This way the token
             // update is written over the current contents of the file, not over a copy the caller
             // may hold.
-            var agents = this.LoadAgents();
-            var agentToSave = agents.FirstOrDefault(a => a.Equals(agent));
-            // An agent that has been removed from the file since the call was made is not added
-            // back.
-            if (agentToSave == null)
+            lock (FilesLock)
             {
-                return;
-            }
+                var agents = this.LoadAgents();
+                var agentToSave = agents.FirstOrDefault(a => a.Equals(agent));
+                // An agent that has been removed from the file since the call was made is not added
+                // back.
+                if (agentToSave == null)
+                {
+                    return;
+                }
 
-            agentToSave.Token = result.NewToken;
-            this.SaveAgents(agents);
+                agentToSave.Token = result.NewToken;
+                this.SaveAgents(agents);
+            }
         }
 
         /// <summary>
@@ -146,11 +149,12 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
                 this.UpdateSecutityToken(mainBackupResult, mainAgent.Agent);
 
                 string backupGroupId = mainBackupResult.TaskId;
-                // Child backups do not refresh the stored token, unlike the main backup and child
+                // Child backups refresh the stored token, like the main backup and child
                 // restores.
                 foreach (var b in agentsToBackup.Where(kv => kv.Key != BackupType.Full))
                 {
-                    b.Value.Client.CreateChildBackup(b.Value.Agent.Token, b.Key, mainAgent.Agent, backupGroupId);
+                    var childResult = b.Value.Client.CreateChildBackup(b.Value.Agent.Token, b.Key, mainAgent.Agent, backupGroupId);
+                    this.UpdateSecutityToken(childResult, b.Value.Agent);
                 }
 
                 return backupGroupId;
@@ -307,11 +311,14 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
                 return resultAgents;
             }
 
-            // Reading does not take FilesLock; only SaveAgents does.
-            using (var reader = new StreamReader(filePath, Encoding.UTF8))
+            // Reading takes FilesLock, the same lock SaveAgents uses.
+            lock (FilesLock)
             {
-                var serializer = new XmlSerializer(typeof(AgentInfo[]));
-                resultAgents = (AgentInfo[])serializer.Deserialize(reader);
+                using (var reader = new StreamReader(filePath, Encoding.UTF8))
+                {
+                    var serializer = new XmlSerializer(typeof(AgentInfo[]));
+                    resultAgents = (AgentInfo[])serializer.Deserialize(reader);
+                }
             }
 
             return resultAgents;

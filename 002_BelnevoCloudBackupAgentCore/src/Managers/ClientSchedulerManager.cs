@@ -38,10 +38,13 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
             // check.
             if (File.Exists(path))
             {
-                using (var reader = new StreamReader(path, Encoding.UTF8))
+                lock (filesLock)
                 {
-                    var serializer = new XmlSerializer(typeof(SchedulerTask[]));
-                    result = (SchedulerTask[])serializer.Deserialize(reader);
+                    using (var reader = new StreamReader(path, Encoding.UTF8))
+                    {
+                        var serializer = new XmlSerializer(typeof(SchedulerTask[]));
+                        result = (SchedulerTask[])serializer.Deserialize(reader);
+                    }
                 }
             }
 
@@ -50,7 +53,7 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
 
         public void SaveSchedulerTasks(SchedulerTask[] tasks)
         {
-            // The lock is static and covers only this class's writes; reads are not locked.
+            // The lock is static and covers this class's reads and writes.
             lock (filesLock)
             {
                 // Serializing into memory first means a serializer failure never leaves a

@@ -35,10 +35,13 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
             // start.
             if (File.Exists(settingsFile))
             {
-                using (var reader = new StreamReader(settingsFile, Encoding.UTF8))
+                lock (filesLock)
                 {
-                    var serializer = new XmlSerializer(typeof(Settings));
-                    clientSettings = (Settings)serializer.Deserialize(reader);
+                    using (var reader = new StreamReader(settingsFile, Encoding.UTF8))
+                    {
+                        var serializer = new XmlSerializer(typeof(Settings));
+                        clientSettings = (Settings)serializer.Deserialize(reader);
+                    }
                 }
             }
             else
