@@ -180,8 +180,19 @@ namespace Belnevo.CloudBackup.Agent.Core.Model
     public class SchedulerTasks
     {
         [DataMember]
-        [XmlArray]
+        [XmlIgnore]
         public IList<SchedulerTask> Tasks { get; set; }
+
+        /// <summary>
+        /// XML-only array form of Tasks.
+        /// </summary>
+        [IgnoreDataMember]
+        [XmlArray("Tasks")]
+        public SchedulerTask[] TasksArray
+        {
+            get { return Tasks == null ? null : Tasks.ToArray(); }
+            set { Tasks = value == null ? null : value.ToList(); }
+        }
     }
 
     /// <summary>
