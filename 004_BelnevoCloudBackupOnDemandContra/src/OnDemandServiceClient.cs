@@ -53,7 +53,7 @@ namespace Belnevo.CloudBackup.OnDemand.Contracts
         /// </summary>
         private T ExecuteWithClient<T>(Func<IOnDemandService, T> func)
         {
-            BasicHttpBinding binding = new BasicHttpBinding();
+            BasicHttpBinding binding = new BasicHttpBinding(this.endpoint.Scheme == Uri.UriSchemeHttps ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
             EndpointAddress endpointAddress = new EndpointAddress(this.endpoint);
             ChannelFactory<IOnDemandService> channelFactory = new ChannelFactory<IOnDemandService>(binding, endpointAddress);
 
@@ -65,12 +65,14 @@ namespace Belnevo.CloudBackup.OnDemand.Contracts
                 // channel.
                 T response = func(onDemandService);
                 (onDemandService as ICommunicationObject)?.Close();
+                channelFactory.Close();
 
                 return response;
             }
             finally
             {
                 (onDemandService as ICommunicationObject)?.Abort();
+                channelFactory.Abort();
             }
         }
 
@@ -79,7 +81,7 @@ namespace Belnevo.CloudBackup.OnDemand.Contracts
         /// </summary>
         private void ExecuteWithClient(Action<IOnDemandService> action)
         {
-            BasicHttpBinding binding = new BasicHttpBinding();
+            BasicHttpBinding binding = new BasicHttpBinding(this.endpoint.Scheme == Uri.UriSchemeHttps ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
             EndpointAddress endpointAddress = new EndpointAddress(this.endpoint);
             ChannelFactory<IOnDemandService> channelFactory = new ChannelFactory<IOnDemandService>(binding, endpointAddress);
 
@@ -89,11 +91,13 @@ namespace Belnevo.CloudBackup.OnDemand.Contracts
                 onDemandService = channelFactory.CreateChannel();
                 action(onDemandService);
                 (onDemandService as ICommunicationObject)?.Close();
+                channelFactory.Close();
             }
 
             finally
             {
                 (onDemandService as ICommunicationObject)?.Abort();
+                channelFactory.Abort();
             }
         }
     }
