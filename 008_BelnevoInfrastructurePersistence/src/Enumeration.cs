@@ -101,8 +101,8 @@ namespace Belnevo.Infrastructure.PersistenceModel
 
             foreach (var info in fields)
             {
-                // Create an instance of the field declaration type and invoke its value with that instance.
-                var instance = Activator.CreateInstance(type);
+                // The fields are static, so their values are read without a target instance.
+                var instance = (object) null;
                 yield return info.GetValue(instance);
             }
         }
