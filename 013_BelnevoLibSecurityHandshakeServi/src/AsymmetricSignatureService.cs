@@ -21,7 +21,7 @@ namespace Belnevo.Lib.Security.Handshake.Services
 
             // To generate signature, SDK uses private key of service provider (because it has it), other party
             // (in this this case service) verifies it with public key of service provider.
-            using (RSACryptoServiceProvider serviceProviderPrivateKey = (RSACryptoServiceProvider)certificate.PrivateKey)
+            RSACryptoServiceProvider serviceProviderPrivateKey = (RSACryptoServiceProvider)certificate.PrivateKey;
             {
                 using (SHA256 hasher = SHA256.Create())
                 {
@@ -31,7 +31,7 @@ namespace Belnevo.Lib.Security.Handshake.Services
         }
         public bool VerifyMessageSignature(string message, string signature, X509Certificate2 certificate)
         {
-            using (RSACryptoServiceProvider publicKey = (RSACryptoServiceProvider)certificate.PublicKey.Key)
+            RSACryptoServiceProvider publicKey = (RSACryptoServiceProvider)certificate.PublicKey.Key;
             {
                 using (SHA256 hasher = SHA256.Create())
                 {

@@ -8,7 +8,7 @@ using Belnevo.Lib.Security.Handshake.Services;
 namespace Belnevo.Security.Tests
 {
     // A self-signed RSA certificate made with openssl, served through the IX509StoreProvider seam.
-    // Like a real store, each lookup gives a new instance (the services dispose the keys they use).
+    // Like a real store, each lookup gives a new instance.
     public static class TestCertificate
     {
         private static readonly byte[] Pfx = Create();
