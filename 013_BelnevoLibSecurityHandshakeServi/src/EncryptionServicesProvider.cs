@@ -42,7 +42,8 @@ namespace Belnevo.Lib.Security.Handshake.Services
             }
 
             // Initialize decription
-            using (RSACryptoServiceProvider decryptionPrivateKey = (RSACryptoServiceProvider)certificate.PrivateKey)
+            // The key object is cached by the certificate, so it is not disposed here
+            RSACryptoServiceProvider decryptionPrivateKey = (RSACryptoServiceProvider)certificate.PrivateKey;
             {
                 if (decryptionPrivateKey.KeyExchangeAlgorithm == null)
                 {
@@ -93,7 +94,8 @@ namespace Belnevo.Lib.Security.Handshake.Services
         {  
             // To encrypt, SDK uses public key of service provider, other party (in this this case service)
             // will decrypt it with private key.
-            using (RSACryptoServiceProvider encryptionPublicKey = (RSACryptoServiceProvider)certificate.PublicKey.Key)
+            // The key object is cached by the certificate, so it is not disposed here
+            RSACryptoServiceProvider encryptionPublicKey = (RSACryptoServiceProvider)certificate.PublicKey.Key;
             {
                 byte[] unecryptedData = Encoding.UTF8.GetBytes(secretData);
 
