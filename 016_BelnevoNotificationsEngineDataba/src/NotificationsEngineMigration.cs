@@ -144,9 +144,12 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
             this.Delete.TableWithPrefix("FieldChanges", this.TablePrefix).InSchema(this.SchemaName);
             this.Delete.TableWithPrefix("EmailMessages", this.TablePrefix).InSchema(this.SchemaName);
 
-            // The schema is dropped even though Up may have found it already existing and not
-            // created it.
-            this.Delete.Schema(this.SchemaName);
+            // On Oracle the schema is the connecting user's own, which Up never creates, so it is
+            // kept; on SQL Server and PostgreSQL the schema belongs to this feature.
+            if (this.CurrentApplicationContext.DatabaseType != DatabaseType.Oracle)
+            {
+                this.Delete.Schema(this.SchemaName);
+            }
         }
 
         /// <summary>
