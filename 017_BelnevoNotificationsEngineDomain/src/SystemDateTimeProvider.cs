@@ -129,9 +129,10 @@ namespace Belnevo.NotificationsEngine.DomainModel
         {
             try
             {
-                // A null provider makes ParseExact use the current culture's formatting info.
-                // Without styles, the result normally has Kind Unspecified.
-                return DateTime.ParseExact(dateTimeString, standartFormat, null);
+                // The invariant culture matches the one used when formatting.
+                // In UTC mode the result has Kind Utc; otherwise it normally has Kind Unspecified.
+                return DateTime.ParseExact(dateTimeString, standartFormat, CultureInfo.InvariantCulture,
+                    IsUseUtc ? DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal : DateTimeStyles.None);
             }
             catch (FormatException ex)
             {
