@@ -55,6 +55,7 @@ namespace LORRALOR.Template.Channels
                 // Every field read through firma_bo below must be requested here for the read
                 // command to return it.
                 firmacommand.OutputFields.Add(7047,
+                                    7087,
                                     7088,
                                     88,
                                     7089,
@@ -244,9 +245,9 @@ namespace LORRALOR.Template.Channels
                         // Steigerungsbonus", newline, "- Anlage Loyalitätsbonus", two newlines,
                         // then the clause.
                         anlagen = anlagen + System.Environment.NewLine + System.Environment.NewLine + 
-                            "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung 2021. Sofern Regelungen " +
-                            "in einer der Anlagen Regelungen dieser Bonusvereinbarung 2021 widersprechen, gehen die Regelungen der Anlage " +
-                            "den Regelungen dieser Bonusvereinbarung 2021 vor.";
+                            "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung " + jahr + ". Sofern Regelungen " +
+                            "in einer der Anlagen Regelungen dieser Bonusvereinbarung " + jahr + " widersprechen, gehen die Regelungen der Anlage " +
+                            "den Regelungen dieser Bonusvereinbarung " + jahr + " vor.";
                     }
                     fields.SetField("Anlagen", anlagen);
 
