@@ -226,7 +226,7 @@ namespace LORRALOR.Template.Channels
                 // The branch blocks use five fields per slot: name, street, postal code, city and
                 // partner number, e.g. 7030 to 7034 for the first slot and 7035 to 7039 for the
                 // second.
-                read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7054, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
+                read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7047, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
 				var businessObject = read.Execute();
 
 				// The company is found through its link to the C012 record, and LimitTo(1) means
@@ -291,7 +291,7 @@ namespace LORRALOR.Template.Channels
                     fields.SetField("PLZ_Ort3", businessObject.Get(7032).ToString() + " " + businessObject.Get(7033).ToString());
                     fields.SetField("PLZ_Ort4", businessObject.Get(7037).ToString() + " " + businessObject.Get(7038).ToString());
                     fields.SetField("PLZ_Ort5", businessObject.Get(7042).ToString() + " " + businessObject.Get(7043).ToString());
-                    fields.SetField("PLZ_Ort6", businessObject.Get(7055).ToString() + " " + businessObject.Get(7048).ToString());
+                    fields.SetField("PLZ_Ort6", businessObject.Get(7047).ToString() + " " + businessObject.Get(7048).ToString());
                     fields.SetField("PLZ_Ort7", businessObject.Get(7052).ToString() + " " + businessObject.Get(7053).ToString());
 
                     fields.SetField("AV_PartnerNr1", businessObject.Get(7034).ToString());
@@ -348,7 +348,7 @@ namespace LORRALOR.Template.Channels
 				var service = serviceLocator.GetInfoAreaService(options.C012Link.InfoAreaId);
 				var read = service.CreateCommand<IReadCommand>();
 				read.RecordId = options.C012Link.RecordId;
-				read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7054, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
+				read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7047, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
 				var businessObject = read.Execute();
 
 				var findfi = serviceLocator.FromInfoArea("FI")
@@ -403,7 +403,7 @@ namespace LORRALOR.Template.Channels
                     fields.SetField("PLZ_Ort3", businessObject.Get(7032).ToString() + " " + businessObject.Get(7033).ToString());
                     fields.SetField("PLZ_Ort4", businessObject.Get(7037).ToString() + " " + businessObject.Get(7038).ToString());
                     fields.SetField("PLZ_Ort5", businessObject.Get(7042).ToString() + " " + businessObject.Get(7043).ToString());
-                    fields.SetField("PLZ_Ort6", businessObject.Get(7055).ToString() + " " + businessObject.Get(7048).ToString());
+                    fields.SetField("PLZ_Ort6", businessObject.Get(7047).ToString() + " " + businessObject.Get(7048).ToString());
                     fields.SetField("PLZ_Ort7", businessObject.Get(7052).ToString() + " " + businessObject.Get(7053).ToString());
 
                     fields.SetField("AV_PartnerNr1", businessObject.Get(7034).ToString());
@@ -456,7 +456,7 @@ namespace LORRALOR.Template.Channels
 				var service = serviceLocator.GetInfoAreaService(options.C012Link.InfoAreaId);
 				var read = service.CreateCommand<IReadCommand>();
 				read.RecordId = options.C012Link.RecordId;
-				read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7054, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
+				read.OutputFields.Add(7009, 7016, 7017, 7018, 7019, 7030, 7031, 7032, 7033, 7034, 7035, 7036, 7037, 7038, 7039, 7040, 7041, 7042, 7043, 7044, 7045, 7046, 7047, 7048, 7049, 7050, 7051, 7052, 7053, 7054, 4010);
 				var businessObject = read.Execute();
 
 				var findfi = serviceLocator.FromInfoArea("FI")
@@ -501,7 +501,7 @@ namespace LORRALOR.Template.Channels
                     fields.SetField("PLZ_Ort1", businessObject.Get(7032).ToString() + " " + businessObject.Get(7033).ToString());
                     fields.SetField("PLZ_Ort2", businessObject.Get(7037).ToString() + " " + businessObject.Get(7038).ToString());
                     fields.SetField("PLZ_Ort3", businessObject.Get(7042).ToString() + " " + businessObject.Get(7043).ToString());
-                    fields.SetField("PLZ_Ort4", businessObject.Get(7055).ToString() + " " + businessObject.Get(7048).ToString());
+                    fields.SetField("PLZ_Ort4", businessObject.Get(7047).ToString() + " " + businessObject.Get(7048).ToString());
                     fields.SetField("PLZ_Ort5", businessObject.Get(7052).ToString() + " " + businessObject.Get(7053).ToString());
 
                     fields.SetField("AV_PartnerNr1", businessObject.Get(7034).ToString());
