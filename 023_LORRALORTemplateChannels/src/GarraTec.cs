@@ -198,7 +198,7 @@ namespace LORRALOR.Template.Channels
                             anlagen = anlagen + System.Environment.NewLine + "- Anlage Remarketing";
                         if (x4Result.Get(7089).ToString() == "J")
                             anlagen = anlagen + System.Environment.NewLine + "- Anlage Angeschlossene Betriebe";
-                        anlagen = anlagen + System.Environment.NewLine + "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung 2021. Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung 2021 widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung 2021 vor.";
+                        anlagen = anlagen + System.Environment.NewLine + "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung " + jahr + ". Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung " + jahr + " widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung " + jahr + " vor.";
                     }
 
 
@@ -433,7 +433,7 @@ namespace LORRALOR.Template.Channels
                             anlagen = anlagen + System.Environment.NewLine + "- Anlage Remarketing";
                         if (x4Result.Get(7089).ToString() == "J")
                             anlagen = anlagen + System.Environment.NewLine + "- Anlage Angeschlossene Betriebe";
-                        anlagen = anlagen + System.Environment.NewLine + "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung 2021. Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung 2021 widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung 2021 vor.";
+                        anlagen = anlagen + System.Environment.NewLine + "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung " + jahr + ". Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung " + jahr + " widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung " + jahr + " vor.";
                     }
 
                     Fields.SetField("Anlagen", anlagen);
