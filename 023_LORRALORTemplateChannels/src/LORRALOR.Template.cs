@@ -308,6 +308,7 @@ using System.Text.RegularExpressions;
                 readCommandX3.OutputFields.Add(new int[]
                 {
                     7047,
+                    7087,
                     7088,
                     88,//Loyalitätsbonus
                     7089,
@@ -470,7 +471,7 @@ using System.Text.RegularExpressions;
                                     // The closing sentence is added only when at least one
                                     // attachment is listed. It states that the attachments form
                                     // part of the agreement and take precedence over it.
-                                    text = text + System.Environment.NewLine + System.Environment.NewLine + @"Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung 2021. Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung 2021 widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung 2021 vor.";
+                                    text = text + System.Environment.NewLine + System.Environment.NewLine + "Die jeweilige vorstehend aufgeführte Anlage ist Bestandteil dieser Bonusvereinbarung " + year + ". Sofern Regelungen in einer der Anlagen Regelungen dieser Bonusvereinbarung " + year + " widersprechen, gehen die Regelungen der Anlage den Regelungen dieser Bonusvereinbarung " + year + " vor.";
                                 }
                                 form.SetField("Anlagen", text);
                                 // Flattening and Close must come after the last SetField. Values
