@@ -62,7 +62,10 @@ namespace update.Configuration.Caches
             // Clears both catalogs and usage keys so that AddCatalogsUsedBy reloads usages after
             // invalidation instead of skipping them.
             _catalogs.Clear();
-            _configUsagesCached.Clear();
+            lock (_configUsagesCached)
+            {
+                _configUsagesCached.Clear();
+            }
         }
 
         /// <summary>
@@ -239,12 +242,16 @@ namespace update.Configuration.Caches
             {
                 throw new ArgumentNullException("field");
             }
-            // The parent must be resolvable by ID; otherwise null is returned before the catalog
-            // is even looked up.
-            CatalogValue parentValue = GetValueOrDefault(parentCatalogValueId);
-            if (parentValue == null)
+            // A parent ID of 0 means no parent. Any other parent must be resolvable by ID;
+            // otherwise null is returned before the catalog is even looked up.
+            CatalogValue parentValue = null;
+            if (parentCatalogValueId != 0)
             {
-                return null;
+                parentValue = GetValueOrDefault(parentCatalogValueId);
+                if (parentValue == null)
+                {
+                    return null;
+                }
             }
             CachedCatalog cachedCatalog = GetCatalog(field);
             // For hierarchical catalogs the refresh state is tracked per parent CRM code.
@@ -254,14 +261,14 @@ namespace update.Configuration.Caches
             }
             // Matching on the parent ID as well keeps apart equal CRM codes that occur under
             // different parents.
-            CatalogValue value = cachedCatalog.Values.FromCrmCode(crmCode, parentValue.Id);
+            CatalogValue value = parentValue != null ? cachedCatalog.Values.FromCrmCode(crmCode, parentValue.Id) : cachedCatalog.Values.FromCrmCode(crmCode);
             if (value == null)
             {
                 // InvalidateCrmValues clears the state for every parent, not only this one, so
                 // later lookups under other parents fetch again too.
                 cachedCatalog.InvalidateCrmValues();
                 cachedCatalog.UpdateCrmValues(parentValue);
-                value = cachedCatalog.Values.FromCrmCode(crmCode, parentValue.Id);
+                value = parentValue != null ? cachedCatalog.Values.FromCrmCode(crmCode, parentValue.Id) : cachedCatalog.Values.FromCrmCode(crmCode);
                 if (value == null)
                 {
                     return null;
@@ -411,6 +418,8 @@ namespace update.Configuration.Caches
 
             private readonly IDictionary<int, CatalogValue> _valuesById = new Dictionary<int, CatalogValue>();
 
+            private readonly object _sync = new object();
+
             #endregion
 
             #region Public Methods
@@ -420,29 +429,35 @@ namespace update.Configuration.Caches
             /// </summary>
             public void Clear()
             {
-                _itemsById.Clear();
-                _valuesById.Clear();
+                lock (_sync)
+                {
+                    _itemsById.Clear();
+                    _valuesById.Clear();
+                }
             }
 
             public CachedCatalog Add(Catalog item)
             {
-                // hook up
-                item.Added = OnValueAdd;
-                item.Removed = OnValueRemove;
-
-                var cachedCatalog = new CachedCatalog(item)
+                lock (_sync)
                 {
-                    ValueIdChanged = OnValueAdd
-                };
-                // handle internals
-                _itemsById[cachedCatalog.Id] = cachedCatalog;
+                    // hook up
+                    item.Added = OnValueAdd;
+                    item.Removed = OnValueRemove;
 
-                // handle existing items
-                foreach (CatalogValue value in item.Values)
-                {
-                    OnValueAdd(value);
+                    var cachedCatalog = new CachedCatalog(item)
+                    {
+                        ValueIdChanged = OnValueAdd
+                    };
+                    // handle internals
+                    _itemsById[cachedCatalog.Id] = cachedCatalog;
+
+                    // handle existing items
+                    foreach (CatalogValue value in item.Values)
+                    {
+                        OnValueAdd(value);
+                    }
+                    return cachedCatalog;
                 }
-                return cachedCatalog;
             }
 
             private void OnValueAdd(CatalogValue catalogValue)
@@ -457,7 +472,10 @@ namespace update.Configuration.Caches
                 {
                     return;
                 }
-                _valuesById[catalogValue.Id] = catalogValue;
+                lock (_sync)
+                {
+                    _valuesById[catalogValue.Id] = catalogValue;
+                }
             }
 
             [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters")]
@@ -471,7 +489,10 @@ namespace update.Configuration.Caches
                 {
                     return;
                 }
-                _valuesById.Remove(catalogValue.Id);
+                lock (_sync)
+                {
+                    _valuesById.Remove(catalogValue.Id);
+                }
             }
 
             /// <summary>
@@ -480,12 +501,15 @@ namespace update.Configuration.Caches
             /// <param name="valueId">The ID of the catalog value to retrieve.</param>
             public CatalogValue GetValueOrDefault(int valueId)
             {
-                CatalogValue found;
-                if (! _valuesById.TryGetValue(valueId, out found))
+                lock (_sync)
                 {
-                    return null;
+                    CatalogValue found;
+                    if (! _valuesById.TryGetValue(valueId, out found))
+                    {
+                        return null;
+                    }
+                    return found;
                 }
-                return found;
             }
 
             /// <summary>
@@ -494,12 +518,15 @@ namespace update.Configuration.Caches
             /// <param name="id">The ID of the catalog to retrieve.</param>
             public CachedCatalog GetCatalogOrDefault(int id)
             {
-                CachedCatalog found;
-                if (! _itemsById.TryGetValue(id, out found))
+                lock (_sync)
                 {
-                    return null;
+                    CachedCatalog found;
+                    if (! _itemsById.TryGetValue(id, out found))
+                    {
+                        return null;
+                    }
+                    return found;
                 }
-                return found;
             }
 
             #endregion
