@@ -85,6 +85,10 @@ namespace update.Configuration.Caches
             if(_nodesById == null)
                 return null;
 
+            Entities.CrmProcess known;
+            if(_nodesById.TryGetValue(processId, out known) && known.ProcessType != type)
+                return null;
+
             IDictionary<string, CrmProcessTreeNode> result;
             if (_processMemberships.TryGetValue(processId, out result))
                 return result;
