@@ -774,7 +774,7 @@ namespace update.Configuration
         /// </summary>
         private class CacheLocker
         {
-            private readonly Dictionary<string, ICacheLock> _locks = new Dictionary<string, ICacheLock>();
+            private readonly ConcurrentDictionary<string, ICacheLock> _locks = new ConcurrentDictionary<string, ICacheLock>();
 
             public ICacheLock this[string cachePath]
             {
@@ -795,7 +795,7 @@ namespace update.Configuration
                             if (!_locks.TryGetValue(cachePath, out syncObject) || syncObject == null)
                             {
                                 syncObject = new CacheLock();
-                                _locks.Add(cachePath, syncObject);
+                                _locks[cachePath] = syncObject;
                             }
                         }
                     }
