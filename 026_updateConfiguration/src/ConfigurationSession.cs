@@ -532,6 +532,10 @@ namespace update.Configuration
         {
           _user = new ConfigurationUser(user.Name, _user.RepGroupId, user);
         }
+        else
+        {
+          user = UserTools.GetUser("DefaultUser", _user.RepGroupId, ApplicationType);
+        }
 
         // The offline mapping is resolved again on each refresh, because the user's configuration
         // id may have changed.
@@ -539,6 +543,12 @@ namespace update.Configuration
       }
 
       var config = (Configuration)Application.GetConfiguration(configId, crmLanguage);
+      if (config == null)
+      {
+        throw new ConfigurationUnitNotFoundException(
+          String.Format(CultureInfo.InvariantCulture, "Missing configuration with id {0} and language {1} for user {2}.", configId, crmLanguage, user.Name));
+      }
+
       RefreshConfiguration(user, config);
     }
 
