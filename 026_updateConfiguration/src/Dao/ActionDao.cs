@@ -29,7 +29,7 @@ LEFT OUTER JOIN portal_pageref_arguments args ON args.refid = pr.refid
 WHERE configid=? AND (verticalid=0 OR verticalid=?)", configAndVertical.ConfigId, configAndVertical.VerticalId);
 
 			if (dataTable.IsEmpty())
-				return null;
+				return Enumerable.Empty<Action>();
 
 			var columnIndex = dataTable.ToColumnIndex("refid");
 			IEntityWriter writer = EntityWriterProvider.Default.CreateEntityWriter();
