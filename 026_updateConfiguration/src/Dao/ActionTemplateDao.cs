@@ -164,7 +164,7 @@ ORDER BY portal_page.pagename, portal_page.verticalid DESC, portal_page_argument
 
         public IEntityCollection<ActionTemplate> Find(IConfigAndVerticalIdHierarchy hierarchy)
         {
-            var statement = "SELECT * FROM portal_page WHERE (verticalid = ? OR verticalid = 0) AND configid IN " + Sql.InClause(hierarchy) + " ORDER BY pagename, configid DESC";
+            var statement = "SELECT * FROM portal_page WHERE (verticalid = ? OR verticalid = 0) AND configid IN " + Sql.InClause(hierarchy) + " ORDER BY pagename, configid DESC, verticalid DESC";
 
             var data = Connection.ExecuteQuery(statement, hierarchy.VerticalId);
 
@@ -175,10 +175,10 @@ ORDER BY portal_page.pagename, portal_page.verticalid DESC, portal_page_argument
 
             var columnName = data.ToColumnIndex("pagename");
 
-            // Unlike the filter in the other Find, this keeps a row when its column 1 differs from
-            // the previous row's or when its pagename differs. With SELECT * the meaning of column
-            // 1 depends on the table's column order, so this filter relies on that order.
-            Func<DataRow, DataRow, bool> showOnlyFirstParentRow = (row, previousRow) => previousRow == null || !Equals(previousRow[1], row[1]) || !row[columnName].Equals(previousRow[columnName]);
+            // Unlike the filter in the other Find, this keeps a row only when it starts the data or
+            // when its pagename differs from the previous row's, so the most specific row per
+            // name survives.
+            Func<DataRow, DataRow, bool> showOnlyFirstParentRow = (row, previousRow) => previousRow == null || !row[columnName].Equals(previousRow[columnName]);
 
             var writer = EntityWriterProvider.Default.CreateEntityWriter();
             EntityDataTools.Read(data, writer, new EntityReaderInfo<ActionTemplate> { Filter = showOnlyFirstParentRow });
@@ -189,7 +189,7 @@ ORDER BY portal_page.pagename, portal_page.verticalid DESC, portal_page_argument
         public ActionTemplate ReadByName(IConfigAndVerticalId configAndVertical, string name)
         {
             var data = Connection.ExecuteQuery(
-@"SELECT * FROM portal_page p LEFT OUTER JOIN portal_page_arguments args ON args.pageid = p.pageid WHERE pagename = ? AND (verticalid = ? OR verticalid = 0) AND configid = ?",
+@"SELECT * FROM portal_page p LEFT OUTER JOIN portal_page_arguments args ON args.pageid = p.pageid WHERE pagename = ? AND (verticalid = ? OR verticalid = 0) AND configid = ? ORDER BY verticalid DESC",
                 name, configAndVertical.VerticalId, configAndVertical.ConfigId);
 
             if (data.IsEmpty())
