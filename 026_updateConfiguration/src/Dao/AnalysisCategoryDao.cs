@@ -60,7 +60,7 @@ namespace update.Configuration.Dao
                             analysisCategoryId, sourceId);
 
                         Connection.ExecuteStatement(
-                            "INSERT INTO portal_stat_category_crit (statcategoryid, valnr, critnr, valuefrom, valueto, crittype) SELECT ?, valnr, critnr, valuefrom, valueto, crittype FROM portal_stat_category_crit WHERE statcategoryid = ?",
+                            "INSERT INTO portal_stat_category_crit (statcategoryid, valnr, critnr, valuefrom, valueto, crittype, valuefromcatvalid) SELECT ?, valnr, critnr, valuefrom, valueto, crittype, valuefromcatvalid FROM portal_stat_category_crit WHERE statcategoryid = ?",
                             analysisCategoryId, sourceId);
 
                         // Both rows are read back inside the transaction so history records the
@@ -125,7 +125,7 @@ namespace update.Configuration.Dao
                         analysisCategoryId, sourceId);
 
                     Connection.ExecuteStatement(
-                        "INSERT INTO portal_stat_category_crit (statcategoryid, valnr, critnr, valuefrom, valueto, crittype) SELECT ?, valnr, critnr, valuefrom, valueto, crittype FROM portal_stat_category_crit WHERE statcategoryid = ?",
+                        "INSERT INTO portal_stat_category_crit (statcategoryid, valnr, critnr, valuefrom, valueto, crittype, valuefromcatvalid) SELECT ?, valnr, critnr, valuefrom, valueto, crittype, valuefromcatvalid FROM portal_stat_category_crit WHERE statcategoryid = ?",
                         analysisCategoryId, sourceId);
 
                     AnalysisCategory source = ReadById(sourceId);
