@@ -404,10 +404,10 @@ namespace update.Configuration.Dao
 
                 foreach (AnalysisField field in table.Fields)
                 {
-                    // Field options are not written here, although the copy paths do copy them.
-                    conn.ExecuteStatement("INSERT INTO portal_stat_field (statid, tableid, fieldid, flags, default_start, default_end, slices, listcolnr, listwidth, StatCategory) " +
-                        "VALUES (?,?,?,?,?,?,?,?,?,?)", field.AnalysisId, field.AnalysisTableId, field.FieldId, field.Flags, field.DefaultStart, field.DefaultEnd, Sql.NullIfNegative(field.Slices), Sql.NullIfNegative(field.ListColumnNo), 
-                        Sql.NullIfNegative(field.ListWidth), Sql.NullIfEmpty(field.AnalysisCategoryName));
+                    // Field options are written here, as the copy paths also copy them.
+                    conn.ExecuteStatement("INSERT INTO portal_stat_field (statid, tableid, fieldid, flags, default_start, default_end, slices, listcolnr, listwidth, options, StatCategory) " +
+                        "VALUES (?,?,?,?,?,?,?,?,?,?,?)", field.AnalysisId, field.AnalysisTableId, field.FieldId, field.Flags, field.DefaultStart, field.DefaultEnd, Sql.NullIfNegative(field.Slices), Sql.NullIfNegative(field.ListColumnNo), 
+                        Sql.NullIfNegative(field.ListWidth), field.Options, Sql.NullIfEmpty(field.AnalysisCategoryName));
                 }
             }
         }
