@@ -60,9 +60,12 @@ ORDER BY pat.textgroupid, pat.nr");
 			var defaultTextColumnIndex = table.ToColumnIndex("default_text");
 			var textIdIndex = table.ToColumnIndex("textid");
 			var textGroupIdIndex = table.ToColumnIndex("textgroupid");
+			var nrIndex = table.ToColumnIndex("nr");
 			// Rows are grouped by text group and text id, so the same pair collapses into one
-			// entity.
-			Func<DataRow, object> keyBuilder = row => string.Format(CultureInfo.InvariantCulture, "{0}/{1}", row[textGroupIdIndex], row[textIdIndex]);
+			// entity; rows without a text id are grouped by text group and usage number.
+			Func<DataRow, object> keyBuilder = row => row[textIdIndex] == DBNull.Value
+				? string.Format(CultureInfo.InvariantCulture, "{0}/#{1}", row[textGroupIdIndex], row[nrIndex])
+				: string.Format(CultureInfo.InvariantCulture, "{0}/{1}", row[textGroupIdIndex], row[textIdIndex]);
 			EntityDataTools.Read(table, writer, new EntityReaderInfo<ApplicationTextUsage> {
 				KeyBuilder = keyBuilder
 			}, new EntityReaderInfo {
