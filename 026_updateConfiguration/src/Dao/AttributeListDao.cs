@@ -39,12 +39,12 @@ namespace update.Configuration.Dao {
             var entityWriter = EntityWriterProvider.Default.CreateEntityWriter();
 
             // A row is kept when it is the first, shares the previous row's attributeid (another
-            // item of the same list), or differs from the previous row in both tableid and name;
+            // item of the same list), or differs from the previous row in tableid or name;
             // the sort on tableid, name, configid DESC makes the rows kept the first ones for each
             // list.
             Func<DataRow, DataRow, bool> filter = (row, previousRow) => previousRow == null ||
                                                                         Equals(previousRow[0], row[0]) ||
-                                                                        !Equals(previousRow[1], row[1]) &&
+                                                                        !Equals(previousRow[1], row[1]) ||
                                                                         !Equals(previousRow[2], row[2]);
 
             // Only read the first occurence of a AttributeList
