@@ -50,9 +50,9 @@ namespace update.Configuration.Dao
 		public Entities.Button ReadByName(IConfigAndVerticalIdHierarchy hierarchy, string name)
 		{
 			// Sorting by configid descending puts the highest configuration level first, which
-			// FirstOrDefault then returns; among equal config ids no vertical order is fixed.
+			// FirstOrDefault then returns; among equal config ids a specific vertical precedes vertical 0.
 			var sql = @"SELECT * FROM portal_directbuttons WHERE (verticalid = 0 OR verticalid = ?) AND configid IN " +
-				Sql.InClause(hierarchy) + " AND name = ? ORDER BY configid DESC";
+				Sql.InClause(hierarchy) + " AND name = ? ORDER BY configid DESC, verticalid DESC";
 			var dataTable = Connection.ExecuteQuery(sql, hierarchy.VerticalId, name);
 
 			if (dataTable.IsEmpty())
