@@ -257,10 +257,9 @@ ORDER BY c.KatNr, cv.catvalid";
                     Connection.ExecuteStatement("UPDATE portal_stat_category_crit SET valuefromcatvalid = Null WHERE valuefromcatvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
                     Connection.ExecuteStatement("UPDATE portal_timeline_criteria SET valuefromcatvalid = Null WHERE valuefromcatvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
                     Connection.ExecuteStatement("UPDATE portal_tableconfig_cond SET catvalid = Null WHERE catvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
-                    // Only parentcatvalid on the catalog's own values is cleared here. Values in
-                    // other catalogs that name one of these values as their parent are left
-                    // unchanged.
-                    Connection.ExecuteStatement("UPDATE portal_catalog_value SET parentcatvalid = Null WHERE catvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
+                    // parentcatvalid is cleared on every value whose parent is one of this
+                    // catalog's values, including values in other catalogs.
+                    Connection.ExecuteStatement("UPDATE portal_catalog_value SET parentcatvalid = Null WHERE parentcatvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
                     Connection.ExecuteStatement("UPDATE portal_webconfig_value SET catvalid = Null WHERE catvalid IN (SELECT catvalid FROM portal_catalog_value WHERE KatNr = ? AND (verticalid = ? OR verticalid = 0))", kn, vertical.VerticalId);
                 }
 
