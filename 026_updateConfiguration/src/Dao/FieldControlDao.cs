@@ -122,8 +122,8 @@ namespace update.Configuration.Dao
                     Connection.ExecuteStatement(statement, new object[] { id, sourceId });
 
                     // Copy sort fields.
-                    statement = "INSERT INTO PORTAL_FIELDGROUP_SORT (fieldconfigid, nr, fieldid, direction, tableid) " +
-                                "SELECT ?, nr, fieldid, direction, tableid FROM portal_fieldgroup_sort " +
+                    statement = "INSERT INTO PORTAL_FIELDGROUP_SORT (fieldconfigid, nr, fieldid, direction, tableid, linkid) " +
+                                "SELECT ?, nr, fieldid, direction, tableid, linkid FROM portal_fieldgroup_sort " +
                                 "WHERE fieldconfigid = ?";
                     Connection.ExecuteStatement(statement, new object[] { id, sourceId });
 
@@ -199,8 +199,8 @@ namespace update.Configuration.Dao
             if (copySortFields)
             {
                 connection.ExecuteStatement(
-                    @"INSERT INTO portal_fieldgroup_sort (fieldconfigid, nr, fieldid, direction)
-                      SELECT ?, nr, fieldid, direction FROM portal_fieldgroup_sort
+                    @"INSERT INTO portal_fieldgroup_sort (fieldconfigid, nr, fieldid, direction, tableid, linkid)
+                      SELECT ?, nr, fieldid, direction, tableid, linkid FROM portal_fieldgroup_sort
                       WHERE fieldconfigid = ?",
                     new object[] { id, existingFieldControlId });
             }

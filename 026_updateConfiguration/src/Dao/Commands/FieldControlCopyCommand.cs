@@ -136,7 +136,7 @@ namespace update.Configuration.Dao.Commands
                 if (CopySortFields)
                 {
                     conn.ExecuteStatement(
-                        "INSERT INTO portal_fieldgroup_sort (fieldconfigid, nr, fieldid, direction, tableid) SELECT ?, nr, fieldid, direction, tableid FROM portal_fieldgroup_sort WHERE fieldconfigid = ?",
+                        "INSERT INTO portal_fieldgroup_sort (fieldconfigid, nr, fieldid, direction, tableid, linkid) SELECT ?, nr, fieldid, direction, tableid, linkid FROM portal_fieldgroup_sort WHERE fieldconfigid = ?",
                         newId,
                         fcId);
                 }
