@@ -132,7 +132,7 @@ WHERE pc.configid < " + 100000 + @" ORDER BY pc.configid";
                 FROM PORTAL_CONFIG
                 WHERE configid = ?", configId);
 
-            if (parentIdStr == DBNull.Value)
+            if (parentIdStr == null || parentIdStr == DBNull.Value)
             {
                 return new List<int>();
             }
@@ -241,7 +241,7 @@ WHERE pc.configid < " + 100000 + @" ORDER BY pc.configid";
             Permission.DemandUpdateAccess(typeof(ConfigurationInfo));
             Connection.ExecuteStatement(
                 "UPDATE portal_config SET parentid = ?, name = ?, description = ?, OfflineName = ?, processid = ? WHERE configid = ?",
-                entity.ParentId, entity.Name, entity.Description, entity.OfflineConfigName, entity.ProcessId, entity.Id
+                Sql.NullIfNegative(entity.ParentId), entity.Name, entity.Description, entity.OfflineConfigName, Sql.CrmProcessId(entity.ProcessId), entity.Id
                 );
             UnitHistory.AddUpdate(Connection, entity, unitHistoryInfo);
         }
@@ -339,7 +339,7 @@ WHERE pc.configid < " + 100000 + @" ORDER BY pc.configid";
             // When the conflicting list has some entries they are ordered recursively,
             // so that a target id is freed before another configuration is moved onto it.
             IEnumerable<DorteLorRequest> conflictingOrdered =
-                (conflicting.Count > 0) ? GetNextUpdateConfig(conflicting) : conflicting;
+                (conflicting.Count > 0 && conflicting.Count < updates.Count()) ? GetNextUpdateConfig(conflicting) : conflicting;
 
             // Sort the modifications so those with the least difference between old an new ids appear first.
             var compare = new Comparison<DorteLorRequest>((a, b) =>
@@ -415,7 +415,7 @@ WHERE pc.configid < " + 100000 + @" ORDER BY pc.configid";
                 // write unit history
                 ConfigurationInfo oldParent = ReadById(config.ParentId);
                 UnitHistory.AddUpdate(Connection, ReadById(config.Id),
-                    unitHistoryInfo ?? new UnitHistoryInfo { Text = string.Format(CultureInfo.InvariantCulture, @"Updated parent configuration from {0} ({1}) to {2} ({3})", oldParent.Name, oldParent.Id, parentConfig.Name, parentConfig.Id) });
+                    unitHistoryInfo ?? new UnitHistoryInfo { Text = string.Format(CultureInfo.InvariantCulture, @"Updated parent configuration from {0} ({1}) to {2} ({3})", oldParent != null ? oldParent.Name : null, oldParent != null ? (object)oldParent.Id : null, parentConfig.Name, parentConfig.Id) });
 
                 transaction.Commit();
             }
