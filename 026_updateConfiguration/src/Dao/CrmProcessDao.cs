@@ -91,19 +91,21 @@ namespace update.Configuration.Dao
 						// Name already exists => generate new name
 						using (var exists = con.ExecuteQuery("SELECT name FROM PORTAL_PROCESS WHERE name LIKE ? AND (verticalid IS NULL OR verticalid = 0 OR verticalid = ?) ORDER BY name DESC", name + "%", verticalId))
 						{
-							// The DESC order puts the highest-sorting match first, e.g.
-							// "#A_100004" after "#A_100003", giving "#A_100005". The first
-							// numbered name is "_100000" so suffixes keep the same width and sort
-							// correctly as text.
-							var existingName = exists.Rows[0].GetString("name");
-							if (existingName == name) name = name + "_100000";
-							else
+							// The highest numeric suffix among matches named name + "_" + digits
+							// is used, e.g. "#A_100004" after "#A_100003", giving "#A_100005". The
+							// first numbered name is "_100000" so suffixes keep the same width and
+							// sort correctly as text.
+							var suffix = 99999;
+							foreach (DataRow row in exists.Rows)
 							{
-								// Throws if the top match has no numeric suffix after its last
-								// underscore.
-								var suffix = int.Parse(existingName.Substring(existingName.LastIndexOf("_", System.StringComparison.Ordinal) + 1), CultureInfo.CurrentCulture);
-								name = existingName.Substring(0, existingName.LastIndexOf("_", System.StringComparison.Ordinal) + 1) + (suffix + 1);
+								var existingName = row.GetString("name");
+								int number;
+								if (existingName.Length > name.Length + 1 && existingName[name.Length] == '_' &&
+									int.TryParse(existingName.Substring(name.Length + 1), NumberStyles.None, CultureInfo.InvariantCulture, out number) &&
+									number > suffix) suffix = number;
 							}
+
+							name = name + "_" + (suffix + 1).ToString(CultureInfo.InvariantCulture);
 						}
 					}
 
