@@ -24,7 +24,7 @@ namespace update.Configuration.Dao
 					"WHERE configid = ? AND (verticalid = ? OR verticalid = 0) " +
 					"ORDER BY type, item, verticalid DESC",
 					configAndVertical.ConfigId, configAndVertical.VerticalId), writer,
-				(row, previousRow) => previousRow == null || !Equals(previousRow[1], row[1]) || !Equals(previousRow[2], row[2]));
+				(row, previousRow) => previousRow == null || !Equals(previousRow[2], row[2]) || !Equals(previousRow[3], row[3]));
 
 			return writer.GetRootCollectionOrEmpty<DefaultUserSetting>();
 		}
