@@ -304,9 +304,9 @@ namespace update.Configuration.Dao
 
 				Connection.ExecuteStatement("DELETE FROM portal_parenttable WHERE expandid = ?", entity.Id);
 
-				// ParentTables and Conditions must not be null here. BuildExpands only creates
+				// ParentTables and Conditions may be null here. BuildExpands only creates
 				// them when a row exists.
-				foreach (var item in entity.ParentTables)
+				foreach (var item in entity.ParentTables ?? Enumerable.Empty<ExpandParentTable>())
 				{
 					// Empty strings are stored as NULL, and the entity items themselves are
 					// changed.
@@ -329,7 +329,7 @@ namespace update.Configuration.Dao
 
 				Connection.ExecuteStatement("DELETE FROM portal_tableconfig_cond WHERE expandid = ?", entity.Id);
 
-				foreach (var item in entity.Conditions)
+				foreach (var item in entity.Conditions ?? Enumerable.Empty<ExpandCondition>())
 				{
 					Connection.ExecuteStatement(
 						"INSERT INTO portal_tableconfig_cond (expandid, nr, fieldid, fieldvalue, compare, alternatename, catvalid) VALUES (?,?,?,?,?,?, ?)",
