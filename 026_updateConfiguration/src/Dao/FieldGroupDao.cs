@@ -37,7 +37,7 @@ namespace update.Configuration.Dao
 			// first, so the closest definition of each name is read first.
 			var query = string.Format(CultureInfo.InvariantCulture,
 				"SELECT {0} FROM portal_fieldgroup fg" +
-				"\r\nJOIN portal_fieldgroup_info fgi ON fg.groupid = fgi.groupid" +
+				"\r\nLEFT OUTER JOIN portal_fieldgroup_info fgi ON fg.groupid = fgi.groupid" +
 				"\r\nWHERE (fg.verticalid = ? OR fg.verticalid = 0) AND fg.configid IN {1} " +
 				"\r\nORDER BY fg.name, fg.configid DESC, fg.verticalid DESC, fgi.infoid DESC",
 				infos.SqlOutputColumns(),
@@ -362,7 +362,7 @@ namespace update.Configuration.Dao
 			if (scope == EntityLookupScope.ThisOrParentConfiguration)
 				result = Connection.ExecuteQueryScalar(
 					"SELECT groupid FROM PORTAL_FIELDGROUP WHERE name = ? AND (verticalid = ? OR verticalid = 0) AND configid IN " + hierarchy.InClause() + " ORDER BY configid DESC",
-					fieldGroupName, hierarchy);
+					fieldGroupName, hierarchy.VerticalId);
 			else
 				result = Connection.ExecuteQueryScalar(
 					"SELECT groupid FROM PORTAL_FIELDGROUP WHERE name = ? AND (verticalid = ? OR verticalid = 0) AND configid = ?",
