@@ -86,6 +86,8 @@ namespace update.Configuration.Dao
 			// Update or Save?
 			var isNew = !entityId.HasValue;
 
+			using (var transaction = Connection.BeginTransaction())
+			{
 			if (isNew)
 			{
 				// New Entity
@@ -166,7 +168,9 @@ namespace update.Configuration.Dao
 			{
 				UnitHistory.AddUpdate(Connection, entity, historyInfo);
 			}
+			transaction.Commit();
 			return entity;
+			}
 		}
 
 		public void Delete(int id)
