@@ -46,7 +46,7 @@ namespace update.Configuration.Dao
             int genericControIdColumn = results.ToColumnIndex("genericcontrolid");
             // A new entity starts on the first row or whenever genericcontrolid changes from the
             // previous row, so consecutive rows sharing an id fold into one control.
-            EntityDataTools.Read<LegacyFormControl>(results, writer, (row, previousRow) => previousRow == null || previousRow[genericControIdColumn] != row[genericControIdColumn]);
+            EntityDataTools.Read<LegacyFormControl>(results, writer, (row, previousRow) => previousRow == null || !object.Equals(previousRow[genericControIdColumn], row[genericControIdColumn]));
             return writer.GetRootCollectionOrEmpty<LegacyFormControl>();
         }
     }
