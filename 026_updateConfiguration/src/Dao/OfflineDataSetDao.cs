@@ -119,6 +119,15 @@ namespace update.Configuration.Dao {
 						offlineDataSet.Links.Add(linkItem);
 					}
 				}
+
+				foreach (var dataSet in result) {
+					if (dataSet.Filters == null) {
+						dataSet.Filters = EntityCollection.Create<OfflineDataSetFilter>();
+					}
+					if (dataSet.Links == null) {
+						dataSet.Links = EntityCollection.Create<OfflineDataSetLink>();
+					}
+				}
 			}
 
 			return result;
@@ -173,7 +182,9 @@ namespace update.Configuration.Dao {
 				// A data set with the source's name and vertical already in the target
 				// configuration stops the copy. In that case sourceId is returned, not the
 				// existing target id.
-				var dt = Connection.ExecuteQuery("SELECT datasetid FROM PORTAL_DATASET WHERE name IN (SELECT src.name FROM PORTAL_DATASET src WHERE src.datasetid = ? AND src.VerticalId = PORTAL_DATASET.VerticalId) AND ConfigId = ?", sourceId, configId);
+				var dt = verticalId > 0
+					? Connection.ExecuteQuery("SELECT datasetid FROM PORTAL_DATASET WHERE name IN (SELECT src.name FROM PORTAL_DATASET src WHERE src.datasetid = ?) AND ConfigId = ? AND VerticalId = ?", sourceId, configId, verticalId)
+					: Connection.ExecuteQuery("SELECT datasetid FROM PORTAL_DATASET WHERE name IN (SELECT src.name FROM PORTAL_DATASET src WHERE src.datasetid = ? AND src.VerticalId = PORTAL_DATASET.VerticalId) AND ConfigId = ?", sourceId, configId);
 				if (dt.IsEmpty()) {
 					// A positive verticalId moves the copy into that vertical. Zero or the default
 					// -1 keeps the source's VerticalId.
