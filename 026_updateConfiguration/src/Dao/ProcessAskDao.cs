@@ -227,8 +227,8 @@ namespace update.Configuration.Dao {
 		}
 
 		public ProcessAsk ReadByName(IConfigAndVerticalIdHierarchy hierarchy, string name) {
-			// Takes the first row returned by the query; the query has no ORDER BY, so which row
-			// is first when several match depends on the database.
+			// Takes the first row returned by the query; rows are ordered by configid and
+			// verticalid descending, so the most specific match comes first.
 			ProcessAsk ask = FindByName(hierarchy, name)?.FirstOrDefault();
 			if(ask != null) {
 				ask.Items = FindItems(ask.Id);
@@ -297,7 +297,7 @@ namespace update.Configuration.Dao {
 		/// </summary>
 		private IEnumerable<ProcessAsk> FindByName(IConfigAndVerticalIdHierarchy hierarchy, string name) {
 			string sql = string.Format(CultureInfo.InvariantCulture,
-					"SELECT * FROM portal_wizardask WHERE wizardaskname = ? AND configid IN {0} AND (verticalid = ? OR verticalid = 0)",
+					"SELECT * FROM portal_wizardask WHERE wizardaskname = ? AND configid IN {0} AND (verticalid = ? OR verticalid = 0) ORDER BY configid DESC, verticalid DESC",
 					Sql.InClause(hierarchy));
 			using(DataTable table = Connection.ExecuteQuery(sql, name, hierarchy.VerticalId)) {
 				if(table.IsEmpty())
