@@ -179,7 +179,7 @@ namespace update.Configuration.Dao
 						FROM portal_wizcont wc, portal_wizcont_options wco 
 						WHERE wc.wizardcontinueid = wco.wizardcontinueid(+) 
 							AND " + where + @"
-						ORDER BY configid DESC, name, verticalid DESC, " + sortColumn;
+						ORDER BY name, configid DESC, verticalid DESC, " + sortColumn;
 			}
 			else
 			{
@@ -188,14 +188,14 @@ namespace update.Configuration.Dao
 						FROM portal_wizcont wc
 						LEFT OUTER JOIN portal_wizcont_options wco ON wc.wizardcontinueid = wco.wizardcontinueid 
 						WHERE " + where + @"
-						ORDER BY configid DESC, name, verticalid DESC, " + sortColumn;
+						ORDER BY name, configid DESC, verticalid DESC, " + sortColumn;
 			}
 
 			// The table has already been filtered by config and vertical, so I can
 			// just make sure we only produce a single ProcessContinue per name.
 
 			var dataAccess = Connection.ExecuteQuery(syntax);
-			// Rows arrive sorted by configid DESC, then name, then verticalid DESC, so the first
+			// Rows arrive sorted by name, then configid DESC, then verticalid DESC, so the first
 			// row for a name comes from the most specific config and vertical. A row is kept only
 			// if it continues the current step (same wizardcontinueid, i.e. more options) or
 			// starts a new name. Less specific steps with an already seen name are dropped.
