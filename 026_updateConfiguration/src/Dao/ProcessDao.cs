@@ -339,6 +339,8 @@ ON p.proc_id = pi.proc_id WHERE pi.step_name = ? AND p.configid in {0} ORDER BY 
 				{
 					// Access is checked only after the lookup, since whether update or create
 					// access applies depends on it.
+					entity.ConfigId = configAndVertical.ConfigId;
+					entity.VerticalId = configAndVertical.VerticalId;
 					Permission.DemandUpdateAccess(entity);
 					Connection.ExecuteStatement(
 						"UPDATE portal_proc SET description=?, step_name=?, flags=?, helptextgroupid=?, helptextid=?, processid=?, header=? WHERE proc_id = ?",
