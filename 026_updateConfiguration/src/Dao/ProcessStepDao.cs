@@ -109,30 +109,44 @@ namespace update.Configuration.Dao
 				throw new ArgumentException("Property 'VerticalId' must not be < 0.'", "entity");
 			}
 
-			// Permission is demanded before anything is written; no transaction is opened here, so
-			// items are not created and the step is inserted on its own.
+			// Permission is demanded before anything is written; the step and its items are
+			// inserted within one transaction.
 			Permission.DemandCreateAccess(entity);
 
-			int stepId = Connection.ExecuteIdentityInsert(
-				"portal_proc_step",
-				"proc_step_id",
-				"verticalid, configid, name, description, action_id, helptextgroupid, helptextid, processid",
-				"VALUES (",
-				"?,?,?,?,?,?,?,?)",
-					entity.VerticalId,
-					entity.ConfigId,
-					entity.Name,
-					entity.Description,
-					entity.ActionId,
-					entity.HelpTextGroupId.TextGroupId(),
-					entity.HelpTextId.TextId(),
-					entity.ProcessId.CrmProcessId());
+			using (IDatabaseTransaction trxScope = Connection.BeginTransaction())
+			{
+				int stepId = Connection.ExecuteIdentityInsert(
+					"portal_proc_step",
+					"proc_step_id",
+					"verticalid, configid, name, description, action_id, helptextgroupid, helptextid, processid",
+					"VALUES (",
+					"?,?,?,?,?,?,?,?)",
+						entity.VerticalId,
+						entity.ConfigId,
+						entity.Name,
+						entity.Description,
+						entity.ActionId,
+						entity.HelpTextGroupId.TextGroupId(),
+						entity.HelpTextId.TextId(),
+						entity.ProcessId.CrmProcessId());
 
-			entity.Id = stepId;
+				entity.Id = stepId;
 
-			UnitHistory.AddCreate(Connection, entity);
+				if (entity.Items != null)
+				{
+					foreach (ProcessStepItem processStepItem in entity.Items)
+					{
+						processStepItem.StepId = entity.Id;
+						processStepItem.Id = CreateItem(processStepItem);
+					}
+				}
 
-			return entity;
+				UnitHistory.AddCreate(Connection, entity);
+
+				trxScope.Commit();
+
+				return entity;
+			}
 		}
 
 		public ProcessStep Copy(ProcessStep entity)
