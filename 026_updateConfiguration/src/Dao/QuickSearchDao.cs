@@ -134,7 +134,7 @@ namespace update.Configuration.Dao
                 var newQuickSearch = Create(quickSearch2Save);
 
                 // Entries are copied row by row in SQL from the source. The copy includes
-                // processid, which CreateEntry does not write.
+                // processid, as CreateEntry does.
                 CopyEntries(sourceId, newQuickSearch.Id);
 						
 				transaction.Commit();
@@ -152,8 +152,8 @@ namespace update.Configuration.Dao
 
 	    private void CreateEntry(QuickSearchEntry entry)
 		{
-			Connection.ExecuteStatement("INSERT INTO portal_quicksearch_entry (quicksearchid, nr, tableid, fieldid, flags, textgroupid, textid, menuname) VALUES (?,?,?,?,?,?,?,?)",
-				entry.QuickSearchId, entry.QuickSearchEntryId, entry.TableId, entry.FieldId, entry.Flags, Sql.TextGroupId(entry.TextGroupId), Sql.TextId(entry.TextId), entry.MenuName);
+			Connection.ExecuteStatement("INSERT INTO portal_quicksearch_entry (quicksearchid, nr, tableid, fieldid, flags, textgroupid, textid, menuname, processid) VALUES (?,?,?,?,?,?,?,?,?)",
+				entry.QuickSearchId, entry.QuickSearchEntryId, entry.TableId, entry.FieldId, entry.Flags, Sql.TextGroupId(entry.TextGroupId), Sql.TextId(entry.TextId), entry.MenuName, Sql.CrmProcessId(entry.ProcessId));
 		}
 
 		private void CopyEntries(int sourceId, int targetId)

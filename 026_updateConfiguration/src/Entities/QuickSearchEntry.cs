@@ -12,6 +12,7 @@ namespace update.Configuration.Entities {
 		public QuickSearchEntry() {
 			this.TextGroupId = -1;
 			this.TextId = -1;
+			this.ProcessId = -1;
 		}
 
 		#endregion
@@ -62,6 +63,8 @@ namespace update.Configuration.Entities {
 		#region properties
 
 		public string MenuName { get; set; }
+
+		public int ProcessId { get; set; }
 
 		#endregion
 	
@@ -247,6 +250,7 @@ namespace update.Configuration.Entities {
 				this.TextGroupId = obj.TextGroupId;
 				this.TextId = obj.TextId;
 				this.MenuName = obj.MenuName;
+				this.ProcessId = obj.ProcessId;
 		}
 
 		#endregion
