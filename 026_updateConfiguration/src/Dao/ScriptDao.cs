@@ -41,7 +41,7 @@ namespace update.Configuration.Dao
             // The IN clause is concatenated directly before "AND" with no space, so the clause
             // text must end in a closing parenthesis for the SQL to parse.
             string sql = "SELECT * FROM portal_controllerscripts WHERE configid IN " + Data.Sql.InClause(hierarchy) +
-                         "AND (verticalid = 0 OR verticalid = ?) ORDER BY scriptname, configid desc, display asc";
+                         "AND (verticalid = 0 OR verticalid = ?) ORDER BY scriptname, verticalid, configid desc, display asc";
             DataTable result = Connection.ExecuteQuery(sql, hierarchy.VerticalId);
             if (result.IsEmpty())
             {
@@ -141,14 +141,13 @@ namespace update.Configuration.Dao
 
         /// <summary>
         /// This lookup is limited to one configuration without walking up the hierarchy. If both a
-        /// vertical-specific and a vertical 0 row exist, which one is returned depends on the
-        /// unordered query result.
+        /// vertical-specific and a vertical 0 row exist, the vertical-specific one is returned.
         /// </summary>
         public Entities.Script ReadByName(IConfigAndVerticalId configAndVerticalId, string name)
         {
             DataTable table =
                 Connection.ExecuteQuery(
-                    "SELECT * FROM portal_controllerscripts WHERE scriptname = ? AND (verticalid = ? OR verticalid = 0) AND configid = ?",
+                    "SELECT * FROM portal_controllerscripts WHERE scriptname = ? AND (verticalid = ? OR verticalid = 0) AND configid = ? ORDER BY verticalid DESC",
                     name, configAndVerticalId.VerticalId, configAndVerticalId.ConfigId);
             if (table.IsEmpty())
             {
