@@ -200,7 +200,7 @@ namespace update.Configuration.Dao
 				WHERE (menu = ? OR defaultaction = ?)
 				  AND (verticalid = 0 OR verticalid = ?)
 				  AND configid IN " + Sql.InClause(hierarchy) + @"
-				ORDER BY name, configid DESC",
+				ORDER BY name, configid DESC, verticalid DESC",
                                menuName, menuName, hierarchy.VerticalId);
             return dataTable.GetFirstIdForName("searchandlistid", "name", null);
         }
@@ -209,7 +209,7 @@ namespace update.Configuration.Dao
         {
             // Several configs in the hierarchy may define the name. ORDER BY configid DESC puts
             // the highest config id first, and FirstOrDefault takes that one after Filter.
-            string sql = "SELECT * FROM PORTAL_SEARCHANDLIST WHERE (verticalid = 0 OR verticalid = ?) AND configid IN " + Sql.InClause(hierarchy) + " AND name = ? ORDER BY configid DESC";
+            string sql = "SELECT * FROM PORTAL_SEARCHANDLIST WHERE (verticalid = 0 OR verticalid = ?) AND configid IN " + Sql.InClause(hierarchy) + " AND name = ? ORDER BY configid DESC, verticalid DESC";
 
             DataTable table = Connection.ExecuteQuery(sql, hierarchy.VerticalId, name);
 
