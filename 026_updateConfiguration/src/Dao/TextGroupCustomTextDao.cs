@@ -285,9 +285,8 @@ ORDER BY tc.configid DESC", textId, langId), writer);
 
                 if (Connection.ExecuteStatement("UPDATE portal_text_custom SET meaning=?, text=?, is_sealed=? WHERE textid=? AND configid=? AND langid=?", entity.Meaning, entity.Text, entity.IsSealed, entity.TextId, entity.ConfigId, entity.LanguageId) <= 0)
                 {
-                    // The insert sets only the text. Meaning and is_sealed from the entity are not
-                    // stored on this path.
-                    Connection.ExecuteStatement("INSERT INTO PORTAL_TEXT_CUSTOM (textid, langid, configid, text) VALUES (?,?,?,?)", entity.TextId, entity.LanguageId, entity.ConfigId, entity.Text);
+                    // The insert stores the text together with the entity's meaning and is_sealed.
+                    Connection.ExecuteStatement("INSERT INTO PORTAL_TEXT_CUSTOM (textid, langid, configid, text, meaning, is_sealed) VALUES (?,?,?,?,?,?)", entity.TextId, entity.LanguageId, entity.ConfigId, entity.Text, entity.Meaning, entity.IsSealed);
                     historyInfo = historyInfo ?? new UnitHistoryInfo
                                                     {
                                                         Text =
