@@ -900,6 +900,7 @@ namespace update.Configuration.Dao
 		/// <param name="index">index of the TextGroupText to remove</param>
 		public void RemoveText(int textGroupId, int index)
 		{
+			Permission.DemandUpdateAccess(typeof(TextGroup));
 			Connection.ExecuteStatement("DELETE FROM PORTAL_TEXTGROUP_ENTRY WHERE textgroupid = ? AND nr = ?", textGroupId, index);
 			TextGroup textGroup = ReadById(textGroupId);
 			if (textGroup != null)
@@ -966,7 +967,7 @@ namespace update.Configuration.Dao
 			};
 
 			textGroupText = AddText(textGroupText);
-			return new TextUid(textGroupId, textGroupText.Index);
+			return new TextUid(textGroupText.TextGroupId, textGroupText.Index);
 		}
 
 		/// <summary>
@@ -1494,12 +1495,13 @@ namespace update.Configuration.Dao
 			string sqlTextGroupIds = Sql.InClause(dtTextGroupIds.Rows.Cast<DataRow>().Select(row => row.GetInt32("textgroupid", -1)));
 
 			string sqlTextsCountTotal = "SELECT count(*) As textanz FROM portal_textgroup_entry WHERE textgroupid IN " + sqlTextGroupIds;
-			// The casts assume the provider returns COUNT(*) as int. Counts cover all groups with
-			// this name in the hierarchy, not only the most specific one.
-			int numberOfTexts = (int) Connection.ExecuteQueryScalar(sqlTextsCountTotal);
+			// The results are converted to int whatever numeric type the provider returns for
+			// COUNT(*). Counts cover all groups with this name in the hierarchy, not only the most
+			// specific one.
+			int numberOfTexts = Convert.ToInt32(Connection.ExecuteQueryScalar(sqlTextsCountTotal), CultureInfo.InvariantCulture);
 
 			string sqlTextsCountLanguageIndependant = "SELECT count(*) AS textanz FROM portal_textgroup_entry, portal_text_lang WHERE textgroupid IN " + sqlTextGroupIds + " AND portal_textgroup_entry.textid = portal_text_lang.textid AND portal_text_lang.langid = ?";
-			int numberOfLanguageTexts = (int) Connection.ExecuteQueryScalar(sqlTextsCountLanguageIndependant, langId);
+			int numberOfLanguageTexts = Convert.ToInt32(Connection.ExecuteQueryScalar(sqlTextsCountLanguageIndependant, langId), CultureInfo.InvariantCulture);
 
 			return new TextGroupStats
 			{
@@ -1644,7 +1646,7 @@ namespace update.Configuration.Dao
 				return -1;
 			}
 
-			return (int) result;
+			return Convert.ToInt32(result, CultureInfo.InvariantCulture);
 		}
 
 		public int Create(string name, int configId, int verticalId)
