@@ -187,14 +187,15 @@ ORDER BY tv.treeviewname, tv.verticalid DESC, tvt.infoareanr";
 
 		public TreeView ReadByName(IConfigAndVerticalId configAndVerticalId, string name)
 		{
-			// Both the vertical-specific and the vertical 0 tree can match; with no ORDER BY,
-			// which one FirstOrDefault returns is not fixed.
+			// Both the vertical-specific and the vertical 0 tree can match; ordering by verticalid
+			// descending makes FirstOrDefault return the vertical-specific one.
 			var dataTable = Connection.ExecuteQuery(@"
 				SELECT *
 				FROM portal_treeview
 				WHERE configid = ?
 					AND (verticalid = ? OR verticalid = 0)
-					AND treeviewname = ?", configAndVerticalId.ConfigId, configAndVerticalId.VerticalId, name);
+					AND treeviewname = ?
+				ORDER BY verticalid DESC", configAndVerticalId.ConfigId, configAndVerticalId.VerticalId, name);
 
 			var writer = EntityWriterProvider.Default.CreateEntityWriter();
 			EntityDataTools.Read(dataTable, writer, new EntityReaderInfo<TreeView>());
@@ -238,7 +239,7 @@ ORDER BY tv.treeviewname, tv.verticalid DESC, tvt.infoareanr";
 					AND ({string.Join(" OR ", treeTableFieldNames.Select(n => "treetable." + n + " = ?"))})
 					AND (treeview.verticalid = 0 OR treeview.verticalid = ?)
 					AND treeview.configid IN {Sql.InClause(hierarchy)}
-				ORDER BY treeview.treeviewname, treeview.configid DESC";
+				ORDER BY treeview.treeviewname, treeview.configid DESC, treeview.verticalid DESC";
 
 			// Parameters follow placeholder order: the name once per column, then the vertical id.
 			// With two columns that is name, name, verticalId.
