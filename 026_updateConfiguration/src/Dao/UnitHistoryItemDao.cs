@@ -72,7 +72,7 @@ namespace update.Configuration.Dao
 			// user
 			if (!string.IsNullOrEmpty(query.User))
 			{
-				wheres.Add("user=?");
+				wheres.Add(Database.IsOracle ? "\"USER\"=?" : "[user]=?");
 				parameters.Add(query.User);
 			}
 
@@ -158,18 +158,13 @@ namespace update.Configuration.Dao
 				whereClause = "WHERE " + string.Join(" AND ", wheres);
 			}
 
-			// Oracle has no TOP, so ROWNUM limits the rows here; ROWNUM is applied before ORDER
-			// BY, so these are ten matching rows, not always the ten highest ids.
+			// Oracle has no TOP, so ROWNUM limits the rows here; it is applied outside the ordered
+			// subquery, so these are the ten matching rows with the highest ids.
 			if (Database.IsOracle)
 			{
-				whereClause += wheres.Count > 0 ? " AND ROWNUM <= 10 " : "WHERE ROWNUM <= 10 ";
-			}
-
-			if (Database.IsOracle)
-			{
-				sql = string.Format(CultureInfo.InvariantCulture, @"SELECT {0} FROM PORTAL_UNITHISTORY p 
+				sql = string.Format(CultureInfo.InvariantCulture, @"SELECT {0} FROM (SELECT p.* FROM PORTAL_UNITHISTORY p 
 						{1}
-						ORDER BY id DESC",
+						ORDER BY id DESC) p WHERE ROWNUM <= 10",
 					readerInfos.SqlOutputColumns(), whereClause);
 			}
 			else

@@ -131,9 +131,9 @@ namespace update.Configuration.Entities
 
 					if (Database.IsOracle)
 					{
-						// On Oracle only a column named "view" is quoted; every other provider
-						// quotes all names.
-						sb.AppendFormat(sqlName == "view" ? "\"{0}\"" : "{0}", sqlName);
+						// On Oracle only the columns named "view" and "user" are quoted, "user" in
+						// upper case as it is stored; every other provider quotes all names.
+						sb.AppendFormat(sqlName == "view" ? "\"{0}\"" : sqlName == "user" ? "\"USER\"" : "{0}", sqlName);
 					}
 					else
 					{
