@@ -95,11 +95,11 @@ namespace update.Configuration.Dao
 
                         var columnName = paraTable.ToColumnIndex("name");
                         var verticalcolumn = paraTable.ToColumnIndex("verticalid");
-                        // Keeps a row when it is the first row, when its vertical differs from the
-                        // previous row, or when its name differs. A row is dropped only if it
-                        // repeats the previous row's name and vertical. For example, name A in
-                        // config 5 then config 3, both vertical 0, keeps only the config 5 row.
-                        Func<DataRow, DataRow, bool> parameterFilter = (row, previousRow) => (previousRow == null || !Equals(previousRow[verticalcolumn], row[verticalcolumn]) || row[columnName].Equals(previousRow[columnName]) == false);
+                        // Keeps the first row of each name and vertical, which has the highest
+                        // config id. For example, name A in config 5 then config 3, both vertical
+                        // 0, keeps only the config 5 row.
+                        var seenNameAndVertical = new HashSet<Tuple<object, object>>();
+                        Func<DataRow, DataRow, bool> parameterFilter = (row, previousRow) => seenNameAndVertical.Add(Tuple.Create(row[columnName], row[verticalcolumn]));
 
                         var parameterWriter = EntityWriterProvider.Default.CreateEntityWriter();
                         paraTable.Read(parameterWriter, new EntityReaderInfo<WebConfigParameter>
@@ -194,8 +194,9 @@ namespace update.Configuration.Dao
 
                 public void Delete(int id, UnitHistoryInfo history = null)
                 {
-                        // This overload performs no Delete access check of its own. The only
-                        // checks are those inside DeleteOptions.
+                        // Delete rights on parameters are required, in addition to the checks
+                        // inside DeleteOptions.
+                        Security.Permission.DemandDeleteAccess(typeof(WebConfigParameter));
                         using (var transaction = Connection.BeginTransaction())
                         {
                                 // Reading inside the transaction means a missing id returns
@@ -233,17 +234,16 @@ namespace update.Configuration.Dao
 
                         // ReadByName can return the vertical-0 row when a specific vertical is
                         // asked for. The DELETE below matches only the exact vertical, so in that
-                        // case no row is removed even though the options and history entry are
-                        // still written.
+                        // case nothing is deleted and no history entry is written.
                         var oldParameter = ReadByName(configAndVerticalId, name);
-                        if (oldParameter == null)
+                        if (oldParameter == null || oldParameter.VerticalId != configAndVerticalId.VerticalId)
                         {
                                 return;
                         }
                         using (var transaction = Connection.BeginTransaction())
                         {
                                 // The options removed are those of the row ReadByName picked,
-                                // which may be the vertical-0 row.
+                                // which matches the requested vertical.
                                 DeleteOptions(oldParameter.Id);                                
                                 Connection.ExecuteStatement("DELETE FROM portal_webconfig WHERE name = ? AND configid = ? AND verticalid = ?", name, configAndVerticalId.ConfigId, configAndVerticalId.VerticalId);
                                 var oldConfiguration = new ConfigurationInfoDao{Connection = Connection}.ReadById(oldParameter.ConfigId);
@@ -281,9 +281,9 @@ namespace update.Configuration.Dao
                         var oldParameter = ReadByName(new ConfigAndVerticalId { ConfigId = parameter.ConfigId, VerticalId = parameter.VerticalId }, parameter.Name);
                         if (oldParameter != null)
                         {
-                                // Negative values are stored as NULL. Note that the WHERE clause
-                                // uses parameter.Id, not oldParameter.Id, so the caller must
-                                // supply the stored id.
+                                // Negative values are stored as NULL. The stored id is copied to
+                                // parameter.Id so the WHERE clause and options use the existing row.
+                                parameter.Id = oldParameter.Id;
                                 Connection.ExecuteStatement("UPDATE portal_webconfig SET textgroupid = ?, textid = ?, optionsfrom = ?, fieldlen = ?, tableid = ?, fieldid = ?, processid = ?, verticalid = ? WHERE webconfigid = ?",
                                         Sql.TextGroupId(parameter.TextGroupId), Sql.TextId(parameter.TextId), parameter.OptionsFrom, Sql.NullIfNegative(parameter.FieldLength), Sql.NullIfNegative(parameter.TableId), Sql.NullIfNegative(parameter.FieldId), Sql.CrmProcessId(parameter.ProcessId), Sql.NullIfNegative(parameter.VerticalId), parameter.Id);
                         }
