@@ -96,9 +96,10 @@ namespace update.Configuration.Dao
                     var verticalcolumn = paraTable.ToColumnIndex("verticalid");
 
                     // Unlike the single-config Find, a name is kept once per distinct vertical.
-                    // Consecutive rows that repeat both name and vertical are collapsed to the
-                    // first one, which has the highest config id.
-                    Func<DataRow, DataRow, bool> filterParams = (row, previousRow) => (previousRow == null || !Equals(previousRow[verticalcolumn], row[verticalcolumn]) || row[columnName].Equals(previousRow[columnName]) == false);
+                    // Rows that repeat both name and vertical are collapsed to the first one,
+                    // which has the highest config id.
+                    var seenNameAndVertical = new HashSet<Tuple<object, object>>();
+                    Func<DataRow, DataRow, bool> filterParams = (row, previousRow) => seenNameAndVertical.Add(Tuple.Create(row[columnName], row[verticalcolumn]));
 
                     var resultWriter = EntityWriterProvider.Default.CreateEntityWriter();
                     paraTable.Read(resultWriter, new EntityReaderInfo<WebConfigParameterValue>{Filter = filterParams});
