@@ -38,7 +38,7 @@ namespace update.Configuration.Dao
 			var syntax = "SELECT * FROM portal_wizard WHERE " +
 						 "configid IN " + Sql.InClause(hierarchy) + " " +
 						 "AND (verticalid = ? OR verticalid = 0) " +
-						 "ORDER BY name, configid DESC, verticalid DESC";
+						 "ORDER BY name, verticalid DESC, configid DESC";
 
 			var data = Connection.ExecuteQuery(syntax, hierarchy.VerticalId);
 			if (data.IsEmpty())
