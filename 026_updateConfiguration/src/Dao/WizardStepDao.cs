@@ -111,12 +111,12 @@ namespace update.Configuration.Dao
 				"ORDER BY portal_wizardcondition.wizardstepid, portal_wizardcondition.conditionnr, knoten",
 				configAndVertical.ConfigId,
 				configAndVertical.VerticalId);
-			// Condition rows repeat per node; the key is only the step id.
+			// Condition rows repeat per node; the key is the step id and condition number.
 			table.Read(
 				writer,
 				new EntityReaderInfo<WizardStepCondition>
 				{
-					KeyBuilder = row => row[0]
+					KeyBuilder = row => Convert.ToString(row[0]) + "|" + Convert.ToString(row[1])
 				},
 				new EntityReaderInfo<WizardStepConditionNode>());
 			// Steps and the argument collections fall back to empty, but conditions and events may
@@ -252,7 +252,7 @@ namespace update.Configuration.Dao
 				writer,
 				new EntityReaderInfo<WizardStepCondition>
 				{
-					KeyBuilder = row => row[0]
+					KeyBuilder = row => Convert.ToString(row[0]) + "|" + Convert.ToString(row[1])
 				},
 				new EntityReaderInfo<WizardStepConditionNode>());
 			// Conditions and events may be null here, the other collections are never null.
