@@ -132,9 +132,9 @@ namespace update.Configuration.Data {
         return null;
       }
 
-      // Uses the current culture, so results can differ under cultures with special casing rules,
+      // Uses the invariant culture, so results do not depend on cultures with special casing rules,
       // such as Turkish dotted and dotless i.
-      return columnName.ToUpper(CultureInfo.CurrentCulture);
+      return columnName.ToUpper(CultureInfo.InvariantCulture);
     }
 
     // returns the column-name unchanged
