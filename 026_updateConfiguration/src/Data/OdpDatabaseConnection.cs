@@ -39,9 +39,10 @@ namespace update.Configuration.Data {
       get {
         if (_connection == null) {
           try {
-            _connection = new OracleConnection(Settings.Current.OdpConnectionString);
+            var connection = new OracleConnection(Settings.Current.OdpConnectionString);
             CommandTimeout = Settings.Current.DefaultCommandTimeout;
-            _connection.Open();
+            connection.Open();
+            _connection = connection;
             OnConnectionOpened();
           } catch (ConfigurationDatabaseException) {
             throw;
@@ -73,8 +74,8 @@ namespace update.Configuration.Data {
       } else {
         // attach a savepoint to the transaction
         var result = new DatabaseTransaction<OracleTransaction>(_transaction);
-        // Ending a nested savepoint transaction also clears _transaction through this handler, so
-        // a later BeginTransaction starts a new top-level transaction.
+        // A nested transaction attaches the handler to the outer one, so _transaction is cleared
+        // only when the outer transaction ends.
         result.Ends += OnTransactionEnds;
         return result;
       }
@@ -178,7 +179,7 @@ namespace update.Configuration.Data {
       // The next id is computed as MAX + 1 with no lock, so two concurrent inserts can compute the
       // same value. For example, a maximum of 41 gives 42, and an empty table gives 1 through NVL.
       string sql = "SELECT NVL(MAX(" + identityColumn + "), 0) FROM " + tableName;
-      DataTable dt = ExecuteQuery(sql, null);
+      DataTable dt = ExecuteQuery(sql);
       if (dt.Rows.Count > 0) {
         DataRow r = dt.Rows[0];
         if (r[0] == DBNull.Value) {
