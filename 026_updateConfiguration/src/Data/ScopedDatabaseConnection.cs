@@ -118,9 +118,9 @@ namespace @update.Configuration.Data {
 
 		// The bulk of the clean-up code is implemented in Dispose(bool)
 		protected virtual void Dispose(bool isDisposing) {
-			// Dispose(true) always runs the body, so disposing twice disposes the wrapped
-			// connection and raises Disposing again.
-			if(!isDisposing && _isDisposed)
+			// Once disposed, later calls return at once, so the wrapped connection is disposed
+			// and Disposing is raised only once.
+			if(_isDisposed)
 				return;
 			// The call-context slot is cleared before the wrapped connection is disposed, so the
 			// scope name is freed even if that Dispose throws.
