@@ -410,13 +410,14 @@ namespace @update.Configuration.Enterprise.Entities {
 
 		/// <summary>
 		/// Runs after this collection's context has been popped, so Peek shows the parent context.
-		/// A root collection with no parent context is only left on the stack here, because it was
-		/// already registered in the implicit group when it started.
+		/// A root collection with no parent context is added here to the implicit group that was
+		/// created when it started.
 		/// </summary>
 		private void WriteEndCollection() {
 			var collection = _collectionStack.Peek();
 			switch(_contextStack.Count > 0 ? _contextStack.Peek() : EntityWriterContext.Undefined) {
 				case EntityWriterContext.Group:
+				case EntityWriterContext.Undefined:
 					_currentGroupData.Collections.Add(collection);
 					break;
 				case EntityWriterContext.Entity: {
