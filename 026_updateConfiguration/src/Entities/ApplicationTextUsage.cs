@@ -94,6 +94,15 @@ namespace update.Configuration.Entities
         {
             switch (reader.Name)
             {
+                case "TextId": // Int32
+                    if (reader.IsEmptyElement)
+                    {
+                        TextId = 0;
+                        reader.Read();
+                    }
+                    else
+                        TextId = reader.ReadElementContentAsInt();
+                    break;
                 case "TextGroupId": // Int32
                     if (reader.IsEmptyElement)
                     {
@@ -130,6 +139,9 @@ namespace update.Configuration.Entities
         protected override void WriteXmlElements(XmlWriter writer)
         {
             base.WriteXmlElements(writer);
+            writer.WriteStartElement("TextId");
+            writer.WriteValue(TextId);
+            writer.WriteEndElement();
             writer.WriteStartElement("TextGroupId");
             writer.WriteValue(TextGroupId);
             writer.WriteEndElement();
@@ -153,6 +165,7 @@ namespace update.Configuration.Entities
         {
             if (obj != null)
             {
+                TextId = obj.TextId;
                 TextGroupId = obj.TextGroupId;
                 Index = obj.Index;
                 Date = obj.Date;
