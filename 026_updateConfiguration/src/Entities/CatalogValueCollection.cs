@@ -217,6 +217,8 @@ namespace update.Configuration.Entities
                 ByCrmCode.Remove(value.CrmCode);
                 value.CrmCode = crmValue.Code;
                 ByCrmCode[value.CrmCode] = value;
+                if (_valuesByParentId != null)
+                    _valuesByParentId.Remove(value.ParentId);
             }
 
             if (value.ExternalKey != crmValue.ExternalKey)
@@ -353,11 +355,13 @@ namespace update.Configuration.Entities
 
         private void OnRemove(CatalogValue value)
         {
-            if (_valuesByCrmCode != null)
+            CatalogValue indexed;
+            if (_valuesByCrmCode != null && _valuesByCrmCode.TryGetValue(value.CrmCode, out indexed) && ReferenceEquals(indexed, value))
                 _valuesByCrmCode.Remove(value.CrmCode);
             if (value.Id >= 0 && _valueById != null)
                 _valueById.Remove(value.Id);
-            if (!String.IsNullOrEmpty(value.ExternalKey) && _valuesByExternalKey != null)
+            if (!String.IsNullOrEmpty(value.ExternalKey) && _valuesByExternalKey != null
+                && _valuesByExternalKey.TryGetValue(value.ExternalKey, out indexed) && ReferenceEquals(indexed, value))
                 _valuesByExternalKey.Remove(value.ExternalKey);
             // Removing the value drops the whole cached child collection for its parent; it is
             // rebuilt on the next lookup by that parent id.
