@@ -130,7 +130,7 @@ namespace update.Configuration.Entities
 					continue;
 				}
 
-				if (index == defaultTextIndex)
+				if (index == defaultTextIndex && _texts[index] != null)
 				{
 					// this is a language-specific text to an existing index (the current index is equal to the last default text index)
 					_texts[index].SetTextForLanguage(lt.LanguageId, lt.Text);
