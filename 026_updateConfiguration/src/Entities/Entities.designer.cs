@@ -642,6 +642,10 @@ namespace update.Configuration.Entities
 			this.CompleteDate = obj.CompleteDate;
 			this.SyncMode_ = obj.SyncMode_;
 			this.CatalogNoVertical = obj.CatalogNoVertical;
+			this.Values = new CatalogValueCollection(this);
+			foreach (var value in obj.Values) {
+				this.Values.Add((CatalogValue)value.Clone());
+			}
         }
 		#endregion
     }
