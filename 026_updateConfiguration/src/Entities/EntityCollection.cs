@@ -431,6 +431,9 @@ namespace update.Configuration.Entities
                 return;
 
             itemsByName.Remove(name);
+            foreach (var other in _entities)
+                if (other != null && string.Equals(GetName(other), name, StringComparison.Ordinal))
+                    AddToNamesDictionary(other, itemsByName);
         }
 
         private void AddToNamesDictionary(T item)
