@@ -218,7 +218,7 @@ namespace update.Configuration.Entities
 
         private void CreateChildren(DataTable table, TableSchema tableSchema)
         {
-            if (tableSchema == null || tableSchema.Children == null)
+            if (tableSchema == null)
             {
                 return;
             }
@@ -226,6 +226,11 @@ namespace update.Configuration.Entities
             if (tableSchema.BaseTableName != null)
             {
                 CreateChildren(table, DatabaseSchema.Instance.TryGetByName(tableSchema.BaseTableName));
+            }
+
+            if (tableSchema.Children == null)
+            {
+                return;
             }
 
             foreach (TableChild tableChild in tableSchema.Children)
