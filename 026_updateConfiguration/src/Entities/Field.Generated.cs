@@ -250,6 +250,7 @@ namespace update.Configuration.Entities
 				throw new ArgumentNullException("obj");
 			}
 
+			InfoAreaId = obj.InfoAreaId;
 			TableId = obj.TableId;
 			FieldTextId = obj.FieldTextId;
 			DataType = obj.DataType;

@@ -333,6 +333,8 @@ namespace update.Configuration.Entities
 				throw new ArgumentNullException("obj");
 			}
 
+			InfoAreaId = obj.InfoAreaId;
+			FieldTextId = obj.FieldTextId;
 			FieldControlId = obj.FieldControlId;
 			Width = obj.Width;
 			FieldId = obj.FieldId;
