@@ -34,7 +34,7 @@ namespace update.Configuration.Entities
             // A null text hashes by tenant alone. Otherwise the text hash is added to the tenant
             // number's hash, which is the number itself, so tenant 3 adds 3. Overflow wraps unless
             // checked arithmetic is enabled.
-            return obj.DefaultText == null ? obj.TenantNo.GetHashCode() : (obj.DefaultText.GetHashCode() + obj.TenantNo.GetHashCode());
+            return obj.DefaultText == null ? obj.TenantNo.GetHashCode() : (StringComparer.CurrentCulture.GetHashCode(obj.DefaultText) + obj.TenantNo.GetHashCode());
         }
         #endregion
     }
