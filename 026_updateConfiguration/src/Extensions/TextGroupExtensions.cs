@@ -33,8 +33,8 @@ namespace update.Configuration.Extensions
             if (entry == null)
                 return null;
 
-            // A null default Text returns null even when a matching language text exists.
-            if (entry.Text == null)
+            // A null default Text with no language texts returns null.
+            if (entry.Text == null && (entry.LanguageTexts == null || entry.LanguageTexts.Length == 0))
                 return null;
 
             if (entry.LanguageTexts == null || entry.LanguageTexts.Length == 0)
