@@ -160,7 +160,7 @@ namespace update.Configuration.Extensions
                     case "#parent":
                     case "#children":
                         var parent = treeView.GetParent(node);
-                        if (parent != null)
+                        if (parent != null && parent != node)
                             return treeView.GetInfoAreaWithReplacedSpecialToken(parent);
                         break;
                 }
@@ -225,7 +225,11 @@ namespace update.Configuration.Extensions
                     // Steps back so the element that shifted into this slot is also checked.
                     i--;
                     if (table != null)
+                    {
                         nodes.RemoveWhere(ct => ct.ParentId == table.Id);
+                        // Descendants before this slot may have been removed too, so the scan starts over.
+                        i = -1;
+                    }
                 }
             }
         }
