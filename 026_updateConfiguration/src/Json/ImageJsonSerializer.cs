@@ -9,7 +9,7 @@ namespace update.Configuration.Json
 {
     class ImageJsonSerializer : IJsonTypeSerializer
     {
-        static readonly Regex _regexUnicode = new Regex(@"^\[a-fA-F0-9]+$", RegexOptions.Compiled | RegexOptions.Singleline);
+        static readonly Regex _regexUnicode = new Regex(@"^[a-fA-F0-9]+$", RegexOptions.Compiled | RegexOptions.Singleline);
 
         public void WriteJson(IJsonSerializationContext context, IJsonWriter writer, object value)
         {
