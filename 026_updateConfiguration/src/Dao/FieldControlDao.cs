@@ -711,7 +711,7 @@ namespace update.Configuration.Dao
                 "AND fi.tableid = ? " +
                 "AND (fg.extendsparent IS NULL OR fg.extendsparent = 0) " +
                 "AND ctrl.controlid in (?,?,?,?) "+
-                "AND c.configid < 100000" +
+                "AND c.configid < 100000 " +
                 "ORDER BY ctrl.name, fg.name, c.configid, fg.verticalid, fg.configid DESC",
                 vertical.VerticalId,
                 tableId,

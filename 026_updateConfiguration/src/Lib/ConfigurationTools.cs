@@ -138,7 +138,7 @@ namespace update.Configuration.Lib
 											"SELECT portal_config.configid, portal_user.loginname " +
 											"FROM portal_user, portal_config " +
 											"WHERE portal_user.configid = portal_config.configid " +
-											"AND portal_config.configid >= 100000" +
+											"AND portal_config.configid >= 100000 " +
 											"AND portal_config.parentid = ? " + 
 											"ORDER BY portal_user.loginname",
 											currentConfigId
