@@ -82,8 +82,8 @@ namespace update.Configuration.Lib
                     attributeType.Name = entity.Name;
                     attributeType.AdditionalLabel = entity.AdditionalLabel;
                     // The option label is used only when the entity has no label of its own; a
-                    // non-empty entity label is replaced by the option label.
-                    attributeType.Label = string.IsNullOrEmpty(entity.Label) ? entity.Label : label;
+                    // non-empty entity label is kept.
+                    attributeType.Label = string.IsNullOrEmpty(entity.Label) ? label : entity.Label;
                     allowedTypes.Add(attributeType);
                 }
             }
@@ -148,9 +148,9 @@ namespace update.Configuration.Lib
                 {
                     if (panel.Label != null && !string.IsNullOrEmpty(panel.Label.Text))
                     {
-                        // Add throws if the previous version has two panels with the same label
-                        // text.
-                        panels.Add(panel.Label.Text, panel);
+                        // If the previous version has two panels with the same label text, the
+                        // later one is kept.
+                        panels[panel.Label.Text] = panel;
                     }
 
                     if (panel.Fields != null)
