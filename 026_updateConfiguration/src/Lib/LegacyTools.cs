@@ -121,7 +121,7 @@ namespace update.Configuration.Lib
             var value = match.Groups[1].Value;
             if (!_predefinedPatterns.Contains(value))
             {
-                if (value.Length == 2 && value.ToUpperInvariant() == value)
+                if (value.Length == 2 && value.ToUpperInvariant() == value && !value.All(char.IsDigit))
                 {
                     // This is a InfoAreaId
                     value = "schema:" + value;
