@@ -70,7 +70,7 @@ namespace update.Configuration.Lib
             {
                 // The cache key includes the application type, so each application keeps its own
                 // default user.
-                var cachedDefaultUser = (Contracts.User)ConfigurationApplication.Current.GetFromCache("DefaultUser@" + applicationType);
+                var cachedDefaultUser = (Contracts.User)ConfigurationApplication.Current.GetFromCache("DefaultUser@" + applicationType + "#" + userGroup);
                 if (cachedDefaultUser != null)
                     return cachedDefaultUser;
             }
@@ -101,7 +101,7 @@ namespace update.Configuration.Lib
             {
                 // Only the default user is cached. Other users are read from storage on every
                 // call.
-                ConfigurationApplication.Current.AddToCache("DefaultUser@" + applicationType, contract);
+                ConfigurationApplication.Current.AddToCache("DefaultUser@" + applicationType + "#" + userGroup, contract);
             }
 
             return contract;
