@@ -392,7 +392,7 @@ namespace update.Configuration.Services.Maintenance
 								if (existingCheckedCatNr != realCatalogNr)
 								{
 									conn.ExecuteStatement(
-										Sql.VerticalSql(verticalid, "UPDATE PORTAL_CATALOG SET {0} = ? WHERE KatNr = ?"),
+										Sql.VerticalSql(verticalid, "UPDATE PORTAL_CATALOG SET {KatNr} = ? WHERE KatNr = ?"),
 										realCatalogNr, designerCatalogNr);
 								}
 
@@ -741,8 +741,8 @@ namespace update.Configuration.Services.Maintenance
 				}
 
 				CatalogUpdaterCatalog catalog = Catalog;
-				// Mode resolution: the catalog's own mode comes first, then Code for fixed
-				// catalogs and ExternalKey for all others.
+				// Mode resolution: the catalog's own mode comes first, then the updater's mode,
+				// then Code for fixed catalogs and ExternalKey for all others.
 				CatalogSyncMode syncMode = CatalogSyncMode.Default;
 				if (catalog.SyncMode != CatalogSyncMode.Default)
 				{
@@ -752,7 +752,7 @@ namespace update.Configuration.Services.Maintenance
 				// No mode?
 				if (syncMode == CatalogSyncMode.Default)
 				{
-					syncMode = catalog.FixedCatalog ? CatalogSyncMode.Code : CatalogSyncMode.ExternalKey;
+					syncMode = _updater.SyncMode != CatalogSyncMode.Default ? _updater.SyncMode : (catalog.FixedCatalog ? CatalogSyncMode.Code : CatalogSyncMode.ExternalKey);
 				}
 
 				// If a crm value (or designer value) has no external key and the update mode

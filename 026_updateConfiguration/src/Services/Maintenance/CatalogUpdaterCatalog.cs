@@ -104,7 +104,7 @@ namespace update.Configuration.Services.Maintenance {
 		/// Creates new CatalogUpdaterCatalog
 		/// </summary>
 		public CatalogUpdaterCatalog() {
-			// Without an explicit mode, the catalog is synchronized in the default mode (Code when fixed, else ExternalKey).
+			// Without an explicit mode, the catalog is synchronized in the updater's mode (by default Code when fixed, else ExternalKey).
 			SyncMode = CatalogSyncMode.NoChange;
 		}
 
