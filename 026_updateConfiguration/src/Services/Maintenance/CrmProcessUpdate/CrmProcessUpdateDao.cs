@@ -88,7 +88,8 @@ namespace update.Configuration.Services.Maintenance.CrmProcessUpdate
 
 		public void Rollback()
 		{
-			_transaction.Rollback();
+			if (_transaction != null)
+				_transaction.Rollback();
 		}
 
 		public void Cleanup()

@@ -49,7 +49,8 @@ namespace update.Configuration.Services.Maintenance.DatabaseSchemaUpdate
 
         public void Rollback()
         {
-            _transaction.Rollback();
+            if (_transaction != null)
+                _transaction.Rollback();
         }
 
         public void Cleanup()
