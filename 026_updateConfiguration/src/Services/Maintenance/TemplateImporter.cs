@@ -579,7 +579,9 @@ namespace update.Configuration.Services.Maintenance
                                     // becomes "2020-01-02 03:04:05".
                                     if (columnType.Name == "DateTime")
                                         record[colIndex] = XmlConvert.ToDateTime(content, XmlDateTimeSerializationMode.RoundtripKind).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.CurrentCulture);
-                                    else if (columnType.Name == "Int64" || columnType.Name == "Int32")
+                                    else if (columnType.Name == "Int64")
+                                        record[colIndex] = XmlConvert.ToInt64(content);
+                                    else if (columnType.Name == "Int32")
                                         record[colIndex] = XmlConvert.ToInt32(content);
                                     else
                                         record[colIndex] = content;
