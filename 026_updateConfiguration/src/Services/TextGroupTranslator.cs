@@ -21,7 +21,7 @@ namespace update.Configuration.Services
     {
         private readonly IServiceLocator _services;
         private readonly IConfigurationSession _configSession;
-        private readonly Texts _texts;
+        private Texts _texts;
 
         private IDictionary<string, string> _textsById;
         private LanguageUid _language;
@@ -207,6 +207,10 @@ namespace update.Configuration.Services
         private void OnLanguageChanged(object sender, EventArgs e)
         {
             this.Language = ((ILanguageUidProvider)sender).Language;
+            if (_configSession == null)
+            {
+                _texts = new Texts(ApplicationConfiguration, Language);
+            }
         }
     }
 }
