@@ -194,13 +194,16 @@ namespace update.Configuration
         }
 
         /// <summary>
-        /// This runs without the dictionary lock, so it can overlap with TryGet on another thread.
+        /// This runs under the dictionary lock, so it does not overlap with TryGet on another thread.
         /// </summary>
         private void OnConfigurationChanged(object sender, EventArgs e)
         {
-            Dictionary.Clear();
-            _configuration = _session.Configuration;
-            _crmLanguage = _session.CrmLanguage;
+            lock (Dictionary)
+            {
+                Dictionary.Clear();
+                _configuration = _session.Configuration;
+                _crmLanguage = _session.CrmLanguage;
+            }
         }
 
         #endregion
