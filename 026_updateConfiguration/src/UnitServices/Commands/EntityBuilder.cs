@@ -1173,6 +1173,7 @@ namespace update.Configuration.UnitServices.Commands
                   {
                      var field = ToEntity(unit, panelUnit, fieldUnit);
                      field.Id = fieldNr++;
+                     field.PanelId = panel.Id;
                      result.Fields.Add(field);
                      Contracts.FieldAttribute[] attributes = fieldUnit.Attributes;
                      if (attributes != null)
