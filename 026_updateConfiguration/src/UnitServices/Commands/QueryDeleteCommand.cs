@@ -53,7 +53,7 @@ namespace update.Configuration.UnitServices.Commands
             }
 
             IUnitName unitName = this.UnitName;
-            if(unitName.UnitType != UnitType.Filter && unitName.UnitType != UnitType.PrimaryFilter)
+            if(unitName.UnitType != UnitType.Query && unitName.UnitType != UnitType.Filter && unitName.UnitType != UnitType.PrimaryFilter)
             {
                 throw new NotSupportedException("Failed to delete query/filter! This delete command only supports unit type 'Query' and 'Filter'.");
             }
