@@ -207,7 +207,8 @@ namespace update.Configuration.UnitServices.Commands
             {
                 if (UnitLookupScope != SourceLookupScope)
                 {
-                    if (_dao.NameToKey(targetConfig.Hierarchy, queryName, EntityLookupScope.ThisConfigurationOnly) != null)
+                    var existingKey = _dao.NameToKey(targetConfig.Hierarchy, queryName, EntityLookupScope.ThisConfigurationOnly);
+                    if (existingKey != null && existingKey.UnitId != Unit.UnitId)
                     {
                         throw new ConfigurationException("Failed to update the query! A query with name '{0}' already exists in configuration '{1}'.".InvariantFormat(queryName, targetConfig));
                     }
