@@ -102,7 +102,7 @@ namespace update.Configuration.UnitServices
 					var node = ToNode(target);
 					// The stored parents are consumed in order, advancing only on a match, so a
 					// role in between does not shift the comparison.
-					if (parentConfigurations[parentIndex].ConfigId != targetId)
+					if (parentIndex >= parentConfigurations.Count || parentConfigurations[parentIndex].ConfigId != targetId)
 					{
 						node.IsRole = true;
 					}
