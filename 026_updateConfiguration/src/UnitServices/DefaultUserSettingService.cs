@@ -122,9 +122,9 @@ namespace update.Configuration.UnitServices
                                                     Value = entity.Value
                                                 };
 
-            // UnitType.Unknown is passed even though the service is registered for
+            // The same unit type is passed as the service is registered for,
             // UnitType.DefaultUserSetting.
-            UnitTools.Init( setting, config, UnitType.Unknown, entity );
+            UnitTools.Init( setting, config, UnitType.DefaultUserSetting, entity );
 
             return setting;
         } // BuildUserSetting
