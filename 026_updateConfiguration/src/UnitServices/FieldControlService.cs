@@ -343,7 +343,7 @@ namespace update.Configuration.UnitServices
         BuildSortFields();
         BuildPanels();
 
-        foreach (var fieldControlEntity in _entities)
+        foreach (var fieldControlEntity in _entities.Reverse())
         {
           BuildFieldAttributes(fieldControlEntity);
         }
@@ -400,6 +400,7 @@ namespace update.Configuration.UnitServices
               FieldPanel parent;
               if (panelsByName.TryGetValue(panelEntity.Name, out parent))
               {
+                panelsById[panelEntity.Id] = parent;
                 switch ((FieldPanelExtendAction)panelEntity.ExtendAction)
                 {
                   case FieldPanelExtendAction.Append:
@@ -489,10 +490,11 @@ namespace update.Configuration.UnitServices
 
           foreach (var tuple in fieldsForAddToPanel)
           {
-            // This throws KeyNotFoundException if the target panel was merged into a parent,
-            // removed, or skipped as deleted, because only newly created panels are entered in
-            // panelsById.
-            panelsById[tuple.Item1].Fields = panelsById[tuple.Item1].Fields.Concat(tuple.Item2).ToArray();
+            // A target panel skipped as deleted is not in panelsById, so its added fields are
+            // dropped with it.
+            FieldPanel target;
+            if (panelsById.TryGetValue(tuple.Item1, out target))
+              target.Fields = target.Fields.Concat(tuple.Item2).ToArray();
           }
 
           // Remaining fields
@@ -784,8 +786,8 @@ namespace update.Configuration.UnitServices
       }
 
       /// <summary>
-      /// This is called once per entity, from the most derived to the root. Each call overwrites
-      /// the Attributes of every field it matches, so the root-most entity that defines attributes
+      /// This is called once per entity, from the root to the most derived. Each call overwrites
+      /// the Attributes of every field it matches, so the most derived entity that defines attributes
       /// decides the final result.
       /// </summary>
       private void BuildFieldAttributes(FieldControlEntity entity)
