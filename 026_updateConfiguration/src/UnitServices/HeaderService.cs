@@ -327,8 +327,8 @@ namespace update.Configuration.UnitServices
         private static Header BuildHeaderByFullName(UnitServiceBase unitService, string fullHeaderName, UnitLookupOptions scope)
         {
             // The expected format is GROUP:HEADER; a third part fills a "%%" placeholder in the
-            // header name. Note that BuildHeader takes the header group name first, so arr[1] here
-            // is passed as the group name and arr[0] as the header name.
+            // header name. Note that BuildHeader takes the header group name first, so arr[0] here
+            // is passed as the group name and arr[1] as the header name.
             var arr = fullHeaderName.Split(':');
             // No ':' at all means the whole string is a special header name.
             if (arr.Length <= 1)
@@ -350,24 +350,24 @@ namespace update.Configuration.UnitServices
             {
                 // Header has a group name
                 string wildcardHdr = arr[1].Replace("%%", arr[2]);
-                retHdr = BuildHeader(unitService, wildcardHdr, arr[0], scope);
+                retHdr = BuildHeader(unitService, arr[0], wildcardHdr, scope);
 
                 if (retHdr == null && arr[1] != "%%")
                 {
-                    retHdr = BuildHeader(unitService, arr[2], arr[0], scope);
+                    retHdr = BuildHeader(unitService, arr[0], arr[2], scope);
                 }
             }
             else
             {
-                retHdr = BuildHeader(unitService, arr[1], arr[0], scope);
+                retHdr = BuildHeader(unitService, arr[0], arr[1], scope);
             }
 
-            // As a last try, the group name is "DEFAULT" with arr[0] as the header name, the same
+            // As a last try, the header name is "DEFAULT" with arr[0] as the group name, the same
             // order as the calls above.
             if (retHdr == null)
             {
                 // if there's no such header then load the DEFAULT one of the corresponding group.
-                retHdr = BuildHeader(unitService, "DEFAULT", arr[0], scope);
+                retHdr = BuildHeader(unitService, arr[0], "DEFAULT", scope);
             }
 
             return retHdr;
@@ -387,13 +387,6 @@ namespace update.Configuration.UnitServices
             header.Text = TextTools.BuildTextEntry(config, entity.TextGroupId, entity.TextId);
             header.AttributeListName = entity.AttributeListName;
             header.Description = entity.Description;
-
-            if (!string.IsNullOrEmpty(header.AttributeListName))
-            {
-                // header.InfoAreaId is set only further down, so at this point the attribute list
-                // is always built with the InfoAreaId the new Header starts with.
-                header.AttributeList = AttributeListService.BuildAttributeList(config, header.InfoAreaId, header.AttributeListName);
-            }
 
             HeaderGroup headerGroup = null;
             if (entity.HeaderGroupId >= 0)
@@ -415,6 +408,13 @@ namespace update.Configuration.UnitServices
                 // area.
                 header.HeaderGroupId = -1;
                 header.InfoAreaId = null;
+            }
+
+            if (!string.IsNullOrEmpty(header.AttributeListName))
+            {
+                // header.InfoAreaId is set above, so the attribute list is built with the info
+                // area of the header group.
+                header.AttributeList = AttributeListService.BuildAttributeList(config, header.InfoAreaId, header.AttributeListName);
             }
 
             HeaderType headerType = null;
