@@ -29,10 +29,10 @@ namespace update.Configuration.UnitServices
 				EntityHierarchy.TryGetById(config, entity.Id, _defaultExportLanguageLookupOptions, out exportLanguage);
 
 				bool exportable;
-				// An export language that is exportable wins; otherwise a nonzero Export value on
+				// An existing export language decides; otherwise a nonzero Export value on
 				// the login language makes it exportable. For example, an export language with
-				// Exportable false and Export 1 is still listed.
-				if (exportLanguage != null && exportLanguage.Exportable)
+				// Exportable false and Export 1 is not listed.
+				if (exportLanguage != null)
 					exportable = exportLanguage.Exportable;
 				else
 					exportable = entity.Export != 0;
