@@ -489,7 +489,9 @@ namespace update.Configuration.UnitServices.LegacyFormConversion
             }
 
             int maxColIdx = activeCells.Count - 1;
-            int maxRowIdx = activeCells.Count > 0 ? activeCells.Values.Max(r => r) : -1;
+            int maxRowIdx = items.Cast<Dictionary<String, Object>>()
+                .Select(c => (int)c["row"] + (c.ContainsKey("rowSpan") ? (int)c["rowSpan"] : 1) - 1)
+                .DefaultIfEmpty(-1).Max();
 
             // TablePanel layouting gets simpler in some cases if the column layout is defined before the rows.
             while (columns.Count <= maxColIdx)
@@ -1314,7 +1316,7 @@ namespace update.Configuration.UnitServices.LegacyFormConversion
                     }
                     else
                     {
-                        infoParts = searchValue.Split("#");
+                        infoParts = (searchValue ?? String.Empty).Split("#");
                         if (infoParts.Length > 1)
                             Int32.TryParse(infoParts[1], out legacyId);
                         searchValue = infoAreaName;
