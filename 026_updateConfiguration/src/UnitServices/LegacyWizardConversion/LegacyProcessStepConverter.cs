@@ -186,7 +186,7 @@ namespace update.Configuration.UnitServices.LegacyWizardConversion
             }
             // Returns null when no condition has this number, which leaves the step without an
             // action.
-            step.Action = GetConditionAction(conditionNr, legacyStep.Conditions);
+            step.Action = this.Convert(GetConditionAction(conditionNr, legacyStep.Conditions));
           }
           // The name becomes, for example, "Step@2" or "Step@default" and must match the
           // dispatcher StepName built in ConvertDispatcher.
