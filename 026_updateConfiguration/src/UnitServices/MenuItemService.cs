@@ -177,6 +177,10 @@ namespace update.Configuration.UnitServices
 			// group again.
 			if (descriptionX != null && descriptionX.StartsWith("document:", StringComparison.CurrentCulture))
 			{
+				if (documentGroup == null)
+				{
+					return;
+				}
 				// For example "document:42" gives 42. A non-numeric suffix makes int.Parse throw a
 				// FormatException.
 				int documentId = int.Parse(descriptionX.Substring("document:".Length), CultureInfo.CurrentCulture);
@@ -247,7 +251,7 @@ namespace update.Configuration.UnitServices
 				return;
 			}
 
-			// Sized to the document count. Skipped documents leave their slot unassigned.
+			// Sized to the document count; the slots of skipped documents are cut off below.
 			var children = new MenuItem[documents.Count];
 
 			int i = 0;
@@ -295,13 +299,14 @@ namespace update.Configuration.UnitServices
 				}
 
 				Entities.MenuItem menuItemEntity;
+				ProcessState itemState = state;
 				EntityHierarchy.TryGetByName(configuration, menuItem.Name, _defaultMenuItemLookupOptions, out menuItemEntity);
 				if (menuItemEntity != null)
 				{
 					if (menuItemEntity.ProcessId >= 0)
 					{
-						state = documentMenu.GetEntityState(unitService.Services);
-						if (state == ProcessState.Delete)
+						itemState = menuItemEntity.GetEntityState(unitService.Services);
+						if (itemState == ProcessState.Delete)
 						{
 							continue;
 						}
@@ -320,7 +325,7 @@ namespace update.Configuration.UnitServices
 					}
 				}
 
-				update.Configuration.Contracts.Action action = ActionTools.BuildActionUnit(configuration, menuItemEntity.ActionId, state, outerProcessState);
+				update.Configuration.Contracts.Action action = ActionTools.BuildActionUnit(configuration, menuItemEntity.ActionId, itemState, outerProcessState);
 				if (action != null)
 				{
 					ReplaceDocumentArgumentPlaceholders(configuration.LanguageId, documentGroup.Name, document, action);
@@ -336,6 +341,7 @@ namespace update.Configuration.UnitServices
 
 			// Replaces the children only when the full loop ran; the early returns above leave
 			// null or an empty array.
+			Array.Resize(ref children, i);
 			unit.Children = children;
 		}
 
