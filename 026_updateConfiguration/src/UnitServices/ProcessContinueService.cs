@@ -52,9 +52,9 @@ namespace update.Configuration.UnitServices
             if (processContinue.Options != null)
                 foreach (var option in processContinue.Options)
                 {
-                    // Each option is added without a null check, so any null entry left by
-                    // BuildUnit reaches AddDependentAction.
-                    UnitServiceTools.AddDependentAction(del, option.Action);
+                    // Null entries left by BuildUnit are skipped.
+                    if (option != null)
+                        UnitServiceTools.AddDependentAction(del, option.Action);
                 }
 
             return del;
@@ -81,6 +81,8 @@ namespace update.Configuration.UnitServices
                 var n = 0;
                 foreach (var option in unit.Options)
                 {
+                    if (option == null)
+                        continue;
                     var item = new ProcessAskItem
                     {
                         Nr = n++,

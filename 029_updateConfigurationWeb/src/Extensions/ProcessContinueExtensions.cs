@@ -21,7 +21,8 @@ namespace update.Configuration.Web.Extensions
                 writer.WriteArrayStart( "options" );
                 foreach (ProcessContinueOption option in processContinue.Options)
                 {
-                    option.Feed( writer );
+                    if (option != null)
+                        option.Feed( writer );
                 }
                 writer.WriteArrayEnd();
             }
