@@ -66,7 +66,7 @@ namespace update.Configuration.UnitServices
             }
 
             // Form unit not found. Check legacy forms
-            var legacy = LegacyService.GetUnit(UnitName.Create(UnitType.Form, unitName.UnitName), scope);
+            var legacy = LegacyService?.GetUnit(UnitName.Create(UnitType.Form, unitName.UnitName), scope);
             if (legacy == null)
             {
                 return null;

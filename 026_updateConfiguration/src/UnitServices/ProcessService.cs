@@ -60,7 +60,7 @@ namespace update.Configuration.UnitServices
         {
             // The legacy lookup uses the wizard-process unit type with the same name, so a process
             // and a wizard process sharing a name resolve to the process.
-            var legacy = LegacyService.GetUnit(UnitName.Create(UnitType.WizardProcess, unitName), scope);
+            var legacy = LegacyService?.GetUnit(UnitName.Create(UnitType.WizardProcess, unitName), scope);
             if (legacy == null)
             {
                 return null;

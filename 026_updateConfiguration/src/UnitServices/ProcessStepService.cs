@@ -77,7 +77,11 @@ namespace update.Configuration.UnitServices
             }
 
             // LegacyService may be null here when no configuration session is registered.
-            var wizardStep = LegacyService.GetUnit(UnitName.Create(UnitType.WizardStep, wizardStepName), scope);
+            var legacyService = LegacyService;
+            if (legacyService == null)
+                return null;
+
+            var wizardStep = legacyService.GetUnit(UnitName.Create(UnitType.WizardStep, wizardStepName), scope);
             if (wizardStep == null)
                 return null;
 
