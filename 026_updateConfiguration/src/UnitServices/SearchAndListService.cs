@@ -23,10 +23,10 @@ namespace update.Configuration.UnitServices
 
 		public override bool HasUnit (IUnitName unitName, UnitLookupOptions scope)
 		{
-			// Must agree with GetUnit: a sub-name means a postfix match is required here. GetUnit
-			// can still fall back to the plain name, so the two answers may differ for the same
-			// unit name.
-			return !string.IsNullOrEmpty(unitName.UnitSubName) ? FindEntity(unitName.UnitName, unitName.UnitSubName, scope) != null : FindEntity(unitName.UnitName, scope) != null;
+			// Must agree with GetUnit: a sub-name is tried through postfix matching first, and
+			// like GetUnit this falls back to the plain name, so both give the same answer for
+			// the same unit name.
+			return (!string.IsNullOrEmpty(unitName.UnitSubName) && FindEntity(unitName.UnitName, unitName.UnitSubName, scope) != null) || FindEntity(unitName.UnitName, scope) != null;
 		}
 
 		public override IEnumerable<IUnitUid> GetUnitUids (UnitLookupOptions lookupOptions)
