@@ -201,12 +201,12 @@ namespace update.Configuration.UnitServices
                                     EntityHierarchy.TryGetByName(cfg, ti.ExpandName, _defaultExpandLookupOptions, out expand);
                                     ti.FieldGroupName = expand != null ? expand.FieldGroupName : null;
 
-                                    // With no field group on the expand, the node's info area id
-                                    // is used; at this point InfoAreaId is still unset, because it
-                                    // is assigned by the switch below.
+                                    // With no field group on the expand, the info area of the
+                                    // node's table is used; InfoAreaId itself is assigned by the
+                                    // switch below.
                                     if (string.IsNullOrEmpty(ti.FieldGroupName))
                                     {
-                                        ti.FieldGroupName = ti.InfoAreaId;
+                                        ti.FieldGroupName = t.TableId == -1002 ? "#children" : t.TableId == -1001 ? "#parent" : cache.TableIdToInfoAreaId(t.TableId);
                                     }
                                 }
                                 catch (System.Exception ex)
@@ -243,6 +243,10 @@ namespace update.Configuration.UnitServices
                         }
 
                         tables.Add(ti);
+                    }
+                    else
+                    {
+                        tables.Add(new TreeViewNode { Id = t.TreeViewNodeId, ParentId = t.ParentTreeViewNodeId, State = state });
                     }
                 }
 
