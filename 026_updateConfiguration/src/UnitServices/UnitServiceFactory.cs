@@ -186,9 +186,24 @@ namespace update.Configuration.UnitServices
                 return false;
             }
 
-            // Only the contract map loses its entry. The same registration stays reachable by unit
-            // type and by unit class until it is replaced by a new one.
-            return ((registration.ImplementingType == implementingType) && _registrations.Remove(contractType));
+            // The registration is also removed from the unit type and unit class maps where it is
+            // still the current entry.
+            if ((registration.ImplementingType != implementingType) || !_registrations.Remove(contractType))
+            {
+                return false;
+            }
+
+            Registration other;
+            if ((registration.UnitTypeType != null) && _registrationByUnitTypeType.TryGetValue(registration.UnitTypeType, out other) && (other == registration))
+            {
+                _registrationByUnitTypeType.Remove(registration.UnitTypeType);
+            }
+            if (_registrationByUnitType.TryGetValue(registration.UnitType, out other) && (other == registration))
+            {
+                _registrationByUnitType.Remove(registration.UnitType);
+            }
+
+            return true;
         }
       
         #endregion
