@@ -207,7 +207,7 @@ namespace update.Configuration.Contracts
       if (!object.Equals(other._label, null)) _label = other._label;
       if (!object.Equals(other._crmFormatName, null)) _crmFormatName = other._crmFormatName;
       if (!object.Equals(other._languageFormatNames, null)) _languageFormatNames = other._languageFormatNames;
-      _fieldIds = other._fieldIds;
+      if (!object.Equals(other._fieldIds, null)) _fieldIds = other._fieldIds;
       if (!object.Equals(other._saveMode, null)) _saveMode = other._saveMode;
     }
 
