@@ -47,7 +47,7 @@ namespace update.Configuration.Contracts {
         return true;
       // The exact type check means a subclass instance such as CatalogValue never equals a plain
       // key with the same tenant and text.
-      if( obj.GetType() != typeof( UniqueCatalogKey ) )
+      if( obj.GetType() != GetType() )
         return false;
 
       return Equals( (UniqueCatalogKey) obj );
