@@ -517,6 +517,7 @@ namespace update.Configuration.Contracts {
             this._lastWriteTime = Lib.Contracts.ObjectTools.Clone(toClone._lastWriteTime);
             this._userName = Lib.Contracts.ObjectTools.Clone(toClone._userName);
             this._description = Lib.Contracts.ObjectTools.Clone(toClone._description);
+            this.MigrationVersion = toClone.MigrationVersion;
         }
         
         [DataMember]
