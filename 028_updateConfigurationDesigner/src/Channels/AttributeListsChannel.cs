@@ -37,7 +37,7 @@ namespace update.Configuration.Designer.Channels {
                 // configuration (configid lower than the current one), taking the highest such
                 // configid first.
                 using(RecordSet temp = this.ExecuteQuery("SELECT p.attributeid, p.name, p.tableid, portal_config.name As ConfigName FROM portal_attributelist p, portal_config WHERE p.configid IN "
-                        + Sql.InClause(hierarchy) + " AND p.configid < ? AND EXISTS (SELECT * FROM portal_attributelist c WHERE p.name = c.name AND p.tableid = c.tableid AND p.verticalid = c.verticalid AND c.attributeid = ?) ORDER BY p.configid DESC", configid, id)) {
+                        + Sql.InClause(hierarchy) + " AND p.configid = portal_config.configid AND p.configid < ? AND EXISTS (SELECT * FROM portal_attributelist c WHERE p.name = c.name AND p.tableid = c.tableid AND p.verticalid = c.verticalid AND c.attributeid = ?) ORDER BY p.configid DESC", configid, id)) {
                     
                     // The parent entry found here is reported to the client; -1 and empty strings
                     // mean none was found.
@@ -115,6 +115,7 @@ namespace update.Configuration.Designer.Channels {
                 }
 
                 if (string.IsNullOrEmpty(reason)) {
+                    record.Close();
                     // INSERT...SELECT copies description and verticalid from the source row, and
                     // only name, tableid and configid are replaced.
                     int autoId = this.ExecuteIdentityInsert("portal_attributelist", "attributeid", "name, tableid, description, verticalid, configid", "SELECT ", "?, ?, description, verticalid, ? FROM portal_attributelist WHERE attributeid = ?", name, tableId, configid, copyFromId);
@@ -231,7 +232,10 @@ namespace update.Configuration.Designer.Channels {
             
             RecordSet record = this.ExecuteQuery("SELECT name, tableid, description, verticalid, configid FROM portal_attributelist WHERE attributeid = ?", id);
             // For an unknown id nothing at all is written to the channel writer.
-            if (record.EOF) return;
+            if (record.EOF) {
+                record.Close();
+                return;
+            }
 
             // A missing tableid reads as -1, which skips the table lookup below.
             tableid = record.GetInt("tableid", -1);
@@ -242,6 +246,7 @@ namespace update.Configuration.Designer.Channels {
             writer.Write("verticalid", record.GetInt("verticalid"));
             writer.Write("configid", record.GetInt("configid"));
             writer.Write("tableid", record.GetInt("tableid"));
+            record.Close();
             if (tableid >= 0) {
                 record = this.ExecuteQuery("SELECT tablename, og FROM portal_table WHERE tableid = ?", tableid);
                 if (record.EOF == false) {
@@ -252,6 +257,7 @@ namespace update.Configuration.Designer.Channels {
                     writer.Write("og", string.Empty);
                     writer.Write("tablename", string.Empty);
                 }
+                record.Close();
             }
             writer.WriteArrayStart("attributes");
             record = this.ExecuteQuery("SELECT attrname, attrvalue FROM portal_attribute WHERE attributeid = ? ORDER BY attrname", id);
@@ -262,6 +268,7 @@ namespace update.Configuration.Designer.Channels {
                 writer.WriteElementEnd();
                 record.MoveNext();
             }
+            record.Close();
             writer.WriteArrayEnd();
             writer.WriteElementEnd();
         }
