@@ -156,9 +156,9 @@ namespace update.Configuration.Designer.Channels
                         ProcessAskItem option = entity.Items[saveOption.OptionIndex];
 
                         // The action the option pointed to before is deleted, then the option
-                        // points to this one. When the same action id is saved again, that delete
-                        // removes the action that was just updated.
-                        if (option.ActionId > 0)
+                        // points to this one. When the same action id is saved again, nothing is
+                        // deleted.
+                        if (option.ActionId > 0 && option.ActionId != action.Id)
                         {
                             dao.Delete(option.ActionId);
                         }
