@@ -136,7 +136,7 @@ namespace update.Configuration.Designer.Channels
 
 						ProcessContinueOption option = processContinue.Options[saveAction.OptionIndex];
 
-						if (option.ActionId > 0)
+						if (option.ActionId > 0 && option.ActionId != action.Id)
 						{
 							actionDao.Delete(option.ActionId);
 						}
@@ -150,7 +150,10 @@ namespace update.Configuration.Designer.Channels
 				// new?
 				if (processContinue.Id <= 0)
 				{
-					dao.Create(processContinue.Name, this.Configuration);
+					processContinue.Id = dao.Create(processContinue.Name, this.Configuration);
+					processContinue.ConfigId = this.Configuration.ConfigId;
+					processContinue.VerticalId = this.Configuration.VerticalId;
+					dao.Update(processContinue);
 				}
 
 				// existing..
