@@ -477,6 +477,7 @@ namespace update.Configuration.Designer.Data
 			{
 				foreach(var text in info.Texts)
 				{
+					list.Clear();
 					var query = "SELECT " + text.Table + "." + text.TextGroupIdColumn + " As textgroupid, " + text.Table + "." + text.TextIdColumn
 					            + " As Nr, portal_textgroup_entry.textid FROM " + text.Table + ", portal_textgroup_entry, portal_textgroup WHERE portal_textgroup.textgroupid = portal_textgroup_entry.textgroupid AND " + text.Table + "."
 					            + text.TextGroupIdColumn + " = portal_textgroup_entry.textgroupid AND " + text.Table + "." + text.TextIdColumn + " = portal_textgroup_entry.nr AND " + text.Table + "."
@@ -496,8 +497,8 @@ namespace update.Configuration.Designer.Data
 					// Updates every row holding the old (group, nr) pair, so rows sharing one text
 					// entry are all redirected together.
 					query = "UPDATE " + text.Table + " SET " + text.TextGroupIdColumn + " = ?, " + text.TextIdColumn + " = ? WHERE " + text.TextGroupIdColumn + " = ? AND " + text.TextIdColumn + " = ?";
-					// list is not cleared per text table, so entries found for earlier tables are
-					// handled again on later passes.
+					// list is cleared per text table, so each pass handles only the entries found
+					// for that table.
 					foreach(var textInfo in list)
 					{
 						textInfo.NewNumber = MoveText(connection, textInfo.TextGroupId, textInfo.Number, textInfo.TextId);
@@ -559,7 +560,7 @@ namespace update.Configuration.Designer.Data
 					connection.ExecuteStatement("DELETE FROM portal_mask_cell WHERE maskid = ?", id);
 					connection.ExecuteStatement("DELETE FROM portal_mask_row WHERE maskid = ?", id);
 					connection.ExecuteStatement("DELETE FROM portal_mask_tab WHERE maskid = ?", id);
-					connection.ExecuteStatement("DELETE FROM portal_mask_ WHERE maskid = ?", id);
+					connection.ExecuteStatement("DELETE FROM portal_mask WHERE maskid = ?", id);
 					break;
 				case UnitType.WizardAsk:
 					connection.ExecuteStatement("DELETE FROM portal_wizardask WHERE wizardaskid = ?", id);
