@@ -99,12 +99,22 @@ namespace update.Configuration.Designer
                     {
                         // An element that is present but empty is stored as the integer 1, so an
                         // empty tag switches a flag setting on; a non-empty element is stored as
-                        // its text.
+                        // its text and, when that text is a number or boolean, also as an integer.
                         _settings.Set(settingName, 1);
                     }
                     else
                     {
                         _settings.Set(settingName, value);
+                        int parsedInt;
+                        bool parsedBool;
+                        if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsedInt))
+                        {
+                            _settings[settingName].IntValue = parsedInt;
+                        }
+                        else if (bool.TryParse(value, out parsedBool))
+                        {
+                            _settings[settingName].IntValue = parsedBool ? 1 : 0;
+                        }
                     }
                 }
             }
