@@ -308,11 +308,11 @@ namespace update.Configuration.Designer
         case "FIELDS":
           if (Database.IsOracle)
           {
-            recordSet = this.ExecuteQuery("SELECT fieldid As Id, fieldname || ' (' || TO_CHAR(fieldid) || ')' As Name FROM portal_field WHERE tableid = ? AND (verticalid = 0 or verticalid = ?) ORDER BY fieldid, verticalid desc", Array(new object[] { tableId, VerticalId }));
+            recordSet = this.ExecuteQuery("SELECT fieldid As Id, fieldname || ' (' || TO_CHAR(fieldid) || ')' As Name, fieldname As description FROM portal_field WHERE tableid = ? AND (verticalid = 0 or verticalid = ?) ORDER BY fieldid, verticalid desc", Array(new object[] { tableId, VerticalId }));
           }
           else
           {
-            recordSet = this.ExecuteQuery("SELECT fieldid As Id, fieldname + ' (' + CONVERT(varchar(10), fieldid) + ')' As Name FROM portal_field WHERE tableid = ? AND (verticalid = 0 or verticalid = ?) ORDER BY fieldid, verticalid desc", Array(new object[] { tableId, VerticalId }));
+            recordSet = this.ExecuteQuery("SELECT fieldid As Id, fieldname + ' (' + CONVERT(varchar(10), fieldid) + ')' As Name, fieldname As description FROM portal_field WHERE tableid = ? AND (verticalid = 0 or verticalid = ?) ORDER BY fieldid, verticalid desc", Array(new object[] { tableId, VerticalId }));
           }
           break;
         default:
