@@ -202,7 +202,7 @@ namespace update.Configuration.Designer
                     }
                 }
    
-                foreach (var pair in stepList)
+                foreach (var pair in stepList ?? new List<WizardStepInfo>())
                 {
                     if (IsSpecialStep(pair.Name) || (((mode == "sub") && (pair.OutputArguments != -1)) || (mode != "sub")))
                     {
