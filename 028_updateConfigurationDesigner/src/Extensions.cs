@@ -152,7 +152,7 @@ namespace update.Configuration.Designer {
             // gives the default.
             if ( s == "1" || string.Compare(s, "true", StringComparison.OrdinalIgnoreCase) == 0 )
                 return true;
-            if ( s.Length > 0 && s != "1" && string.Compare(s, "false", StringComparison.OrdinalIgnoreCase) != 0 )
+            if ( s.Length > 0 && s != "0" && string.Compare(s, "false", StringComparison.OrdinalIgnoreCase) != 0 )
                 return defaultValue;
             return false;
         }
