@@ -30,7 +30,8 @@ namespace update.Configuration.Designer.Lib
 		public static string GetLanguageInClause(int configId, string mode)
 		{
 			IEnumerable<int> availableLangs = GetLanguageList(configId, mode);
-			// An empty list yields "()", which makes the IN clause invalid SQL.
+			// An empty list yields "(NULL)", which keeps the IN clause valid and matches no row.
+			if (!availableLangs.Any()) return "(NULL)";
 			return "(" + string.Join(",", availableLangs.Select(langId => langId.ToString(CultureInfo.CurrentCulture))) + ")";
 		}
 
