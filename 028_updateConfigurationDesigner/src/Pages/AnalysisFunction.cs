@@ -32,7 +32,11 @@ namespace update.Configuration.Designer.Pages
                                      Description = Request.Form.GetTrimmedString("Description")
                                  };
 
-                CreateDao<update.Configuration.Dao.AnalysisFunctionDao>().Update(entity, BuildUnitHistoryInfo("unitHistoryInfo"));
+                var owner = this.ExecuteQuery("SELECT configid FROM portal_stat_function WHERE statfunctionid = ?", new object[] { FunctionId });
+                if (!owner.EOF && owner.GetInt("configid") == ConfigId)
+                {
+                    CreateDao<update.Configuration.Dao.AnalysisFunctionDao>().Update(entity, BuildUnitHistoryInfo("unitHistoryInfo"));
+                }
             }
             else
             {
@@ -74,7 +78,7 @@ namespace update.Configuration.Designer.Pages
                 PackageContext = new PackageContext
                     {
                         UnitType = update.Configuration.Contracts.UnitType.AnalysisFunction,
-                        Name = "UnitName",
+                        Name = name,
                         ConfigId = _configId
                     };
             }
