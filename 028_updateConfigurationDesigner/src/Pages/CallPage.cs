@@ -323,7 +323,7 @@ namespace update.Configuration.Designer.Pages
 				{
 					while (!rs.EOF)
 					{
-						Response.Write("argumentvalues['" + rs.GetString("argname") + "']=" + update.Lib.Web.Json.JsonConvert.ToQuotedString(rs.GetString("argvalue", string.Empty).Trim()) + ";\r\n");
+						Response.Write("argumentvalues[" + update.Lib.Web.Json.JsonConvert.ToQuotedString(rs.GetString("argname")) + "]=" + update.Lib.Web.Json.JsonConvert.ToQuotedString(rs.GetString("argvalue", string.Empty).Trim()) + ";\r\n");
 						rs.MoveNext();
 					}
 				}
@@ -345,7 +345,7 @@ namespace update.Configuration.Designer.Pages
 					if (String.Compare(_pageName, lastPage, StringComparison.CurrentCulture) != 0)
 					{
 						lastPage = _pageName;
-						Response.Write("pages[" + Convert.ToString(index, CultureInfo.CurrentCulture) + "] = Array (" + Convert.ToString(_pageId, CultureInfo.CurrentCulture) + ", \"" + _pageName + "\", ");
+						Response.Write("pages[" + Convert.ToString(index, CultureInfo.CurrentCulture) + "] = Array (" + Convert.ToString(_pageId, CultureInfo.CurrentCulture) + ", " + Json.ToString(_pageName) + ", ");
 						Response.Write("\"Page\", \"" + rs.GetString("description", string.Empty).Trim().Replace("\"", "\\\"") + "\", ");
 						WritePageArguments(_pageId);
 						Response.Write(");\r\n");
