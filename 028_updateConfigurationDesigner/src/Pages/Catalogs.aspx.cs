@@ -21,6 +21,9 @@ namespace update.Configuration.Designer.Pages {
                 KatNr = Request.Form.GetInt32("KatNr");
                 string[] values = Request.Form["catvalids"].Split(';');
                 for (int i = 0; i < values.Length; i++) {
+                    if (string.IsNullOrEmpty(values[i])) {
+                        continue;
+                    }
                     int iCatValId = Convert.ToInt32(values[i], CultureInfo.CurrentCulture);
 
                     sMode = Request.Form.GetString("sel_" + Convert.ToString(i, CultureInfo.CurrentCulture));
