@@ -79,7 +79,7 @@ namespace update.Configuration.Designer.Pages
         {
             Response.Write("<input type='hidden' name='configurationid' id='configurationid' value='" + _configId + "' />");
 
-            if (_post)
+            if (_post && _configResult != null)
             {
                 // configuration was deleted
                 Response.Write(
