@@ -301,7 +301,7 @@ namespace update.Configuration.Designer.Pages {
             // State units are left out of the case check. With verticals, names only clash inside
             // the same vertical.
             if (!String.IsNullOrEmpty(unit.NameCol) && unit.UnitType != Contracts.UnitType.State) {
-                string dup = String.Format(CultureInfo.InvariantCulture, unit.HasVertical ? "SELECT UPPER({0}) FROM TMP_{1} GROUP BY UPPER({0}), verticalid HAVING count(*)>1" : "SELECT UPPER({0}) FROM TMP_{1} GROUP BY UPPER({0}) HAVING count(*)>1", unit.NameCol, unit.Table);
+                string dup = String.Format(CultureInfo.InvariantCulture, unit.HasVertical ? "SELECT UPPER(d.{0}) FROM TMP_{1} d WHERE d.verticalid = TMP_{1}.verticalid GROUP BY UPPER(d.{0}) HAVING count(*)>1" : "SELECT UPPER({0}) FROM TMP_{1} GROUP BY UPPER({0}) HAVING count(*)>1", unit.NameCol, unit.Table);
                 // Lists every row of a group whose names differ only in case, e.g. "Name" and
                 // "NAME" both appear, ordered so they sit together.
                 string sql = String.Format(CultureInfo.InvariantCulture, "SELECT {0} As Id, {1} As Name FROM TMP_{2} WHERE UPPER({1}) IN ({3}) ORDER BY name", unit.IdCol, unit.NameCol, unit.Table, dup);
