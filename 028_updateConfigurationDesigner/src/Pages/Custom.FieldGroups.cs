@@ -56,9 +56,8 @@ namespace update.Configuration.Designer.Pages
                 writer.Write("tableId", fieldGroup.TableId);
                 var infoArea = tables.ContainsKey(fieldGroup.TableId) ? tables[fieldGroup.TableId] : null;
 
-                // A null lookup result is cached as null too, so a missing table is read again for
-                // every group that uses it.
-                if (infoArea == null)
+                // A null lookup result is cached as null too, so a missing table is read only once.
+                if (!tables.ContainsKey(fieldGroup.TableId))
                 {
                     infoArea = tableDao.ReadById(fieldGroup.TableId, Session.VerticalId);
                     tables.Add(fieldGroup.TableId, infoArea);
@@ -79,9 +78,9 @@ namespace update.Configuration.Designer.Pages
                 return;
             }
 
-            // Groups are ordered by info area name. The null entries cached above would fail here,
+            // Groups are ordered by info area name. The null entries cached above are skipped,
             // since the lambda reads InfoAreaName.
-            var groups = tables.Values.OrderBy(t => t.InfoAreaName).ToList();
+            var groups = tables.Values.Where(t => t != null).OrderBy(t => t.InfoAreaName).ToList();
 
             writer.WriteArrayStart("groups");
             foreach (var table in groups)
