@@ -44,7 +44,7 @@ namespace update.Configuration.Designer.Pages
                 jsonWriter.Write("id", image.Id);
                 // Single quotes are backslash-escaped in names, both here and in the list below.
                 jsonWriter.Write("name", image.Name.Replace("'", "\\'"));
-                jsonWriter.Write("fileName", image.FileName.Trim());
+                jsonWriter.Write("fileName", image.FileName != null ? image.FileName.Trim() : string.Empty);
                 jsonWriter.WriteElementEnd();
 
                 var images = dao.FindDistinctById(configData);
@@ -56,8 +56,8 @@ namespace update.Configuration.Designer.Pages
                     jsonWriter.WriteElementStart();
                     jsonWriter.Write("id", img.Id);
                     jsonWriter.Write("name", img.Name.Replace("'", "\\'"));
-                    // FileName may be null on listed images; the current image is trimmed without
-                    // that check.
+                    // FileName may be null on listed images; the current image gets the same
+                    // check.
                     jsonWriter.Write("fileName", img.FileName != null ? img.FileName.Trim() : string.Empty);
                     jsonWriter.WriteElementEnd();
                 }
