@@ -217,6 +217,14 @@ namespace update.Configuration.Designer.Pages
             // form fields of one format. An empty or missing value saves no formats.
             string[] nrs = !string.IsNullOrEmpty(formats) ? formats.Split(';') : new string[0];
 
+            // Only a group of the page's own config may be saved; others are read-only.
+            RecordSet owner = this.ExecuteQuery("SELECT configid FROM portal_docs_group WHERE docgroupid = ?",
+                Array(DocGroupId));
+            if (owner.EOF || owner.GetInt("configid") != ConfigId)
+            {
+                return;
+            }
+
             using (IDatabaseTransaction trans = BeginTransaction())
             {
                 this.ExecuteStatement("UPDATE portal_docs_group SET description = ? WHERE docgroupid = ?",
