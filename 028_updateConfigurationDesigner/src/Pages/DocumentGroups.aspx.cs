@@ -143,10 +143,19 @@ namespace update.Configuration.Designer.Pages
                 this._docGroupId = this.Request.QueryString.GetInt32("id");
                 using (var transaction = this.BeginTransaction())
                 {
-                    this.ExecuteStatement("DELETE FROM portal_docs_formats WHERE docgroupid = ?", this._docGroupId);
-                    this.ExecuteStatement("DELETE FROM portal_docs_fields WHERE docgroupid = ?", this._docGroupId);
-                    this.ExecuteStatement("DELETE FROM portal_docs WHERE docgroupid = ?", this._docGroupId);
-                    this.ExecuteStatement("DELETE FROM portal_docs_group WHERE docgroupid = ?", this._docGroupId);
+                    var ownerRs = this.ExecuteQuery(
+                        "SELECT docgroupid FROM portal_docs_group WHERE docgroupid = ? AND configid = ? AND (verticalid = 0 OR verticalid = ?)",
+                        this._docGroupId,
+                        this.ConfigId,
+                        this.VerticalId);
+                    if (!ownerRs.EOF)
+                    {
+                        this.ExecuteStatement("DELETE FROM portal_docs_formats WHERE docgroupid = ?", this._docGroupId);
+                        this.ExecuteStatement("DELETE FROM portal_docs_fields WHERE docgroupid = ?", this._docGroupId);
+                        this.ExecuteStatement("DELETE FROM portal_docs WHERE docgroupid = ?", this._docGroupId);
+                        this.ExecuteStatement("DELETE FROM portal_docs_group WHERE docgroupid = ?", this._docGroupId);
+                    }
+
                     transaction.Commit();
                 }
             }
