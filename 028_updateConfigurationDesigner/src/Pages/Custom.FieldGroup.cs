@@ -50,6 +50,10 @@ namespace update.Configuration.Designer.Pages
             // vertical.
             var configId = _fieldGroup != null ? _fieldGroup.ConfigId : -1;
             var verticalId = _fieldGroup != null ? _fieldGroup.VerticalId : Session.VerticalId;
+            if (_fieldGroup != null)
+            {
+                GroupName = _fieldGroup.Name;
+            }
 
             PageTitle = "Field Group " + GroupName;
             // Vertical 0 marks the base vertical.
@@ -58,8 +62,6 @@ namespace update.Configuration.Designer.Pages
                 PageTitle += " (Base)";
             }
 
-            // The package context uses the requested name, not the stored one, so it is empty when
-            // the group was opened by id only.
             PackageContext = new PackageContext {UnitType = UnitType.FieldGroup, Name = GroupName, ConfigId = configId};
         }
 

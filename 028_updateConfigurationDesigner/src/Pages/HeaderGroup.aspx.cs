@@ -58,6 +58,8 @@ namespace update.Configuration.Designer.Pages
 
 			var configId = _headerGroup != null ? _headerGroup.ConfigId : -1;
 			var verticalId = _headerGroup != null ? _headerGroup.VerticalId : Session.VerticalId;
+			if (_headerGroup != null)
+				GroupName = _headerGroup.Name;
 
             PageTitle = "Header Group " + GroupName;
 			if (_headerGroup != null && _headerGroup.TableId > -1)
