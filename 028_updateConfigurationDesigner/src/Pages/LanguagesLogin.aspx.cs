@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Web;
 using update.Configuration.Dao;
 using update.Configuration.Designer.Data;
 using update.Configuration.Designer.Lib;
@@ -141,6 +142,7 @@ namespace update.Configuration.Designer.Pages
                         }
                         recordSet.MoveNext();
                     }
+                    recordSet.Dispose();
                 }
                 Response.Write("</TABLE>");
             }
@@ -195,7 +197,7 @@ namespace update.Configuration.Designer.Pages
                 {
                     Response.Write(">Active&nbsp;<B>(global setting)</B></TD></TR>");
                 }
-                Response.Write("</TD></TR><TR><TD>Description:</TD><TD><INPUT type='text' style='width:150px' name='description' id='description' value='" + description + "'");
+                Response.Write("</TD></TR><TR><TD>Description:</TD><TD><INPUT type='text' style='width:150px' name='description' id='description' value='" + HttpUtility.HtmlEncode(description) + "'");
                 if (readOnly)
                 {
                     Response.Write(" disabled");
