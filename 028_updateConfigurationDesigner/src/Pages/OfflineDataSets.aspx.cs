@@ -420,7 +420,7 @@ namespace update.Configuration.Designer.Pages
             // The checkbox is disabled for read-only sets; a disabled box is not posted with the
             // form.
             Response.Write("<TR><td align='right'><B>Ignore:</B></TD><TD><INPUT type='checkbox' id='chkHide' name='chkHide' ");
-            if ( _dataSet.Hide != 0)
+            if ( _dataSet != null && _dataSet.Hide != 0)
                 Response.Write(" checked");
             if (_readOnly)
                 Response.Write(" disabled='true'");
