@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Web;
 using update.Configuration.Dao;
 using update.Configuration.Data;
 using update.Configuration.Entities;
@@ -46,6 +47,10 @@ namespace update.Configuration.Designer.Pages
                 // A single entity is wrapped as a one-element sequence so both cases share one
                 // field.
                 ProcessContinue processContinue = processContinueDao.ReadById(ProcessContinueId);
+                if (processContinue == null)
+                {
+                    throw new HttpException(404, "Process-Continue not found.");
+                }
                 _entities = Enumerable.Repeat(processContinue, 1);
                 PageTitle = string.Format(CultureInfo.CurrentCulture, "Process-Continue '{0}'", processContinue.Name);
             }
