@@ -117,31 +117,33 @@ namespace update.Configuration.Designer.Pages
 		private void WriteSettings()
 		{
 			// Sorted by name so the client array order is stable between loads.
-			RecordSet recordSet = DatabaseConnectionProviderExtensions.ExecuteQuery(this, 
+			using (RecordSet recordSet = DatabaseConnectionProviderExtensions.ExecuteQuery(this, 
                                 "SELECT SettingName, str_value, int_value FROM PORTAL_SETTINGS ORDER BY SettingName",
-                                Array());
-			Response.Write("var aSettings = [];\n");
-
-			int index = 0;
-			while (!recordSet.EOF)
+                                Array()))
 			{
-				int iVal = recordSet.GetInt("int_value", 0);
-				// A null str_value is written as an empty string, so the client cannot tell null
-				// from empty.
-				string sVal = recordSet.GetString("str_value", string.Empty);
+				Response.Write("var aSettings = [];\n");
 
-				Response.Write(
-					"aSettings[" + JsonConvert.ToString(index) + "]={name: " +
-					JsonConvert.ToQuotedString(recordSet.GetString("SettingName")) + ", ival:" +
-					JsonConvert.ToString(iVal) + ", sval:" + JsonConvert.ToQuotedString(sVal) + "};\n");
+				int index = 0;
+				while (!recordSet.EOF)
+				{
+					int iVal = recordSet.GetInt("int_value", 0);
+					// A null str_value is written as an empty string, so the client cannot tell null
+					// from empty.
+					string sVal = recordSet.GetString("str_value", string.Empty);
 
-				recordSet.MoveNext();
-				index += 1;
+					Response.Write(
+						"aSettings[" + JsonConvert.ToString(index) + "]={name: " +
+						JsonConvert.ToQuotedString(recordSet.GetString("SettingName")) + ", ival:" +
+						JsonConvert.ToString(iVal) + ", sval:" + JsonConvert.ToQuotedString(sVal) + "};\n");
+
+					recordSet.MoveNext();
+					index += 1;
+				}
+
+				// Tells client scripts the first free array index, equal to the number of rows
+				// written.
+				Response.Write("var nNextSettingsIndex = " + Convert.ToString(index, System.Globalization.CultureInfo.CurrentCulture) + ";\n");
 			}
-
-			// Tells client scripts the first free array index, equal to the number of rows
-			// written.
-			Response.Write("var nNextSettingsIndex = " + Convert.ToString(index, System.Globalization.CultureInfo.CurrentCulture) + ";\n");
 		}
 	}
 }
