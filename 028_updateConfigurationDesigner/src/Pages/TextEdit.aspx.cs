@@ -69,25 +69,28 @@ namespace update.Configuration.Designer.Pages
 			{
 				recordSet = DatabaseConnectionProviderExtensions.ExecuteQuery(this, "SELECT text, meaning FROM portal_text_custom WHERE textid = ? and configid=? and langid=-1"
 					, Array(_textId, ConfigId));
-				_languageText = recordSet.GetString("text");
+				if (!recordSet.EOF) _languageText = recordSet.GetString("text");
 			}
 			else
 			{
 				recordSet = DatabaseConnectionProviderExtensions.ExecuteQuery(this, "SELECT default_text, meaning FROM portal_text WHERE textid = ?", Array(_textId));
-				_languageText = recordSet.GetString("default_text");
+				if (!recordSet.EOF) _languageText = recordSet.GetString("default_text");
 			}
 
-			if (recordSet.EOF) return;
-
-			Response.Write("<div class='u8-label-caption'>Default Text</div>");
-			Response.Write("<tr><td><textarea id='deftext' name='deftext' readonly wrap='soft' cols='75' rows='4' style='width: 100%;' class='u8-boxsizing-borderbox'>");
-			Response.Write(HttpUtility.HtmlEncode(_languageText));
-			Response.Write("</textarea>");
-
-			String meaning = recordSet.GetString("meaning", String.Empty).Trim();
-			if (!String.IsNullOrEmpty(meaning))
+			using (recordSet)
 			{
-				Response.Write("<div class='u8-label-caption'>Info</div>" + HttpUtility.HtmlEncode(meaning));
+				if (recordSet.EOF) return;
+
+				Response.Write("<div class='u8-label-caption'>Default Text</div>");
+				Response.Write("<tr><td><textarea id='deftext' name='deftext' readonly wrap='soft' cols='75' rows='4' style='width: 100%;' class='u8-boxsizing-borderbox'>");
+				Response.Write(HttpUtility.HtmlEncode(_languageText));
+				Response.Write("</textarea>");
+
+				String meaning = recordSet.GetString("meaning", String.Empty).Trim();
+				if (!String.IsNullOrEmpty(meaning))
+				{
+					Response.Write("<div class='u8-label-caption'>Info</div>" + HttpUtility.HtmlEncode(meaning));
+				}
 			}
 		}
 
@@ -95,13 +98,14 @@ namespace update.Configuration.Designer.Pages
 		{
 			if (String.IsNullOrEmpty(_languageText)) return;
 
-			RecordSet resultSet = _useCustomTable
+			using (RecordSet resultSet = _useCustomTable
 				? DatabaseConnectionProviderExtensions.ExecuteQuery(this, "SELECT text FROM portal_text_custom WHERE textid = ? AND langid = ? AND configid=?", Array(_textId, _langId, ConfigId))
-				: DatabaseConnectionProviderExtensions.ExecuteQuery(this, "SELECT text FROM portal_text_lang WHERE textid = ? AND langid = ?", Array(_textId, _langId));
-
-			if (!resultSet.EOF)
+				: DatabaseConnectionProviderExtensions.ExecuteQuery(this, "SELECT text FROM portal_text_lang WHERE textid = ? AND langid = ?", Array(_textId, _langId)))
 			{
-				_languageText = resultSet.GetString("text");
+				if (!resultSet.EOF)
+				{
+					_languageText = resultSet.GetString("text");
+				}
 			}
 
 			Response.Write(HttpUtility.HtmlEncode(_languageText));
