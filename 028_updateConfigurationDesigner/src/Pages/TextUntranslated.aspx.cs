@@ -100,7 +100,7 @@ namespace update.Configuration.Designer.Pages
 			foreach (var text in _texts)
 			{
 				Response.Write("<TR>");
-				Response.Write("<TD width='300px'>" + text.Item2 + "</TD>");
+				Response.Write("<TD width='300px'>" + HttpUtility.HtmlEncode(text.Item2) + "</TD>");
 				Response.Write("<TD>");
 				if (text.Item3 == 0)
 				{
@@ -138,7 +138,7 @@ namespace update.Configuration.Designer.Pages
 							Response.Write(", ");
 						}
 
-						Response.Write(String.Format(CultureInfo.CurrentCulture, "{1} x '{0}'", recSetTextFromWrite.GetString("text"), recSetTextFromWrite.GetInt("c")));
+						Response.Write(String.Format(CultureInfo.CurrentCulture, "{1} x '{0}'", HttpUtility.HtmlEncode(recSetTextFromWrite.GetString("text")), recSetTextFromWrite.GetInt("c")));
 						recSetTextFromWrite.MoveNext();
 					}
 				}
