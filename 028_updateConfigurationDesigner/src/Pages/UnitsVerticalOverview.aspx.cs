@@ -137,6 +137,7 @@ namespace update.Configuration.Designer.Pages
                 }
                 recordSet.MoveNext();
             }
+            recordSet.Dispose();
             if (lastConfigId >= 0)
             {
                 WriteItem(verticalData);
@@ -163,13 +164,13 @@ namespace update.Configuration.Designer.Pages
                 while (!recordSet.EOF)
                 {
                     var name = recordSet.GetString("name");
-                    Response.Write("<option value='" + name + "'");
+                    Response.Write("<option value='" + HttpUtility.HtmlEncode(name) + "'");
                     if (name == "net_core_texts")
                     {
                         Response.Write(" selected");
                         baseTextGroupNameExits = true;
                     }
-                    Response.Write(">" + name + "</option>");
+                    Response.Write(">" + HttpUtility.HtmlEncode(name) + "</option>");
                     recordSet.MoveNext();
                 }
             }
@@ -203,7 +204,7 @@ namespace update.Configuration.Designer.Pages
                 {
                     if (index == firstVertivalId)
                     {
-                        Response.Write("<tr><td rowspan='" + verticalCount + "'>" + unitData.Name + "</td>");
+                        Response.Write("<tr><td rowspan='" + verticalCount + "'>" + HttpUtility.HtmlEncode(unitData.Name) + "</td>");
                     }
                     else
                     {
@@ -213,15 +214,15 @@ namespace update.Configuration.Designer.Pages
                     Response.Write("<td align='right'>" + idText + "</td>");
                     if (index != 0)
                     {
-                        Response.Write("<td align='center'>" + unitData.VerticalName + "</td>");
+                        Response.Write("<td align='center'>" + HttpUtility.HtmlEncode(unitData.VerticalName) + "</td>");
                     }
                     else if (verticalCount > 1)
                     {
-                        Response.Write("<td align='center' class='unit-warning'>" + unitData.VerticalName + "</td>");
+                        Response.Write("<td align='center' class='unit-warning'>" + HttpUtility.HtmlEncode(unitData.VerticalName) + "</td>");
                     }
                     else
                     {
-                        Response.Write("<td align='center' class='unit-ok'>" + unitData.VerticalName + "</td>");
+                        Response.Write("<td align='center' class='unit-ok'>" + HttpUtility.HtmlEncode(unitData.VerticalName) + "</td>");
                     }
                     Response.Write("<td></td>");
                     Response.Write("<td align='center'");
@@ -273,7 +274,7 @@ namespace update.Configuration.Designer.Pages
                     Response.Write("</td><td></td>");
                     if (index == firstVertivalId)
                     {
-                        Response.Write("<td rowspan='" + verticalCount + "'>" + unitData.ConfigName + "</td>");
+                        Response.Write("<td rowspan='" + verticalCount + "'>" + HttpUtility.HtmlEncode(unitData.ConfigName) + "</td>");
                     }
                     Response.Write("</tr>");
                 }
