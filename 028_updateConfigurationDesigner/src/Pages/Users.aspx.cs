@@ -206,26 +206,28 @@ namespace update.Configuration.Designer.Pages {
             rs=this.ExecuteQuery(stm);
           }
 
-          jsonWriter.WriteArrayStart("logins");
-          while (!rs.EOF) {
-            this._applicationName=rs.GetString("application", "update." + Settings.DefaultApplicationName);
+          using (rs) {
+            jsonWriter.WriteArrayStart("logins");
+            while (!rs.EOF) {
+              this._applicationName=rs.GetString("application", "update." + Settings.DefaultApplicationName);
 
-            jsonWriter.WriteElementStart("element");
-            jsonWriter.Write("userId", rs.GetInt("userid"));
-            jsonWriter.Write("userName", rs.GetString("loginname"));
-            jsonWriter.Write("configId", rs.GetInt("configid"));
-            jsonWriter.Write("newOnChange", rs.GetInt("createnewgrouponchange"));
-            jsonWriter.Write("applicationName", this._applicationName);
-            jsonWriter.Write("loginType", rs.GetInt("logintype"));
-            jsonWriter.Write("dynamicParent", rs.GetInt("dynamicparent"));
+              jsonWriter.WriteElementStart("element");
+              jsonWriter.Write("userId", rs.GetInt("userid"));
+              jsonWriter.Write("userName", rs.GetString("loginname"));
+              jsonWriter.Write("configId", rs.GetInt("configid"));
+              jsonWriter.Write("newOnChange", rs.GetInt("createnewgrouponchange"));
+              jsonWriter.Write("applicationName", this._applicationName);
+              jsonWriter.Write("loginType", rs.GetInt("logintype"));
+              jsonWriter.Write("dynamicParent", rs.GetInt("dynamicparent"));
 
-            if (this.Mode == "Edit.User") {
-              jsonWriter.Write("processId", rs.GetInt("processid", -1));
+              if (this.Mode == "Edit.User") {
+                jsonWriter.Write("processId", rs.GetInt("processid", -1));
+              }
+              jsonWriter.WriteElementEnd();
+              rs.MoveNext();
             }
-            jsonWriter.WriteElementEnd();
-            rs.MoveNext();
+            jsonWriter.WriteArrayEnd();
           }
-          jsonWriter.WriteArrayEnd();
         }
 
         jsonWriter.Write("mode", this.Mode);
