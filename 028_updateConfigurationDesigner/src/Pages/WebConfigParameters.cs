@@ -362,6 +362,8 @@ namespace update.Configuration.Designer.Pages
                 webConfigOptions.MoveNext();
             }
 
+            webConfigOptions.Close();
+
             if ((mode == "Select") & !selected)
             {
                 if (!string.IsNullOrEmpty(value))
