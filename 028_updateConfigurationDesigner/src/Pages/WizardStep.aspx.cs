@@ -77,18 +77,19 @@ namespace update.Configuration.Designer.Pages
 			if((_mode=="addCond")||(_mode=="swapCond")||(_mode=="deleteCond"))
 			{
 				_stepId = Request.QueryString.GetInt32("wizardstep", -1);
-				switch(_mode)
-				{
-					case "addCond":
-						AddCondition();
-						break;
-					case "swapCond":
-						SwapCondition();
-						break;
-					case "deleteCond":
-						DeleteCondition();
-						break;
-				}
+				if (IsOwnStep(_stepId))
+					switch(_mode)
+					{
+						case "addCond":
+							AddCondition();
+							break;
+						case "swapCond":
+							SwapCondition();
+							break;
+						case "deleteCond":
+							DeleteCondition();
+							break;
+					}
 
 				using (RecordSet rs1 = this.ExecuteQuery("SELECT name FROM portal_wizardstep WHERE wizardstepid = ?", _stepId))
 				{
@@ -108,7 +109,8 @@ namespace update.Configuration.Designer.Pages
 			}
 			else if(_mode=="Delete")
 			{
-				DeleteWizardStep();
+				if (IsOwnStep(_stepId))
+					DeleteWizardStep();
 			}
 
 			PageTitle = "Wizard-Step '" + _stepName + "'";
@@ -988,6 +990,15 @@ namespace update.Configuration.Designer.Pages
         {
             string quoted = update.Lib.Web.Json.JsonConvert.ToQuotedString(value ?? String.Empty);
             return HttpUtility.HtmlEncode(quoted.Replace("%", "%25"));
+        }
+
+
+        private bool IsOwnStep(int stepId)
+        {
+            using (RecordSet rs = this.ExecuteQuery("SELECT wizardstepid FROM portal_wizardstep WHERE wizardstepid = ? AND configid = ?", stepId, ConfigId))
+            {
+                return !rs.EOF;
+            }
         }
 
 
