@@ -111,9 +111,9 @@ namespace update.Configuration.Designer.Pages
                          * getting arguments
                          */
                         writer.WriteArrayStart("arguments");
-                        RecordSet arguments = this.ExecuteQuery(
+                        using (RecordSet arguments = this.ExecuteQuery(
 							"SELECT argumentnr, argumenttext, isarray FROM portal_wizardargument WHERE wizardstepid = ?",
-							Array(new object[] { wizardStepDetails.WizardStepId }));
+							Array(new object[] { wizardStepDetails.WizardStepId })))
 						while (!arguments.EOF)
 						{
 							writer.WriteElementStart("argGroup" + arguments.GetInt("argumentnr", 0));
