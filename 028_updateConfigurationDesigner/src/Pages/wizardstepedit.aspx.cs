@@ -360,6 +360,7 @@ namespace update.Configuration.Designer.Pages
 									"FROM portal_wizardevent WHERE wizardstepid = ? AND eventnr = ?",
 									Array(new object[] { _wizardStep, _eventNr }));
 								_eventFlag = rsStepInfo.EOF ? 0 : rsStepInfo.GetInt("flag", 0);
+								_eventReturn = rsStepInfo.EOF ? string.Empty : rsStepInfo.GetString("returned_type", string.Empty);
 								rsStepInfo.Close();
 								break;
 
@@ -688,7 +689,7 @@ namespace update.Configuration.Designer.Pages
 							Response.Write("<table>");
 							Response.Write("<tr><td colspan='2'><b>Event Parameters</b></td></tr>");
 							Response.Write("<tr><td>Table Caption:</td><td>" 
-                                + "<input type='text' style='width:100px' id='eventreturn' name='eventreturn' value=''></td></tr>");
+                                + "<input type='text' style='width:100px' id='eventreturn' name='eventreturn' value='" + HttpUtility.HtmlAttributeEncode(_eventReturn ?? string.Empty) + "'></td></tr>");
 							Response.Write("<tr><td>Flag (Step completed):</td><td>" 
                                 + "<input type='text' style='width:100px' id='eventflag' name='eventflag' value=" 
 								+ _eventFlag + "></td></td>");
@@ -732,6 +733,7 @@ namespace update.Configuration.Designer.Pages
                         case "addarg":
                         case "displayarg":
                         case "editstep":
+                        case "addstep":
                         case "editevent":
                             Extensions.WriteButtonCell(Response, "Cancel", "closewindow_click()", "btnClose");
                             Response.Write("</td><td>&nbsp;</td><td>");
@@ -774,6 +776,7 @@ namespace update.Configuration.Designer.Pages
 		private int _subInputArguments;
 		private string _wizardSubStep;
 		private int _eventFlag;
+		private string _eventReturn;
 
 		///<summary>ID of the step called as substep.</summary>
 		private int _subStepId = -2;
