@@ -76,11 +76,11 @@ namespace update.Configuration.Designer {
         #region Methods
 
         /// <summary>
-        /// Advances without updating _eof; EOF still turns true once the reader closes at the end.
+        /// Advances up to the given number of rows; EOF turns true once the reader runs past the end.
         /// </summary>
         public void Skip(int rows) {
-            while ( rows-- > 0 )
-                _reader.Read();
+            while ( rows-- > 0 && !_eof )
+                _eof = !_reader.Read();
         }
 
         public void Close() {
