@@ -339,13 +339,17 @@ namespace update.Configuration.Web.Channels
           writer.Write("type", process.Type_);
 
           // Children are listed only for a group whose name starts with "#" and which has at least
-          // one child. Each linked child is dereferenced without a null check.
+          // one child. Linked children that cannot be read are left out of the output.
           if (process.IsGroup && string.IsNullOrEmpty(process.Name) == false && process.Name.StartsWith("#", StringComparison.CurrentCulture) && process.Children.Any())
           {
             writer.WriteArrayStart("children");
             foreach (var child in process.Children.OrderBy(p => p.Order))
             {
               CrmProcess childProcess = dao.ReadById(configuration, child.LinkedProcessId);
+              if (childProcess == null)
+              {
+                continue;
+              }
 
               bool selectable = childProcess.Name == null || childProcess.Name.StartsWith("?") == false;
               string name = selectable ? childProcess.Name : childProcess.Name.Substring(1);
