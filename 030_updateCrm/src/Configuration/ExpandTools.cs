@@ -490,9 +490,9 @@ namespace update.Crm.Configuration
             {
                 return filterNodes.Single();
             }
-            // Several values from a collection expression mean "any of" for equal and not-equal
-            // operators. Every other operator must hold for all values.
-            if (compareOperator == ComparisonOperator.EqualTo || compareOperator == ComparisonOperator.NotEqualTo)
+            // Several values from a collection expression mean "any of" for the equal
+            // operator. Every other operator must hold for all values.
+            if (compareOperator == ComparisonOperator.EqualTo)
             {
                 // combine with "or" as mulitple values are specified
                 return Filter.Or(filterNodes);
