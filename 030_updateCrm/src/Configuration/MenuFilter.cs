@@ -253,7 +253,7 @@ namespace update.Crm.Configuration
 						return true;
 					}
 
-					var values = value.Split(',');
+					var values = (value ?? string.Empty).Split(',');
 
 					if (values.Length > 1 && Array.IndexOf(values, expectedValue) > -1)
 					{
