@@ -433,7 +433,7 @@ namespace update.Crm.Configuration
                     leafNode.RValue =
                         Expressions.GetExpressionType(cvPreviousFilterValue.Value) == ExpressionType.FunctionCall
                             ? Filter.CatalogValue(cvPreviousFilterValue.Value)
-                            : Filter.CatalogValue("#0", cvPreviousFilterValue.Value);
+                            : Filter.CatalogValue(cvPreviousFilterValue.Value, "#0");
                     nodeFilter = leafNode;
                     continue;
                 }
@@ -561,9 +561,9 @@ namespace update.Crm.Configuration
             queryUnit.UnitName = queryUnit.Name;
             if (queryCommand.Properties != null)
             {
-                // Options are reset to the quick-query kind, which replaces the hint and
-                // association bits set in the shared conversion above.
-                queryUnit.Options = queryCommand.Properties.QuickQuery
+                // The quick-query kind is added to the hint and association bits set in the
+                // shared conversion above.
+                queryUnit.Options |= queryCommand.Properties.QuickQuery
                     ? (queryCommand.Properties.Private
                            ? QueryDefinitionOptions.PrivateQuickQuery
                            : QueryDefinitionOptions.CustomQuickQuery)
