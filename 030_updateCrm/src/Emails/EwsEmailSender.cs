@@ -85,6 +85,7 @@ namespace update.Crm.Emails
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
 
             Exception connectionException = null;
+            _connected = false;
             //from most recent version to oldest with success
             var availableVersions = Enum.GetValues(typeof (CrmEws::Microsoft.Exchange.WebServices.Data.ExchangeVersion))
                 .Cast<CrmEws::Microsoft.Exchange.WebServices.Data.ExchangeVersion>().Reverse();
