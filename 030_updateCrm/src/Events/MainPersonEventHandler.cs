@@ -199,7 +199,7 @@ namespace update.Crm.Events
         var root = query.Statement.Root;
         root.Filter = Crm.Filters.Filter.And(
           root.Filter,
-          Crm.Filters.Filter.Equals(PersonFieldIds.MainPersonSystem,
+          Crm.Filters.Filter.Equals(PersonFieldIds.MainPersonKey,
           string.Empty) // require client-side records
         );
 
