@@ -34,8 +34,10 @@ namespace update.Crm.Extensions
             // tell a missing group from a missing document.
             if (results.DocumentGroup != null)
                 results.Document  = groupService.GetDocumentUnit(documentGroupName, documentId, UnitLookupOptions.ConfigurationHierarchy);
+            else
+                results.Document  = null;
 
-            // Document can also be null from an earlier call, so this check covers a group that
+            // Document is cleared when the group did not load, so this check covers a group that
             // did not load as well.
             if (results.Document == null)
             {
