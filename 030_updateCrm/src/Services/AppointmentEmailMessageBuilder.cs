@@ -26,8 +26,9 @@ namespace update.Crm.Services
         protected override IEnumerable<EmailParticipantBase> BuildExternalRecipients()
         {
             var appointment = this.BusinessObject;
-            // Only appointments produce external recipients; any other record yields nothing.
-            if (appointment.InfoArea.InfoAreaId != "MA")
+            // Only appointments produce external recipients; any other or missing record yields
+            // nothing.
+            if (appointment == null || appointment.InfoArea.InfoAreaId != "MA")
             {
                 yield break;
             }
@@ -86,8 +87,11 @@ namespace update.Crm.Services
                     isFallbackAddress = true;
                 }
 
-                // recpientDataSource can still be null here if all three links are empty, and Uid
-                // is read from it unconditionally.
+                // A row where all three links are empty has no participant source and is skipped.
+                if (recpientDataSource == null)
+                {
+                    continue;
+                }
                 var ep = new EmailRecordParticipant
                 {
                     ParticipationType = participationType,
