@@ -20,6 +20,8 @@ namespace update.Crm.Services
 		{
 			// The read field list must contain every field used in the subject below.
 			IBusinessObject campaign = InfoArea.Read(Uid, new[] { 3, 5, 6, 9 });
+			if (campaign == null)
+				return base.BuildSubject();
 			ICatalogsService catalogService = this.Services.Get<ICatalogsService>();
 			string campaignStatus = GetCampaignStatusText(catalogService, campaign);
 			return string.Format("{0} ({1}) | {2}-{3}", campaign.Get(3), campaignStatus, campaign.Get(5), campaign.Get(6));

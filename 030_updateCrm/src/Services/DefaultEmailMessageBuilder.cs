@@ -499,8 +499,9 @@ namespace update.Crm.Services
                     if (assignedToRep != null)
                     {
                         int repId = businessObject.GetInt32(assignedToRep.RepFieldId);
-                        if (repId > 0)
-                            recipients.Insert(0, EmailTools.CreateRepParticipant(Services, repId));
+                        EmailRepParticipant repRecipient = repId > 0 ? EmailTools.CreateRepParticipant(Services, repId) : null;
+                        if (repRecipient != null)
+                            recipients.Insert(0, repRecipient);
                     }
                 }
             }
@@ -516,8 +517,11 @@ namespace update.Crm.Services
                 if (currentRepRecipient == null) {
                     // Currently logged-in user's rep is not yet recipient on this email. Add him:
                     currentRepRecipient = EmailTools.CreateRepParticipant(Services, user.RepId);
-                    currentRepRecipient.ParticipationType = Options.AddCurrentRepParticipationType.Value;
-                    recipients.Add(currentRepRecipient);
+                    if (currentRepRecipient != null)
+                    {
+                        currentRepRecipient.ParticipationType = Options.AddCurrentRepParticipationType.Value;
+                        recipients.Add(currentRepRecipient);
+                    }
                 } else {
                     // Logged-in user's rep is actually a recipient. Set proper participation type:
                     currentRepRecipient.ParticipationType = Options.AddCurrentRepParticipationType.Value;
@@ -529,7 +533,7 @@ namespace update.Crm.Services
 
         protected virtual IEnumerable<EmailParticipantBase> BuildInternalRecipients()
         {
-            if (RepFieldIds == null || RepFieldIds.Count <= 0)
+            if (RepFieldIds == null || RepFieldIds.Count <= 0 || BusinessObject == null)
                 return null;
 
             IServiceLocator services = Services;
@@ -544,8 +548,8 @@ namespace update.Crm.Services
                 if (FieldCategoryTools.ToFieldCategory(fieldId) == FieldCategory.Derived)
                     continue;
 
-                // This loop runs only when RepFieldIds is non-empty. BusinessObject is used here
-                // without a null check.
+                // This loop runs only when RepFieldIds is non-empty. BusinessObject was checked
+                // for null above.
                 string value = businessObject.Get(fieldId);
 
                 if (string.IsNullOrEmpty(value))
@@ -591,11 +595,15 @@ namespace update.Crm.Services
 
         protected virtual IEnumerable<EmailParticipantBase> BuildRecipientNames(IEnumerable<EmailParticipantBase> recipients)
         {
-            // Each record participant's Name is set from its table caption. Build then reads it
-            // again.
+            // Each record participant's Name is set from its table caption, when one can be built.
+            // Build then reads it again.
             IEnumerable<EmailParticipantBase> items = recipients as IList<EmailParticipantBase> ?? recipients.ToList();
             foreach (EmailRecordParticipant t in items.OfType<EmailRecordParticipant>())
-                t.Name = TableCaptionTools.Build(Services, t.Uid).Text;
+            {
+                TableCaptionResultItem caption = TableCaptionTools.Build(Services, t.Uid);
+                if (caption != null)
+                    t.Name = caption.Text;
+            }
 
             return items;
         }

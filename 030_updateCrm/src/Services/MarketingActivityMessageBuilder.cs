@@ -29,6 +29,8 @@ namespace update.Crm.Services
 			}
 			// Only fields 2, 5 and 9 are read; the subject uses nothing else.
 			IBusinessObject marketingActivity = InfoArea.Read(Uid, new[] { 2, 5, 9 });
+			if (marketingActivity == null)
+				return base.BuildSubject();
 			ICatalogsService catalogService = this.Services.Get<ICatalogsService>();
 			string activityNameCatalogText = GetActivityNameCatalogText(catalogService, marketingActivity);
 			string activityStatusCatalogText = GetActivityStatusCatalogText(catalogService, marketingActivity);
