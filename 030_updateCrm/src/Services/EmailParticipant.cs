@@ -57,7 +57,7 @@ namespace update.Crm.Services
 
             // Name is read only when the info area schema has a field named "Name"; otherwise Name
             // keeps its previous value.
-            if (nameFieldId >= 0)
+            if (selectName)
                 Name = record.Get(nameFieldId);
 
             return true;
