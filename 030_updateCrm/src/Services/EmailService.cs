@@ -113,7 +113,7 @@ namespace update.Crm.Services
 			{
 				// The read receipt header uses mailMessage.From, so it depends on message.From
 				// having been set above.
-				if (message.DeliveryOptions.RequestReadReceipt)
+				if (message.DeliveryOptions.RequestReadReceipt && mailMessage.From != null)
 					mailMessage.Headers.Add("Disposition-Notification-To", mailMessage.From.ToString());
 
 				if (message.DeliveryOptions.RequestDeliveryReceipt)
