@@ -98,8 +98,8 @@ namespace update.Crm.Services
             {
                 get
                 {
-                    // Built once and cached. If it is read before Execute, it stays an empty set
-                    // because _results was still null.
+                    // Built on first read after each Execute and cached. If it is read before
+                    // Execute, it is an empty set because _results is still null.
                     if (_resultSet == null)
                     {
                         _resultSet = CreateResultsSet();
@@ -149,6 +149,7 @@ namespace update.Crm.Services
                 ReadResultRecords(recordIds, results);
 
                 _results = results;
+                _resultSet = null;
             }
 
             /// <summary>
