@@ -119,7 +119,7 @@ namespace update.Crm.Services
 
             // Each date is read from a pair of fields, e.g. 4010 with 4015 for the creation time,
             // and the same field list is used by every description reader here.
-            var bo = cmd.Select( new int[] { 5, 2, 4010, 4015, 4011, 24, 11 } ).ExecuteSingle();
+            var bo = cmd.Select( new int[] { 5, 2, 4010, 4015, 4011, 4016, 24, 11 } ).ExecuteSingle();
 
             // bo may be null, e.g. when a snapshot is queried, which has been deleted in between
 
@@ -144,7 +144,7 @@ namespace update.Crm.Services
         public QueryResultSnapshotDescription ReadDescription( RecordUid uid )
         {
 
-            var bo = _services.GetInfoAreaService( "Q1" ).Read( uid, new int[] { 5, 2, 4010, 4015, 4011, 24, 11 } );
+            var bo = _services.GetInfoAreaService( "Q1" ).Read( uid, new int[] { 5, 2, 4010, 4015, 4011, 4016, 24, 11 } );
 
             // bo may be null, e.g. when a snapshot is queried, which has been deleted in between
 
@@ -186,7 +186,7 @@ namespace update.Crm.Services
                 cmd.Where( Filter.Equals( 5, _session.TypeConverter.ToString( false ) ) );
             }
 
-            cmd.Select( new int[] { 5, 2, 4010, 4015, 4011, 24, 11 } )
+            cmd.Select( new int[] { 5, 2, 4010, 4015, 4011, 4016, 24, 11 } )
                 .LimitTo( 10000 ) // there's actually no need to have this limitation, we limit to a high number (10000) to be more explicit
                 .Execute();
 
@@ -330,7 +330,7 @@ namespace update.Crm.Services
 
             // Re-reading the header picks up the server-set times and user, which are not known
             // before the record is written.
-            qr.Read( new int[] { 5, 2, 4010, 4015, 4011, 24, 11 } );
+            qr.Read( new int[] { 5, 2, 4010, 4015, 4011, 4016, 24, 11 } );
 
             var description = new QueryResultSnapshotDescription
             {
