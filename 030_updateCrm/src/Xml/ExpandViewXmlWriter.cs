@@ -86,7 +86,7 @@ namespace update.Crm.Xml {
 						// written for the field.
 						if(!string.IsNullOrEmpty(field.Function) && field.Function.StartsWith("§", StringComparison.CurrentCulture)) {
 							var placeholderPanel = fieldControl.Panels.FirstOrDefault(p => p.Name == field.Function.Substring(1));
-							if(placeholderPanel != null) {
+							if(placeholderPanel != null && placeholderPanel.Fields != null) {
 								foreach(var placeholderFieldInfo in placeholderPanel.Fields) {
 									Write(businessObject, placeholderFieldInfo, fieldControl, conditionalRights);
 								}
