@@ -16,6 +16,7 @@ namespace Belnevo.Security.Tests
 
             Assert.True(service.VerifyMessageSignature("session-1:1700000000", signature, cert));
             Assert.False(service.VerifyMessageSignature("session-1:1700000001", signature, cert));
+            Assert.True(service.VerifyMessageSignature("session-2:1700000000", service.SignMessage("session-2:1700000000", cert), cert));
         }
 
         [Fact]
@@ -28,6 +29,7 @@ namespace Belnevo.Security.Tests
             string encrypted = service.Encrypt(secret, cert);
 
             Assert.NotEqual(secret, encrypted);
+            Assert.Equal(secret, service.Decrypt(encrypted, cert));
             Assert.Equal(secret, service.Decrypt(encrypted, cert));
         }
 

@@ -43,6 +43,19 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>The verticals page deletes a legacy form of the configuration with its tabs.</summary>
+        [Fact]
+        public void VerticalsPageDeletesALegacyForm()
+        {
+            var data = "INSERT INTO portal_mask (maskid, maskname, configid, verticalid) VALUES (5, 'Start', 1, 1);" +
+                "INSERT INTO portal_mask_tab (maskid, tabid) VALUES (5, 0);";
+            using (var host = new DesignerHost(data, "<EnableAnonymousAccess/>"))
+            {
+                Assert.Contains("OK - 5 deleted.", host.Render(new VerticalsPage(), "/designer/unitsverticaloverview.aspx?configid=1&verticalid=0&mode=Do&Operations=Form,Del,5"));
+                Assert.Equal(0L, host.Scalar("SELECT count(*) FROM portal_mask WHERE maskid = 5"));
+            }
+        }
+
         /// <summary>The host starts from designer/settings.xml; its sample account signs in and opens the start page.</summary>
         [Fact]
         public void HostStartsFromTheDesignersSettings()
@@ -125,6 +138,11 @@ namespace update.Configuration.Designer.Tests
         private sealed class UnitsPage : UnitsOverview
         {
             protected override void Render(HtmlTextWriter writer) => WriteScripts();
+        }
+
+        private sealed class VerticalsPage : UnitsVerticalOverview
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteHtml();
         }
 
         private sealed class DeletePage : ConfigurationDelete

@@ -58,7 +58,8 @@ namespace update.Configuration.Designer.Tests
 
         /// <summary>
         /// A wizard step is made by its page, its description saved by the step editor and read
-        /// back; an unknown step name shows the page's message.
+        /// back; an unknown step name shows the page's message. The step editor offers Submit for
+        /// a new step and shows an event's saved caption.
         /// </summary>
         [Fact]
         public void WizardStepIsCreatedEditedAndAnUnknownOneReported()
@@ -71,6 +72,10 @@ namespace update.Configuration.Designer.Tests
                 host.Render(new WizardStepEditPage(), "/designer/wizardstepedit.aspx", "mode=editstep&wizardstep=" + id + "&stepname=Welcome&description=Greets+the+user&inputarguments=0&outputarguments=-1");
                 Assert.Contains("Greets the user", host.Render(new WizardStepPage(), "/designer/wizardstep.aspx?id=" + id));
                 Assert.Contains("Wizard-Step 'Nope' does not exist.", host.Render(new WizardStepPage(), "/designer/wizardstep.aspx?name=Nope"));
+                Assert.Contains("id='btnSubmit'", host.Render(new WizardStepEditPage(), "/designer/wizardstepedit.aspx?mode=addstep"));
+                host.Render(new WizardStepEditPage(), "/designer/wizardstepedit.aspx?mode=addevent&eventnr=1&wizardstep=" + id);
+                host.Render(new WizardStepEditPage(), "/designer/wizardstepedit.aspx", "mode=editevent&eventnr=1&wizardstep=" + id + "&eventreturn=Companies&eventflag=1");
+                Assert.Contains("value='Companies'", host.Render(new WizardStepEditPage(), "/designer/wizardstepedit.aspx?mode=editevent&eventnr=1&wizardstep=" + id));
             }
         }
 
@@ -203,6 +208,18 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A new process continue saved through its channel keeps its option.</summary>
+        [Fact]
+        public void NewProcessContinueIsSavedWithItsOption()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/process-continue/save", "[{\"id\":-1,\"name\":\"Next\",\"configId\":1,\"verticalId\":0,\"options\":[{\"sortOrder\":1,\"actionId\":-1,\"textGroupId\":-1,\"textId\":-1}]},null]");
+                Assert.Equal(1L, host.Scalar("SELECT count(*) FROM portal_wizcont_options o JOIN portal_wizcont c ON c.wizardcontinueid = o.wizardcontinueid WHERE c.name = 'Next'"));
+            }
+        }
+
         /// <summary>The image picker opens on a configuration without images.</summary>
         [Fact]
         public void ImagePickerOpensWithoutImages()
@@ -310,7 +327,11 @@ namespace update.Configuration.Designer.Tests
 
         private sealed class WizardStepEditPage : WizardStepEdit
         {
-            protected override void Render(HtmlTextWriter writer) => WriteHtml();
+            protected override void Render(HtmlTextWriter writer)
+            {
+                WriteHtml();
+                WriteButtons();
+            }
         }
 
         /// <summary>The panels of the page's markup, and what they show.</summary>

@@ -28,6 +28,16 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>Anonymous access switched off by the text "false" refuses an anonymous session.</summary>
+        [Fact]
+        public void AnonymousAccessSetToFalseIsRefused()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess>false</EnableAnonymousAccess>"))
+            {
+                Assert.Contains("has been denied for anonymous users", host.Send("/api/session/access?configId=1&verticalId=0"));
+            }
+        }
+
         /// <summary>A "User" login is refused the pages its group's list withdraws ("Pages/!Users.aspx") and opens the others.</summary>
         [Fact]
         public void UserGroupsListWithdrawsItsPages()

@@ -174,6 +174,41 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             }
         }
 
+        /// <summary>
+        /// A query of the configuration saved again by name, found there through another scope,
+        /// is changed in place; then it is deleted.
+        /// </summary>
+        [Fact]
+        public void QueryIsSavedAgainAndDeleted()
+        {
+            using (var host = StartHost("", "INSERT INTO portal_query (name, configid, verticalid, tableid, description) VALUES ('Open', 1, 0, -1, 'old');"))
+            using (Session.CreateScope())
+            {
+                var service = Session.Current.Get<IConfigurationSession>().GetUnitService<IQueryService>();
+                var query = new QueryDefinition { UnitId = -1, UnitType = UnitType.Query, UnitName = "Open", Name = "Open", Description = "new" };
+                service.UpdateUnit(query, UnitLookupScope.ThisConfiguration, UnitLookupScope.ConfigurationHierarchy, false);
+                Assert.Equal("Open:new", Scalar(host, "SELECT string_agg(name || ':' || description, ' ') FROM portal_query WHERE configid = 1"));
+
+                service.DeleteUnit(UnitName.Create(UnitType.Query, "Open"), UnitLookupScope.ThisConfiguration);
+                Assert.Equal(0L, Scalar(host, "SELECT count(*) FROM portal_query"));
+            }
+        }
+
+        /// <summary>A quick search read and saved back keeps its entries as they were stored.</summary>
+        [Fact]
+        public void QuickSearchSavedBackKeepsItsEntries()
+        {
+            using (var host = StartHost("", "INSERT INTO portal_quicksearch (quicksearchid, configid, verticalid) VALUES (4, 1, 0); " +
+                "INSERT INTO portal_quicksearch_entry (quicksearchid, nr, tableid, fieldid, flags, menuname, processid) VALUES (4, 0, 1, 2, 0, 'Name', 42);"))
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var dao = connection.CreateDao<QuickSearchDao>();
+                dao.Update(dao.ReadById(4));
+                Assert.Equal("1:2:Name:42", Scalar(host, "SELECT tableid || ':' || fieldid || ':' || menuname || ':' || processid FROM portal_quicksearch_entry"));
+            }
+        }
+
         /// <summary>A catalog of vertical 1 and its values are written and read back.</summary>
         [Fact]
         public void CatalogWithValuesIsWrittenAndReadBack()

@@ -54,5 +54,24 @@ namespace update.Configuration.Web.Tests
                 Assert.Equal(false, Object(host.Call("headers/exists-header", "{\"headerName\":\"Other\"}"))["exists"]);
             }
         }
+
+        /// <summary>
+        /// A full name GROUP:HEADER finds the header of that name in the group; a group without
+        /// the named header gives its DEFAULT header.
+        /// </summary>
+        [Fact]
+        public void GetHeaderFindsAGroupsHeaderByFullNameOrElseTheGroupsDefault()
+        {
+            var headers = "<HeaderGroupCollection><HeaderGroup Id='4' ConfigId='0' VerticalId='0' Name='Expand'><TableId>-1</TableId></HeaderGroup></HeaderGroupCollection><HeaderCollection>" +
+                "<Header Id='6' ConfigId='0' VerticalId='0' Name='FI'><HeaderGroupId>4</HeaderGroupId><HeaderTypeId>-1</HeaderTypeId><TextGroupId>5</TextGroupId><TextId>0</TextId><Flags>0</Flags></Header>" +
+                "<Header Id='7' ConfigId='0' VerticalId='0' Name='DEFAULT'><HeaderGroupId>4</HeaderGroupId><HeaderTypeId>-1</HeaderTypeId><TextGroupId>5</TextGroupId><TextId>1</TextId><Flags>0</Flags></Header></HeaderCollection>";
+            using (var host = Data.Start(headers))
+            {
+                var feed = Object(Object(host.Call("headers/get-header", "{\"headerName\":\"Expand:FI\"}"))["header"]);
+                Assert.Equal(new object[] { "Expand", "FI", "Home" }, new[] { feed["headerGroupName"], feed["name"], feed["text"] });
+                feed = Object(Object(host.Call("headers/get-header", "{\"headerName\":\"Expand:KP\"}"))["header"]);
+                Assert.Equal(new object[] { "Expand", "DEFAULT", "Latest news" }, new[] { feed["headerGroupName"], feed["name"], feed["text"] });
+            }
+        }
     }
 }
