@@ -102,8 +102,7 @@ namespace Belnevo.Infrastructure.PersistenceModel
             foreach (var info in fields)
             {
                 // The fields are static, so their values are read without a target instance.
-                var instance = (object) null;
-                yield return info.GetValue(instance);
+                yield return info.GetValue(null);
             }
         }
 

@@ -415,7 +415,7 @@ WHERE pc.configid < " + 100000 + @" ORDER BY pc.configid";
                 // write unit history
                 ConfigurationInfo oldParent = ReadById(config.ParentId);
                 UnitHistory.AddUpdate(Connection, ReadById(config.Id),
-                    unitHistoryInfo ?? new UnitHistoryInfo { Text = string.Format(CultureInfo.InvariantCulture, @"Updated parent configuration from {0} ({1}) to {2} ({3})", oldParent != null ? oldParent.Name : null, oldParent != null ? (object)oldParent.Id : null, parentConfig.Name, parentConfig.Id) });
+                    unitHistoryInfo ?? new UnitHistoryInfo { Text = string.Format(CultureInfo.InvariantCulture, @"Updated parent configuration from {0} ({1}) to {2} ({3})", oldParent?.Name, oldParent?.Id, parentConfig.Name, parentConfig.Id) });
 
                 transaction.Commit();
             }

@@ -354,11 +354,11 @@ namespace update.Configuration.Entities
             }
             else
             {
-                bool presentHere = conf.GetCachedEntities<T>() != null && conf.GetCachedEntities<T>().Contains(name);
+                bool presentHere = conf.GetCachedEntities<T>()?.Contains(name) == true;
                 // Ancestors are taken through ChainToRootSkipDummy from the parent upward, so this
                 // configuration is never counted as its own ancestor.
                 bool presentInAncestors = Configuration.ChainToRootSkipDummy(config.Parent).
-                    OfType<Configuration>().Any(c => c.GetCachedEntities<T>() != null && c.GetCachedEntities<T>().Contains(name));
+                    OfType<Configuration>().Any(c => c.GetCachedEntities<T>()?.Contains(name) == true);
                 // Present here only gives Introduced, present here and above gives Redefined,
                 // above only gives Inherited, and absent everywhere gives None.
                 if (presentHere)

@@ -194,6 +194,22 @@ namespace update.Configuration.UnitServices
                         {
                             Entities.Expand expand;
 
+                            // Table ids -1002 and -1001 stand for relative targets and map to the
+                            // "#children" and "#parent" markers instead of going through the table
+                            // cache.
+                            switch (t.TableId)
+                            {
+                                case -1002:
+                                    ti.InfoAreaId = "#children";
+                                    break;
+                                case -1001:
+                                    ti.InfoAreaId = "#parent";
+                                    break;
+                                default:
+                                    ti.InfoAreaId = cache.TableIdToInfoAreaId(t.TableId);
+                                    break;
+                            }
+
                             if (string.IsNullOrEmpty(ti.ExpandName) == false)
                             {
                                 try
@@ -201,12 +217,11 @@ namespace update.Configuration.UnitServices
                                     EntityHierarchy.TryGetByName(cfg, ti.ExpandName, _defaultExpandLookupOptions, out expand);
                                     ti.FieldGroupName = expand != null ? expand.FieldGroupName : null;
 
-                                    // With no field group on the expand, the info area of the
-                                    // node's table is used; InfoAreaId itself is assigned by the
-                                    // switch below.
+                                    // With no field group on the expand, the node's info area id
+                                    // is used; it is assigned by the switch above.
                                     if (string.IsNullOrEmpty(ti.FieldGroupName))
                                     {
-                                        ti.FieldGroupName = t.TableId == -1002 ? "#children" : t.TableId == -1001 ? "#parent" : cache.TableIdToInfoAreaId(t.TableId);
+                                        ti.FieldGroupName = ti.InfoAreaId;
                                     }
                                 }
                                 catch (System.Exception ex)
@@ -223,22 +238,6 @@ namespace update.Configuration.UnitServices
                                     // null.
                                     ti.FieldGroupName = ti.ExpandName;
                                 }
-                            }
-
-                            // Table ids -1002 and -1001 stand for relative targets and map to the
-                            // "#children" and "#parent" markers instead of going through the table
-                            // cache.
-                            switch (t.TableId)
-                            {
-                                case -1002:
-                                    ti.InfoAreaId = "#children";
-                                    break;
-                                case -1001:
-                                    ti.InfoAreaId = "#parent";
-                                    break;
-                                default:
-                                    ti.InfoAreaId = cache.TableIdToInfoAreaId(t.TableId);
-                                    break;
                             }
                         }
 
