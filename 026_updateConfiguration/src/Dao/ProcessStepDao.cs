@@ -132,14 +132,7 @@ namespace update.Configuration.Dao
 
 				entity.Id = stepId;
 
-				if (entity.Items != null)
-				{
-					foreach (ProcessStepItem processStepItem in entity.Items)
-					{
-						processStepItem.StepId = entity.Id;
-						processStepItem.Id = CreateItem(processStepItem);
-					}
-				}
+				CreateItems(entity);
 
 				UnitHistory.AddCreate(Connection, entity);
 
@@ -323,14 +316,7 @@ namespace update.Configuration.Dao
 				// inserted with a new id.
 				DeleteItems(entity.Id);
 
-				if (entity.Items != null)
-				{
-					foreach (ProcessStepItem processStepItem in entity.Items)
-					{
-						processStepItem.StepId = entity.Id;
-						processStepItem.Id = CreateItem(processStepItem);
-					}
-				}
+				CreateItems(entity);
 
 				// The returned entity is the stored state, not the instance passed in; if the id
 				// matches no row, null is recorded and returned.
@@ -393,6 +379,18 @@ namespace update.Configuration.Dao
 		private void DeleteItems(int id)
 		{
 			Connection.ExecuteStatement("DELETE FROM PORTAL_PROC_STEP_ITEM where proc_step_id = ?", id);
+		}
+
+		private void CreateItems(ProcessStep entity)
+		{
+			if (entity.Items == null)
+				return;
+
+			foreach (ProcessStepItem processStepItem in entity.Items)
+			{
+				processStepItem.StepId = entity.Id;
+				processStepItem.Id = CreateItem(processStepItem);
+			}
 		}
 
 		private int CreateItem(ProcessStepItem item)
