@@ -22,9 +22,9 @@ namespace update.Crm.Base.Queries
         public static QueryLinkType ParseQueryLinkType(string linkType)
         {
             linkType = linkType ?? "ROOT";
-            // The upper-casing follows the current culture, so the match against these ASCII
-            // keywords can depend on the thread's culture.
-            switch (linkType.ToUpper(CultureInfo.CurrentCulture))
+            // The upper-casing uses the invariant culture, so the match against these ASCII
+            // keywords does not depend on the thread's culture.
+            switch (linkType.ToUpper(CultureInfo.InvariantCulture))
             {
                 case "WITH": return QueryLinkType.AllowEmptySingleValue;
                 case "WITHOUT": return QueryLinkType.IgnoreEmptySingleValue;
