@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq.Expressions;
@@ -176,10 +177,10 @@ namespace update.Crm.BusinessObjects
         }
 
         /// <summary>
-        /// These plain dictionaries are only written under a lock on themselves, but the first
-        /// TryGetValue in each method reads them without that lock.
+        /// These concurrent dictionaries are only written under a lock on themselves, and the first
+        /// TryGetValue in each method reads them without that lock, which they allow.
         /// </summary>
-        private static readonly IDictionary<Type, object> _cloners = new Dictionary<Type, object>();
-        private static readonly IDictionary<Type, object> _creators = new Dictionary<Type, object>();
+        private static readonly IDictionary<Type, object> _cloners = new ConcurrentDictionary<Type, object>();
+        private static readonly IDictionary<Type, object> _creators = new ConcurrentDictionary<Type, object>();
     }
 }
