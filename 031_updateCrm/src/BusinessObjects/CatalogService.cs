@@ -294,7 +294,7 @@ namespace update.Crm.BusinessObjects
 		{
 			get
 			{
-				return GetInt32(22, 0);
+				return this.GetInt64(22);
 			}
 			set
 			{
