@@ -761,7 +761,7 @@ namespace update.Crm.BusinessObjects
 
     public Int64 PostExtId
     {
-      get { return GetInt32(ContactFieldIds.PostExtId, default(Int32)); }
+      get { return (Int64)GetDouble(ContactFieldIds.PostExtId); }
       set { Set(ContactFieldIds.PostExtId, (Double)value); }
     }
 

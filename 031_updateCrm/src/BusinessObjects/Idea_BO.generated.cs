@@ -89,7 +89,7 @@ namespace update.Crm.BusinessObjects
 		/// <summary>
 		/// External Post Id.
 		/// </summary>
-	    public Int64 PostExtId { get { return this.GetInt32(9, 0); } set { ((IBusinessObject)this).Set(9, (double)value); } }
+	    public Int64 PostExtId { get { return (Int64)this.GetDouble(9); } set { ((IBusinessObject)this).Set(9, (double)value); } }
 	    public string SocCommLayer { get { return this.Get(10); } set { this.Set(10, value); } }
 	    public string GuidTwist { get { return this.Get(11); } set { this.Set(11, value); } }
 
