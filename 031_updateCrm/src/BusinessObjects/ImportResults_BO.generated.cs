@@ -97,7 +97,7 @@ namespace update.Crm.BusinessObjects
 	    public Int32 Error2 { get { return this.GetInt32(12, 0); } set { ((IBusinessObject)this).Set(12, value); } }
 	    public string ErrorText { get { return this.Get(13); } set { this.Set(13, value); } }
 	    [BusinessObjectField("RecordID")]
-	    public Int64 RecordID_ { get { return this.GetInt32(14, 0); } set { ((IBusinessObject)this).Set(14, (double)value); } }
+	    public Int64 RecordID_ { get { return this.GetInt64(14, 0); } set { ((IBusinessObject)this).Set(14, (double)value); } }
 	    public string TableName { get { return this.Get(15); } set { this.Set(15, value); } }
 
 	#region Base Fields

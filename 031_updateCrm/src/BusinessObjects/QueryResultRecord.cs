@@ -149,7 +149,7 @@ namespace update.Crm.BusinessObjects
 		{
 			get 
 			{
-				return this.GetInt32(4, 0);
+				return this.GetInt64(4, 0);
 			}
 			set 
 			{
