@@ -228,10 +228,9 @@ namespace update.Crm.BusinessObjects
 		{
 			get
 			{
-				// TopicExtId is declared as a long over a NUMERIC(18,0) column, but the value is
-				// read through GetInt32. The getter therefore goes through a 32-bit read, while
-				// the setter passes the full long to Set.
-				return this.GetInt32(10);
+				// TopicExtId is declared as a long over a NUMERIC(18,0) column, and the value is
+				// read as a 64-bit integer, matching the full long that the setter passes to Set.
+				return this.GetInt64(10);
 			}
 			set
 			{
@@ -665,8 +664,8 @@ namespace update.Crm.BusinessObjects
 			get
 			{
 				// MessageExtId, like TopicExtId and AuthorExtId, is a long property over
-				// NUMERIC(18,0) that is read through GetInt32.
-				return this.GetInt32(39);
+				// NUMERIC(18,0) that is read as a 64-bit integer.
+				return this.GetInt64(39);
 			}
 			set
 			{
@@ -681,7 +680,7 @@ namespace update.Crm.BusinessObjects
 		{
 			get
 			{
-				return this.GetInt32(40);
+				return this.GetInt64(40);
 			}
 			set
 			{
