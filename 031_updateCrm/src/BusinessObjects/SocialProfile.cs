@@ -301,9 +301,9 @@ namespace update.Crm.BusinessObjects
 		{
 			get
 			{
-				// AuthorExtId is a long over a NUMERIC(18,0) column, but it is read through
-				// GetInt32, the same way as in SocialMessage.
-				return this.GetInt32(15);
+				// AuthorExtId is a long over a NUMERIC(18,0) column, so it is read as a 64-bit
+				// integer.
+				return this.GetInt64(15);
 			}
 			set
 			{
