@@ -52,13 +52,27 @@ namespace update.Crm.BusinessObjects
             // handed on unchecked.
             var fieldSchemata = new List<IFieldSchema>();
 
-            // Synthetic IDs count up from 0 and ignore explicit IDs. For example, with fields set
-            // to (-1, 0, -1), the IDs given are 0, 0 and 1, so the first two collide.
+            // Synthetic IDs count up from 0 and skip explicit IDs. For example, with fields set
+            // to (-1, 0, -1), the IDs given are 1, 0 and 2.
+            var fieldList = new List<VolatileFieldSchema>(fields);
+            var explicitFieldIds = new HashSet<int>();
+            foreach (var field in fieldList)
+            {
+                if (field.FieldId >= 0)
+                    explicitFieldIds.Add(field.FieldId);
+            }
+
             var nextSyntheticFieldId = 0;
-            foreach (var field in fields)
+            foreach (var field in fieldList)
             {
                 // Any negative FieldId, including the constructor default of -1, means that an ID
                 // is assigned automatically.
+                if (field.FieldId < 0)
+                {
+                    while (explicitFieldIds.Contains(nextSyntheticFieldId))
+                        nextSyntheticFieldId++;
+                }
+
                 var fieldId = field.FieldId >= 0 ? field.FieldId : nextSyntheticFieldId++;
 
                 // The label also serves as the field name, so AssertFieldSchema rejects a field
