@@ -1375,13 +1375,14 @@ namespace update.Crm
                 }
 
                 // When another thread has already set the field, converter is still null at this
-                // point and that null is returned.
+                // point and is read again under the lock.
                 lock (this)
                 {
                     if (_typeConverter == null)
                     {
-                        _typeConverter = converter = Services.Get<ITypeConverter>();
+                        _typeConverter = Services.Get<ITypeConverter>();
                     }
+                    converter = _typeConverter;
                 }
 
                 return converter;
@@ -1492,6 +1493,11 @@ namespace update.Crm
             {
                 _lastSuccessfulCoreLoginRequest = null;
                 var coreException = ex as Core.Contracts.CoreException;
+                if (ReferenceEquals(_session, session))
+                {
+                    CoreSession = null;
+                    _user = null;
+                }
                 session.Dispose();
                 // Turns a core error into a typed exception. Non-core exceptions fall through to
                 // the rethrow unchanged.
