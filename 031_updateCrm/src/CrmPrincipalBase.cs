@@ -251,9 +251,9 @@ namespace update.Crm {
 			if (other == null)
 				throw new ArgumentNullException("obj");
 
-			// Compares the other name against this one, so the order is reversed: a principal
-			// whose login name sorts later compares as smaller.
-			return string.Compare(other.LoginName, _loginName, true, CultureInfo.CurrentCulture);
+			// Compares this name against the other one: a principal whose login name sorts later
+			// compares as bigger.
+			return string.Compare(_loginName, other.LoginName, true, CultureInfo.CurrentCulture);
 		}
 
 		public virtual object Clone() {
