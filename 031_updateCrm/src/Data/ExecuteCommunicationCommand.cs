@@ -81,14 +81,18 @@ namespace update.Crm.Data {
             Log.Current.Info(_logFacility, String.Format(CultureInfo.CurrentCulture,
                 "Starting communication at '{0}' using station number '{1}'.", ExecutablePath, StationNumber));
             // The slot is held from start until exit, or until every "mmco" process has ended if
-            // that option is set. An exception before Release leaves the slot taken.
+            // that option is set. The slot is released even if an exception occurs.
             _syncResource.WaitOne();
-            var process = Process.Start(info);
-            process.WaitForExit();
-            if (WaitUntilAllCommunicationProcessesEnd) {
-                WaitForCommunicationProcessesToEnd();
+            Process process;
+            try {
+                process = Process.Start(info);
+                process.WaitForExit();
+                if (WaitUntilAllCommunicationProcessesEnd) {
+                    WaitForCommunicationProcessesToEnd();
+                }
+            } finally {
+                _syncResource.Release();
             }
-            _syncResource.Release();
             var exitCode = process.ExitCode;
             Log.Current.Info(_logFacility, String.Format(CultureInfo.CurrentCulture,
                 "Communication returned with exit code '{0}'.", exitCode));
@@ -126,9 +130,8 @@ namespace update.Crm.Data {
                 // (empty when null) and {2} the station number.
                 info.Arguments = String.Format(CultureInfo.CurrentCulture, arguments, UserName, Password ?? String.Empty, StationNumber);
             }
-            // The working directory comes from the configured path, not the path resolved against
-            // the application base.
-            info.WorkingDirectory = Path.GetDirectoryName(ExecutablePath);
+            // The working directory comes from the path resolved against the application base.
+            info.WorkingDirectory = Path.GetDirectoryName(executable);
             info.WindowStyle = ProcessWindowStyle.Minimized;
             return info;
         }
