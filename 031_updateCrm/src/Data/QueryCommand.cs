@@ -255,8 +255,17 @@ namespace update.Crm.Data
 
             var builder = new CursorBuilder();
             var cursor = builder.Build(services, this);
-            var reader = ExecuteReader(services, cursor, args);
-            OnPostExecute(args);
+            IResultSetReader reader;
+            try
+            {
+                reader = ExecuteReader(services, cursor, args);
+                OnPostExecute(args);
+            }
+            catch
+            {
+                cursor.Dispose();
+                throw;
+            }
 
             // A post-execute handler that cancels the query or supplies its own Results replaces
             // the live reader. The cursor reader is closed and disposed, and the handler's results
