@@ -280,8 +280,8 @@ namespace update.Crm.Data
         /// <returns>A copy of this node and its child nodes.</returns>
         public object Clone()
         {
-            // VirtualInfoAreaReadMode and Visible are not copied, so the clone gets LoadRecord and
-            // true. Statement and Parent are not set, so a cloned root is detached.
+            // VirtualInfoAreaReadMode and Visible are copied from this node.
+            // Statement and Parent are not set, so a cloned root is detached.
             QueryNode clone = new QueryNode
             {
                 InfoAreaId = InfoAreaId,
@@ -293,6 +293,8 @@ namespace update.Crm.Data
                 LinkId = LinkId,
                 CursorFlags = CursorFlags,
                 CursorFlags2 = CursorFlags2,
+                VirtualInfoAreaReadMode = VirtualInfoAreaReadMode,
+                Visible = Visible,
                 LinkType = this.LinkType
             };
             if (Children == null)
