@@ -516,6 +516,12 @@ namespace update.Crm.Data
                 ApplyLinkName(linkNode, join.From.LinkName);
                 if(join.From.MaxRows.HasValue)
                     linkNode.MaxRows=join.From.MaxRows.Value;
+                var flags=ParseCursorFlags(join.From.Flags);
+                if(flags.HasValue)
+                    linkNode.CursorFlags=flags.Value;
+                var additionalFlags=ParseCursorFlags2(join.From.AdditionalFlags);
+                if(additionalFlags.HasValue)
+                    linkNode.CursorFlags2=additionalFlags.Value;
                 PositionedString where=join.Where;
                 if(where!=null){
                     var whereFilter=FilterParser.Parse(where.Value, where);
