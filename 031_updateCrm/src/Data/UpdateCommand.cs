@@ -97,7 +97,7 @@ namespace update.Crm.Data
 			{
 				// A new object is built only from the SET fields, so other fields are not loaded
 				// first.
-				var bo = new BusinessObject(infoAreaService) { CatalogValueEncoding = CatalogValueEncoding };
+				var bo = new BusinessObject(infoAreaService) { Uid = stm.Uid, CatalogValueEncoding = CatalogValueEncoding };
 				SetFields(bo);
 
 				Contracts.InfoAreaServices.IUpdateCommand cmd = infoAreaService.CreateCommand<Contracts.InfoAreaServices.IUpdateCommand>();
