@@ -15,6 +15,7 @@ namespace update.Crm.Data.Views.Serialization
 
 		private readonly ResultSetGridView _view;
 		private static readonly DataContractSerializer _serializerRecordUid = new DataContractSerializer(typeof(update.Crm.Contracts.RecordUid));
+		private static readonly DataContractSerializer _serializerRecordUidString = new DataContractSerializer(typeof(string));
 
 		public GridViewXmlSerializer(ResultSetGridView view)
 		{
@@ -72,7 +73,7 @@ namespace update.Crm.Data.Views.Serialization
 					{
 						// Each uid is written as a string in the form "infoAreaId/recordId", built
 						// with invariant culture.
-						_serializerRecordUid.WriteObject(writer, string.Format(CultureInfo.InvariantCulture, "{0}/{1}", bo.Uid.InfoAreaId, bo.Uid.RecordId));
+						_serializerRecordUidString.WriteObject(writer, string.Format(CultureInfo.InvariantCulture, "{0}/{1}", bo.Uid.InfoAreaId, bo.Uid.RecordId));
 					}
 				}
 				writer.WriteEndElement();
