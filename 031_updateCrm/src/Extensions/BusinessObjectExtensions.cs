@@ -1408,8 +1408,13 @@ namespace update.Crm.Extensions
                     bo.Set(fieldId, Convert.ToDouble(value, CultureInfo.CurrentCulture));
                     break;
                 case FieldDataType.LongInteger:
-                    // LongInteger goes through Convert.ToInt32, so values beyond the Int32 range
-                    // throw OverflowException even for fields of 10 or more digits.
+                    // Fields longer than 9 digits hold 64-bit values and go through Convert.ToInt64;
+                    // shorter fields go through Convert.ToInt32.
+                    if (fieldSchema.Length > 9)
+                    {
+                        bo.Set(fieldId, bo.Session.TypeConverter.ToString(Convert.ToInt64(value, CultureInfo.CurrentCulture), TypeConverterNumberValueType.Integer));
+                        break;
+                    }
                     bo.Set(fieldId, Convert.ToInt32(value, CultureInfo.CurrentCulture));
                     break;
                 case FieldDataType.ShortInteger:
