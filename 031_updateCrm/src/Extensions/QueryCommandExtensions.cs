@@ -9,20 +9,20 @@ namespace update.Crm.Extensions
     {
         public static void SetHintMode(this IQueryCommand command, QueryHintMode hintMode)
         {
-            // Read and Write only add their flag without clearing the other, so switching from one
-            // mode to the other leaves both set; resetting to the default first clears both.
+            // Read and Write each set their flag and clear the other, so switching from one
+            // mode to the other leaves only the new flag set; the default clears both.
             switch (hintMode)
             {
                 case QueryHintMode.Read:
                     foreach (var node in command.Statement.AllNodes())
                     {
-                        node.CursorFlags2 |= InfoAreaCursorFlags2.IsForReadOnly;
+                        node.CursorFlags2 = (node.CursorFlags2 & ~InfoAreaCursorFlags2.IsForReadDynamic) | InfoAreaCursorFlags2.IsForReadOnly;
                     }
                     break;
                 case QueryHintMode.Write:
                     foreach (var node in command.Statement.AllNodes())
                     {
-                        node.CursorFlags2 |= InfoAreaCursorFlags2.IsForReadDynamic;
+                        node.CursorFlags2 = (node.CursorFlags2 & ~InfoAreaCursorFlags2.IsForReadOnly) | InfoAreaCursorFlags2.IsForReadDynamic;
                     }
                     break;
                 default:
