@@ -1310,10 +1310,10 @@ namespace update.Crm.Extensions
         /// </summary>
         public static IQueryNode JoinCloneWithFields(this IQueryNode node, QueryLinkType queryLinkType, IQueryNode nodeToJoin)
         {
-            // The fields are read by nodeToJoin's alias before cloning; the output ids are fixed
-            // now, while the sort fields are cloned lazily when OrderBy enumerates them.
+            // The fields are read by nodeToJoin's alias before cloning; the output ids and the
+            // cloned sort fields are both fixed now.
             int[] outputFieldIds = nodeToJoin.OutputFields().Select(f => f.FieldId).ToArray();
-            IEnumerable<IQuerySortField> sortFields = nodeToJoin.SortFields().Select(f => (IQuerySortField) ((ICloneable) f).Clone());
+            IEnumerable<IQuerySortField> sortFields = nodeToJoin.SortFields().Select(f => (IQuerySortField) ((ICloneable) f).Clone()).ToList();
             IQueryNode copiedNode = (IQueryNode) ((ICloneable) nodeToJoin).Clone();
 
             IQueryNode joinedNode = node.Join(queryLinkType, copiedNode);
