@@ -439,9 +439,14 @@ namespace update.Crm.Extensions
 					{
 						if ((schema.Format & FormatMask.Signed) == 0)
 						{
-							// UInt64 goes through double because no unsigned overload exists;
-							// values above 2^53 lose precision.
-							return targetConverter.ToString((double)((ITypeConverterNonCLS)typeConverter).ToUInt64(value, schema), schema);
+							// No unsigned overload exists, so UInt64 uses the long overload when it fits
+							// and falls back to double only above long.MaxValue.
+							var unsignedValue = ((ITypeConverterNonCLS)typeConverter).ToUInt64(value, schema);
+							if (unsignedValue <= long.MaxValue)
+							{
+								return targetConverter.ToString((long)unsignedValue, schema);
+							}
+							return targetConverter.ToString((double)unsignedValue, schema);
 						}
 						return targetConverter.ToString(typeConverter.ToInt64(value, schema), schema);
 					}
@@ -466,8 +471,9 @@ namespace update.Crm.Extensions
 				case FieldDataType.NonLocalizedString:
 				case FieldDataType.FixedCatalog:
                     // Digit-only strings are re-rendered as Int32; digit strings beyond int range
-                    // are handled by the converter's fallback of 0.
-                    if (value.IsDigit())
+                    // or with leading zeros are copied verbatim.
+                    int parsedDigits;
+                    if (value.IsDigit() && int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out parsedDigits) && (value.Length == 1 || value[0] != '0'))
                     {
                         return targetConverter.ToString(typeConverter.ToInt32(value, schema), schema);
                     }
