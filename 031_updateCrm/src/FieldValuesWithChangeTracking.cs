@@ -39,9 +39,9 @@ namespace update.Crm
 			// the same value again leaves IsChanged untouched.
 			var hasChanged = string.CompareOrdinal(field.Value, value) != 0;
 			// The original is captured only on the first change since the last ApplyChanges,
-			// because AssertOriginalField returns the stored entry afterwards. A field that was
+			// while IsChanged is still false. A field that was
 			// not set has no original, and Revert then clears it.
-			if(hasChanged && field.IsSet)
+			if(hasChanged && field.IsSet && !field.IsChanged)
 			{
 				// This must run before base.Set, which overwrites field.Value.
 				AssertOriginalField(field.FieldId).Value = field.Value;
