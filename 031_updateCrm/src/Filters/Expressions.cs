@@ -182,9 +182,9 @@ namespace update.Crm.Filters
                 // Will evaluate to an interval by setting the dates accordingly
                 var today = DateTime.Today;
                 var start = new DateTime(today.Year, today.Month, 1);
-                // The end is the start plus the number of days in the month. For March, the 1st
-                // plus 31 days gives the 1st of April.
-                dates = new[] { start, start.AddDays(DateTime.DaysInMonth(start.Year, start.Month)) };
+                // The end is the last day of the month, inclusive. For March, the 1st plus
+                // 30 days gives the 31st of March.
+                dates = new[] { start, start.AddDays(DateTime.DaysInMonth(start.Year, start.Month) - 1) };
                 description = "In current month";
                 index += CurrentMonth.Length;
             }
