@@ -525,7 +525,7 @@ namespace update.Crm.Filters
 
 					if (lValue != null && rValue != null)
 					{
-						yield return new FieldComparison { FieldId = lValue.FieldId, Operator = leafNode.Operator, Value = rValue, FilterNode = leafNode };
+						yield return new FieldComparison { FieldId = lValue.FieldId, Operator = leafNode.Operator, Value = rValue.Value, FilterNode = leafNode };
 					}
 				}
 			}
