@@ -108,8 +108,7 @@ namespace update.Crm.Filters
 				}
 			}
 
-			// Neither side may be null here: Compare dereferences leftValue and ChangeDataType
-			// dereferences rightValue.
+			// Compare orders a null value before any non-null value.
 			int cmp = Compare(leftValue, rightValue, typeConverter);
 			switch (op) {
 				case ComparisonOperator.Equal:
@@ -130,8 +129,9 @@ namespace update.Crm.Filters
 		}
 
 		private static bool IsWildcardMatch(object leftValue, object rightValue, ITypeConverter typeConverter) {
-			// Non-string values are converted to string before the wildcard pattern is applied.
-			var left = (string) ChangeDataType(leftValue, typeof (string), typeConverter);
+			// Non-string values are converted to string before the wildcard pattern is applied; a
+			// null value is matched as an empty string.
+			var left = leftValue == null ? string.Empty : (string) ChangeDataType(leftValue, typeof (string), typeConverter);
 			string right = ((string) ChangeDataType(rightValue, typeof (string), typeConverter)).ToRegexPattern();
 
 			return Regex.IsMatch(left, right);
@@ -140,6 +140,9 @@ namespace update.Crm.Filters
 		private static int Compare(object leftValue, object rightValue, ITypeConverter typeConverter) {
 			// The right value takes on the left value's type, so the left side decides the
 			// comparison semantics.
+			if (leftValue == null || rightValue == null) {
+				return leftValue == null ? (rightValue == null ? 0 : -1) : 1;
+			}
 			object right = ChangeDataType(rightValue, leftValue.GetType(), typeConverter);
 			var icomparable = leftValue as IComparable;
 			if (icomparable == null) {
