@@ -112,6 +112,9 @@ namespace update.Crm.Formats {
                         fieldNode = doc.CreateElement("Field");
                         fieldNode.SetAttribute("short", infoAreaId);
                         fieldNode.SetAttribute("fid", XmlConvert.ToString(value.FieldId));
+                        if (schema.DataType == FieldDataType.Date) {
+                            fieldNode.SetAttribute("type", "D");
+                        }
                         var valueNode = doc.CreateElement("Value");
                         valueNode.InnerText = strValue;
                         fieldNode.AppendChild(valueNode);
