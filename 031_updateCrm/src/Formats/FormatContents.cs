@@ -166,7 +166,7 @@ namespace update.Crm.Formats {
             // version
             XmlNode versionNode = documentElement.SelectSingleNode(FormatVersion.XmlElementName);
             FormatVersion version = AssertVersion();
-            if (version != null) {
+            if (version != null && versionNode != null) {
                 Assumes.NotNull(versionNode);
                 var nav = versionNode.CreateNavigator();
                 Assumes.NotNull(nav);
@@ -180,7 +180,7 @@ namespace update.Crm.Formats {
             // header
             XmlNode headerNode = documentElement.SelectSingleNode("FormatHeader");
             var header = AssertHeader();
-            if(header != null) {
+            if(header != null && headerNode != null) {
                 Assumes.NotNull(headerNode);
                 var nav = headerNode.CreateNavigator();
                 Assumes.NotNull(nav);
