@@ -210,8 +210,8 @@ namespace update.Crm.Formats
 				throw new ArgumentNullException("reader");
 
 			// Clear runs first so that values from an earlier read do not survive when this
-			// element omits an attribute or child. Clear does not reset _lock, _quickQuery or
-			// _usedByMailMerge, so those keep their old values unless "attr" or a child element
+			// element omits an attribute or child. Clear also resets _lock, _quickQuery and
+			// _usedByMailMerge, so those read back as false unless "attr" or a child element
 			// sets them.
 			this.Clear();
 			
@@ -306,6 +306,9 @@ namespace update.Crm.Formats
 			_name		= null;
 			_private	= false;
 			_local		= false;
+			_lock		= false;
+			_quickQuery	= false;
+			_usedByMailMerge = false;
 			_user		= null;
 			_attributes	= FormatAttributes.None;
 
