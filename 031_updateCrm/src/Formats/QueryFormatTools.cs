@@ -49,7 +49,7 @@ namespace update.Crm.Formats
 			bool isPublic = string.IsNullOrEmpty(userName);
 			FormatFindOptions criteria = new FormatFindOptions
 			{
-				FormatScope = isPublic ? FormatScope.SpecificUser : FormatScope.Any,
+				FormatScope = isPublic ? FormatScope.Any : FormatScope.SpecificUser,
 				FormatType = (int)FormatType.Query,
 				FieldIds = new[] { 2, 4011, 4016, 4010, 4015, 8 }
 			};
