@@ -101,16 +101,15 @@ namespace update.Crm.InfoAreaServices
 
             ClearBlobEventArgs args = OnPreExecute();
 
-            // ProceedWithoutRaisingClosingEvent stops the command here. The blob is not cleared
-            // and no post events are raised.
-            if (args != null && args.ControlFlow != EventControlFlow.Proceed)
-                return;
+            // ProceedWithoutRaisingClosingEvent still clears the blob, but no post events are raised.
+            bool raiseClosingEvent = args == null || args.ControlFlow == EventControlFlow.Proceed;
 
             // args is passed by reference so that a ClearBlob handler's args, created here if
             // needed, can reach the post event.
             ExecuteInternal(ref args);
 
-            OnPostExecute(args);
+            if (raiseClosingEvent)
+                OnPostExecute(args);
         }
 
         #endregion
