@@ -127,9 +127,11 @@ namespace update.Crm.InfoAreaServices
                 if (infoArea.InfoAreaId == "K1")
                 {
                     _kpiCalculationService = infoArea.Services.TryGet<IKpiCalculationService>();
-                    // The handler is subscribed even when TryGet found no KPI service, so
-                    // PostExecute would then call a member on a null reference.
-                    PostExecute += PostExecuteDeleteKpiDefinition;
+                    // The handler is subscribed only when TryGet found a KPI service.
+                    if (_kpiCalculationService != null)
+                    {
+                        PostExecute += PostExecuteDeleteKpiDefinition;
+                    }
                 }
             }
         }

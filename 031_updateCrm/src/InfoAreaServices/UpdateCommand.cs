@@ -138,14 +138,17 @@ namespace update.Crm.InfoAreaServices {
             // after it with the object as stored.
             if(infoArea.InfoAreaId == "K1") {
                 _kpiCalculationService = infoArea.Services.TryGet<IKpiCalculationService>();
-                this.PreExecute += this.PreExecuteUpdateKpiDefinition;
-                this.PostExecute += this.PostExecuteUpdateKpiDefinition;
+                if(_kpiCalculationService != null) {
+                    this.PreExecute += this.PreExecuteUpdateKpiDefinition;
+                    this.PostExecute += this.PostExecuteUpdateKpiDefinition;
+                }
             }
 
             // For this area only a pre-save handler is attached, and it runs before the write.
             if(infoArea.InfoAreaId == "K2") {
                 _kpiCalculationService = infoArea.Services.TryGet<IKpiCalculationService>();
-                this.PreExecute += this.PreExecuteUpdateKpiDefinitionCondition;
+                if(_kpiCalculationService != null)
+                    this.PreExecute += this.PreExecuteUpdateKpiDefinitionCondition;
             }
             
             // The configuration assignment service is hooked only for this area, and only before
