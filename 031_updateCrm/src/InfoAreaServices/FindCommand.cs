@@ -245,6 +245,7 @@ namespace update.Crm.InfoAreaServices {
                     args.Properties = preFindArgs.Properties;
                 ev.Raise(this, args);
                 _resultSet = args.Results;
+                _view = null;
                 switch (args.ControlFlow) {
                     case EventControlFlow.Continue:
                         break;
@@ -279,6 +280,8 @@ namespace update.Crm.InfoAreaServices {
                     var readEventArgs = new ReadEventArgs(_infoArea.Services);
                     if (args != null) {
                         readEventArgs.Properties = args.Properties;
+                    } else if (preFindArgs != null) {
+                        readEventArgs.Properties = preFindArgs.Properties;
                     }
                     foreach (var bo in ((IResultSet)Results.ResultSet).BusinessObjects.Values) {
                         readEventArgs.BusinessObject = bo;
