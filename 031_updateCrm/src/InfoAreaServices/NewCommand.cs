@@ -65,8 +65,9 @@ namespace update.Crm.InfoAreaServices
 
         /// <summary>
         /// Throws if called twice, so one instance serves one info area. All hooks below are
-        /// attached only in the enterprise version. K1 gets KPI pre and post hooks, K2 gets only a
-        /// pre hook, and ID gets the configuration assignment hook when that service is available.
+        /// attached only in the enterprise version. K1 gets KPI pre and post hooks and K2 gets only a
+        /// pre hook when the KPI service is available, and ID gets the configuration assignment hook
+        /// when that service is available.
         /// </summary>
         public virtual void Init(IInfoAreaService infoArea)
         {
@@ -96,14 +97,20 @@ namespace update.Crm.InfoAreaServices
             {
                 _kpiCalculationService = _infoArea.Services.TryGet<IKpiCalculationService>();
 
-                PreExecute += PreExecuteNewKpiDefinition;
-                PostExecute += PostExecuteNewKpiDefinition;
+                if (_kpiCalculationService != null)
+                {
+                    PreExecute += PreExecuteNewKpiDefinition;
+                    PostExecute += PostExecuteNewKpiDefinition;
+                }
             }
 
             if (_infoArea.InfoAreaId == "K2")
             {
                 _kpiCalculationService = _infoArea.Services.TryGet<IKpiCalculationService>();
-                PreExecute += PreExecuteNewKpiDefinitionCondition;
+                if (_kpiCalculationService != null)
+                {
+                    PreExecute += PreExecuteNewKpiDefinitionCondition;
+                }
             }
 
             #endregion
