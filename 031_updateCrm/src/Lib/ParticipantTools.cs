@@ -139,7 +139,8 @@ namespace update.Crm.Lib
                 throw new ArgumentException("Invalid record uid.", "parent");
 
             var filter = Filter.Equals(RepIdFieldId, repId);
-            var todo = FindTodosIncludingMaster(services, parent, filter).FirstOrDefault();
+            var todos = FindTodosIncludingMaster(services, parent, filter);
+            var todo = todos == null ? null : todos.FirstOrDefault();
             if (todo != null)
                 return (ParticipationState)todo.GetInt32(StatusFieldId);
             return null;

@@ -345,7 +345,7 @@ namespace update.Mobile.Services
 
             // With no acceptance to-dos for this meeting there is nothing to sync.
             var uids = ParticipantTools.FindTodos(_services, parentUid);
-            if (uids.Count == 0)
+            if (uids == null || uids.Count == 0)
                 return;
 
             foreach(var item in participants.Items)
