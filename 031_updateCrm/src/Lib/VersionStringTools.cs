@@ -24,9 +24,10 @@ namespace update.Crm.Lib
 			{
 					return null;	
 			}
-			// new Version throws on runs like "." or "1..2", or on a single number, because it
-			// needs at least two parts.
-			return new Version(match.Value);
+			// Runs like "." or "1..2", or a single number, do not parse, because a version
+			// needs at least two parts; null is returned for them.
+			Version parsed;
+			return Version.TryParse(match.Value, out parsed) ? parsed : null;
 		}
 
 		public static VerticalType ParseVerticalType(string version)
