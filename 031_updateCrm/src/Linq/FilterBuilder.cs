@@ -168,11 +168,11 @@ namespace update.Crm.Linq
 
             // Captured locals appear as field access on a compiler-made closure constant; the
             // value is read now, at build time.
-            if (memberExpression.Expression.NodeType == ExpressionType.Constant)
+            if (memberExpression.Expression == null || memberExpression.Expression.NodeType == ExpressionType.Constant)
             {
               //Member expression to constant (some local variable/field
               //known to value at compile-time).
-              object target = ((ConstantExpression) memberExpression.Expression).Value;
+              object target = memberExpression.Expression == null ? null : ((ConstantExpression) memberExpression.Expression).Value;
               object value;
 
               if (memberExpression.Member is FieldInfo)
@@ -223,10 +223,10 @@ namespace update.Crm.Linq
               }
 
               // One level of nesting on a constant, such as a captured object's member, yields the
-              // captured object itself, not the nested member's value.
+              // nested member's value.
               if (baseExpression.Expression.NodeType == ExpressionType.Constant)
               {
-                return Filter.Value(((ConstantExpression) baseExpression.Expression).Value);
+                return Filter.Value(Expression.Lambda(memberExpression).Compile().DynamicInvoke());
               }
             }
 
@@ -248,8 +248,8 @@ namespace update.Crm.Linq
             {
               // Get and GetObject accept a field name as string or a field number as int; any
               // other constant type falls through to the exception.
-              var name = (ConstantExpression) methodCall.Arguments[0].Unquote();
-              object value = name.Value;
+              var name = methodCall.Arguments[0].Unquote();
+              object value = Expression.Lambda(name).Compile().DynamicInvoke();
 
               if (value is string)
               {
@@ -265,18 +265,21 @@ namespace update.Crm.Linq
             throw new InvalidOperationException("Failed to build filter expression! Unsupported method call! Only 'Get' and 'GetObject' are supported.");
           }
 
-        case ExpressionType.Quote:
         case ExpressionType.Not:
-        case ExpressionType.Convert:
         case ExpressionType.Negate:
+        case ExpressionType.NegateChecked:
+          {
+            return Filter.Value(Expression.Lambda(expression).Compile().DynamicInvoke());
+          }
+        case ExpressionType.Quote:
+        case ExpressionType.Convert:
         case ExpressionType.TypeAs:
         case ExpressionType.ArrayLength:
         case ExpressionType.ConvertChecked:
-        case ExpressionType.NegateChecked:
           {
             var unaryExpression = (UnaryExpression) expression;
 
-            // Conversions, negation and Not are passed through to their operand, so the filter
+            // Conversions are passed through to their operand, so the filter
             // loses them; a Convert from enum or nullable compares on the raw operand.
             return BuildValue(unaryExpression.Operand);
           }
