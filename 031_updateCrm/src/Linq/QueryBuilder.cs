@@ -253,8 +253,9 @@ namespace update.Crm.Linq
                 BuildFrom(node.Arguments[0]);
 
             var predicate = (LambdaExpression)node.Arguments[1].Unquote();
-            // Each Where replaces the filter built so far instead of combining with it.
-            _where = BuildFilter(predicate);
+            // Each Where is combined with the filter built so far.
+            var filter = BuildFilter(predicate);
+            _where = _where == null ? filter : Filters.Filter.And(filter, _where);
 
             return base.VisitMethodCall(node);
         }
