@@ -162,12 +162,14 @@ namespace update.Crm
 
 		public bool Init(bool forceReload)
 		{
-			// A forced reload adds every rep again, but the dictionaries are not cleared first.
-			// Dictionary.Add throws on a duplicate id.
+			// A forced reload clears the dictionaries and adds every rep again.
 			if(!forceReload && _isInitialized){return _isInitialized;}
 
 			ISession session = _services.Get<ISession>();
 			SalesRep[] salesReps = session.GetSalesReps();
+			_users.Clear();
+			_groups.Clear();
+			_resources.Clear();
 			foreach(SalesRep salesRep in salesReps)
 			{
 				IRepDescriptorBase rep = ToRepDescriptor(salesRep);
