@@ -280,7 +280,8 @@ namespace update.Crm
         }
       }
 
-      subordinates.AddRange(ConstructAndExecuteCommand(options.QueryStatement, filterBase, filter));
+      if (filter != null)
+        subordinates.AddRange(ConstructAndExecuteCommand(options.QueryStatement, filterBase, filter));
       return subordinates.ToDictionaryLastKeyWins(rep => rep.RepId);
     }
 
@@ -305,7 +306,11 @@ namespace update.Crm
       {
         foreach (IResultSetRow row in result.Rows)
           if (row[0] != null)
-            yield return CreateRepDescriptor(row[0]);
+          {
+            var item = CreateRepDescriptor(row[0]);
+            if (item != null)
+              yield return item;
+          }
       }
     }
 
