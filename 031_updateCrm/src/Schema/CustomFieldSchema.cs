@@ -104,9 +104,9 @@ namespace update.Crm.Schema {
 			if ( _labels.TryGetValue ( language, out label ) )
 				return label;
 			// If the exact language has no label, any entry with the same language code is used;
-			// if none matches, an empty string is returned, not the default label.
+			// if none matches, the default label is returned, or an empty string when there is none.
 			var kvp = _labels.FirstOrDefault ( l => l.Key.Code == language.Code );
-			return kvp.Value ?? string.Empty;
+			return kvp.Value ?? base.Label ?? string.Empty;
 		}
 		internal virtual void AddLabel ( LanguageUid language, string label ) {
 			if ( _labels == null )
