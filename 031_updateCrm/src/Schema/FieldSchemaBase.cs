@@ -159,7 +159,8 @@ namespace update.Crm.Schema
             {
                 AssertNotReadOnly();
 
-                if (this.IsCatalog())
+                // A negative value means no parent; CustomFieldSchema.From sets -1 on every field.
+                if (value >= 0 && !this.IsCatalog())
                     throw new InvalidOperationException();
 
                 AssociatedFieldId = value;
@@ -340,6 +341,7 @@ namespace update.Crm.Schema
             target._associatedFieldId = _associatedFieldId;
             target._isMustField = _isMustField;
             target._attributes = _attributes;
+            target._format = _format;
             target._rights = _rights;
             target._schemaIsReadOnly = _schemaIsReadOnly;
             // The link is cloned so the copies do not share it, while field array ids and
