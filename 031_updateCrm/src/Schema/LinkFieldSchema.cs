@@ -96,9 +96,9 @@ namespace update.Crm.Schema
 			{
 				throw new ArgumentNullException(nameof(writer));
 			}
-			// Numbers are written with the current culture, so the output depends on the machine's
-			// culture settings.
-			writer.WriteAttributeString("LinkId", LinkId.ToString(CultureInfo.CurrentCulture));
+			// Numbers are written with the invariant culture, so the output does not depend on the
+			// machine's culture settings.
+			writer.WriteAttributeString("LinkId", LinkId.ToString(CultureInfo.InvariantCulture));
 			writer.WriteAttributeString("DestinationInfoAreaId", DestinationInfoAreaId);
 			writer.WriteAttributeString("Format", Format);
 			writer.WriteStartElement("Fields");
@@ -108,12 +108,12 @@ namespace update.Crm.Schema
 			{
 				writer.WriteStartElement("LinkField");
 				writer.WriteAttributeString("SourceFieldId",
-					field.SourceFieldId.ToString(CultureInfo.CurrentCulture));
+					field.SourceFieldId.ToString(CultureInfo.InvariantCulture));
 				// Optional values are omitted rather than written empty, so a reader can tell a
 				// missing value from an empty one.
 				writer.WriteAttributeStringIfNotNull("SourceValue", field.SourceValue);
 				writer.WriteAttributeString("TargetFieldId",
-					field.TargetFieldId.ToString(CultureInfo.CurrentCulture));
+					field.TargetFieldId.ToString(CultureInfo.InvariantCulture));
 				writer.WriteAttributeStringIfNotNull("TargetValue", field.TargetValue);
 				writer.WriteEndElement();
 			}
