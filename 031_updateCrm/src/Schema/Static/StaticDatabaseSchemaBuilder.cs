@@ -92,8 +92,8 @@ namespace update.Crm.Schema.Static
 
             if (this.VirtualSchema == null) return databaseSchema;
 
-            // The lookup uses the unfiltered list, so a virtual area can be based on an excluded
-            // area. ToDictionary throws on duplicate ids.
+            // The lookup uses the unfiltered list; virtual areas based on an excluded area are
+            // skipped below. ToDictionary throws on duplicate ids.
             var ids = infoAreas.ToDictionary(ia => ia.InfoAreaId);
             // Virtual areas get numbers from 10001 upward, because the counter is pre-incremented
             // for each one.
@@ -101,11 +101,13 @@ namespace update.Crm.Schema.Static
 
             foreach (var virtualInfoArea in this.VirtualSchema.InfoAreas)
             {
-                // This throws KeyNotFoundException when the base area is not in the data model
-                // result.
-                var baseInfoArea = ids[virtualInfoArea.BaseInfoAreaId];
+                // Virtual areas whose base area is not in the data model result or is excluded are
+                // skipped; they still use up their number, as an excluded virtual area does.
+                var virtualInfoAreaIndex = ++virtualId;
+                if (!ids.TryGetValue(virtualInfoArea.BaseInfoAreaId, out var baseInfoArea) || this.IsExcluded(baseInfoArea))
+                    continue;
                 var virtualDataModelInfoArea =
-                    new VirtualDataModelInfoArea(++virtualId, virtualInfoArea, baseInfoArea);
+                    new VirtualDataModelInfoArea(virtualInfoAreaIndex, virtualInfoArea, baseInfoArea);
                 if (this.IsExcluded(virtualDataModelInfoArea))
                     continue;
                 // The base area schema must already be in databaseSchema, because this looks it up
@@ -173,7 +175,9 @@ namespace update.Crm.Schema.Static
                             var virtualInfoAreaIds = baseInfoArea.VirtualInfoAreas.Select(via => via.InfoAreaId);
                             foreach (var virtualInfoAreaId in virtualInfoAreaIds)
                             {
-                                customFieldManager = databaseSchema[virtualInfoAreaId] as ICustomFieldManager;
+                                IInfoAreaSchema virtualInfoAreaSchema;
+                                databaseSchema.TryGetInfoArea(virtualInfoAreaId, out virtualInfoAreaSchema);
+                                customFieldManager = virtualInfoAreaSchema as ICustomFieldManager;
                                 // Virtual areas that were excluded or that do not manage custom
                                 // fields are skipped silently here, whereas the base area throws.
                                 if (customFieldManager == null)
@@ -255,7 +259,10 @@ namespace update.Crm.Schema.Static
             foreach (XmlElement triggerNode in nodeTriggers)
             {
                 var infoAreaId = triggerNode.GetAttribute("infoAreaId");
-                var infoAreaSchema = databaseSchema[infoAreaId];
+                // Areas that are excluded or not in the schema are skipped; the indexer would throw.
+                IInfoAreaSchema infoAreaSchema;
+                if (!databaseSchema.TryGetInfoArea(infoAreaId, out infoAreaSchema))
+                    continue;
                 var fieldName = triggerNode.GetAttribute("field");
                 // A missing field attribute, or a name that does not resolve (a negative id),
                 // skips the trigger. A whole-area trigger is never registered.
