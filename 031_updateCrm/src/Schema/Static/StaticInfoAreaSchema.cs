@@ -60,8 +60,9 @@ namespace update.Crm.Schema.Static
         public ICustomField GetCustomField(int customFieldId)
         {
             ICustomField customField;
-            // There is no null check on the map here, so this throws until at least one custom
-            // field has been registered.
+            // The map stays null until at least one custom field has been registered.
+            if (this._customFields == null)
+                return null;
             this._customFields.TryGetValue(customFieldId, out customField);
             return customField;
         }
