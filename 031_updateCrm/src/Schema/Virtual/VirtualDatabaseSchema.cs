@@ -189,7 +189,7 @@ namespace update.Crm.Schema.Virtual
 					var virtualInfoAreaId = virtualInfoArea.InfoAreaId;
 					var virtualServiceId = InfoAreaTools.InfoAreaToServiceId(virtualInfoAreaId);
 					// An existing registration for the virtual id wins and is left unchanged.
-					if (!factory.TryGetRegistration((ServiceId)virtualInfoAreaId, out registration))
+					if (!factory.TryGetRegistration(virtualServiceId, out registration))
 					{
 						createInstance = ReflectionTools.BuildInstanceCreator<IInfoAreaService>(baseClassInfoAreaConstructor);
 						factory.Register(new ServiceFactoryRegistration
