@@ -105,9 +105,9 @@ namespace update.Crm.Services
 					_value = value;
 					return;
 				}
-				// A list value is not converted, yet the cast to string below requires a string,
-				// so _value must already be a string by then.
-				if (!(_value is IList<object>))
+				// Any value that is not a string, a list included, is converted first, because the
+				// cast to string below requires a string.
+				if (!(_value is string))
 					_value = _value.ToString();
 				_value = ((string)_value) + value;
 			}
@@ -259,7 +259,12 @@ namespace update.Crm.Services
 							{
 								var cfgSession = services.TryGet<IConfigurationSession>();
 								if (cfgSession != null && string.CompareOrdinal(cfgSession.Configuration.GetWebConfigValue("Query.SaveDateExpressionWithoutEvaluation", "false").ToLowerInvariant(), "true") == 0)
+								{
+									aggregationHelper.Add(part);
+									if (regExpression.IsFlag)
+										expressionFlags++;
 									continue;
+								}
 							}
 							aggregationHelper.Add(result, regExpression);
 						}
