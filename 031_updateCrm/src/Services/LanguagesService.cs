@@ -135,8 +135,9 @@ namespace update.Crm.Services {
         public Language GetCatalogLanguage(int languageNo) {
             this.AssertLoaded();
             // A negative parent number ends the walk. A parent cycle among catalog-less languages
-            // would loop forever.
-            while (languageNo >= 0) {
+            // ends the walk with null once a number repeats.
+            var visited = new HashSet<int>();
+            while ((languageNo >= 0) && visited.Add(languageNo)) {
                 Language language;
                 if (!this.LanguagesByNo.TryGetValue(languageNo, out language)) {
                     return null;
@@ -191,6 +192,8 @@ namespace update.Crm.Services {
                 // Without a base language the service cannot work, so loading fails instead of
                 // returning an invalid uid.
                 if (!this._catalogBaseLanguage.IsValid) {
+                    this._languagesByNo = null;
+                    this._stationLanguagesByNo = null;
                     throw new InvalidOperationException("Neither a catalog base language nor a default language was defined.");
                 }
             }
