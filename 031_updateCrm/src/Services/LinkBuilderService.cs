@@ -168,10 +168,11 @@ namespace update.Crm.Services {
                 hasLinkBuilder = this._linkBuilders.TryGetValue(key, out linkBuilder);
             }
 
-            // A generic entry is returned without a type check, unlike the specific one.
-            if (hasLinkBuilder) {
+            // A generic entry is returned only if it has the requested type, like the specific one.
+            if (hasLinkBuilder && (type == null || type.IsInstanceOfType(linkBuilder))) {
                 return linkBuilder;
             }
+            linkBuilder = null;
 
             // Restores the info area, because step 2 cleared it.
             key.InfoAreaId = link.Uid.InfoAreaId;
