@@ -184,12 +184,12 @@ namespace update.Crm.Services {
       queryFormat.Body.FromQueryCommand(services, query);
 
       // Serialize format into an XML
-      var writer = new StringWriter(CultureInfo.CurrentCulture);
+      var writer = new MemoryStream();
       // Disposing the writer flushes it, so the string must be read only afterwards.
-      using (XmlWriter xml = XmlWriter.Create(writer)) {
+      using (XmlWriter xml = XmlWriter.Create(writer, new XmlWriterSettings { Encoding = new UTF8Encoding(false) })) {
         ((IXmlSerializable)queryFormat).WriteXml(xml);
       }
-      return writer.ToString();
+      return Encoding.UTF8.GetString(writer.ToArray());
     }
 
     /// <summary>A new document (D1) of the name holding the data; not yet linked to anything.</summary>
