@@ -183,7 +183,7 @@ namespace update.Crm.Services {
 							else {
 								// "{key.Field}" copies a field of the record stored under key; if
 								// the key is unknown the raw text stays the value.
-								var linkedMatch = _rexLinkedField.Match(value);
+								var linkedMatch = _rexLinkedField.Match(value ?? string.Empty);
 								if (linkedMatch.Success) {
 									var key = linkedMatch.Groups[1].Value;
 									var fieldName = linkedMatch.Groups[2].Value;
@@ -395,6 +395,7 @@ namespace update.Crm.Services {
 			/// files start from their own directory.
 			/// </summary>
 			private void Load(TextReader reader, string basePath) {
+				var infoAreas = new List<TestDataSetInfoArea>();
 				while (true) {
 					var line = ReadLine(reader);
 					if (line == null) break;
@@ -406,13 +407,13 @@ namespace update.Crm.Services {
 						// load info area data set
 						var infoAreaId = line.Trim();
 						var infoArea = LoadInfoArea(reader, infoAreaId);
-						if (infoArea != null) _dataSet.InfoAreas.Add(infoArea);
+						if (infoArea != null) { _dataSet.InfoAreas.Add(infoArea); infoAreas.Add(infoArea); }
 					}
 				}
 
-				// Blob paths are resolved with the base path in effect at the end of this file,
-				// and this runs again for every include over all info areas loaded so far.
-				ResolvePaths(basePath);
+				// Blob paths of the info areas of this file are resolved with the base path in
+				// effect at the end of this file.
+				ResolvePaths(infoAreas, basePath);
 			}
 
 			private void OnKeywordInclude(string line, string basePath) {
@@ -440,14 +441,18 @@ namespace update.Crm.Services {
 			}
 
 			private void ResolvePaths(string basePath) {
-				foreach (var infoArea in _dataSet.InfoAreas) {
+				ResolvePaths(_dataSet.InfoAreas, basePath);
+			}
+
+			private void ResolvePaths(IEnumerable<TestDataSetInfoArea> infoAreas, string basePath) {
+				foreach (var infoArea in infoAreas) {
 					var blobColumnIndex = infoArea.Columns.IndexOf(IsBlobColumn);
 					if (blobColumnIndex < 0) continue;
 					foreach (var record in infoArea.Records) {
 						var value = record.Values[blobColumnIndex];
-						// Hex blob values are kept inline; every other blob value, XML text
-						// included, is passed through path resolution.
-						if (IsBlobHex(value)) continue;
+						// Null, hex and XML blob values are kept inline; every other blob value
+						// is passed through path resolution.
+						if (value == null || IsBlobHex(value) || IsBlobXml(value)) continue;
 						record.Values[blobColumnIndex] = ResolvePath(value, basePath);
 					}
 				}
@@ -477,18 +482,17 @@ namespace update.Crm.Services {
 					Columns = parser.SplitValues(columnLine),
 					Records = new List<TestDataSetRecord>()
 				};
-				// Without a '#' column keyIndex is -1 and reading the key throws for the first
-				// row.
+				// Without a '#' column keyIndex is -1 and the rows get no key.
 				var keyIndex = infoArea.Columns.IndexOf(v => v == "#");
 				while (true) {
 					line = ReadLineOrSeparator(reader);
-					if (line == null || string.IsNullOrWhiteSpace(line)) break;
+					if (line == null || IsEmptyLine(line)) break;
 					var values = parser.SplitValues(line)
 						.Select(value => value == "<null>" ? null : value)
 						.ToArray();
 					var record = new TestDataSetRecord {
 						Values = values,
-						Key = values[keyIndex],
+						Key = keyIndex >= 0 ? values[keyIndex] : null,
 						InfoArea = infoArea
 					};
 					infoArea.Records.Add(record);
