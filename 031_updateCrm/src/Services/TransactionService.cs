@@ -85,7 +85,7 @@ namespace update.Crm.Services
         {
           // Clears the service's current transaction even if ending failed, so the next
           // BeginTransaction starts a new core transaction.
-          if (_transactions != null)
+          if (_transactions != null && _transactions._transaction == this)
             _transactions._transaction = null;
         }
       }
@@ -156,7 +156,8 @@ namespace update.Crm.Services
           {
             // Runs whether the core End succeeded or threw, so a failed commit still releases the
             // slot for a new transaction.
-            _transactions._transaction = null;
+            if (_transactions._transaction == this)
+              _transactions._transaction = null;
           }
         }
       }
