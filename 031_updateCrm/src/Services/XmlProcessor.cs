@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 using update.Crm.Contracts;
@@ -19,8 +20,9 @@ namespace update.Crm.Services
 			var session = Session.Current;
 			if (session != null)
 			{
-				session.Get<ICrmBaseSession>()
-					.IsAuthenticated();
+				if (!session.Get<ICrmBaseSession>()
+					.IsAuthenticated())
+					throw new UnauthorizedAccessException();
 			}
 
 			using (var reader = XmlReader.Create(input))
