@@ -75,9 +75,9 @@ namespace update.Crm.Contracts.Catalogs
 		/// </returns>
 		public static Boolean IsCoreCatalogNo(Int32 catalogNo)
 		{
-			// The comparison is strictly greater, so 20000 itself returns false. For example,
+			// The comparison includes the range start, so 20000 itself returns true. For example,
 			// 23000 gives true and 10000 gives false.
-			return catalogNo > VerticalBase;
+			return catalogNo >= VerticalBase;
 		}
 	}
 }
