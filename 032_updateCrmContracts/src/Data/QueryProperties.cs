@@ -88,7 +88,7 @@ namespace update.Crm.Contracts.Data
 		{
 			return new QueryProperties
 			{
-				Uri = (Uri == null) ? null : new Uri(Uri.ToString()),
+				Uri = (Uri == null) ? null : new Uri(Uri.OriginalString, UriKind.RelativeOrAbsolute),
 				Name = Name,
 				Private = Private,
 				QuickQuery = QuickQuery,
