@@ -59,7 +59,7 @@ namespace update.Crm.Contracts
       public static readonly ErrorUid CoreVersionMismatch = ErrorUid.From(Facility, 1006);
 
       /// <summary>No person or prospect could be found for a user.</summary>
-      public static readonly ErrorUid NoPerson = ErrorUid.From(Facility, 1006);
+      public static readonly ErrorUid NoPerson = ErrorUid.From(Facility, 1007);
 
       /// <summary>An error occurred while saving interests.</summary>
       public static readonly ErrorUid InterestsSaveFailed = ErrorUid.From(Facility, 2000);
