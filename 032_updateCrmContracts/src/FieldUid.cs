@@ -21,12 +21,12 @@ namespace update.Crm.Contracts {
 		/// <summary>
 		/// Affected infoarea.
 		/// </summary>
-		private readonly string _infoAreaId;
+		private string _infoAreaId;
 
 		/// <summary>
 		/// Id of the affected field.
 		/// </summary>
-		private readonly int _fieldId;
+		private int _fieldId;
 
 		/// <summary>
 		/// Creates an instance of <see cref="FieldUid"/>.
@@ -51,6 +51,7 @@ namespace update.Crm.Contracts {
 		[DataMember]
 		public string InfoAreaId {
 			get { return _infoAreaId; }
+			private set { _infoAreaId = value; }
 		}
 
 		/// <summary>
@@ -60,6 +61,7 @@ namespace update.Crm.Contracts {
 		[DataMember]
 		public int FieldId {
 			get { return _fieldId; }
+			private set { _fieldId = value; }
 		}
 
 		/// <summary>
