@@ -357,8 +357,8 @@ namespace update.Crm.Contracts {
 		/// <returns>true if parsed succesfully; otherwise false.</returns>
 		/// <see cref="ToString"/>
 		public static bool TryParse([CanBeNull] string uidText, out LinkRecordUid link) {
-			// link stays null on failure. Only the part count is checked here; malformed record or
-			// link text still throws from Parse.
+			// link stays null on failure. Only the part count and link text are checked here;
+			// malformed record text still throws from Parse.
 			link = null;
 			if (string.IsNullOrEmpty(uidText)) {
 				return false;
@@ -370,6 +370,10 @@ namespace update.Crm.Contracts {
 			var infoAreaId = all[0];
 			var recordIdText = all[1];
 			var linkIdText = all.Length > 2 ? all[2] : string.Empty;
+			int parsedLinkId;
+			if (!string.IsNullOrEmpty(linkIdText) && !int.TryParse(linkIdText, out parsedLinkId)) {
+				return false;
+			}
 			link = Parse(infoAreaId, recordIdText, linkIdText);
 			return true;
 		}
