@@ -20,6 +20,7 @@ namespace update.Crm.Contracts.Services
     {
         public CrudReadResult()
         {
+            Entities = new System.Collections.Generic.Dictionary<string, ICrudReadEntity>();
         }
 
         [update.Lib.Contracts.Annotations.CanBeNull]
