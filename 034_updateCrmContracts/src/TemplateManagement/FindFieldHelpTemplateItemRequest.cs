@@ -89,8 +89,8 @@ namespace update.Crm.Contracts.TemplateManagement
         public void ApplyNonNulls(FindFieldHelpTemplateItemRequest other)
         {
             base.ApplyNonNulls(other);
-            this._loadedFieldHelpRecordIds = other._loadedFieldHelpRecordIds;
-            this._loadedTextTableRecordIds = other._loadedTextTableRecordIds;
+            this._loadedFieldHelpRecordIds = other._loadedFieldHelpRecordIds ?? this._loadedFieldHelpRecordIds;
+            this._loadedTextTableRecordIds = other._loadedTextTableRecordIds ?? this._loadedTextTableRecordIds;
         }
 
         protected override Object MakeClone()
