@@ -45,8 +45,11 @@ namespace update.Crm.Server.Jobs {
         Filter.Or(
           Filter.Equals(18, (Int32) TodoStarted.Today),
           Filter.Equals(18, (Int32) TodoStarted.Elapsed)),
-        Filter.Less(7, Filter.Value(now)),
-        Filter.Less(8, Filter.Value(now.TimeOfDay))
+        Filter.Or(
+          Filter.Less(7, Filter.Value(now.Date)),
+          Filter.And(
+            Filter.Equals(7, Filter.Value(now.Date)),
+            Filter.Less(8, Filter.Value(now.TimeOfDay))))
         );
 
       foreach(IBusinessObject entity in FilterTodoRecords(infoAreaSvc.Find(orFilterNode))) {
