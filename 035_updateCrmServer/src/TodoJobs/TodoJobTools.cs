@@ -175,7 +175,7 @@ namespace update.Crm.Server.TodoJobs
             todo.Set((int)Todo.Fields.DateNextExecutionDate, next);
             todo.Set((int)Todo.Fields.TimeNextExecutionTime, next.TimeOfDay);
             todo.Set((int)Todo.Fields.DatePause, until);
-            todo.Set((int)Todo.Fields.TimePause, until);
+            todo.Set((int)Todo.Fields.TimePause, until.TimeOfDay);
             return TodoState.DefinedInTodo;
         }
 
