@@ -13,6 +13,7 @@ namespace update.Crm.WebServices.Authentication {
         /// <summary>
         /// Null when no process service was available or no user is logged in.
         /// </summary>
+        [global::System.Runtime.Serialization.DataMemberAttribute()]
         public update.Crm.Core.Contracts.Role[] Roles {
             get {
                 return this._roles;
