@@ -69,6 +69,7 @@ namespace update.Crm.WebServices.OData
         {
             if (node.Method == _getValueMethodInfo)
             {
+                var instance = Visit(node.Arguments[0]);
                 var resourceProperty = GetResourceProperty(node.Arguments[1]);
 
                 // Each navigation access adds a new link and alias, so reading the same link twice
@@ -79,12 +80,12 @@ namespace update.Crm.WebServices.OData
 
                     link.Alias = NewAlias();
                     
-                    return Expression.Call(_getLinkedValueReplacementMethodInfo, node.Arguments[0], node.Arguments[1], Expression.Constant(link.Alias));
+                    return Expression.Call(_getLinkedValueReplacementMethodInfo, instance, node.Arguments[1], Expression.Constant(link.Alias));
                 }
 
                 AddOutputField(node.Arguments[1]);
                 
-                return Expression.Call(_getValueReplacementMethodInfo, node.Arguments[0], node.Arguments[1]);
+                return Expression.Call(_getValueReplacementMethodInfo, instance, node.Arguments[1]);
             }
             else
             if (node.Method.IsGenericMethod && (node.Method.GetGenericMethodDefinition() == _getSequenceValueMethodInfo))
