@@ -61,10 +61,10 @@ namespace update.Crypto
                                     options.XPath,
                                     fileTitle);
 
-                                // Zero matches ends the whole batch, not just this file: remaining
-                                // files are skipped and errors already collected are never thrown.
+                                // Zero matches skips only this file; the remaining files are still
+                                // processed.
                                 Log.Current.Warning(LogFacilities.Default, description);
-                                return;
+                                continue;
                             }
                         }
 
