@@ -55,7 +55,7 @@ namespace update.Launcher.Contracts.Tools
             IList<string> errors;
             // A property with no stored errors yields an empty array, never null, so a binding can
             // enumerate the result without a check.
-            if (!_errors.TryGetValue(propertyName, out errors))
+            if (!_errors.TryGetValue(propertyName ?? String.Empty, out errors))
             {
                 return new string[0];
             }
@@ -90,6 +90,7 @@ namespace update.Launcher.Contracts.Tools
         /// </param>
         protected void SetError(string propertyName, IList<string> errors)
         {
+            propertyName = propertyName ?? String.Empty;
             if (errors == null)
             {
                 // Removing a key that was never set returns early, so ErrorsChanged is raised only
