@@ -51,10 +51,9 @@ namespace update.Lib.Services.Internationalization {
     /// </summary>
     private readonly LockedDictionary<string, string> _translations = new LockedDictionary<string, string>(new Dictionary<string, string>(StringComparer.Ordinal));
     /// <summary>
-    /// Static, so a language is loaded at most once per process, even when several instances exist;
-    /// instances created later do not reload it into their own dictionary.
+    /// Per instance, so a language is loaded at most once into this instance's own dictionary.
     /// </summary>
-    private static readonly HashSet<string> LoadedLanguages = new HashSet<string>();
+    private readonly HashSet<string> LoadedLanguages = new HashSet<string>();
 
     /// <summary>
     /// Initializes a new instance of the <see cref="InternationalizationBase"/> class.
@@ -216,7 +215,7 @@ namespace update.Lib.Services.Internationalization {
 
     private void LoadTranslationsLanguage(string language) {
       string unifiedLanguage = language ?? FallbackLanguage;
-      // The static set is shared across instances, so access is serialized by locking it.
+      // The set may be used from several threads, so access is serialized by locking it.
       lock (LoadedLanguages) {
         if (LoadedLanguages.Contains(unifiedLanguage))
           return;
