@@ -383,12 +383,14 @@ namespace update.Lib.Services
 							value.Value = Convert.ToInt32(value.Counter.NextValue());
 
 							// Adjust display scale when necessary, so that the value can be displayed better
+							value.Scale = 1;
+
 							while (value.Value * value.Scale > 100)
 							{
 								value.Scale /= 10; // reduce scale
 							}
 
-							while (value.Value * value.Scale < 0)
+							while (value.Scale < 1 && value.Value * value.Scale < 0)
 							{
 								value.Scale *= 10; // increase scale
 							}
@@ -419,6 +421,8 @@ namespace update.Lib.Services
 		{
 			if (isDisposing)
 			{
+				Stop();
+
 				lock (_monitoredCounters)
 				{
 					_monitoredCounters.ForEach(
