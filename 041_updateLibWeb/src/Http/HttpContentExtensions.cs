@@ -41,9 +41,18 @@ namespace update.Lib.Web.Http
             try
             {
                 fileStream = new FileStream(pathname, FileMode.Create, FileAccess.Write, FileShare.None);
-                // The stream is closed whether the copy succeeds or fails. A failed copy does not
-                // fault the returned task, and the partial file is left behind.
-                return content.CopyToAsync(fileStream).ContinueWith(copyTask => fileStream.Close());
+                // The stream is closed whether the copy succeeds or fails. A failed copy faults
+                // the returned task, and the partial file is removed.
+                return content.CopyToAsync(fileStream).ContinueWith(copyTask =>
+                {
+                    fileStream.Close();
+                    if (copyTask.Status != TaskStatus.RanToCompletion)
+                    {
+                        File.Delete(pathname);
+                    }
+
+                    copyTask.GetAwaiter().GetResult();
+                });
             }
             catch
             {
