@@ -1,6 +1,7 @@
 namespace update.Lib.Web.Http
 {
     using System;
+    using System.IO;
     using System.Web;
 
     using update.Lib.Contracts;
@@ -63,8 +64,15 @@ namespace update.Lib.Web.Http
             if (!string.IsNullOrEmpty(range))
             {
                 // Only the start of the first range is used; for example "bytes=500-999" gives
-                // 500. The end, and any further ranges, are ignored.
-                start = Convert.ToInt64(range.Split(new[] { '=', '-' })[1]);
+                // 500. A suffix range such as "bytes=-500" starts 500 bytes before the end.
+                // Otherwise the end, and any further ranges, are ignored.
+                var length = new FileInfo(this.FileName).Length;
+                var parts = range.Split(new[] { '=', '-' });
+                start = parts[1].Length == 0
+                    ? Math.Max(0L, length - Convert.ToInt64(parts[2]))
+                    : Convert.ToInt64(parts[1]);
+                this._response.StatusCode = 206;
+                this._response.AddHeader("Content-Range", string.Format("bytes {0}-{1}/{2}", start, length - 1, length));
             }
 
             // A length of -1 sends everything from start to the end of the file.
