@@ -163,10 +163,12 @@ namespace update.Lib.Web.Http
             {
                 case HttpAuthenticationMode.Ntlm:
                     // Add the NTLM Credential cache
+                    this.CredentialCache.Remove(uri, "NTLM");
                     this.CredentialCache.Add(uri, "NTLM", (NetworkCredential)CredentialCache.DefaultCredentials);
                     break;
                 case HttpAuthenticationMode.Negotiate:
                     // Add the Negotiate (Kerberos) Credential cache
+                    this.CredentialCache.Remove(uri, "Negotiate");
                     this.CredentialCache.Add(uri, "Negotiate", (NetworkCredential)CredentialCache.DefaultCredentials);
                     break;
             }
