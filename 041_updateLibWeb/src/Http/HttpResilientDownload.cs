@@ -165,7 +165,7 @@ namespace update.Lib.Web.Http
                 {
                     var exists = File.Exists(intermediateFileName);
                     // while loop will end if request (and download) was successfully finished or download was canceled
-                    using (var fileStream = new FileStream(intermediateFileName, exists ? FileMode.Append : FileMode.Create, FileAccess.Write))
+                    using (var fileStream = new FileStream(intermediateFileName, exists ? FileMode.Open : FileMode.Create, FileAccess.Write))
                     {
                         // After a failed attempt the next one appends from the current .part
                         // length and requests only the remaining range.
@@ -175,6 +175,13 @@ namespace update.Lib.Web.Http
                         using (var response = GetResponse(request))
                         {
                             var responseStream = Assumes.NotNull(response.GetResponseStream());
+                            var httpResponse = response as HttpWebResponse;
+                            if (offset > 0 && httpResponse != null && httpResponse.StatusCode != HttpStatusCode.PartialContent)
+                            {
+                                fileStream.SetLength(0);
+                                fileStream.Seek(0, SeekOrigin.Begin);
+                                offset = 0;
+                            }
 
                             long contentLength;
                             if (!long.TryParse(response.Headers[HttpResponseHeader.ContentLength], out contentLength))
@@ -202,9 +209,14 @@ namespace update.Lib.Web.Http
 
                     if(hash && !string.IsNullOrEmpty(Checksum))
                     {
-                        // A checksum mismatch leaves the .part file in place and retries; with
-                        // resume, the next request starts after its end.
+                        // A checksum mismatch deletes the .part file and retries from the
+                        // beginning.
                         hash = CheckChecksum(intermediateFileName);
+                        if(!hash)
+                        {
+                            DeleteFile(intermediateFileName);
+                            offset = 0;
+                        }
                     }
                 }
                 catch(AuthenticationException)
@@ -254,8 +266,7 @@ namespace update.Lib.Web.Http
         }
 
         /// <summary>
-        /// Append mode already positions at the end; the seek keeps this correct for other stream
-        /// modes.
+        /// The seek positions an existing stream at its end so new data is appended.
         /// </summary>
         private static long PrepareIntermediateFile(bool intermediateFileExists, long offset, Stream fileStream)
         {
@@ -276,11 +287,11 @@ namespace update.Lib.Web.Http
             wr2.CookieContainer = CookieContainer;
             if (RequestReadWriteTimeout > TimeSpan.Zero)
             {
-                wr2.ReadWriteTimeout = (int)RequestReadWriteTimeout.TotalMilliseconds;
+                wr2.ReadWriteTimeout = RequestReadWriteTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestReadWriteTimeout.TotalMilliseconds;
             }
             if (RequestTimeout > TimeSpan.Zero)
             {
-                wr2.Timeout = (int)RequestTimeout.TotalMilliseconds;
+                wr2.Timeout = RequestTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestTimeout.TotalMilliseconds;
             }
             // Keep-alive is off so each attempt, including retries after stalls, opens a new
             // connection.
