@@ -19,6 +19,7 @@ namespace update.Lib.Web.Pipes
         private readonly IFacilityLog _log;
         private bool _isStopping;
         private const int BufferSize = 2048;
+        private readonly Decoder _decoder = Encoding.UTF8.GetDecoder();
 
         public string Id { get; private set; }    
 
@@ -186,11 +187,25 @@ namespace update.Lib.Web.Pipes
 
         private void EndReadCallback(IAsyncResult result)
         {
-            var bytesRead = this._pipeServer.EndRead(result);
+            int bytesRead;
+            try
+            {
+                bytesRead = this._pipeServer.EndRead(result);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (IOException)
+            {
+                bytesRead = 0;
+            }
             if (bytesRead > 0)
             {
                 var info = (PipMessageReadInfo)result.AsyncState;
-                info.StringBuilder.Append(Encoding.UTF8.GetString(info.Buffer, 0, bytesRead));
+                var chars = new char[Encoding.UTF8.GetMaxCharCount(bytesRead)];
+                var charCount = this._decoder.GetChars(info.Buffer, 0, bytesRead, chars, 0);
+                info.StringBuilder.Append(chars, 0, charCount);
 
                 if (!this._pipeServer.IsMessageComplete)
                 {
@@ -199,7 +214,17 @@ namespace update.Lib.Web.Pipes
                 }
 
                 var received = info.StringBuilder.ToString().TrimEnd(new[] { '\0' });
-                OnMessageReceived(received);
+                try
+                {
+                    OnMessageReceived(received);
+                }
+                catch (Exception e)
+                {
+                    // Text that is not JSON makes reading PipeMessage throw; the message is dropped
+                    // and reading goes on.
+                    this._log.Critical(e.Message);
+                }
+
                 BeginRead(new PipMessageReadInfo(BufferSize));
             }
             else
@@ -234,7 +259,7 @@ namespace update.Lib.Web.Pipes
                 return;
             }
 
-            if (!string.IsNullOrEmpty(this.ClientId) && MessageReceivedEvent != null && obj.PipeMessage.ClientId == this.ClientId)
+            if (!string.IsNullOrEmpty(this.ClientId) && MessageReceivedEvent != null && obj.PipeMessage != null && obj.PipeMessage.ClientId == this.ClientId)
             {
                 this.MessageReceivedEvent(this, obj);
             }
