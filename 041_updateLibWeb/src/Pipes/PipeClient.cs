@@ -48,6 +48,11 @@ namespace update.Lib.Web.Pipes
         /// </summary>
         private readonly object _lockingObject = new object();
 
+        /// <summary>
+        /// Decoder that keeps partial UTF-8 characters between read chunks
+        /// </summary>
+        private readonly Decoder _decoder = Encoding.UTF8.GetDecoder();
+
         #endregion
 
         #region Constructors and Destructors
@@ -137,6 +142,10 @@ namespace update.Lib.Web.Pipes
                 // This blocks until the server has read every byte written, so pending replies are
                 // delivered before the pipe is closed.
                 _pipeClient.WaitForPipeDrain();
+            }
+            catch (IOException)
+            {
+                // The server end may already be closed, in which case there is nothing to drain.
             }
             finally
             {
@@ -262,15 +271,30 @@ namespace update.Lib.Web.Pipes
         private void EndReadCallback(IAsyncResult result)
         {
             // A result of zero bytes means the server closed its end or Stop closed this one.
-            int bytesRead = this._pipeClient.EndRead(result);
+            int bytesRead;
+            try
+            {
+                bytesRead = this._pipeClient.EndRead(result);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (IOException)
+            {
+                bytesRead = 0;
+            }
 
             // If 0 bytes have been read exit loop and close the pipe.
             if (bytesRead > 0)
             {
                 var info = (PipMessageReadInfo)result.AsyncState;
-                // Each 2048-byte chunk is decoded separately. A multi-byte UTF-8 character split
-                // across two chunks will decode wrongly.
-                info.StringBuilder.Append(Encoding.UTF8.GetString(info.Buffer, 0, bytesRead));
+                // Each 2048-byte chunk is decoded through one decoder, so a multi-byte UTF-8
+                // character split across two chunks is kept until its remaining bytes arrive.
+                bool isComplete = this._pipeClient.IsMessageComplete;
+                var chars = new char[this._decoder.GetCharCount(info.Buffer, 0, bytesRead, isComplete)];
+                this._decoder.GetChars(info.Buffer, 0, bytesRead, chars, 0, isComplete);
+                info.StringBuilder.Append(chars);
 
                 // If more data to be read continue reading the pipe
                 if (!this._pipeClient.IsMessageComplete)
@@ -287,7 +311,14 @@ namespace update.Lib.Web.Pipes
                 string message = info.StringBuilder.ToString().TrimEnd('\0');
 
                 // Else the message is complete so call off the event with complete message.
-                this.OnMessageReceived(message);
+                try
+                {
+                    this.OnMessageReceived(message);
+                }
+                catch (Exception exception)
+                {
+                    _log.Critical(exception.Message);
+                }
 
                 // After firing event restart the pipe and receiving process.
                 this.BeginRead(new PipMessageReadInfo(BufferSize));
