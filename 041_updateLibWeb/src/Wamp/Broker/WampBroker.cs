@@ -260,6 +260,8 @@ namespace update.Lib.Web.Wamp.Broker
                 if (!this._subscriptions.TryGetValue(subscriptionId, out topic))
                     return false;
 
+                this._subscriptions.Remove(subscriptionId);
+
                 ISet<WampId> subscriptions;
                 if (this._topics.TryGetValue(topic.Topic, out subscriptions))
                 {
