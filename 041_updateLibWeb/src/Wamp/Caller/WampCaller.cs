@@ -126,8 +126,12 @@ namespace update.Lib.Web.Wamp.Caller
             }
             catch (Exception ex)
             {
-                // If sending fails, the task faults, but the entry stays in _pendingCalls until a
-                // reply with that id arrives.
+                // If sending fails, the entry is removed from _pendingCalls and the task faults.
+                lock (this._pendingCalls)
+                {
+                    this._pendingCalls.Remove(request);
+                }
+
                 call.CompletionSource.SetException(ex);
             }
 
