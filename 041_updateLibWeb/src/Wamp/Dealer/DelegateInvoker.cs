@@ -86,7 +86,7 @@ namespace update.Lib.Web.Wamp.Dealer
                                   ? new[] { result }
                                   : null
                     });
-                }, TaskContinuationOptions.NotOnFaulted);
+                }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
                 task.ContinueWith(t =>
                 {
@@ -98,7 +98,9 @@ namespace update.Lib.Web.Wamp.Dealer
                                   : WampTools.ToErrorMessage(message.MessageType, message.Request, ex);
                         connection.Send(error);
                     }
-                }, TaskContinuationOptions.OnlyOnFaulted);
+                    else if (t.IsCanceled)
+                        connection.Send(WampTools.ToErrorMessage(message.MessageType, message.Request, new TaskCanceledException(t)));
+                }, TaskContinuationOptions.NotOnRanToCompletion);
 
                 return null;
             }
