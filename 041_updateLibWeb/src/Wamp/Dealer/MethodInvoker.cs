@@ -156,11 +156,12 @@ namespace update.Lib.Web.Wamp.Dealer
                 if (this._curryWithConnection)
                 {
                     // When the connection is prepended, the array grows by one. For example, 2
-                    // client arguments become 3, with the connection at index 0. Arguments must
-                    // not be null here.
-                    args = new object[message.Arguments.Length + 1];
+                    // client arguments become 3, with the connection at index 0. Null Arguments
+                    // count as no client arguments.
+                    object[] clientArgs = message.Arguments ?? new object[0];
+                    args = new object[clientArgs.Length + 1];
                     args[0] = connection;
-                    Array.Copy(message.Arguments, 0, args, 1, message.Arguments.Length);
+                    Array.Copy(clientArgs, 0, args, 1, clientArgs.Length);
                 }
 
                 object result = this._method.Invoke(target, args);
