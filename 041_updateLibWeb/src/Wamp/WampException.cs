@@ -18,7 +18,7 @@ namespace update.Lib.Web.Wamp
             base(errorUid, errorMessage)
         { }
 
-        public WampException(string errorMessage, Exception innerException) : base(ErrorUids.Default.AccessDenied, errorMessage, innerException) { }
+        public WampException(string errorMessage, Exception innerException) : base(ErrorUids.Wamp.Unspecified, errorMessage, innerException) { }
 
         /// <summary>
         ///   Initializes a new WampException instance.
