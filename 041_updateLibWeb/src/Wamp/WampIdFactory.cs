@@ -21,8 +21,10 @@ namespace update.Lib.Web.Wamp
 
             var b = new Byte[8];
 
-            // The shared Random is not synchronized, so concurrent callers share its state.
-            _generator.NextBytes(b);
+            // The shared Random is not thread-safe, so access to its state is serialized.
+            lock (_generator) {
+                _generator.NextBytes(b);
+            }
 
             // The random long is folded into range. For example, 2^21 + 5 gives 4.
             return new WampId((Math.Abs(BitConverter.ToInt64(b, 0)) % (MaxValue + 1)));
