@@ -77,17 +77,27 @@ namespace update.Lib.Web.WebSockets
               ( socket.State != WebSocketState.Closed ) )
       {
         var buffer = new byte[2048];
-        // This first receive sits outside the try, so an exception here ends the loop instead of
-        // reaching OnError.
-        WebSocketReceiveResult firstResult = await socket.ReceiveAsync( new ArraySegment<byte>( buffer ), System.Threading.CancellationToken.None );
+        // An exception on this first receive is reported to OnError and ends the loop.
+        WebSocketReceiveResult firstResult;
+
+        try
+        {
+          firstResult = await socket.ReceiveAsync( new ArraySegment<byte>( buffer ), System.Threading.CancellationToken.None );
+        }
+        catch ( Exception e )
+        {
+          connection.OnError( e );
+          break;
+        }
+
         WebSocketReceiveResult result = firstResult;
 
         try
         {
           int count = result.Count;
 
-          // Fragments are gathered until EndOfMessage; the buffer doubles each round (2048, 4096,
-          // 8192...).
+          // Fragments are gathered until EndOfMessage; the buffer doubles whenever it fills (2048,
+          // 4096, 8192...).
           while ( !result.EndOfMessage )
           {
             const int MaximumMessageSize = 100 * 1024;
@@ -108,12 +118,16 @@ namespace update.Lib.Web.WebSockets
               return;
             }
 
-            int newSize = ( buffer.Length ) * 2;
-            var newBuffer = new byte[newSize];
+            int newSize = ( count < buffer.Length ) ? buffer.Length : ( buffer.Length ) * 2;
 
-            Array.Copy( buffer, 0, newBuffer, 0, count );
+            if ( newSize != buffer.Length )
+            {
+              var newBuffer = new byte[newSize];
 
-            buffer = newBuffer;
+              Array.Copy( buffer, 0, newBuffer, 0, count );
+
+              buffer = newBuffer;
+            }
 
             // Receives into the unused tail, after the bytes already copied.
             WebSocketReceiveResult nextResult = await socket.ReceiveAsync( new ArraySegment<byte>( buffer, count, newSize - count ), System.Threading.CancellationToken.None );
