@@ -33,6 +33,11 @@ namespace update.LoopClient
         /// </summary>
         private static volatile List<RecordUid> _uids = new List<RecordUid>();
 
+        /// <summary>
+        /// Guards every access to <see cref="_uids"/>.
+        /// </summary>
+        private static readonly object UidsLock = new object();
+
         /// <summary />
         public static void ContactPostCreateEventHandler(object sender, NewEventArgs eventArgs)
         {
@@ -51,6 +56,12 @@ namespace update.LoopClient
 
             // Parent record
             var owningBo = bo.GetLinkedBusinessObject(KnowledgeBaseLink) ?? bo.GetLinkedBusinessObject(IdeaLink);
+
+            if (owningBo == null)
+            {
+                eventArgs.ControlFlow = EventControlFlow.Cancel;
+                return;
+            }
 
             var invariantCulture = CultureInfo.InvariantCulture;
 
@@ -72,13 +83,19 @@ namespace update.LoopClient
 
                 // Marks this record so the PreUpdate event raised by the following Update call is
                 // skipped instead of pushing the post to the community a second time.
-                _uids.Add(bo.Uid);
+                lock (UidsLock)
+                {
+                    _uids.Add(bo.Uid);
+                }
 
                 bo.Update();
 
                 // PreUpdate normally removes the mark itself; this second Remove clears it if no
-                // PreUpdate ran. The list is shared by all threads and is not locked.
-                _uids.Remove(bo.Uid);
+                // PreUpdate ran. The list is shared by all threads and is locked around each access.
+                lock (UidsLock)
+                {
+                    _uids.Remove(bo.Uid);
+                }
             }
 
             // A null response means the community call failed; cancelling undoes the save, so the
@@ -92,7 +109,13 @@ namespace update.LoopClient
             var bo = eventArgs.BusinessObject;
 
             // ignore events raised by the update call above
-            if (_uids.Remove(bo.Uid))
+            bool ownUpdate;
+            lock (UidsLock)
+            {
+                ownUpdate = _uids.Remove(bo.Uid);
+            }
+
+            if (ownUpdate)
             {
                 return;
             }
@@ -130,6 +153,12 @@ namespace update.LoopClient
 
             // Parent record
             var owningBo = bo.GetLinkedBusinessObject(KnowledgeBaseLink) ?? bo.GetLinkedBusinessObject(IdeaLink);
+
+            if (owningBo == null)
+            {
+                eventArgs.ControlFlow = EventControlFlow.Cancel;
+                return;
+            }
 
             var request = new SocialResponseRequest
             {
