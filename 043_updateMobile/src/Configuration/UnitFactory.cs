@@ -47,7 +47,7 @@ namespace update.Mobile.Configuration {
 
       // apply action scope arguments
       var actionScope = ActionScope.Current;
-      if (actionScope != null) {
+      if (actionScope != null && action != null) {
         action.ComplementArgumentValues(new NamedValueProvider<object>(actionScope.TryGet<object>));
       }
       return action;
@@ -108,12 +108,12 @@ namespace update.Mobile.Configuration {
       unit.Target = "search";
 
       // retrieve the SortSequence
-      var sortSequenceArg = unit.Arguments.FirstOrDefault(a => a.Name == "sortSequence");
+      var sortSequenceArg = unit.Arguments?.FirstOrDefault(a => a.Name == "sortSequence");
       unit.Arguments = MapArguments(unit.Arguments, _mappedSearchArguments, _unsupportedCalendarViewArguments);
       var additionalArgs = new List<ActionArgument>();
 
       // This only works after the rename above, where "InfoArea" becomes "infoAreaId".
-      var infoAreaIdArg = unit.Arguments.FirstOrDefault(a => a.Name == "infoAreaId");
+      var infoAreaIdArg = unit.Arguments?.FirstOrDefault(a => a.Name == "infoAreaId");
       string infoAreaId = infoAreaIdArg?.Value;
       if (infoAreaId != null) {
         // "Filter<viewName>" => "InfoArea.CalendarView.Mobile"
