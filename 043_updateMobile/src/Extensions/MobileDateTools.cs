@@ -20,9 +20,9 @@ namespace update.Mobile.Extensions
 			// DateTime.MinValue stands for "no date" and becomes an empty string; FromIsoYmd maps
 			// blank text back to it.
 			if (dateTime == DateTime.MinValue) return String.Empty;
-			// No culture is passed, so a non-Gregorian current calendar can change the digits
-			// written.
-			return dateTime.ToString("yyyy-MM-dd");
+			// The invariant culture is passed, so the Gregorian calendar is always used for the
+			// digits written.
+			return dateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 		}
 
 		[SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Ymd")]

@@ -178,7 +178,7 @@ namespace update.Mobile.Models.Calendar
 		{
 			// The date is always written as "yyyy-MM-dd", e.g. 2024-03-05, which Apply parses
 			// back; the time of day is dropped.
-			arguments.Add("date", Date.ToString("yyyy-MM-dd"));
+			arguments.Add("date", Date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 			// Empty values are left out so Apply reverts them to defaults; an empty info area
 			// therefore comes back as "MA".
 			arguments.AddIfNotNullOrEmpty("infoAreaId", InfoAreaId);
