@@ -112,7 +112,7 @@ namespace update.Mobile.Extensions
 					return arguments;
 				}
 			}
-			return arguments.Set("uid", uid);
+			return arguments == null ? null : arguments.Set("uid", uid);
 		}
 
 		public static object GetValueOrDefault(this IList<UrlActionArgument> arguments, string name)
