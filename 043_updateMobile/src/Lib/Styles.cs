@@ -53,7 +53,7 @@ namespace update.Mobile.Lib
 					return String.Format(CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", Math.Round(255*red), Math.Round(255*green), Math.Round(255*blue), alpha.ToString(numberFormat));
 				}
 
-				return "#" + Math.Round(255*red).ToString("x2") + Math.Floor(255*green).ToString("x2") + Math.Floor(255*blue).ToString("x2");
+				return "#" + ((int)Math.Round(255*red)).ToString("x2") + ((int)Math.Floor(255*green)).ToString("x2") + ((int)Math.Floor(255*blue)).ToString("x2");
 			}
 
 			// "#rrggbbaa" becomes rgba with alpha scaled to 0..1, so "#ff000080" gives
