@@ -405,6 +405,12 @@ namespace update.Mobile.Lib
                     // Reset to default for the next line.
                     nextSeparator = null;
                 }
+
+                if (!externalFormat)
+                {
+                    format = null;
+                    first = false;
+                }
             } while (!externalFormat);
         }
 
