@@ -87,8 +87,8 @@ namespace update.Mobile.Models.Search
 			base.Apply( action );
 			var a = action.Arguments;
 
-			// Reads linkRecord, while BuildActionArguments writes linkInfoAreaId.
-			LinkInfoAreaId = a.GetValueOrDefault<string>( "linkRecord", null );
+			// Reads linkInfoAreaId, as BuildActionArguments writes it; linkRecord is still accepted.
+			LinkInfoAreaId = a.GetValueOrDefault<string>( "linkInfoAreaId", a.GetValueOrDefault<string>( "linkRecord", null ) );
 			LinkId = a.GetValueOrDefault<int>( "linkId", -1 );
 
 			TargetPrefix = a.GetValueOrDefault<string>( "targetPrefix", null );
