@@ -132,6 +132,7 @@ namespace update.Mobile.Models.Search
 			}
 
 			SortFields = a.GetValueOrDefault<string>( "sortFields", null );
+			Fields = a.GetValueOrDefault<string>( "fields", null );
 			ParentLink = a.GetValueOrDefault<string>( "parentLink", null );
 			ParentLinkId = a.GetValueOrDefault<int>( "parentLinkId", -1 );
 			return this;
