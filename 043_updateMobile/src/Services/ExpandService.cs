@@ -749,7 +749,7 @@ namespace update.Mobile.Services
 
                 Configuration.Contracts.FieldAttribute attribute = field.Attributes.FirstOrDefault(a => a.AttributeId == attributeId);
                 if (attribute == null)
-                    field.Attributes = field.Attributes.Concat(new[] { new Configuration.Contracts.FieldAttribute(attributeId, String.Empty, Configuration.Contracts.EditModes.EditmodeAll) });
+                    field.Attributes = field.Attributes.Concat(new[] { new Configuration.Contracts.FieldAttribute(attributeId, String.Empty, Configuration.Contracts.EditModes.EditmodeAll) }).ToArray();
                 else
                     attribute.EditMode = Configuration.Contracts.EditModes.EditmodeAll;
             }
@@ -790,11 +790,11 @@ namespace update.Mobile.Services
                 if (!field.HasAttribute(Configuration.Contracts.FieldAttributeId.HideCaption) &&
                     field.FieldId >= 0)
                 {
-                    ExpandViewItem bo = _expandView.Items[field.Alias];
+                    ExpandViewItem bo = field.Alias != null && _expandView.Items.TryGetValue(field.Alias, out ExpandViewItem viewItem) ? viewItem : null;
                     text = field.Label.GetText();
 
                     // Fallback to field from expand item, if any
-                    if (String.IsNullOrEmpty(text) && bo.BusinessObject != null)
+                    if (String.IsNullOrEmpty(text) && bo != null && bo.BusinessObject != null)
                         text = bo.BusinessObject.InfoArea.Schema[field.FieldId].Label;
                 }
 
@@ -1480,7 +1480,7 @@ namespace update.Mobile.Services
                                 if (field != null && field is Field)
                                 {
                                     Field fieldInfo = field;
-                                    if (fieldInfo.Style.IsMust)
+                                    if (fieldInfo.Style.IsMust && fieldInfo.ValueName != null)
                                     {
                                         // ValueName has the form "fields[alias/fieldId]", so
                                         // splitting on the brackets puts the FieldKey text at
@@ -1553,9 +1553,9 @@ namespace update.Mobile.Services
                         }
                         else if (fieldSchema.DataType == FieldDataType.Boolean)
                         {
-                            // Boolean.Parse accepts only "True" or "False" (any case) and throws
-                            // on anything else, including an empty string.
-                            bo.Set(fieldId, Boolean.Parse(val));
+                            // An empty value counts as false. Otherwise Boolean.Parse accepts only
+                            // "True" or "False" (any case) and throws on anything else.
+                            bo.Set(fieldId, !String.IsNullOrEmpty(val) && Boolean.Parse(val));
                         }
                         else
                         {
