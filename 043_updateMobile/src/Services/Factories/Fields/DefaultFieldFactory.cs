@@ -35,8 +35,8 @@ namespace update.Mobile.Services.Factories.Fields
 
 		public Field CreateHidden(IFieldFactoryContext context, FieldDescriptor descriptor)
 		{
-            // A null value throws here because ToString is called without a null check.
-            return FieldsFactory.CreateField(CreateEditorValue(context, descriptor).ToString(), descriptor, FieldTemplateNames.HiddenField);
+            // A null value is passed on as a null string.
+            return FieldsFactory.CreateField(CreateEditorValue(context, descriptor)?.ToString(), descriptor, FieldTemplateNames.HiddenField);
 		}
 	}
 }
