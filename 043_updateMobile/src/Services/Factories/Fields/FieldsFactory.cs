@@ -135,7 +135,7 @@ namespace update.Mobile.Services.Factories.Fields {
         [NotNull]
         public static FieldDescriptor CreateDescriptor(this IFieldFactoryContext context, IBusinessObject bo, FieldInfo field, FieldPanel panel) {
             var schema = context.Services.Get<IDatabaseSchema>()[field.InfoAreaId][field.FieldId];
-            var value = bo.GetDisplayValue(field.FieldId);
+            var value = bo != null ? bo.GetDisplayValue(field.FieldId) : null;
             var label = (string) null;
             if (!field.HasAttribute(FieldAttributeId.NoLabel) && field.FieldId >= 0) {
                 label = field.Label.GetText();
