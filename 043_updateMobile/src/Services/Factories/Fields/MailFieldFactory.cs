@@ -55,9 +55,8 @@ namespace update.Mobile.Services.Factories.Fields
 
         public Field CreateHidden(IFieldFactoryContext context, FieldDescriptor descriptor)
         {
-            // Unlike the hyperlink factory, a null value throws here because ToString is called
-            // without a null check.
-            return FieldsFactory.CreateField(CreateEditorValue(context, descriptor).ToString(), descriptor, FieldTemplateNames.HiddenField);
+            // A null value is passed on as null rather than converted with ToString.
+            return FieldsFactory.CreateField(CreateEditorValue(context, descriptor)?.ToString(), descriptor, FieldTemplateNames.HiddenField);
         }
 
         public ActionItem CreateEditorSelector(IFieldFactoryContext context, FieldDescriptor descriptor)
