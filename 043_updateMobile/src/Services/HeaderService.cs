@@ -94,7 +94,7 @@ namespace update.Mobile.Services
         ValueProvider = valueProvider
       };
       item.Text = replacePlaceholders.Execute();
-      item.Disabled = replacePlaceholders.AllPlaceholdersEmpty;
+      item.Disabled = item.Disabled || replacePlaceholders.AllPlaceholdersEmpty;
 
       if (!item.Disabled)
       {
@@ -481,9 +481,10 @@ namespace update.Mobile.Services
       string alternateMenu = action.Arguments.GetValueOrDefault("$AlternateMenu", (string)null);
       if (!string.IsNullOrEmpty(alternateMenu))
       {
-        // $AlternateMenu is resolved through GetButton, the same lookup as $AlternateButton, and
-        // is checked only when $AlternateButton is empty.
-        return CreateItem(UnitFactory.GetButton(alternateMenu));
+        // $AlternateMenu is resolved through GetMenuItem and is checked only when
+        // $AlternateButton is empty.
+        var alternateMenuItem = UnitFactory.GetMenuItem(alternateMenu);
+        return alternateMenuItem == null ? null : CreateItem(alternateMenuItem);
       }
 
       return null;
