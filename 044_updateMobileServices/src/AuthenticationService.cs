@@ -7,6 +7,7 @@ namespace update.Mobile.Services
     using System.IO;
     using System.Net;
     using System.Reflection;
+    using System.Security;
     using System.Text;
     using System.Web.Security;
     using System.Xml;
@@ -115,6 +116,12 @@ namespace update.Mobile.Services
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Qlik")]
         private static void QlikViewAuthenticate(RequestContext context, IChannelWriter jsonWriter)
         {
+            if (!context.Services.Get<ICrmBaseSession>().IsAuthenticated())
+            {
+                WriteNotAuthenticated(jsonWriter);
+                return;
+            }
+
             var documentName = context["documentname"];
             var serverName = context["server"];
             var userLogin = context["userlogin"];
@@ -210,7 +217,7 @@ namespace update.Mobile.Services
             }
 
             return string.Format(CultureInfo.InvariantCulture, 
-                "<Global method=\"GetWebTicket\"><UserId>{0}</UserId>{1}</Global>", userName, groupData);
+                "<Global method=\"GetWebTicket\"><UserId>{0}</UserId>{1}</Global>", SecurityElement.Escape(userName), groupData);
         }
 
         private static string ExecuteWebTicketRequest(string webTicket, Uri serverAddress, bool anonymous, int timeout)
@@ -593,7 +600,7 @@ namespace update.Mobile.Services
             var client_version = context["ClientVersion"];
 
             var min_client_version = configuration["Version.Minimum"];
-            if (string.IsNullOrEmpty(min_client_version) || string.Compare(min_client_version, client_version, StringComparison.Ordinal) <= 0)
+            if (string.IsNullOrEmpty(min_client_version) || CompareVersions(min_client_version, client_version) <= 0)
             {
                 return false;
             }
@@ -617,6 +624,18 @@ namespace update.Mobile.Services
             writer.WriteElementEnd();
 
             return true;
+        }
+
+        private static int CompareVersions(string left, string right)
+        {
+            System.Version leftVersion;
+            System.Version rightVersion;
+            if (System.Version.TryParse(left, out leftVersion) && System.Version.TryParse(right, out rightVersion))
+            {
+                return leftVersion.CompareTo(rightVersion);
+            }
+
+            return string.Compare(left, right, StringComparison.Ordinal);
         }
 
         private static void CheckConnection(IChannelWriter writer)
@@ -692,7 +711,7 @@ namespace update.Mobile.Services
 
                 foreach (var tenant2 in tenants)
                 {
-                    var tenant2Id = tenant2.GetInt32(0);
+                    var tenant2Id = tenant2.GetInt32(1);
                     if (allTenants.Contains(tenant2Id))
                     {
                         continue;
