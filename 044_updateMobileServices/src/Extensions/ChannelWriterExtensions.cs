@@ -106,10 +106,10 @@ internal static class ChannelWriterExtensions
     foreach (var field in complexValue.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
     {
       var value = field.GetValue(complexValue);
-      // A null field or property value throws here, because IsSimpleType calls GetType on it.
+      // A null field or property value is written as a named entry.
       if (IsSimpleType(value))
       {
-        writer.WriteObject(field.Name, field.GetValue(complexValue));
+        WriteSimpleValue(writer, field.Name, value);
         continue;
       }
 
@@ -129,7 +129,7 @@ internal static class ChannelWriterExtensions
 
       if (IsSimpleType(value))
       {
-        writer.WriteObject(property.Name, property.GetValue(complexValue, null));
+        WriteSimpleValue(writer, property.Name, value);
         continue;
       }
 
@@ -142,14 +142,28 @@ internal static class ChannelWriterExtensions
 
   #region PRIVATE METHODS
 
+  private static void WriteSimpleValue(IChannelWriter writer, string valueName, object value)
+  {
+    // WriteObject would turn these into current-culture text, so they are written as numbers.
+    if (value is short || value is double || value is decimal)
+    {
+      writer.Write(valueName, Convert.ToDouble(value, CultureInfo.InvariantCulture));
+      return;
+    }
+    writer.WriteObject(valueName, value);
+  }
+
   [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
   private static bool IsSimpleType(object value)
   {
+    if (value == null) return true;
     var type = value.GetType();
-    // Only exact types match, so int? values box to int but short, double or decimal recurse as
-    // complex objects.
+    // Only exact types match, so int? values box to int.
     if (type == typeof(string)) return true;
     if (type == typeof(int)) return true;
+    if (type == typeof(short)) return true;
+    if (type == typeof(double)) return true;
+    if (type == typeof(decimal)) return true;
     if (type == typeof(long)) return true;
     if (type == typeof(bool)) return true;
     if (type == typeof(DateTime)) return true;
