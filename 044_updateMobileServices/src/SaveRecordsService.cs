@@ -105,9 +105,10 @@ namespace update.Mobile.Services
             }
 
             // Clients from version "1.4" on send zero-padded keys (Record0000, Record0001, ...);
-            // older clients send Record0, Record1, .... The comparison is ordinal on strings, so
-            // "1.10" sorts before "1.4".
-            var record0032 = !string.IsNullOrEmpty(version) && string.Compare(version, "1.4", StringComparison.Ordinal) >= 0;
+            // older clients send Record0, Record1, .... Versions are compared numerically when they
+            // parse, so "1.10" counts as later than "1.4".
+            System.Version parsedVersion;
+            var record0032 = !string.IsNullOrEmpty(version) && (System.Version.TryParse(version, out parsedVersion) ? parsedVersion >= new System.Version(1, 4) : string.Compare(version, "1.4", StringComparison.Ordinal) >= 0);
 
             var newRecordIdMapping = new Dictionary<string, string>();
             var createdRecordIds = new List<string>();
@@ -191,7 +192,8 @@ namespace update.Mobile.Services
                     string createdRecordId;
                     var status = ProcessRecord(writer, context, recordKey, mode, recordObjects, newRecordIdMapping, committedRecordId, out createdRecordId);
                     // The first failing record stops the batch. The transaction is then ended as
-                    // not successful, and the request is not recorded as successful.
+                    // not successful, and the request is not recorded as successful; without a
+                    // transaction the records saved so far are recorded.
                     if (status != 0)
                     {
                         //error
@@ -213,7 +215,7 @@ namespace update.Mobile.Services
                     }
                 }
 
-                if (requestControl != null)
+                if (requestControl != null && (!errorFault || trans == null))
                 {
                     // Save the reply in the request-control file if it exists.
                     requestControl.SaveSuccessfulRequest(requestNumber, createdRecordIds);
@@ -284,7 +286,7 @@ namespace update.Mobile.Services
                 committedRecordId = null;
             }
 
-            if (string.IsNullOrEmpty(committedRecordId))
+            if (string.IsNullOrEmpty(committedRecordId) && mode == "New")
             {
                 committedRecordId = null;
             }
@@ -539,11 +541,11 @@ namespace update.Mobile.Services
                                             {
                                                 var fault = CreateServerError(recordId, fieldId, -4001);
                                                 writer.Write(fault, string.Format(CultureInfo.InvariantCulture, "StatusInfo.{0}", responseKey));
-                                                // This path returns 0, not 1, so the batch carries
-                                                // on and the transaction still commits. The fault
+                                                // This path returns 1, so the batch stops and the
+                                                // transaction is not committed. The fault
                                                 // goes under a key that includes responseKey, unlike
                                                 // the other catalog faults.
-                                                return 0;
+                                                return 1;
                                             }
                                         }
 
@@ -760,7 +762,7 @@ namespace update.Mobile.Services
                                             results = command.Execute();
                                         }
 
-                                        if (results != null)
+                                        if (results != null && results.Count > 0)
                                         {
                                             dupRecord = results[0];
                                         }
@@ -772,7 +774,7 @@ namespace update.Mobile.Services
                                             // We have found a duplicate, so return that recordid.
                                             record.RecordId = dupRecord.RecordId;
 
-                                            var dupId = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", record.InfoArea, record.RecordId);
+                                            var dupId = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", record.InfoArea.InfoAreaId, record.RecordId);
                                             newRecordIdMapping[recordId] = dupId;
                                             createdRecordId = dupId;
                                             mode = "Sync";
