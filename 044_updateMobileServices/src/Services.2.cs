@@ -137,7 +137,7 @@ namespace update.Mobile.Services
                                 }
                                 else
                                 {
-                                    mobileJsonWriter.WriteNull();
+                                    mobileJsonWriter.WriteNull("Values");
                                 }
                                 mobileJsonWriter.WriteElementEnd();
                             }
