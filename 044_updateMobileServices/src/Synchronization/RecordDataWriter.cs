@@ -49,6 +49,7 @@ namespace update.Mobile.Services.Synchronization
 		private readonly ICrmBaseSession _session;
 		private readonly string _username;
 		private readonly Dictionary<string, ClientDataModelTable> _tableDictionary;
+		private bool _packageCached;
 		private static readonly Version _minVersionForJoinLinks = new Version(1, 7);
 
 		public RecordDataWriter(IServiceLocator services, IConfiguration configuration, ClientDataModel dataModel, string username)
@@ -387,7 +388,7 @@ namespace update.Mobile.Services.Synchronization
 			// Each block is one element inside the "records" array opened by WriteStartBlock; the
 			// caller must close that array.
 			writer.WriteElementStart((string)null);
-			int maxPackageSize = RecordDataWriter.GetMaxPackageSize(this._configuration);
+			int maxPackageSize = this._packageCached ? 0 : RecordDataWriter.GetMaxPackageSize(this._configuration);
 			if (flag1)
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): fullSyncTimestamp={1}", this._username, str));
@@ -404,12 +405,13 @@ namespace update.Mobile.Services.Synchronization
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): WriteResult {1}", this._username, queryNode.InfoAreaId));
 			RecordDataWriter.WriteResult(writer, (IList<OutputField>)outputFieldList, linkColumns, (IQueryCommand)queryCommand, (IResultSet)resultSet, num3, maxPackageSize, 0);
 			// Only the first maxPackageSize rows were written; the rest is kept in the session
-			// under "RecordDataCache" for WriteNextPackage. A later block that also overflows
-			// replaces the earlier cache, so only one pending result exists per session.
+			// under "RecordDataCache" for WriteNextPackage. Once a block is cached, later blocks
+			// of this writer are written whole, so only one pending result exists per session.
 			if (maxPackageSize > 0 && resultSet.Rows.Count > maxPackageSize)
 			{
 				writer.Write("RemainingRecordCount", resultSet.Rows.Count - maxPackageSize);
 				RecordDataCache recordDataCache = new RecordDataCache(str, queryNode.InfoAreaId, dataSet != null ? dataSet.Name : string.Empty, maxRecords, outputFieldList, linkColumns, queryCommand, resultSet, num3, maxPackageSize);
+				this._packageCached = true;
 				if (this._session.Properties.ContainsKey("RecordDataCache"))
 					this._session.Properties["RecordDataCache"] = (object)recordDataCache;
 				else
@@ -476,7 +478,7 @@ namespace update.Mobile.Services.Synchronization
 								{
 									DateTime result;
 									if (DateTime.TryParse(s2, out result))
-										bo.Set(outputField.FieldId, result.ToString("yyyy-MM-dd"));
+										bo.Set(outputField.FieldId, result.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 									else
 										Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Could not parse date {1}.", this._username, s2));
 								}
