@@ -50,7 +50,7 @@ namespace update.Mobile.Services.Synchronization
 
 			// When joining is allowed, a negative source or target field id on any link field
 			// means the link is joined.
-			if (allowJoinFieldLinks != 0 && Link != null)
+			if (allowJoinFieldLinks != 0 && Link != null && Link.LinkFields != null)
 			{ 
 				for (int i = 0; i < Link.LinkFields.Length; i++)
 				{
@@ -179,7 +179,7 @@ namespace update.Mobile.Services.Synchronization
                             break;
                         }
 
-                        for (keyFieldIdx = 0; keyFieldIdx < Link.LinkFields.Length; keyFieldIdx++)
+                        for (keyFieldIdx = 0; Link.LinkFields != null && keyFieldIdx < Link.LinkFields.Length; keyFieldIdx++)
                         {
 
                             if (Link.LinkFields[keyFieldIdx].SourceFieldId == linkKeyField[0].FieldId)
