@@ -48,6 +48,7 @@ namespace update.Mobile.SynchronizationLogger
         public void StartLogging(SyncLogType syncType)
         {
             StartTime = DateTime.Now;
+            LogObjects = new List<SyncLogObject>();
             SyncStatus = SyncLogStatus.Syncing;
             SyncType = syncType;
         }
