@@ -22,17 +22,17 @@ namespace update.Mobile.Web.Extensions
 
 		public static bool IsAcceptingEverything(this HttpRequestBase request)
 		{
-			return request.Headers["Accept"].Split(',').Any(t => t.Equals("*/*", StringComparison.OrdinalIgnoreCase));
+			return (request.Headers["Accept"] ?? string.Empty).Split(',').Any(t => t.Split(';')[0].Trim().Equals("*/*", StringComparison.OrdinalIgnoreCase));
 		}
 
 		public static bool IsAcceptingHtml(this HttpRequestBase request)
 		{
-			return request.Headers["Accept"].Split(',').Any(t => t.Equals("text/html", StringComparison.OrdinalIgnoreCase));
+			return (request.Headers["Accept"] ?? string.Empty).Split(',').Any(t => t.Split(';')[0].Trim().Equals("text/html", StringComparison.OrdinalIgnoreCase));
 		}
 
 		public static bool IsAcceptingJson(this HttpRequestBase request)
 		{
-			return request.Headers["Accept"].Split(',').Any(t => t.Equals("application/json", StringComparison.OrdinalIgnoreCase));
+			return (request.Headers["Accept"] ?? string.Empty).Split(',').Any(t => t.Split(';')[0].Trim().Equals("application/json", StringComparison.OrdinalIgnoreCase));
 		}
 	}
 }
