@@ -145,7 +145,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                         };
                 }
             }
-            catch (FormatException exception)
+            catch (Exception exception) when (exception is FormatException || exception is OverflowException)
             {
                 return new LyrisSetFieldByDemographicValueResult
                 {
