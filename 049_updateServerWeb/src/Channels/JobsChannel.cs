@@ -60,7 +60,7 @@ namespace update.Server.Web.Channels
 						{
 							const string PolledJobs = "PolledJobs/";
 
-							_polledJobs = new Dictionary<string, IPolledJob>();
+							var created = new Dictionary<string, IPolledJob>();
 
 							var services = ServerWebResolver.Get<IServiceExtensions>();
 							var factory = services.Get<IServiceFactory>(services.ApplicationCurrent);
@@ -73,11 +73,12 @@ namespace update.Server.Web.Channels
 								{
 									var job = (IPolledJob) factory.CreateInstance(registration.Id);
 									// add polled job for client calling for status
-									_polledJobs.Add(name.Substring(PolledJobs.Length), job);
+									created.Add(name.Substring(PolledJobs.Length), job);
 									// compose the job with the application services
 									services.ApplicationCurrent.Compose(job);
 								}
 							}
+							_polledJobs = created;
 						}
 						polledJobs = _polledJobs;
 					}
