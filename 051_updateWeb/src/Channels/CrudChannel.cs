@@ -119,7 +119,7 @@ namespace update.Web.Channels
                 else
                 {
                     ICrudReadFieldValue val = field.Values.FirstOrDefault();
-                    writer.Write(val != null ? val.Value : null);
+                    writer.Write(val != null ? (maskedFieldIds.Contains(val.FieldId) ? InfoAreaFieldsHidingHelper.HidingMask : val.Value) : null);
                 }
             }
             writer.WriteArrayEnd();
