@@ -246,9 +246,9 @@ namespace update.Web.Channels {
 			}
 
 			if(sorted) {
-				// The sort fields are read from the new statement rather than the configured one;
+				// The sort fields are read from the configured statement, since the new one has none;
 				// the sorter uses whatever that statement holds.
-				var originalSortFields = queryCommand.Statement.SortFields;
+				var originalSortFields = queryStatementPL.SortFields;
 				var sorter = new update.Crm.Collections.ResultSetSorter();
 
 				foreach(var sortField in originalSortFields) {
