@@ -174,7 +174,7 @@ namespace update.Web.Channels.Feeds
         private void WriteColumns(IChannelWriter writer, IResultSetGridView resultSet)
         {
             bool includeFieldControl = View.FieldControl != null;
-            IList<FieldInfo> fieldInfoReferences = FieldInfos;
+            IList<FieldInfo> fieldInfoReferences = new List<FieldInfo>(FieldInfos);
             IResultSetGridViewColumnCollection columns = resultSet.Columns;
             IQueryCommand query = View.Query;
             writer.WriteArrayStart("columns");
@@ -187,9 +187,9 @@ namespace update.Web.Channels.Feeds
                     IResultSetGridViewColumn column1 = column;
                     fieldInfo = fieldInfoReferences.FirstOrDefault(
                         f => f.FieldId == column1.FieldId && f.InfoAreaId == column1.InfoAreaId);
-                    // Each matched FieldInfo is removed from the cached FieldInfos list, so two
+                    // Each matched FieldInfo is removed from a local copy of FieldInfos, so two
                     // columns with the same field id and info area take consecutive field infos,
-                    // and a later FieldInfos read returns only the unmatched ones.
+                    // while the cached FieldInfos list stays whole.
                     fieldInfoReferences.Remove(fieldInfo);
                 }
 
@@ -378,8 +378,7 @@ namespace update.Web.Channels.Feeds
         {
             get
             {
-                // Built once and cached; WriteColumns removes matched entries from this same list,
-                // so later reads see fewer items.
+                // Built once and cached; WriteColumns works on a copy, so later reads see every item.
                 if (_fieldInfos != null)
                 {
                     return _fieldInfos;
