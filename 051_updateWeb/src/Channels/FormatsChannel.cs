@@ -254,7 +254,7 @@ namespace update.Web.Channels
             IServiceLocator services = Services;
             var service = services.Get<IFormatsService>();
             FormatContents<XmlFormatBody> contents = FormatTools.ParseFormatContents<XmlFormatBody>(services, formatXml);
-            if (!options.SaveAs)
+            if (options.SaveAs)
                 contents.RecordId = RecordId.Invalid;
             FormatWriteResult result = service.WriteContents<XmlFormatBody>(contents, false);
             if (options.FormatOwnerUid.IsValid)
