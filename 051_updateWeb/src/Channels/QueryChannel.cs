@@ -73,6 +73,7 @@ namespace update.Web.Channels
             var query = new QueryCommand(queryStatement) { MaxRows = maxRows };
 
             ApplyExecuteOptions(query, options);
+            query.MaxRows = maxRows;
             query.Prepare(Services, ExpressionEvaluationPolicies.Api);
 
             if (query.Links != null)
@@ -197,6 +198,9 @@ namespace update.Web.Channels
 		[ChannelMethod]
 		public virtual void ExecuteWithFilter(IChannelWriter writer, [NotNull] string queryStatement, string filter, ExecuteOptions options)
 		{
+			if (options == null)
+				options = _defaultExecuteOptions;
+
 			// we always need to filter on the client, so we request the max rccords possible
 			var query = CreateQuery(queryStatement, options);
 			query.MaxRows = int.MaxValue / 2;
@@ -717,6 +721,9 @@ namespace update.Web.Channels
         [ChannelMethod]
         public virtual void GetQueryList(IChannelWriter writer, GetQueryListOptions options)
         {
+            if (options == null)
+                options = new GetQueryListOptions();
+
             var command = Services.Get<IQueryService>().CreateCommand<IFindQueriesCommand>();
             command.IncludePrivate = options.IncludePrivate;
             command.IncludePublic = options.IncludePublic;
