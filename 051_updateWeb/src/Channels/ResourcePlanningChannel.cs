@@ -60,7 +60,8 @@ namespace update.Web.Channels
 				SortFields = options.SortFields
 			};
 
-			readOptions.Range.End = readOptions.Range.End.AddDays(1);
+			if (readOptions.Range != null)
+				readOptions.Range.End = readOptions.Range.End.AddDays(1);
 
 			var items = PlanningService.ReadItems(readOptions);
 
