@@ -154,12 +154,19 @@ namespace update.Web.DataSources
 
       private static string GetFormXmlFileName(string path)
       {
-         if (string.IsNullOrEmpty(path) || Path.IsPathRooted(path))
+         if (string.IsNullOrEmpty(path))
          {
             return path;
          }
 
-         return Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/Form"), path);
+         string formFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/Form"));
+         string fullPath = Path.GetFullPath(Path.Combine(formFolder, path));
+         if (!fullPath.StartsWith(formFolder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+         {
+            throw new ArgumentException("Invalid form file name.", "path");
+         }
+
+         return fullPath;
       }
    }
 }
