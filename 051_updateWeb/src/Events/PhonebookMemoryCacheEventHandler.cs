@@ -188,8 +188,8 @@ namespace update.Web.Events
 
       foreach (var item in book)
       {
-        // Locks per number; the table as a whole is not locked.
-        lock (item.Key.SyncRoot())
+        // Locks the whole table, as every other writer does.
+        lock (_hashtable.SyncRoot)
         {
           if (!_hashtable.ContainsKey(item.Key))
           {
@@ -245,7 +245,7 @@ namespace update.Web.Events
         }
         // No older candidate means no more can be removed; stop instead of looping forever.
         if (string.IsNullOrWhiteSpace(numberToDelete)) return;//do not delete anymore
-        lock (numberToDelete.SyncRoot())
+        lock (_hashtable.SyncRoot)
         {
           _hashtable.Remove(numberToDelete);
         }
@@ -378,7 +378,7 @@ namespace update.Web.Events
       {
         // Each phone field of the object becomes its own entry, keyed by its normalized value.
         var item = new PhonebookRecord { FieldId = detail.Key, RecordId = obj.RecordId.ToInt64(), InfoAreaId = obj.InfoArea.InfoAreaId, LastUsed = DateTime.Now };
-        lock (detail.Value.SyncRoot())
+        lock (_hashtable.SyncRoot)
         {
           if (_hashtable.ContainsKey(detail.Value))
           {
@@ -402,7 +402,7 @@ namespace update.Web.Events
         var list = GetRecords(key);
         foreach (var fieldId in GetTelephoneDetails(bo).Select(x => x.Key))
         {
-          lock (key.SyncRoot())
+          lock (_hashtable.SyncRoot)
           {
             list.RemoveAll(x => x.InfoAreaId == bo.InfoArea.InfoAreaId && x.RecordId == bo.RecordId.ToInt64() && x.FieldId == fieldId);
           }
@@ -410,7 +410,7 @@ namespace update.Web.Events
         // Keys with no records left are removed, so lookups never find an empty list.
         if (!list.Any())
         {
-          lock (key.SyncRoot())
+          lock (_hashtable.SyncRoot)
           {
             _hashtable.Remove(key);
           }
