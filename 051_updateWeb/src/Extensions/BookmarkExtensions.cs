@@ -94,7 +94,7 @@ namespace update.Web.Extensions
 				writer.Write(bookmark.OwnerUserName);
 				writer.Write(bookmark.IsPrivate);
 				writer.Write(bookmark.IsReadOnly);
-				writer.Write(bookmark.Uri.ToString());
+				writer.Write(bookmark.Uri?.ToString());
 				writer.Write(bookmark.IsQuickQuery);
 				writer.Write(bookmark.IsUsedByMailMerge);
 				writer.Write(bookmark.UsedInfoAreaIds);
