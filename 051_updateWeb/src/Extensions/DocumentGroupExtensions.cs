@@ -96,7 +96,7 @@ namespace update.Web.Extensions
             else
             {
                 #pragma warning disable 618
-                writer.Write(document.CrmFormatName);
+                writer.Write("crmFormatName", document.CrmFormatName);
                 #pragma warning restore 618
             }
 
