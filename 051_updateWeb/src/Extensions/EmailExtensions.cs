@@ -101,11 +101,25 @@ namespace update.Web.Extensions
 
 		/// <summary>
 		/// "__type" carries the runtime type name, so the client can tell the participant kinds
-		/// apart. Overload resolution picks this method from the static type. A derived participant
-		/// held as the base type is therefore written without its extra fields.
+		/// apart. Overload resolution picks this method from the static type, so a derived participant
+		/// held as the base type is passed on to its own overload to write its extra fields.
 		/// </summary>
 		public static void Write(this EmailParticipantBase participant, IChannelWriter writer, string elementName)
 		{
+			var repParticipant = participant as EmailRepParticipant;
+			if (repParticipant != null)
+			{
+				repParticipant.Write(writer, elementName);
+				return;
+			}
+
+			var recordParticipant = participant as EmailRecordParticipant;
+			if (recordParticipant != null)
+			{
+				recordParticipant.Write(writer, elementName);
+				return;
+			}
+
 			writer.WriteElementStart(elementName);
 			writer.Write("__type", participant.GetType().Name);
 			writer.Write("emailAddress", participant.EmailAddress);
