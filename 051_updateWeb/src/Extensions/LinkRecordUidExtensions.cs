@@ -11,7 +11,7 @@ namespace update.Web.Extensions
             writer.WriteElementStart("link");
             writer.Write("infoAreaId", uid.InfoAreaId);
             writer.Write("recordId", uid.RecordId.ToString());
-            if (LinkIds.IsAuto(uid.LinkId))
+            if (!LinkIds.IsAuto(uid.LinkId))
                 writer.Write("linkId", uid.LinkId);
             writer.WriteElementEnd();
         }
