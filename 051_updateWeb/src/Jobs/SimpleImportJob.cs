@@ -89,10 +89,10 @@ namespace update.Web.Jobs
 
             // Progress is reported outside the lock, and Tasks hands over the live list. For test
             // runs, percent is tasks * 100 / MaxRows, e.g. 3 areas with MaxRows 10 gives 30. A
-            // MaxRows of 0 throws. Real imports always report 0.
+            // MaxRows of 0 reports 0. Real imports always report 0.
             OnProgressChange(new ProgressEventArgs
                 {
-                    PercentComplete = _options is ImportTestOptions ? _tasks.Count*100/(_options as ImportTestOptions).MaxRows : 0,
+                    PercentComplete = _options is ImportTestOptions && (_options as ImportTestOptions).MaxRows != 0 ? _tasks.Count*100/(_options as ImportTestOptions).MaxRows : 0,
                     Tasks = _tasks
                 });
         }
