@@ -145,9 +145,9 @@ namespace update.Web.Lib
                 var infoareaService = _services.GetInfoAreaService(bo.InfoArea.InfoAreaId);
                 if (null == infoareaService) { continue; }
 
-                // Only char fields are treated as catalog fields; the language itself is resolved
+                // Only catalog fields (variable or fixed) are transformed; the language itself is resolved
                 // per row later.
-                List<int> catalogFieldIds = bo.FieldIds.Where(fid => FieldDataType.Char == infoareaService.Schema[fid].DataType).ToList();
+                List<int> catalogFieldIds = bo.FieldIds.Where(fid => infoareaService.Schema[fid].IsCatalog()).ToList();
                 if (0 == catalogFieldIds.Count) { continue; }
 
                 List<FieldAndValue> catalogValues = new List<FieldAndValue>();
