@@ -362,7 +362,7 @@ namespace update.Web
 								builder = new SqlConnectionStringBuilder();
 
 								object srv;
-								if (conBuilder.TryGetValue("Server", out srv))
+								if (conBuilder.TryGetValue("Server", out srv) || conBuilder.TryGetValue("Data Source", out srv))
 								{
 									dataSourceServer = (srv as string) ?? string.Empty;
 									builder.DataSource = dataSourceServer;
@@ -379,7 +379,7 @@ namespace update.Web
 								}
 
 								object crmDb;
-								if (conBuilder.TryGetValue("Database", out crmDb))
+								if (conBuilder.TryGetValue("Database", out crmDb) || conBuilder.TryGetValue("Initial Catalog", out crmDb))
 								{
 									initCatalog = (crmDb as string) ?? string.Empty;
 									builder.InitialCatalog = initCatalog;
@@ -389,7 +389,7 @@ namespace update.Web
 								if (conBuilder.TryGetValue("Integrated Security", out intSecurityKeyValue))
 								{
 									intSecurity = (intSecurityKeyValue as string) ?? string.Empty;
-									builder.IntegratedSecurity = intSecurity.ToUpperInvariant() == "TRUE";
+									builder.IntegratedSecurity = intSecurity.ToUpperInvariant() == "TRUE" || intSecurity.ToUpperInvariant() == "SSPI" || intSecurity.ToUpperInvariant() == "YES";
 								}
 
 								object uidValue = null;
