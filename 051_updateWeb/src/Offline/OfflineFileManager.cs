@@ -294,7 +294,7 @@ namespace update.Web.Offline
         /// </summary>
         private IEnumerable<AcknowledgedFile> GetAcknowledgedFiles(int stationNumber)
         {
-            if (_settings.GlobalPatchDirectory == null)
+            if (_settings.CommunicationPath == null)
                 yield break;
 
             var filePath = GetAcknowledgeManifestPath(stationNumber);
