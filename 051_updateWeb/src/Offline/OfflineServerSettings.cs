@@ -64,9 +64,9 @@ namespace update.Web.Offline
             }
             CompressConfigurationFiles = node.GetElementBoolean("CompressConfigurationFiles", CompressConfigurationFiles);
             GlobalPatchDirectory = node.GetElementText("GlobalPatchDirectory", null);
-            // Runs even when the element is absent, so GlobalPatchDirectory is whatever the
-            // expansion returns for a null input.
-            GlobalPatchDirectory = Environment.ExpandEnvironmentVariables(GlobalPatchDirectory);                
+            // Skipped when the element is absent, so GlobalPatchDirectory stays null.
+            if (GlobalPatchDirectory != null)
+                GlobalPatchDirectory = Environment.ExpandEnvironmentVariables(GlobalPatchDirectory);                
         }
         /// <summary>
         /// Reads the shared settings file; when it cannot be loaded, the instance is built from
