@@ -554,12 +554,19 @@ namespace update.Web.Offline
 
         private update.Lib.Contracts.ICommand ConstructDownloadCommand(string url, string fileName, string checksum)
         {
+            ICredentials credentials = CredentialCache.DefaultCredentials;
+            if (SendCustomCredentials)
+            {
+                CredentialCache credentialCache = new CredentialCache();
+                credentialCache.Add(new Uri(url), "NTLM", new NetworkCredential(UserName, Password));
+                credentials = credentialCache;
+            }
             var createDownloadCommand = new update.Lib.Web.Http.HttpResilientDownload
             {
                 Url = url,
                 FileName = fileName,
                 Checksum = checksum,
-                Credentials = CredentialCache.DefaultCredentials,
+                Credentials = credentials,
                 CookieContainer = CookieContainer,
                 MaxRetries = ClientSettings.MaxWebRequestRetries,
                 RetryTimeout=ClientSettings.WebRequestRetryTimeout,
