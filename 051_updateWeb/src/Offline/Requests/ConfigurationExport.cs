@@ -91,7 +91,7 @@ namespace update.Web.Offline.Requests
             IEnumerable<string> exported = Export(config, configurationFolder, syncRootConfigurationId, includeSyncRootConfiguration, compress, user.DynamicParentConfigurationId, language);
             files.AddRange(exported);
 
-            var defaultUser = UserTools.GetDefaultUser(ApplicationType.Loyalty, 0);
+            var defaultUser = UserTools.GetDefaultUser(applicationType, 0);
 
             bool containsDefaultConfiguration = files.Any(
                 f => f.EndsWith(string.Format(CultureInfo.InvariantCulture, "_{0}.gz", defaultUser.ConfigurationId))
@@ -136,7 +136,7 @@ namespace update.Web.Offline.Requests
                 {
                     files.AddRange(config.OfflineConfiguration.WriteToXmlFiles(configurationFolder, false, compress));
 
-                    IEnumerable<string> offlineAlternativeFiles = GetAlternativeConfigurationsXmlFileNames(configApplication, config, language, configurationFolder, compress);
+                    IEnumerable<string> offlineAlternativeFiles = GetAlternativeConfigurationsXmlFileNames(configApplication, config.OfflineConfiguration, language, configurationFolder, compress);
                     files.AddRange(offlineAlternativeFiles);
                 }
 
