@@ -110,7 +110,7 @@ namespace update.Web.Pages
       if (errorsService != null)
         errorMessage = errorsService.Get(ErrorUid.From(errorCode));
 
-      _displayCode = !String.IsNullOrEmpty(errorMessage) ? errorMessage : errorCode;
+      _displayCode = !String.IsNullOrEmpty(errorMessage) ? errorMessage : HttpUtility.HtmlEncode(errorCode);
       return true;
     }
 
