@@ -252,8 +252,8 @@ namespace update.Web.Security
 
             // Determine IP address of the actually request.
             var userHostAddress = context.Request.UserHostAddress;
-            // Parses the address directly, so an empty or missing address throws here, unlike in
-            // CheckUserLogOn.
+            // Without an address nothing can be matched or counted, so there is nothing to monitor.
+            if (String.IsNullOrEmpty(userHostAddress)) return;
             if (IsInIgnoreList(userHostAddress)) return;
 
             var logVerbose = Log.Current.IsLogged(LogFacilities.IpFilter, LogLevel.Verbose);
@@ -440,9 +440,8 @@ namespace update.Web.Security
                 int idxMark = ipMask.IndexOfAny(_ipSeparators);
                 if (0 > idxMark) {
                     IPAddress = ipMask;
-                    // A bare address without a separator is treated as 32 relevant bits, an exact
-                    // IPv4 match.
-                    RelevantBits = 32;
+                    // A bare address without a separator uses all of its bits, an exact match.
+                    RelevantBits = System.Net.IPAddress.Parse(ipMask).GetAddressBytes().Length * 8;
                 }
                 else {
                     IPAddress = ipMask.Substring(0, idxMark);
