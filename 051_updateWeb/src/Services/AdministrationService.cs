@@ -311,7 +311,7 @@ namespace update.Web.Services
             string langId = user2.Get(0);
 
             // The field ids passed here must include every field read below (3 for the name, 2 for
-            // the group, 4003 for the tenant id); fields not requested are not loaded.
+            // the group, 4003 for the tenant id, 65 for the tenant name); fields not requested are not loaded.
             IBusinessObject rep = services.GetInfoAreaService("ID").FindFirst(Filter.Equals(0, langId), 0, 2, 3, 4003, 65);
 
             // If no representative matches, the result keeps the caller's representative, group,
@@ -466,7 +466,7 @@ namespace update.Web.Services
             // tenant line; otherwise the text reads, e.g., "North (12)".
             int tenantId = rep.GetInt32(4003);
 
-            return (tenantId == 0) ? null : String.Format(CultureInfo.InvariantCulture, "{0} ({1})", rep.Get(4004), tenantId);
+            return (tenantId == 0) ? null : String.Format(CultureInfo.InvariantCulture, "{0} ({1})", rep.Get(65), tenantId);
         }
 
         #endregion
