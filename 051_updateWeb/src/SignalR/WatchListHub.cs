@@ -85,6 +85,7 @@ namespace update.Web.SignalR
                         connectedUserDetails.Connections.RemoveAll(s => s == Context.ConnectionId);
                         connectedUserDetails.LastNotificationSent = null;
                      }
+                     connectionsMap.TryRemove(Context.ConnectionId, out userId);
                   }
                   else
                   {
