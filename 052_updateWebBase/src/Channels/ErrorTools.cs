@@ -89,11 +89,12 @@ namespace update.Web.Base.Channels
 
 		public static void WriteXml(TextWriter writer, Exception error, string localizeMessage)
 		{
-			// The feed is opened but not closed here. ToXml closes the underlying StringWriter
+			// The feed is opened and closed here. ToXml closes the underlying StringWriter
 			// before reading it.
 			var feed = new XmlWriter(writer);
 			feed.Open();
 			error.Feed(feed, localizeMessage: localizeMessage);
+			feed.Close();
 		}
 
 		public static string ToXml(Exception error, string localizeMessage)
@@ -109,6 +110,7 @@ namespace update.Web.Base.Channels
 		{
 			var feed = new JsonWriter(writer);
 			error.Feed(feed, localizeMessage: localizeMessage);
+			feed.Close();
 		}
 	}
 }
