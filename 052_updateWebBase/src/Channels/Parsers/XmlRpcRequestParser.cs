@@ -23,6 +23,7 @@ namespace update.Web.Base.Channels.Parsers {
 		private delegate Object XmlParameterParser(Type type, XmlReader reader);
 
 		private static Dictionary<string, XmlSerializer> _serializersByType;
+		private static readonly object _serializersLock = new object();
 
 		private readonly IChannelEndpointFactory _endpointFactory;
 		/// <summary>
@@ -97,7 +98,9 @@ namespace update.Web.Base.Channels.Parsers {
 				if(!reader.IsStartElement("c"))
 					throw new NotSupportedException("Unsupported contents in XML channel request. Expected XML element <c />.");
 
-				parsed.Items.Add(Parse(reader, 0));
+				var single = Parse(reader, 0);
+				single.Accept = accept;
+				parsed.Items.Add(single);
 			}
 
 			return parsed;
@@ -190,8 +193,11 @@ namespace update.Web.Base.Channels.Parsers {
 
 			// An empty element yields the type's default value, for example null for a string or 0
 			// for int.
-			if(empty)
+			if(empty) {
+				if(!readEndElement)
+					reader.Skip();
 				return type.GetDefaultValue();
+			}
 
 			var result = parser(type, reader);
 
@@ -313,14 +319,16 @@ namespace update.Web.Base.Channels.Parsers {
 
 			XmlSerializer serializer = null;
 
-			if(_serializersByType == null)
-				_serializersByType = new Dictionary<string, XmlSerializer>();
-			else
-				_serializersByType.TryGetValue(type.FullName, out serializer);
+			lock(_serializersLock) {
+				if(_serializersByType == null)
+					_serializersByType = new Dictionary<string, XmlSerializer>();
+				else
+					_serializersByType.TryGetValue(type.FullName, out serializer);
 
-			if(serializer == null) {
-				serializer = new XmlSerializer(type);
-				_serializersByType[type.FullName] = serializer;
+				if(serializer == null) {
+					serializer = new XmlSerializer(type);
+					_serializersByType[type.FullName] = serializer;
+				}
 			}
 
 			return serializer;
