@@ -264,9 +264,13 @@ namespace update.Web.Base.Channels.WebSockets {
 		/// before being rethrown.
 		/// </summary>
 		public override async void OnMessageReceived(string message) {
-			// A message without ':' gives -1, and Substring then throws
-			// ArgumentOutOfRangeException before anything is logged.
+			// A message without ':' gives -1; it is logged and dropped instead of being split.
 			int delimIndex = message.IndexOf(':');
+			if(delimIndex < 0) {
+				Log.Current.Error(LogFacilities.Requests, "Failed to process WS-request: the message has no channel key.", new FormatException("The message has no ':' delimiter."));
+				return;
+			}
+
 			string channel = message.Substring(0, delimIndex);
 			string payloadWithoutChannel = message.Substring(delimIndex + 1);
 			string requestKey = channel;
