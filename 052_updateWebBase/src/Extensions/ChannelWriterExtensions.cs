@@ -122,6 +122,14 @@ namespace update.Web.Base.Extensions
                 if (xmlReader.Value == "true")
                 {
                     writer.WriteNull(name);
+                    if (!empty)
+                    {
+                        xmlReader.MoveToElement();
+                        var depth = xmlReader.Depth;
+                        while (xmlReader.Read() && !(xmlReader.NodeType == XmlNodeType.EndElement && xmlReader.Depth == depth))
+                        {
+                        }
+                    }
                     return true;
                 }
             }
