@@ -2,9 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
+using update.Crm.Contracts.BusinessObjects;
+using update.Crm.Extensions;
 using update.Crm.Server.Jobs;
 using update.Lib.ComponentModel;
+using update.Lib.Contracts;
 using update.Lib.Contracts.Jobs;
 using update.Lib.Extensions;
 using update.Lib.Jobs;
@@ -112,6 +116,28 @@ namespace update.Crm.Server.Tests
             var message = Record("MD", "1-1");
             Assert.Equal(new[] { "1", "1" }, new[] { Value(message, 4007), Value(message, 4008) });
             Assert.EndsWith("The CRM core stand-in has no calendar engine.", Value(message, 8));
+
+            // A to-do due yesterday at 23:59 is due, though 23:59 has not come yet today.
+            IBusinessObject overdue;
+            using (Session.CreateScope())
+            {
+                Application.Current.Get<ISessionFactory>().CreateSession(Session.Current, "Server");
+                overdue = new Todo(Session.Current);
+                // Of rep 1, of type 5 (owner), started (1), to build the calendars (like to-do 1-1).
+                overdue.Set(0, "1");
+                overdue.Set(4, "5");
+                overdue.Set(5, "1");
+                overdue.Set(18, "1");
+                overdue.Set(34, "17;20260101;20261231");
+                overdue.Set(7, DateTime.Today.AddDays(-1));
+                overdue.Set(8, new TimeSpan(23, 59, 0));
+                overdue.New();
+            }
+            jobs.Enqueue(new ScheduledJobDescription { JobName = "MonitorTodos", JobType = typeof(MonitorTodosJob) }).Wait();
+            var overdueJob = jobs.FindJobByExternalKey(overdue.Uid.ToString());
+            Assert.NotNull(overdueJob);
+            overdueJob.Wait();
+            Assert.Equal("The CRM core stand-in has no calendar engine.", overdueJob.Error.Message);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
+using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Data;
 using update.Crm.Extensions;
@@ -125,6 +126,21 @@ namespace update.Crm.Tests
                 var read = companies.Read<Company>(saved.RecordId, "Company", "City");
                 Assert.Equal("Delta Works|Graz", read.Company_ + "|" + read.City);
                 Assert.Contains("Delta Works", File.ReadAllText(Path.Combine(_folder, "crm-data.xml")));
+            }
+        }
+
+        [Fact]
+        public void RevertedChangesRestoreTheOriginalValue()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                var company = new Company(Session.Current) { City = "A" };
+                company.BeginTrackChanges();
+                company.City = "B";
+                company.City = "C";
+                company.EndTrackChanges(TrackChangesOperation.Revert);
+                Assert.Equal("A", company.City);
             }
         }
     }

@@ -55,6 +55,9 @@ namespace update.Crm.Tests
             var command = new QueryBuilder().Build(query.Expression);
 
             Assert.Equal("select (*) from (FI as Root) where (Company='Acme')", QueryStatementParser.Format(command.Statement));
+
+            var chained = new QueryBuilder().Build(query.Where(company => company.City == "Graz").Expression);
+            Assert.Equal("select (*) from (FI as Root) where (Company='Acme' AND City='Graz')", QueryStatementParser.Format(chained.Statement));
         }
 
         [Fact]

@@ -46,6 +46,9 @@ namespace update.Crm.Tests
             var statement = QueryStatementParser.Parse("select (Name) from (FI) plus (P.MA) without (KP as P)");
 
             Assert.Equal("select (Name) from (FI) without (KP as P) plus (P.MA)", QueryStatementParser.Format(statement));
+
+            const string flagged = "select (Name) from (FI) with (KP as P flags 4 additionalFlags 2)";
+            Assert.Equal(flagged, QueryStatementParser.Format(QueryStatementParser.Parse(flagged)));
         }
 
         [Theory]

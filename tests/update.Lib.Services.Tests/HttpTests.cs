@@ -46,9 +46,19 @@ namespace update.Lib.Services.Tests
                     range = context.Request.Headers["Range"];
                     new HttpFileTransmitter { FileName = source, Request = new Request(context.Request), Response = new Response(context.Response) }.Execute();
                     context.Response.Close();
+                    // Then as a server that ignores Range: 200 with all the content.
+                    context = listener.GetContext();
+                    context.Response.OutputStream.Write(content, 0, content.Length);
+                    context.Response.Close();
                 });
 
-                new HttpResilientDownload { Url = "http://127.0.0.1:" + port + "/source.bin", FileName = target, SuppressForceRestart = true, MaxRetries = 1 }.Execute();
+                var download = new HttpResilientDownload { Url = "http://127.0.0.1:" + port + "/source.bin", FileName = target, SuppressForceRestart = true, MaxRetries = 1 };
+                download.Execute();
+                Assert.Equal(content, File.ReadAllBytes(target));
+
+                // Resumed again, the whole content of the 200 replaces the partial data instead of following it.
+                File.WriteAllBytes(target + ".part", new byte[40000]);
+                download.Execute();
                 server.Wait(TimeSpan.FromSeconds(10));
             }
 

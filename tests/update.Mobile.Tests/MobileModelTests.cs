@@ -1,5 +1,7 @@
 using update.Mobile.Extensions;
+using update.Mobile.Lib;
 using update.Mobile.Models.Expand;
+using update.Mobile.Models.Search;
 using Xunit;
 
 namespace update.Mobile.Tests
@@ -30,6 +32,24 @@ namespace update.Mobile.Tests
             Assert.Equal("MA", read.Name);
             Assert.Equal(new[] { "4", "5" }, read.DefaultFields);
             Assert.Equal(new[] { "20240131", "1045" }, read.DefaultValues);
+        }
+
+        // A record selector's action carries the link info area and the fields to show back to the selector screen.
+        [Fact]
+        public void RecordSelectorOptionsSurviveTheirAction()
+        {
+            var action = new RecordSelectorOptions { InfoAreaId = "KP", LinkInfoAreaId = "FI", Fields = "FirstName" }.ToAction();
+            var read = new RecordSelectorOptions().Apply(action);
+
+            Assert.Equal("FI", read.LinkInfoAreaId);
+            Assert.Equal("FirstName", read.Fields);
+        }
+
+        // Configured colours in the "r;g;b" format have components from 0 to 1.
+        [Fact]
+        public void FractionalColourComponentsBecomeAHexColour()
+        {
+            Assert.Equal("#ff7f00", "1;0.5;0".ToStyleOrColor());
         }
     }
 }

@@ -175,6 +175,9 @@ namespace update.Mobile.Tests
 
             var save = Service("client.cookies", "SaveRecords", "RecordCount=1", "Record0=[\"Update\",\"FI.x0000000100000002\",[[8,\"Kiel\"]],[]]");
             Assert.Contains("{\"Record0\":[\"FI\",\"x0000000100000002\"", save);
+            // A client from version 1.10 on (later than 1.4) sends zero-padded record keys.
+            var padded = Service("client.cookies", "SaveRecords", "Version=1.10", "RecordCount=1", "Record0000=[\"Update\",\"FI.x0000000100000002\",[[8,\"Kiel\"]],[]]");
+            Assert.Contains("{\"Record0000\":[\"FI\",\"x0000000100000002\"", padded);
 
             var read = _web.Curl("api/crud/read", "-H", "Content-Type: application/json", "-d", "[\"FI;x0000000100000002\",[\"8\"],null]", "-c", "client.cookies", "-b", "client.cookies");
             Assert.Contains("\"values\":{\"8\":\"Kiel\"}", read);

@@ -95,6 +95,12 @@ namespace update.Web.Tests
                 var written = host.Post("formats/write-xml", format);
                 Assert.Equal(true, written["isUpdate"]);
                 Assert.Equal(created["recordId"], written["recordId"]);
+                // Saved as another name, the format is a new record even when it names the source's id.
+                string id = update.Crm.Contracts.RecordId.FromString((string)created["recordId"]).ToInt64().ToString();
+                var copy = host.Post("formats/write-xml", format.Replace("<FormatDefinition", "<FormatDefinition id=\\\"" + id + "\\\"")
+                    .Replace("Vienna", "Vienna copy").Replace(",null]", ",{\"SaveAs\":true}]"));
+                Assert.Equal(false, copy["isUpdate"]);
+                Assert.NotEqual(created["recordId"], copy["recordId"]);
             }
         }
 

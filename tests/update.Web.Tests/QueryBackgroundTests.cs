@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
@@ -47,12 +48,17 @@ namespace update.Web.Tests
         {
             using (var host = new WebHost())
             {
+                // MaxRows -1 stands for the configured export limit.
+                var config = Path.Combine(host.Folder, "system", "Config_0.xml");
+                File.WriteAllText(config, File.ReadAllText(config).Replace("<WebConfigParameterValueCollection>",
+                    "<WebConfigParameterValueCollection><WebConfigParameterValue Id=\"9901\" ConfigId=\"0\" VerticalId=\"0\" Name=\"Export.MaxRecords\"><Value>1</Value></WebConfigParameterValue>"));
                 host.Login();
                 host.Post("query/execute-in-background", "[\"select (Company) from (FI)\", {\"ResultSetName\":\"a;b\",\"OutputType\":\"Csv\"}]");
                 host.Post("query/execute-in-background", "[\"select (Company) from (FI)\", {\"OutputType\":\"Csv\"}]");
+                host.Post("query/execute-in-background", "[\"select (Company) from (FI)\", {\"OutputType\":\"Csv\",\"MaxRows\":-1}]");
                 var parameters = Records(host, "TD").Select(r => Field(r, 34)).Where(p => p != null && p.StartsWith("7;")).ToArray();
                 // The name's separator is escaped as the job's split expects.
-                Assert.Equal(new[] { "7;-n:a\\;b;-r:0;-f:0;-csv", "7;-r:0;-f:0;-csv" }, parameters);
+                Assert.Equal(new[] { "7;-n:a\\;b;-r:0;-f:0;-csv", "7;-r:0;-f:0;-csv", "7;-r:1;-f:0;-csv" }, parameters);
                 Assert.Equal("ArgumentException", Value(host.Post("query/execute-in-background", "[\"select (Company) from (FI)\", {}]"), "error", "type"));
             }
         }

@@ -79,6 +79,17 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void AQueryWithAFilterRunsWithoutOptions()
+        {
+            using (var host = new WebHost())
+            {
+                host.Login();
+                var result = Result(host.Post("query/execute-with-filter", "[\"select (Company, City) from (FI)\",\"City='Vienna'\",null]"), "queryResult");
+                Assert.Empty((object[])result["rows"]);
+            }
+        }
+
+        [Fact]
         public void SavedQueriesAreListed()
         {
             using (var host = new WebHost())
@@ -86,6 +97,9 @@ namespace update.Web.Tests
                 host.Login();
                 var queries = Result(host.Post("query/get-query-list", "{\"includePrivate\":true,\"includePublic\":true}"), "queries");
                 Assert.Contains(((object[])queries["rows"]).Cast<object[]>(), row => (string)row[0] == "Companies");
+                // Without options, private and public queries are listed.
+                var byDefault = Result(host.Post("query/get-query-list", "[null]"), "queries");
+                Assert.Contains(((object[])byDefault["rows"]).Cast<object[]>(), row => (string)row[0] == "Companies");
             }
         }
 
