@@ -626,7 +626,7 @@ namespace update.Mobile.Services
             return true;
         }
 
-        private static int CompareVersions(string left, string right)
+        internal static int CompareVersions(string left, string right)
         {
             System.Version leftVersion;
             System.Version rightVersion;

@@ -107,8 +107,7 @@ namespace update.Mobile.Services
             // Clients from version "1.4" on send zero-padded keys (Record0000, Record0001, ...);
             // older clients send Record0, Record1, .... Versions are compared numerically when they
             // parse, so "1.10" counts as later than "1.4".
-            System.Version parsedVersion;
-            var record0032 = !string.IsNullOrEmpty(version) && (System.Version.TryParse(version, out parsedVersion) ? parsedVersion >= new System.Version(1, 4) : string.Compare(version, "1.4", StringComparison.Ordinal) >= 0);
+            var record0032 = !string.IsNullOrEmpty(version) && AuthenticationService.CompareVersions(version, "1.4") >= 0;
 
             var newRecordIdMapping = new Dictionary<string, string>();
             var createdRecordIds = new List<string>();

@@ -167,7 +167,6 @@ namespace update.Crm.Formats {
             XmlNode versionNode = documentElement.SelectSingleNode(FormatVersion.XmlElementName);
             FormatVersion version = AssertVersion();
             if (version != null && versionNode != null) {
-                Assumes.NotNull(versionNode);
                 var nav = versionNode.CreateNavigator();
                 Assumes.NotNull(nav);
                 // ReplaceRange over a single node replaces that node with what the object writes.
@@ -181,7 +180,6 @@ namespace update.Crm.Formats {
             XmlNode headerNode = documentElement.SelectSingleNode("FormatHeader");
             var header = AssertHeader();
             if(header != null && headerNode != null) {
-                Assumes.NotNull(headerNode);
                 var nav = headerNode.CreateNavigator();
                 Assumes.NotNull(nav);
                 using (var xmlwriter = nav.ReplaceRange(nav)) {

@@ -440,10 +440,6 @@ namespace update.Crm.Services {
 				return ResolvePath(path, basePath);
 			}
 
-			private void ResolvePaths(string basePath) {
-				ResolvePaths(_dataSet.InfoAreas, basePath);
-			}
-
 			private void ResolvePaths(IEnumerable<TestDataSetInfoArea> infoAreas, string basePath) {
 				foreach (var infoArea in infoAreas) {
 					var blobColumnIndex = infoArea.Columns.IndexOf(IsBlobColumn);
