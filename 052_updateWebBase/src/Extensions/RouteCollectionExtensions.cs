@@ -1,5 +1,7 @@
 namespace update.Web.Base.Extensions
 {
+    using System.Collections.Generic;
+    using System.Reflection;
     using System.Web.Routing;
 
     /// <summary>
@@ -18,12 +20,19 @@ namespace update.Web.Base.Extensions
             {
                 var idx = routes.IndexOf(existingRoute);
                 routes[idx] = route;
+                GetNamedMap(routes)[name] = route;
             }
             else
             {
                 // A new route goes at the end, so it matches after every route already registered.
                 routes.Add(name, route);
             }
+        }
+
+        private static IDictionary<string, RouteBase> GetNamedMap(RouteCollection routes)
+        {
+            var field = typeof(RouteCollection).GetField("_namedMap", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (IDictionary<string, RouteBase>)field.GetValue(routes);
         }
     }
 }
