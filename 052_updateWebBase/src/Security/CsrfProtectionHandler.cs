@@ -15,7 +15,7 @@ namespace update.Web.Base.Security
 
         static CsrfProtectionHandler ()
         {
-            var buffer = new byte[8];
+            var buffer = new byte[32];
 
             using (var rng = RandomNumberGenerator.Create()) {
                 rng.GetBytes(buffer);
