@@ -39,18 +39,20 @@ namespace update.Web.Base
 
 		private static object ParseArray(Type type, string value)
 		{
-			// Returns an ArrayList, not an array of the element type; "1,2" for int[] yields an
-			// ArrayList holding 1 and 2.
+			// Returns an array of the element type; "1,2" for int[] yields an int array holding
+			// 1 and 2, and a byte[] value is read as base64.
 			var result = new ArrayList();
 			var elementType = type.GetElementType();
 			// A null value gives null instead of an empty list; an empty string gives one element
 			// parsed from "".
 			if (value == null)
 				return null;
+			if (type == typeof(byte[]))
+				return ChangeType(value, type, CultureInfo.InvariantCulture);
 
 			foreach (var item in value.Split(','))
 				result.Add(ConvertTo(item, elementType));
-			return result;
+			return result.ToArray(elementType);
 		}
 
 		private static object ParseValueType(Type type, string value)
