@@ -269,7 +269,7 @@ namespace update.Lib.Collections
           case "number":
             // Numbers are always read as decimal with invariant culture, so 2.5 reads back as
             // decimal 2.5 whatever the original numeric type.
-            value = decimal.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
+            value = decimal.Parse(reader.ReadString(), NumberStyles.Float, CultureInfo.InvariantCulture);
             break;
           case "string":
             value = reader.ReadString();
