@@ -202,12 +202,13 @@ namespace update.Lib.Collections
       }
       // Low removal shifts the following items down by one; high removal only drops that key and
       // shifts nothing.
-      if (index < _maxLowIndex)
+      if (index <= _maxLowIndex && _lowIndexItems != null)
       {
         for (int i = index; i < _maxLowIndex; i++)
         {
           _lowIndexItems[i] = _lowIndexItems[i + 1];
         }
+        _lowIndexItems[_maxLowIndex] = null;
         _maxLowIndex--;
         _lowIndexCount--;
       }
