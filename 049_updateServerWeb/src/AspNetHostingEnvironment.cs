@@ -100,7 +100,7 @@ namespace update.Server.Web
          public IServiceContainer GetServices(string contextName)
          {
             var context = HttpContext.Current;
-            return (context != null ? context.Items[contextName] : CallContext.GetData(contextName)) as IServiceContainer;
+            return (context != null ? context.Items[contextName] : CallContext.LogicalGetData(contextName)) as IServiceContainer;
          } // GetServices
 
          public void SetServices(string contextName, IServiceContainer container)
@@ -112,7 +112,7 @@ namespace update.Server.Web
             }
             else
             {
-               CallContext.SetData(contextName, container);
+               CallContext.LogicalSetData(contextName, container);
             }
          } // SetServices
       } // class HttpContextServiceContextProvider

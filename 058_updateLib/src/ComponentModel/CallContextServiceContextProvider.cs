@@ -14,12 +14,12 @@ namespace update.Lib.ComponentModel
 
 		public IServiceContainer GetServices(string contextName)
 		{
-			return CallContext.GetData(contextName) as IServiceContainer;
+			return CallContext.LogicalGetData(contextName) as IServiceContainer;
 		}
 
 		public void SetServices(string contextName, IServiceContainer container)
 		{
-			CallContext.SetData(contextName, container);
+			CallContext.LogicalSetData(contextName, container);
 		}
 
 		#endregion
