@@ -201,12 +201,24 @@ namespace update.Lib.ComponentModel
 				var serviceIdAsString = serviceId.ToString();
 				// The key is built once outside the lambda rather than once for each container
 				// visited.
-				obtainer = MeAndMyParents.FirstOrDefault(c => c._services.TryGetValue(serviceIdAsString, out service));
+				obtainer = MeAndMyParents.FirstOrDefault(c =>
+				{
+					lock (c._services)
+					{
+						return c._services.TryGetValue(serviceIdAsString, out service);
+					}
+				});
 
 			}
 			else
 			{
-				obtainer = MeAndMyParents.FirstOrDefault(c => c._services.TryGetValue(serviceId.ToString(), out service));
+				obtainer = MeAndMyParents.FirstOrDefault(c =>
+				{
+					lock (c._services)
+					{
+						return c._services.TryGetValue(serviceId.ToString(), out service);
+					}
+				});
 			}
 
 			if (service == null)
@@ -610,8 +622,8 @@ namespace update.Lib.ComponentModel
 
 		/// <summary>
 		/// Copies only services whose instance implements ICloneToServiceContainer. The list skips
-		/// an instance registered under several ids, so it is cloned once. This assumes every
-		/// cloneable service carries a ServiceFactoryRegistration, or the cast fails.
+		/// an instance registered under several ids, so it is cloned once. This assumes a cloneable
+		/// service's registration, when present, is a ServiceFactoryRegistration, or the cast fails.
 		/// </summary>
 		public void CloneTo(IServiceContainer target)
 		{
@@ -637,7 +649,7 @@ namespace update.Lib.ComponentModel
 						target.Add(cloned);
 
 						var registration = (ServiceFactoryRegistration)cloned.Registration;
-						if (registration.InstanceComposed != null)
+						if (registration != null && registration.InstanceComposed != null)
 						{
 							var args = new FactoryInstanceCreatedEventArgs
 							{
