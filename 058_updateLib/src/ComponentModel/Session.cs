@@ -154,10 +154,10 @@ namespace update.Lib.ComponentModel
             if (currentSession != null)
             {
                 var sessionIdService = currentSession.TryGet<ISessionId>();
-                // When the requested session is already current, the current container is returned
-                // as the scope, so disposing the result disposes that container.
+                // When the requested session is already current, a no-op scope is returned, so
+                // disposing the result leaves that container alive.
                 if (sessionIdService != null && string.CompareOrdinal(sessionIdService.Id, sessionId) == 0)
-                    return currentSession;
+                    return new DelegateDisposable(() => { });
             }
 
             return CreateScope(sessionId);
