@@ -385,7 +385,18 @@ namespace update.Lib.ComponentModel
                     {
                         foreach (var sessionId in expired)
                         {
-                            ExpireSession(sessionId);
+                            try
+                            {
+                                ExpireSession(sessionId);
+                            }
+                            catch (ThreadAbortException)
+                            {
+                                throw;
+                            }
+                            catch (Exception ex)
+                            {
+                                Log.Current.Warning(LogFacilities.Sessions, string.Format(CultureInfo.InvariantCulture, "Failed to expire session {0}. Continuing...", sessionId), ex);
+                            }
                         }
                     }
                 }
