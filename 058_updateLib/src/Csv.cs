@@ -159,15 +159,14 @@ namespace update.Lib {
                         key = null;
                     }
                     currentPos += this._separator.Length;
-                } else if (this.LiteralEnd != null && string.Compare(keysAndValues, currentPos, this.LiteralEnd, 0, this.LiteralEnd.Length) == 0) {
+                } else if (this.LiteralEnd != null && (this.LiteralEnd != this.LiteralStart || posInLiteral > 0) && string.Compare(keysAndValues, currentPos, this.LiteralEnd, 0, this.LiteralEnd.Length) == 0) {
                     // When start and end markers differ, an end marker with no open section is
-                    // rejected; when they are the same string, the end check runs first and the
-                    // decrement below must not go negative.
+                    // rejected; when they are the same string, this branch only closes an open
+                    // section.
                     if (this.LiteralEnd != this.LiteralStart && posInLiteral <= 0)
                         throw new FormatException(string.Format("Unbalanced literal end character '{0}' detected in '{1}'.", this.LiteralEnd, keysAndValues));
-                    // With identical start and end markers, this branch always matches before the
-                    // LiteralStart branch, so a first quote drives the counter to -1 and throws
-                    // here.
+                    // With identical start and end markers, a marker with no open section falls
+                    // through to the LiteralStart branch instead of reaching this point.
                     if (--posInLiteral < 0) throw new FormatException(string.Format("To many literal end characters '{0}' detected in '{1}'.", this.LiteralEnd, keysAndValues));
 
                     // Only one character of the marker is copied and the position advances by one,
