@@ -36,7 +36,7 @@ namespace update.Lib
         private static readonly DateTimeFormatInfo _dfiYYYYMMDDHHMMSS = new DateTimeFormatInfo { ShortDatePattern = "yyyyMMddHHmmss" };
 
         private static readonly Regex _isoDateExpression =
-            new Regex(@"^(\d{4})\-(0[1-9]|1[0-2])\-([12]\d|0[1-9]|3[01])(T([01]\d|2[0-3]):([0-5]\d):([0-5]\d)?(\.(\d{3}))??([zZ]|([\+-])([01]\d|2[0-3])-([0-5]\d)?)?)?$",
+            new Regex(@"^(\d{4})\-(0[1-9]|1[0-2])\-([12]\d|0[1-9]|3[01])(T([01]\d|2[0-3]):([0-5]\d):([0-5]\d)?(\.(\d{3}))??([zZ]|([\+-])([01]\d|2[0-3]):([0-5]\d)?)?)?$",
                       RegexOptions.Singleline | RegexOptions.Compiled);
 
         private static readonly Regex _digitsAndWildcards =
@@ -753,9 +753,9 @@ namespace update.Lib
                     continue;
                 }
 
-                if (currentDayInterval.IsInside(dayInterval))
+                if (currentDayInterval.IsInside(dayInterval) || dayInterval.IsInside(currentDayInterval))
                 {
-                    currentDayInterval = dayInterval;
+                    currentDayInterval = currentDayInterval.Union(dayInterval);
                     continue;
                 }
 
