@@ -198,9 +198,9 @@ namespace update.Lib.Events
             {
                 if (!IsObserved) { return; }
 
-                // This copies only the reference. A handler that adds or removes handlers for this
-                // same event during Raise breaks the enumeration with InvalidOperationException.
-                IList<RegisteredEventHandler> handlers = _handlers;
+                // This copies the list, so a handler that adds or removes handlers for this same
+                // event during Raise does not affect the handlers called by this Raise.
+                IList<RegisteredEventHandler> handlers = _handlers.ToList();
 
                 var log = Logging.Log.Current;
 
