@@ -559,7 +559,7 @@ namespace update.Lib.Extensions
 				{
 					first = item;
 				}
-				else if (!first.Equals(item))
+				else if (!EqualityComparer<T>.Default.Equals(first, item))
 				{
 					return false;
 				}
