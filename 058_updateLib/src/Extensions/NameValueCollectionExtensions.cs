@@ -28,6 +28,11 @@ namespace update.Lib.Extensions
 			// joined with commas by the collection.
 			foreach (var key in collection.AllKeys)
 			{
+				if (key == null)
+				{
+					continue;
+				}
+
 				ret[key] = collection[key];
 			}
 
