@@ -80,7 +80,7 @@ namespace update.Lib.Extensions
 
 			Type type = typeof(T);
 			if (type == typeof(string))
-				return (T) obj;
+				return (T) (object) obj.ToString();
 
 			// special handling of nullable types
 
@@ -115,7 +115,7 @@ namespace update.Lib.Extensions
 			// special handling of strings
 
 			if (type == typeof(string))
-				return obj;
+				return obj.ToString();
 
 			// special handling of nullable types
 
@@ -157,19 +157,19 @@ namespace update.Lib.Extensions
 			// special handling of strings
 
 			if (type == typeof(string))
-				return obj;
+				return obj.ToString();
 
 			// special handling of nullable types
 
 			Type nullableType = Nullable.GetUnderlyingType(type);
 			if (nullableType != null)
 			{
-				return To<object>(obj, new object(), nullableType);
+				return To<object>(obj, null, nullableType);
 			}
 
 			// else ...
 
-			return To<object>(obj, Activator.CreateInstance(type), type);
+			return To<object>(obj, type.IsValueType ? Activator.CreateInstance(type) : null, type);
 		}
 
 		/// <summary>
@@ -182,18 +182,25 @@ namespace update.Lib.Extensions
 		/// <returns>The argument converted to the specified type T or <paramref name="defaultValue"/> if the conversion fails (e.g. when <paramref name="obj"/> is null).</returns>
 		static T To<T>(object obj, T defaultValue, Type type)
 		{
-			// The enum branch returns before the try below, so an exception from Enum.Parse or
-			// Enum.IsDefined here reaches the caller instead of producing defaultValue.
+			// The enum branch has its own try, so an exception from Enum.Parse or
+			// Enum.IsDefined here produces defaultValue.
 			if (type.IsEnum)
 			{
-				// Decimal and long go through their string form, so 3m parses to member value 3
-				// even when no member has that value.
-				if (obj is decimal) return (T) Enum.Parse(type, obj.ToString());
-				if (obj is string) return (T) Enum.Parse(type, (string) obj);
-				if (obj is long) return (T) Enum.Parse(type, obj.ToString());
-				// Other inputs, such as a boxed int, are accepted only when they match a defined
-				// member. Otherwise defaultValue is returned.
-				if (Enum.IsDefined(type, obj)) return (T) Enum.Parse(type, obj.ToString());
+				try
+				{
+					// Decimal and long go through their string form, so 3m parses to member value 3
+					// even when no member has that value.
+					if (obj is decimal) return (T) Enum.Parse(type, obj.ToString());
+					if (obj is string) return (T) Enum.Parse(type, (string) obj);
+					if (obj is long) return (T) Enum.Parse(type, obj.ToString());
+					// Other inputs, such as a boxed int, are accepted only when they match a defined
+					// member. Otherwise defaultValue is returned.
+					if (Enum.IsDefined(type, obj)) return (T) Enum.Parse(type, obj.ToString());
+				}
+				catch
+				{
+					return defaultValue;
+				}
 
 				return defaultValue;
 			}
