@@ -216,7 +216,7 @@ namespace update.Lib.Extensions
 			}
 			if (property != null)
 			{
-				il.Emit(OpCodes.Callvirt, property.GetSetMethod());
+				il.Emit(OpCodes.Callvirt, property.GetSetMethod(true));
 			}
 			else
 			{
