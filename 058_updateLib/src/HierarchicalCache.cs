@@ -90,7 +90,7 @@ namespace update.Lib
                     dependencyPath                   
                 }
             );
-            _underlying.Add(
+            _underlying.Insert(
                 path,
                 value,
                 cacheDependency,
