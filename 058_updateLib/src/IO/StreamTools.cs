@@ -6,14 +6,23 @@ namespace update.Lib.IO
     public static class StreamTools
     {
         /// <summary>
-        /// A null stream gives null. A seekable stream is rewound first. A single Read is done, so
-        /// the result is trimmed to the bytes actually read.
+        /// A null stream gives null. A non-seekable stream is read to its end. A seekable stream is
+        /// rewound first. A single Read is done on it, so the result is trimmed to the bytes actually read.
         /// </summary>
         public static byte[] ReadAllBytes(Stream stream)
         {
             if (stream == null)
             {
                 return null;
+            }
+
+            if (!stream.CanSeek)
+            {
+                using (var buffer = new MemoryStream())
+                {
+                    stream.CopyTo(buffer);
+                    return buffer.ToArray();
+                }
             }
 
             var length = stream.Length;
