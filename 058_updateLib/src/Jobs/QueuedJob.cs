@@ -161,6 +161,8 @@ namespace update.Lib.Jobs
       if (status == JobStatus.Completed || status == JobStatus.Failed)
         return;
       FinishedEvent.WaitOne();
+      // Pass the signal on so that every other waiter is released as well.
+      FinishedEvent.Set();
     }
 
     public bool Wait(TimeSpan timeout)
@@ -170,7 +172,11 @@ namespace update.Lib.Jobs
       var status = Status;
       if (status == JobStatus.Completed || status == JobStatus.Failed)
         return true;
-      return FinishedEvent.WaitOne(timeout);
+      if (!FinishedEvent.WaitOne(timeout))
+        return false;
+      // Pass the signal on so that every other waiter is released as well.
+      FinishedEvent.Set();
+      return true;
     }
 
     internal void Execute()
@@ -236,8 +242,6 @@ namespace update.Lib.Jobs
       var disposableJob = job as IDisposable;
       if (disposableJob != null)
         disposableJob.Dispose();
-      if (FinishedEvent != null)
-        FinishedEvent.Dispose();
     }
 
     /// <summary>
