@@ -20,9 +20,9 @@ namespace update.Lib
                 case LanguageCode.Korean:
                     return Encoding.GetEncoding(949);
 
-                // Traditional Chinese falls into the Central European group here, not a Big5 page.
-                // This is stated as the code stands.
+                // Traditional Chinese uses its own Big5 page, not the Central European group.
                 case LanguageCode.ChineseTraditional:
+                    return Encoding.GetEncoding(950);
                 case LanguageCode.Czech:
                 case LanguageCode.Hungarian:
                 case LanguageCode.Polish:
