@@ -91,7 +91,7 @@ namespace update.Lib.Logging
     public override void Close()
     {
       _logWriter.Close();
-      _baseWriter.Close();
+      _baseWriter.Flush();
 
       if (_logWriter.GetStringBuilder().Length > 0)
       {
