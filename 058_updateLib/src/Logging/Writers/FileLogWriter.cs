@@ -688,6 +688,11 @@ namespace update.Lib.Logging.Writers
         private static int GetNumericBackupQualifier(FileSystemInfo fileInfo)
         {
             var fileName = Path.GetFileNameWithoutExtension(fileInfo.Name);
+            // Compressed backups keep the log's extension before ".gz", so it is removed as well.
+            if (string.Equals(fileInfo.Extension, ".gz", StringComparison.OrdinalIgnoreCase))
+            {
+                fileName = Path.GetFileNameWithoutExtension(fileName);
+            }
             var index = fileName.LastIndexOf("-", StringComparison.Ordinal);
             // A name without a dash is the plain first backup and counts as 1.
             return index < 0 ? 1 : fileName.Substring(index + 1).TryParseInt32(-1);
