@@ -26,9 +26,9 @@ namespace update.Lib.Logging.Writers
     public override void Open(XmlNode settingsNode)
     {
       base.Open(settingsNode);
-      // The url attribute wins. Without it the previous Url is kept, or "localhost/logging" when
+      // The url attribute wins. Without it the previous Url is kept, or "http://localhost/logging" when
       // none was set.
-      Url = settingsNode.GetAttributeValue("url", Url ?? "localhost/logging");
+      Url = settingsNode.GetAttributeValue("url", Url ?? "http://localhost/logging");
     }
 
     public override void Write(object message)
