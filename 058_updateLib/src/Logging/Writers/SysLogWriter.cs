@@ -51,7 +51,7 @@ namespace update.Lib.Logging.Writers
                 return;
             }
 
-            _client.Write(message.ToString());
+            _client?.Write(message.ToString());
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace update.Lib.Logging.Writers
         /// </summary>
         public override void Close()
         {
-            _client.Close();
+            _client?.Close();
         }
 
         /// <summary>
