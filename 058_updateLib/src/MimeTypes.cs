@@ -75,7 +75,8 @@ namespace update.Lib
             if (string.IsNullOrEmpty(extension)) return null;
 
             string mimeType;
-            _extensionToMimeType.TryGetValue(extension.ToLower(CultureInfo.CurrentCulture), out mimeType);
+            lock (typeof (MimeTypes))
+                _extensionToMimeType.TryGetValue(extension.ToLower(CultureInfo.CurrentCulture), out mimeType);
             return mimeType;
         }
 
@@ -94,7 +95,8 @@ namespace update.Lib
             }
 
             string extension;
-            _mimeTypeToExtension.TryGetValue(mimeType.ToLower(CultureInfo.CurrentCulture), out extension);
+            lock (typeof (MimeTypes))
+                _mimeTypeToExtension.TryGetValue(mimeType.ToLower(CultureInfo.CurrentCulture), out extension);
             return extension;
         }
 
@@ -105,8 +107,11 @@ namespace update.Lib
             // add nothing.
             if (mimeType == null || extension == null) return;
 
-            _extensionToMimeType[extension.ToLower(CultureInfo.CurrentCulture)] = mimeType;
-            _mimeTypeToExtension[mimeType.ToLower(CultureInfo.CurrentCulture)] = extension;
+            lock (typeof (MimeTypes))
+            {
+                _extensionToMimeType[extension.ToLower(CultureInfo.CurrentCulture)] = mimeType;
+                _mimeTypeToExtension[mimeType.ToLower(CultureInfo.CurrentCulture)] = extension;
+            }
         }
 
 
@@ -162,8 +167,8 @@ namespace update.Lib
 
         public static void BuildMimeTypes(bool readFromRegistry = true, bool readFromSettings = true)
         {
-            // Rebuilds under a type-wide lock. The maps are cleared first, so readers can briefly
-            // see them empty.
+            // Rebuilds under a type-wide lock. The maps are cleared first, but readers take the
+            // same lock, so they never see them empty.
             lock (typeof (MimeTypes))
             {
                 _extensionToMimeType.Clear();
