@@ -361,7 +361,7 @@ namespace update.Lib.Parse {
         return LiteralEndPredicate(ch, literalStartCharacter);
       }
       return ch == LiteralEndCharacter && literalStartCharacter == LiteralStartCharacter
-        || ch == AlternateLiteralEndCharacter && literalStartCharacter == AlternateLiteralEndCharacter;
+        || ch == AlternateLiteralEndCharacter && literalStartCharacter == AlternateLiteralStartCharacter;
     }
 
     protected virtual bool IsDelimiter(char ch) {
