@@ -147,9 +147,9 @@ namespace update.Lib
                 if (!forceReRead && !_isReReadRequired) return;
 
                 var newVersion = ParseLatestPatchHistory();
-                // The first successful read never raises the event, because the previous version
-                // is still null. A change from a version to null does raise it.
-                var changed = _latestPatchVersion != null && string.CompareOrdinal(_latestPatchVersion, newVersion) != 0;
+                // The first read runs in the constructor, before any handler can subscribe. A
+                // change from a version to null does raise it.
+                var changed = string.CompareOrdinal(_latestPatchVersion, newVersion) != 0;
                 _latestPatchVersion = newVersion;
 
                 // Handlers run while the lock is held.
