@@ -332,19 +332,18 @@ namespace update.Lib.Extensions
 			}
 
 			// The fallback order is the target type's TypeConverter first, then the source type's.
-			// These calls do not receive formatProvider.
+			// Both get formatProvider when it is a CultureInfo.
 			var sourceType = value.GetType();
 
 			var targetConverter = TypeDescriptor.GetConverter(targetType);
 
-			// ConvertFrom(value) uses the current culture, not formatProvider.
 			if (targetConverter.CanConvertFrom(sourceType))
-				return targetConverter.ConvertFrom(value);
+				return targetConverter.ConvertFrom(null, formatProvider as CultureInfo, value);
 
 			var sourceConverter = TypeDescriptor.GetConverter(sourceType);
 
 			if (sourceConverter.CanConvertTo(targetType))
-				return sourceConverter.ConvertTo(value, targetType);
+				return sourceConverter.ConvertTo(null, formatProvider as CultureInfo, value, targetType);
 
 			// no luck so far
 

@@ -87,15 +87,14 @@ namespace update.Lib.Reflection
         /// <returns></returns>
         public static object ChangeType(object value, Type destinationType, IFormatProvider provider)
         {
-            // The TypeDescriptor converter is tried first and is called without the provider, so
-            // it converts using the current culture. Only the Convert.ChangeType fallback uses the
-            // given provider.
+            // The TypeDescriptor converter is tried first and is given the provider when it is a
+            // CultureInfo. The Convert.ChangeType fallback uses the given provider.
             var converter = TypeDescriptor.GetConverter(destinationType);
 
             // value must not be null, because value.GetType() is called on it. Example: a string
             // converted to int takes the converter path, since Int32Converter accepts strings.
             if (converter.CanConvertFrom(value.GetType()))
-                return converter.ConvertFrom(value);
+                return converter.ConvertFrom(null, provider as CultureInfo, value);
 
             return Convert.ChangeType(value, destinationType, provider);
         }
@@ -115,7 +114,7 @@ namespace update.Lib.Reflection
             foreach (PropertyInfo property in value.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
                 // Write-only properties are skipped.
-                if (property.CanRead)
+                if (property.CanRead && property.GetIndexParameters().Length == 0)
                 {
                     result.Add(property.Name, property.GetValue(value, null));
                 }

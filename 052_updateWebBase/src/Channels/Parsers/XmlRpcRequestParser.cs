@@ -305,7 +305,7 @@ namespace update.Web.Base.Channels.Parsers {
 			// invariant culture.
 			var converter = TypeDescriptor.GetConverter(type);
 			if(converter.CanConvertFrom(value.GetType()))
-				return converter.ConvertFrom(value);
+				return converter.ConvertFrom(null, formatProvider as CultureInfo, value);
 
 			return Convert.ChangeType(value, type, formatProvider);
 		}
