@@ -496,7 +496,7 @@ namespace update.Lib.Settings
                 // Parse XML as string because XElement cannot have text directly
                 // within itself as a value.
 
-                var node = XElement.Parse(serializedValue);
+                var node = serializedValue.Length != 0 ? XElement.Parse(serializedValue) : null;
                 var element = new XElement(propertyName);
                 element.Add(node);
                 return element;
@@ -532,10 +532,11 @@ namespace update.Lib.Settings
             string name = XmlConvert.EncodeLocalName(property.Name);
             XElement element = section.Element(name);
 
-            // Element.Value concatenates all descendant text, so a value stored as nested XML
-            // comes back as text without its markup.
+            // Xml values come back with their child markup; other values use the element text.
             if (element != null)
-                return element.Value;
+                return property.SerializeAs == SettingsSerializeAs.Xml
+                    ? string.Concat(element.Nodes())
+                    : element.Value;
 
             return property.DefaultValue;
         }
