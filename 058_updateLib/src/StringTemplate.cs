@@ -204,6 +204,7 @@ namespace update.Lib
                 // it.
                 if (_ifSpanNonEmptyTokens <= 0 && _writer.Length > _ifSpanStart)
                     _writer.Length = _ifSpanStart; // rollback
+                _ifSpanStart = -1;
 
                 // The saved separator start may now lie past the truncated end.
                 if (_whiteSpaceStart >= 0 && _whiteSpaceStart >= _writer.Length)
