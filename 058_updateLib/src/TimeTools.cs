@@ -193,10 +193,9 @@ namespace update.Lib
             {
                 return string.Format(CultureInfo.InvariantCulture, "{0:D2}{1:D2}{2:D2}{3:D3}{4}", hour, minute, second, millisecond, dateTimeFormat.IsAmPm ? (am ? " pm" : " am") : String.Empty);
             }
-            // The milliseconds separator is written even when it is '\0', because only the time
-            // separator is checked here.
+            // The milliseconds separator is omitted when it is '\0'.
             return string.Format(CultureInfo.InvariantCulture, "{0:D2}{5}{1:D2}{5}{2:D2}{6}{3:D3}{4}", hour, minute, second, millisecond, dateTimeFormat.IsAmPm ? (am ? " pm" : " am") : String.Empty,
-                dateTimeFormat.TimeSeparatorChar, dateTimeFormat.MillisecondsSeparatorChar);
+                dateTimeFormat.TimeSeparatorChar, dateTimeFormat.MillisecondsSeparatorChar == '\0' ? String.Empty : dateTimeFormat.MillisecondsSeparatorChar.ToString());
         }
 
         /// <summary>
@@ -366,7 +365,7 @@ namespace update.Lib
                 {
                     // With no milliseconds separator, the seconds are assumed to be exactly two
                     // digits followed by milliseconds.
-                    index = 2;
+                    index = Math.Min(2, rest.Length);
                 }
                 else
                 {
@@ -375,9 +374,9 @@ namespace update.Lib
                 if (index >= 0)
                 {
                     sec = rest.Substring(0, index);
-                    // Milliseconds start after the two seconds digits plus the separator width,
+                    // Milliseconds start after the seconds digits plus the separator width,
                     // e.g. "15.250" yields "250".
-                    ms = rest.Substring(2 + sep);
+                    ms = rest.Substring(index + sep);
                 }
                 else
                 {
