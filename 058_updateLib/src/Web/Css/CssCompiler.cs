@@ -303,6 +303,7 @@ namespace update.Lib.Web.Css
                             idl.Items[j] = ToIdendifier(Compile(idl.Items[j]));
 
                         yield return idl;
+                        yield break;
                     }
 
                     var function = identifier as FunctionIdentifier;
@@ -358,7 +359,7 @@ namespace update.Lib.Web.Css
             string name = declaration.Identifier.Value;
             // The last definition with a given name wins, so a later mix-in overrides an earlier
             // one.
-            MixInRule mixin = _styleSheet.MixIns.Where(v => v.Name == name).LastOrDefault();
+            MixInRule mixin = _styleSheet.MixIns == null ? null : _styleSheet.MixIns.Where(v => v.Name == name).LastOrDefault();
             if (mixin == null)
             {
                 Warning(string.Format("Ignoring reference to unknown mix in '{0}'.", name));
