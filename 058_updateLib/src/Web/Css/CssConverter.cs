@@ -212,9 +212,12 @@ namespace update.Lib.Web.Css
                 else
                 {
                     // After a hex escape, a following character that is a hex letter (A to F or a
-                    // to f) would be read as part of the escape, so a space is placed in between.
+                    // to f), or a digit after a control-character escape, would be read as part of
+                    // the escape, so a space is placed in between.
                     if (escaped)
-                        if ((c >= 0x41 && c <= 0x46) || (c >= 0x61 && c <= 0x66))
+                        if ((c >= 0x41 && c <= 0x46) || (c >= 0x61 && c <= 0x66)
+                            || (c >= 0x30 && c <= 0x39
+                                && (value[i - 1] == '\n' || value[i - 1] == '\t' || value[i - 1] == '\r')))
                             sb.Append(' ');
 
                     escaped = false;
