@@ -26,7 +26,7 @@ namespace update.Lib.Web.Css {
                 return;
             }
 
-            _temporaryStylesheet = new StyleSheet();
+            _temporaryStylesheet = new StyleSheet { Rules = new List<Rule>() };
 
             foreach (var rule in _styleSheet.Rules) {
                 if (rule is ImportRule import) {
