@@ -1592,7 +1592,12 @@ namespace update.Lib.Web.Css
         // Do not allow bodyless rules inside parent selectors
         childRule = ReadRule(lexer);
         // ReadRule starts with ReadSelectors, which returns an empty list when the token is
-        // already '{'. Indexing [0] therefore needs at least one selector after the link operator.
+        // already '{'. In that case a bare selector is added so that the link type is kept.
+        if (childRule.Selectors.Count == 0)
+        {
+          childRule.Selectors.Add(new Selector());
+        }
+
         childRule.Selectors[0].ParentLinkType = type;
       }
 
