@@ -134,7 +134,7 @@ namespace update.Lib.Web.Css {
                             followingHexDigit = true;
                     } else if (output != null) {
                         if (followingHexDigit) {
-                            if ((ch >= '0' && ch <= '9') || (ch >= 'A' && ch <= 'F') || (ch >= 'a' && ch <= 'f'))
+                            if ((ch >= '0' && ch <= '9') || (ch >= 'A' && ch <= 'F') || (ch >= 'a' && ch <= 'f') || ch == ' ')
                                 output.Append(' ');
                             // Only the character straight after the escape can be misread, so the
                             // flag is cleared after it is checked.
