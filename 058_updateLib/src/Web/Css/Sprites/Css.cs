@@ -362,7 +362,10 @@ namespace update.Lib.Web.Css.Model
             {
                 writer.WriteComment(Value);
             }
-            writer.WriteString(Value);
+            else
+            {
+                writer.WriteString(Value);
+            }
         }
 
         /// <summary>
