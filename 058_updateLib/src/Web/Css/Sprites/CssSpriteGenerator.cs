@@ -287,7 +287,7 @@ namespace update.Lib.Web.Css.Sprites
         /// <exception cref="System.Security.SecurityException">The user does not have the required permissions to create the new file.</exception>
         private void DoGenerateHtmlTestPage(IEnumerable<Rect> rects)
         {
-            var backgroundClassName = string.Format("{0}background", this.CssStylePrefix ?? string.Empty);
+            var backgroundClassName = this.BackgroundCssStyle ?? "img";
             var imageFiles = this.ImageFiles;
 
             var outputHtmlFileName = OutputHtmlFileName ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "css_sprites.html");
@@ -383,8 +383,8 @@ namespace update.Lib.Web.Css.Sprites
                                 f.Image = new Bitmap(image);
                             }
                         }
-                        image.Dispose();
                     }
+                    image.Dispose();
                 }
                 else if (framesCount == 1)
                 {
