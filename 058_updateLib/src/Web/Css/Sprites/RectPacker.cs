@@ -19,7 +19,7 @@ namespace update.Lib.Web.Css.Sprites
 
         /// <summary>
         /// Space set aside for each rectangle is rounded up to a multiple of GridSize, and is never
-        /// less than GridSize.
+        /// less than GridSize, but never more than the free area it is placed in.
         /// </summary>
         public int GridSize = 16;
 
@@ -112,6 +112,7 @@ namespace update.Lib.Web.Css.Sprites
             }
 
             rw = Math.Max(rw, GridSize); rh = Math.Max(rh, GridSize);
+            rw = Math.Min(rw, pack.Width); rh = Math.Min(rh, pack.Height);
 
             // pack1 and pack2 divide the leftover space with a horizontal cut, pack3 and pack4
             // with a vertical cut.
