@@ -520,10 +520,9 @@ namespace update.Lib.Web.Json
 
             // The duration of time span in hours is prefixed to the string.
             var hours = ((int)value.TotalHours).ToString(numberFormatInfo);
-            // The milliseconds are not zero-padded. For example, 5 ms becomes ".5", which reads
-            // back as 500 ms.
-            var milliseconds = value.Milliseconds == 0 ? string.Empty : "." + value.Milliseconds.ToString(numberFormatInfo);
-            // For example, 26 h 3 min 4.05 s becomes "26:03:04.50".
+            // The milliseconds are zero-padded to three digits. For example, 5 ms becomes ".005".
+            var milliseconds = value.Milliseconds == 0 ? string.Empty : "." + value.Milliseconds.ToString("000", numberFormatInfo);
+            // For example, 26 h 3 min 4.05 s becomes "26:03:04.050".
             return hours + value.ToString(@"\:mm\:ss", numberFormatInfo) + milliseconds;
         }
 
