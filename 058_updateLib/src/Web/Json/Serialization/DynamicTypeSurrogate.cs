@@ -516,8 +516,8 @@ namespace update.Lib.Web.Json.Serialization
 
                 FieldInfo = fieldInfo;
 
-                // Readonly fields get no setter, so SetValue throws for them although HasSetter
-                // reports true.
+                // Readonly fields get no setter, so SetValue throws for them and HasSetter
+                // reports false.
                 if ( !fieldInfo.IsInitOnly )
                 {
                     Setter = fieldInfo.CreateByRefSetter();
@@ -552,7 +552,7 @@ namespace update.Lib.Web.Json.Serialization
             {
                 get
                 {
-                    return true;
+                    return !FieldInfo.IsInitOnly;
                 }
             }
 
