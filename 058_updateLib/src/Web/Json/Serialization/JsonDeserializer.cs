@@ -151,7 +151,7 @@ namespace update.Lib.Web.Json.Serialization
 				var key = reader.Value;
 				if ( !reader.Read() ) throw new JsonException( String.Format( CultureInfo.InvariantCulture, "Unexpected end of JSON. Expected property value for property {0}.", key ) );
 				var value = Deserialize( reader, valueType );
-				instance.Add( key, value );
+				instance.Add( genericArguments[ 0 ].IsInstanceOfType( key ) ? key : ChangeType( key, genericArguments[ 0 ] ), value );
 			}
 			reader.Consume( JsonToken.ObjectEnd );
 			return surrogate.FinalizeInstance( instance );
