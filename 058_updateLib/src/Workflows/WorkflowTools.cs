@@ -350,7 +350,7 @@ namespace update.Lib.Workflows
                     value = value.Substring(1, value.Length - 2);
 
                 if (autoAddScript && !value.StartsWith("javascript:"))
-                    value = "javascript:" + VisualBasicToJavascript(value);
+                    return "javascript:" + VisualBasicToJavascript(value);
             }
 
             return VisualBasicToJavascript(value);
