@@ -428,9 +428,9 @@ namespace update.Lib.Xml
       }
 
       // Each include element stays in place, and the imported content is inserted right after it.
-      // The foreach relies on SelectNodes returning a list that does not include nodes added later
-      // by this loop.
-      foreach (XmlElement xinclude in xincludes)
+      // The list is copied before the loop so that nodes added later by this loop are not
+      // visited.
+      foreach (XmlElement xinclude in xincludes.Cast<XmlElement>().ToList())
       {
         var href = xinclude.GetAttribute("href");
 
