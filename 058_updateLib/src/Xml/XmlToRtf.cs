@@ -99,8 +99,8 @@ namespace update.Lib.Xml
 
          WriteNode(writer, node, 0);
 
-         // The opening "{\rtf1" group is never closed here.
-         writer.Write("\r\n");
+         // The opening "{\rtf1" group is closed here.
+         writer.Write("}\r\n");
       }
 
       protected virtual void WriteIndent(TextWriter writer, int indentationLevel)
@@ -162,9 +162,9 @@ namespace update.Lib.Xml
                case XmlNodeType.Comment:
                   writer.Write(@"\par" + "\n");
                   WriteIndent(writer, indentationLevel + 1);
-                  // Comment text is not RTF-escaped, so braces or backslashes inside a comment
-                  // reach the RTF as they are.
-                  writer.Write(@"{\cf15 " + childNode.OuterXml + "}");
+                  // Comment text is RTF-escaped, so braces or backslashes inside a comment
+                  // reach the RTF as literal text.
+                  writer.Write(@"{\cf15 " + RtfEscape(childNode.OuterXml) + "}");
                   hasDrawn = true;
                   break;
                // Two cases when we need to ignore whatever the node is:
