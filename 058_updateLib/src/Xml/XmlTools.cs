@@ -313,8 +313,10 @@ namespace update.Lib.Xml
                // Если пара не является атрибутом, то её нужно выбрать на следующем проходе.
                if (pairValue != null)
                {
-                  // A colon only counts as a namespace separator when it is not the first
-                  // character. For example, "x:@id" gives namespace "x" and local name "@id".
+                  // The leading "@" is stripped first. A colon then only counts as a namespace
+                  // separator when it is not the first character. For example, "@x:id" gives
+                  // namespace "x" and local name "id".
+                  pairName = pairName.Substring(1);
                   int colonIndex = pairName.IndexOf(":", StringComparison.Ordinal);
                   String @namespace = String.Empty;
                   if (colonIndex > 0)
@@ -323,10 +325,8 @@ namespace update.Lib.Xml
                      pairName = pairName.Substring(colonIndex + 1);
                   }
 
-                  // Substring(1) strips the leading "@". This only works when the colon sits after
-                  // the "@".
                   writer.WriteAttributeString(
-                     pairName.Substring(1),
+                     pairName,
                      ns: @namespace,
                      value: ToXmlString(pairValue)
                      );
@@ -387,9 +387,9 @@ namespace update.Lib.Xml
             case TypeCode.Byte:
                return XmlConvert.ToByte(value);
             case TypeCode.Char:
-               // A Char is read as its numeric code, which matches the number that
-               // XmlConvert.ToString(Char) writes. For example, "65" gives 'A'.
-               return (Char)XmlConvert.ToInt32(value);
+               // A Char is read as the character itself, which matches what
+               // XmlConvert.ToString(Char) writes. For example, "A" gives 'A'.
+               return XmlConvert.ToChar(value);
             case TypeCode.DateTime:
                // RoundtripKind keeps the Kind that the text implies: Z gives Utc, an offset gives
                // Local and no suffix gives Unspecified.
