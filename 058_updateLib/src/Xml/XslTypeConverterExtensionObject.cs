@@ -219,14 +219,14 @@ namespace update.Lib.Xml
       DateTime result;
 
       // The date 1899-12-31 is fixed and only the time is taken from the input, so "08:30" parses
-      // as 1899-12-31 08:30. The null provider means the current culture is used.
-      bool succeeded = DateTime.TryParseExact("1899-12-31T" + time, "yyyy-MM-dTHH:mm", null, System.Globalization.DateTimeStyles.None, out result);
+      // as 1899-12-31 08:30. The invariant culture is used, so the colon is always the separator.
+      bool succeeded = DateTime.TryParseExact("1899-12-31T" + time, "yyyy-MM-dTHH:mm", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out result);
 
       // The second format is tried only on long enough input, for example "08:30:15.250", which is
       // 12 characters.
       if (!succeeded && time.Length >= 12)
       {
-        succeeded = DateTime.TryParseExact("1899-12-31T" + time, "yyyy-MM-dTHH:mm:ss.fff", null, System.Globalization.DateTimeStyles.None, out result);
+        succeeded = DateTime.TryParseExact("1899-12-31T" + time, "yyyy-MM-dTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out result);
       }
 
       if (!succeeded)
