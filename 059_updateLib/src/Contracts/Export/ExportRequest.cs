@@ -25,10 +25,14 @@ namespace update.Lib.Contracts.Export {
         public ExportRequest(System.Collections.Generic.IDictionary<string, object> dictionary)
             : base(dictionary, StringComparer.OrdinalIgnoreCase) {
             // initialize defaults
-            Type = "List";
-            // Runs after the base copy, so any "Type" or "ContentType" in the passed dictionary is
-            // overwritten with the defaults, whatever its key casing.
-            ContentType = "application/xml";
+            if (!ContainsKey("Type")) {
+                Type = "List";
+            }
+            // Runs after the base copy, so defaults are set only for a "Type" or "ContentType" that
+            // the passed dictionary lacks, whatever its key casing.
+            if (!ContainsKey("ContentType")) {
+                ContentType = "application/xml";
+            }
         }
         /// <summary>
         /// Gets or sets the request type.
