@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Services;
+using update.Lib.Contracts.Sessions;
 using update.Lib.Settings;
 using update.Lib.Extensions;
 using Xunit;
@@ -52,6 +55,43 @@ namespace update.Lib.Tests
                 var manager = Application.Current.Get<ISettingsManager>();
                 Assert.Equal(42, manager.GetValueAs(Application.Current, "update.lib/Test/Value", 0));
                 Assert.Equal(7, manager.GetValueAs(Application.Current, "update.lib/Test/Missing", 7));
+            }
+        }
+
+        [Fact]
+        public void EnsureScopeForTheCurrentSessionLeavesTheSessionAliveWhenDisposed()
+        {
+            using (new TestHost())
+            using (Session.CreateScope())
+            {
+                var session = Session.Current;
+                using (Session.EnsureScope(session.Get<ISessionId>().Id))
+                    Assert.Same(session, Session.Current);
+                Assert.Same(session, Session.Current);
+                Assert.NotNull(session.TryGet(typeof(ITestService)));
+            }
+        }
+
+        [Fact]
+        public void OperationScopeStaysCurrentOnAnotherThread()
+        {
+            using (new TestHost())
+            using (Session.CreateScope())
+            using (Operation.CreateScope())
+            {
+                var operation = Operation.Current;
+                Assert.Same(operation, Task.Run(() => Operation.Current).Result);
+            }
+        }
+
+        [Fact]
+        public void HierarchicalCacheSetReplacesTheValueOfAnExistingPath()
+        {
+            using (var cache = new HierarchicalCache(HttpRuntime.Cache, "update.Lib.Tests.CacheRoot"))
+            {
+                cache["Config/_External_Item"] = "first";
+                cache["Config/_External_Item"] = "second";
+                Assert.Equal("second", cache["Config/_External_Item"]);
             }
         }
     }

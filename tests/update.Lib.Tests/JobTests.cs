@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Jobs;
 using update.Lib.Extensions;
@@ -71,6 +72,27 @@ namespace update.Lib.Tests
                 Assert.Equal(JobStatus.Cancelled, jobs.Cancel(nightly.Id).Status);
                 ((JobManager)jobs).ExecuteNow();
                 Assert.Equal(nightly.Due.AddDays(1), jobs.QueuedJobs.Single().Due);
+            }
+        }
+
+        [Fact]
+        public void EveryThreadWaitingOnAQueuedJobIsReleasedWhenItCompletes()
+        {
+            using (new TestHost())
+            using (var gate = new ManualResetEvent(false))
+            {
+                var jobs = Application.Current.Get<IJobManager>();
+                var job = jobs.Enqueue(new JobDescription { JobName = "answer" }, new FuncJob<int>(() => { gate.WaitOne(); return 42; }));
+                var released = new bool[2];
+                var waiters = new[] { 0, 1 }.Select(i => new Thread(() => released[i] = job.Wait(TimeSpan.FromSeconds(5)))).ToList();
+                waiters.ForEach(t => t.Start());
+                Assert.True(SpinWait.SpinUntil(() => waiters.All(t => t.ThreadState == ThreadState.WaitSleepJoin), TimeSpan.FromSeconds(5)));
+
+                gate.Set();
+                waiters.ForEach(t => t.Join());
+                Assert.Equal(new[] { true, true }, released);
+                Assert.True(job.Wait(TimeSpan.Zero));
+                Assert.Equal(42, job.Result);
             }
         }
     }

@@ -52,5 +52,19 @@ namespace update.Lib.Tests
         {
             Assert.Throws<JsonException>(() => new JsonDeserializer().Deserialize<Sample>(json));
         }
+
+        [Fact]
+        public void ObjectFillsADictionaryWithIntegerKeys()
+        {
+            var dictionary = new JsonDeserializer().Deserialize<Dictionary<int, string>>("{\"1\":\"a\"}");
+
+            Assert.Equal("a", dictionary[1]);
+        }
+
+        [Fact]
+        public void IsoDateWithColonInTheZoneOffsetIsRecognized()
+        {
+            Assert.True(DateTools.IsIsoDate("2007-09-23T10:20:30+02:00"));
+        }
     }
 }

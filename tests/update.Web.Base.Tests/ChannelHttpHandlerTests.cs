@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Web.Routing;
 using System.Web.Script.Serialization;
 using System.Xml;
 using update.Lib.ComponentModel;
@@ -178,6 +179,21 @@ namespace update.Web.Base.Tests
                 // The accepted type named in a JSON-RPC envelope wins over the header.
                 Assert.Contains("The client accepts 'application/json'", host.Send("POST", "/api/rpc", Json, "{\"n\":\"DocumentChannel.GetXml\",\"ac\":\"application/json\"}", accept: "application/xml"));
             }
+        }
+
+        [Fact]
+        public void AddOrReplaceUnderATakenNameSwapsTheRouteInPlace()
+        {
+            var routes = new RouteCollection();
+            routes.AddOrReplace("styles", new Route("styles/{*url}", new StopRoutingHandler()));
+            routes.AddOrReplace("images", new Route("images/{*url}", new StopRoutingHandler()));
+            var replacement = new Route("styles/current/{*url}", new StopRoutingHandler());
+
+            routes.AddOrReplace("styles", replacement);
+
+            Assert.Same(replacement, routes["styles"]);
+            Assert.Same(replacement, routes[0]);
+            Assert.Equal(2, routes.Count);
         }
 
         /// <summary>A channel method that writes XML, as the web application's format and schema methods do.</summary>
