@@ -202,7 +202,7 @@ namespace update.Configuration.Designer
                     }
                 }
    
-                foreach (var pair in stepList ?? new List<WizardStepInfo>())
+                foreach (var pair in stepList)
                 {
                     if (IsSpecialStep(pair.Name) || (((mode == "sub") && (pair.OutputArguments != -1)) || (mode != "sub")))
                     {
@@ -482,17 +482,13 @@ namespace update.Configuration.Designer
         {
             string configInStr = GetConfigInClause(configData);
 
-            IList<WizardStepInfo> stepList = null;
+            IList<WizardStepInfo> stepList = new List<WizardStepInfo>();
 
             using (RecordSet rs = this.ExecuteQuery("SELECT wizardstepid, configid, name, inputarguments, outputarguments FROM portal_wizardstep " +
                 "WHERE (verticalid = ? OR verticalid = 0) AND configid IN " + configInStr + 
                 " ORDER BY name, configid DESC, verticalid DESC", configData.VerticalId))
             {
                 string currentname = string.Empty;
-                if (rs.EOF)
-                    return stepList;
-
-                stepList = new List<WizardStepInfo>();
                 while (!rs.EOF)
                 {
                     

@@ -390,11 +390,6 @@ namespace update.Lib.Services
 								value.Scale /= 10; // reduce scale
 							}
 
-							while (value.Scale < 1 && value.Value * value.Scale < 0)
-							{
-								value.Scale *= 10; // increase scale
-							}
-
 							value.ScaledValue = (int)(value.Value * value.Scale);
 						}
 						catch (Exception exception)

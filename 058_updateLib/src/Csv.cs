@@ -167,7 +167,7 @@ namespace update.Lib {
                         throw new FormatException(string.Format("Unbalanced literal end character '{0}' detected in '{1}'.", this.LiteralEnd, keysAndValues));
                     // With identical start and end markers, a marker with no open section falls
                     // through to the LiteralStart branch instead of reaching this point.
-                    if (--posInLiteral < 0) throw new FormatException(string.Format("To many literal end characters '{0}' detected in '{1}'.", this.LiteralEnd, keysAndValues));
+                    posInLiteral--;
 
                     // Only one character of the marker is copied and the position advances by one,
                     // so the quote characters stay in the resulting key or value and markers

@@ -753,9 +753,8 @@ namespace update.Lib
                     continue;
                 }
 
-                if (currentDayInterval.IsInside(dayInterval) || dayInterval.IsInside(currentDayInterval))
+                if (dayInterval.IsInside(currentDayInterval))
                 {
-                    currentDayInterval = currentDayInterval.Union(dayInterval);
                     continue;
                 }
 

@@ -33,10 +33,6 @@ namespace update.Configuration.Extensions
             if (entry == null)
                 return null;
 
-            // A null default Text with no language texts returns null.
-            if (entry.Text == null && (entry.LanguageTexts == null || entry.LanguageTexts.Length == 0))
-                return null;
-
             if (entry.LanguageTexts == null || entry.LanguageTexts.Length == 0)
                 return entry.Text;
 

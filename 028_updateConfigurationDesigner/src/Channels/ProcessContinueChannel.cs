@@ -147,22 +147,15 @@ namespace update.Configuration.Designer.Channels
 
 				ProcessContinueDao dao = this.GetDao(con);
 
-				// new?
+				// new? Its row is created first and then stored as an existing one.
 				if (processContinue.Id <= 0)
 				{
 					processContinue.Id = dao.Create(processContinue.Name, this.Configuration);
-					processContinue.ConfigId = this.Configuration.ConfigId;
-					processContinue.VerticalId = this.Configuration.VerticalId;
-					dao.Update(processContinue);
 				}
 
-				// existing..
-				else
-				{
-					processContinue.ConfigId = this.Configuration.ConfigId;
-					processContinue.VerticalId = this.Configuration.VerticalId;
-					dao.Update(processContinue);
-				}
+				processContinue.ConfigId = this.Configuration.ConfigId;
+				processContinue.VerticalId = this.Configuration.VerticalId;
+				dao.Update(processContinue);
 
 				return processContinue;
 			}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using update.Configuration.Data;
 using update.Configuration.Designer.Data;
@@ -29,10 +28,7 @@ namespace update.Configuration.Designer.Lib
 
 		public static string GetLanguageInClause(int configId, string mode)
 		{
-			IEnumerable<int> availableLangs = GetLanguageList(configId, mode);
-			// An empty list yields "(NULL)", which keeps the IN clause valid and matches no row.
-			if (!availableLangs.Any()) return "(NULL)";
-			return "(" + string.Join(",", availableLangs.Select(langId => langId.ToString(CultureInfo.CurrentCulture))) + ")";
+			return Sql.InClause(GetLanguageList(configId, mode));
 		}
 
 		public static RecordSet GetAllLanguages(int configId, string mode)

@@ -54,10 +54,10 @@ namespace update.Configuration.Designer.Pages
                 writer.Write("verticalId", fieldGroup.VerticalId);
                 writer.Write("description", fieldGroup.Description);
                 writer.Write("tableId", fieldGroup.TableId);
-                var infoArea = tables.ContainsKey(fieldGroup.TableId) ? tables[fieldGroup.TableId] : null;
+                Table infoArea;
 
                 // A null lookup result is cached as null too, so a missing table is read only once.
-                if (!tables.ContainsKey(fieldGroup.TableId))
+                if (!tables.TryGetValue(fieldGroup.TableId, out infoArea))
                 {
                     infoArea = tableDao.ReadById(fieldGroup.TableId, Session.VerticalId);
                     tables.Add(fieldGroup.TableId, infoArea);

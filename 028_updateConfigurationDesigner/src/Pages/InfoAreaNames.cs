@@ -271,7 +271,7 @@ namespace update.Configuration.Designer.Pages
                     }
                     else
                     {
-                        str = rs.GetString("default_text", string.Empty).Trim().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Replace("</", "<\\/");
+                        str = System.Web.HttpUtility.JavaScriptStringEncode(rs.GetString("default_text", string.Empty).Trim());
                     }
                 }
             }

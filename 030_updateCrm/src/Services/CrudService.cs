@@ -233,7 +233,7 @@ namespace update.Crm.Services
         /// </summary>
         private CrudReadResult Read(RecordUid uid, string[] fields, CrudReadOptionsBase options, CrudReadLinkedOptions[] linked)
         {
-            var result = new CrudReadResult { Entities = new Dictionary<string, ICrudReadEntity>() };
+            var result = new CrudReadResult();
             uid = ResolveLinkedUid(uid, options);
             if (!uid.IsValid)
             {

@@ -449,18 +449,7 @@ namespace update.Crm.Data
                 IQueryNode root=_statement.From(from.InfoAreaId);
                 if(!string.IsNullOrEmpty(from.Alias))
                     root.As(from.Alias);
-                if(from.MaxRows.HasValue)
-                    root.MaxRows=from.MaxRows.Value;
-                if(!string.IsNullOrEmpty(from.Flags)){
-                    var flags=ParseCursorFlags(from.Flags);
-                    if(flags.HasValue)
-                        root.CursorFlags=flags.Value;
-                }
-                if(!string.IsNullOrEmpty(from.AdditionalFlags)){
-                    var additionalFlags=ParseCursorFlags2(from.AdditionalFlags);
-                    if(additionalFlags.HasValue)
-                        root.CursorFlags2=additionalFlags.Value;
-                }
+                ApplyFromOptions(root, from);
                 ApplyLinkName(root, from.LinkName);
                 PositionedString where=query.Where;
                 if(where!=null){
@@ -514,14 +503,7 @@ namespace update.Crm.Data
                 if(!string.IsNullOrEmpty(join.From.Alias))
                     linkNode.As(join.From.Alias);
                 ApplyLinkName(linkNode, join.From.LinkName);
-                if(join.From.MaxRows.HasValue)
-                    linkNode.MaxRows=join.From.MaxRows.Value;
-                var flags=ParseCursorFlags(join.From.Flags);
-                if(flags.HasValue)
-                    linkNode.CursorFlags=flags.Value;
-                var additionalFlags=ParseCursorFlags2(join.From.AdditionalFlags);
-                if(additionalFlags.HasValue)
-                    linkNode.CursorFlags2=additionalFlags.Value;
+                ApplyFromOptions(linkNode, join.From);
                 PositionedString where=join.Where;
                 if(where!=null){
                     var whereFilter=FilterParser.Parse(where.Value, where);
@@ -614,6 +596,17 @@ namespace update.Crm.Data
                     return;
                 }
                 throw new NotSupportedException("Link names are not supported (yet).");
+            }
+            private static void ApplyFromOptions(IQueryNode node, QueryFromParsed from)
+            {
+                if(from.MaxRows.HasValue)
+                    node.MaxRows=from.MaxRows.Value;
+                var flags=ParseCursorFlags(from.Flags);
+                if(flags.HasValue)
+                    node.CursorFlags=flags.Value;
+                var additionalFlags=ParseCursorFlags2(from.AdditionalFlags);
+                if(additionalFlags.HasValue)
+                    node.CursorFlags2=additionalFlags.Value;
             }
             private static InfoAreaCursorFlags? ParseCursorFlags(string flags)
             {

@@ -172,7 +172,6 @@ namespace update.Crm.Services {
             if (hasLinkBuilder && (type == null || type.IsInstanceOfType(linkBuilder))) {
                 return linkBuilder;
             }
-            linkBuilder = null;
 
             // Restores the info area, because step 2 cleared it.
             key.InfoAreaId = link.Uid.InfoAreaId;

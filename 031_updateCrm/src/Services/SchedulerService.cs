@@ -1,6 +1,5 @@
 namespace update.Crm.Services {
   using System;
-  using System.Globalization;
   using System.IO;
   using System.Text;
   using System.Xml;

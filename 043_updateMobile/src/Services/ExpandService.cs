@@ -790,12 +790,12 @@ namespace update.Mobile.Services
                 if (!field.HasAttribute(Configuration.Contracts.FieldAttributeId.HideCaption) &&
                     field.FieldId >= 0)
                 {
-                    ExpandViewItem bo = field.Alias != null && _expandView.Items.TryGetValue(field.Alias, out ExpandViewItem viewItem) ? viewItem : null;
+                    IBusinessObject businessObject = GetBusinessObject(field);
                     text = field.Label.GetText();
 
                     // Fallback to field from expand item, if any
-                    if (String.IsNullOrEmpty(text) && bo != null && bo.BusinessObject != null)
-                        text = bo.BusinessObject.InfoArea.Schema[field.FieldId].Label;
+                    if (String.IsNullOrEmpty(text) && businessObject != null)
+                        text = businessObject.InfoArea.Schema[field.FieldId].Label;
                 }
 
                 return text;

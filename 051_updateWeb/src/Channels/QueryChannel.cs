@@ -70,7 +70,7 @@ namespace update.Web.Channels
             if (maxRows == -1)
                 maxRows = Configuration["Export.MaxRecords"].TryParseInt32(maxRows);           
 
-            var query = new QueryCommand(queryStatement) { MaxRows = maxRows };
+            var query = new QueryCommand(queryStatement);
 
             ApplyExecuteOptions(query, options);
             query.MaxRows = maxRows;

@@ -9,6 +9,7 @@ using update.Lib;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
+using update.Lib.IO;
 using update.Web.Base.Contracts.Channels;
 using update.Web.Base.Contracts.Services;
 
@@ -161,7 +162,7 @@ namespace update.Web.DataSources
 
          string formFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/Form"));
          string fullPath = Path.GetFullPath(Path.Combine(formFolder, path));
-         if (!fullPath.StartsWith(formFolder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+         if (!PathTools.IsInside(fullPath, formFolder))
          {
             throw new ArgumentException("Invalid form file name.", "path");
          }

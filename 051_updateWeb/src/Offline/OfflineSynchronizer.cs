@@ -376,15 +376,20 @@ namespace update.Web.Offline
         /// </summary>
         private System.Net.HttpWebRequest CreateHttpGetRequest(string url)
         {
+            return OfflineTools.CreateHttpGetRequest(url, GetCredentials(url), CookieContainer, ClientSettings);
+        }
+
+        private ICredentials GetCredentials(string url)
+        {
             if (SendCustomCredentials)
             {
                 CredentialCache credentialCache = new CredentialCache();
                 credentialCache.Add(new Uri(url), "NTLM", new NetworkCredential(UserName, Password));
 
-                return OfflineTools.CreateHttpGetRequest(url, credentialCache, CookieContainer, ClientSettings);
+                return credentialCache;
 
             }
-            return OfflineTools.CreateHttpGetRequest(url, CredentialCache.DefaultCredentials, CookieContainer, ClientSettings);
+            return CredentialCache.DefaultCredentials;
         }
 
         private void DownloadFile(string url, string fileName, string checksum)
@@ -554,19 +559,12 @@ namespace update.Web.Offline
 
         private update.Lib.Contracts.ICommand ConstructDownloadCommand(string url, string fileName, string checksum)
         {
-            ICredentials credentials = CredentialCache.DefaultCredentials;
-            if (SendCustomCredentials)
-            {
-                CredentialCache credentialCache = new CredentialCache();
-                credentialCache.Add(new Uri(url), "NTLM", new NetworkCredential(UserName, Password));
-                credentials = credentialCache;
-            }
             var createDownloadCommand = new update.Lib.Web.Http.HttpResilientDownload
             {
                 Url = url,
                 FileName = fileName,
                 Checksum = checksum,
-                Credentials = credentials,
+                Credentials = GetCredentials(url),
                 CookieContainer = CookieContainer,
                 MaxRetries = ClientSettings.MaxWebRequestRetries,
                 RetryTimeout=ClientSettings.WebRequestRetryTimeout,

@@ -85,13 +85,8 @@ namespace update.Web.SignalR
                         connectedUserDetails.Connections.RemoveAll(s => s == Context.ConnectionId);
                         connectedUserDetails.LastNotificationSent = null;
                      }
-                     connectionsMap.TryRemove(Context.ConnectionId, out userId);
                   }
-                  else
-                  {
-                     //removing connection without subscribed user
-                     connectionsMap.TryRemove(Context.ConnectionId, out userId);
-                  }
+                  connectionsMap.TryRemove(Context.ConnectionId, out userId);
                   logger?.Debug("Disconnection detected {0} and removed from connections map", Context.ConnectionId);
                }
             }

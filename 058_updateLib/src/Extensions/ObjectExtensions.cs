@@ -169,7 +169,7 @@ namespace update.Lib.Extensions
 
 			// else ...
 
-			return To<object>(obj, type.IsValueType ? Activator.CreateInstance(type) : null, type);
+			return To<object>(obj, type.GetDefaultValue(), type);
 		}
 
 		/// <summary>

@@ -18,11 +18,7 @@ namespace update.Lib.IO
 
             if (!stream.CanSeek)
             {
-                using (var buffer = new MemoryStream())
-                {
-                    stream.CopyTo(buffer);
-                    return buffer.ToArray();
-                }
+                return StreamExtensions.ReadAllBytes(stream);
             }
 
             var length = stream.Length;
@@ -32,10 +28,7 @@ namespace update.Lib.IO
                 return new byte[0];
             }
 
-            if (stream.CanSeek)
-            {
-                stream.Position = 0;
-            }
+            stream.Position = 0;
 
             var result = new byte[length];
             var read = stream.Read(result, 0, result.Length);

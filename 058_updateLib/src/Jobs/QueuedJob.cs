@@ -20,7 +20,7 @@ namespace update.Lib.Jobs
     private int _percentComplete;
     private IJob _job;
     private JobStatus _status;
-    private AutoResetEvent _finishedEvent;
+    private ManualResetEvent _finishedEvent;
     private DateTime _due;
     private DateTime _endDateTime = DateTime.MinValue;
     private DateTime _startDateTime = DateTime.MinValue;
@@ -161,8 +161,6 @@ namespace update.Lib.Jobs
       if (status == JobStatus.Completed || status == JobStatus.Failed)
         return;
       FinishedEvent.WaitOne();
-      // Pass the signal on so that every other waiter is released as well.
-      FinishedEvent.Set();
     }
 
     public bool Wait(TimeSpan timeout)
@@ -172,11 +170,7 @@ namespace update.Lib.Jobs
       var status = Status;
       if (status == JobStatus.Completed || status == JobStatus.Failed)
         return true;
-      if (!FinishedEvent.WaitOne(timeout))
-        return false;
-      // Pass the signal on so that every other waiter is released as well.
-      FinishedEvent.Set();
-      return true;
+      return FinishedEvent.WaitOne(timeout);
     }
 
     internal void Execute()
@@ -188,7 +182,7 @@ namespace update.Lib.Jobs
     /// Created lazily under a double-checked lock, so waiters and Complete share one instance.
     /// </summary>
     [NotNull]
-    private AutoResetEvent FinishedEvent
+    private ManualResetEvent FinishedEvent
     {
       get
       {
@@ -197,7 +191,7 @@ namespace update.Lib.Jobs
           lock (this)
             if ((result = _finishedEvent) == null)
             {
-              result = new AutoResetEvent(false);
+              result = new ManualResetEvent(false);
               _finishedEvent = result;
             }
         return result;

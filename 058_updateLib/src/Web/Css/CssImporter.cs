@@ -100,10 +100,6 @@ namespace update.Lib.Web.Css {
             }
 
             if (styleSheet.Rules != null) {
-                if (_temporaryStylesheet.Rules == null) {
-                    _temporaryStylesheet.Rules = new List<Rule>();
-                }
-
                 // Import rules were handled above, so they are left out here to avoid copying them
                 // twice.
                 var range = styleSheet.Rules.Where(r => !(r is ImportRule));
