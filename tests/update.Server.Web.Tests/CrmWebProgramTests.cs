@@ -143,7 +143,7 @@ namespace update.Server.Web.Tests
         {
             var root = WebProgram.FindRoot();
             Psql("postgres", "-c 'DROP DATABASE IF EXISTS update_web_test WITH (FORCE)' -c 'CREATE DATABASE update_web_test'");
-            Psql("update_web_test", "-f " + Path.Combine(root, "026_updateConfiguration/src/Schema/ConfigurationDatabase.sql") + " -f " + Path.Combine(root, "web/system/Config_0.sql"));
+            Psql("update_web_test", "-f " + Path.Combine(root, "update.Configuration/src/Schema/ConfigurationDatabase.sql") + " -f " + Path.Combine(root, "web/system/Config_0.sql"));
             var database = new XmlDocument();
             database.Load(Path.Combine(root, "web", "settings.database.xml"));
             var section = database.SelectSingleNode("//update.configuration").InnerXml.Replace("Database=update_config", "Database=update_web_test");
