@@ -1,4 +1,4 @@
--- What a fresh configuration database (026's ConfigurationDatabase.sql) lacks for the designer's first start:
+-- What a fresh configuration database (update.Configuration's ConfigurationDatabase.sql) lacks for the designer's first start:
 -- the designer account admin with the password designer (user group SU; change it on the Logins page), the
 -- default user of the base configuration, whose configuration session each designer page opens, and the
 -- languages German (0) and English (1), which the text pages list; the info area Company (FI) with its field

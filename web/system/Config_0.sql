@@ -2,7 +2,7 @@
 -- the database (settings.database.xml): its units in configuration 0, its users, languages and data model; the
 -- web configuration layout "Web" (its parameter Geolocation.FindAddressStrategy) that configuration/get-web-config
 -- reads; the designer account of the CRM user SU, which the designer's connect from the web program signs in.
--- Load it into a database made from 026's ConfigurationDatabase.sql, after designer/sample.sql when the designer
+-- Load it into a database made from update.Configuration's ConfigurationDatabase.sql, after designer/sample.sql when the designer
 -- shares the database (the data model rows and the parameter type that sample.sql holds are kept).
 -- The rows keep the ids of Config_0.xml; a field group's single info area is its info 1.
 INSERT INTO portal_user (configid, loginname, application, processid) VALUES
@@ -348,7 +348,7 @@ INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquef
   (2, 0, 'Queryname', 1901, 'Char', 2)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid)
   WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);
 -- A catalog field has the type 'K' (variable catalog; 'X' fixed) and the CRM's catalog number, as the data model update
--- writes it and the catalog reads of 026 and the designer take it.
+-- writes it and the catalog reads of update.Configuration and the designer take it.
 INSERT INTO portal_field (fieldid, verticalid, fieldname, tableid, type, uniquefieldid, ucat, catalognr) SELECT * FROM (VALUES
   (5, 0, 'Country', 1, 'K', 5, -1, 1)) v (fieldid, verticalid, fieldname, tableid, type, uniquefieldid, ucat, catalognr)
   WHERE NOT EXISTS (SELECT * FROM portal_field x WHERE x.tableid = v.tableid AND x.fieldid = v.fieldid AND x.verticalid = v.verticalid);

@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- The companies of a query data source (report/tables/table, fields by id: 2 company, 8 city, 5 country) as an iText document that part 060's PDF transformer lays out (CompaniesPdf.xml). -->
+<!-- The companies of a query data source (report/tables/table, fields by id: 2 company, 8 city, 5 country) as an iText document that update.PlugIns.Reporting.Pdf's PDF transformer lays out (CompaniesPdf.xml). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:template match="/">
     <itext>
