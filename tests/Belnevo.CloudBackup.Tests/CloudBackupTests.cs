@@ -19,7 +19,7 @@ namespace Belnevo.CloudBackup.Tests
     [CollectionDefinition("agents file", DisableParallelization = true)]
     public class AgentsFileCollection { }
 
-    /// <summary>The designer's calls (part 028) against the stand-ins of the agent, auth and on-demand services.</summary>
+    /// <summary>The designer's calls (update.Configuration.Designer) against the stand-ins of the agent, auth and on-demand services.</summary>
     [Collection("agents file")]
     public class CloudBackupTests : IDisposable
     {

@@ -10,8 +10,8 @@ using Xunit;
 namespace Belnevo.NotificationsEngine.Tests
 {
     /// <summary>
-    /// A fresh database and the engine's container built from NotificationsEngineModule (part 015) with the arguments
-    /// update.Web's NotificationsEnginePlugIn passes; the module migrates the database and the tests call the channels (022).
+    /// A fresh database and the engine's container built from NotificationsEngineModule (Belnevo.NotificationsEngine.ApplicationModel) with the arguments
+    /// update.Web's NotificationsEnginePlugIn passes; the module migrates the database and the tests call the channels (Belnevo.NotificationsEngine.ServiceModel.Impl).
     /// </summary>
     public class Engine : IDisposable
     {

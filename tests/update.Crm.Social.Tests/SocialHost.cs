@@ -132,7 +132,7 @@ namespace update.Crm.Social.Tests
 
 namespace update.Crm.Social.Tests
 {
-    /// <summary>Stands in for the application layer's (030) session provider of the international phone format: none is set.</summary>
+    /// <summary>Stands in for the application layer's (update.Crm.Application) session provider of the international phone format: none is set.</summary>
     [Export(typeof(IPhoneInternationalFormatProvider), Scope = "update/Session")]
     public class NoPhoneInternationalFormat : IPhoneInternationalFormatProvider
     {

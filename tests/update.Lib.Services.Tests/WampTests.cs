@@ -44,7 +44,7 @@ namespace update.Lib.Services.Tests
             var server = new WampServer(services);
             server.Dealer.RegisterFunc<int, int, int>("app.add", (a, b) => a + b);
 
-            // The launcher's token, with its handshake secret, as parts 010-013 issue it.
+            // The launcher's token, with its handshake secret, as Belnevo.Lib.OAuth2.* and Belnevo.Lib.Security.Handshake.* issue it.
             var provider = new OAuth2Provider(new OAuth2Authorizer(new UniqueUserKeySeeder(new SecretGenerator()), repository, new EncryptionServicesProvider(),
                 new CertificateProvider(this), this), new RequestSignatureService(new HashProvider()));
             var secretText = CryptoProvider.CreateHash("BELNEVO-LAUNCHER-AUTHORIZATION-REQUEST-" + CryptoProvider.GetSecretDate());

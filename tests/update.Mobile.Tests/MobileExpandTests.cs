@@ -5,7 +5,7 @@ using Xunit;
 namespace update.Mobile.Tests
 {
     /// <summary>
-    /// The mobile record screens (046's ExpandController over 043's ExpandService and 030's expand view) as web/run starts
+    /// The mobile record screens (update.Mobile.Web's ExpandController over update.Mobile's ExpandService and update.Crm.Application's expand view) as web/run starts
     /// them on the sample data: a record shown, its edit form saved, a new person linked to a company, the mandatory check.
     /// </summary>
     public sealed class MobileExpandTests : IDisposable

@@ -5,7 +5,7 @@ using Xunit;
 namespace update.Mobile.Tests
 {
     /// <summary>
-    /// The mobile screens (part 046 at mobile/{controller}/{action}) and the iPad client's services (part 044 at
+    /// The mobile screens (update.Mobile.Web at mobile/{controller}/{action}) and the iPad client's services (update.Mobile.Services at
     /// mobile.axd) as web/run starts them, on the sample configuration and the core stand-in's sample data (SU/crm).
     /// Each test starts its own web program.
     /// </summary>

@@ -30,7 +30,7 @@ namespace update.PlugIns.Lyris.Tests
         }
     }
 
-    // Loads the 047 plug-in into a root container in the CrmBase application scope, with the Lyris settings
+    // Loads the update.PlugIns.Lyris.SyncMiddleware.Consumer plug-in into a root container in the CrmBase application scope, with the Lyris settings
     // pointing at the local broker and the given processor standing in for the CRM side.
     public sealed class BrokerHost : IDisposable
     {

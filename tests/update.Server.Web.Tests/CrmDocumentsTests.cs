@@ -14,7 +14,7 @@ namespace update.Server.Web.Tests
     /// <summary>
     /// Documents, mail merge, reports and e-mail in the web program as web/settings.xml starts it (user SU/crm on the core
     /// stand-in's sample data): a document uploaded to a record comes back byte for byte through the SOAP and mobile document
-    /// services; a mail merge hands out its template and stores the merged document; the XSLT and PDF (part 060) reports;
+    /// services; a mail merge hands out its template and stores the merged document; the XSLT and PDF (update.PlugIns.Reporting.Pdf) reports;
     /// an e-mail goes out through the Exchange web services at the settings' MailServer, which a small EWS endpoint of this
     /// test answers.
     /// </summary>

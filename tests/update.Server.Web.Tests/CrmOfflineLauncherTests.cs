@@ -111,7 +111,7 @@ namespace update.Server.Web.Tests
         /// <summary>
         /// The launcher handshake with a certificate made with openssl and put where Mono's X509Store finds it (machine
         /// store TrustedPeople, its key pair imported by certmgr), named in the web program's web.config. The launcher's
-        /// side is 011's OAuth2 provider, joined as update.Lib.Web's WAMP server joins it.
+        /// side is Belnevo.Lib.OAuth2.Provider's OAuth2 provider, joined as update.Lib.Web's WAMP server joins it.
         /// </summary>
         [WebFact]
         public void LauncherSessionsAndCommandsAreSignedWithTheAuthorizationCertificate()

@@ -120,7 +120,7 @@ namespace update.Server.Web.Tests
 
         /// <summary>
         /// Over the configuration database the maintenance's and the designer's catalog lists name the sample's
-        /// catalog field FI.5 Country (catalog 1), which Config_0.sql stores as 026 reads catalog fields.
+        /// catalog field FI.5 Country (catalog 1), which Config_0.sql stores as update.Configuration reads catalog fields.
         /// </summary>
         [WebFact]
         public void OverTheConfigurationDatabaseTheCatalogListsNameCountry()

@@ -18,7 +18,7 @@ namespace update.Server.Web.Tests
 {
     /// <summary>
     /// A plug-in the tests add to the settings: its channel tells which server session a request runs in. It also
-    /// lets channel parameters of type IList&lt;T&gt; be read, as 051's WebApplication does once 051 joins the web program.
+    /// lets channel parameters of type IList&lt;T&gt; be read, as update.Web's WebApplication does once update.Web joins the web program.
     /// </summary>
     public sealed class SessionProbePlugIn : IPlugIn
     {

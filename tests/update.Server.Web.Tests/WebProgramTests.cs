@@ -76,7 +76,7 @@ namespace update.Server.Web.Tests
         [WebFact]
         public void ServerChannelsAnswerAndTheDownloadPageServesTheUpdateByRanges()
         {
-            // The CRM web application (051) lets only logged-in users call channels that don't allow anonymous access.
+            // The CRM web application (update.Web) lets only logged-in users call channels that don't allow anonymous access.
             _web.Curl("api/authentication/login", "-H", "Content-Type: application/json", "-d", "[{\"UserName\":\"SU\",\"Password\":\"crm\"}]", "-c", "server.cookies");
             // The jobs that web/settings.xml schedules are listed.
             Assert.Contains("\r\n\r\n{\"jobs\":[", _web.Curl("api/jobs/get-job-list", "-d", "", "-b", "server.cookies"));

@@ -92,7 +92,7 @@ namespace update.Web.Base.Tests
         }
 
         /// <summary>
-        /// The web application (part 051) refuses, in its PreProcessRequest hook, every call whose
+        /// The web application (update.Web) refuses, in its PreProcessRequest hook, every call whose
         /// channel and method do not allow anonymous access while no user is logged on; the hook
         /// below does the same with the exception its session throws.
         /// </summary>

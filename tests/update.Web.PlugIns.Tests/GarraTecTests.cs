@@ -6,7 +6,7 @@ using Xunit;
 namespace update.Web.PlugIns.Tests
 {
     /// <summary>
-    /// Part 023's GarraTec channel on the sample data: the bonus agreement X3 x0000000100000001 of Acme Trading, and the
+    /// LORRALOR.Template.Channels' GarraTec channel on the sample data: the bonus agreement X3 x0000000100000001 of Acme Trading, and the
     /// form template D1 x00000003000004ed that CHBonus1 fills.
     /// </summary>
     [Collection("web")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace update.Web.PlugIns.Tests
 {
     /// <summary>
-    /// Part 047 in the web program: contact updates of the Lyris sync middleware, put on the program's queue of the local
+    /// update.PlugIns.Lyris.SyncMiddleware.Consumer in the web program: contact updates of the Lyris sync middleware, put on the program's queue of the local
     /// ActiveMQ broker (STOMP on 127.0.0.1:61613, which must run before the program starts), reach its consumer, which
     /// sets the double opt-in field (200, the configuration's Lyris.DoubleOptinMapping FI:1=200|KP:1=200|PE:1=200) of the company that
     /// has the contact's e-mail address. The sample configuration's Lyris site is "site1".

@@ -5,7 +5,7 @@ using Xunit;
 namespace update.Web.PlugIns.Tests
 {
     /// <summary>
-    /// Part 025's OBRAVO_D2Channel on the sample data: the documents D1 x00000001000009c5 ("Offer Acme Trading.txt") and
+    /// RenriRio's OBRAVO_D2Channel on the sample data: the documents D1 x00000001000009c5 ("Offer Acme Trading.txt") and
     /// D1 x00000001000009c6, and the empty customer documents D2 x00000001000009c5 and x00000001000009c6.
     /// </summary>
     [Collection("web")]

@@ -4,7 +4,7 @@ using Xunit;
 namespace update.Web.PlugIns.Tests
 {
     /// <summary>
-    /// Part 055's ServiceManagementChannel.Bb on the sample data: the product (installed base) IB x0000000100000001 is in
+    /// update.Web.Bb's ServiceManagementChannel.Bb on the sample data: the product (installed base) IB x0000000100000001 is in
     /// the service contracts WR x0000000100000001 (SC-1001) and x0000000100000002 (SC-1002), IB x0000000100000002 only in
     /// SC-1002, and IB x0000000100000003 in none.
     /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 namespace update.Web.PlugIns.Tests
 {
     /// <summary>
-    /// Part 055's ServiceManagementChannel.Bb on a ticket: the ticket's product is its generic link; ticket KM
+    /// update.Web.Bb's ServiceManagementChannel.Bb on a ticket: the ticket's product is its generic link; ticket KM
     /// x0000000100000001 names the product IB x0000000100000001 (in the service contract WR x0000000100000001, SC-1001),
     /// ticket KM x0000000100000002 the product IB x0000000100000003, which is in no contract.
     /// </summary>

@@ -16,7 +16,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The bulk update and delete of the business objects channel (051), run by the server's to-do jobs (035: BatchUpdateJob,
+    /// The bulk update and delete of the business objects channel (update.Web), run by the server's to-do jobs (update.Crm.Server: BatchUpdateJob,
     /// BatchDeleteJob, BatchDeleteNoComJob) through MonitorTodos on the core stand-in's sample data (companies Acme Trading
     /// in Vienna and Nordwind Logistics in Hamburg). The server part is loaded as its plug-in adds it: its exports (the to-do
     /// jobs) and the CRM application as the session factory of queued jobs.

@@ -6,7 +6,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The campaign management and statistics channels of 051 on 030's CampaignManagementService, after a login as SU/crm
+    /// The campaign management and statistics channels of update.Web on update.Crm.Application's CampaignManagementService, after a login as SU/crm
     /// on the core stand-in's sample data: campaign CM 1 "Spring mailing" (March to May 2026, needs approval and
     /// verification) holds activity AK 1 "Invitation letter" with the responses AN 1 "Interested" (followed up by AK 2
     /// "Follow-up call", whose response is AN 3 "Appointment") and AN 2 "Not interested"; campaign CM 2 "Winter fair"

@@ -7,7 +7,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The activity format calls of the campaign management channel on 030's ActivityFormatInfoService and
+    /// The activity format calls of the campaign management channel on update.Crm.Application's ActivityFormatInfoService and
     /// ActivityFormatXmlHandler, and its activity mail merge, after a login as SU/crm on the core stand-in's sample data:
     /// the executions of AK 1 "Invitation letter" (AD 1) and AK 3 "Fair invitation" (AD 2) name the activity format
     /// "Letter" (FT type 257: channel Letter active with its document, channel Email with order 1 and no body); AD 2 names

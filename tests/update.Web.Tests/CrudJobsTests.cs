@@ -7,7 +7,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The web application's record jobs (051's authentication and crud channels on 030's crud service), after a login
+    /// The web application's record jobs (update.Web's authentication and crud channels on update.Crm.Application's crud service), after a login
     /// as SU/crm on the core stand-in's sample data: FI x0000000100000001 is "Acme Trading" (Vienna) with its person
     /// KP x0000000100000001 "Berger"; FI x0000000100000002 is "Nordwind Logistics" (Hamburg).
     /// </summary>

@@ -7,7 +7,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The expand (detail) view of a record through 030's BuildExpandViewCommand, after a login as SU/crm, on the sample
+    /// The expand (detail) view of a record through update.Crm.Application's BuildExpandViewCommand, after a login as SU/crm, on the sample
     /// configuration (Expand FI and KP; the KP details show first and last name and the company's name and city) and data
     /// (Anna Berger, KP 1-1, works at Acme Trading, FI 1-1; Nordwind Logistics, FI 1-2, is in Hamburg, whose revenue is
     /// confidential).

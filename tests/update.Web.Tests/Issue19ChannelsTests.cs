@@ -241,7 +241,7 @@ namespace update.Web.Tests
             {
                 var settings = Application.Current.Get<IWebApplication>().Settings;
                 settings.GetType().GetField("_runtimeEnvironment", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, "Test");
-                // What the server plug-in (035) adds: the CRM application creates the sessions of queued jobs.
+                // What the server plug-in (update.Crm.Server) adds: the CRM application creates the sessions of queued jobs.
                 Application.Current.Add((ISessionFactory)Application.Current.Get<ICrmBaseApplication>());
                 host.Login();
                 var id = (int)Value(host.Post("test/start-job", "[50]"), "job", "executionId");

@@ -16,7 +16,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The Lyris calls of the campaign management channel (051) on 030's Lyris services, after a login as SU/crm on the core
+    /// The Lyris calls of the campaign management channel (update.Web) on update.Crm.Application's Lyris services, after a login as SU/crm on the core
     /// stand-in's sample data: activity AK 3 "Fair invitation" names Lyris mailing list 1001, and its execution AD 2 holds
     /// an HTML message (sender, sender name, subject); AK 1 "Invitation letter" (execution AD 1) names no mailing list.
     /// Lyris HQ is the stand-in stubs/LyrisHq at the configuration's Lyris.Host (127.0.0.1), started for each test that

@@ -7,7 +7,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The import, account management and event management channels of 051 on 030's services, after a login as SU/crm
+    /// The import, account management and event management channels of update.Web on update.Crm.Application's services, after a login as SU/crm
     /// on the core stand-in's sample data: FI x0000000100000002 is "Nordwind Logistics", KP x0000000100000001 "Anna Berger".
     /// </summary>
     public class MarketingChannelsTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The serial entry, resource planning and visit planning channels of 051 on 030's services, after a login as SU/crm
+    /// The serial entry, resource planning and visit planning channels of update.Web on update.Crm.Application's services, after a login as SU/crm
     /// on the core stand-in's sample data: service contract WR x0000000100000002 holds the positions (WP) of the
     /// installed base (IB) "Forklift T-200" and "Conveyor C-40"; rep 1 has the appointments "Weekly sales meeting" (MA
     /// x0000000100000005, 8:00) and "Project kick-off" (MA x0000000100000001, 9:00, company FI x0000000100000001) on

@@ -18,7 +18,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The server's snapshot job (035's TodoJob/7, queued by MonitorTodos) on the core stand-in: it runs the query document
+    /// The server's snapshot job (update.Crm.Server's TodoJob/7, queued by MonitorTodos) on the core stand-in: it runs the query document
     /// of a background query's to-do through the core's CreateSnapshot or ExportToFile, and the query channel reads the
     /// snapshot back; the rules tests call the core as the job does. Sample data: SU (rep 1), companies Acme Trading (Vienna, FI 1-1) and
     /// Nordwind Logistics (Hamburg, FI 1-2), persons Anna Berger and Lars Hansen.

@@ -7,7 +7,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The service management channel of 051 on 030's ServiceManagementService, after a login as SU/crm on the core
+    /// The service management channel of update.Web on update.Crm.Application's ServiceManagementService, after a login as SU/crm on the core
     /// stand-in's sample data: ticket KM x0000000100000001 (rep 1, processed by rep 2) is Anna Berger's (KP 1-1) and
     /// ticket KM x0000000100000002 (rep 2) Nordwind Logistics' (FI 1-2); rep 1 has the skills "Hydraulics, Forklifts" and
     /// "Electrics, Conveyors"; WR x0000000100000001 is the service contract SC-1001.

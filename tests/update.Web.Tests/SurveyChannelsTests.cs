@@ -8,7 +8,7 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The Surveys, ExternalSurveys and Portfolio channels of 051 on 030's surveys service, after a login as SU/crm on the
+    /// The Surveys, ExternalSurveys and Portfolio channels of update.Web on update.Crm.Application's surveys service, after a login as SU/crm on the
     /// core stand-in's sample data: questionnaire F1 x0000000100000001 "Customer satisfaction" asks 1 "Are you a
     /// customer?" (mandatory; answer 2 "No" leads to question 3), 2 "How satisfied?" (mandatory, default answer 2),
     /// 3 "Which products?" (multiple, section "Interests") and 4 a free last question.

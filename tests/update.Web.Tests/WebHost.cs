@@ -112,7 +112,7 @@ namespace update.Web.Tests
             record.Elements("value").Where(v => (int)v.Attribute("field") == field).Select(v => v.Value).SingleOrDefault();
 
         /// <summary>
-        /// Loads the server part (035) as its plug-in does: its to-do jobs, the CRM application as the session factory of
+        /// Loads the server part (update.Crm.Server) as its plug-in does: its to-do jobs, the CRM application as the session factory of
         /// queued jobs, SU as the user of type Server.
         /// </summary>
         public void JoinServer()

@@ -1,6 +1,6 @@
 namespace update.Crm.Core.Contracts
 {
-    /// <summary>The field ids of the rep info area, as 031's RepUserFieldIds names them.</summary>
+    /// <summary>The field ids of the rep info area, as update.Crm's RepUserFieldIds names them.</summary>
     public static class RepFields
     {
         public const int RepId = 0;

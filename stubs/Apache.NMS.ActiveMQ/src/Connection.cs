@@ -1,4 +1,4 @@
-// Stand-in for the Apache.NMS.ActiveMQ client as 047 uses it: a connection factory, connection, session and
+// Stand-in for the Apache.NMS.ActiveMQ client as update.PlugIns.Lyris.SyncMiddleware.Consumer uses it: a connection factory, connection, session and
 // queue consumers. It speaks STOMP 1.2 over TCP to the broker named by BrokerUri (host and port; port 61613 when
 // the URI gives none) and hands every MESSAGE frame to the consumer's listener on a reader thread.
 using System;

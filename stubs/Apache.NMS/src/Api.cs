@@ -1,4 +1,4 @@
-// Stand-in for the Apache.NMS messaging API: only the interfaces the Lyris sync middleware consumer (047) uses.
+// Stand-in for the Apache.NMS messaging API: only the interfaces the Lyris sync middleware consumer (update.PlugIns.Lyris.SyncMiddleware.Consumer) uses.
 // The working broker client is the Apache.NMS.ActiveMQ stand-in, which talks STOMP to an ActiveMQ broker.
 using System;
 

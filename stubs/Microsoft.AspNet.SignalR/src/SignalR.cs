@@ -1,4 +1,4 @@
-// Stand-in for ASP.NET SignalR 2 (Microsoft.AspNet.SignalR.Core), which no registry serves: only what part 051 calls.
+// Stand-in for ASP.NET SignalR 2 (Microsoft.AspNet.SignalR.Core), which no registry serves: only what update.Web calls.
 // There is no transport, since the JS client is not in the tree. A call made on a client through a hub or a hub context
 // is kept for the connection it names, so that what the server pushes can be read back (HubConnectionContext.Calls).
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Ninject's modules and fluent binding syntax (not served by any registry here): only the members
-// that update.Users (050) and update.Server.Web (049) call.
+// that update.Users and update.Server.Web call.
 using System.Collections.Generic;
 
 namespace Ninject.Modules

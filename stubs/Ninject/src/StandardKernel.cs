@@ -1,5 +1,5 @@
 // Stand-in for the Ninject dependency injection kernel (not served by any registry here): only the members
-// that update.Users (050) and update.Server.Web (049) call. Bindings are resolved for real, by constructor injection.
+// that update.Users and update.Server.Web call. Bindings are resolved for real, by constructor injection.
 using System;
 using System.Collections.Generic;
 using System.Linq;

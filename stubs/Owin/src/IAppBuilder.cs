@@ -1,5 +1,5 @@
 // Stand-in for the OWIN application builder interface (package Owin), which no registry serves here:
-// only what part 051's Startup and the SignalR stand-in use. No OWIN host runs it.
+// only what update.Web's Startup and the SignalR stand-in use. No OWIN host runs it.
 using System.Collections.Generic;
 
 namespace Owin

@@ -1,7 +1,7 @@
 // Stand-in for RazorGenerator.Mvc's view engine of precompiled Razor views (RazorGenerator.Mvc is not served).
 // It holds only what update.Mobile.Web uses: the engine over an assembly, which finds a view class compiled into it
 // by its [PageVirtualPath] and renders it the way MVC renders a Razor view (view start pages, then the page within
-// the layout the page names); 046 names no master view, so none is taken from the caller.
+// the layout the page names); update.Mobile.Web names no master view, so none is taken from the caller.
 namespace RazorGenerator.Mvc
 {
 	using System;

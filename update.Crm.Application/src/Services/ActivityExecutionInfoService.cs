@@ -16,7 +16,7 @@ namespace update.Crm.Services
     /// <summary>
     /// The state of an activity's execution record (AD), on the rules of <see cref="CampaignManagementService"/>: the
     /// campaign designer asks whether an execution may start, be aborted or be reset, and gets or creates the record.
-    /// Written: the members that the campaign management channel and the Lyris consumer (047) call; the others refuse.
+    /// Written: the members that the campaign management channel and the Lyris consumer (update.PlugIns.Lyris.SyncMiddleware.Consumer) call; the others refuse.
     /// </summary>
     [Export(typeof(IActivityExecutionInfoService), Scope = "update/Session/CrmBase")]
     internal sealed class ActivityExecutionInfoService : IActivityExecutionInfoService, IInitAndDisposableService

@@ -28,7 +28,7 @@ namespace update.Crm.Services
 {
     /// <summary>
     /// Session-scoped Lyris business service. Written: the look-up of the activity target groups (AG) of a Lyris contact,
-    /// which the Lyris sync middleware consumer (part 047) calls for each contact update, and the members that the
+    /// which the Lyris sync middleware consumer (update.PlugIns.Lyris.SyncMiddleware.Consumer) calls for each contact update, and the members that the
     /// campaign management channel's Lyris calls reach (state, e-mail format, mandatory fields, transfer overview,
     /// demographic field candidates and mappings, new demographics, message and segment ids and URLs, the segment's
     /// contacts, response URLs) and the look-ups of the sync middleware consumer. The others are not written yet and refuse.
