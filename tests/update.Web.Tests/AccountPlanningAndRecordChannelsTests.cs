@@ -20,7 +20,7 @@ namespace update.Web.Tests
     /// out, on the sample configuration and data after a login as SU/crm (companies Acme Trading and Nordwind Logistics,
     /// persons Anna Berger and Lars Hansen, relations PB 1 to 3, the service contract WR 2, rep 1's appointments MA).
     /// </summary>
-    public class Issue19ChannelsTests
+    public class AccountPlanningAndRecordChannelsTests
     {
         private const string Acme = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000001\"}";
         private const string Nordwind = "{\"infoAreaId\":\"FI\",\"recordId\":\"x0000000100000002\"}";

@@ -9,12 +9,12 @@ using static update.Web.Tests.WebHost;
 namespace update.Web.Tests
 {
     /// <summary>
-    /// The issue-18 channel jobs that the other files do not run, on the sample configuration and data after a login as
+    /// The channel jobs that the other files do not run, on the sample configuration and data after a login as
     /// SU/crm: exports of lists built from rows of their own (calendar items, uploaded lists), formats written anew or
     /// again, conditional rights, the relationship tree, the companies' filter "FI.Vienna" and list, the schema, core
     /// configuration, the session's language, menus and catalogs.
     /// </summary>
-    public class Issue18ChannelsTests
+    public class ExportAndConfigurationChannelsTests
     {
         private const string Rpc = "/api/rpc";
 

@@ -10,7 +10,7 @@ namespace update.Web.Tests
     /// The reps and application channels on the sample data after a login as SU/crm: rep 2's own working times (Monday
     /// to Friday 08-12 and 13-17, Saturday from 09:00) and the startup data with the rep's company and person.
     /// </summary>
-    public class Issue18LeftoverTests
+    public class RepsAndApplicationChannelsTests
     {
         [Fact]
         public void WorkingTimesAreTheRepsOwnAndValidatedAgainstTheDefaults()
