@@ -44,10 +44,10 @@ namespace Belnevo.NotificationsEngine.ServiceModel.Impl
 
 
             var createdWatchlistSubscription = this.watchlistSubscriber.Subscribe(request.Creator, request.CreatorUsername, request.CreatorFullName, request.CreatorEmail, request.ItemToWatchIdentifier, request.WatchItemType, mapper.Map<NotifyOnOptions, Belnevo.NotificationsEngine.EntityModel.NotifyOnOptionEnumeration>(request.NotifyOn),
-                                                                                             ((int)request.NotificationAreaType & 1) == 1,
-                                                                                             ((int)request.NotificationAreaType & 2) == 2,
-                                                                                             ((int)request.NotificationAreaType & 4) == 4,
-                                                                                             ((int)request.NotificationAreaType & 8) == 8,
+                                                                                             (request.NotificationAreaType & NotificationAreaType.Dashboard) == NotificationAreaType.Dashboard,
+                                                                                             (request.NotificationAreaType & NotificationAreaType.Popup) == NotificationAreaType.Popup,
+                                                                                             (request.NotificationAreaType & NotificationAreaType.Email) == NotificationAreaType.Email,
+                                                                                             (request.NotificationAreaType & NotificationAreaType.RecordOnly) == NotificationAreaType.RecordOnly,
                                                                                              fieldDefinitions);
 
             if (createdWatchlistSubscription != null)
@@ -127,10 +127,10 @@ namespace Belnevo.NotificationsEngine.ServiceModel.Impl
 
             var updatedWatchlistSubscription = this.watchlistSubscriber.UpdateSubscription(request.Creator, request.ItemToWatchIdentifier, request.WatchItemType, 
                                                                                             mapper.Map<NotifyOnOptions, Belnevo.NotificationsEngine.EntityModel.NotifyOnOptionEnumeration>(request.NotifyOn),
-                                                                                            ((int)request.NotificationAreaType & 1) == 1,
-                                                                                            ((int)request.NotificationAreaType & 2) == 2,
-                                                                                            ((int)request.NotificationAreaType & 4) == 4,
-                                                                                            ((int)request.NotificationAreaType & 8) == 8,
+                                                                                            (request.NotificationAreaType & NotificationAreaType.Dashboard) == NotificationAreaType.Dashboard,
+                                                                                            (request.NotificationAreaType & NotificationAreaType.Popup) == NotificationAreaType.Popup,
+                                                                                            (request.NotificationAreaType & NotificationAreaType.Email) == NotificationAreaType.Email,
+                                                                                            (request.NotificationAreaType & NotificationAreaType.RecordOnly) == NotificationAreaType.RecordOnly,
                                                                                             fieldDefinitions);
             if (updatedWatchlistSubscription != null)
             {
