@@ -67,11 +67,11 @@ namespace Belnevo.NotificationsEngine.ServiceModel.Impl
 
             var result = new ActivateWatchlistItemResponse();
 
-            var deactivatedWatchlistSubscription = this.watchlistSubscriber.ActivateSubscription(request.Creator, request.ItemToWatchIdentifier, request.WatchItemType);
+            var activatedWatchlistSubscription = this.watchlistSubscriber.ActivateSubscription(request.Creator, request.ItemToWatchIdentifier, request.WatchItemType);
 
-            if (deactivatedWatchlistSubscription != null)
+            if (activatedWatchlistSubscription != null)
             {
-                result.ActivatedWatchlistSubscriptionDetails = mapper.Map<Belnevo.NotificationsEngine.EntityModel.IWatchlistSubscription, WatchlistSubscriptionDto>(deactivatedWatchlistSubscription);
+                result.ActivatedWatchlistSubscriptionDetails = mapper.Map<Belnevo.NotificationsEngine.EntityModel.IWatchlistSubscription, WatchlistSubscriptionDto>(activatedWatchlistSubscription);
             }
 
             this.logger.Debug("Activating watchlist item {0} requested by {1} successfully completed", new object[] { request.ItemToWatchIdentifier, request.Creator });
