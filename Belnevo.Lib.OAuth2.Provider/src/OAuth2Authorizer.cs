@@ -253,8 +253,8 @@ namespace Belnevo.Lib.OAuth2.Provider
             byte[] prologue = new byte[8];
             byte[] clientNumber = new byte[8];
             byte[] createdAt = new byte[8];
-            byte[] uniqueUserUB = new byte[8];
-            byte[] uniqueUserB = new byte[32];
+            byte[] userIdAsBytes = new byte[8];
+            byte[] hashFromArray = new byte[32];
 
             int index = 0;
 
@@ -273,12 +273,12 @@ namespace Belnevo.Lib.OAuth2.Provider
                 throw new Exception("Access denied");
             }
 
-            for (int i = 24; i < 24 + uniqueUserUB.Length; i++)
+            for (int i = 24; i < 24 + userIdAsBytes.Length; i++)
             {
-                uniqueUserUB[i - 24] = bytes[i];
+                userIdAsBytes[i - 24] = bytes[i];
             }
 
-            var uniqueKeyId = BitConverter.ToInt64(uniqueUserUB, 0);
+            var uniqueKeyId = BitConverter.ToInt64(userIdAsBytes, 0);
 
             var uniqueKey = _uniqueUserKeyRepository.GetUniqueUserById(uniqueKeyId);
 
@@ -290,13 +290,13 @@ namespace Belnevo.Lib.OAuth2.Provider
             //generate the hash again
             //this will check that the hash we have been passed matches the ones generated from the user credentials
 
-            var ccn = BitConverter.ToInt64(clientNumber, 0);
-            var cat = BitConverter.ToInt64(createdAt, 0);
+            var decodedClientNumber = BitConverter.ToInt64(clientNumber, 0);
+            var decodedCreatedAt = BitConverter.ToInt64(createdAt, 0);
 
             // This must format exactly as in AccessTokenToBytes. Any change in field order or
             // number formatting breaks every token already issued.
             var accessToken = string.Format("aureacrm{0}{1}{2}{3}",
-                ccn, cat, uniqueKeyId, uniqueKey.UserKey);
+                decodedClientNumber, decodedCreatedAt, uniqueKeyId, uniqueKey.UserKey);
 
             var accessTokenAsBytes = Encoding.UTF8.GetBytes(accessToken);
 
@@ -311,12 +311,12 @@ namespace Belnevo.Lib.OAuth2.Provider
 
             // Copies bytes 32-63, the stored hash. Input longer than 64 bytes overruns the 32-byte
             // array and throws.
-            for (int i = 24 + uniqueUserUB.Length; i < bytes.Length; i++)
+            for (int i = 24 + userIdAsBytes.Length; i < bytes.Length; i++)
             {
-                uniqueUserB[i - 24 - uniqueUserUB.Length] = bytes[i];
+                hashFromArray[i - 24 - userIdAsBytes.Length] = bytes[i];
             }
 
-            var hashFromArrayAsString = Convert.ToBase64String(uniqueUserB);
+            var hashFromArrayAsString = Convert.ToBase64String(hashFromArray);
 
 
             // Both hashes are compared as Base64 strings.
@@ -327,8 +327,8 @@ namespace Belnevo.Lib.OAuth2.Provider
 
             return new TokenData
             {
-                Timestamp = cat,
-                ClientNumber = ccn,
+                Timestamp = decodedCreatedAt,
+                ClientNumber = decodedClientNumber,
                 UniqueUserKey = uniqueKey
             };
 
