@@ -40,17 +40,17 @@ namespace Belnevo.Lib.OAuth2.Provider
         private string ToQueryString(IDictionary<string, object> dictionary)
         {
             StringBuilder builder = new StringBuilder();
-            int num = 0;
-            foreach (KeyValuePair<string, object> list in dictionary)
+            int writtenPairs = 0;
+            foreach (KeyValuePair<string, object> pair in dictionary)
             {
                 // Values are tested through ToString, so an object rendering as whitespace is
                 // skipped like null.
-                if (list.Key == null || list.Value == null || string.IsNullOrWhiteSpace(list.Key) || string.IsNullOrWhiteSpace(list.Value.ToString()))
+                if (pair.Key == null || pair.Value == null || string.IsNullOrWhiteSpace(pair.Key) || string.IsNullOrWhiteSpace(pair.Value.ToString()))
                 {
                     continue;
                 }
 
-                if (num == 0)
+                if (writtenPairs == 0)
                 {
                     builder.Append("?");
                 }
@@ -60,8 +60,8 @@ namespace Belnevo.Lib.OAuth2.Provider
                 }
 
                 // Keys and values are both encoded, e.g. "a b" becomes "a+b".
-                builder.AppendFormat("{0}={1}", HttpUtility.UrlEncode(list.Key), HttpUtility.UrlEncode(list.Value.ToString()));
-                num++;
+                builder.AppendFormat("{0}={1}", HttpUtility.UrlEncode(pair.Key), HttpUtility.UrlEncode(pair.Value.ToString()));
+                writtenPairs++;
             }
 
             return builder.ToString();
