@@ -191,37 +191,37 @@ namespace Belnevo.CloudBackup.Agent.Core.Managers
                 var agentWithRoles = this.GetAgentWithRoles();
                 // Same type-to-agent mapping as in CreateBackup. Every type needs a connected
                 // agent before the restore is started.
-                var agentInfo =
+                var agentsToRestore =
                     Enum.GetValues(typeof(BackupType))
                         .OfType<BackupType>()
                         .ToDictionary(b => b, b => agentWithRoles.FirstOrDefault(a => a.Roles.CanDoBackup(b)));
 
-                var notConnected = agentInfo.Where(k => k.Value == null).Select(k => k.Key).ToList();
+                var notConnected = agentsToRestore.Where(k => k.Value == null).Select(k => k.Key).ToList();
                 if (notConnected.Count > 0)
                 {
                     throw new InvalidOperationException(string.Format("Agents to perform {0} not connected.", string.Join(", ", notConnected.Select(b => b.ToString()))));
                 }
 
-                var mainAgent = agentInfo[BackupType.Full];
+                var mainAgent = agentsToRestore[BackupType.Full];
                 // The main restore receives the agent chosen for each child type, so it knows the
                 // full set of agents taking part.
                 var mainBackupResult = mainAgent.Client.RestoreMainBackup(
                     mainAgent.Agent.Token,
                     backup,
-                    agentInfo.Where(kv => kv.Key != BackupType.Full).ToDictionary(kv => kv.Key, kv => kv.Value.Agent));
+                    agentsToRestore.Where(kv => kv.Key != BackupType.Full).ToDictionary(kv => kv.Key, kv => kv.Value.Agent));
 
                 this.UpdateSecutityToken(mainBackupResult, mainAgent.Agent);
 
                 string taskId = mainBackupResult.TaskId;
                 // Child restores start only after the main restore has returned, because each one
                 // is tied to the main task id.
-                foreach (var backupAgent in agentInfo.Where(kv => kv.Key != BackupType.Full))
+                foreach (var backupAgent in agentsToRestore.Where(kv => kv.Key != BackupType.Full))
                 {
                     var client = backupAgent.Value.Client;
-                    var agentsInfo = backupAgent.Value.Agent;
-                    var result = client.RestoreChildBackup(agentsInfo.Token, backupAgent.Key, mainAgent.Agent, taskId);
+                    var childAgent = backupAgent.Value.Agent;
+                    var result = client.RestoreChildBackup(childAgent.Token, backupAgent.Key, mainAgent.Agent, taskId);
 
-                    this.UpdateSecutityToken(result, agentsInfo);
+                    this.UpdateSecutityToken(result, childAgent);
                 }
                 return taskId;
             }
