@@ -32,7 +32,7 @@ namespace update.Crm.Configuration
 			// Session order: a configured "Maintenance" user wins, then the caller's current
 			// session, and only when neither exists a temporary "Special" session. Created
 			// sessions are disposed after the schema list is built.
-			if (this._application.SpecialUserNames.ContainsKey((string)"Maintenance"))
+			if (this._application.SpecialUserNames.ContainsKey("Maintenance"))
 			{
 				using (ICrmBaseSession maintenanceSession = this._application.CreateSpecialUserSession("Maintenance"))
 				{

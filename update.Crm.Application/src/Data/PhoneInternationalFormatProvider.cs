@@ -43,7 +43,7 @@ namespace update.Crm.Data
 		/// <summary>
 		/// Looked up dynamically on the current text set; a missing entry fails only at runtime.
 		/// </summary>
-		public string ValidationError => ((dynamic)Texts.Current).TXT_error_validate_9;
+		public string ValidationError => Texts.Current.TXT_error_validate_9;
 
 		#endregion
 

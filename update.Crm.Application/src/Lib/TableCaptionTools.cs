@@ -291,7 +291,7 @@ namespace update.Crm.Lib
 
 			// Uses the application-wide service locator rather than one passed in. An unknown info
 			// area ID fails in the schema lookup.
-			IInfoAreaSchema infoAreaSchema = ((IServiceLocator)Application.Current).Get<IDatabaseService>().Schema[infoAreaId];
+			IInfoAreaSchema infoAreaSchema = Application.Current.Get<IDatabaseService>().Schema[infoAreaId];
 			return ReplacePlaceholders(names, infoAreaSchema);
 		}
 

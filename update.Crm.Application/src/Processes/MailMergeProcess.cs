@@ -240,8 +240,8 @@ namespace update.Crm.Processes
         {
 #pragma warning disable 618
             var search = services.GetInfoAreaService("FT").Find(
-                Filter.And(Filter.Equals(4, (object)formatName),
-                    Filter.Equals(2, (object)userName),
+                Filter.And(Filter.Equals(4, formatName),
+                    Filter.Equals(2, userName),
                     Filter.Equals(1, Filter.CatalogValue(7))
                 ), 4010);
             if (search == null || search.Count <= 0)

@@ -238,7 +238,7 @@ namespace update.Crm.SerialEntry
             {                
                 // Assumes the configuration behind the session implements
                 // IWebConfigurationValueService; if not, the cast throws InvalidCastException.
-                var filterTypeValue = ((IWebConfigurationValueService)configSession.Configuration).GetWebConfigValue(filterSettings[i], null);
+                var filterTypeValue = configSession.Configuration.GetWebConfigValue(filterSettings[i], null);
                 if (!string.IsNullOrEmpty(filterTypeValue))
                 {
                     // A value that is not a member of SerialEntryFilterType fails in the parse

@@ -415,7 +415,7 @@ namespace update.Crm.Services
 
             List<EmailMessageAttachment> attachments = new List<EmailMessageAttachment>();
 
-            foreach (IResultSetRow row in ((IResultSet)rawResultSet).Rows)
+            foreach (IResultSetRow row in rawResultSet.Rows)
             {
                 // Index 1 is the D1 row joined through With("D1"); index 0 is the D3 row.
                 IBusinessObject doc = row[1];

@@ -82,7 +82,7 @@ namespace update.Crm.Services
             var command = _services.GetInfoAreaService(uid.InfoAreaId).CreateCommand<IWriteBlobCommand>();
             command.RecordId = uid.RecordId;
             command.InputStream = content;
-            ((ICommand)command).Execute();
+            command.Execute();
 
             info.SizeInBytes = content.Length;
             if (options != null && !String.IsNullOrEmpty(options.ContentType))

@@ -760,7 +760,7 @@ namespace update.Crm.Services
         {
             // A missing setting means false. A present value must parse as a bool, otherwise
             // bool.Parse throws FormatException.
-            var isSetting = ((update.Configuration.Contracts.IWebConfigurationValueService)_services.Get<update.Configuration.Contracts.IConfigurationSession>().Configuration).GetWebConfigValue("Search.RememberForRep", null);
+            var isSetting = _services.Get<update.Configuration.Contracts.IConfigurationSession>().Configuration.GetWebConfigValue("Search.RememberForRep", null);
             if (null == isSetting)
             {
                 return false;

@@ -230,7 +230,7 @@ namespace update.Crm.Xml {
 			if(showAsUnreadable) {
 				// Masked fields carry only the common masking text and no value or catalog
 				// attributes.
-				value = ((dynamic)Texts.Current).TXT_common_text_14;
+				value = Texts.Current.TXT_common_text_14;
 				this.WriteStringIfNotNullOrEmpty(value);
 				WriteEndElement(); // FieldTag
 				return;
