@@ -23,7 +23,7 @@ namespace update.Web
 				// lookup and the log is the re-encoded form, not the raw query value.
 				string sendingEmailMessageHash = context.Server.UrlEncode(context.Request.QueryString["emailMessageHash"]);
 
-				using (var lifetimeScope = (ILifetimeScope)NotificationsEnginePlugIn.Container.BeginLifetimeScope())
+				using (var lifetimeScope = NotificationsEnginePlugIn.Container.BeginLifetimeScope())
 				{
 					var logger = lifetimeScope.Resolve<ILogger<EmailTracker>>();
 					var emailSendProcessor = lifetimeScope.Resolve<IEmailSendProcessor>();

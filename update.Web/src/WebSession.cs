@@ -340,7 +340,7 @@ namespace update.Web
 				}
 				if (this.ConfigurationSession != null)
 				{
-					((IDisposable) this.ConfigurationSession).Dispose();
+					this.ConfigurationSession.Dispose();
 				}
 			}
 			base.Dispose(isDisposing);
@@ -416,7 +416,7 @@ namespace update.Web
 		{
 			var result = new UserSettings();
 
-			var quickSearchSetting = ((IConfigurationUnitProvider) this.ConfigurationSession).GetUnit<DefaultUserSetting>("QuickSearch", "Default");
+			var quickSearchSetting = this.ConfigurationSession.GetUnit<DefaultUserSetting>("QuickSearch", "Default");
 			if (quickSearchSetting != null)
 			{
 				result.QuickSearchType = quickSearchSetting.Value;
@@ -515,7 +515,7 @@ namespace update.Web
 
 		private IDictionary<string, string> BuildWebConfigValues()
 		{
-			var values = ((IWebConfigurationValueService) this.ConfigurationSession.Configuration).WebConfigValues;
+			var values = this.ConfigurationSession.Configuration.WebConfigValues;
 			if (values == null)
 			{
 				return null;
@@ -625,7 +625,7 @@ namespace update.Web
 		{
 			if (this.ConfigurationSession != null)
 			{
-				var units = ((IConfigurationUnitProvider) this.ConfigurationSession)
+				var units = this.ConfigurationSession
 					.GetUnits<Image>(UnitLookupOptions.ConfigurationHierarchy);
 
 				var namedUnits = units.ToDictionary(image => image.Name);

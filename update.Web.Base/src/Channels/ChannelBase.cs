@@ -23,7 +23,7 @@ namespace update.Web.Base.Channels
 				// Resolved on first use from the current Operation and cached. An instance must
 				// not outlive the operation that created it.
 				if (_context == null)
-					_context = ServiceExtensions.Get<IChannelRequestContext>((IServiceLocator)Operation.Current);
+					_context = ServiceExtensions.Get<IChannelRequestContext>(Operation.Current);
 				return _context;
 			}
 		}

@@ -243,7 +243,7 @@ namespace update.Web.Base.Channels
 			if (!section.Enabled)
 				return null;
 
-			var element = section.Channels == null ? null : ((IEnumerable<ChannelConfigurationElement>)section.Channels)
+			var element = section.Channels == null ? null : section.Channels
 				.FirstOrDefault(c => c.ChannelType != null && c.ChannelType.IsInstanceOfType(Instance) && string.Equals(c.MethodName, _method.Name, StringComparison.Ordinal));
 			if (element == null)
 				return attribute;

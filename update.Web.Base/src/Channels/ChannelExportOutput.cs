@@ -25,7 +25,7 @@ namespace update.Web.Base.Channels
 
 		public Encoding Encoding
 		{
-			get { return ((IExportHeaders)_context).ContentEncoding; }
+			get { return _context.ContentEncoding; }
 			set
 			{
 				if (_headerReadOnly)
@@ -40,7 +40,7 @@ namespace update.Web.Base.Channels
 						"The HTTP response encoding must not be null");
 				}
 
-				((IExportHeaders)_context).ContentEncoding = value;
+				_context.ContentEncoding = value;
 			}
 		}
 
@@ -51,7 +51,7 @@ namespace update.Web.Base.Channels
 
 		public string ContentType
 		{
-			get { return ((IExportHeaders)_context).ContentType; }
+			get { return _context.ContentType; }
 			set
 			{
 				if (_headerReadOnly)
@@ -60,7 +60,7 @@ namespace update.Web.Base.Channels
 						"The content type must not be modified, once GetOutputStream() has been called.");
 				}
 
-				((IExportHeaders)_context).ContentType = value;
+				_context.ContentType = value;
 			}
 		}
 

@@ -258,7 +258,7 @@ namespace update.Web.Base.Channels {
                     if (!_isDebugModeActive.HasValue) {
                         // The session's settings are used when there is a session, otherwise the
                         // application's.
-                        IServiceContainer services = Session.Current ?? (IServiceContainer) update.Lib.ComponentModel.Application.Current;
+                        IServiceContainer services = Session.Current ?? update.Lib.ComponentModel.Application.Current;
                         var sm = services.TryGet<ISettingsManager>();
                         var value = sm.GetValueAs<Boolean>(services, "update.Web.Base/System.Debug");
                         _isDebugModeActive = value;

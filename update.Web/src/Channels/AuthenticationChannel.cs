@@ -273,7 +273,7 @@ namespace update.Web.Channels
                 ConfigurationSession.Logout(); 
                 // The configuration session is logged out first, because after a failed login it
                 // would otherwise stay logged in with nothing persisted.
-                string customLoginErrorMessage = ((IWebConfigurationValueService)ConfigurationSession.Configuration).GetWebConfigValue("Login.CustomWebLogonErrorMessage", null);
+                string customLoginErrorMessage = ConfigurationSession.Configuration.GetWebConfigValue("Login.CustomWebLogonErrorMessage", null);
                 if (String.IsNullOrEmpty(customLoginErrorMessage))
                 {
                     // throw original exception, if no custom logon error message configured

@@ -130,7 +130,7 @@ namespace update.Web.Channels
 		[ChannelMethod]
 		public void GetSignature(IChannelWriter writer)
 		{
-			var signature = (string)CrmBaseSession.User.Rep.Get(107);
+			var signature = CrmBaseSession.User.Rep.Get(107);
 			if (!string.IsNullOrEmpty(signature))
 				writer.Write("Signature", signature);
 			else

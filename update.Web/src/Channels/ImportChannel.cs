@@ -100,7 +100,7 @@ public sealed class ImportChannel : Channel
 
     private static ResultRow CreateResultRow(ImportTestResultRow row, IErrorMessagesService errorService)
     {
-        var result = Create<ResultRow, ResultErrorRow>((int)row.Error, errorService);
+        var result = Create<ResultRow, ResultErrorRow>(row.Error, errorService);
         result.Index = row.No;
         result.Cells = row.Cells.ToEmptyIfNull().Select(c => CreateResultRowCell(c, errorService)).ToList();
         return result;
@@ -108,7 +108,7 @@ public sealed class ImportChannel : Channel
 
     private static ResultCell CreateResultRowCell(ImportTestResultCell cell, IErrorMessagesService errorService)
     {
-        var result = Create<ResultCell, ResultErrorCell>((int)cell.Error, errorService);
+        var result = Create<ResultCell, ResultErrorCell>(cell.Error, errorService);
         result.FieldId = cell.FieldId;
         result.InfoAreaId = cell.InfoAreaId;
         result.OriginalValue = cell.RawValue;

@@ -49,7 +49,7 @@ namespace update.Web.Channels
             command.DocumentGroupName = options.DocumentGroupName;
             command.DocumentNo = options.DocumentNo;
             command.FormatName = options.FormatName;
-            command.DocumentPath = ((IWebApplication)WebApplication.Current).Settings.MailMergeDownloadPath.AssertPath();
+            command.DocumentPath = WebApplication.Current.Settings.MailMergeDownloadPath.AssertPath();
             command.Execute().Feed(writer, Services);
         }
 
@@ -61,7 +61,7 @@ namespace update.Web.Channels
             command.DocumentGroupName = options.DocumentGroupName;
             command.DocumentNo = options.DocumentNo;
             command.FormatName = options.FormatName;
-            command.DocumentPath = ((IWebApplication)WebApplication.Current).Settings.MailMergeDownloadPath.AssertPath();
+            command.DocumentPath = WebApplication.Current.Settings.MailMergeDownloadPath.AssertPath();
             command.Execute().Feed(writer, Services);
         }
 
@@ -72,7 +72,7 @@ namespace update.Web.Channels
             command.Uid = options.Uid;
             command.LinkId = options.LinkId;
             command.UploadFileName = options.UploadFileName;
-            command.DocumentPath = ((IWebApplication)WebApplication.Current).Settings.MailMergeUploadPath.AssertPath();
+            command.DocumentPath = WebApplication.Current.Settings.MailMergeUploadPath.AssertPath();
             command.MailingFormatRecordId = options.MailingFormatRecordId;
             command.DocumentFieldId = options.DocumentFieldId;
             command.DocumentName = options.DocumentName;
@@ -96,7 +96,7 @@ namespace update.Web.Channels
                 throw new CrmException(Crm.Contracts.ErrorUids.Default.MailingFormatHasNoDocument);
             }
 
-            services.SaveDocumentIntoFolder(((IApplicationSession<IWebApplication>)this.Session).Application.Settings.MailMergeDownloadPath, mailMergeDocumentKey, true);
+            services.SaveDocumentIntoFolder(this.Session.Application.Settings.MailMergeDownloadPath, mailMergeDocumentKey, true);
         }
 
         [ChannelMethod]
@@ -178,7 +178,7 @@ namespace update.Web.Channels
                                 // ignored 
                             }
 
-                            var downloadPath = Path.Combine(((IApplicationSession<IWebApplication>)Session).Application.Settings.MailMergeDownloadPath, fileName);
+                            var downloadPath = Path.Combine(Session.Application.Settings.MailMergeDownloadPath, fileName);
                             if (File.Exists(downloadPath))
                             {
                                 FileInfo fileInfo = new FileInfo(downloadPath);
@@ -207,7 +207,7 @@ namespace update.Web.Channels
 
         private RecordId FindFormat(string userName, string formatName)
         {
-            var mailingFormat = Services.GetInfoAreaService("FT").FindFirst(Filter.And(Filter.Equals(4, (object)formatName), Filter.Equals(2, (object)userName), Filter.Equals(1, Filter.CatalogValue(7))), 4010);
+            var mailingFormat = Services.GetInfoAreaService("FT").FindFirst(Filter.And(Filter.Equals(4, formatName), Filter.Equals(2, userName), Filter.Equals(1, Filter.CatalogValue(7))), 4010);
             if (mailingFormat != null)
             {
                 return mailingFormat.Uid.RecordId;

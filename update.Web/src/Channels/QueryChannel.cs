@@ -1157,7 +1157,7 @@ namespace update.Web.Channels
             var container = ConfigurationSession.GetUnit<WebConfigParameter>(filterSetContainerName);
             if (container != null && container.Options != null)
             {
-                filterSets.AddRange(container.Options.Select(FilterSetTools.Create).Where(filterSet => filterSet != (FilterSet)null));
+                filterSets.AddRange(container.Options.Select(FilterSetTools.Create).Where(filterSet => filterSet != null));
             }
 
             // Check user filters
@@ -1171,7 +1171,7 @@ namespace update.Web.Channels
                     using (var reader = new StringReader(resource.Value))
                         filterSet = (FilterSet)serializer.Deserialize(reader);
 
-                    if (filterSet != (FilterSet)null)
+                    if (filterSet != null)
                         filterSets.Add(filterSet);
                 }
                 catch (InvalidOperationException e)
@@ -1196,7 +1196,7 @@ namespace update.Web.Channels
         {
             if (string.IsNullOrEmpty(filterSetContainerName))
                 throw new ArgumentException("You have to specify a filter set container name.", "filterSetContainerName");
-            if (filterSet == (FilterSet)null)
+            if (filterSet == null)
                 throw new ArgumentNullException("filterSet");
 
             if (string.IsNullOrEmpty(filterSet.Id))

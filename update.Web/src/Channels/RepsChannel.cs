@@ -39,7 +39,7 @@ namespace update.Web.Channels
 			}
 
 			return QueryDefinitionAdapter.ToQueryCommand(
-				services, (global::update.Configuration.Contracts.QueryDefinition)includeCondition).Statement;
+				services, includeCondition).Statement;
 		}
 
 		[ChannelMethod]

@@ -141,7 +141,7 @@ namespace update.Web.Channels {
         private TriggerResult ExecuteTriggers(RecordUid uid, ExecuteTriggerOptions options) {
             return (String.IsNullOrEmpty(options.TriggerName) == false) ?
                 this.ExecuteTrigger(uid, options) :
-                (TriggerResult)this.CheckPlausibility(uid, options);
+                this.CheckPlausibility(uid, options);
         }
 
         private PlausibilityCheckResult CheckPlausibility(RecordUid uid, ExecuteTriggerOptions options) {

@@ -42,7 +42,7 @@ namespace update.Web.Extensions
             {
                 // Fields can belong to linked entities, so only fields owned by this entity are
                 // written at this level.
-                if ((object)f.Parent != entity)
+                if (f.Parent != entity)
                 {
                     continue;
                 }
@@ -63,7 +63,7 @@ namespace update.Web.Extensions
 
             foreach (ICrudReadField f in entity.Fields)
             {
-                if ((object)f.Parent != entity)
+                if (f.Parent != entity)
                 {
                     continue;
                 }
@@ -103,7 +103,7 @@ namespace update.Web.Extensions
             bool emittedVirtualValues = true;
             foreach (ICrudReadField f in entity.Fields)
             {
-                if ((object)f.Parent != entity)
+                if (f.Parent != entity)
                 {
                     continue;
                 }

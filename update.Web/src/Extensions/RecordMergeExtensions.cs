@@ -28,7 +28,7 @@ namespace update.Web.Extensions
 				// out.
 				RecordUid.From(conflict.ChildInfoAreaId, RecordId.FromInt64(conflict.SourceRecordId)).FeedIfValid(writer, "source");
 				RecordUid.From(conflict.ChildInfoAreaId, RecordId.FromInt64(conflict.DestinationRecordId)).FeedIfValid(writer, "destination");
-				writer.Write("conflictType", (int)conflict.ConflictType);
+				writer.Write("conflictType", conflict.ConflictType);
 				var matchupRecordId = RecordId.FromInt64(conflict.MatchupRecordId);
 				// The matchup id is written as a string and only when valid.
 				if (!matchupRecordId.IsInvalid)

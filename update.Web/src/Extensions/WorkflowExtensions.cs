@@ -37,7 +37,7 @@ namespace update.Web.Extensions
 			{
 				writer.WriteArrayStart("messages");
 				foreach (var message in response.Messages)
-					((Message)message).Feed(writer);
+					message.Feed(writer);
 				writer.WriteArrayEnd();
 			}
 			writer.WriteElementEnd();

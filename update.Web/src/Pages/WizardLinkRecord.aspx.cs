@@ -49,7 +49,7 @@ namespace update.Web.Pages
                 // The feed holds the uid of the updated record.
                 WriteFeed(writer =>
                 {
-                    ((BusinessObjectBase)bo).Uid.Feed(writer);
+                    bo.Uid.Feed(writer);
                 });
             }
             catch (Exception e)

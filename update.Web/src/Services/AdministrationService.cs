@@ -171,7 +171,7 @@ namespace update.Web.Services
                 TimeSeparator = converter.DateTimeFormat.TimeSeparatorChar.ToString(CultureInfo.InvariantCulture),
                 DecimalSeparator = converter.NumberFormatInfo.CurrencyDecimalSeparator,
 
-                Caption = string.Format(CultureInfo.InvariantCulture, "{0}: System Info, {1}", ((IApplicationSession<IWebApplication>)webSession).Application.Settings.Name, WebRequest.Current.HostUri),
+                Caption = string.Format(CultureInfo.InvariantCulture, "{0}: System Info, {1}", webSession.Application.Settings.Name, WebRequest.Current.HostUri),
                 UserAgent = httpContext == null ? null : httpContext.Request.UserAgent,
                 NumberOfSessions = sessionManager.NumberOfSessions,
 

@@ -109,7 +109,7 @@ namespace update.Web.Services
 			report.AddArgument("$XsltBaseDirectory", Path.Combine(baseDirectory, "xslt"));
 			// Passes the configured flag for Asian fonts in PDF output, and "false" when it is not
 			// set.
-			report.AddArgument("$IsAsianFontEnabled", ((IWebConfigurationValueService)configurationSession.Configuration).GetWebConfigValue("Reporting.Pdf.EnableAsianFont", "false"));
+			report.AddArgument("$IsAsianFontEnabled", configurationSession.Configuration.GetWebConfigValue("Reporting.Pdf.EnableAsianFont", "false"));
 
 			if (request.DataSources != null)
 			{
