@@ -617,8 +617,7 @@ namespace update.Web
 				return null;
 			}
 
-			var nav = templates.Where(p => p.IsNavigation()).ToList();
-			return nav;
+			return templates.Where(p => p.IsNavigation()).ToList();
 		}
 
 		private ICollection<Image> BuildImages()

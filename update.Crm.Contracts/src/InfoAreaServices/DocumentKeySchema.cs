@@ -54,8 +54,7 @@ namespace update.Crm.Contracts.InfoAreaServices
 				// contains '-', Parse will split it into more parts.
 				sb.Append(doc.Get(PartsFieldIds[i]));
 			}
-			string s = sb.ToString();
-			return s;
+			return sb.ToString();
 		}
 
 		/// <summary>
@@ -79,8 +78,7 @@ namespace update.Crm.Contracts.InfoAreaServices
 				// culture the server runs under.
 				sb.Append(values[i].ToString(CultureInfo.InvariantCulture));
 			}
-			string s = sb.ToString();
-			return s;
+			return sb.ToString();
 		}
 
         /// <summary>

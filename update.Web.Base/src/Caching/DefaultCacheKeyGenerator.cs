@@ -39,8 +39,7 @@ namespace update.Web.Base.Caching
 				}
 			}
 
-			var str = String.Format("{0}?{1}", channelMethodFullName, queryBuilder.ToString());
-			return str;
+			return String.Format("{0}?{1}", channelMethodFullName, queryBuilder.ToString());
 		}
 
 		string GetValue(ParameterInfo parameter, object val)

@@ -421,8 +421,7 @@ namespace update.Web.Offline
             }
 
             OfflineTools.DeleteFile(dowloadBrowsedFilesLocalFileName);            
-            var res = browsedFiles.ToArray();            
-            return res;
+            return browsedFiles.ToArray();
         }
 
         private void AcknowledgeDownloadFile(string fileName, update.Web.Contracts.Offline.OfflineFileTypes fileType ,string checksum)
