@@ -163,8 +163,8 @@ namespace update.Crm.Events
             {
                 IBusinessObject currentBoSrc = row[src.ColumnIndex];
                 // A null synonym compares unequal, so the flag is false.
-                bool flag = String.CompareOrdinal(currentBoSrc.Get(CompanyFieldIds.Synonym), SynonymForPrivatePerson) == 0;
-                currentBoSrc.Set(CompanyCustomFieldIds.PrivatePerson, flag);
+                bool isPrivatePerson = String.CompareOrdinal(currentBoSrc.Get(CompanyFieldIds.Synonym), SynonymForPrivatePerson) == 0;
+                currentBoSrc.Set(CompanyCustomFieldIds.PrivatePerson, isPrivatePerson);
             }
         }
 
@@ -183,8 +183,8 @@ namespace update.Crm.Events
                 return;
 
             string synonym = args.BusinessObject.Get(CompanyFieldIds.Synonym);
-            bool flag = String.CompareOrdinal(synonym, SynonymForPrivatePerson) == 0;
-            args.BusinessObject.Set(CompanyCustomFieldIds.PrivatePerson, flag);
+            bool isPrivatePerson = String.CompareOrdinal(synonym, SynonymForPrivatePerson) == 0;
+            args.BusinessObject.Set(CompanyCustomFieldIds.PrivatePerson, isPrivatePerson);
         }
 
         private static void OnPersonPreNew(object sender, NewEventArgs args)
@@ -221,10 +221,10 @@ namespace update.Crm.Events
                 // so it is replaced by a copied list.
                 if (command.Links.IsReadOnly)
                 {
-                    var array = new List<IBusinessObjectLink>();
-                    array.AddRange(command.Links);
-                    array.Add(link);
-                    command.Links = array;
+                    var links = new List<IBusinessObjectLink>();
+                    links.AddRange(command.Links);
+                    links.Add(link);
+                    command.Links = links;
                 }
                 else
                     command.Links.Add(link);
@@ -343,8 +343,8 @@ namespace update.Crm.Events
                     if (currentBoDst != null)
                     {
                         // too much isdefault/address etc. serializations are too slow, just compare synonym
-                        bool flag = String.CompareOrdinal(currentBoSrc.Get(CompanyFieldIds.Synonym), SynonymForPrivatePerson) == 0;
-                        currentBoDst.Set(PersonCustomFieldIds.PrivatePerson, flag);
+                        bool isPrivatePerson = String.CompareOrdinal(currentBoSrc.Get(CompanyFieldIds.Synonym), SynonymForPrivatePerson) == 0;
+                        currentBoDst.Set(PersonCustomFieldIds.PrivatePerson, isPrivatePerson);
                     }
                 }
             }

@@ -19,11 +19,11 @@ namespace update.Crm.Services
 
 		protected override string BuildSubject()
 		{
-			bool flag;
+			bool useDefaultBuilder;
 			// Setting MarketingActivityMessageBuilder.UseDefaultEmailMessageBuilder to true
 			// restores the base subject; a value that does not parse counts as false.
 			if (bool.TryParse(
-				this.Services.Get<IConfigurationSession>().Configuration.GetWebConfigValue("MarketingActivityMessageBuilder.UseDefaultEmailMessageBuilder", "false"), out flag) && flag)
+				this.Services.Get<IConfigurationSession>().Configuration.GetWebConfigValue("MarketingActivityMessageBuilder.UseDefaultEmailMessageBuilder", "false"), out useDefaultBuilder) && useDefaultBuilder)
 			{
 				return base.BuildSubject();
 			}
