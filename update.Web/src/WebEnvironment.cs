@@ -120,8 +120,8 @@ namespace update.Web
         {
             get
             {
-                var o = Assembly.GetExecutingAssembly();
-                object[] arr = o.GetCustomAttributes(typeof(AssemblyProductAttribute), true);
+                var assembly = Assembly.GetExecutingAssembly();
+                object[] arr = assembly.GetCustomAttributes(typeof(AssemblyProductAttribute), true);
                 if (arr.Length == 0)
                 {
                     return null;

@@ -22,9 +22,9 @@ namespace update.Web.Base.Settings
                 if (result != null) return result;
                 lock (typeof(ChannelEndpointSettings)) {
                     if (_settings != null) return _settings;
-                    var l = Application.Current;
+                    var application = Application.Current;
 
-                    result = l.TryGet<ISettingsManager>()?.GetSettings<ChannelEndpointSettings>(l, null);
+                    result = application.TryGet<ISettingsManager>()?.GetSettings<ChannelEndpointSettings>(application, null);
                     // Missing settings manager or section falls back to defaults, so protection
                     // stays enabled unless configured otherwise.
                     if (result == null) result = new ChannelEndpointSettings();

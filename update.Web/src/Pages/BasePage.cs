@@ -344,7 +344,7 @@ namespace update.Web.Pages
 
 			// Marks where the JSON starts; if the writer emitted nothing, "null" is appended so
 			// the script still parses as $.extend(window.page, null).
-			int length1 = js.Length;
+			int jsonStart = js.Length;
 
 			var writer = new JsonWriter(new StringWriter(js));
 
@@ -361,7 +361,7 @@ namespace update.Web.Pages
 			writer.WriteElementEnd();
 			writer.Close();
 
-			if(js.Length == length1)
+			if(js.Length == jsonStart)
 				js.Append("null");
 
 			js.Append(");");

@@ -277,7 +277,7 @@ namespace update.Web.Base.Channels.WebSockets {
 
 			Log.Current.DebugFormat(LogFacilities.Requests, "Processing WS-Request {0}", requestKey);
 
-			string message2 = string.Empty;
+			string responseMessage = string.Empty;
 
 			using(StringWriter responseWriter = new StringWriter()) {
 				// The reply begins with the same key as the request, so the client can match
@@ -297,8 +297,8 @@ namespace update.Web.Base.Channels.WebSockets {
 							// that request's reply instead of ending the batch.
 							foreach(var request in requests.Items) {
 								var context = new Context(request, _services);
-								Response rrr = request.Error != null ? CreateErrorResponse(context, request, request.Error) : ProcessRequest(context, request);
-								packetWriter.Write(rrr);
+								Response response = request.Error != null ? CreateErrorResponse(context, request, request.Error) : ProcessRequest(context, request);
+								packetWriter.Write(response);
 							}
 
 							packetWriter.Close();
@@ -311,19 +311,19 @@ namespace update.Web.Base.Channels.WebSockets {
 					throw;
 				}
 
-				message2 = responseWriter.ToString();
+				responseMessage = responseWriter.ToString();
 			}
 
-			await SendMessageAsync(message2);
+			await SendMessageAsync(responseMessage);
 		}
 
 		private static Response ProcessRequest(Context context, ChannelRequest request) {
 			try {
 				string text = string.Empty;
-				using(StringWriter writerc = new StringWriter()) {
-					context.Output = writerc;
+				using(StringWriter writer = new StringWriter()) {
+					context.Output = writer;
 					ProcessWithOperationContext(context, RequestHandler.ProcessRequest);
-					text = writerc.ToString();
+					text = writer.ToString();
 				}
 
 				return new Response {

@@ -424,10 +424,10 @@ namespace update.Web.Channels.Feeds
             IQueryResultSet resultSet = View.ResultSet;
             if (resultSet != null)
             {
-                var b = resultSet.BusinessObjects.Values.FirstOrDefault(b1 => b1.InfoArea.InfoAreaId == infoAreaId);
-                if (b != null)
+                var businessObject = resultSet.BusinessObjects.Values.FirstOrDefault(bo => bo.InfoArea.InfoAreaId == infoAreaId);
+                if (businessObject != null)
                 {
-                    return b.InfoArea.Schema;
+                    return businessObject.InfoArea.Schema;
                 }
             }
             return null;
