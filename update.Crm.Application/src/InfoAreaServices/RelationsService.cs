@@ -62,16 +62,16 @@ namespace update.Crm.InfoAreaServices
             var keys       = new Dictionary<RecordUid, IBusinessObject>(linkedComps.Count);
             foreach (var linkedRecord in linkedComps)
             {
-                var bo2 = ReadRelatedBusinessObject(linkedRecord.Uid.RecordId, options);
-                if (bo2 == null)
+                var related = ReadRelatedBusinessObject(linkedRecord.Uid.RecordId, options);
+                if (related == null)
                     continue;
                 // Several relations can point at the same company or person; the first occurrence
                 // wins and keeps its position in the result order.
-                if (keys.ContainsKey(bo2.Uid))
+                if (keys.ContainsKey(related.Uid))
                     continue;
 
-                keys.Add(bo2.Uid, bo2);
-                results.Add(bo2);
+                keys.Add(related.Uid, related);
+                results.Add(related);
             }
 
             return results;

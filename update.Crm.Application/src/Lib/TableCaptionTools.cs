@@ -327,16 +327,16 @@ namespace update.Crm.Lib
 				// area "XY" whose base is "AB" yields "XYCaption", then "ABCaption".
 				foreach (var alternation in InfoAreaIds(infoAreaSchema))
 				{
-					var name1 = name;
-					if (name1.Contains("%%"))
+					var resolvedName = name;
+					if (resolvedName.Contains("%%"))
 					{
-						name1 = name1.Replace("%%", alternation);
+						resolvedName = resolvedName.Replace("%%", alternation);
 					}
-					if (name1.Contains("$$"))
+					if (resolvedName.Contains("$$"))
 					{
-						name1 = name1.Replace("$$", alternation);
+						resolvedName = resolvedName.Replace("$$", alternation);
 					}
-					yield return name1;
+					yield return resolvedName;
 				}
 			}
 		}

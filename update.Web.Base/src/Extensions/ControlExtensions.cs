@@ -18,9 +18,9 @@ namespace update.Web.Base.Extensions
             var ctrl = control.FindControl(id);
             if (ctrl == null)
             {
-                foreach (Control control2 in control.Controls)
+                foreach (Control child in control.Controls)
                 {
-                    ctrl = FindControlRecursive(control2, id);
+                    ctrl = FindControlRecursive(child, id);
                     if (ctrl != null)
                     {
                         break;

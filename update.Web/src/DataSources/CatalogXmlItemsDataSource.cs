@@ -81,12 +81,12 @@ namespace update.Web.DataSources
          string xPath;
          if (parameters.Length > position)
          {
-            string[] parameters2 = new string[parameters.Length - position];
+            string[] formatArguments = new string[parameters.Length - position];
             for (int i = (position); i < parameters.Length; i++)
             {
-               parameters2[i - position] =  parameters[i];
+               formatArguments[i - position] =  parameters[i];
             }
-            xPath = string.Format(CultureInfo.InvariantCulture, parameters[position - 1], parameters2);
+            xPath = string.Format(CultureInfo.InvariantCulture, parameters[position - 1], formatArguments);
          }
          else
          {
