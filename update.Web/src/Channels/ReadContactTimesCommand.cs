@@ -33,14 +33,14 @@ namespace update.Web.Channels
                     ContactTimesFieldIds.Type, ContactTimesFieldIds.Weekday, ContactTimesFieldIds.MorningFrom, ContactTimesFieldIds.MorningTo,
                     ContactTimesFieldIds.AfternoonFrom, ContactTimesFieldIds.AfternoonTo, ContactTimesFieldIds.VacationStart, ContactTimesFieldIds.VacationEnd)
                 .Select(bo => new ContactTimesRecord(bo))
-                .Where(ct => ct.GetInt32(8, 0) == (int)Options.ContactTimesType);
+                .Where(ct => ct.GetInt32(ContactTimesFieldIds.Type, 0) == (int)Options.ContactTimesType);
             return new ContactTimes
             {
                 ForUid = uid,
                 Items = records.Select(ct => new ContactTime
                 {
                     Uid = ct.Uid,
-                    Day = ct.GetInt32(9, 0),
+                    Day = ct.GetInt32(ContactTimesFieldIds.Weekday, 0),
                     MorningFrom = ToTime(ct.MorningFrom),
                     MorningTo = ToTime(ct.MorningTo),
                     AfternoonFrom = ToTime(ct.AfternoonFrom),
