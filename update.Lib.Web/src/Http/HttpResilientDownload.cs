@@ -280,39 +280,39 @@ namespace update.Lib.Web.Http
 
         private HttpWebRequest CreateHttpRequest(long offset)
         {
-            var wr2 = (HttpWebRequest)WebRequest.Create(new Uri(Url));
-            wr2.Method = "GET";
-            wr2.ContentType = "application/xml";
-            wr2.Credentials = Credentials;
-            wr2.CookieContainer = CookieContainer;
+            var request = (HttpWebRequest)WebRequest.Create(new Uri(Url));
+            request.Method = "GET";
+            request.ContentType = "application/xml";
+            request.Credentials = Credentials;
+            request.CookieContainer = CookieContainer;
             if (RequestReadWriteTimeout > TimeSpan.Zero)
             {
-                wr2.ReadWriteTimeout = RequestReadWriteTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestReadWriteTimeout.TotalMilliseconds;
+                request.ReadWriteTimeout = RequestReadWriteTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestReadWriteTimeout.TotalMilliseconds;
             }
             if (RequestTimeout > TimeSpan.Zero)
             {
-                wr2.Timeout = RequestTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestTimeout.TotalMilliseconds;
+                request.Timeout = RequestTimeout.TotalMilliseconds >= int.MaxValue ? Timeout.Infinite : (int)RequestTimeout.TotalMilliseconds;
             }
             // Keep-alive is off so each attempt, including retries after stalls, opens a new
             // connection.
-            wr2.KeepAlive = false;
+            request.KeepAlive = false;
             // re-use authorization header sent to a server before 
             if(CachedHeaders != null && CachedHeaders.AllKeys.Contains(AuthorizationKey))
             {
-                wr2.Headers[AuthorizationKey] = CachedHeaders[AuthorizationKey];
+                request.Headers[AuthorizationKey] = CachedHeaders[AuthorizationKey];
             }
-            wr2.UserAgent = HttpHeaders.UserAgent;
-            wr2.PreAuthenticate = true;
-            wr2.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequested;
+            request.UserAgent = HttpHeaders.UserAgent;
+            request.PreAuthenticate = true;
+            request.AuthenticationLevel = System.Net.Security.AuthenticationLevel.MutualAuthRequested;
 
             if(offset > 0)
             {
                 // AddRange(offset) sends "bytes=offset-" to continue after the bytes already on
                 // disk.
-                wr2.AddRange(offset);
+                request.AddRange(offset);
             }
 
-            return wr2;
+            return request;
         }
 
         private WebResponse GetResponse(WebRequest request)
