@@ -193,14 +193,14 @@ namespace update.Lib.Services.Internationalization {
         if (node == null || node.Attributes == null || node.Attributes["Id"] == null)
           continue;
         
-        string v = node.Attributes["Id"].InnerText;
-        string t = node.InnerText;
+        string id = node.Attributes["Id"].InnerText;
+        string text = node.InnerText;
         // Entries with a blank Id or blank text are skipped, so a blank text cannot override an
         // existing one.
-        if (string.IsNullOrWhiteSpace(v) || string.IsNullOrWhiteSpace(t))
+        if (string.IsNullOrWhiteSpace(id) || string.IsNullOrWhiteSpace(text))
           continue;
 
-        AddTranslation(language, v, t);
+        AddTranslation(language, id, text);
       }
     }
 
