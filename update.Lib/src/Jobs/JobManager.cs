@@ -197,11 +197,11 @@ namespace update.Lib.Jobs
         // Taken under _queueLock, the lock SetRunningJob and CompleteRunningJob hold while they
         // change the list.
         get {
-            QueuedJob[] a;
+            QueuedJob[] runningJobs;
             lock (_queueLock) {
-                a = _runningJobs.ToArray();
+                runningJobs = _runningJobs.ToArray();
             }
-          return a;
+          return runningJobs;
         }
     }
 
