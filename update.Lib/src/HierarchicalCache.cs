@@ -184,8 +184,8 @@ namespace update.Lib
             var offset = 0;
             while (true)
             {
-                var num = cachePath.IndexOfAny(_invalidCachePathChars, offset);
-                if (num < 0)
+                var index = cachePath.IndexOfAny(_invalidCachePathChars, offset);
+                if (index < 0)
                 {
                     if (offset > 0)
                     {
@@ -194,14 +194,14 @@ namespace update.Lib
                     // Strings without a separator are returned as they are, without copying.
                     return cachePath;
                 }
-                if (num > offset)
+                if (index > offset)
                 {
-                    stringBuilder.Append(cachePath, offset, num - offset);
+                    stringBuilder.Append(cachePath, offset, index - offset);
                 }
-                char index = cachePath[num];
+                char invalidChar = cachePath[index];
                 stringBuilder.Append('%');
-                stringBuilder.Append(((int)index).ToString("x2"));
-                offset = num + 1;
+                stringBuilder.Append(((int)invalidChar).ToString("x2"));
+                offset = index + 1;
             }
             if (offset < cachePath.Length)
             {
