@@ -97,8 +97,8 @@ namespace update.Lib.Services {///<summary>Provides support for layouting graphs
 			// the classic Sugiyama layout.
 			if (options.Algorithm == "EfficientSugiyama") {
 				var algoOptions = new EfficientSugiyamaLayoutParameters {
-					VertexDistance = (double)options.VertexSpacing,
-					LayerDistance = (double)options.LayerSpacing,
+					VertexDistance = options.VertexSpacing,
+					LayerDistance = options.LayerSpacing,
 					EdgeRouting = edgeRouting,
 					MinimizeEdgeLength = false,
 					PositionMode = options.PositionMode,
