@@ -59,11 +59,11 @@ namespace update.Lib.Web.Wamp
             _lazyOAuth2Provider = new Lazy<IOAuth2Provider>(() =>
             {
                 var encryptionService = (IEncryptionService)new EncryptionServicesProvider();
-                var certificateProvider = (ICertificateProvider)new CertificateProvider((IX509StoreProvider)new X509StoreProvider());
-                var uniqueUserSeeder = (IUniqueUserSeeder)new UniqueUserKeySeeder((ISecretGenerator)new SecretGenerator());
+                var certificateProvider = (ICertificateProvider)new CertificateProvider(new X509StoreProvider());
+                var uniqueUserSeeder = (IUniqueUserSeeder)new UniqueUserKeySeeder(new SecretGenerator());
                 var uniqueUserKeyRepository = (IUniqueUserKeyRepository)_serviceContainer.TryGet(typeof(IUniqueUserKeyRepository), ServiceCreationPolicy.Singleton);
                 var authorizer = new OAuth2Authorizer(uniqueUserSeeder, uniqueUserKeyRepository, encryptionService, certificateProvider, _authorizationThumbprintProvider.Value);
-                var requestSignatureService = (IRequestSignatureService)new RequestSignatureService((IHashProvider)new HashProvider());
+                var requestSignatureService = (IRequestSignatureService)new RequestSignatureService(new HashProvider());
 
                 var oAuth2Provider = new OAuth2Provider(authorizer, requestSignatureService);
                 return oAuth2Provider;
