@@ -65,8 +65,7 @@ namespace update.Lib.Web.Wamp
                 var authorizer = new OAuth2Authorizer(uniqueUserSeeder, uniqueUserKeyRepository, encryptionService, certificateProvider, _authorizationThumbprintProvider.Value);
                 var requestSignatureService = (IRequestSignatureService)new RequestSignatureService(new HashProvider());
 
-                var oAuth2Provider = new OAuth2Provider(authorizer, requestSignatureService);
-                return oAuth2Provider;
+                return new OAuth2Provider(authorizer, requestSignatureService);
             });
 
             _sessions = new Dictionary<WampId, WampSession>();
