@@ -409,8 +409,7 @@ namespace update.Lib.IO
         {
             // A null extension gives ".tmp"; pass "" for no extension. A null prefix is treated as
             // empty.
-            string path = Path.Combine(Path.GetTempPath(), (prefix ?? string.Empty) + Guid.NewGuid() + (extensions ?? ".tmp"));
-            return path;
+            return Path.Combine(Path.GetTempPath(), (prefix ?? string.Empty) + Guid.NewGuid() + (extensions ?? ".tmp"));
         }
 
         public static string GetTempFileName(string prefix)

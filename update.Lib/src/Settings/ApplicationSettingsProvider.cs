@@ -305,11 +305,10 @@ namespace update.Lib.Settings
                 string productName = product?.Product ?? DefaultProduct;
                 // Layout is LocalApplicationData\suite\product; both parts pass through
                 // ValidateFileName before being used as folder names.
-                string path = Path.Combine(
+                return Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                     PathTools.ValidateFileName(DefaultProductSuite),
                     PathTools.ValidateFileName(productName));
-                return path;
             }
         }
 
@@ -329,11 +328,10 @@ namespace update.Lib.Settings
                 string productName = product?.Product ?? DefaultProduct;
                 // Same layout as Directory but under the roaming ApplicationData folder rather
                 // than the local one.
-                string path = Path.Combine(
+                return Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                     PathTools.ValidateFileName(DefaultProductSuite),
                     PathTools.ValidateFileName(productName));
-                return path;
             }
         }
 

@@ -116,8 +116,7 @@ namespace update.Lib.Web.Json.Serialization
             {
                 // The default surrogate matches property names case-insensitively, unlike the
                 // constructor overload taking only a type, which is case-sensitive.
-                ITypeSurrogate surrogate = new DynamicTypeSurrogate( type, caseSensitive: false );
-                return surrogate;
+                return new DynamicTypeSurrogate( type, caseSensitive: false );
             }
 
             // Whatever the factory returns is cached as is, including null, despite the NotNull
