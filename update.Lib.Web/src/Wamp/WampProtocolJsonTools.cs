@@ -10,9 +10,7 @@ namespace update.Lib.Web.Wamp
     /// </summary>
     public static WampId ReadWampId( this IJsonReader reader )
     {
-      var value = new WampId( reader.ReadInt64() );
-
-      return value;
+      return new WampId( reader.ReadInt64() );
     }
   }
 
