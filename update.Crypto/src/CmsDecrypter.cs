@@ -60,8 +60,8 @@ namespace update.Crypto
                 LogExtensions.Error(Log.Current, LogFacilities.Default, message);
                 return false;
             }
-            var message2 = string.Format(CultureInfo.InvariantCulture, "SUCCESS {0,-30} {1,-25}", Path.GetFileName(sourceFile), recipient);
-            LogExtensions.Info(Log.Current, LogFacilities.Default, message2);
+            var successMessage = string.Format(CultureInfo.InvariantCulture, "SUCCESS {0,-30} {1,-25}", Path.GetFileName(sourceFile), recipient);
+            LogExtensions.Info(Log.Current, LogFacilities.Default, successMessage);
             return true;
         }
 
