@@ -146,13 +146,13 @@ namespace update.Lib.Services.Reporting
                     outputToUse.ContentType = "application/xml";
                     
                     var outputStream = outputToUse.GetOutputStream();
-                    var xmlWriterSettings2 = new XmlWriterSettings
+                    var outputXmlWriterSettings = new XmlWriterSettings
                     {
                         Encoding = outputToUse.Encoding,
                         NamespaceHandling = NamespaceHandling.OmitDuplicates,
                     };
 
-                    using (var outputXmlWriter = XmlWriter.Create(outputStream, xmlWriterSettings2))
+                    using (var outputXmlWriter = XmlWriter.Create(outputStream, outputXmlWriterSettings))
                     {
                         outputXmlWriter.WriteStartDocument();
 
