@@ -329,10 +329,10 @@ namespace update.Lib.Web.Wamp.Broker
 
                     this._subscriptions.Remove(subscriptionId);
 
-                    ISet<WampId> subscriptions2;
-                    if (this._topics.TryGetValue(topic, out subscriptions2))
+                    ISet<WampId> topicSubscriptions;
+                    if (this._topics.TryGetValue(topic, out topicSubscriptions))
                     {
-                        subscriptions2.Remove(subscriptionId);
+                        topicSubscriptions.Remove(subscriptionId);
                     }
                 }
             }
