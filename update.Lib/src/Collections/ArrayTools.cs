@@ -17,13 +17,13 @@ namespace update.Lib.Collections
     public static T[] Concatenate<T>(T[] array1, T[] array2)
     {
       // Length of the first array, kept as the offset where the second array's items go.
-      int clean1 = array1.Length;
+      int firstLength = array1.Length;
 
       // Resize the first array to be large enough.
-      Array.Resize(ref array1, clean1 + array2.Length);
+      Array.Resize(ref array1, firstLength + array2.Length);
 
       // Append the second array to the end of the first.
-      array2.CopyTo(array1, clean1);
+      array2.CopyTo(array1, firstLength);
 
       // Array.Resize allocates a new array, so the caller's array1 is left unchanged; neither
       // argument may be null.
