@@ -170,9 +170,9 @@ namespace update.Lib.Logging
         return;
       }
 
-      var message2 = Formatter.Format(facility, logLevel, message, ex);
+      var formattedMessage = Formatter.Format(facility, logLevel, message, ex);
 
-      if (!IsLogged(message2))
+      if (!IsLogged(formattedMessage))
       {
         return;
       }
@@ -197,7 +197,7 @@ namespace update.Lib.Logging
       facility.OnWriting(logLevel, message);
 
       // Write log
-      WriteWithFallback(message2);
+      WriteWithFallback(formattedMessage);
     }
 
     /// <summary>
