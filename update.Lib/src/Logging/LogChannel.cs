@@ -268,13 +268,13 @@ namespace update.Lib.Logging
           // True when the writer that just threw is already the fallback.
           var failedAlready = FallbackWriterName != null && writer.Name == FallbackWriterName;
           bool firstAttempt = true;
-          ILogWriter writer2;
+          ILogWriter fallbackWriter;
 
           // Another thread has already switched to the fallback. Reuse its writer and do not
           // repeat the switch notice.
           if (!failedAlready && _failedAt.HasValue)
           {
-            writer2 = Writer;
+            fallbackWriter = Writer;
             firstAttempt = false;
           }
           else
@@ -295,10 +295,10 @@ namespace update.Lib.Logging
 
             // With no fallback configured this returns the current Writer, which is usually null
             // by now, so the message is dropped.
-            writer2 = SwitchToFallbackWriter();
+            fallbackWriter = SwitchToFallbackWriter();
           }
 
-          if (writer2 == null)
+          if (fallbackWriter == null)
           {
             return;
           }
@@ -309,16 +309,16 @@ namespace update.Lib.Logging
             {
               // The switch notice is written once, before the first message that goes to the
               // fallback.
-              writer2.Write(string.Format(CultureInfo.InvariantCulture, "Because of a failure in '{0}' switched to the fallback '{1}'.", WriterName, FallbackWriterName));
+              fallbackWriter.Write(string.Format(CultureInfo.InvariantCulture, "Because of a failure in '{0}' switched to the fallback '{1}'.", WriterName, FallbackWriterName));
             }
 
-            writer2.Write(logMessage);
+            fallbackWriter.Write(logMessage);
           }
           catch
           {
             // Both writers have failed. Writes are dropped until the timeout elapses and the main
             // writer is retried.
-            _writers.Close(writer2.Name);
+            _writers.Close(fallbackWriter.Name);
             Writer = null;
           }
         }
