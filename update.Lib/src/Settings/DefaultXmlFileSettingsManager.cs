@@ -88,9 +88,9 @@ namespace update.Lib.Settings
                 }
             }
 
-            var settingsFilePath2 = ConfigurationManager.AppSettings.Get("settingsFile");
-            if (!string.IsNullOrEmpty(settingsFilePath2))
-                yield return ComplementSettingsFilePath(settingsFilePath2);
+            var appSettingsFilePath = ConfigurationManager.AppSettings.Get("settingsFile");
+            if (!string.IsNullOrEmpty(appSettingsFilePath))
+                yield return ComplementSettingsFilePath(appSettingsFilePath);
         }
 
         [CanBeNull]
