@@ -72,9 +72,9 @@ namespace update.Server.Web.Extensions
 
 				if (job.Error != null)
 				{
-					var services2 = ServerWebResolver.Get<IServiceExtensions>();
+					var serviceExtensions = ServerWebResolver.Get<IServiceExtensions>();
 					var exceptionExtensions = ServerWebResolver.Get<IExceptionExtensions>();
-					var errorMessages = services == null ? null : services2.TryGet<IErrorMessagesService>(services);
+					var errorMessages = services == null ? null : serviceExtensions.TryGet<IErrorMessagesService>(services);
 					var errorMessage = errorMessages != null ? errorMessages.Get(job.Error) : null;
 					exceptionExtensions.Feed(job.Error, writer, errorMessage, "exception");
 				}
