@@ -245,23 +245,23 @@ namespace update.Lib.Web.Pipes
 
         private void OnMessageReceived(string message)
         {
-            var obj = new MessageReceivedEventArgs()
+            var eventArgs = new MessageReceivedEventArgs()
             {
                 Message = message,
                 InternalServerId = Id
             };
 
-            if (string.IsNullOrEmpty(this.ClientId) && obj.PipeMessage != null
-                && !string.IsNullOrEmpty(obj.PipeMessage.ClientId))
+            if (string.IsNullOrEmpty(this.ClientId) && eventArgs.PipeMessage != null
+                && !string.IsNullOrEmpty(eventArgs.PipeMessage.ClientId))
             {
-                Handshake = obj.PipeMessage;
+                Handshake = eventArgs.PipeMessage;
                 OnConnected();
                 return;
             }
 
-            if (!string.IsNullOrEmpty(this.ClientId) && MessageReceivedEvent != null && obj.PipeMessage != null && obj.PipeMessage.ClientId == this.ClientId)
+            if (!string.IsNullOrEmpty(this.ClientId) && MessageReceivedEvent != null && eventArgs.PipeMessage != null && eventArgs.PipeMessage.ClientId == this.ClientId)
             {
-                this.MessageReceivedEvent(this, obj);
+                this.MessageReceivedEvent(this, eventArgs);
             }
         }
 
