@@ -36,11 +36,11 @@ namespace update.Lib {
 			}
 
 			var bytes = Math.Abs(sizeInBytes);
-			var place = (int)(Math.Floor(Math.Log(bytes, 1024)));
+			var place = (int)(Math.Floor(Math.Log(bytes, BytesInKilobyte)));
 			if (place >= _sizeSuffixes.Length) {
 				place = _sizeSuffixes.Length - 1;
 			}
-			var num = Math.Round(bytes / Math.Pow(1024, place), 1);
+			var num = Math.Round(bytes / Math.Pow(BytesInKilobyte, place), 1);
 			return (Math.Sign(sizeInBytes) * num) + _sizeSuffixes[place];
 		}
 	}
