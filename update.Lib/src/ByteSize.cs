@@ -40,8 +40,8 @@ namespace update.Lib {
 			if (place >= _sizeSuffixes.Length) {
 				place = _sizeSuffixes.Length - 1;
 			}
-			var num = Math.Round(bytes / Math.Pow(BytesInKilobyte, place), 1);
-			return (Math.Sign(sizeInBytes) * num) + _sizeSuffixes[place];
+			var scaledSize = Math.Round(bytes / Math.Pow(BytesInKilobyte, place), 1);
+			return (Math.Sign(sizeInBytes) * scaledSize) + _sizeSuffixes[place];
 		}
 	}
 }
