@@ -115,10 +115,10 @@ namespace update.Server.Web.Controls
          get
          {
             var prefix = (IsRoot ? "$root" : "$page") + (_isDebuggingEnabled ? ".debug" : string.Empty);
-            var sem = ServerWebResolver.Get<IServiceExtensions>();
-            var ste = ServerWebResolver.Get<IScriptTypeExtensions>();
-            var sm = sem.Get<IScriptManager>(sem.ApplicationCurrent);
-            return ste.GetAllScripts(sm.GetType(prefix, null));
+            var serviceExtensions = ServerWebResolver.Get<IServiceExtensions>();
+            var scriptTypeExtensions = ServerWebResolver.Get<IScriptTypeExtensions>();
+            var scriptManager = serviceExtensions.Get<IScriptManager>(serviceExtensions.ApplicationCurrent);
+            return scriptTypeExtensions.GetAllScripts(scriptManager.GetType(prefix, null));
          }
       } // MandatoryScripts
       #endregion
