@@ -56,7 +56,7 @@ namespace update.Lib
                     {
                         // The created instance is composed and then cached, so later lookups
                         // return the same instance.
-                        provider = (TProvider)((IFactory<ServiceId>)factory).CreateInstance((ServiceId)serviceName);
+                        provider = (TProvider)factory.CreateInstance((ServiceId)serviceName);
                         locator.Compose(provider);
                         _providers[key] = provider;
                         return true;
