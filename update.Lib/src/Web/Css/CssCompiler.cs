@@ -310,7 +310,7 @@ namespace update.Lib.Web.Css
                     if (function != null)
                         function.Arguments =
                             function.Arguments.Select(
-                                argument => (Identifier) Compile(argument).First())
+                                argument => Compile(argument).First())
                                     .ToList();
 
                     if (function != null)
