@@ -62,8 +62,8 @@ namespace update.Configuration.Designer.Pages
                 // Each entry in "nodeids" pairs with two consecutive entries in "childnodes"
                 // (left, right), so the child array must be at least twice as long as the id
                 // array.
-                string[] array = Request.Form.GetArray("nodeids");
-                string[] array2 = Request.Form.GetArray("childnodes");
+                string[] nodeIds = Request.Form.GetArray("nodeids");
+                string[] childNodes = Request.Form.GetArray("childnodes");
                 WizardStepId = Request.Form.GetInt32("wizardstep");
                 Mode = Request.Form.GetString("mode");
                 ConditionNr = Request.Form.GetInt32("conditionid");
@@ -77,60 +77,60 @@ namespace update.Configuration.Designer.Pages
                     // Old nodes are deleted first so renumbered or removed nodes do not survive
                     // next to the new set.
                     this.ExecuteStatement("DELETE FROM portal_wizardcond_node WHERE wizardstepid = ? AND conditionnr = ?", Array(WizardStepId, ConditionNr));
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < nodeIds.Length; i++)
                     {
-                        string text = Request.Form.GetString("nodetype_" + array[i]);
-                        string text2;
-                        string text3;
-                        object arg;
-                        int num;
-                        int num2;
+                        string nodeType = Request.Form.GetString("nodetype_" + nodeIds[i]);
+                        string nodeValue;
+                        string variable;
+                        object nodeOperator;
+                        int leftChild;
+                        int rightChild;
                         // Node ids are parsed with the current culture; a non-numeric id throws
                         // and the transaction is not committed.
-                        int num3 = System.Convert.ToInt32(array[i], System.Globalization.CultureInfo.CurrentCulture);
+                        int nodeNr = System.Convert.ToInt32(nodeIds[i], System.Globalization.CultureInfo.CurrentCulture);
                         // AND/OR nodes take both children from slots 2*i and 2*i+1, for example
                         // node index 3 reads childnodes[6] and childnodes[7].
-                        if (text == "AND" | text == "OR")
+                        if (nodeType == "AND" | nodeType == "OR")
                         {
-                            num = System.Convert.ToInt32(array2[2 * i], System.Globalization.CultureInfo.CurrentCulture);
-                            num2 = System.Convert.ToInt32(array2[2 * i + 1], System.Globalization.CultureInfo.CurrentCulture);
-                            text2 = null;
-                            text3 = null;
-                            arg = null;
+                            leftChild = System.Convert.ToInt32(childNodes[2 * i], System.Globalization.CultureInfo.CurrentCulture);
+                            rightChild = System.Convert.ToInt32(childNodes[2 * i + 1], System.Globalization.CultureInfo.CurrentCulture);
+                            nodeValue = null;
+                            variable = null;
+                            nodeOperator = null;
                         }
-                        else if (text == "NOT")
+                        else if (nodeType == "NOT")
                         {
-                            num = System.Convert.ToInt32(array2[2 * i], System.Globalization.CultureInfo.CurrentCulture);
+                            leftChild = System.Convert.ToInt32(childNodes[2 * i], System.Globalization.CultureInfo.CurrentCulture);
                             // int.MinValue is the "no child" marker that Sql.NullIfMin turns into
                             // a database NULL.
-                            num2 = int.MinValue;
-                            text2 = null;
-                            text3 = null;
-                            arg = null;
+                            rightChild = int.MinValue;
+                            nodeValue = null;
+                            variable = null;
+                            nodeOperator = null;
                         }
-                        else if (text == "TRUE" | text == "FALSE")
+                        else if (nodeType == "TRUE" | nodeType == "FALSE")
                         {
-                            num = int.MinValue;
-                            num2 = int.MinValue;
-                            text2 = null;
-                            text3 = null;
-                            arg = null;
+                            leftChild = int.MinValue;
+                            rightChild = int.MinValue;
+                            nodeValue = null;
+                            variable = null;
+                            nodeOperator = null;
                         }
                         else
                         {
-                            num = int.MinValue;
-                            num2 = int.MinValue;
-                            text2 = Request.Form.GetString("val_" + array[i]);
-                            text3 = Request.Form.GetString("variable_" + array[i]);
+                            leftChild = int.MinValue;
+                            rightChild = int.MinValue;
+                            nodeValue = Request.Form.GetString("val_" + nodeIds[i]);
+                            variable = Request.Form.GetString("variable_" + nodeIds[i]);
                             // Argument leaves append their dimension after a semicolon, so the
                             // stored variable reads as "variable;dimension".
-                            if (text == "INARG" | text == "OUTARG")
+                            if (nodeType == "INARG" | nodeType == "OUTARG")
                             {
-                                text3 += ";" + Request.Form.GetString("variable_" + array[i] + "_dim");
+                                variable += ";" + Request.Form.GetString("variable_" + nodeIds[i] + "_dim");
                             }
-                            arg = Request.Form.GetString("operator_" + array[i]);
+                            nodeOperator = Request.Form.GetString("operator_" + nodeIds[i]);
                         }
-                        this.ExecuteStatement("INSERT INTO portal_wizardcond_node (wizardstepid, conditionnr, knoten, conditiontype, variable, val, child_left, child_right, krit) VALUES (?,?,?,?,?,?,?,?,?)", Array(WizardStepId, ConditionNr, num3, text, text3, text2, Sql.NullIfMin(num), Sql.NullIfMin(num2), arg));
+                        this.ExecuteStatement("INSERT INTO portal_wizardcond_node (wizardstepid, conditionnr, knoten, conditiontype, variable, val, child_left, child_right, krit) VALUES (?,?,?,?,?,?,?,?,?)", Array(WizardStepId, ConditionNr, nodeNr, nodeType, variable, nodeValue, Sql.NullIfMin(leftChild), Sql.NullIfMin(rightChild), nodeOperator));
                     }
                     databaseTransaction.Commit();
                 }
