@@ -211,44 +211,44 @@ namespace update.Configuration.Designer.Pages
                     // then vertical, both descending.
                     recordSet = this.ExecuteQuery("SELECT queryid, portal_query.name, portal_query.configid, portal_config.name As ConfigName, portal_query.verticalid, portal_query.description FROM portal_query, portal_config WHERE portal_query.configid = portal_config.configid AND (portal_query.verticalid = ? OR portal_query.verticalid = 0) AND portal_query.tableid IS Null AND portal_query.configid IN " + configInClause + " ORDER BY portal_query.name, portal_query.configid DESC, portal_query.verticalid DESC", Array(VerticalId));
                 }
-                int num = 0;
-                string b = string.Empty;
-                string b2 = string.Empty;
+                int groupCount = 0;
+                string previousName = string.Empty;
+                string previousInfoArea = string.Empty;
                 if (_isFilter)
                 {
                     webWriter.WriteArrayStart("filters");
                     // Remembers whether any row exists, because a group pair is left open at the
                     // end only then.
-                    bool flag = !recordSet.EOF;
+                    bool hasRows = !recordSet.EOF;
                     while (!recordSet.EOF)
                     {
-                        string @string = recordSet.GetString("name", string.Empty);
-                        string string2 = recordSet.GetString("og");
+                        string name = recordSet.GetString("name", string.Empty);
+                        string infoArea = recordSet.GetString("og");
                         // A new info area closes the previous group's "second" and "first" arrays,
                         // except before the first group, and opens a new pair.
-                        if (string2 != b2)
+                        if (infoArea != previousInfoArea)
                         {
-                            if (num > 0)
+                            if (groupCount > 0)
                             {
                                 webWriter.WriteArrayEnd();
                                 webWriter.WriteArrayEnd();
                             }
                             webWriter.WriteArrayStart("first");
-                            webWriter.Write(string2);
+                            webWriter.Write(infoArea);
                             webWriter.WriteArrayStart("second");
-                            WriteFilter(recordSet.GetInt("queryid"), @string, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
-                            b2 = string2;
-                            num++;
-                            b = @string;
+                            WriteFilter(recordSet.GetInt("queryid"), name, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
+                            previousInfoArea = infoArea;
+                            groupCount++;
+                            previousName = name;
                         }
-                        else if (@string != b)
+                        else if (name != previousName)
                         {
-                            b = @string;
-                            WriteFilter(recordSet.GetInt("queryid"), @string, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
+                            previousName = name;
+                            WriteFilter(recordSet.GetInt("queryid"), name, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
                         }
                         recordSet.MoveNext();
                     }
-                    if (flag)
+                    if (hasRows)
                     {
                         webWriter.WriteArrayEnd();
                         webWriter.WriteArrayEnd();
@@ -265,11 +265,11 @@ namespace update.Configuration.Designer.Pages
                     webWriter.WriteArrayStart("second");
                     while (!recordSet.EOF)
                     {
-                        string string3 = recordSet.GetString("name", string.Empty);
-                        if (string3 != b)
+                        string name = recordSet.GetString("name", string.Empty);
+                        if (name != previousName)
                         {
-                            WriteFilter(recordSet.GetInt("queryid"), string3, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
-                            b = string3;
+                            WriteFilter(recordSet.GetInt("queryid"), name, recordSet.GetInt("configid"), recordSet.GetString("ConfigName", string.Empty), recordSet.GetInt("verticalid"), recordSet.GetString("description", string.Empty), webWriter);
+                            previousName = name;
                         }
                         recordSet.MoveNext();
                     }
