@@ -124,8 +124,8 @@ namespace update.Mobile.Services.Synchronization
 		public bool WriteBlock(IChannelWriter writer, OfflineDataSet dataSet, IBusinessObjectLink link, int maxRecords, string recordIdentification = null, string since = null, string infoAreaId = null)
 		{
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Start!", this._username));
-			bool flag1 = true;
-			bool flag2 = false;
+			bool isFullSync = true;
+			bool isDeltaSync = false;
 			if (infoAreaId == null)
 			{
 				if (dataSet != null)
@@ -144,13 +144,13 @@ namespace update.Mobile.Services.Synchronization
 			if (dataSet != null && link == null && recordIdentification != null)
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): recordIdentification={1}", this._username, recordIdentification));
-				flag1 = false;
-				string[] strArray = recordIdentification.Split('.');
+				isFullSync = false;
+				string[] identificationParts = recordIdentification.Split('.');
 				// When the identified record lies in the data set's own info area, it is used as a
 				// link with id 0 and the data set's conditions are skipped.
-				if (dataSet.InfoAreaId == strArray[0])
+				if (dataSet.InfoAreaId == identificationParts[0])
 				{
-					link = RecordUidExtension.AsLink(RecordUid.Parse(strArray[0], strArray[1]), 0);
+					link = RecordUidExtension.AsLink(RecordUid.Parse(identificationParts[0], identificationParts[1]), 0);
 					dataSetNodeTree = new DataSetNodeTree(dataSet, (OfflineDataSetLink)null, (IList<DataSetNodeTree>)null)
 					{
 						SkipConditions = true
@@ -160,25 +160,25 @@ namespace update.Mobile.Services.Synchronization
 				{
 					if (dataSet.Links != null)
 					{
-						foreach (OfflineDataSetLink link1 in dataSet.Links)
+						foreach (OfflineDataSetLink dataSetLink in dataSet.Links)
 						{
-							OfflineDataSet dataSet1 = this._dataSetService.GetUnit<OfflineDataSet>(UnitName.Create(link1.DataSetName), UnitLookupScope.Repository);
-							if (dataSet1 != null && dataSet1.InfoAreaId == strArray[0])
+							OfflineDataSet linkedDataSet = this._dataSetService.GetUnit<OfflineDataSet>(UnitName.Create(dataSetLink.DataSetName), UnitLookupScope.Repository);
+							if (linkedDataSet != null && linkedDataSet.InfoAreaId == identificationParts[0])
 							{
-								dataSetNodeTree = new DataSetNodeTree(dataSet, link1, (IList<DataSetNodeTree>)null);
-								link = RecordUidExtension.AsLink(RecordUid.Parse(strArray[0], strArray[1]), link1.LinkId);
+								dataSetNodeTree = new DataSetNodeTree(dataSet, dataSetLink, (IList<DataSetNodeTree>)null);
+								link = RecordUidExtension.AsLink(RecordUid.Parse(identificationParts[0], identificationParts[1]), dataSetLink.LinkId);
 								dataSetNodeTree.SkipConditions = true;
-								dataSetNodeTree.ExplicitFilterName = link1.FilterName;
+								dataSetNodeTree.ExplicitFilterName = dataSetLink.FilterName;
 								break;
 							}
 						}
 						if (dataSetNodeTree == null)
 						{
-							dataSetNodeTree = DataSetNodeTree.TreeForDataSetName(dataSet, strArray[0], recordIdentification, 5, this._services.Get<IConfigurationSession>());
+							dataSetNodeTree = DataSetNodeTree.TreeForDataSetName(dataSet, identificationParts[0], recordIdentification, 5, this._services.Get<IConfigurationSession>());
 							if (dataSetNodeTree != null)
 							{
 								IKeySchema keyInfo = (IKeySchema)null;
-								foreach (IKeySchema key in (IEnumerable<IKeySchema>)crmSession.DatabaseSchema[strArray[0]].Keys)
+								foreach (IKeySchema key in (IEnumerable<IKeySchema>)crmSession.DatabaseSchema[identificationParts[0]].Keys)
 								{
 									if (key.IsRecordId || (uint)(key.KeyType & KeyTypes.RecordId) > 0U)
 									{
@@ -223,16 +223,16 @@ namespace update.Mobile.Services.Synchronization
 				if (clientVersion != null && clientVersion >= RecordDataWriter._minVersionForJoinLinks)
 				{
 					allowJoinLinks = 1;
-					string s = this._configuration["System.LinkJoinMode"];
-					if (!string.IsNullOrEmpty(s))
-						allowJoinLinks = int.Parse(s);
+					string linkJoinMode = this._configuration["System.LinkJoinMode"];
+					if (!string.IsNullOrEmpty(linkJoinMode))
+						allowJoinLinks = int.Parse(linkJoinMode);
 				}
 			}
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): allowJoinLinks={1}", this._username, allowJoinLinks));
 			SyncInfoAreaInfo infoAreaInfo = new SyncInfoAreaInfo(modelTable, this._services, allowJoinLinks);
 			SortedDictionary<string, SyncLinkInfo> linkColumns = RecordDataWriter.GetLinkColumns(infoAreaInfo);
 			List<OutputField> outputFieldList = this.ApplyOutputFields(infoAreaInfo, queryNode);
-			int num1 = 0;
+			int joinedLinkCount = 0;
 			if (linkColumns != null)
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): linkdict", this._username));
@@ -246,9 +246,9 @@ namespace update.Mobile.Services.Synchronization
 						// that index.
 						syncLinkInfo.TreeNode = queryNode.Join(QueryLinkType.Reference, syncLinkInfo.Link.DestinationInfoAreaId);
 						syncLinkInfo.TreeNode.LinkId = syncLinkInfo.Link.LinkId;
-						int num2 = num1 + 1;
-						syncLinkInfo.BusinessObjectIndex = num2;
-						num1 = num2;
+						int businessObjectIndex = joinedLinkCount + 1;
+						syncLinkInfo.BusinessObjectIndex = businessObjectIndex;
+						joinedLinkCount = businessObjectIndex;
 					}
 				}
 			}
@@ -259,7 +259,7 @@ namespace update.Mobile.Services.Synchronization
 			}
 			if (recordIdentification != null || link != null)
 			{
-				flag1 = false;
+				isFullSync = false;
 				if (link != null)
 				{
 					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): link={1}", this._username, link.LinkName));
@@ -303,22 +303,22 @@ namespace update.Mobile.Services.Synchronization
 				}
 				if (dataSetNodeTree.ChildNodes != null)
 				{
-					foreach (DataSetNodeTree dataSetNodeTree1 in dataSetNodeTree.ChildNodes)
-						this.ApplyOptionalDataSetToNode(queryNode, dataSetNodeTree1);
+					foreach (DataSetNodeTree childNodeTree in dataSetNodeTree.ChildNodes)
+						this.ApplyOptionalDataSetToNode(queryNode, childNodeTree);
 				}
 			}
 			queryCommand.CatalogValueEncoding = CatalogValueEncoding.ContentValue;
 			queryCommand.Flags = CursorFlags.IncludeRemarks | CursorFlags.IncludeWebDocuments | CursorFlags.SkipRemarks | CursorFlags.IncludeAllFieldRights;
 			if (infoAreaInfo.SkipChildInfoAreasAndFieldRights)
 				queryCommand.Flags2 |= CursorFlags2.UnmaskedRights;
-			int num3 = -1;
+			int deletedFieldId = -1;
 			if (!string.IsNullOrEmpty(since))
 			{
 				since = Sync.ComposeSince(since);
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): since={1}", this._username, since));
 				IInfoAreaSchema infoAreaSchema = session.DatabaseSchema[queryNode.InfoAreaId];
 				// Delta sync applies only when the info area has field 4215; without it the block
-				// is sent as a full result but carries no timestamp, since flag1 was already
+				// is sent as a full result but carries no timestamp, since isFullSync was already
 				// cleared for record or link requests.
 				if (infoAreaSchema[4215] != null)
 				{
@@ -330,16 +330,16 @@ namespace update.Mobile.Services.Synchronization
 					else
 						queryNode.Filter = (IFilterNode)Filter.And(filterNode, queryNode.Filter);
 					// A delta query sends "syncTimestamp" only when the block would otherwise have
-					// been a full sync; clearing flag1 stops "fullSyncTimestamp" from also being
+					// been a full sync; clearing isFullSync stops "fullSyncTimestamp" from also being
 					// written.
-					flag2 = flag1;
-					flag1 = false;
-					// The "DelCd" field is added to the output only when it is readable; num3 then
+					isDeltaSync = isFullSync;
+					isFullSync = false;
+					// The "DelCd" field is added to the output only when it is readable; deletedFieldId then
 					// carries its id into WriteRow, and -1 turns deleted-row detection off.
-					num3 = infoAreaSchema.ToFieldId("DelCd");
+					deletedFieldId = infoAreaSchema.ToFieldId("DelCd");
 					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): TryGetField()", this._username));
 					IFieldSchema field;
-					if (infoAreaSchema.TryGetField(num3, out field) && (field.Rights & FieldRights.Read) != FieldRights.None)
+					if (infoAreaSchema.TryGetField(deletedFieldId, out field) && (field.Rights & FieldRights.Read) != FieldRights.None)
 					{
 						outputFieldList.Add(new OutputField(field.FieldId, -1, field.DataType));
 						queryCommand.Statement.OutputFields.Add(queryNode.Alias, new int[1]
@@ -349,27 +349,27 @@ namespace update.Mobile.Services.Synchronization
 						queryCommand.Flags |= CursorFlags.ExpandBlankCatalogValues;
 					}
 					else
-						num3 = -1;
+						deletedFieldId = -1;
 				}
 			}
-			int num4 = 10;
-			string s1 = this._configuration["Sync.TimestampBufferSeconds"];
-			if (!string.IsNullOrEmpty(s1))
+			int bufferSeconds = 10;
+			string bufferSecondsSetting = this._configuration["Sync.TimestampBufferSeconds"];
+			if (!string.IsNullOrEmpty(bufferSecondsSetting))
 			{
-				num4 = Convert.ToInt32(s1);
-				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): bufferSeconds={1}", this._username, num4));
+				bufferSeconds = Convert.ToInt32(bufferSecondsSetting);
+				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): bufferSeconds={1}", this._username, bufferSeconds));
 			}
 			DateTime dateTime = DateTime.Now;
 			dateTime = dateTime.ToUniversalTime();
 			// The timestamp sent to the device is set back by the buffer (10 seconds unless
 			// "Sync.TimestampBufferSeconds" is set), so changes saved while the query runs are
 			// picked up again by the next delta sync.
-			DateTime t = dateTime.Subtract(TimeSpan.FromSeconds((double)num4));
-			ICrmBaseSession services1 = this._services.Get<ICrmBaseSession>();
+			DateTime syncTime = dateTime.Subtract(TimeSpan.FromSeconds((double)bufferSeconds));
+			ICrmBaseSession crmBaseSession = this._services.Get<ICrmBaseSession>();
 			// The timestamp is taken before the query runs and is converted from UTC to the CRM's
 			// local time, because the field compared against "since" is compared in that form.
-			string str = DateTools.ToYYYYMMDD_HHMMSS(services1.ConvertUtcToLocal(t));
-			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): syncTimestamp={1}", this._username, str));
+			string syncTimestamp = DateTools.ToYYYYMMDD_HHMMSS(crmBaseSession.ConvertUtcToLocal(syncTime));
+			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): syncTimestamp={1}", this._username, syncTimestamp));
 			IQueryResultSet resultSet;
 			// Any query failure is logged and reported as false, with nothing written for this
 			// block.
@@ -389,28 +389,28 @@ namespace update.Mobile.Services.Synchronization
 			// caller must close that array.
 			writer.WriteElementStart((string)null);
 			int maxPackageSize = this._packageCached ? 0 : RecordDataWriter.GetMaxPackageSize(this._configuration);
-			if (flag1)
+			if (isFullSync)
 			{
-				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): fullSyncTimestamp={1}", this._username, str));
-				writer.Write("fullSyncTimestamp", str);
+				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): fullSyncTimestamp={1}", this._username, syncTimestamp));
+				writer.Write("fullSyncTimestamp", syncTimestamp);
 			}
-			else if (flag2)
+			else if (isDeltaSync)
 			{
-				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): syncTimestamp={1}", this._username, str));
-				writer.Write("syncTimestamp", str);
+				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): syncTimestamp={1}", this._username, syncTimestamp));
+				writer.Write("syncTimestamp", syncTimestamp);
 			}
 			writer.Write("infoareaid", queryNode.InfoAreaId);
 			writer.Write("datasetName", dataSet != null ? dataSet.Name : string.Empty);
 			writer.Write("maxRecords", maxRecords);
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): WriteResult {1}", this._username, queryNode.InfoAreaId));
-			RecordDataWriter.WriteResult(writer, (IList<OutputField>)outputFieldList, linkColumns, (IQueryCommand)queryCommand, (IResultSet)resultSet, num3, maxPackageSize, 0);
+			RecordDataWriter.WriteResult(writer, (IList<OutputField>)outputFieldList, linkColumns, (IQueryCommand)queryCommand, (IResultSet)resultSet, deletedFieldId, maxPackageSize, 0);
 			// Only the first maxPackageSize rows were written; the rest is kept in the session
 			// under "RecordDataCache" for WriteNextPackage. Once a block is cached, later blocks
 			// of this writer are written whole, so only one pending result exists per session.
 			if (maxPackageSize > 0 && resultSet.Rows.Count > maxPackageSize)
 			{
 				writer.Write("RemainingRecordCount", resultSet.Rows.Count - maxPackageSize);
-				RecordDataCache recordDataCache = new RecordDataCache(str, queryNode.InfoAreaId, dataSet != null ? dataSet.Name : string.Empty, maxRecords, outputFieldList, linkColumns, queryCommand, resultSet, num3, maxPackageSize);
+				RecordDataCache recordDataCache = new RecordDataCache(syncTimestamp, queryNode.InfoAreaId, dataSet != null ? dataSet.Name : string.Empty, maxRecords, outputFieldList, linkColumns, queryCommand, resultSet, deletedFieldId, maxPackageSize);
 				this._packageCached = true;
 				if (this._session.Properties.ContainsKey("RecordDataCache"))
 					this._session.Properties["RecordDataCache"] = (object)recordDataCache;
@@ -425,10 +425,10 @@ namespace update.Mobile.Services.Synchronization
 			}
 			writer.WriteElementEnd();
 			SyncLogger.FinishSyncObject(this._username, infoAreaId, resultSet.Rows.Count);
-			// Linked records are fetched only for delta results (flag2 set, not full sync) with at
+			// Linked records are fetched only for delta results (isDeltaSync set, not full sync) with at
 			// least one business object and link columns, and only when "Sync.IncludeLinkedData"
 			// parses as true.
-			if (this.IncludeLinkedData() && resultSet.BusinessObjects != null && (resultSet.BusinessObjects.Count > 0 && !flag1) & flag2 && (linkColumns != null && linkColumns.Count > 0))
+			if (this.IncludeLinkedData() && resultSet.BusinessObjects != null && (resultSet.BusinessObjects.Count > 0 && !isFullSync) & isDeltaSync && (linkColumns != null && linkColumns.Count > 0))
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): looking for linked records...", this._username));
 				SyncLogger.StartSyncObject(this._username, string.Format("{0}-Linked", infoAreaId), (string)null);
@@ -441,10 +441,10 @@ namespace update.Mobile.Services.Synchronization
 					RecordDataWriter.MergeLinks(allLinks, tempLinks);
 					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): linked data for {1} merged", this._username, (object)businessObject.Key.ToString()));
 				}
-				foreach (KeyValuePair<string, List<string>> keyValuePair1 in allLinks)
+				foreach (KeyValuePair<string, List<string>> linkedRecordIds in allLinks)
 				{
-					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get linked data for link {1}", this._username, keyValuePair1.Key));
-					string linkedInfoAreaId = keyValuePair1.Key;
+					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get linked data for link {1}", this._username, linkedRecordIds.Key));
+					string linkedInfoAreaId = linkedRecordIds.Key;
 					queryCommand = new QueryCommand();
 					queryNode = queryCommand.Statement.From(linkedInfoAreaId);
 					if (this._tableDictionary.TryGetValue(linkedInfoAreaId, out modelTable))
@@ -455,17 +455,17 @@ namespace update.Mobile.Services.Synchronization
 						outputFieldList = this.ApplyOutputFields(infoAreaInfo, queryNode);
 						IInfoAreaService infoAreaService = this._services.GetInfoAreaService(linkedInfoAreaId);
 						List<IBusinessObject> bos = new List<IBusinessObject>();
-						foreach (string str1 in keyValuePair1.Value)
+						foreach (string recordId in linkedRecordIds.Value)
 						{
-							Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get id {1}", this._username, str1));
+							Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get id {1}", this._username, recordId));
 							IReadCommand readCommand = infoAreaService.CreateCommand<IReadCommand>();
 							readCommand.CatalogValueEncoding = CatalogValueEncoding.ContentValue;
 							readCommand.OutputFields.Add(Enumerable.ToArray<int>(Enumerable.Select<OutputField, int>((IEnumerable<OutputField>)outputFieldList, (Func<OutputField, int>)(x => x.FieldId))));
-							readCommand.RecordId = RecordId.FromString(str1);
+							readCommand.RecordId = RecordId.FromString(recordId);
 							IBusinessObject bo = readCommand.Execute();
 							if (bo == null)
 							{
-								Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Empty result: info area {1}, record id {2}.", this._username, linkedInfoAreaId, str1));
+								Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Empty result: info area {1}, record id {2}.", this._username, linkedInfoAreaId, recordId));
 								continue;
 							}
 							foreach (OutputField outputField in Enumerable.Where<OutputField>((IEnumerable<OutputField>)outputFieldList, (Func<OutputField, bool>)(f => f.FieldType == FieldDataType.Date)))
@@ -473,35 +473,35 @@ namespace update.Mobile.Services.Synchronization
 								// Date fields of linked records are normalised to "yyyy-MM-dd"
 								// before writing; values that DateTime.TryParse rejects are left
 								// as read and only logged.
-								string s2 = bo.Get(outputField.FieldId);
-								if (!string.IsNullOrEmpty(s2))
+								string value = bo.Get(outputField.FieldId);
+								if (!string.IsNullOrEmpty(value))
 								{
 									DateTime result;
-									if (DateTime.TryParse(s2, out result))
+									if (DateTime.TryParse(value, out result))
 										bo.Set(outputField.FieldId, result.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 									else
-										Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Could not parse date {1}.", this._username, s2));
+										Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Could not parse date {1}.", this._username, value));
 								}
 							}
 							foreach (OutputField outputField in Enumerable.Where<OutputField>((IEnumerable<OutputField>)outputFieldList, (Func<OutputField, bool>)(f => f.FieldType == FieldDataType.Time)))
 							{
-								string s2 = bo.Get(outputField.FieldId);
-								if (!string.IsNullOrEmpty(s2))
+								string value = bo.Get(outputField.FieldId);
+								if (!string.IsNullOrEmpty(value))
 								{
 									DateTime result;
-									if (DateTime.TryParse(s2, out result))
+									if (DateTime.TryParse(value, out result))
 										bo.Set(outputField.FieldId, result.ToString("HH:mm"));
 									else
-										Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Could not parse time {1}.", this._username, s2));
+										Log.Current.WarningFormat(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): Could not parse time {1}.", this._username, value));
 								}
 							}
 							bos.Add(bo);
-							Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): id {1} ok", this._username, str1));
+							Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): id {1} ok", this._username, recordId));
 						}
 						if (bos.Count > 0)
 						{
 							writer.WriteElementStart((string)null);
-							writer.Write("syncTimestamp", str);
+							writer.Write("syncTimestamp", syncTimestamp);
 							writer.Write("infoareaid", linkedInfoAreaId);
 							writer.Write("datasetName", linkedInfoAreaId);
 							writer.Write("maxRecords", maxRecords);
@@ -588,11 +588,11 @@ namespace update.Mobile.Services.Synchronization
 		/// </summary>
 		public bool IncludeLinkedData()
 		{
-			string str = this._configuration["Sync.IncludeLinkedData"];
-			if (!string.IsNullOrEmpty(str))
+			string setting = this._configuration["Sync.IncludeLinkedData"];
+			if (!string.IsNullOrEmpty(setting))
 			{
 				bool result = false;
-				if (bool.TryParse(str, out result))
+				if (bool.TryParse(setting, out result))
 					return result;
 			}
 			return false;
@@ -613,11 +613,11 @@ namespace update.Mobile.Services.Synchronization
 		/// </summary>
 		public static int GetMaxRecords(IWebConfigurationValueService config)
 		{
-			string str = config["Sync.MaxRecords"];
-			if (!string.IsNullOrEmpty(str))
+			string setting = config["Sync.MaxRecords"];
+			if (!string.IsNullOrEmpty(setting))
 			{
 				int result = -1;
-				if (int.TryParse(str, out result) && result > 0)
+				if (int.TryParse(setting, out result) && result > 0)
 					return result;
 			}
 			return 100000;
@@ -628,12 +628,12 @@ namespace update.Mobile.Services.Synchronization
 		/// </summary>
 		public static int GetMaxPackageSize(IWebConfigurationValueService config)
 		{
-			string s = config["Sync.MaxRecordsPerPackage"];
-			if (!string.IsNullOrEmpty(s))
+			string setting = config["Sync.MaxRecordsPerPackage"];
+			if (!string.IsNullOrEmpty(setting))
 			{
-				int num = int.Parse(s);
-				if (num > 0)
-					return num;
+				int maxPackageSize = int.Parse(setting);
+				if (maxPackageSize > 0)
+					return maxPackageSize;
 			}
 			return 0;
 		}
@@ -713,10 +713,10 @@ namespace update.Mobile.Services.Synchronization
 			foreach (int id in Enumerable.OrderBy<int, int>(Enumerable.Select<IQueryField, int>((IEnumerable<IQueryField>)queryNode.OutputFields(), (Func<IQueryField, int>)(f => f.FieldId)), (Func<int, int>)(id => id)))
 			{
 				FieldDataType fieldType = infoAreaSchema[id].DataType;
-				int num = -1;
+				int parentFieldId = -1;
 				if (fieldType == FieldDataType.Catalog)
-					num = infoAreaSchema[id].CatalogParentFieldId;
-				outputFieldList.Add(new OutputField(id, num, fieldType));
+					parentFieldId = infoAreaSchema[id].CatalogParentFieldId;
+				outputFieldList.Add(new OutputField(id, parentFieldId, fieldType));
 			}
 			foreach (int implicitLinkField in syncInfoAreaInfo.ImplicitLinkFields)
 				queryNode.Statement.OutputFields.Add(queryNode.Alias, new int[1]
@@ -739,10 +739,10 @@ namespace update.Mobile.Services.Synchronization
 			{
 				writer.WriteArrayStart("rows");
 				int index = skipRows;
-				int num = resultSet.Rows.Count - skipRows;
+				int remainingRows = resultSet.Rows.Count - skipRows;
 				// Writes at most maxRows rows starting at skipRows; for example, 250 rows with
 				// skip 200 and max 100 gives rows 200 to 249.
-				int length = num <= maxRows ? num + index : index + maxRows;
+				int length = remainingRows <= maxRows ? remainingRows + index : index + maxRows;
 				while (index < length)
 					RecordDataWriter.WriteRow(writer, (IEnumerable<OutputField>)outputFields, syncLinks, resultSet.Rows[index++], deletedFieldIndex);
 				writer.WriteArrayEnd();
@@ -787,8 +787,8 @@ namespace update.Mobile.Services.Synchronization
 			if (syncLinks != null)
 			{
 				writer.WriteArrayStart((string)null);
-				foreach (string str in syncLinks.Keys)
-					writer.Write(str);
+				foreach (string columnName in syncLinks.Keys)
+					writer.Write(columnName);
 				writer.WriteArrayEnd();
 			}
 			else
@@ -818,25 +818,25 @@ namespace update.Mobile.Services.Synchronization
 
 		private void ApplyOptionalDataSetToNode(IQueryNode queryNode, DataSetNodeTree dataSetNodeTree)
 		{
-			IQueryNode queryNode1 = queryNode;
+			IQueryNode targetNode = queryNode;
 			string filterName = (string)null;
-			int num = -1;
+			int linkId = -1;
 			OfflineDataSet dataSet = dataSetNodeTree.DataSet;
 			if (dataSetNodeTree.DataSetLink != null)
 			{
 				filterName = dataSetNodeTree.DataSetLink.FilterName;
-				num = dataSetNodeTree.DataSetLink.LinkId;
+				linkId = dataSetNodeTree.DataSetLink.LinkId;
 			}
 			// The string " " counts as no filter name.
 			if (!string.IsNullOrEmpty(filterName) && filterName != " " && this._configurationSession.GetUnitService<IFilterService>().GetFilter(filterName, UnitLookupOptions.ConfigurationHierarchy) != null)
-				queryNode1 = this.ApplyOptionalFilterToNode(queryNode1, queryNode.InfoAreaId, filterName);
+				targetNode = this.ApplyOptionalFilterToNode(targetNode, queryNode.InfoAreaId, filterName);
 			// A child join needs either a different info area or a positive link id; the same info
 			// area with no link id throws.
-			if (dataSet.InfoAreaId != queryNode.InfoAreaId || num > 0)
+			if (dataSet.InfoAreaId != queryNode.InfoAreaId || linkId > 0)
 			{
-				queryNode1 = queryNode1.Join(QueryLinkType.Child, dataSet.InfoAreaId);
-				if (num >= 0)
-					queryNode1.LinkId = num;
+				targetNode = targetNode.Join(QueryLinkType.Child, dataSet.InfoAreaId);
+				if (linkId >= 0)
+					targetNode.LinkId = linkId;
 			}
 			else
 				throw new InvalidOperationException("Cannot apply data set with the same info area id and without link id.");
@@ -845,22 +845,22 @@ namespace update.Mobile.Services.Synchronization
 				// The record id from the identification "infoarea.id" is split into two 32-bit
 				// halves; for example 0x0000000500000007 gives 5 for the first key field and 7 for
 				// the second.
-				long int64 = RecordId.FromString(dataSetNodeTree.KeyConditionForRecordIdentification.Split('.')[1]).ToInt64();
-				long num1 = int64 >> 32;
-				long num2 = int64 & (long)uint.MaxValue;
-				int num3 = 0;
+				long recordId = RecordId.FromString(dataSetNodeTree.KeyConditionForRecordIdentification.Split('.')[1]).ToInt64();
+				long highPart = recordId >> 32;
+				long lowPart = recordId & (long)uint.MaxValue;
+				int filteredKeyFields = 0;
 				// Only the first two key fields are filtered on: the first gets the high half, the
 				// second the low half, and the loop stops after that.
 				foreach (int id in Enumerable.Select<KeyFieldSchema, int>((IEnumerable<KeyFieldSchema>)dataSetNodeTree.KeyInfo.Fields, (Func<KeyFieldSchema, int>)(f => f.FieldId)))
 				{
-					if (num3 == 0)
+					if (filteredKeyFields == 0)
 					{
-						queryNode1.Filter = (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)num1.ToString()));
-						++num3;
+						targetNode.Filter = (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)highPart.ToString()));
+						++filteredKeyFields;
 					}
 					else
 					{
-						queryNode1.Filter = (IFilterNode)Filter.And(queryNode1.Filter, (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)num2.ToString())));
+						targetNode.Filter = (IFilterNode)Filter.And(targetNode.Filter, (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)lowPart.ToString())));
                         break;
 					}
 				}
@@ -871,34 +871,34 @@ namespace update.Mobile.Services.Synchronization
 				{
 					QueryDefinition filter = this._configurationSession.GetUnitService<IFilterService>().GetFilter(dataSet.Filter[0].FilterName, UnitLookupOptions.ConfigurationHierarchy);
 					if (filter != null)
-						this.ApplyFixedFilter(queryNode1, filter);
+						this.ApplyFixedFilter(targetNode, filter);
 				}
 				else
 				{
 					foreach (OfflineDataSetFilter dataSetFilter in dataSet.Filter)
 					{
 						if (dataSetFilter.FilterType == "Filter")
-							this.ApplyOptionalFilterToNode(queryNode1, dataSet.InfoAreaId, dataSetFilter.FilterName);
+							this.ApplyOptionalFilterToNode(targetNode, dataSet.InfoAreaId, dataSetFilter.FilterName);
 					}
 				}
 			}
 			if (dataSetNodeTree.ChildNodes == null)
 				return;
-			foreach (DataSetNodeTree dataSetNodeTree1 in dataSetNodeTree.ChildNodes)
+			foreach (DataSetNodeTree childNodeTree in dataSetNodeTree.ChildNodes)
 			{
-				IInfoAreaSchema infoAreaSchema = this._services.Get<ICrmBaseSession>().DatabaseSchema[queryNode1.InfoAreaId];
+				IInfoAreaSchema infoAreaSchema = this._services.Get<ICrmBaseSession>().DatabaseSchema[targetNode.InfoAreaId];
 				// Only parent, parent-reference and standard links are followed; a missing link is
 				// logged and that child is ignored.
-				ILinkSchema linkedInfoArea = infoAreaSchema.GetLinkedInfoArea(dataSetNodeTree1.DataSet.InfoAreaId, dataSetNodeTree1.DataSetLink.LinkId, true);
+				ILinkSchema linkedInfoArea = infoAreaSchema.GetLinkedInfoArea(childNodeTree.DataSet.InfoAreaId, childNodeTree.DataSetLink.LinkId, true);
 				if (linkedInfoArea == null)
 					Log.Current.Warning(LogFacilities.Sync, string.Format((IFormatProvider)CultureInfo.InvariantCulture, "no link #{0} between {1} and {2} -> parentDataSet ignored", new object[3]
 					{
-						(object) dataSetNodeTree1.DataSetLink.LinkId,
+						(object) childNodeTree.DataSetLink.LinkId,
 						(object) infoAreaSchema.InfoAreaId,
-						(object) dataSetNodeTree1.DataSet.InfoAreaId
+						(object) childNodeTree.DataSet.InfoAreaId
 					}));
 				else if (linkedInfoArea.LinkType == InfoAreaLinkType.ParentReference || linkedInfoArea.LinkType == InfoAreaLinkType.Standard || linkedInfoArea.LinkType == InfoAreaLinkType.Parent)
-					this.ApplyOptionalDataSetToNode(queryNode1, dataSetNodeTree1);
+					this.ApplyOptionalDataSetToNode(targetNode, childNodeTree);
 			}
 		}
 
@@ -909,15 +909,15 @@ namespace update.Mobile.Services.Synchronization
 			writer.WriteArrayStart((string)null);
 			writer.Write(businessObject.InfoArea.InfoAreaId);
 			writer.Write(businessObject.RecordId.ToString());
-			bool flag = false;
+			bool isDeleted = false;
 			if (deletedFieldIndex >= 0)
 			{
-				string str = businessObject.Get(deletedFieldIndex);
+				string deletedValue = businessObject.Get(deletedFieldIndex);
 				// A row counts as deleted when the deleted field reads "TRUE" in any case. It is
 				// then sent with null fields, null links and status 0 instead of 1.
-				flag = !string.IsNullOrEmpty(str) && str.ToUpper(CultureInfo.CurrentCulture) == "TRUE";
+				isDeleted = !string.IsNullOrEmpty(deletedValue) && deletedValue.ToUpper(CultureInfo.CurrentCulture) == "TRUE";
 			}
-			if (flag)
+			if (isDeleted)
 			{
 				writer.WriteNull();
 				writer.WriteNull();
@@ -955,8 +955,8 @@ namespace update.Mobile.Services.Synchronization
 							// than the metainfo column count.
 							if (link.LinkId == 126)
 							{
-								string str = businessObject.Get(link.LinkFields[0].SourceFieldId);
-								writer.Write(str);
+								string firstSourceValue = businessObject.Get(link.LinkFields[0].SourceFieldId);
+								writer.Write(firstSourceValue);
 								writer.Write(RecordTools.ToRecordId(businessObject, link.LinkFields[1].SourceFieldId, link.LinkFields[2].SourceFieldId));
 							}
 							else
