@@ -89,7 +89,7 @@ namespace update.Mobile.Services.Synchronization
 				OfflineDataSet unit = this._dataSetService.GetUnit<OfflineDataSet>(UnitName.Create(dataSetRequest.DataSetName), UnitLookupScope.Repository);
 				// Unknown or hidden data sets are silently skipped.
 				if (unit != null && unit.Hidden == 0)
-					this.WriteBlock(writer, unit, (IBusinessObjectLink)null, RecordDataWriter.GetMaxRecords(this._configuration), recordIdentification, dataSetRequest.Since, (string)null);
+					this.WriteBlock(writer, unit, null, RecordDataWriter.GetMaxRecords(this._configuration), recordIdentification, dataSetRequest.Since, null);
 			}
 			RecordDataWriter.WriteEndBlock(writer);
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.Write1('{0}'): Finish!", this._username));
@@ -101,7 +101,7 @@ namespace update.Mobile.Services.Synchronization
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.Write2('{0}'): recordIdentification={1}", this._username, recordIdentification));
 			RecordDataWriter.WriteStartBlock(writer);
 			foreach (OfflineDataSet dataSet in dataSets)
-				this.WriteBlock(writer, dataSet, (IBusinessObjectLink)null, RecordDataWriter.GetMaxRecords(this._configuration), recordIdentification, (string)null, (string)null);
+				this.WriteBlock(writer, dataSet, null, RecordDataWriter.GetMaxRecords(this._configuration), recordIdentification, null, null);
 			RecordDataWriter.WriteEndBlock(writer);
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.Write2('{0}'): Finish!", this._username));
 		}
@@ -110,7 +110,7 @@ namespace update.Mobile.Services.Synchronization
 		{
 			QueryDefinition filter = this._configurationSession.GetUnitService<IFilterService>().GetFilter(filterName, UnitLookupOptions.ConfigurationHierarchy);
 			if (filter == null)
-				return (IQueryNode)null;
+				return null;
 			IQueryNode child = containerTreeNode.Join(QueryLinkType.Child, infoAreaId);
 			this.ApplyFixedFilter(child, filter);
 			return child;
@@ -138,7 +138,7 @@ namespace update.Mobile.Services.Synchronization
 			ICrmBaseSession crmSession = this._services.Get<ICrmBaseSession>();
 			QueryCommand queryCommand = new QueryCommand();
 			IQueryNode queryNode = queryCommand.Statement.From(infoAreaId);
-			DataSetNodeTree dataSetNodeTree = (DataSetNodeTree)null;
+			DataSetNodeTree dataSetNodeTree = null;
 			// A record identification "infoarea.id" narrows the data set to one record, either
 			// directly or through a data set link, so the block is never written as a full sync.
 			if (dataSet != null && link == null && recordIdentification != null)
@@ -151,7 +151,7 @@ namespace update.Mobile.Services.Synchronization
 				if (dataSet.InfoAreaId == identificationParts[0])
 				{
 					link = RecordUidExtension.AsLink(RecordUid.Parse(identificationParts[0], identificationParts[1]), 0);
-					dataSetNodeTree = new DataSetNodeTree(dataSet, (OfflineDataSetLink)null, (IList<DataSetNodeTree>)null)
+					dataSetNodeTree = new DataSetNodeTree(dataSet, null, null)
 					{
 						SkipConditions = true
 					};
@@ -165,7 +165,7 @@ namespace update.Mobile.Services.Synchronization
 							OfflineDataSet linkedDataSet = this._dataSetService.GetUnit<OfflineDataSet>(UnitName.Create(dataSetLink.DataSetName), UnitLookupScope.Repository);
 							if (linkedDataSet != null && linkedDataSet.InfoAreaId == identificationParts[0])
 							{
-								dataSetNodeTree = new DataSetNodeTree(dataSet, dataSetLink, (IList<DataSetNodeTree>)null);
+								dataSetNodeTree = new DataSetNodeTree(dataSet, dataSetLink, null);
 								link = RecordUidExtension.AsLink(RecordUid.Parse(identificationParts[0], identificationParts[1]), dataSetLink.LinkId);
 								dataSetNodeTree.SkipConditions = true;
 								dataSetNodeTree.ExplicitFilterName = dataSetLink.FilterName;
@@ -177,7 +177,7 @@ namespace update.Mobile.Services.Synchronization
 							dataSetNodeTree = DataSetNodeTree.TreeForDataSetName(dataSet, identificationParts[0], recordIdentification, 5, this._services.Get<IConfigurationSession>());
 							if (dataSetNodeTree != null)
 							{
-								IKeySchema keyInfo = (IKeySchema)null;
+								IKeySchema keyInfo = null;
 								foreach (IKeySchema key in (IEnumerable<IKeySchema>)crmSession.DatabaseSchema[identificationParts[0]].Keys)
 								{
 									if (key.IsRecordId || (uint)(key.KeyType & KeyTypes.RecordId) > 0U)
@@ -190,11 +190,11 @@ namespace update.Mobile.Services.Synchronization
 								// high/low split applied in ApplyOptionalDataSetToNode, so such a
 								// tree is dropped.
 								if (keyInfo != null && keyInfo.Fields.Count < 2)
-									keyInfo = (IKeySchema)null;
+									keyInfo = null;
 								if (keyInfo != null)
 									dataSetNodeTree.KeyInfo = keyInfo;
 								else
-									dataSetNodeTree = (DataSetNodeTree)null;
+									dataSetNodeTree = null;
 							}
 						}
 					}
@@ -255,7 +255,7 @@ namespace update.Mobile.Services.Synchronization
 			if (dataSetNodeTree == null && dataSet != null)
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): TreeForDataSetName", this._username));
-				dataSetNodeTree = DataSetNodeTree.TreeForDataSetName(dataSet, (string)null, (string)null, 5, this._services.Get<IConfigurationSession>());
+				dataSetNodeTree = DataSetNodeTree.TreeForDataSetName(dataSet, null, null, 5, this._services.Get<IConfigurationSession>());
 			}
 			if (recordIdentification != null || link != null)
 			{
@@ -263,7 +263,7 @@ namespace update.Mobile.Services.Synchronization
 				if (link != null)
 				{
 					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): link={1}", this._username, link.LinkName));
-					queryCommand.Links = (IList<IBusinessObjectLink>)new List<IBusinessObjectLink>()
+					queryCommand.Links = new List<IBusinessObjectLink>()
 					{
 						link
 					};
@@ -324,11 +324,11 @@ namespace update.Mobile.Services.Synchronization
 				{
 					// The since condition is ANDed in front of any filter already on the node, so
 					// configured filters stay in effect.
-					IFilterNode filterNode = Filter.Compare((IFilterValue)Filter.Field(4215), ComparisonOperator.ApproximatelyGreater, (IFilterValue)Filter.Value((object)since));
+					IFilterNode filterNode = Filter.Compare(Filter.Field(4215), ComparisonOperator.ApproximatelyGreater, Filter.Value(since));
 					if (queryNode.Filter == null)
 						queryNode.Filter = filterNode;
 					else
-						queryNode.Filter = (IFilterNode)Filter.And(filterNode, queryNode.Filter);
+						queryNode.Filter = Filter.And(filterNode, queryNode.Filter);
 					// A delta query sends "syncTimestamp" only when the block would otherwise have
 					// been a full sync; clearing isFullSync stops "fullSyncTimestamp" from also being
 					// written.
@@ -364,7 +364,7 @@ namespace update.Mobile.Services.Synchronization
 			// The timestamp sent to the device is set back by the buffer (10 seconds unless
 			// "Sync.TimestampBufferSeconds" is set), so changes saved while the query runs are
 			// picked up again by the next delta sync.
-			DateTime syncTime = dateTime.Subtract(TimeSpan.FromSeconds((double)bufferSeconds));
+			DateTime syncTime = dateTime.Subtract(TimeSpan.FromSeconds(bufferSeconds));
 			ICrmBaseSession crmBaseSession = this._services.Get<ICrmBaseSession>();
 			// The timestamp is taken before the query runs and is converted from UTC to the CRM's
 			// local time, because the field compared against "since" is compared in that form.
@@ -387,7 +387,7 @@ namespace update.Mobile.Services.Synchronization
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): starting output", this._username));
 			// Each block is one element inside the "records" array opened by WriteStartBlock; the
 			// caller must close that array.
-			writer.WriteElementStart((string)null);
+			writer.WriteElementStart(null);
 			int maxPackageSize = this._packageCached ? 0 : RecordDataWriter.GetMaxPackageSize(this._configuration);
 			if (isFullSync)
 			{
@@ -403,7 +403,7 @@ namespace update.Mobile.Services.Synchronization
 			writer.Write("datasetName", dataSet != null ? dataSet.Name : string.Empty);
 			writer.Write("maxRecords", maxRecords);
 			Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): WriteResult {1}", this._username, queryNode.InfoAreaId));
-			RecordDataWriter.WriteResult(writer, (IList<OutputField>)outputFieldList, linkColumns, (IQueryCommand)queryCommand, (IResultSet)resultSet, deletedFieldId, maxPackageSize, 0);
+			RecordDataWriter.WriteResult(writer, outputFieldList, linkColumns, queryCommand, resultSet, deletedFieldId, maxPackageSize, 0);
 			// Only the first maxPackageSize rows were written; the rest is kept in the session
 			// under "RecordDataCache" for WriteNextPackage. Once a block is cached, later blocks
 			// of this writer are written whole, so only one pending result exists per session.
@@ -413,14 +413,14 @@ namespace update.Mobile.Services.Synchronization
 				RecordDataCache recordDataCache = new RecordDataCache(syncTimestamp, queryNode.InfoAreaId, dataSet != null ? dataSet.Name : string.Empty, maxRecords, outputFieldList, linkColumns, queryCommand, resultSet, deletedFieldId, maxPackageSize);
 				this._packageCached = true;
 				if (this._session.Properties.ContainsKey("RecordDataCache"))
-					this._session.Properties["RecordDataCache"] = (object)recordDataCache;
+					this._session.Properties["RecordDataCache"] = recordDataCache;
 				else
-					this._session.Properties.Add("RecordDataCache", (object)recordDataCache);
-				Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format((IFormatProvider)CultureInfo.InvariantCulture, "caching {0} more records of {1} (dataset {2})", new object[3]
+					this._session.Properties.Add("RecordDataCache", recordDataCache);
+				Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format(CultureInfo.InvariantCulture, "caching {0} more records of {1} (dataset {2})", new object[3]
 				{
-					(object) (resultSet.Rows.Count - maxPackageSize),
-					(object) queryNode.InfoAreaId,
-					dataSet != null ? (object) dataSet.Name : (object) string.Empty
+					(resultSet.Rows.Count - maxPackageSize),
+					queryNode.InfoAreaId,
+					dataSet != null ? dataSet.Name : string.Empty
 				}));
 			}
 			writer.WriteElementEnd();
@@ -431,15 +431,15 @@ namespace update.Mobile.Services.Synchronization
 			if (this.IncludeLinkedData() && resultSet.BusinessObjects != null && (resultSet.BusinessObjects.Count > 0 && !isFullSync) & isDeltaSync && (linkColumns != null && linkColumns.Count > 0))
 			{
 				Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): looking for linked records...", this._username));
-				SyncLogger.StartSyncObject(this._username, string.Format("{0}-Linked", infoAreaId), (string)null);
+				SyncLogger.StartSyncObject(this._username, string.Format("{0}-Linked", infoAreaId), null);
 				Dictionary<string, List<string>> allLinks = new Dictionary<string, List<string>>();
 				Dictionary<string, List<string>> tempLinks = new Dictionary<string, List<string>>();
 				foreach (KeyValuePair<RecordUid, IBusinessObject> businessObject in resultSet.BusinessObjects)
 				{
-					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get linked data for business object {1}", this._username, (object)businessObject.Key.ToString()));
+					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): get linked data for business object {1}", this._username, businessObject.Key.ToString()));
 					tempLinks = RecordDataWriter.GetLinkedData(businessObject.Value, linkColumns);
 					RecordDataWriter.MergeLinks(allLinks, tempLinks);
-					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): linked data for {1} merged", this._username, (object)businessObject.Key.ToString()));
+					Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): linked data for {1} merged", this._username, businessObject.Key.ToString()));
 				}
 				foreach (KeyValuePair<string, List<string>> linkedRecordIds in allLinks)
 				{
@@ -500,13 +500,13 @@ namespace update.Mobile.Services.Synchronization
 						}
 						if (bos.Count > 0)
 						{
-							writer.WriteElementStart((string)null);
+							writer.WriteElementStart(null);
 							writer.Write("syncTimestamp", syncTimestamp);
 							writer.Write("infoareaid", linkedInfoAreaId);
 							writer.Write("datasetName", linkedInfoAreaId);
 							writer.Write("maxRecords", maxRecords);
 							Log.Current.Debug(LogFacilities.Sync, string.Format("RecordDataWriter.WriteBlock('{0}'): WriteResult {1}", this._username, infoAreaId));
-							RecordDataWriter.WriteResult(writer, (IList<OutputField>)outputFieldList, bos, linkedInfoAreaId);
+							RecordDataWriter.WriteResult(writer, outputFieldList, bos, linkedInfoAreaId);
 							writer.WriteElementEnd();
 						}
 					}
@@ -655,12 +655,12 @@ namespace update.Mobile.Services.Synchronization
 				RecordDataWriter.WriteEndBlock(writer);
 				if (recordDataCache.Completed)
 				{
-					Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format("infoareaid {0} (dataset {1}) completed, {2} records transmitted", (object)recordDataCache.InfoAreaId, (object)recordDataCache.DataSetName, (object)recordDataCache.RecordCount));
+					Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format("infoareaid {0} (dataset {1}) completed, {2} records transmitted", recordDataCache.InfoAreaId, recordDataCache.DataSetName, recordDataCache.RecordCount));
 					this._session.Properties.Remove("RecordDataCache");
 				}
 				else
 				{
-					Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format("infoareaid {0} (dataset {1}): {2} transmitted, {3} remaining", (object)recordDataCache.InfoAreaId, (object)recordDataCache.DataSetName, (object)recordDataCache.PackageSize, (object)(recordDataCache.RecordCount - recordDataCache.Transmitted)));
+					Log.Current.Debug(new LogFacility("Sync.RecordData"), string.Format("infoareaid {0} (dataset {1}): {2} transmitted, {3} remaining", recordDataCache.InfoAreaId, recordDataCache.DataSetName, recordDataCache.PackageSize, (recordDataCache.RecordCount - recordDataCache.Transmitted)));
 				}
 			}
 			else
@@ -688,7 +688,7 @@ namespace update.Mobile.Services.Synchronization
 					}
 				}
 			}
-			return dictionary.Count <= 0 ? (SortedDictionary<string, SyncLinkInfo>)null : dictionary;
+			return dictionary.Count <= 0 ? null : dictionary;
 		}
 
 		private List<OutputField> ApplyOutputFields(SyncInfoAreaInfo syncInfoAreaInfo, IQueryNode queryNode)
@@ -734,7 +734,7 @@ namespace update.Mobile.Services.Synchronization
 		internal static void WriteResult(IChannelWriter writer, IList<OutputField> outputFields, SortedDictionary<string, SyncLinkInfo> syncLinks, IQueryCommand container, IResultSet resultSet, int deletedFieldIndex, int maxRows, int skipRows)
 		{
 			writer.Write("rowCount", resultSet.Rows.Count);
-			RecordDataWriter.WriteMetaInfo(writer, "metainfo", (IEnumerable<OutputField>)outputFields, syncLinks, container.Statement);
+			RecordDataWriter.WriteMetaInfo(writer, "metainfo", outputFields, syncLinks, container.Statement);
 			if (maxRows > 0)
 			{
 				writer.WriteArrayStart("rows");
@@ -744,7 +744,7 @@ namespace update.Mobile.Services.Synchronization
 				// skip 200 and max 100 gives rows 200 to 249.
 				int length = remainingRows <= maxRows ? remainingRows + index : index + maxRows;
 				while (index < length)
-					RecordDataWriter.WriteRow(writer, (IEnumerable<OutputField>)outputFields, syncLinks, resultSet.Rows[index++], deletedFieldIndex);
+					RecordDataWriter.WriteRow(writer, outputFields, syncLinks, resultSet.Rows[index++], deletedFieldIndex);
 				writer.WriteArrayEnd();
 			}
 			else
@@ -754,7 +754,7 @@ namespace update.Mobile.Services.Synchronization
 					return;
 				writer.WriteArrayStart("rows");
 				foreach (IResultSetRow row in (IEnumerable<IResultSetRow>)resultSet.Rows)
-					RecordDataWriter.WriteRow(writer, (IEnumerable<OutputField>)outputFields, syncLinks, row, deletedFieldIndex);
+					RecordDataWriter.WriteRow(writer, outputFields, syncLinks, row, deletedFieldIndex);
 				writer.WriteArrayEnd();
 			}
 		}
@@ -763,21 +763,21 @@ namespace update.Mobile.Services.Synchronization
 		{
 			// rowCount is always 1 here, whatever the number of business objects.
 			writer.Write("rowCount", 1);
-			RecordDataWriter.WriteMetaInfo(writer, "metainfo", (IEnumerable<OutputField>)outputFields, infoAreaId);
+			RecordDataWriter.WriteMetaInfo(writer, "metainfo", outputFields, infoAreaId);
 			writer.WriteArrayStart("rows");
 			foreach (IBusinessObject businessObject in bos)
-				RecordDataWriter.WriteRow(writer, (IEnumerable<OutputField>)outputFields, businessObject);
+				RecordDataWriter.WriteRow(writer, outputFields, businessObject);
 			writer.WriteArrayEnd();
 		}
 
 		private static void WriteMetaInfo(IChannelWriter writer, string tagName, IEnumerable<OutputField> outputFields, SortedDictionary<string, SyncLinkInfo> syncLinks, IQueryStatement queryStatement)
 		{
 			writer.WriteArrayStart(tagName);
-			writer.WriteArrayStart((string)null);
+			writer.WriteArrayStart(null);
 			writer.Write(queryStatement.Root.InfoAreaId);
 			if (outputFields != null)
 			{
-				writer.WriteArrayStart((string)null);
+				writer.WriteArrayStart(null);
 				foreach (OutputField outputField in outputFields)
 					writer.Write(outputField.FieldId);
 				writer.WriteArrayEnd();
@@ -786,7 +786,7 @@ namespace update.Mobile.Services.Synchronization
 				writer.WriteNull();
 			if (syncLinks != null)
 			{
-				writer.WriteArrayStart((string)null);
+				writer.WriteArrayStart(null);
 				foreach (string columnName in syncLinks.Keys)
 					writer.Write(columnName);
 				writer.WriteArrayEnd();
@@ -800,11 +800,11 @@ namespace update.Mobile.Services.Synchronization
 		private static void WriteMetaInfo(IChannelWriter writer, string tagName, IEnumerable<OutputField> outputFields, string infoAreaId)
 		{
 			writer.WriteArrayStart(tagName);
-			writer.WriteArrayStart((string)null);
+			writer.WriteArrayStart(null);
 			writer.Write(infoAreaId);
 			if (outputFields != null)
 			{
-				writer.WriteArrayStart((string)null);
+				writer.WriteArrayStart(null);
 				foreach (OutputField outputField in outputFields)
 					writer.Write(outputField.FieldId);
 				writer.WriteArrayEnd();
@@ -819,7 +819,7 @@ namespace update.Mobile.Services.Synchronization
 		private void ApplyOptionalDataSetToNode(IQueryNode queryNode, DataSetNodeTree dataSetNodeTree)
 		{
 			IQueryNode targetNode = queryNode;
-			string filterName = (string)null;
+			string filterName = null;
 			int linkId = -1;
 			OfflineDataSet dataSet = dataSetNodeTree.DataSet;
 			if (dataSetNodeTree.DataSetLink != null)
@@ -847,7 +847,7 @@ namespace update.Mobile.Services.Synchronization
 				// the second.
 				long recordId = RecordId.FromString(dataSetNodeTree.KeyConditionForRecordIdentification.Split('.')[1]).ToInt64();
 				long highPart = recordId >> 32;
-				long lowPart = recordId & (long)uint.MaxValue;
+				long lowPart = recordId & uint.MaxValue;
 				int filteredKeyFields = 0;
 				// Only the first two key fields are filtered on: the first gets the high half, the
 				// second the low half, and the loop stops after that.
@@ -855,12 +855,12 @@ namespace update.Mobile.Services.Synchronization
 				{
 					if (filteredKeyFields == 0)
 					{
-						targetNode.Filter = (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)highPart.ToString()));
+						targetNode.Filter = Filter.Compare(Filter.Field(id), ComparisonOperator.Equal, Filter.Value(highPart.ToString()));
 						++filteredKeyFields;
 					}
 					else
 					{
-						targetNode.Filter = (IFilterNode)Filter.And(targetNode.Filter, (IFilterNode)Filter.Compare((IFilterValue)Filter.Field(id), ComparisonOperator.Equal, (IFilterValue)Filter.Value((object)lowPart.ToString())));
+						targetNode.Filter = Filter.And(targetNode.Filter, Filter.Compare(Filter.Field(id), ComparisonOperator.Equal, Filter.Value(lowPart.ToString())));
                         break;
 					}
 				}
@@ -891,11 +891,11 @@ namespace update.Mobile.Services.Synchronization
 				// logged and that child is ignored.
 				ILinkSchema linkedInfoArea = infoAreaSchema.GetLinkedInfoArea(childNodeTree.DataSet.InfoAreaId, childNodeTree.DataSetLink.LinkId, true);
 				if (linkedInfoArea == null)
-					Log.Current.Warning(LogFacilities.Sync, string.Format((IFormatProvider)CultureInfo.InvariantCulture, "no link #{0} between {1} and {2} -> parentDataSet ignored", new object[3]
+					Log.Current.Warning(LogFacilities.Sync, string.Format(CultureInfo.InvariantCulture, "no link #{0} between {1} and {2} -> parentDataSet ignored", new object[3]
 					{
-						(object) childNodeTree.DataSetLink.LinkId,
-						(object) infoAreaSchema.InfoAreaId,
-						(object) childNodeTree.DataSet.InfoAreaId
+						childNodeTree.DataSetLink.LinkId,
+						infoAreaSchema.InfoAreaId,
+						childNodeTree.DataSet.InfoAreaId
 					}));
 				else if (linkedInfoArea.LinkType == InfoAreaLinkType.ParentReference || linkedInfoArea.LinkType == InfoAreaLinkType.Standard || linkedInfoArea.LinkType == InfoAreaLinkType.Parent)
 					this.ApplyOptionalDataSetToNode(targetNode, childNodeTree);
@@ -904,9 +904,9 @@ namespace update.Mobile.Services.Synchronization
 
 		private static void WriteRow(IChannelWriter writer, IEnumerable<OutputField> outputFields, SortedDictionary<string, SyncLinkInfo> syncLinks, IResultSetRow row, int deletedFieldIndex)
 		{
-			writer.WriteArrayStart((string)null);
+			writer.WriteArrayStart(null);
 			IBusinessObject businessObject = ((IEnumerable<IBusinessObject>)row).FirstBusinessObjectOrDefault();
-			writer.WriteArrayStart((string)null);
+			writer.WriteArrayStart(null);
 			writer.Write(businessObject.InfoArea.InfoAreaId);
 			writer.Write(businessObject.RecordId.ToString());
 			bool isDeleted = false;
@@ -927,7 +927,7 @@ namespace update.Mobile.Services.Synchronization
 			{
 				if (outputFields != null)
 				{
-					writer.WriteArrayStart((string)null);
+					writer.WriteArrayStart(null);
 					foreach (OutputField outputField in outputFields)
 						writer.Write(outputField.GetRawValue(businessObject));
 					writer.WriteArrayEnd();
@@ -936,7 +936,7 @@ namespace update.Mobile.Services.Synchronization
 					writer.WriteNull();
 				if (syncLinks != null)
 				{
-					writer.WriteArrayStart((string)null);
+					writer.WriteArrayStart(null);
 					foreach (SyncLinkInfo syncLinkInfo in syncLinks.Values)
 					{
 						if (syncLinkInfo.ComputeWithLinkRecord && row != null)
@@ -991,13 +991,13 @@ namespace update.Mobile.Services.Synchronization
 			// Business objects without an info area are skipped without writing anything.
 			if (bo == null || bo.InfoArea == null)
 				return;
-			writer.WriteArrayStart((string)null);
-			writer.WriteArrayStart((string)null);
+			writer.WriteArrayStart(null);
+			writer.WriteArrayStart(null);
 			writer.Write(bo.InfoArea.InfoAreaId);
 			writer.Write(bo.RecordId.ToString());
 			if (outputFields != null)
 			{
-				writer.WriteArrayStart((string)null);
+				writer.WriteArrayStart(null);
 				foreach (OutputField outputField in outputFields)
 					writer.Write(outputField.GetRawValue(bo));
 				writer.WriteArrayEnd();
