@@ -42,14 +42,14 @@ namespace update.Configuration.Designer.Lib
                         numberOfTabs = 0;
                     }
 
-                    var tmpStr = GetTextArray(form.GetString("text_Mask_", string.Empty));
+                    var maskText = GetTextArray(form.GetString("text_Mask_", string.Empty));
                     string description = form.GetString("description");
                     string hook = form.GetString("Hook");
                     string textGroupName = form.GetString("DefaultTextgroup");
                     string width = form.GetString("Width");
                     string height = form.GetString("Height");
                     db.ExecuteStatement("UPDATE portal_mask SET tabcount = ?, masktype = ?, description = ?, textgroupid = ?, textid = ?, hook = ?, textgroupname = ?, width = ?, height = ? WHERE maskid = ?",
-                        numberOfTabs, form.GetInt32("MaskType"), description, tmpStr[0], tmpStr[1], hook, textGroupName, width, height, maskId);
+                        numberOfTabs, form.GetInt32("MaskType"), description, maskText[0], maskText[1], hook, textGroupName, width, height, maskId);
 
                     string tabAttr;
                     if (numberOfTabs > 0)
@@ -68,17 +68,17 @@ namespace update.Configuration.Designer.Lib
                                 numberOfRows = rowIds.Length;
                             }
                             tabAttr = form.GetString("tabattr_" + tabNr);
-                            var tmpStr2 = GetTextArray(form.GetString("text_Tab_" + (tabIds[tabNr]), string.Empty));
+                            var tabText = GetTextArray(form.GetString("text_Tab_" + (tabIds[tabNr]), string.Empty));
                             string tabOptions = form.GetString("taboptions_" + tabNr);
                             db.ExecuteStatement("INSERT INTO portal_mask_tab (maskid, tabid, labeltextgroupid, labeltextid, row_count, attributes,options) VALUES (?,?,?,?,?,?,?)",
-                                maskId, tabNr, tmpStr2[0], tmpStr2[1], rowIds.Length + 1, tabAttr, tabOptions);
+                                maskId, tabNr, tabText[0], tabText[1], rowIds.Length + 1, tabAttr, tabOptions);
                             // Create mask cells.
                             if (numberOfRows > 0)
                             {
                                 for (int rowNr = 0; rowNr < numberOfRows; rowNr++)
                                 {
-                                    string s1 = tabIds[tabNr] + "_" + (rowIds[rowNr]);
-                                    string[] colIds = form.GetString("cellids_" + s1, string.Empty).Split(';');
+                                    string rowKey = tabIds[tabNr] + "_" + (rowIds[rowNr]);
+                                    string[] colIds = form.GetString("cellids_" + rowKey, string.Empty).Split(';');
                                     if (colIds.Length == 1 & string.IsNullOrEmpty(colIds[0]))
                                     {
                                         numberOfColumns = 0;
@@ -88,9 +88,9 @@ namespace update.Configuration.Designer.Lib
                                         numberOfColumns = colIds.Length;
                                     }
 
-                                    string rowAttr = form.GetString("rowattr_" + s1);
-                                    int processId = CrmProcessDao.GetProcessRoleId(db, form.GetString("proc_" + s1, string.Empty), "MaskRow", (int)AccessModelRights.Execute, verticalId);
-                                    int processOptions = processId < 0 ? int.MinValue : form.GetInt32("procopt_" + s1);
+                                    string rowAttr = form.GetString("rowattr_" + rowKey);
+                                    int processId = CrmProcessDao.GetProcessRoleId(db, form.GetString("proc_" + rowKey, string.Empty), "MaskRow", (int)AccessModelRights.Execute, verticalId);
+                                    int processOptions = processId < 0 ? int.MinValue : form.GetInt32("procopt_" + rowKey);
                                     db.ExecuteStatement("INSERT INTO portal_mask_row (maskid, tabid, rownr, attributes, processid, processoptions) VALUES (?,?,?,?,?,?)",
                                         maskId, tabNr, rowNr, rowAttr, Sql.CrmProcessId(processId), Sql.NullIfMin(processOptions));
 
@@ -98,25 +98,25 @@ namespace update.Configuration.Designer.Lib
                                     {
                                         for (int colNr = 0; colNr < numberOfColumns; colNr++)
                                         {
-                                            string s3 = s1 + "_" + colIds[colNr];
-                                            string valueName = form.GetTrimmedString("valuename_" + s3);
-                                            string portalFunction = form.GetTrimmedString("func_" + s3);
-                                            int colSpan = form.GetInt32("colspan_" + s3, 1);
-                                            string cellHook = form.GetTrimmedString("hook_" + s3);
-                                            string queryStringArgument = form.GetTrimmedString("querystring_" + s3);
-                                            var tmpStr3 = GetTextArray(form.GetString("text_Cell_" + s3, string.Empty));
-                                            int cellFlags = form.GetInt32("flags_" + s3, 0);
-                                            int fieldType = form.GetInt32("fieldtype_" + s3);
-                                            rowAttr = form.GetTrimmedString("cellattr_" + s3);
-                                            tabAttr = form.GetTrimmedString("itemattr_" + s3);
-                                            tabOptions = form.GetTrimmedString("addinfo1_" + s3);
-                                            string addInfo2 = form.GetTrimmedString("addinfo2_" + s3);
+                                            string cellKey = rowKey + "_" + colIds[colNr];
+                                            string valueName = form.GetTrimmedString("valuename_" + cellKey);
+                                            string portalFunction = form.GetTrimmedString("func_" + cellKey);
+                                            int colSpan = form.GetInt32("colspan_" + cellKey, 1);
+                                            string cellHook = form.GetTrimmedString("hook_" + cellKey);
+                                            string queryStringArgument = form.GetTrimmedString("querystring_" + cellKey);
+                                            var cellText = GetTextArray(form.GetString("text_Cell_" + cellKey, string.Empty));
+                                            int cellFlags = form.GetInt32("flags_" + cellKey, 0);
+                                            int fieldType = form.GetInt32("fieldtype_" + cellKey);
+                                            rowAttr = form.GetTrimmedString("cellattr_" + cellKey);
+                                            tabAttr = form.GetTrimmedString("itemattr_" + cellKey);
+                                            tabOptions = form.GetTrimmedString("addinfo1_" + cellKey);
+                                            string addInfo2 = form.GetTrimmedString("addinfo2_" + cellKey);
                                             string controlName = IsSpecialFieldType(fieldType)
-                                                ? form.GetTrimmedString("controlname_" + s3)
+                                                ? form.GetTrimmedString("controlname_" + cellKey)
                                                 : null;
                                             db.ExecuteStatement("INSERT INTO portal_mask_cell (maskid, tabid, rownr, fieldid, textgroupid, textid, func, valuename, colspan, hook, fieldtype, flags, attributes, querystringarg, itemattributes, addinfo1, addinfo2, controlname) " +
                                                 "VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)",
-                                                maskId, tabNr, rowNr, colNr, tmpStr3[0], tmpStr3[1], portalFunction, valueName, colSpan, cellHook, fieldType, cellFlags, rowAttr, queryStringArgument, tabAttr, tabOptions,
+                                                maskId, tabNr, rowNr, colNr, cellText[0], cellText[1], portalFunction, valueName, colSpan, cellHook, fieldType, cellFlags, rowAttr, queryStringArgument, tabAttr, tabOptions,
                                                 addInfo2, controlName);
                                         }
                                     }
@@ -140,24 +140,24 @@ namespace update.Configuration.Designer.Lib
 
         private static string[] GetTextArray(string text)
         {
-            string[] tmpTxt;
+            string[] textIds;
             if (!string.IsNullOrEmpty(text))
             {
-                tmpTxt = text.Split(';');
-                if (Convert.ToInt32(tmpTxt[0], CultureInfo.CurrentCulture) < 0)
+                textIds = text.Split(';');
+                if (Convert.ToInt32(textIds[0], CultureInfo.CurrentCulture) < 0)
                 {
-                    tmpTxt[0] = null;
+                    textIds[0] = null;
                 }
-                if (Convert.ToInt32(tmpTxt[1], CultureInfo.CurrentCulture) < 0)
+                if (Convert.ToInt32(textIds[1], CultureInfo.CurrentCulture) < 0)
                 {
-                    tmpTxt[1] = null;
+                    textIds[1] = null;
                 }
             }
             else
             {
-                tmpTxt = new string[2];
+                textIds = new string[2];
             }
-            return tmpTxt;
+            return textIds;
         }
     }
 }
