@@ -135,7 +135,7 @@ namespace update.Mobile.Services.Synchronization
 				// Keys are destination info area and link id; when the schema holds duplicates the
 				// first link wins, so later ones are never matched.
 				IDictionary<Tuple<string, int>, ILinkSchema> dictionary = this._infoAreaSchema.GetLinkedInfoAreas(true).ToDictionaryFirstKeyWins((ILinkSchema linkSchema) => new Tuple<string, int>(linkSchema.DestinationInfoAreaId, linkSchema.LinkId));
-				bool flag = false;
+				bool genericLinkSeen = false;
 				ClientDataModelLink[] links = dataModelTable.Links;
 				for (int j = 0; j < links.Length; j++)
 				{
@@ -150,17 +150,17 @@ namespace update.Mobile.Services.Synchronization
 						// fields, so missing ones are added as plain fields.
 						if (syncLinkData.SyncLinkInfo.JoinLinkFields || syncLinkData.SyncLinkInfo.ComputeWithLinkRecord)
 						{
-							foreach (DataModelLinkField current in syncLinkData.LinkSchema.LinkFields)
+							foreach (DataModelLinkField linkField in syncLinkData.LinkSchema.LinkFields)
 							{
-								if (current.SourceFieldId >= 0 && !this._syncFields.ContainsKey(current.SourceFieldId))
+								if (linkField.SourceFieldId >= 0 && !this._syncFields.ContainsKey(linkField.SourceFieldId))
 								{
-									this._syncFields.Add(current.SourceFieldId, new ClientDataModelField(current.SourceFieldId));
+									this._syncFields.Add(linkField.SourceFieldId, new ClientDataModelField(linkField.SourceFieldId));
 								}
 							}
 						}
 						else if (syncLinkData.SyncLinkInfo.HasColumn)
 						{
-							bool flag2 = true;
+							bool addKeyFields = true;
 							// Only the first generic link column that is not IDAR contributes
 							// output key fields; IDAR generic links never do, and later generic
 							// links are skipped.
@@ -168,29 +168,29 @@ namespace update.Mobile.Services.Synchronization
 							{
 								if (syncLinkData.IsIDARGenericLink)
 								{
-									flag2 = false;
+									addKeyFields = false;
 								}
 								else
 								{
-									if (flag)
+									if (genericLinkSeen)
 									{
-										flag2 = false;
+										addKeyFields = false;
 									}
 									else
 									{
-										flag = true;
+										genericLinkSeen = true;
 									}
 								}
 							}
-							if (flag2)
+							if (addKeyFields)
 							{
-								foreach (DataModelLinkField current2 in syncLinkData.LinkSchema.LinkFields)
+								foreach (DataModelLinkField linkField in syncLinkData.LinkSchema.LinkFields)
 								{
-									if (current2.SourceFieldId >= 0)
+									if (linkField.SourceFieldId >= 0)
 									{
 										// Keyed by itself to drop duplicates across links and keep
 										// ascending order; negative source field ids are skipped.
-										sortedDictionary[current2.SourceFieldId] = current2.SourceFieldId;
+										sortedDictionary[linkField.SourceFieldId] = linkField.SourceFieldId;
 									}
 								}
 							}
