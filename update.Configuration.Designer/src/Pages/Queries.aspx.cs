@@ -69,8 +69,8 @@ namespace update.Configuration.Designer.Pages
             // and creates nothing.
             if (_isFilter)
             {
-                int num = DataModelTools.InfoAreaIdToTableId(Connection, this, infoArea);
-                if (num < 0)
+                int tableId = DataModelTools.InfoAreaIdToTableId(Connection, this, infoArea);
+                if (tableId < 0)
                 {
                     _error = new WebError {
                         Message = "Invalid info area id '" + infoArea + "'"
@@ -83,7 +83,7 @@ namespace update.Configuration.Designer.Pages
                     VerticalId = VerticalId,
                     ConfigId = ConfigId,
                     CreationTime = DateTime.Now,
-                    TableId = num
+                    TableId = tableId
                 };
             }
             else

@@ -159,12 +159,12 @@ namespace update.Configuration.Designer.Pages
         private Entities.Query BuildEntity()
         {
             // An empty "entity" field returns null, which SaveQuery then dereferences.
-            string @string = Request.Form.GetString("entity");
-            if (string.IsNullOrEmpty(@string))
+            string entityJson = Request.Form.GetString("entity");
+            if (string.IsNullOrEmpty(entityJson))
             {
                 return null;
             }
-            return update.Lib.Web.Json.Serialization.JsonSerializerExtensions.Deserialize<Entities.Query>(new update.Lib.Web.Json.Serialization.JsonDeserializer(), @string);
+            return update.Lib.Web.Json.Serialization.JsonSerializerExtensions.Deserialize<Entities.Query>(new update.Lib.Web.Json.Serialization.JsonDeserializer(), entityJson);
         }
 
         protected void WriteScripts()

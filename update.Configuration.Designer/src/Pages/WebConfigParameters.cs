@@ -666,22 +666,22 @@ namespace update.Configuration.Designer.Pages
                     Response.Write(@"</TD><TD>");
             
                     var found = false;
-                    var num = 0;
-                    while ((num < parameterValueCount) & !found)
+                    var valueIndex = 0;
+                    while ((valueIndex < parameterValueCount) & !found)
                     {
-                        if (parameterValue[num].Name == name)
+                        if (parameterValue[valueIndex].Name == name)
                             found = true;
                         else
-                            num++;
+                            valueIndex++;
                     }
 
                     string configParameterValueConfigName;
                     int configParameterValueConfigId;
                     if (found)
                     {
-                        displayLabel = parameterValue[num].TextValue;
-                        configParameterValueConfigId = parameterValue[num].ConfigId;
-                        configParameterValueConfigName = parameterValue[num].ConfigName;
+                        displayLabel = parameterValue[valueIndex].TextValue;
+                        configParameterValueConfigId = parameterValue[valueIndex].ConfigId;
+                        configParameterValueConfigName = parameterValue[valueIndex].ConfigName;
                     }
                     else
                     {
@@ -797,18 +797,18 @@ namespace update.Configuration.Designer.Pages
             ParameterCount = Request.Form.GetInt32(@"parametercount");
             LayoutName = Request.Form.GetString(@"layoutname");
             
-            for (int num = 1; num <= ParameterCount; num++)
+            for (int parameterNr = 1; parameterNr <= ParameterCount; parameterNr++)
             {
-                var name = Request.Form.GetString(@"parameter_" + num);
-                var inherit = Request.Form.GetString(@"inherit_" + num);
+                var name = Request.Form.GetString(@"parameter_" + parameterNr);
+                var inherit = Request.Form.GetString(@"inherit_" + parameterNr);
 
-                var type = Request.Form.GetString(@"type_" + num);
+                var type = Request.Form.GetString(@"type_" + parameterNr);
                 var dao = CreateDao<WebConfigParameterValueDao>();
                 dao.Delete(ConfigAndVertical, name);
                 if (!string.IsNullOrEmpty(inherit) && !string.IsNullOrEmpty(inherit))
                 {
-                    var value = Request.Form.GetString(@"value_" + num, @" ");
-                    var catalogValueId = Request.Form.GetInt32(@"catvalid_" + num, Int32.MinValue);
+                    var value = Request.Form.GetString(@"value_" + parameterNr, @" ");
+                    var catalogValueId = Request.Form.GetInt32(@"catvalid_" + parameterNr, Int32.MinValue);
 
                     if (type == @"Checkbox")
                     {

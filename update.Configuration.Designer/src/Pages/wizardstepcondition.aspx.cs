@@ -204,7 +204,7 @@ namespace update.Configuration.Designer.Pages
                 // Nodes are emitted in node-number order; a missing left or right child is sent as
                 // -1, and missing strings as "0".
                 RecordSet recordSet = this.ExecuteQuery("SELECT knoten, conditiontype, variable, val, child_left, child_right, krit FROM portal_wizardcond_node WHERE wizardstepid = ? AND conditionnr = ? ORDER BY knoten", Array(WizardStepId, ConditionNr));
-                int num = 0;
+                int nodeCount = 0;
                 webWriter.WriteArrayStart("conditionarray");
                 while (!recordSet.EOF)
                 {
@@ -218,7 +218,7 @@ namespace update.Configuration.Designer.Pages
                     webWriter.Write(recordSet.GetString("krit"));
                     webWriter.WriteArrayEnd();
                     recordSet.MoveNext();
-                    num++;
+                    nodeCount++;
                 }
                 webWriter.WriteArrayEnd();
             }
