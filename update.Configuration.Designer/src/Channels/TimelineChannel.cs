@@ -27,8 +27,7 @@ namespace update.Configuration.Designer.Channels
 			{
 				var dao = CreateDao<TimelineDao>(conn);
 				// The DAO returns the copy itself, so no read-back is needed here.
-				var insertedTimeline = dao.Copy(target, sourceId, target.Name);
-				return insertedTimeline;
+				return dao.Copy(target, sourceId, target.Name);
 			}
 	    }
 		/// <summary>

@@ -217,8 +217,7 @@ namespace update.Configuration.UnitServices
 
         // The entity is read by id from the database, not from the configuration cache.
         var analysisDataEntity = analysisDao.ReadById(entityId, true);
-        var analysis = BuildAnalysis(analysisDataEntity);
-        return analysis;
+        return BuildAnalysis(analysisDataEntity);
       }
     }
 

@@ -65,8 +65,7 @@ namespace update.Configuration.UnitServices
         {
             // A type of Undefined builds every type from the priority list; any other value builds
             // at most that one control, so Controls may be empty.
-            var returnUnit = this.BuildFieldGroup(fieldGroupName, fieldControlType, scope);
-            return returnUnit;
+            return this.BuildFieldGroup(fieldGroupName, fieldControlType, scope);
         }
 
         /// <summary>
@@ -92,8 +91,7 @@ namespace update.Configuration.UnitServices
         public override FieldGroup GetUnit(IUnitName unitName, UnitLookupOptions scope)
         {
             // Undefined asks for all control types from the priority list, in priority order.
-            var returnUnit = this.BuildFieldGroup(unitName.UnitName, FieldControlType.Undefined, scope);
-            return returnUnit;
+            return this.BuildFieldGroup(unitName.UnitName, FieldControlType.Undefined, scope);
         }
 
         /// <summary>

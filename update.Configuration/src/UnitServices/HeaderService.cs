@@ -100,8 +100,7 @@ namespace update.Configuration.UnitServices
         /// <returns>A Header instance for the transferred key.</returns>
         public override Header GetUnit(IUnitName unitName, UnitLookupOptions scope)
         {
-            var header = BuildHeader(this, unitName.UnitName, unitName.UnitSubName, scope);
-            return header;
+            return BuildHeader(this, unitName.UnitName, unitName.UnitSubName, scope);
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace update.Configuration.Units
         /// </summary>
         public static UnitList BuildUnitList(UnitType unitType, String itemInfo, UnitLookupScope unitLookupScope, IEnumerable<UnitListItem> items)
         {
-            UnitList list = new UnitList { Scope = unitLookupScope, UnitType = unitType, Info = itemInfo, Items = items == null ? null : items.ToArray() };
-            return list;
+            return new UnitList { Scope = unitLookupScope, UnitType = unitType, Info = itemInfo, Items = items == null ? null : items.ToArray() };
         }
 
         public static EntityLookupScope ToEntityLookupScope(UnitLookupScope scope)

@@ -119,8 +119,7 @@ namespace @update.Configuration.Enterprise.Entities {
 							Expression.Call(typeof(Enumerable), "Cast", new[] { entityType }, entitiesParameter)),
 						collectionParameter,
 						entitiesParameter);
-				var adder = (PropertyAdder)adderExpression.Compile();
-				return adder;
+				return (PropertyAdder)adderExpression.Compile();
 			}
 
 			[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
@@ -131,8 +130,7 @@ namespace @update.Configuration.Enterprise.Entities {
 				var propertyGet =
 					Expression.Convert(Expression.Call(castParameter, getMethod), typeof(object));
 				LambdaExpression getterExpression = Expression.Lambda(typeof(PropertyGetter), propertyGet, parameter);
-				var getter = (PropertyGetter)getterExpression.Compile();
-				return getter;
+				return (PropertyGetter)getterExpression.Compile();
 			}
 
 			[SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
@@ -166,8 +164,7 @@ namespace @update.Configuration.Enterprise.Entities {
 							convertedValue),
 						objectParameter,
 						valueParameter);
-				var setter = (PropertySetter)setterExpression.Compile();
-				return setter;
+				return (PropertySetter)setterExpression.Compile();
 			}
 
 			private static object CreateInstance(Type type) {
