@@ -9,19 +9,19 @@ namespace update.Configuration.Contracts {
     public class FilterExpressionNode : FilterNode, System.IEquatable<FilterExpressionNode> {
 
 	public override string ToString() {
-	    var tmp1 =
+	    var valuesText =
 		FilterValues == null
 		? "null"
 		: string.Join(",", FilterValues.Select(fv => fv.ToString()));
-	    var tmp2 = ComparisonOperator ?? " ? ";
+	    var operatorText = ComparisonOperator ?? " ? ";
 	    if(!String.IsNullOrEmpty(FunctionName)) {
 		var id =
 		    FieldId < 0
 		    ? String.Empty
 		    : "F" + FieldId.ToString(System.Globalization.CultureInfo.InvariantCulture);
-		return FunctionName + "(" + id + ")" + tmp2 + tmp1;
+		return FunctionName + "(" + id + ")" + operatorText + valuesText;
 	    } else {
-		return "F" + FieldId + tmp2 + tmp1;
+		return "F" + FieldId + operatorText + valuesText;
 	    }
 	}
         
