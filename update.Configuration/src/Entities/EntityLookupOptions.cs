@@ -63,13 +63,10 @@ namespace update.Configuration.Entities
         {
             unchecked
             {
-                EntityLookupScope tmp1 = _scope;
-                CachePolicy tmp2 = _cachePolicy;
-
                 // Multiplying by the prime 397 before the XOR makes swapped scope and policy
                 // values hash differently; unchecked lets the product wrap around instead of
                 // throwing.
-                return (tmp1.GetHashCode() * 397 ^ tmp2.GetHashCode());
+                return (_scope.GetHashCode() * 397 ^ _cachePolicy.GetHashCode());
             }
         }
     }
