@@ -64,7 +64,7 @@ namespace update.Configuration.Designer.Pages
                         if(wizardStepDetails.SubStep != null)
                         {
                             writer.Write("subStep", GetWizardStepText(wizardStepDetails.SubStep));
-                            GetEventArray((int)wizardStepDetails.WizardStepId, 0, writer);
+                            GetEventArray(wizardStepDetails.WizardStepId, 0, writer);
                         }
                         else
                         {
@@ -78,7 +78,7 @@ namespace update.Configuration.Designer.Pages
                         /**
                          * getting events
                          */
-                        IList<WizardEvent> wizardEvents = GetWizardEvents((int)wizardStepDetails.WizardStepId);
+                        IList<WizardEvent> wizardEvents = GetWizardEvents(wizardStepDetails.WizardStepId);
                         if (wizardEvents != null)
                         {
 							writer.WriteArrayStart("events");
@@ -94,7 +94,7 @@ namespace update.Configuration.Designer.Pages
 								else
 									writer.Write("eventName", GetWizardStepText(wizardEvents[el].NextStep));
 								
-								GetEventArray((int)wizardStepDetails.WizardStepId, (int)wizardEvents[el].EventNr, writer);
+								GetEventArray(wizardStepDetails.WizardStepId, wizardEvents[el].EventNr, writer);
 								writer.WriteElementEnd();
 							}
 							writer.WriteArrayEnd();
