@@ -21,7 +21,7 @@ namespace update.Crm.Bb.BusinessObjects
 	///</remarks>
 	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
-	[BusinessObject("FI", Vertical = (update.Lib.Contracts.VerticalType)2)]
+	[BusinessObject("FI", Vertical = update.Lib.Contracts.VerticalType.Bb)]
 	public class Company : update.Crm.BusinessObjects.Company
 	{
 		#region Constructor

@@ -21,7 +21,7 @@ namespace update.Crm.Bb.BusinessObjects
 	///</remarks>
 	[GeneratedCode("update.datamodel.codegenerator", "8.0")]
 	[ExcludeFromCodeCoverage]
-	[BusinessObject("FB", Vertical = (update.Lib.Contracts.VerticalType)2)]
+	[BusinessObject("FB", Vertical = update.Lib.Contracts.VerticalType.Bb)]
 	public class CompanyHierarchy : update.Crm.BusinessObjects.BusinessObjectBase
 	{
 		#region Constructor
