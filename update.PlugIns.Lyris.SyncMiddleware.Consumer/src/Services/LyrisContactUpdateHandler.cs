@@ -391,8 +391,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                 // restores observation, even when Update throws. The observer is optional, as for
                 // the CRM base's commands: with none registered, nothing observes the write.
                 observerService?.IgnoreUpdateForUid(businessObjectToUpdate.Uid);
-                var result = businessObjectToUpdate.Update();
-                return result;
+                return businessObjectToUpdate.Update();
             }
             finally
             {

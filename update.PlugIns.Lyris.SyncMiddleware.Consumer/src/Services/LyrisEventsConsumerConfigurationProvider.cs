@@ -131,8 +131,7 @@ namespace update.PlugIns.Lyris.SyncMiddleware.Consumer.Services
                 // This resolves the session's own ILyrisConfigurationProvider, not this class,
                 // even though this class also implements that interface.
                 var configurationProvider = session.Services.Get<ILyrisConfigurationProvider>();
-                var result = getValue(configurationProvider);
-                return result;
+                return getValue(configurationProvider);
             });
         }
     }
