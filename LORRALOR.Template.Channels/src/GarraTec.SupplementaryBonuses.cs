@@ -31,7 +31,7 @@ namespace LORRALOR.Template.Channels
             var services = Services;
             // Any exception in this block returns the error key: a missing link, a failed read, no
             // linked FI record, or a failed template load or save. A null partner from
-            // FirstBusinessObjectOrDefault fails at the first BOPartner3.Get call and lands here
+            // FirstBusinessObjectOrDefault fails at the first company.Get call and lands here
             // too.
             try
             {
@@ -41,39 +41,39 @@ namespace LORRALOR.Template.Channels
                 }
                 // Fixed D1 record holding the OFL/LBLB form template. The AcroField names set
                 // below must exist in this PDF.
-                var w88Template = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001cf5e");
-                var w88Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
-                var w88Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var w88Command = w88Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
-                w88Command.RecordId = options.X3Link.RecordId;
-                // Only fields 64 and 65 are read. Any other field number passed to BO88File.Get
+                var templateUid = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001cf5e");
+                var x3Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
+                var x3Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var x3Command = x3Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
+                x3Command.RecordId = options.X3Link.RecordId;
+                // Only fields 64 and 65 are read. Any other field number passed to x3Record.Get
                 // later must be added here first.
-                w88Command.OutputFields.Add(64, 65);
-                var BO88File = w88Command.Execute();
+                x3Command.OutputFields.Add(64, 65);
+                var x3Record = x3Command.Execute();
                 // Takes the first FI record linked to the source record. Its fields 2, 3, 7, 8 and
                 // 10 fill the address block, and field 2 also goes into the file name.
-                var allPartner3 = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(w88Uid)).LimitTo(1).Execute();
-                var BOPartner3 = allPartner3.FirstBusinessObjectOrDefault();
-                Stream outputStreamPartner3File = new MemoryStream();
-                var w88DocumentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                w88DocumentService.LoadDocument(w88Template, outputStreamPartner3File);
+                var companies = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
+                var company = companies.FirstBusinessObjectOrDefault();
+                Stream templateStream = new MemoryStream();
+                var documentsService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
+                documentsService.LoadDocument(templateUid, templateStream);
                 using (MemoryStream outputVorlageMemoryStreamA = new MemoryStream()) {
                     // LoadDocument writes into the stream, which leaves the position at the end.
                     // Rewinding is needed before PdfReader can parse from the start.
-                    outputStreamPartner3File.Position = 0;
-                    PdfReader reader = new PdfReader(outputStreamPartner3File);
+                    templateStream.Position = 0;
+                    PdfReader reader = new PdfReader(templateStream);
                     PdfStamper stamper = new PdfStamper(reader, outputVorlageMemoryStreamA);
                     AcroFields fields = stamper.AcroFields;
                     // Each Get(...).ToString() throws on a null value, so an empty source field
                     // sends the whole call to the error key.
-                    fields.SetField("Firma", BOPartner3.Get(2).ToString());
-                    fields.SetField("Straße", BOPartner3.Get(10).ToString());
-                    fields.SetField("HDLNummer", BOPartner3.Get(3).ToString());
+                    fields.SetField("Firma", company.Get(2).ToString());
+                    fields.SetField("Straße", company.Get(10).ToString());
+                    fields.SetField("HDLNummer", company.Get(3).ToString());
                     // PLZ_Ort joins fields 7 and 8 with one space, for example "12345" and
                     // "Musterstadt" give "12345 Musterstadt".
-                    fields.SetField("PLZ_Ort", BOPartner3.Get(7).ToString() + " " + BOPartner3.Get(8).ToString());
-                    fields.SetField("gültigbis", BO88File.Get(64).ToString());
-                    fields.SetField("gültigab", BO88File.Get(65).ToString());
+                    fields.SetField("PLZ_Ort", company.Get(7).ToString() + " " + company.Get(8).ToString());
+                    fields.SetField("gültigbis", x3Record.Get(64).ToString());
+                    fields.SetField("gültigab", x3Record.Get(65).ToString());
                     // Flattening turns the form fields into fixed page content, so the saved PDF
                     // can no longer be edited as a form.
                     stamper.FormFlattening = true;
@@ -93,18 +93,18 @@ namespace LORRALOR.Template.Channels
                     var command = services.GetInfoAreaService("D1").CreateCommand<update.Crm.Contracts.InfoAreaServices.INewCommand>();
                     // The new D1 record must be created by Execute before SaveDocument, because
                     // the content is stored under the Uid the record receives.
-                    var BO88file = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services) {
-                        Name = "Bonus" + string.Format("{0:yyyy}", BO88File.GetDate(65)) + "_ZvOFLBLB_" + rgx.Replace(BOPartner3.Get(2).ToString(), " ") + ".pdf"
+                    var newDocument = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services) {
+                        Name = "Bonus" + string.Format("{0:yyyy}", x3Record.GetDate(65)) + "_ZvOFLBLB_" + rgx.Replace(company.Get(2).ToString(), " ") + ".pdf"
                     };
                     command.Execute();
-                    w88DocumentService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
+                    documentsService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
                     // Links the new document to the source record so it appears there. The
                     // returned link object is not used.
-                    var w88Link = DocumentsTools.CreateLink(services, w88Uid, BO88file.Uid);
+                    var documentLink = DocumentsTools.CreateLink(services, x3Uid, newDocument.Uid);
                     var documentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
                     // The key of the new document is what the channel returns to the caller on
                     // success.
-                    return documentService.ToDocumentKey(BO88file.Uid);
+                    return documentService.ToDocumentKey(newDocument.Uid);
                 }
             }
             catch(Exception)
@@ -133,35 +133,35 @@ namespace LORRALOR.Template.Channels
                 }
                 // Fixed D1 record holding the Bestandsbonus template. It must contain the fields
                 // BestTEUR, BestProz and BStichtag.
-                var w88Template = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030002e0dd");
-                var w88Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
-                var w88Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var w88Command = w88Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
-                w88Command.RecordId = options.X3Link.RecordId;
+                var templateUid = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030002e0dd");
+                var x3Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
+                var x3Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var x3Command = x3Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
+                x3Command.RecordId = options.X3Link.RecordId;
                 // Field 64 is read but not used. Field 65 is used only for the year in the file
                 // name. 7068, 7069 and 70 fill the form.
-                w88Command.OutputFields.Add(64, 65, 7068, 7069, 70);
-                var BO88File = w88Command.Execute();
-                var allPartner3 = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(w88Uid)).LimitTo(1).Execute();
-                var BOPartner3 = allPartner3.FirstBusinessObjectOrDefault();
-                Stream outputStreamPartner3File = new MemoryStream();
-                var w88DocumentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                w88DocumentService.LoadDocument(w88Template, outputStreamPartner3File);
+                x3Command.OutputFields.Add(64, 65, 7068, 7069, 70);
+                var x3Record = x3Command.Execute();
+                var companies = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
+                var company = companies.FirstBusinessObjectOrDefault();
+                Stream templateStream = new MemoryStream();
+                var documentsService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
+                documentsService.LoadDocument(templateUid, templateStream);
                 using (MemoryStream outputVorlageMemoryStreamA = new MemoryStream())
                 {
                     // Same rewind as in CHZusatzOFLBLB, because LoadDocument leaves the stream
                     // positioned at the end.
-                    outputStreamPartner3File.Position = 0;
-                    PdfReader reader = new PdfReader(outputStreamPartner3File);
+                    templateStream.Position = 0;
+                    PdfReader reader = new PdfReader(templateStream);
                     PdfStamper stamper = new PdfStamper(reader, outputVorlageMemoryStreamA);
                     AcroFields fields = stamper.AcroFields;
-                    fields.SetField("Firma", BOPartner3.Get(2).ToString());
-                    fields.SetField("Straße", BOPartner3.Get(10).ToString());
-                    fields.SetField("HDLNummer", BOPartner3.Get(3).ToString());
-                    fields.SetField("PLZ_Ort", BOPartner3.Get(7).ToString() + " " + BOPartner3.Get(8).ToString());
-                    fields.SetField("BestTEUR", BO88File.Get(7068).ToString());
-                    fields.SetField("BestProz", BO88File.Get(7069).ToString());
-                    fields.SetField("BStichtag", BO88File.Get(70).ToString());
+                    fields.SetField("Firma", company.Get(2).ToString());
+                    fields.SetField("Straße", company.Get(10).ToString());
+                    fields.SetField("HDLNummer", company.Get(3).ToString());
+                    fields.SetField("PLZ_Ort", company.Get(7).ToString() + " " + company.Get(8).ToString());
+                    fields.SetField("BestTEUR", x3Record.Get(7068).ToString());
+                    fields.SetField("BestProz", x3Record.Get(7069).ToString());
+                    fields.SetField("BStichtag", x3Record.Get(70).ToString());
                     stamper.FormFlattening = true;
                     // Must come before ToArray below, because the PDF bytes are only complete
                     // after Close.
@@ -172,15 +172,15 @@ namespace LORRALOR.Template.Channels
                     // keeps ASCII punctuation in the name.
                     Regex rgx = new Regex("[^a-zA-Z0-9 -_äöüÄÖÜ]");
                     var command = services.GetInfoAreaService("D1").CreateCommand<update.Crm.Contracts.InfoAreaServices.INewCommand>();
-                    var BO88file = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
+                    var newDocument = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
                     {
-                        Name = "Bonus" + string.Format("{0:yyyy}", BO88File.GetDate(65)) + "_Bestandsbonus_" + rgx.Replace(BOPartner3.Get(2).ToString(), " ") + ".pdf"
+                        Name = "Bonus" + string.Format("{0:yyyy}", x3Record.GetDate(65)) + "_Bestandsbonus_" + rgx.Replace(company.Get(2).ToString(), " ") + ".pdf"
                     };
                     command.Execute();
-                    w88DocumentService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
-                    var w88Link = DocumentsTools.CreateLink(services, w88Uid, BO88file.Uid);
+                    documentsService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
+                    var documentLink = DocumentsTools.CreateLink(services, x3Uid, newDocument.Uid);
                     var documentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                    return documentService.ToDocumentKey(BO88file.Uid);
+                    return documentService.ToDocumentKey(newDocument.Uid);
                 }
             }
             catch (Exception)
@@ -209,34 +209,34 @@ namespace LORRALOR.Template.Channels
                 }
                 // Fixed D1 record holding the LSP template. It needs a "gesellschafter" field in
                 // addition to the common ones.
-                var w88Template = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001cf72");
-                var w88Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
-                var w88Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var w88Command = w88Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
-                w88Command.RecordId = options.X3Link.RecordId;
+                var templateUid = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001cf72");
+                var x3Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
+                var x3Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var x3Command = x3Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
+                x3Command.RecordId = options.X3Link.RecordId;
                 // Field 79 is read only for this form. It is printed as plain text through Get,
                 // not through GetCatalogText.
-                w88Command.OutputFields.Add(64, 65, 79);
-                var BO88File = w88Command.Execute();
-                var allPartner3 = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(w88Uid)).LimitTo(1).Execute();
-                var BOPartner3 = allPartner3.FirstBusinessObjectOrDefault();
-                Stream outputStreamPartner3File = new MemoryStream();
-                var w88DocumentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                w88DocumentService.LoadDocument(w88Template, outputStreamPartner3File);
+                x3Command.OutputFields.Add(64, 65, 79);
+                var x3Record = x3Command.Execute();
+                var companies = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
+                var company = companies.FirstBusinessObjectOrDefault();
+                Stream templateStream = new MemoryStream();
+                var documentsService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
+                documentsService.LoadDocument(templateUid, templateStream);
                 using (MemoryStream outputVorlageMemoryStreamA = new MemoryStream())
                 {
                     // Same rewind as in CHZusatzOFLBLB, before PdfReader parses the template.
-                    outputStreamPartner3File.Position = 0;
-                    PdfReader reader = new PdfReader(outputStreamPartner3File);
+                    templateStream.Position = 0;
+                    PdfReader reader = new PdfReader(templateStream);
                     PdfStamper stamper = new PdfStamper(reader, outputVorlageMemoryStreamA);
                     AcroFields fields = stamper.AcroFields;
-                    fields.SetField("Firma", BOPartner3.Get(2).ToString());
-                    fields.SetField("Straße", BOPartner3.Get(10).ToString());
-                    fields.SetField("HDLNummer", BOPartner3.Get(3).ToString());
-                    fields.SetField("PLZ_Ort", BOPartner3.Get(7).ToString() + " " + BOPartner3.Get(8).ToString());
-                    fields.SetField("gültigbis", BO88File.Get(64).ToString());
-                    fields.SetField("gültigab", BO88File.Get(65).ToString());
-                    fields.SetField("gesellschafter", BO88File.Get(79).ToString());
+                    fields.SetField("Firma", company.Get(2).ToString());
+                    fields.SetField("Straße", company.Get(10).ToString());
+                    fields.SetField("HDLNummer", company.Get(3).ToString());
+                    fields.SetField("PLZ_Ort", company.Get(7).ToString() + " " + company.Get(8).ToString());
+                    fields.SetField("gültigbis", x3Record.Get(64).ToString());
+                    fields.SetField("gültigab", x3Record.Get(65).ToString());
+                    fields.SetField("gesellschafter", x3Record.Get(79).ToString());
                     stamper.FormFlattening = true;
                     // Close writes the PDF into the memory stream and must come before ToArray.
                     stamper.Close();
@@ -244,15 +244,15 @@ namespace LORRALOR.Template.Channels
                     outputVorlageMemoryStream.Position = 0;
                     Regex rgx = new Regex("[^a-zA-Z0-9 -_äöüÄÖÜ]");
                     var command = services.GetInfoAreaService("D1").CreateCommand<update.Crm.Contracts.InfoAreaServices.INewCommand>();
-                    var BO88file = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
+                    var newDocument = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
                     {
-                        Name = "Bonus" + string.Format("{0:yyyy}", BO88File.GetDate(65)) + "_ZvLSP_" + rgx.Replace(BOPartner3.Get(2).ToString(), " ") + ".pdf"
+                        Name = "Bonus" + string.Format("{0:yyyy}", x3Record.GetDate(65)) + "_ZvLSP_" + rgx.Replace(company.Get(2).ToString(), " ") + ".pdf"
                     };
                     command.Execute();
-                    w88DocumentService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
-                    var w88Link = DocumentsTools.CreateLink(services, w88Uid, BO88file.Uid);
+                    documentsService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
+                    var documentLink = DocumentsTools.CreateLink(services, x3Uid, newDocument.Uid);
                     var documentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                    return documentService.ToDocumentKey(BO88file.Uid);
+                    return documentService.ToDocumentKey(newDocument.Uid);
                 }
             }
             catch (Exception)
@@ -281,31 +281,31 @@ namespace LORRALOR.Template.Channels
                 }
                 // Fixed D1 record holding the OFL template. The filling steps match
                 // CHZusatzOFLBLB, and only the template and the name part differ.
-                var w88Template = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001d0a6");
-                var w88Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
-                var w88Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var w88Command = w88Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
-                w88Command.RecordId = options.X3Link.RecordId;
-                w88Command.OutputFields.Add(64, 65);
-                var BO88File = w88Command.Execute();
-                var allPartner3 = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(w88Uid)).LimitTo(1).Execute();
-                var BOPartner3 = allPartner3.FirstBusinessObjectOrDefault();
-                Stream outputStreamPartner3File = new MemoryStream();
-                var w88DocumentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                w88DocumentService.LoadDocument(w88Template, outputStreamPartner3File);
+                var templateUid = update.Crm.Contracts.RecordUid.Parse("D1", "x000000030001d0a6");
+                var x3Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
+                var x3Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var x3Command = x3Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
+                x3Command.RecordId = options.X3Link.RecordId;
+                x3Command.OutputFields.Add(64, 65);
+                var x3Record = x3Command.Execute();
+                var companies = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
+                var company = companies.FirstBusinessObjectOrDefault();
+                Stream templateStream = new MemoryStream();
+                var documentsService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
+                documentsService.LoadDocument(templateUid, templateStream);
                 using (MemoryStream outputVorlageMemoryStreamA = new MemoryStream())
                 {
                     // Same rewind as in CHZusatzOFLBLB.
-                    outputStreamPartner3File.Position = 0;
-                    PdfReader reader = new PdfReader(outputStreamPartner3File);
+                    templateStream.Position = 0;
+                    PdfReader reader = new PdfReader(templateStream);
                     PdfStamper stamper = new PdfStamper(reader, outputVorlageMemoryStreamA);
                     AcroFields fields = stamper.AcroFields;
-                    fields.SetField("Firma", BOPartner3.Get(2).ToString());
-                    fields.SetField("Straße", BOPartner3.Get(10).ToString());
-                    fields.SetField("HDLNummer", BOPartner3.Get(3).ToString());
-                    fields.SetField("PLZ_Ort", BOPartner3.Get(7).ToString() + " " + BOPartner3.Get(8).ToString());
-                    fields.SetField("gültigbis", BO88File.Get(64).ToString());
-                    fields.SetField("gültigab", BO88File.Get(65).ToString());
+                    fields.SetField("Firma", company.Get(2).ToString());
+                    fields.SetField("Straße", company.Get(10).ToString());
+                    fields.SetField("HDLNummer", company.Get(3).ToString());
+                    fields.SetField("PLZ_Ort", company.Get(7).ToString() + " " + company.Get(8).ToString());
+                    fields.SetField("gültigbis", x3Record.Get(64).ToString());
+                    fields.SetField("gültigab", x3Record.Get(65).ToString());
                     stamper.FormFlattening = true;
                     // Close writes the PDF into the memory stream and must come before ToArray.
                     stamper.Close();
@@ -313,15 +313,15 @@ namespace LORRALOR.Template.Channels
                     outputVorlageMemoryStream.Position = 0;
                     Regex rgx = new Regex("[^a-zA-Z0-9 -_äöüÄÖÜ]");
                     var command = services.GetInfoAreaService("D1").CreateCommand<update.Crm.Contracts.InfoAreaServices.INewCommand>();
-                    var BO88file = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
+                    var newDocument = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
                     {
-                        Name = "Bonus" + string.Format("{0:yyyy}", BO88File.GetDate(65)) + "_ZvOFL_" + rgx.Replace(BOPartner3.Get(2).ToString(), " ") + ".pdf"
+                        Name = "Bonus" + string.Format("{0:yyyy}", x3Record.GetDate(65)) + "_ZvOFL_" + rgx.Replace(company.Get(2).ToString(), " ") + ".pdf"
                     };
                     command.Execute();
-                    w88DocumentService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
-                    var w88Link = DocumentsTools.CreateLink(services, w88Uid, BO88file.Uid);
+                    documentsService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
+                    var documentLink = DocumentsTools.CreateLink(services, x3Uid, newDocument.Uid);
                     var documentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                    return documentService.ToDocumentKey(BO88file.Uid);
+                    return documentService.ToDocumentKey(newDocument.Uid);
                 }
             }
             catch (Exception)
@@ -350,58 +350,58 @@ namespace LORRALOR.Template.Channels
                 }
                 // Fixed D1 record holding the Loyalitätsbonus attachment template. Its field names
                 // differ from the other forms.
-                var w88Template = (update.Crm.Contracts.RecordUid.Parse("D1", "x0000000100020e82"));
-                var w88Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
-                var w88Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var w88Command = w88Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
-                w88Command.RecordId = options.X3Link.RecordId;
+                var templateUid = (update.Crm.Contracts.RecordUid.Parse("D1", "x0000000100020e82"));
+                var x3Uid = update.Crm.Contracts.RecordUid.Parse(options.X3Link.InfoAreaId, options.X3Link.RecordId.ToString());
+                var x3Service = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var x3Command = x3Service.CreateCommand<update.Crm.Contracts.InfoAreaServices.IReadCommand>();
+                x3Command.RecordId = options.X3Link.RecordId;
                 // Every field number used with Get or GetCatalogText below must appear in this
                 // list. Fields 7021, 7020, 22, 21 and 20 are read as catalog texts.
-                w88Command.OutputFields.Add(7092, 7045, 7040, 7039, 7038, 7037, 7036, 7035, 7021, 7020, 76, 75, 74, 65, 49, 48, 47, 23, 22, 21, 20, 5);
-                var BO88File = w88Command.Execute();
-                var allPartner3 = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(w88Uid)).LimitTo(1).Execute();
-                var BOPartner3 = allPartner3.FirstBusinessObjectOrDefault();
-                Stream outputStreamPartner3File = new MemoryStream();
-                var w88DocumentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                w88DocumentService.LoadDocument(w88Template, outputStreamPartner3File);
+                x3Command.OutputFields.Add(7092, 7045, 7040, 7039, 7038, 7037, 7036, 7035, 7021, 7020, 76, 75, 74, 65, 49, 48, 47, 23, 22, 21, 20, 5);
+                var x3Record = x3Command.Execute();
+                var companies = services.FromInfoArea("FI").Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
+                var company = companies.FirstBusinessObjectOrDefault();
+                Stream templateStream = new MemoryStream();
+                var documentsService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
+                documentsService.LoadDocument(templateUid, templateStream);
                 using (MemoryStream outputVorlageMemoryStreamA = new MemoryStream())
                 {
                     // Same rewind as in CHZusatzOFLBLB.
-                    outputStreamPartner3File.Position = 0;
-                    PdfReader reader = new PdfReader(outputStreamPartner3File);
+                    templateStream.Position = 0;
+                    PdfReader reader = new PdfReader(templateStream);
                     PdfStamper stamper = new PdfStamper(reader, outputVorlageMemoryStreamA);
                     AcroFields fields = stamper.AcroFields;
-                    fields.SetField("Firma", BOPartner3.Get(2).ToString());
-                    fields.SetField("Straße", BOPartner3.Get(10).ToString());
-                    fields.SetField("HDLNummer", BOPartner3.Get(3).ToString());
-                    fields.SetField("PLZ_Ort", BOPartner3.Get(7).ToString() + " " + BOPartner3.Get(8).ToString());
+                    fields.SetField("Firma", company.Get(2).ToString());
+                    fields.SetField("Straße", company.Get(10).ToString());
+                    fields.SetField("HDLNummer", company.Get(3).ToString());
+                    fields.SetField("PLZ_Ort", company.Get(7).ToString() + " " + company.Get(8).ToString());
                     // The step values run in reverse: field 7040 fills Stufe3 and 7035 fills
                     // Stufe1. The same reverse order holds for 76 to 74 and 49 to 47.
-                    fields.SetField("FM_Ort_Datum", BO88File.Get(7045).ToString());
-                    fields.SetField("HF_Stufe3_200", BO88File.Get(7040).ToString());
-                    fields.SetField("HF_Stufe2_200", BO88File.Get(7039).ToString());
-                    fields.SetField("HF_Stufe1_200", BO88File.Get(7038).ToString());
-                    fields.SetField("HF_Stufe3_100", BO88File.Get(7037).ToString());
-                    fields.SetField("HF_Stufe2_100", BO88File.Get(7036).ToString());
-                    fields.SetField("HF_Stufe1_100", BO88File.Get(7035).ToString());
+                    fields.SetField("FM_Ort_Datum", x3Record.Get(7045).ToString());
+                    fields.SetField("HF_Stufe3_200", x3Record.Get(7040).ToString());
+                    fields.SetField("HF_Stufe2_200", x3Record.Get(7039).ToString());
+                    fields.SetField("HF_Stufe1_200", x3Record.Get(7038).ToString());
+                    fields.SetField("HF_Stufe3_100", x3Record.Get(7037).ToString());
+                    fields.SetField("HF_Stufe2_100", x3Record.Get(7036).ToString());
+                    fields.SetField("HF_Stufe1_100", x3Record.Get(7035).ToString());
                     // GetCatalogText prints the catalog entry's text rather than the stored code.
                     // An empty catalog value that comes back as null would throw here and lead to
                     // the error key.
-                    fields.SetField("TST_pb", BO88File.GetCatalogText(7021).ToString());
-                    fields.SetField("TST_gb", BO88File.GetCatalogText(7020).ToString());
-                    fields.SetField("gültigab", BO88File.Get(65).ToString());
-                    fields.SetField("stufeproz3", BO88File.Get(76).ToString());
-                    fields.SetField("stufeproz2", BO88File.Get(75).ToString());
-                    fields.SetField("stufeproz1", BO88File.Get(74).ToString());
-                    fields.SetField("stufeteur3", BO88File.Get(49).ToString());
-                    fields.SetField("stufeteur2", BO88File.Get(48).ToString());
-                    fields.SetField("stufeteur1", BO88File.Get(47).ToString());
-                    fields.SetField("TST_vp", BO88File.Get(23).ToString());
-                    fields.SetField("TST_zahlung", BO88File.GetCatalogText(22).ToString());
-                    fields.SetField("TST_bvart", BO88File.GetCatalogText(21).ToString());
-                    fields.SetField("TST_herkunft", BO88File.GetCatalogText(20).ToString());
-                    fields.SetField("TST_laufnr", BO88File.Get(5).ToString());
-                    fields.SetField("Bonusumsatz", BO88File.Get(7092).ToString());
+                    fields.SetField("TST_pb", x3Record.GetCatalogText(7021).ToString());
+                    fields.SetField("TST_gb", x3Record.GetCatalogText(7020).ToString());
+                    fields.SetField("gültigab", x3Record.Get(65).ToString());
+                    fields.SetField("stufeproz3", x3Record.Get(76).ToString());
+                    fields.SetField("stufeproz2", x3Record.Get(75).ToString());
+                    fields.SetField("stufeproz1", x3Record.Get(74).ToString());
+                    fields.SetField("stufeteur3", x3Record.Get(49).ToString());
+                    fields.SetField("stufeteur2", x3Record.Get(48).ToString());
+                    fields.SetField("stufeteur1", x3Record.Get(47).ToString());
+                    fields.SetField("TST_vp", x3Record.Get(23).ToString());
+                    fields.SetField("TST_zahlung", x3Record.GetCatalogText(22).ToString());
+                    fields.SetField("TST_bvart", x3Record.GetCatalogText(21).ToString());
+                    fields.SetField("TST_herkunft", x3Record.GetCatalogText(20).ToString());
+                    fields.SetField("TST_laufnr", x3Record.Get(5).ToString());
+                    fields.SetField("Bonusumsatz", x3Record.Get(7092).ToString());
                     // Flattening fixes the many tier values as page content in the saved copy.
                     stamper.FormFlattening = true;
                     // Close writes the PDF into the memory stream and must come before ToArray.
@@ -410,15 +410,15 @@ namespace LORRALOR.Template.Channels
                     outputVorlageMemoryStream.Position = 0;
                     Regex rgx = new Regex("[^a-zA-Z0-9 -_äöüÄÖÜ]");
                     var command = services.GetInfoAreaService("D1").CreateCommand<update.Crm.Contracts.InfoAreaServices.INewCommand>();
-                    var BO88file = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
+                    var newDocument = command.BusinessObject = new update.Crm.BusinessObjects.Documents(services)
                     {
-                        Name = "Bonus" + string.Format("{0:yyyy}", BO88File.GetDate(65)) + "_Anlage_Loyalitätsbonus_" + rgx.Replace(BOPartner3.Get(2).ToString(), " ") + ".pdf"
+                        Name = "Bonus" + string.Format("{0:yyyy}", x3Record.GetDate(65)) + "_Anlage_Loyalitätsbonus_" + rgx.Replace(company.Get(2).ToString(), " ") + ".pdf"
                     };
                     command.Execute();
-                    w88DocumentService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
-                    var w88Link = DocumentsTools.CreateLink(services, w88Uid, BO88file.Uid);
+                    documentsService.SaveDocument(command.BusinessObject.Uid, outputVorlageMemoryStream);
+                    var documentLink = DocumentsTools.CreateLink(services, x3Uid, newDocument.Uid);
                     var documentService = services.Get<update.Crm.Contracts.Services.IDocumentsService>();
-                    return documentService.ToDocumentKey(BO88file.Uid);
+                    return documentService.ToDocumentKey(newDocument.Uid);
                 }
             }
             catch (Exception)
