@@ -49,8 +49,8 @@ namespace LORRALOR.Template.Channels
                 RecordUid templateUid = RecordUid.Parse("D1", "x000000030002e160");
                 RecordUid recordUid = RecordUid.Parse(options.X3Link.InfoAreaId,options.X3Link.RecordId.ToString());
             
-                var infoAreaService1 = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var read = infoAreaService1.CreateCommand<IReadCommand>();
+                var sourceInfoAreaService = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var read = sourceInfoAreaService.CreateCommand<IReadCommand>();
             
                 read.RecordId = options.X3Link.RecordId;
                 // Only the fields listed here are read. Field 65 supplies the year for the file
@@ -82,10 +82,10 @@ namespace LORRALOR.Template.Channels
 
                 IBusinessObject businessobject = read.Execute();
                 
-                var infoAreaService2 = services.FromInfoArea("FI");
+                var companyInfoArea = services.FromInfoArea("FI");
                 // Takes the first FI record linked to the source record. Fields 2, 3, 7, 8 and 10
                 // fill Firma, HDLNummer, PLZ_Ort and Straße.
-                var find = infoAreaService2.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
+                var find = companyInfoArea.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
                 IFindResultsCollection CollectionBusinessObjects = find.Execute();
                 IBusinessObject FIBusinessObject = CollectionBusinessObjects.FirstBusinessObjectOrDefault();
                 
@@ -148,7 +148,7 @@ namespace LORRALOR.Template.Channels
                 
                     // Links the new document to the source record so it appears there. The
                     // returned Uid is not used further.
-                    RecordUid recordUid2 = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
+                    RecordUid documentLinkUid = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
                     IDocumentsService documentService2 = Services.Get<IDocumentsService>();
                 
                     return documentService2.ToDocumentKey(create.BusinessObject.Uid);
@@ -186,8 +186,8 @@ namespace LORRALOR.Template.Channels
                 RecordUid templateUid = RecordUid.Parse("D1", "x000000030002df6c");
                 RecordUid recordUid = RecordUid.Parse(options.X3Link.InfoAreaId,options.X3Link.RecordId.ToString());
             
-                var infoAreaService1 = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var read = infoAreaService1.CreateCommand<IReadCommand>();
+                var sourceInfoAreaService = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var read = sourceInfoAreaService.CreateCommand<IReadCommand>();
             
                 read.RecordId = options.X3Link.RecordId; 
                 // These are the stage thresholds, amounts and text fields used in the form below,
@@ -216,8 +216,8 @@ namespace LORRALOR.Template.Channels
                 
                 IBusinessObject businessobject = read.Execute();
                 
-                var infoAreaService2 = services.FromInfoArea("FI");
-                var find = infoAreaService2.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
+                var companyInfoArea = services.FromInfoArea("FI");
+                var find = companyInfoArea.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
                 IFindResultsCollection CollectionBusinessObjects = find.Execute();
                 IBusinessObject FIBusinessObject = CollectionBusinessObjects.FirstBusinessObjectOrDefault();
                 
@@ -295,7 +295,7 @@ namespace LORRALOR.Template.Channels
                 
                     documentService.SaveDocument(create.BusinessObject.Uid, result);
                 
-                    RecordUid recordUid2 = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
+                    RecordUid documentLinkUid = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
                     IDocumentsService documentService2 = Services.Get<IDocumentsService>();
                 
                     return documentService2.ToDocumentKey(create.BusinessObject.Uid);
@@ -332,8 +332,8 @@ namespace LORRALOR.Template.Channels
                 RecordUid templateUid = RecordUid.Parse("D1", "x000000030002E36A");
                 RecordUid recordUid = RecordUid.Parse(options.X3Link.InfoAreaId,options.X3Link.RecordId.ToString());
             
-                var infoAreaService1 = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var read = infoAreaService1.CreateCommand<IReadCommand>();
+                var sourceInfoAreaService = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var read = sourceInfoAreaService.CreateCommand<IReadCommand>();
             
                 read.RecordId = options.X3Link.RecordId;
                 read.OutputFields.Add(new[]
@@ -360,10 +360,10 @@ namespace LORRALOR.Template.Channels
                 
                 IBusinessObject businessobject = read.Execute();
                 
-                var infoAreaService2 = services.FromInfoArea("FI");
+                var companyInfoArea = services.FromInfoArea("FI");
                 // Field 7205 is read in addition to the address fields because it is the key that
                 // groups the connected businesses.
-                var find = infoAreaService2.Select(2, 3, 7, 8, 10, 7205).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
+                var find = companyInfoArea.Select(2, 3, 7, 8, 10, 7205).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
                 IFindResultsCollection CollectionBusinessObjects = find.Execute();
                 IBusinessObject FIBusinessObject = CollectionBusinessObjects.FirstBusinessObjectOrDefault();
                 
@@ -457,7 +457,7 @@ namespace LORRALOR.Template.Channels
                 
                     documentService.SaveDocument(create.BusinessObject.Uid, result);
                 
-                    RecordUid recordUid2 = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
+                    RecordUid documentLinkUid = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
                     IDocumentsService documentService2 = Services.Get<IDocumentsService>();
                 
                     return documentService2.ToDocumentKey(create.BusinessObject.Uid);
@@ -493,8 +493,8 @@ namespace LORRALOR.Template.Channels
                 RecordUid templateUid = RecordUid.Parse("D1", "x000000030002E391");
                 RecordUid recordUid = RecordUid.Parse(options.X3Link.InfoAreaId,options.X3Link.RecordId.ToString());
             
-                var infoAreaService1 = services.GetInfoAreaService(options.X3Link.InfoAreaId);
-                var read = infoAreaService1.CreateCommand<IReadCommand>();
+                var sourceInfoAreaService = services.GetInfoAreaService(options.X3Link.InfoAreaId);
+                var read = sourceInfoAreaService.CreateCommand<IReadCommand>();
             
                 read.RecordId = options.X3Link.RecordId;
                 read.OutputFields.Add(new[]
@@ -524,8 +524,8 @@ namespace LORRALOR.Template.Channels
 
                 IBusinessObject businessobject = read.Execute();
                 
-                var infoAreaService2 = services.FromInfoArea("FI");
-                var find = infoAreaService2.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
+                var companyInfoArea = services.FromInfoArea("FI");
+                var find = companyInfoArea.Select(2, 3, 7, 8, 10).LinkedTo(LinkTools.CreateLink(recordUid)).LimitTo(1);
                 IFindResultsCollection CollectionBusinessObjects = find.Execute();
                 IBusinessObject FIBusinessObject = CollectionBusinessObjects.FirstBusinessObjectOrDefault();
                 
@@ -570,7 +570,7 @@ namespace LORRALOR.Template.Channels
                 
                     documentService.SaveDocument(create.BusinessObject.Uid, result);
                 
-                    RecordUid recordUid2 = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
+                    RecordUid documentLinkUid = DocumentsTools.CreateLink(Services, recordUid, create.BusinessObject.Uid);
                     IDocumentsService documentService2 = Services.Get<IDocumentsService>();
                 
                     return documentService2.ToDocumentKey(create.BusinessObject.Uid);
