@@ -124,11 +124,11 @@ using System.Text.RegularExpressions;
                 // 10 fill Firma, HDLNummer, PLZ_Ort and Straße. If no FI record is linked, the
                 // first FIbusinessObject.Get call throws and the method returns the placeholder
                 // key.
-                var readCommand7 = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
+                var companies = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
                 .LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
 
 
-                IBusinessObject FIbusinessObject = readCommand7.FirstBusinessObjectOrDefault();
+                IBusinessObject FIbusinessObject = companies.FirstBusinessObjectOrDefault();
 
 
 
@@ -353,11 +353,11 @@ using System.Text.RegularExpressions;
 
                 var inputBO = readCommandX3.Execute();
 
-                var readCommand7 = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
+                var companies = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
                 .LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
 
 
-                IBusinessObject FIbusinessObject = readCommand7.FirstBusinessObjectOrDefault();
+                IBusinessObject FIbusinessObject = companies.FirstBusinessObjectOrDefault();
 
 
 
@@ -568,11 +568,11 @@ using System.Text.RegularExpressions;
 
                 var inputBO = readCommandX3.Execute();
 
-                var readCommand7 = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
+                var companies = svcCrm.FromInfoArea("FI").Select(2, 3, 7, 8, 10)
                 .LinkedTo(LinkTools.CreateLink(x3Uid)).LimitTo(1).Execute();
 
 
-                IBusinessObject FIbusinessObject = readCommand7.FirstBusinessObjectOrDefault();
+                IBusinessObject FIbusinessObject = companies.FirstBusinessObjectOrDefault();
 
 
 

@@ -123,8 +123,8 @@ namespace LORRALOR.Template.Channels
                     // The bytes are copied into a fresh stream at position 0. This way
                     // SaveDocument reads the whole PDF regardless of the state output was left in
                     // by the stamper.
-                    MemoryStream outputStream3 = new MemoryStream(output.ToArray());
-                    outputStream3.Position = 0;
+                    MemoryStream documentStream = new MemoryStream(output.ToArray());
+                    documentStream.Position = 0;
 
                     // Every character outside letters, digits, space, underscore, hyphen and
                     // German umlauts becomes a space. For example, "A&B GmbH." turns into "A B
@@ -145,7 +145,7 @@ namespace LORRALOR.Template.Channels
                     // need the Uid it receives.
                     reco.Execute();
 
-                    docService.SaveDocument(reco.BusinessObject.Uid, outputStream3);
+                    docService.SaveDocument(reco.BusinessObject.Uid, documentStream);
 
                     // Links the new document to the X3 record, so the document appears under that
                     // record.
@@ -267,8 +267,8 @@ namespace LORRALOR.Template.Channels
 
 
                     // Copies the finished bytes into a new stream at position 0 for SaveDocument.
-                    MemoryStream outputStream3 = new MemoryStream(output.ToArray());
-                    outputStream3.Position = 0;
+                    MemoryStream documentStream = new MemoryStream(output.ToArray());
+                    documentStream.Position = 0;
 
                     // Replaces each character outside the allowed set with a space, keeping the
                     // file name within letters, digits, space, underscore, hyphen and umlauts.
@@ -287,7 +287,7 @@ namespace LORRALOR.Template.Channels
                     // link.
                     reco.Execute();
 
-                    docService.SaveDocument(reco.BusinessObject.Uid, outputStream3);
+                    docService.SaveDocument(reco.BusinessObject.Uid, documentStream);
 
                     var link = DocumentsTools.CreateLink(sl, actionRes, reco.BusinessObject.Uid);
 
@@ -495,8 +495,8 @@ namespace LORRALOR.Template.Channels
 
 
                     // Copies the finished PDF into a new stream at position 0 for SaveDocument.
-                    MemoryStream outputStream3 = new MemoryStream(output.ToArray());
-                    outputStream3.Position = 0;
+                    MemoryStream documentStream = new MemoryStream(output.ToArray());
+                    documentStream.Position = 0;
 
                     // Same file-name cleaning as in the attachments: each disallowed character
                     // becomes a space.
@@ -516,7 +516,7 @@ namespace LORRALOR.Template.Channels
                     // link.
                     reco.Execute();
 
-                    docService.SaveDocument(reco.BusinessObject.Uid, outputStream3);
+                    docService.SaveDocument(reco.BusinessObject.Uid, documentStream);
 
                     // Links the new document to the X3 record.
                     var link = DocumentsTools.CreateLink(sl, actionRes, reco.BusinessObject.Uid);
