@@ -1594,7 +1594,7 @@ namespace update.Crm
 
             // Only internal core errors are logged here with the exception. Other codes are
             // expected login failures.
-            if ((int) update.Crm.Core.Contracts.ErrorCode.InternalError == ((int) errorCode))
+            if (update.Crm.Core.Contracts.ErrorCode.InternalError == errorCode)
             {
                 var log = Log.Current;
 

@@ -79,7 +79,7 @@ namespace update.Crm.BusinessObjects
         [update.Crm.BusinessObjects.BusinessObjectFieldAttribute("Competitor")]
         public string Competitor_
         {
-            get { return (string)Get(2); }
+            get { return Get(2); }
             set { Set(2, value); }
         }
 
@@ -89,7 +89,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Strength1
         {
-            get { return (string)Get(3); }
+            get { return Get(3); }
             set { Set(3, value); }
         }
 
@@ -99,7 +99,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Strength2
         {
-            get { return (string)Get(4); }
+            get { return Get(4); }
             set { Set(4, value); }
         }
 
@@ -109,7 +109,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Strength3
         {
-            get { return (string)Get(5); }
+            get { return Get(5); }
             set { Set(5, value); }
         }
 
@@ -119,7 +119,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Weakness1
         {
-            get { return (string)Get(6); }
+            get { return Get(6); }
             set { Set(6, value); }
         }
 
@@ -129,7 +129,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Weakness2
         {
-            get { return (string)Get(7); }
+            get { return Get(7); }
             set { Set(7, value); }
         }
 
@@ -139,7 +139,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Weakness3
         {
-            get { return (string)Get(8); }
+            get { return Get(8); }
             set { Set(8, value); }
         }
 
@@ -159,7 +159,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Currency
         {
-            get { return (string)Get(4005); }
+            get { return Get(4005); }
             set { Set(4005, value); }
         }
 
@@ -169,7 +169,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Text
         {
-            get { return (string)Get(11); }
+            get { return Get(11); }
             set { Set(11, value); }
         }
 
@@ -179,7 +179,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK1
         {
-            get { return (string)Get(12); }
+            get { return Get(12); }
             set { Set(12, value); }
         }
 
@@ -189,7 +189,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK2
         {
-            get { return (string)Get(13); }
+            get { return Get(13); }
             set { Set(13, value); }
         }
 
@@ -199,7 +199,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK3
         {
-            get { return (string)Get(14); }
+            get { return Get(14); }
             set { Set(14, value); }
         }
 
@@ -209,7 +209,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC1
         {
-            get { return (string)Get(15); }
+            get { return Get(15); }
             set { Set(15, value); }
         }
 
@@ -219,7 +219,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC2
         {
-            get { return (string)Get(16); }
+            get { return Get(16); }
             set { Set(16, value); }
         }
 
@@ -229,7 +229,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC3
         {
-            get { return (string)Get(17); }
+            get { return Get(17); }
             set { Set(17, value); }
         }
 
@@ -459,7 +459,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string UnitPrice2C
         {
-            get { return (string)Get(42); }
+            get { return Get(42); }
             set { Set(42, value); }
         }
 

@@ -60,7 +60,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string ItemNo
         {
-            get { return (string)Get(ConditionsFieldIds.ItemNo); }
+            get { return Get(ConditionsFieldIds.ItemNo); }
             set { Set(ConditionsFieldIds.ItemNo, value); }
         }
 
@@ -140,7 +140,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string Currency
         {
-            get { return (string)Get(4005); }
+            get { return Get(4005); }
             set { Set(4005, value); }
         }
 
@@ -150,7 +150,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK1
         {
-            get { return (string)Get(ConditionsFieldIds.FreeK1); }
+            get { return Get(ConditionsFieldIds.FreeK1); }
             set { Set(ConditionsFieldIds.FreeK1, value); }
         }
 
@@ -160,7 +160,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK2
         {
-            get { return (string)Get(ConditionsFieldIds.FreeK2); }
+            get { return Get(ConditionsFieldIds.FreeK2); }
             set { Set(ConditionsFieldIds.FreeK2, value); }
         }
 
@@ -170,7 +170,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeK3
         {
-            get { return (string)Get(ConditionsFieldIds.FreeK3); }
+            get { return Get(ConditionsFieldIds.FreeK3); }
             set { Set(ConditionsFieldIds.FreeK3, value); }
         }
 
@@ -180,7 +180,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC1
         {
-            get { return (string)Get(ConditionsFieldIds.FreeC1); }
+            get { return Get(ConditionsFieldIds.FreeC1); }
             set { Set(ConditionsFieldIds.FreeC1, value); }
         }
 
@@ -190,7 +190,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC2
         {
-            get { return (string)Get(ConditionsFieldIds.FreeC2); }
+            get { return Get(ConditionsFieldIds.FreeC2); }
             set { Set(ConditionsFieldIds.FreeC2, value); }
         }
 
@@ -200,7 +200,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string FreeC3
         {
-            get { return (string)Get(ConditionsFieldIds.FreeC3); }
+            get { return Get(ConditionsFieldIds.FreeC3); }
             set { Set(ConditionsFieldIds.FreeC3, value); }
         }
 
@@ -360,7 +360,7 @@ namespace update.Crm.BusinessObjects
         /// </summary>
         public string ItemName
         {
-            get { return (string)Get(ConditionsFieldIds.ItemName); }
+            get { return Get(ConditionsFieldIds.ItemName); }
             set { Set(ConditionsFieldIds.ItemName, value); }
         }
 
