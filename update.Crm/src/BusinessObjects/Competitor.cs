@@ -49,8 +49,7 @@ namespace update.Crm.BusinessObjects
 
         public override IBusinessObject CreateInstance()
         {
-            var result = new Competitor(InfoArea);
-            return result;
+            return new Competitor(InfoArea);
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace update.Crm.BusinessObjects
 
         public override IBusinessObject CreateInstance()
         {
-            var result = new Conditions(InfoArea);
-            return result;
+            return new Conditions(InfoArea);
         }
 
         /// <summary>

@@ -1805,8 +1805,7 @@ namespace update.Crm.Extensions
         {
             var latitude = bo.GetDouble(latitudeFieldId);
             var longitude = bo.GetDouble(longitudeFieldId);
-            var location = new Location(latitude, longitude);
-            return location;
+            return new Location(latitude, longitude);
         }
 
         #endregion

@@ -25,8 +25,7 @@ namespace update.Crm.Extensions
         /// </summary>
         public static ICrmBaseSession CreateSpecialUserSession(this ICrmBaseApplication application, IServiceContainer sessionContainer, string userAlias = "Special")
         {
-            ICrmBaseSession newSession = application.CreateUserSession(sessionContainer, userAlias);
-            return newSession;
+            return application.CreateUserSession(sessionContainer, userAlias);
         }
 
         public static ICrmBaseSession CreateSpecialUserSession(this ICrmBaseApplication application, string userAlias = "Special")

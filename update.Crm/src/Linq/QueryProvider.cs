@@ -118,9 +118,7 @@ namespace update.Crm.Linq
       MethodInfo selectMethod = _selectMethod.MakeGenericMethod(transformerArgument, transformerResult);
 
       object query = castMethod.Invoke(null, new[] {businessObjects});
-      object result = selectMethod.Invoke(null, new[] {query, transformer});
-
-      return result;
+      return selectMethod.Invoke(null, new[] {query, transformer});
     }
 
     protected virtual object BuildBusinessObjects(IQueryResultSet resultSet)
@@ -128,9 +126,7 @@ namespace update.Crm.Linq
       IQueryStatement statement = resultSet.Statement;
       // Rows are read through the alias of the statement's root node, so joined nodes do not
       // become top-level results.
-      var collection = new ResultSetListView(resultSet, statement.Root.Alias);
-
-      return collection;
+      return new ResultSetListView(resultSet, statement.Root.Alias);
     }
 
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
