@@ -52,7 +52,7 @@ namespace update.Crm.Data
         {
             bool virtualIa = ((flags & InfoAreaCursorFlags.VirtualInfoArea) != 0);
             bool backLnk = ((flags & InfoAreaCursorFlags.BacklinkOnly) != 0);
-            bool n = ((flags & InfoAreaCursorFlags.NotExisting) != 0);
+            bool notExisting = ((flags & InfoAreaCursorFlags.NotExisting) != 0);
             bool logic = ((flags & InfoAreaCursorFlags.LogicalJoin) != 0);
             bool ssDian = ((flags & InfoAreaCursorFlags.UseDisjunctionLinkFieldSweetSpot) != 0);
             // BacklinkOnly is tested before every other flag, so LogicalJoin or the sweet-spot
@@ -62,7 +62,7 @@ namespace update.Crm.Data
             {
                 if (virtualIa)
                 {
-                    if (n)
+                    if (notExisting)
                         return QueryLinkType.ExternalVirtualOrAllowExisting;
                     return QueryLinkType.ExternalVirtual;
                 }
@@ -72,7 +72,7 @@ namespace update.Crm.Data
             // gives Logical, not LogicalVirtual.
             if (logic)
             {
-                if (n)
+                if (notExisting)
                     return QueryLinkType.LogicalAllowExisting;
                 return QueryLinkType.Logical;
             }
@@ -81,7 +81,7 @@ namespace update.Crm.Data
             // method.
             if (!virtualIa)
                 return QueryLinkType.Pipelined;
-            if (n)
+            if (notExisting)
             {
                 if (ssDian)
                     return QueryLinkType.VirtualSweetSpot;

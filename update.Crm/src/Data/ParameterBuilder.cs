@@ -64,12 +64,12 @@ namespace update.Crm.Data
             /// </summary>
             public int Compare(Parameter x, Parameter y)
             {
-                int a;
-                int b;
+                int xIndex;
+                int yIndex;
                 // With NumberStyles.Integer, surrounding whitespace and a sign are allowed, so "
                 // -1" counts as numeric.
-                bool xHasIndex = int.TryParse(x.Name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out a);
-                bool yHasIndex = int.TryParse(y.Name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out b);
+                bool xHasIndex = int.TryParse(x.Name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out xIndex);
+                bool yHasIndex = int.TryParse(y.Name, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out yIndex);
                 if (xHasIndex && !yHasIndex)
                 {
                     return -1;
@@ -82,11 +82,11 @@ namespace update.Crm.Data
                 {
                     return 0;
                 }
-                if (a < b)
+                if (xIndex < yIndex)
                 {
                     return -1;
                 }
-                if (a > b)
+                if (xIndex > yIndex)
                 {
                     return 1;
                 }

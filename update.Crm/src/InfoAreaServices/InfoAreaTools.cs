@@ -97,9 +97,9 @@ namespace update.Crm.InfoAreaServices
 
             // Only the "Related" alias is read out of each row; the via info area serves just as
             // the join path.
-            var list2 = new ResultSetListView(resultSet, "Related");
+            var relatedObjects = new ResultSetListView(resultSet, "Related");
             var checker = new Dictionary<RecordId, IBusinessObject>();
-            foreach (var businessObject in list2)
+            foreach (var businessObject in relatedObjects)
             {
                 // Several via records can lead to the same related record. Only the first
                 // occurrence is kept, keyed by record id alone, so the result keeps query order.

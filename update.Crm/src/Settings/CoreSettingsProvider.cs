@@ -37,24 +37,24 @@ namespace update.Crm.Settings
 
       if (type == typeof(double))
       {
-        if (config.TryGetDoubleValue(key, out double val1))
+        if (config.TryGetDoubleValue(key, out double doubleValue))
         {
-          return val1;
+          return doubleValue;
         }
       }
       else if (type == typeof(int))
       {
         // Integers are read as doubles and truncated toward zero, so 2.9 becomes 2.
-        if (config.TryGetDoubleValue(key, out double val2))
+        if (config.TryGetDoubleValue(key, out double number))
         {
-          return (int)val2;
+          return (int)number;
         }
       }
       else if (type == typeof(bool))
       {
-        if (config.TryGetBooleanValue(key, out bool val3))
+        if (config.TryGetBooleanValue(key, out bool boolValue))
         {
-          return val3;
+          return boolValue;
         }
       }
       else if (config.TryGetStringValue(key, out string result))
