@@ -1086,8 +1086,8 @@ namespace update.Crm.BusinessObjects
         }
 
         /// <summary>
-        /// M10 at 935 is the last id used in this file. Under the same layout, M11 and M12 would
-        /// come next at 936 and 937.
+        /// M10 at 935 is the last id used in this file. Under the same layout, M11 and M12 come
+        /// next at 936 and 937, in SalesPlanning.PlanActualDiffs.cs.
         /// </summary>
         public double DiffPlanActualValM10
         {

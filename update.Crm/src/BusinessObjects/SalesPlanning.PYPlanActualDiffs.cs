@@ -1003,8 +1003,9 @@ namespace update.Crm.BusinessObjects
 				}
 			}
 			/// <summary>
-			/// M4 at 682 is the last field declared in this part of the class. Any later month of
-			/// this group would take 683 onward, following the same 672 + 6 + n rule.
+			/// M4 at 682 is the last field declared in this part of the class. The later months of
+			/// this group take 683 onward, following the same 672 + 6 + n rule, in
+			/// SalesPlanning.PYForecastActualDiffs.cs.
 			/// </summary>
 			public double DiffPctPY_PlanActualQtyM4
 			{

@@ -846,9 +846,8 @@ namespace update.Crm.BusinessObjects {
         }
         
         /// <summary>
-        /// Month n of this family is 1020 + n. In this class only M1 (1021) and M2 (1022) are
-        /// declared. Any further month added here must take the next id, 1023, to keep the
-        /// sequence.
+        /// Month n of this family is 1020 + n. In this file only M1 (1021) and M2 (1022) are
+        /// declared; M3 onward, from 1023, are in SalesPlanning.ForecastActualDiffsAndMonth.cs.
         /// </summary>
         public double DiffPctForecastActualValM1 {
             get {

@@ -548,8 +548,8 @@ namespace update.Crm.BusinessObjects
 		
 		/// <summary>
 		/// The percent group for quantity differences begins at 596, nineteen after 577; only its
-		/// year field is declared here, and its half-year, quarter and month fields would continue
-		/// at 597 onward in the same order.
+		/// year field is declared here, and its half-year, quarter and month fields continue at
+		/// 597 onward in the same order in SalesPlanning.PYPlanActualDiffs.cs.
 		/// </summary>
 		public double DiffPctPlanForecastQtyY 
 		{

@@ -1273,7 +1273,7 @@ namespace update.Crm.BusinessObjects
 
 		/// <summary>
 		/// This block starts at 1324 and stops at M3 with id 1333 in this part. Months 4 to 12
-		/// would continue at 1334 and up if they follow the same layout.
+		/// continue at 1334 and up in SalesPlanning.DiffsInYearCurrency.cs.
 		/// </summary>
 		public string DiffPlanPY_ActualValY_2C
 		{
