@@ -147,7 +147,7 @@ namespace update.Configuration.Designer.Pages
 							);
 							if (!rsStepInfo.EOF)
 							{
-								_subInputArguments = (int)rsStepInfo.GetInt("inputarguments");
+								_subInputArguments = rsStepInfo.GetInt("inputarguments");
 							}
 							else
 							{

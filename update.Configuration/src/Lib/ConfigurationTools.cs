@@ -79,7 +79,7 @@ namespace update.Configuration.Lib
 							var userConfiguration = (IConfiguration)null;
 
 							var userConfigType = value;
-							var format = (String)TextTools.GetString(
+							var format = TextTools.GetString(
 								configuration, "net_maskdesigner_texts", 6,
 								configuration.Language
 							);

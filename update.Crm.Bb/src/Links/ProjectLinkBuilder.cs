@@ -60,13 +60,13 @@ namespace update.Crm.Bb.Links
 				throw new ArgumentException("The link must contain a valid record id.");
 
 			// Reads only the two key fields the filter needs.
-			var ojRecord = infoArea.Read(projectRecordId, new[] { (int)ProjectHierarchyFieldIds.SubProjectStatNo, (int)ProjectHierarchyFieldIds.SubProjectSeqNo });
+			var ojRecord = infoArea.Read(projectRecordId, new[] { ProjectHierarchyFieldIds.SubProjectStatNo, ProjectHierarchyFieldIds.SubProjectSeqNo });
 			if (ojRecord == null)
 				throw new LinkRecordNotFoundException(link.Uid);
 
 			var filter = Filter.And(
-				Filter.Equals((int)ProjectsFieldIds.StatNo, ojRecord.Get(ProjectHierarchyFieldIds.SubProjectStatNo)),
-				Filter.Equals((int)ProjectsFieldIds.SeqNo, ojRecord.Get(ProjectHierarchyFieldIds.SubProjectSeqNo)));
+				Filter.Equals(ProjectsFieldIds.StatNo, ojRecord.Get(ProjectHierarchyFieldIds.SubProjectStatNo)),
+				Filter.Equals(ProjectsFieldIds.SeqNo, ojRecord.Get(ProjectHierarchyFieldIds.SubProjectSeqNo)));
 
 			// ANDs with any existing filter so the caller's conditions are kept.
 			queryNode.Filter = Filter.Combine(BooleanOperator.And, filter, queryNode.Filter);
@@ -80,13 +80,13 @@ namespace update.Crm.Bb.Links
 
 			// Children are the records whose stored sub-project key equals this project's
 			// StatNo/SeqNo pair.
-			var ojRecord = infoArea.Read(projectRecordId, new[] { (int)ProjectsFieldIds.StatNo, (int)ProjectsFieldIds.SeqNo });
+			var ojRecord = infoArea.Read(projectRecordId, new[] { ProjectsFieldIds.StatNo, ProjectsFieldIds.SeqNo });
 			if (ojRecord == null)
 				throw new LinkRecordNotFoundException(link.Uid);
 
 			var filter = Filter.And(
-				Filter.Equals((int)ProjectHierarchyFieldIds.SubProjectStatNo, ojRecord.Get(ProjectsFieldIds.StatNo)),
-				Filter.Equals((int)ProjectHierarchyFieldIds.SubProjectSeqNo, ojRecord.Get(ProjectsFieldIds.SeqNo)));
+				Filter.Equals(ProjectHierarchyFieldIds.SubProjectStatNo, ojRecord.Get(ProjectsFieldIds.StatNo)),
+				Filter.Equals(ProjectHierarchyFieldIds.SubProjectSeqNo, ojRecord.Get(ProjectsFieldIds.SeqNo)));
 
 			queryNode.Filter = Filter.Combine(BooleanOperator.And, filter, queryNode.Filter);
 		}

@@ -18,7 +18,7 @@ namespace update.Mobile.Web.Lib
 		protected override object CreateModel(ControllerContext controllerContext, ModelBindingContext bindingContext, Type modelType)
 		{
 			var keyType = bindingContext.ModelName + ".type";
-			var type = (string)bindingContext.ValueProvider.GetValue(keyType).AttemptedValue;
+			var type = bindingContext.ValueProvider.GetValue(keyType).AttemptedValue;
 			var mobileController = (MobileController)controllerContext.Controller;
 			var saver = RecordSaver.Get(mobileController.Services, type);
 			var saveModelType = saver.ModelType;

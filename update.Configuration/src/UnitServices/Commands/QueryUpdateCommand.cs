@@ -103,7 +103,7 @@ namespace update.Configuration.UnitServices.Commands
                         // For a primary filter the unit name holds the info area and the sub name
                         // holds the filter name. For a query the unit name is the query name
                         // itself.
-                        infoAreaId = (string)Unit.UnitName;
+                        infoAreaId = Unit.UnitName;
                         queryName = Unit.UnitSubName;
                     }
                     else
