@@ -53,6 +53,15 @@ namespace update.Configuration.Contracts.Tests
         }
 
         [Fact]
+        public void ApplyNonNullsKeepsTheCatalogNumbersThatTheSourceLeavesNull()
+        {
+            var request = new Services.CatalogUpdateRequest(new[] { 5, 7 }, 0, false);
+            request.ApplyNonNulls(new Services.CatalogUpdateRequest(null, 2, true));
+            Assert.Equal(new[] { 5, 7 }, request.CatalogNrs);
+            Assert.Equal(2, request.SyncMode);
+        }
+
+        [Fact]
         public void UnitRoundTripsThroughDataContractSerializerUnderItsDeclaredNames()
         {
             var serializer = new DataContractSerializer(typeof(UnitBase), new[] { typeof(MenuItem) });

@@ -95,10 +95,11 @@ namespace update.Configuration.Contracts.Services {
 		}
 
 		/// <summary>
-		/// Unlike the other ApplyNonNulls methods, this one copies CatalogNrs even when it is null.
+		/// Like the other ApplyNonNulls methods, this one leaves CatalogNrs in place when the source's is null.
 		/// </summary>
 		public void ApplyNonNulls(CatalogUpdateRequest other) {
-			_catalogNrs = other._catalogNrs;
+			if(!object.Equals(other._catalogNrs, default(int[])))
+				_catalogNrs = other._catalogNrs;
 			_syncMode = other._syncMode;
 			_fixed = other._fixed;
 		}
