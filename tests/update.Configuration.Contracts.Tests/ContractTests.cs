@@ -62,6 +62,16 @@ namespace update.Configuration.Contracts.Tests
         }
 
         [Fact]
+        public void UnitListCloneKeepsTheEntityIdAndMigrationVersionOfItsItems()
+        {
+            var list = new UnitList(UnitType.Query, UnitLookupScope.ConfigurationHierarchy,
+                new[] { new UnitListItem { Name = "Companies", EntityId = 12, MigrationVersion = 3 } }, null);
+            var copy = list.Clone().Items[0];
+            Assert.Equal(12, copy.EntityId);
+            Assert.Equal(3, copy.MigrationVersion);
+        }
+
+        [Fact]
         public void UnitRoundTripsThroughDataContractSerializerUnderItsDeclaredNames()
         {
             var serializer = new DataContractSerializer(typeof(UnitBase), new[] { typeof(MenuItem) });

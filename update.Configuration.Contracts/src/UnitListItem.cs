@@ -32,6 +32,8 @@ namespace update.Configuration.Contracts
             this._userName = ObjectTools.Clone(toClone._userName);
             this._label = ObjectTools.Clone<TextEntry>(toClone._label);
             this._options = ObjectTools.Clone(toClone._options);
+            this.EntityId = ObjectTools.Clone(toClone.EntityId);
+            this.MigrationVersion = ObjectTools.Clone(toClone.MigrationVersion);
         }
 
         [DataMember]
