@@ -96,6 +96,20 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A pending task of another type than the CRM database, as an agent lists it, is in the page's model with its type's name.</summary>
+        [Fact]
+        public void PageListsPendingTasksOfEveryBackupType()
+        {
+            using (var host = Start())
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/cloud-backup/add-agent", "{\"ServerName\":\"127.0.0.1\",\"ServerPort\":\"" + _port + "\",\"AppName\":\"backups\"}");
+                var tasks = (System.Collections.Generic.List<BackupTask>)typeof(BackupAgentService).GetField("tasks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(_agent.SingletonInstance);
+                tasks.Add(new BackupTask { Id = "site", Operation = BackupOperation.Backup, Type = BackupType.WebSite, Status = BackupOperationStatus.BackingUp });
+                Assert.Contains("\"operation\":\"Backup\",\"type\":\"CRM Web Site\"", host.Render(new TestPage(), "/designer/cloudbackups.aspx"));
+            }
+        }
+
         /// <summary>
         /// get-fields reads the CRM's fields from the web program that CrmWebUrl names, through its administration
         /// channel, which answers them to a POST of the info area only (here a listener that answers as it does).

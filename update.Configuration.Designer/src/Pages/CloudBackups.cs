@@ -295,10 +295,8 @@ namespace update.Configuration.Designer.Pages
             writer.WriteArrayStart("tasks");
             if (tasks.Count > 0)
             {
-                // The type lookup holds only CrmDatabase. A task of any other type throws
-                // KeyNotFoundException, which the caller catches, dropping the whole "tasks" key
-                // and recording an error.
-                var backupTypesDictionary = EnumTools.GetDescriptions<BackupType>().Where(d => d.Key == BackupType.CrmDatabase).ToDictionary(k => k.Key,v => v.Value);
+                // The type lookup holds every backup type, as the channel's task list does.
+                var backupTypesDictionary = EnumTools.GetDescriptions<BackupType>();
                 var backupStatusDictionary = EnumTools.GetDescriptions<BackupOperationStatus>();
 
                 foreach (var item in tasks)
