@@ -112,13 +112,14 @@ namespace update.Configuration.Designer.Tests
 
         /// <summary>
         /// get-fields reads the CRM's fields from the web program that CrmWebUrl names, through its administration
-        /// channel, which answers them to a POST of the info area only (here a listener that answers as it does).
+        /// channel, which answers them to a POST of the info area only, after a login that posts the user and password
+        /// in the body (here a listener that answers as it does).
         /// </summary>
         [Fact]
         public void GetFieldsReadsTheFieldsFromTheWebProgramsAdministrationChannel()
         {
             using (var web = new HttpListener())
-            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>", "<CrmWebUrl>" + Url("").TrimEnd('/') + "</CrmWebUrl>"))
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>", "<CrmWebUrl>" + Url("").TrimEnd('/') + "</CrmWebUrl><CrmWebPassword>crm</CrmWebPassword>"))
             {
                 web.Prefixes.Add(Url("api/"));
                 web.Start();
@@ -127,8 +128,8 @@ namespace update.Configuration.Designer.Tests
                     for (var i = 0; i < 2; i++)
                     {
                         var context = web.GetContext();
-                        var request = context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + new StreamReader(context.Request.InputStream).ReadToEnd();
-                        context.Response.StatusCode = request.StartsWith("GET /api/authentication/login ") || request == "POST /api/administration/get-fields [\"FI\"]" ? 200 : 404;
+                        var request = context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " " + new StreamReader(context.Request.InputStream).ReadToEnd();
+                        context.Response.StatusCode = request == "POST /api/authentication/login [{\"UserName\":\"SU\",\"Password\":\"crm\"}]" || request == "POST /api/administration/get-fields [\"FI\"]" ? 200 : 404;
                         using (var writer = new StreamWriter(context.Response.OutputStream))
                             writer.Write("[{\"fieldId\":2,\"label\":\"Company\",\"sqlName\":\"Company\"}]");
                     }

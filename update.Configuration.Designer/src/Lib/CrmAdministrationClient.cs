@@ -25,9 +25,14 @@ namespace update.Configuration.Designer.Lib
             {
                 return HttpStatusCode.OK;
             }
-            var request = (HttpWebRequest)WebRequest.Create(
-                $"{this.crmEndpoint}/api/authentication/login?userName={Uri.EscapeDataString(username ?? string.Empty)}&password={Uri.EscapeDataString(password ?? string.Empty)}");
+            var request = (HttpWebRequest)WebRequest.Create($"{this.crmEndpoint}/api/authentication/login");
             request.CookieContainer = this.cookies;
+            request.Method = "POST";
+            request.ContentType = "application/json";
+            using (var body = new StreamWriter(request.GetRequestStream()))
+            {
+                body.Write(JsonConvert.SerializeObject(new[] { new { UserName = username ?? string.Empty, Password = password ?? string.Empty } }));
+            }
             using (var response = (HttpWebResponse)request.GetResponse())
             {
                 return response.StatusCode;
