@@ -43,6 +43,20 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A catalog is deleted by the POST of its page, not by a GET of the page with the delete mode.</summary>
+        [Fact]
+        public void CatalogIsDeletedByAPostOnly()
+        {
+            using (var host = new DesignerHost("INSERT INTO portal_catalog (katnr, verticalid, parentkatnr, syncmode) VALUES (5, 0, -1, 0);", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Render(new CatalogsPage(), "/designer/catalogs.aspx?KatNr=5&Mode=DeleteCatalog");
+                Assert.Equal(1L, host.Scalar("SELECT count(*) FROM portal_catalog WHERE katnr = 5"));
+                host.Render(new CatalogsPage(), "/designer/catalogs.aspx", "KatNr=5&catvalids=&Mode=DeleteCatalog");
+                Assert.Equal(0L, host.Scalar("SELECT count(*) FROM portal_catalog WHERE katnr = 5"));
+            }
+        }
+
         /// <summary>A form made through the forms channel is read back by the form page.</summary>
         [Fact]
         public void FormPageReadsTheSavedForm()

@@ -52,8 +52,8 @@ namespace update.Configuration.Designer.Pages {
                     int syncMode = Request.Form.GetInt32("syncmode", 0);
                     catDao.UpdateSyncMode(ConfigAndVertical, KatNr, syncMode);
                 }
+                sMode = Request.Form["Mode"];
             } else {
-                sMode = Request.QueryString["Mode"];
                 KatNr = Request.QueryString.GetInt32("KatNr");
             }
             if (sMode == "DeleteCatalog") {
