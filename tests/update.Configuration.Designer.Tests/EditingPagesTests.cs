@@ -130,6 +130,21 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A save whose form leaves the text ids empty keeps the header's text.</summary>
+        [Fact]
+        public void HeaderSaveWithoutTextIdsKeepsTheHeadersText()
+        {
+            using (var host = new DesignerHost("", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Send("/api/header/create", "{\"name\":\"Start\",\"headerGroupId\":-1,\"headerTypeId\":-1}");
+                var id = host.Scalar("SELECT headerid FROM portal_header_special WHERE headername = 'Start'");
+                host.Render(new HeaderPage(), "/designer/header.aspx", "headerid=" + id + "&headergroupid=-1&headertypeid=-1&headername=Start&displaytype=4&textgroupid=3&textid=4");
+                host.Render(new HeaderPage(), "/designer/header.aspx", "headerid=" + id + "&headergroupid=-1&headertypeid=-1&headername=Start&displaytype=4&textgroupid=&textid=");
+                Assert.Equal("3/4", host.Scalar("SELECT textgroupid || '/' || textid FROM portal_header WHERE headerid = " + id));
+            }
+        }
+
         /// <summary>A field group's page opens with the field controls of its info area that it could copy.</summary>
         [Fact]
         public void FieldGroupPageOpens()

@@ -244,6 +244,11 @@ namespace update.Configuration.Designer.Pages {
 		/// references can be reused.
 		/// </summary>
 		private void Save() {
+			RecordSet rs = this.ExecuteQuery ("SELECT textgroupid, textid FROM portal_header WHERE headerid = ?", this.Array (Request.Form.GetInt32 ("headerid", -1)));
+			if (!rs.EOF) {
+				_textGroupId = rs.GetInt ("textgroupid", -1);
+				_textId = rs.GetInt ("textid", -1);
+			}
 			Entities.Header headerEntity = HeaderTools.SaveHeader (Request.Form, Connection, BuildUnitHistoryInfo("unitHistoryInfo"), _textGroupId, _textId, this.ConfigId, this.VerticalId);
 			HeaderGroupId = headerEntity.HeaderGroupId;
 			HeaderTypeId = headerEntity.HeaderTypeId;
