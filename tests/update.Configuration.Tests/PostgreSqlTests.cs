@@ -209,6 +209,20 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             }
         }
 
+        /// <summary>A quick search saved with no entries is deleted.</summary>
+        [Fact]
+        public void QuickSearchWithoutEntriesIsDeleted()
+        {
+            using (var host = StartHost())
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var dao = connection.CreateDao<QuickSearchDao>();
+                dao.Delete(dao.Create(new Entities.QuickSearch { ConfigId = 1, VerticalId = 0 }).Id);
+                Assert.Equal(0L, Scalar(host, "SELECT count(*) FROM portal_quicksearch"));
+            }
+        }
+
         /// <summary>A catalog of vertical 1 and its values are written and read back.</summary>
         [Fact]
         public void CatalogWithValuesIsWrittenAndReadBack()

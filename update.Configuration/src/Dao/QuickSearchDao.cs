@@ -26,8 +26,8 @@ namespace update.Configuration.Dao
 
 		public QuickSearch ReadById(int id)
 		{
-			// Returns null when no row matches. FindWhere inner-joins entries, so a quick search
-			// that has no entries is not found either.
+			// Returns null when no row matches. A quick search that has no entries is found with
+			// an empty entry list.
 			return FindWhere("portal_quicksearch.quicksearchid = ?", id).FirstOrDefault();
 		}
 
@@ -173,9 +173,9 @@ namespace update.Configuration.Dao
 		{
 		    IEntityWriter writer = EntityWriterProvider.Default.CreateEntityWriter();
 
-		    EntityDataTools.Read(Connection.ExecuteQuery(@"SELECT portal_quicksearch.quicksearchid, portal_quicksearch_entry.tableid, portal_quicksearch_entry.fieldid, portal_quicksearch_entry.textgroupid, portal_quicksearch_entry.textid, portal_quicksearch_entry.flags, portal_quicksearch_entry.menuname, verticalid, configid, nr , portal_quicksearch_entry.processid FROM portal_quicksearch, portal_quicksearch_entry WHERE " + where + " AND portal_quicksearch.quicksearchid = portal_quicksearch_entry.quicksearchid ORDER BY portal_quicksearch_entry.nr", parameters), writer,
+		    EntityDataTools.Read(Connection.ExecuteQuery(@"SELECT portal_quicksearch.quicksearchid, portal_quicksearch_entry.tableid, portal_quicksearch_entry.fieldid, portal_quicksearch_entry.textgroupid, portal_quicksearch_entry.textid, portal_quicksearch_entry.flags, portal_quicksearch_entry.menuname, verticalid, configid, nr , portal_quicksearch_entry.processid FROM portal_quicksearch LEFT OUTER JOIN portal_quicksearch_entry ON portal_quicksearch.quicksearchid = portal_quicksearch_entry.quicksearchid WHERE " + where + " ORDER BY portal_quicksearch_entry.nr", parameters), writer,
                 new EntityReaderInfo<QuickSearch> { KeyColumn = 0 },
-                new EntityReaderInfo<QuickSearchEntry>());
+                new EntityReaderInfo<QuickSearchEntry> { Filter = EntityDataTools.DBNullFilter(9) });
 
 			var collection = writer.GetRootCollectionOrEmpty<QuickSearch>();
 
