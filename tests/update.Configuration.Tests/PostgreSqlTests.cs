@@ -95,28 +95,33 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
 
         /// <summary>
         /// The configuration's units written to Config_&lt;id&gt;.xml (with its parents) read back,
-        /// with no database, as the same units the database gave.
+        /// with no database, as the same units the database gave; a web config type listing the
+        /// forms of each configuration keeps merging them with the parents' ones.
         /// </summary>
         [Fact]
         public void UnitsExportedToConfigFilesAreReadBackTheSame()
         {
             Form form;
             TextGroup group;
+            bool mergeWithParents;
             using (var files = new ConfigurationHost())
             {
-                using (var host = StartHost("", TextData))
+                using (var host = StartHost("", TextData + WebConfigData))
                 using (Session.CreateScope())
                 {
                     var session = Session.Current.Get<IConfigurationSession>();
                     Assert.Equal(Path.Combine(files.Folder, "Config_1.xml"), session.Configuration.WriteToXmlFiles(files.Folder, true, false).Single());
                     form = GetForm("Start");
                     group = GetTextGroup("greetings");
+                    mergeWithParents = GetWebConfigSpecialType("Forms").MergeWithParents;
+                    Assert.True(mergeWithParents);
                 }
                 files.Start();
                 using (Session.CreateScope())
                 {
                     Assert.Equal(form, GetForm("Start"));
                     Assert.Equal(group, GetTextGroup("greetings"));
+                    Assert.Equal(mergeWithParents, GetWebConfigSpecialType("Forms").MergeWithParents);
                     Assert.Equal("Hi", (string)update.Configuration.Texts.Current.TXT_greetings_0);
                 }
             }
@@ -326,6 +331,16 @@ INSERT INTO portal_textgroup (textgroupid, name, configid, verticalid) VALUES (5
 INSERT INTO portal_text (textid, default_text, configid) VALUES (50, 'Hello', 0);
 INSERT INTO portal_textgroup_entry (textgroupid, nr, textid, configid) VALUES (5, 0, 50, 0);
 INSERT INTO portal_text_lang (textid, langid, text, configid) VALUES (50, 2, 'Hi', 0);";
+
+        /// <summary>A web config type listing the forms of the configurations.</summary>
+        private const string WebConfigData = @"
+INSERT INTO portal_webconfig_type (webconfigtypeid, name, select_statement, hasconfigid, hasverticalid, hasoptions) VALUES (7, 'Forms', 'SELECT form_name AS value, form_name AS text FROM portal_form WHERE configid IN @configs ORDER BY form_name', 1, 0, 0);";
+
+        private static Entities.WebConfigSpecialType GetWebConfigSpecialType(string name)
+        {
+            var configuration = (Configuration)Session.Current.Get<IConfigurationSession>().Configuration;
+            return configuration.GetCachedEntities<Entities.WebConfigSpecialType>().Single(t => t.Name == name);
+        }
 
         /// <summary>The session's connection to the configuration database, as the designer opens it.</summary>
         private static IDatabaseConnection OpenConnection()

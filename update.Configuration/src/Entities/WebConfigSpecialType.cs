@@ -13,8 +13,7 @@ namespace update.Configuration.Entities
 {
   /// <summary>
   /// Configuration record for one web-config option type, holding its options as a child
-  /// collection. Only Options is read, written and copied here; MergeWithParents takes no part in
-  /// any of them.
+  /// collection and whether they are merged with those of the parent configurations.
   /// </summary>
   [global::System.CodeDom.Compiler.GeneratedCodeAttribute("update.datamodel.codegenerator", "8.0")]
   [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage()]
@@ -50,6 +49,17 @@ namespace update.Configuration.Entities
     {
       switch (reader.Name)
       {
+        case "MergeWithParents":
+          if (reader.IsEmptyElement)
+          {
+            MergeWithParents = false;
+            reader.Read();
+          }
+          else
+          {
+            MergeWithParents = reader.ReadElementContentAsBoolean();
+          }
+          break;
         case "WebConfigSpecialOptionCollection":
           // The collection is created on the first collection element and reused after that. A
           // second collection element therefore does not replace the one already read.
@@ -64,8 +74,11 @@ namespace update.Configuration.Entities
 
     protected override void WriteXmlElements(XmlWriter writer)
     {
-      // Base fields are written before the options collection.
+      // Base fields are written before the merge flag and the options collection.
       base.WriteXmlElements(writer);
+      writer.WriteStartElement("MergeWithParents");
+      writer.WriteValue(MergeWithParents);
+      writer.WriteEndElement();
 
       EntityXmlTools.Write(writer, Options);
     }
@@ -84,6 +97,7 @@ namespace update.Configuration.Entities
     {
       if(obj == null) { throw new ArgumentNullException("obj"); }
 
+      MergeWithParents = obj.MergeWithParents;
       if (obj.Options != null) { Options = (IEntityCollection<WebConfigSpecialOption>)obj.Options.Clone(); }
     }
   }
