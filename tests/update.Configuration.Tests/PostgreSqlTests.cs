@@ -199,6 +199,23 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             }
         }
 
+        /// <summary>A query created with an info area and its field is returned with them.</summary>
+        [Fact]
+        public void CreatedQueryIsReturnedWithItsInfoArea()
+        {
+            using (var host = StartHost())
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var area = new Entities.QueryInfoArea { ParentQueryInfoAreaId = -1, TableId = 1, LinkId = int.MinValue, Fields = Entities.EntityCollection.Create<Entities.QueryField>() };
+                area.Fields.Add(new Entities.QueryField { FieldId = 2 });
+                var query = new Entities.Query { Name = "Open", ConfigId = 1, VerticalId = 0, TableId = -1, InfoAreas = Entities.EntityCollection.Create<Entities.QueryInfoArea>() };
+                query.InfoAreas.Add(area);
+                query = connection.CreateDao<QueryDao>().Create(query);
+                Assert.Equal(2, query.InfoAreas.Single().Fields.Single().FieldId);
+            }
+        }
+
         /// <summary>A quick search read and saved back keeps its entries as they were stored.</summary>
         [Fact]
         public void QuickSearchSavedBackKeepsItsEntries()

@@ -170,10 +170,10 @@ namespace update.Configuration.Dao
                 // CreateBody, which writes each child's own QueryId.
                 entity.InheritIds();
 
-                // This reads back before CreateBody inserts the children. If LazyLoad is off, the
-                // returned entity may therefore not include the bodies just written.
-                T createdEntity = ReadById<T>(entity.Id);
+                // The read back follows CreateBody, so with LazyLoad off the returned entity
+                // includes the bodies just written.
                 CreateBody(entity);
+                T createdEntity = ReadById<T>(entity.Id);
                 UnitHistory.AddCreate(connection, createdEntity, history);
 
                 transaction.Commit();
