@@ -8,6 +8,7 @@ using update.Configuration.Contracts.Maintenance;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
 using update.Configuration.Data;
+using update.Configuration.Services;
 using update.Configuration.Units;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts.Services;
@@ -245,6 +246,21 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             }
         }
 
+        /// <summary>A timeline deleted by id is logged in the unit history as deleted.</summary>
+        [Fact]
+        public void DeletedTimelineIsLoggedAsDeleted()
+        {
+            using (var host = StartHost("", "INSERT INTO portal_timeline (timelineid, name, configid, verticalid) VALUES (3, 'History', 1, 0);"))
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var history = new HistoryWriter();
+                Session.Current.Add(new Service { Id = typeof(IUnitHistoryWriter), Instance = history });
+                connection.CreateDao<TimelineDao>().Delete(3);
+                Assert.Equal("Delete History", history.Entries.Single());
+            }
+        }
+
         /// <summary>A catalog of vertical 1 and its values are written and read back.</summary>
         [Fact]
         public void CatalogWithValuesIsWrittenAndReadBack()
@@ -321,6 +337,13 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
             public IList<InfoAreaSchema> BuildSchema() => _infoAreas;
 
             public IList<InfoAreaSchema> BuildSchema(IServiceLocator services) => _infoAreas;
+        }
+
+        private sealed class HistoryWriter : IUnitHistoryWriter
+        {
+            public List<string> Entries { get; } = new List<string>();
+
+            public void Write(IDatabaseConnection connection, string operation, Entities.IEntity targetEntity, Entities.IEntity sourceEntity = null, UnitHistoryInfo info = null) => Entries.Add(operation + " " + targetEntity.Name);
         }
 
         private static object Scalar(ConfigurationHost host, string sql)

@@ -366,9 +366,8 @@ ORDER BY {1}",
                 connection.ExecuteStatement("DELETE FROM portal_timeline_infoarea WHERE timelineid = ?", entity.Id);
                 connection.ExecuteStatement("DELETE FROM portal_timeline_criteria WHERE timelineid = ?", entity.Id);
 
-                // The deletion is logged through AddUpdate with the entity as it was before
-                // removal.
-                UnitHistory.AddUpdate(Connection, entity);
+                // The deletion is logged with the entity as it was before removal.
+                UnitHistory.AddDelete(Connection, entity);
 
 				transaction.Commit();
 
