@@ -309,7 +309,7 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
         /// <summary>
         /// A configuration exported as a template (portal_create_exporttables, the staging tables
         /// that portal_tablelist names) and imported back (portal_drop_upgradetables,
-        /// portal_upgrade_configfromtmp) keeps its units under new keys.
+        /// portal_upgrade_configfromtmp) keeps its units under new keys; the template carries its name.
         /// </summary>
         [Fact]
         public void TemplateExportedAndImportedBackKeepsTheUnits()
@@ -321,6 +321,7 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
                 var maintenance = Session.Current.Get<IMaintenanceService>();
                 var xml = maintenance.ExportTemplate(new ExportTemplateRequest { ConfigurationUri = new[] { "Custom" }, IncludeSubConfigurations = true, TemplateName = "T" }).Xml;
                 Assert.Contains("tmp_portal_form_item", xml);
+                Assert.Contains("<Template name=\"T\">", xml);
 
                 maintenance.ImportTemplate(new ImportTemplateRequest { Xml = xml });
                 Assert.Equal("Start:title", Scalar(host, "SELECT form_name || ':' || item_name FROM portal_form f JOIN portal_form_item i ON i.form_id = f.form_id WHERE f.configid = 1"));

@@ -58,6 +58,11 @@ namespace update.Configuration.Readers
         }
 
         /// <summary>
+        /// The name written to the template element; a null or empty name writes none.
+        /// </summary>
+        public string TemplateName { get; set; }
+
+        /// <summary>
         /// Reads the configuration to Xml.
         /// </summary>
         /// <param name="con"></param>
@@ -70,8 +75,7 @@ namespace update.Configuration.Readers
             }
             else
             {
-                // _packageName is null or empty here, so the template gets no name attribute.
-                ReadTemplateFromDatabase(con, writer, _packageName);
+                ReadTemplateFromDatabase(con, writer, TemplateName);
             }
         }
 

@@ -106,6 +106,7 @@ namespace update.Configuration.Services.Maintenance {
 			if (package == null) {
 				// BUG ID:2083 - do not bother with current configuration on package creation
 				reader.ExcludeCurrentConfiguration = _excludeCurrentConfiguration;
+				reader.TemplateName = _templateName;
 			}
 			
 			reader.LogFunction = Log.Write;
