@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
 using update.Server.Web.Tests;
 using Xunit;
 
@@ -181,6 +187,43 @@ namespace update.Mobile.Tests
 
             var read = _web.Curl("api/crud/read", "-H", "Content-Type: application/json", "-d", "[\"FI;x0000000100000002\",[\"8\"],null]", "-c", "client.cookies", "-b", "client.cookies");
             Assert.Contains("\"values\":{\"8\":\"Kiel\"}", read);
+        }
+
+        [WebFact]
+        public void QlikViewTicketIsRequestedFromTheConfiguredServer()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var qlikView = new HttpListener())
+            {
+                qlikView.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                qlikView.Start();
+                qlikView.BeginGetContext(result =>
+                {
+                    var context = qlikView.EndGetContext(result);
+                    var ticket = Encoding.UTF8.GetBytes("<Global><_retval_>T1</_retval_></Global>");
+                    context.Response.OutputStream.Write(ticket, 0, ticket.Length);
+                    context.Response.Close();
+                }, null);
+                // The configuration names the QlikView server; the client's request names none.
+                using (var web = new WebProgram(editSettings: settings =>
+                {
+                    var file = Path.Combine(Path.GetDirectoryName(new Uri(settings.BaseURI).LocalPath), "system", "Config_0.xml");
+                    var config = XDocument.Load(file);
+                    config.Descendants("WebConfigParameterValue").First().AddAfterSelf(XElement.Parse(
+                        "<WebConfigParameterValue Id='9901' ConfigId='0' VerticalId='0' Name='QlikView.Server'><Value>127.0.0.1:" + port + "</Value></WebConfigParameterValue>"));
+                    config.Save(file);
+                }))
+                {
+                    Func<string[], string> service = form => web.Curl("mobile.axd?Service=Authenticate", form.SelectMany(f => new[] { "--data-urlencode", f }).Concat(new[] { "-c", "qlik.cookies", "-b", "qlik.cookies" }).ToArray());
+                    Assert.Contains("\"authenticated\":true", service(new[] { "Username=SU", "Password=crm", "ClientVersion=1.0" }));
+
+                    var answer = service(new[] { "Method=QlikViewAuthenticate", "documentname=Sales.qvw", "userlogin=su@crm.example" });
+                    Assert.Contains("127.0.0.1:" + port + "/QvAJAXZfc/Authenticate.aspx?type=html&webticket=T1", answer);
+                }
+            }
         }
 
         [WebFact]

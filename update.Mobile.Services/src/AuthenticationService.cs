@@ -122,11 +122,12 @@ namespace update.Mobile.Services
                 return;
             }
 
+            var configuration = context.Services.Get<IConfigurationSession>().Configuration;
             var documentName = context["documentname"];
-            var serverName = context["server"];
+            var serverName = configuration["QlikView.Server"];
             var userLogin = context["userlogin"];
-            var protocol = context["connectiontype"] != null
-                               ? string.Format(CultureInfo.InvariantCulture, "{0}://", context["connectiontype"])
+            var protocol = configuration["QlikView.ConnectionType"] != null
+                               ? string.Format(CultureInfo.InvariantCulture, "{0}://", configuration["QlikView.ConnectionType"])
                                : "http://";
             var loginMethod = context["loginmethod"];
             var targetUrl = string.Empty;
