@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml.Linq;
 using Xunit;
 
 namespace update.Server.Web.Tests
@@ -69,6 +70,33 @@ namespace update.Server.Web.Tests
             var error = Get(Location(failing), "error.cookies");
             Assert.Contains("200 OK", error);
             Assert.Contains("<span id=\"_errorMessage\">The 'ProcessContinue' configuration 'NoSuchContinue' was not found.</span>", error);
+        }
+
+        [WebFact]
+        public void AnAdministrationPageOpensForTheSuperUserAndGoesToTheLoginForAnotherUser()
+        {
+            Login("admin.cookies");
+            Assert.Contains("<title>Administration</title>", Get("crm/BaseAdminPage.aspx", "admin.cookies"));
+
+            // Maria Huber (rep 2, given the person of SU) logs in as MH with the password crm; MH is no super user.
+            using (var web = new WebProgram(editSettings: settings =>
+            {
+                var file = Path.Combine(Path.GetDirectoryName(new Uri(settings.BaseURI).LocalPath), "bin", "data", "crm-data.xml");
+                var data = XDocument.Load(file);
+                var users = data.Root.Element("users");
+                users.Add(new XElement("user", new XAttribute("name", "MH"), users.Element("user").Attribute("password"), new XAttribute("repId", 2), new XAttribute("repName", "Maria Huber")));
+                data.Root.Descendants("record").Single(r => (string)r.Attribute("area") == "ID" && (string)r.Attribute("id") == "0-2")
+                    .Add(new XElement("value", new XAttribute("field", 62), 1), new XElement("value", new XAttribute("field", 63), 1));
+                data.Save(file);
+            }))
+            {
+                web.Curl("crm/start", "-b", "mh.cookies", "-c", "mh.cookies");
+                Assert.Contains("\"isSuperUser\":false", web.Curl("api/authentication/login", "-b", "mh.cookies", "-c", "mh.cookies", "-H", "Content-Type: application/json", "-d", "[{\"UserName\":\"MH\",\"Password\":\"crm\"}]"));
+                var admin = web.Curl("crm/BaseAdminPage.aspx", "-b", "mh.cookies", "-c", "mh.cookies");
+                Assert.Contains("302 Found", admin);
+                Assert.Contains("Location: " + web.Address + "crm/login", admin);
+                Assert.DoesNotContain("<title>Administration</title>", admin);
+            }
         }
 
         [WebFact]

@@ -12,9 +12,10 @@ namespace update.Web.Pages
             var userIsPublic = base.OnLogin(); // login anonym user
 
             // Even after a successful login, only super users are admitted; anyone else is
-            // reported as not logged in.
+            // denied access.
             if (userIsPublic && !CrmBaseSession.User.IsSuperUser)
             {
+                OnAccessDenied();
                 userIsPublic = false;
             }
 
