@@ -42,6 +42,20 @@ namespace update.Lib.Tests
             Assert.Equal(new[] { "a", "b" }, list.Select(s => s.Name));
         }
 
+        public class Holder
+        {
+            public object Value { get; set; }
+        }
+
+        [Fact]
+        public void ObjectTypedPropertyReadsBackAsJsonObject()
+        {
+            var json = new JsonSerializer().Serialize(new Holder { Value = new Sample { Name = "a" } });
+            var back = new JsonDeserializer().Deserialize<Holder>(json);
+
+            Assert.Equal("a", ((JsonObject)back.Value)["name"]);
+        }
+
         [Theory]
         [InlineData("{\"name\":\"x\",}")]
         [InlineData("{\"name\" \"x\"}")]

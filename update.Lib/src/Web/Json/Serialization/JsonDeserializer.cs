@@ -187,10 +187,10 @@ namespace update.Lib.Web.Json.Serialization
 			return surrogate.FinalizeInstance( instance );
 		}
 
-		[NotNull]
+		[CanBeNull]
 		private static Type ResolveType( [NotNull] Type type, string typeName )
 		{
-			if ( typeof( object ) == type ) return Type.GetType( typeName, true );
+			if ( typeof( object ) == type ) return null;
 			var selector = GetTypeSurrogate( type ) as ITypeSelector;
 			if ( selector != null ) type = selector.SelectType( typeName ) ?? type;
 			return type;
