@@ -77,6 +77,12 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
             return exprRoot.ForeignKey(foreignKeyNameWithPrefix);
 		}
 
+		public static IInSchemaSyntax OnTableWithPrefix(this IDeleteForeignKeyOnTableSyntax exprRoot, string foreignTableName, string prefix)
+		{
+			var tableNameWithPrefix = GetTableNameWithPrefix(foreignTableName, prefix);
+			return exprRoot.OnTable(tableNameWithPrefix);
+		}
+
 		public static ICreateIndexForTableSyntax IndexWithPrefix(this ICreateExpressionRoot exprRoot, string indexName, string prefix)
 		{
 			var indexNameWithPrefix = GetTableNameWithPrefix(indexName, prefix);
@@ -97,6 +103,12 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 		{
 			var indexNameWithPrefix = GetTableNameWithPrefix(indexName, prefix);
 			return exprRoot.Index(indexNameWithPrefix);
+		}
+
+		public static IDeleteIndexOnColumnOrInSchemaSyntax OnTableWithPrefix(this IDeleteIndexForTableSyntax exprRoot, string tableName, string prefix)
+		{
+			var tableNameWithPrefix = GetTableNameWithPrefix(tableName, prefix);
+			return exprRoot.OnTable(tableNameWithPrefix);
 		}
 
 		public static IInsertDataOrInSchemaSyntax IntoTableWithPrefix(this IInsertExpressionRoot exprRoot, string tableName, string prefix)

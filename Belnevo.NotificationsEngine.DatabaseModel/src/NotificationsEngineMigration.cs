@@ -127,15 +127,15 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
 
             // Foreign keys are dropped before any table, so the tables can then be deleted in any
             // order without a reference blocking the drop.
-            this.Delete.ForeignKeyWithPrefix("FK_WS_TO_NO", this.TablePrefix);
-            this.Delete.ForeignKeyWithPrefix("FK_WSF_ToWS", this.TablePrefix);
-            this.Delete.ForeignKeyWithPrefix("FK_CN_ToWS", this.TablePrefix);
-            this.Delete.ForeignKeyWithPrefix("FK_FC_ToCN", this.TablePrefix);
-            this.Delete.ForeignKeyWithPrefix("FK_EM_ToCN", this.TablePrefix);
+            this.Delete.ForeignKeyWithPrefix("FK_WS_TO_NO", this.TablePrefix).OnTableWithPrefix("WatchlistSubscriptions", this.TablePrefix).InSchema(this.SchemaName);
+            this.Delete.ForeignKeyWithPrefix("FK_WSF_ToWS", this.TablePrefix).OnTableWithPrefix("WatchSubscrFlds", this.TablePrefix).InSchema(this.SchemaName);
+            this.Delete.ForeignKeyWithPrefix("FK_CN_ToWS", this.TablePrefix).OnTableWithPrefix("ChangeNotifications", this.TablePrefix).InSchema(this.SchemaName);
+            this.Delete.ForeignKeyWithPrefix("FK_FC_ToCN", this.TablePrefix).OnTableWithPrefix("FieldChanges", this.TablePrefix).InSchema(this.SchemaName);
+            this.Delete.ForeignKeyWithPrefix("FK_EM_ToCN", this.TablePrefix).OnTableWithPrefix("EmailMessages", this.TablePrefix).InSchema(this.SchemaName);
 
             // The unique index is dropped explicitly before its table, WatchlistSubscriptions, is
             // deleted.
-            this.Delete.IndexWithPrefix("IX_UQ_WS_C_W_W", this.TablePrefix);
+            this.Delete.IndexWithPrefix("IX_UQ_WS_C_W_W", this.TablePrefix).OnTableWithPrefix("WatchlistSubscriptions", this.TablePrefix).InSchema(this.SchemaName);
 
             this.Delete.TableWithPrefix("NotifyOnOptions", this.TablePrefix).InSchema(this.SchemaName);
             this.Delete.TableWithPrefix("WatchlistSubscriptions", this.TablePrefix).InSchema(this.SchemaName);

@@ -1,4 +1,7 @@
 using Belnevo.NotificationsEngine.DatabaseModel.Migrations;
+using FluentMigrator.Runner;
+using FluentMigrator.Runner.Processors;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Belnevo.NotificationsEngine.Tests
@@ -22,6 +25,23 @@ namespace Belnevo.NotificationsEngine.Tests
             Assert.True(new PostgresDatabaseHelper().CreateIfNotExists(EngineDatabase.ConnectionString));
             Engine.Build().Dispose();
             Assert.Equal("1,2", db.Scalar("SELECT string_agg(version::text, ',' ORDER BY version) FROM notif_eng.versioninfo"));
+        }
+
+        [Fact]
+        public void DownMigrationNamesTheTableOfEachKeyAndIndex()
+        {
+            // Previewed only: the statements are built and checked, and the database is left as it is.
+            using (var provider = new ServiceCollection()
+                .AddSingleton(new NotificationsEngineMigrationApplicationContext { DatabaseType = DatabaseType.Postgres, UserId = "notif", MaxStringLength = 4000 })
+                .AddFluentMigratorCore()
+                .ConfigureRunner(rb => rb.AddPostgres().WithGlobalConnectionString(EngineDatabase.ConnectionString)
+                    .ScanIn(typeof(NotificationsEngineMigration).Assembly).For.Migrations().For.VersionTableMetaData())
+                .Configure<ProcessorOptions>(o => { o.PreviewOnly = true; o.ProviderSwitches = "Force Quote=false"; })
+                .BuildServiceProvider(false))
+            {
+                provider.GetRequiredService<IMigrationRunner>().MigrateDown(0);
+            }
+            Assert.Equal(7L, db.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema='notif_eng'"));
         }
     }
 }
