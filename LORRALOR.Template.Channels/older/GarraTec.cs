@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.InfoAreaServices;
@@ -19,7 +20,7 @@ namespace LORRALOR.Template.Channels
     /// <summary>
     /// Channel whose methods each fill one stored PDF form template with values from the record
     /// named by the options' X3 link and from one FI record linked to it. Each method then flattens
-    /// the form and saves it under a single output document key. All methods run the same steps.
+    /// the form and saves it as a new document. All methods run the same steps.
     /// They differ only in the template key, the field ids they read and the form field names they
     /// fill.
     /// </summary>
@@ -50,8 +51,7 @@ namespace LORRALOR.Template.Channels
                     throw new InvalidOperationException("X3 link is required!");
                 }
              
-                // Key of the form template to fill. Each method loads its own template, but all of
-                // them save to the same output key further down.
+                // Key of the form template to fill. Each method loads its own template.
                 var SourceKey = RecordUid.Parse("D1", "x00000003000004ed");
 
                 // Used only to link the FI query below to the X3 record, not for the read itself.
@@ -149,9 +149,12 @@ namespace LORRALOR.Template.Channels
                     // closes Dest.
                     pdfStamper.Close();
 
-                    // The same output key is used in every method. Each successful call of any
-                    // method replaces what the previous call stored there.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    // Each call saves into a new document record, so no call overwrites the form
+                    // that another call returned.
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus1.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     // Dest is closed at this point. MemoryStream.ToArray still returns its bytes,
                     // but a closed stream can no longer be rewound or read, so the bytes go into a
@@ -284,9 +287,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Shared output key; this save replaces whatever any earlier call stored
-                    // there.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus4.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     // Dest was closed by the stamper's Close; only its byte copy is usable from
                     // here on.
@@ -423,7 +427,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus2.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     // Copies the finished bytes out of the closed Dest stream into a readable
                     // stream for saving.
@@ -561,9 +568,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Same output key as every other method; the saved document is overwritten on
-                    // each successful call.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus3.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -688,8 +696,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Output goes to the shared key, which replaces any earlier result.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus4FSS.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -819,7 +829,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus2FSS.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     // Dest has been closed by the stamper, so its bytes are copied into a new
                     // stream that can be read from the start.
@@ -958,9 +971,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Same output key for all methods; each successful call replaces the stored
-                    // result.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus3FSS.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -1077,8 +1091,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Shared output key; the previous result stored there is replaced.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "Bonus1FSS.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -1181,9 +1197,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // The same output key as the bonus methods, so this form replaces whatever any
-                    // of them saved there.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "FFSGWBonus.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -1265,8 +1282,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Shared output key; saving replaces the previous result from any method.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "ZusatzOFLBLB.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -1348,8 +1367,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Shared output key; each successful call overwrites the stored document.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "ZusatzLSP.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     var Result = new MemoryStream(Dest.ToArray());
                     Result.Position = 0;
@@ -1430,8 +1451,10 @@ namespace LORRALOR.Template.Channels
                     pdfStamper.FormFlattening = true;
                     pdfStamper.Close();
 
-                    // Same output key as every other method; the last successful save wins.
-                    var DocKey = RecordUid.Parse("D1", "x00000003000206b4");
+                    var DocNew = sl.GetInfoAreaService("D1").CreateCommand<INewCommand>();
+                    DocNew.BusinessObject = new Documents(sl) { Name = "ZusatzOFL.pdf" };
+                    DocNew.Execute();
+                    var DocKey = DocNew.BusinessObject.Uid;
 
                     // Dest is closed by now; its bytes are copied into a new stream so that
                     // SaveDocument can read them from the start.
