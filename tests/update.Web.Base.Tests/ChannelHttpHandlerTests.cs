@@ -196,6 +196,29 @@ namespace update.Web.Base.Tests
             Assert.Equal(2, routes.Count);
         }
 
+        [Fact]
+        public void FilterWriterChecksTheNamesInsideANestedFeed()
+        {
+            var json = ChannelTools.WriteJson(writer =>
+            {
+                var filter = new Channels.FeedWriters.FilterChannelWriter(writer, name => name != "password");
+                filter.WriteElementStart("user");
+                filter.Write(new UserFeed());
+                filter.WriteElementEnd();
+            });
+
+            Assert.Equal("{\"user\":{\"name\":\"SU\"}}", json);
+        }
+
+        private sealed class UserFeed : IChannelFeed
+        {
+            public void Feed(IChannelWriter writer)
+            {
+                writer.Write("name", "SU");
+                writer.Write("password", "crm");
+            }
+        }
+
         /// <summary>A channel method that writes XML, as the web application's format and schema methods do.</summary>
         public class DocumentChannel : ChannelBase, IAllowAnonymousAccess
         {

@@ -262,10 +262,9 @@ namespace update.Web.Base.Channels.FeedWriters
         public void
         Write(Contracts.Channels.IChannelFeed feed)
         {
-            // The whole feed is forwarded without running it through this filter, so names inside
-            // it are not checked.
+            // The feed writes through this filter, so the names inside it are checked as well.
             if (_filtered == false)
-                _underlying.Write(feed);
+                feed.Feed(this);
         }
 
         public void
