@@ -210,6 +210,14 @@ namespace update.Web.Base.Tests
             Assert.Equal("{\"user\":{\"name\":\"SU\"}}", json);
         }
 
+        [Fact]
+        public void ErrorTextShowsEachErrorOfTheChainOnce()
+        {
+            var text = new WebError(new System.Exception("a", new System.Exception("b", new System.Exception("c")))).ToString();
+
+            Assert.Equal(3, text.Split('\n').Count(line => line.StartsWith("Type:")));
+        }
+
         private sealed class UserFeed : IChannelFeed
         {
             public void Feed(IChannelWriter writer)

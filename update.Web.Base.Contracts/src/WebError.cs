@@ -110,15 +110,12 @@ namespace update.Web.Base.Contracts
             if (!string.IsNullOrEmpty(StackTrace))
                 builder.AppendLine(StackTrace);
 
-            // Nested errors follow under one "Inner Error:" heading.
+            // Each nested error follows under its own "Inner Error:" heading, written by its outer error.
             var inner = InnerError;
             if (inner != null)
             {
                 builder.AppendLine("Inner Error:");
-                for (; inner != null; inner = inner.InnerError)
-                {
-                    inner.ToString(builder);
-                }
+                inner.ToString(builder);
             }
         }
 	}
