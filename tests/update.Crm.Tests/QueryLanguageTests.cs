@@ -51,6 +51,13 @@ namespace update.Crm.Tests
             Assert.Equal(flagged, QueryStatementParser.Format(QueryStatementParser.Parse(flagged)));
         }
 
+        [Fact]
+        public void ClonedStatementKeepsItsSortFlags()
+        {
+            const string text = "select (Name) from (FI) orderby (Name flags 4, 2 descending flags 1)";
+            Assert.Equal(text, QueryStatementParser.Format((IQueryStatement)QueryStatementParser.Parse(text).Clone()));
+        }
+
         [Theory]
         [InlineData("select (Name) where (F1='x')")]
         [InlineData("select (Name) from (FI) junk")]

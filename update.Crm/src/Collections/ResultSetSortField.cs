@@ -11,15 +11,13 @@ namespace update.Crm.Collections
         public SortFieldFlags Flags { get; set; }
         public string Alias { get; set; }
 
-        /// <summary>
-        /// Flags is not copied, so a clone always has default flags.
-        /// </summary>
         public object Clone()
         {
             return new ResultSetSortField 
             {
                 FieldId = this.FieldId, 
                 SortOrder = this.SortOrder, 
+                Flags = this.Flags, 
                 Alias = this.Alias
             };
         }

@@ -68,8 +68,7 @@ namespace update.Crm.Data
 		/// </returns>
 		public override object Clone()
 		{
-			// A new QuerySortField is needed so the cast in BuildClone succeeds; Flags is not
-			// copied.
+			// A new QuerySortField is needed so the cast in BuildClone succeeds.
 			var clone = new QuerySortField(Alias, FieldId);
 			BuildClone(clone);
 			return clone;
@@ -81,10 +80,11 @@ namespace update.Crm.Data
 		/// <param name="clone">The clone.</param>
 		protected override void BuildClone(QueryField clone)
 		{
-			// The base copy runs first, and SortOrder is copied after it; SortOrder has no
-			// prepared check, so setting it on a prepared clone is allowed.
+			// The base copy runs first, and SortOrder and Flags are copied after it; they have no
+			// prepared check, so setting them on a prepared clone is allowed.
 			base.BuildClone(clone);
 			((QuerySortField) clone).SortOrder = SortOrder;
+			((QuerySortField) clone).Flags = Flags;
 		}
 
 		#endregion

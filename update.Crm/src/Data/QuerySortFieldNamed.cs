@@ -161,8 +161,8 @@ namespace update.Crm.Data
 		public object Clone()
 		{
 			// FieldId is set through the field, not the getter, so cloning an unprepared field
-			// does not throw; Flags is not copied.
-			var clone = new QuerySortFieldNamed(Alias, FieldName) { FieldId = _fieldId, SortOrder = SortOrder };
+			// does not throw.
+			var clone = new QuerySortFieldNamed(Alias, FieldName) { FieldId = _fieldId, SortOrder = SortOrder, Flags = Flags };
 			if (_attributes != null)
 			{
 				foreach (var pair in _attributes)
