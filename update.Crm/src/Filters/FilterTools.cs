@@ -57,7 +57,7 @@ namespace update.Crm.Filters
             }
             else
             {
-                IKeySchema unqiueIndex = services.Get<IDatabaseSchema>()[infoAreaId].Keys.FirstOrDefault(k => ((k.KeyType & KeyType.Unique) == 0));
+                IKeySchema unqiueIndex = services.Get<IDatabaseSchema>()[infoAreaId].Keys.FirstOrDefault(k => ((k.KeyType & KeyType.Unique) != 0));
                 if (unqiueIndex == null)
                 {
                     throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, "Failed to create a filter for '{0}'! Creating filters for record uids is supported only for info areas that have a unique key.", recordUid));
