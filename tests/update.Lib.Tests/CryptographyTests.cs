@@ -39,6 +39,21 @@ namespace update.Lib.Tests
         }
 
         [Fact]
+        public void DocumentEncryptedWithGivenKeyDecryptsWithKeyNameFromDocument()
+        {
+            using (var rsa = new RSACryptoServiceProvider(2048))
+            {
+                var document = new XmlDocument();
+                document.LoadXml("<config><secret>p4ss</secret></config>");
+                new EncryptXmlCommand { KeyName = "given", Algorithm = rsa, Elements = new List<XmlElement> { (XmlElement)document.SelectSingleNode("//secret") } }.Execute();
+
+                new DecryptXmlCommand { Document = document, Algorithm = rsa }.Execute();
+
+                Assert.Equal("<config><secret>p4ss</secret></config>", document.DocumentElement.OuterXml);
+            }
+        }
+
+        [Fact]
         public void TicketWithTheSettingsKeysRoundTrips()
         {
             var settings = new CryptographySettings();

@@ -43,15 +43,15 @@ namespace update.Lib.Cryptography
                 return;
             }
 
+            if(string.IsNullOrEmpty(KeyName))
+            {
+                DetermineKeyName();
+            }
+
             if(Algorithm != null)
             {
                 Execute(Algorithm);
                 return;
-            }
-
-            if(string.IsNullOrEmpty(KeyName))
-            {
-                DetermineKeyName();
             }
 
             if(string.IsNullOrEmpty(KeyName))
