@@ -128,6 +128,7 @@ namespace update.Lib.Services.Activities
         {
             // obtain values passed as parameters
             var url = context.GetValue(Url);
+            var method = context.GetValue(Method);
             var mediaType = context.GetValue(MediaType);
             var data = context.GetValue(Data);
             var httpClient = context.GetValue(HttpClient);
@@ -247,7 +248,21 @@ namespace update.Lib.Services.Activities
                     ActionalWFFInterceptor.BeforeRestClientPost(context.GetValue(ActionalCI), client.Headers);
                 }
 
-                result = client.Post(string.Empty, request);
+                switch ((method ?? "POST").ToUpperInvariant())
+                {
+                    case "GET":
+                        result = client.Get(string.Empty, data);
+                        break;
+                    case "PUT":
+                        result = client.Put(string.Empty, request);
+                        break;
+                    case "DELETE":
+                        result = client.Delete(string.Empty, data);
+                        break;
+                    default:
+                        result = client.Post(string.Empty, request);
+                        break;
+                }
 
                 if (loggingEnabled)
                 {
