@@ -38,7 +38,8 @@ namespace update.Crm.Tests
                 "<PlugIns><PlugIn type='update.Crm.Base.PlugIn, update.Crm'/><PlugIn assembly='update.Crm.Tests'/></PlugIns></update.lib>" +
                 "<update.crm.base><SystemFolder>" + _folder + "</SystemFolder><CoreSystemFolder>" + _folder + "</CoreSystemFolder>" +
                 "<AuthenticationSettings validationKey='" + new string('a', 64) + "' decryptionKey='" + new string('b', 48) + "'/><Users>" +
-                "<User type='Default'><Name>SU</Name><Password>crm</Password></User><User type='Special'><Name>SU</Name><Password>crm</Password></User></Users></update.crm.base>" +
+                "<User type='Default'><Name>SU</Name><Password>crm</Password></User><User type='Special'><Name>SU</Name><Password>crm</Password></User></Users>" +
+                "<DataBase><VirtualSchema><InfoArea infoAreaId='XD' physicalInfoAreaId='X3' fieldId='20' dataType='K' code='1'/></VirtualSchema></DataBase></update.crm.base>" +
                 "<update.crm.core type='update.Crm.Core.CoreApplication, update.Crm.Core'><Settings><core><data><file>crm-data.xml</file></data></core></Settings></update.crm.core></settings>");
             if (ApplicationBase<ICrmBaseApplication>.HasCurrent)
             {
@@ -141,6 +142,18 @@ namespace update.Crm.Tests
                 company.City = "C";
                 company.EndTrackChanges(TrackChangesOperation.Revert);
                 Assert.Equal("A", company.City);
+            }
+        }
+
+        [Fact]
+        public void VirtualInfoAreaDefaultsTakeTheHashPrefixedCatalogCodeWhenAsked()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                var dealer = new BusinessObject(Session.Current.GetInfoAreaService("XD")) { CatalogValueEncoding = CatalogValueEncoding.AddHashForVarCatalogValuesWithGuid };
+                dealer.ReadDefaultValues();
+                Assert.Equal("#1", dealer.Get(20));
             }
         }
     }

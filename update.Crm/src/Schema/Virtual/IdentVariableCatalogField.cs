@@ -98,9 +98,9 @@ namespace update.Crm.Schema.Virtual
 
 		public override void SetValue(IBusinessObject bo)
 		{
-			// Business objects in this encoding expect the plain code; all others get the
-			// hash-prefixed form used in filters.
-			if (bo.CatalogValueEncoding == CatalogValueEncoding.AddHashForVarCatalogValuesWithGuid)
+			// Numeric encoding stores the plain code; any other encoding (hash-prefixed variable
+			// catalog values among them) gets the hash-prefixed form used in filters.
+			if (bo.CatalogValueEncoding == CatalogValueEncoding.Numeric)
 			{
 				bo.Set(FieldId, FieldValue);
 				return;
