@@ -1,12 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
 using update.Crm.BusinessObjects;
 using update.Crm.Contracts;
 using update.Crm.Contracts.BusinessObjects;
 using update.Crm.Contracts.Exceptions;
 using update.Crm.Data;
 using update.Crm.Extensions;
+using update.Crm.Xml;
 using update.Lib.ComponentModel;
 using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
@@ -113,6 +117,26 @@ namespace update.Crm.Tests
                 var company = query.Execute(Session.Current).Rows.Single()[0];
                 Assert.Equal("Acme Trading", company.GetObject(2));
                 Assert.Equal(1500000d, company.GetObject(28));
+            }
+        }
+
+        [Fact]
+        public void ResultSetXmlHasTheCatalogsBesideTheTables()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                var result = new QueryCommand("select (Company, Country) from (FI) where (Company='Acme*')") { MaxRows = 1 }.Execute(Session.Current);
+                var xml = new StringBuilder();
+                using (var writer = XmlWriter.Create(xml, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+                {
+                    writer.WriteStartElement("report");
+                    new ResultSetXmlWriter(writer, new ResultSetXmlWriterSettings { Services = Session.Current, EmitCatalogs = true }).Write(result);
+                    writer.WriteEndElement();
+                }
+                var report = XElement.Parse(xml.ToString());
+                Assert.Equal(new[] { "table" }, report.Element("tables").Elements().Select(e => e.Name.LocalName).ToArray());
+                Assert.Equal("Austria", report.Element("Catalogues").Elements().First().Value);
             }
         }
 

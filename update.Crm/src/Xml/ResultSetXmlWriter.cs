@@ -20,7 +20,7 @@ namespace update.Crm.Xml
 {
     /// <summary>
     /// Writes a query result set as XML: optional header sections, then a tables element holding
-    /// one nested table element per business object in tree order.
+    /// one nested table element per business object in tree order, then the optional catalogs.
     /// </summary>
     public class ResultSetXmlWriter : XmlWriterBase
     {
@@ -54,8 +54,6 @@ namespace update.Crm.Xml
             if (Settings.EmitQueryStatement)
                 Write(resultSet.Statement);
 
-            // The catalogs are written before this tables element is closed, so they end up nested
-            // inside it rather than beside it.
             WriteStartElement(XmlNames.TablesTag);
 
             // The tree view arranges the flat result rows into parent and child records so linked
@@ -70,10 +68,11 @@ namespace update.Crm.Xml
                 }
             }
 
+            WriteEndElement();
+
+            // The catalogs are written after the tables element is closed, so they stand beside it.
             if (Settings.EmitCatalogs)
                 WriteCatalogs(resultSet);
-
-            WriteEndElement();
         }
 
         public virtual void WriteCatalogs(IResultSet resultSet)
