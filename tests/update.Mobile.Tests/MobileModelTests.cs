@@ -1,3 +1,5 @@
+using update.Configuration.Contracts;
+using update.Mobile.Configuration;
 using update.Mobile.Extensions;
 using update.Mobile.Lib;
 using update.Mobile.Models.Expand;
@@ -43,6 +45,18 @@ namespace update.Mobile.Tests
 
             Assert.Equal("FI", read.LinkInfoAreaId);
             Assert.Equal("FirstName", read.Fields);
+        }
+
+        // An action names the record it links to in "link" and the link number in "linkId".
+        [Fact]
+        public void ActionLinkTakesItsNumberFromTheLinkIdArgument()
+        {
+            var action = new update.Configuration.Contracts.Action { Arguments = new[] {
+                new ActionArgument { Name = "link", Value = "FI.x0000000100000001" }, new ActionArgument { Name = "linkId", Value = "2" } } };
+            var link = action.GetLinkUid();
+
+            Assert.Equal("FI", link.InfoAreaId);
+            Assert.Equal(2, link.LinkId);
         }
 
         // Configured colours in the "r;g;b" format have components from 0 to 1.

@@ -148,7 +148,7 @@ namespace update.Mobile.Configuration {
       var recordUid = RecordUid.Parse(recordUidString);
 
       var linkNumber = -1;
-      var linkNumberStr = action.GetArgumentValueOrDefault("link");
+      var linkNumberStr = action.GetArgumentValueOrDefault("linkId");
       if(null != linkNumberStr) linkNumber = Int32.Parse(linkNumberStr);
       return new LinkRecordUid(recordUid, linkNumber);
     }
