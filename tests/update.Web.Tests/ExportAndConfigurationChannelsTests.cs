@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using update.Lib.ComponentModel;
+using update.Lib.Contracts;
 using update.Lib.Contracts.Services;
 using update.Lib.Extensions;
 using Xunit;
@@ -12,7 +13,7 @@ namespace update.Web.Tests
     /// The channel jobs that the other files do not run, on the sample configuration and data after a login as
     /// SU/crm: exports of lists built from rows of their own (calendar items, uploaded lists), formats written anew or
     /// again, conditional rights, the relationship tree, the companies' filter "FI.Vienna" and list, the schema, core
-    /// configuration, the session's language, menus and catalogs.
+    /// configuration, the session's language, menus, catalogs and help topics.
     /// </summary>
     public class ExportAndConfigurationChannelsTests
     {
@@ -220,6 +221,25 @@ namespace update.Web.Tests
                 Assert.Equal(new[] { "Austria", "Germany", "Switzerland" }, countries.Select(value => (string)((object[])value)[1]));
                 Assert.Equal("Failed to get catalog K-1.", Error(host.Post("catalog/get-catalogs", "[[{\"infoAreaId\":\"FI\",\"fieldId\":2}]]")));
             }
+        }
+
+        [Fact]
+        public void AHelpTopicsRelativeUrlIsPassedThrough()
+        {
+            using (var host = new WebHost())
+            {
+                LoginWithReporting(host);
+                Application.Current.Get<IServiceFactory>().Register(typeof(RelativeHelpProvider).Assembly, true);
+                Assert.Equal("English/index.htm", Value(Answer(host, "help/get-help", "[\"help://relative/start\"]"), 0, "url"));
+            }
+        }
+
+        /// <summary>A help provider whose topic links relative to the help folder.</summary>
+        [Export(Name = "HelpProvider/Relative", Scope = "$transient")]
+        public sealed class RelativeHelpProvider : IHelpProvider
+        {
+            public ICollection<HelpTopic> GetHelp(IServiceLocator services, System.Uri uri, GetHelpOptions options) =>
+                new List<HelpTopic> { new HelpTopic { Name = "index.htm", Url = "English/index.htm" } };
         }
     }
 }

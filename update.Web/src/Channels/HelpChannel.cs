@@ -51,8 +51,8 @@ namespace update.Web.Channels
 				if (topic.Url == null)
 					continue;
 
-				// Each non-null Url must parse as an absolute URI, or the Uri constructor throws.
-				var topicUri = new Uri(topic.Url);
+				// A relative Url is passed through unchanged.
+				var topicUri = new Uri(topic.Url, UriKind.RelativeOrAbsolute);
 
 				// Only absolute file URIs are rewritten: the application's physical path is
 				// stripped and backslashes become slashes, so a file under the site root turns
