@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using update.Lib.Web.Json;
 using update.Lib.Web.Json.Serialization;
+using update.Lib.Xml;
 using Xunit;
 
 namespace update.Lib.Tests
@@ -79,6 +82,18 @@ namespace update.Lib.Tests
         public void IsoDateWithColonInTheZoneOffsetIsRecognized()
         {
             Assert.True(DateTools.IsIsoDate("2007-09-23T10:20:30+02:00"));
+        }
+
+        [Fact]
+        public void XmlDeclarationIsWrittenOnceToRtf()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<?xml version=\"1.0\"?><a/>");
+            var writer = new StringWriter();
+            new XmlToRtf().WriteRtfTo(writer, doc);
+
+            var rtf = writer.ToString();
+            Assert.Equal(rtf.IndexOf("<?xml"), rtf.LastIndexOf("<?xml"));
         }
     }
 }

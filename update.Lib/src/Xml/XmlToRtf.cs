@@ -15,12 +15,9 @@ namespace update.Lib.Xml
          using (var header = new StringWriter())
          {
             XmlNode node = doc.FirstChild;
-            // The declaration is written twice, in colour 10 and then in colour 12.
+            // The declaration is written once, on its own line, in colour 12 (purple).
             if (node != null && node.NodeType == XmlNodeType.XmlDeclaration)
             {
-               header.Write(@"{\cf10 ");
-               header.Write(node.OuterXml);
-               header.Write(@"}\par" + "\n");
                header.Write(@"{\cf12 ");
                header.Write(node.OuterXml);
                header.Write(@"}\par" + "\n");
