@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using update.Lib.Web.Css;
 using update.Lib.Web.Json;
 using update.Lib.Web.Json.Serialization;
 using update.Lib.Xml;
@@ -94,6 +95,16 @@ namespace update.Lib.Tests
 
             var rtf = writer.ToString();
             Assert.Equal(rtf.IndexOf("<?xml"), rtf.LastIndexOf("<?xml"));
+        }
+
+        [Fact]
+        public void ColourDividedByAFractionSaturates()
+        {
+            var styleSheet = new CssParser().ReadStyleSheet(new StringReader("a { color: (#804000 / 0.5); }"));
+            var css = new StringWriter();
+            using (var writer = new CssWriter(css)) new CssCompiler(styleSheet).Compile().WriteCss(writer);
+
+            Assert.Contains("#ff8000", css.ToString());
         }
     }
 }

@@ -133,16 +133,15 @@ namespace update.Lib.Drawing
         
         public static DC Div(this DC c1, double v)
         {
-            // Dividing by zero returns c1 unchanged. Results are truncated, not rounded or
-            // clipped, so v below 1 can push a channel past 255 and FromArgb then throws
-            // ArgumentException.
+            // Dividing by zero returns c1 unchanged. Results are rounded and clipped like Mul's,
+            // so v below 1 saturates a channel at 255.
             if (v == 0.0)
                 return c1;
                 
-            var r = c1.R / v;
-            var g = c1.G / v;
-            var b = c1.B / v;
-            return DC.FromArgb(c1.A, (int) r, (int) g, (int) b);
+            var r = Clip(c1.R / v);
+            var g = Clip(c1.G / v);
+            var b = Clip(c1.B / v);
+            return DC.FromArgb(c1.A, r, g, b);
         }
         
         /// <summary>
