@@ -52,6 +52,20 @@ namespace update.Programs.Tests
         }
 
         [Fact]
+        public void EncryptXml_of_several_files_to_a_new_folder_keeps_each_file()
+        {
+            var folder = Program.NewFolder();
+            var output = Path.Combine(folder, "out");
+            File.WriteAllText(Path.Combine(folder, "a.xml"), MarkedXml);
+            File.WriteAllText(Path.Combine(folder, "b.xml"), MarkedXml);
+
+            var result = Program.Run(Exe, "encryptxml", "-f", Path.Combine(folder, "*.xml"), "-k", Key, "-o", output);
+            Assert.Equal(0, result.ExitCode);
+            Assert.Contains("EncryptedData", File.ReadAllText(Path.Combine(output, "a.xml")));
+            Assert.Contains("EncryptedData", File.ReadAllText(Path.Combine(output, "b.xml")));
+        }
+
+        [Fact]
         public void Encrypt_verify_and_decrypt_a_file_for_a_certificate_of_the_store()
         {
             var folder = Program.NewFolder();

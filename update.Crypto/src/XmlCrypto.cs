@@ -198,16 +198,17 @@ namespace update.Crypto
 
         /// <summary>
         /// An existing directory receives a file of the same name; an empty value means overwriting
-        /// the input; any other value is used as one file path, so with several inputs each save
-        /// replaces the last.
+        /// the input; with several inputs any other value is created as that directory, and with
+        /// one input it is used as the file path.
         /// </summary>
         static string MakeOutputFileName(CryptoCommandLineOptions options, string fileName)
         {
             string outputPath = options.Output;
 
-            if (!string.IsNullOrEmpty(outputPath) && Directory.Exists(outputPath))
+            if (!string.IsNullOrEmpty(outputPath) && (Directory.Exists(outputPath) || Tools.GetInputFiles(options, "*.xml").Count > 1))
             {
                 // For example, output "C:\out" and input "C:\in\a.xml" give "C:\out\a.xml".
+                Directory.CreateDirectory(outputPath);
                 return Path.Combine(outputPath, Path.GetFileName(fileName) ?? "decrypted.xml");
             }
 
