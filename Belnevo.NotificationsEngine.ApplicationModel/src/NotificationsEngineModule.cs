@@ -283,8 +283,8 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
                 ProviderSwitches = databaseType == DatabaseModel.Migrations.DatabaseType.Postgres ? "Force Quote=false" : null
             };
 
-            // Any failure while running migrations is swallowed, so startup continues with the
-            // schema as it is.
+            // A failure while running migrations is passed on, so the module does not load on a
+            // missing or outdated schema.
             try
             {
                 // No logger is added, so migration output is discarded. Only migrations in the
@@ -311,7 +311,7 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 

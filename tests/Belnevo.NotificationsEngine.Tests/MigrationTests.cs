@@ -1,3 +1,5 @@
+using System;
+using Belnevo.NotificationsEngine.ApplicationModel;
 using Belnevo.NotificationsEngine.DatabaseModel.Migrations;
 using FluentMigrator.Runner;
 using FluentMigrator.Runner.Processors;
@@ -42,6 +44,15 @@ namespace Belnevo.NotificationsEngine.Tests
                 provider.GetRequiredService<IMigrationRunner>().MigrateDown(0);
             }
             Assert.Equal(7L, db.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema='notif_eng'"));
+        }
+
+        [Fact]
+        public void FailedMigrationFailsTheModuleLoad()
+        {
+            // A table already in the schema of prefix "x" stands in the way of migration 1.
+            db.Scalar("CREATE SCHEMA x_notif_eng; CREATE TABLE x_notif_eng.notifyonoptions (id int)");
+            var args = new NotificationsEngineDatabaseConnectionArgs { ConnectionString = EngineDatabase.ConnectionString, DatabaseType = "Postgres", SchemaPrefix = "x" };
+            Assert.ThrowsAny<Exception>(() => new NotificationsEngineModule(null, null, args, null).ExecuteDatabaseMigrations());
         }
     }
 }
