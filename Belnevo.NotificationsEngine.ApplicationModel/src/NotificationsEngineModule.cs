@@ -189,16 +189,15 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
                 }
             }
             
-            // Without an explicit string the named entry from application config is used. Its
-            // provider name is read but not applied here, so the type stays SqlServer unless the
-            // web-config path below runs.
+            // Without an explicit string the named entry from application config is used, else
+            // the one from web config; the provider name of the entry used sets the database type.
             if (String.IsNullOrEmpty(connectionString))
             {
                 connectionString = ConfigurationManager.ConnectionStrings[connectionArgs.ConnectionStringName].ConnectionString;
                 var providerName = ConfigurationManager.ConnectionStrings[connectionArgs.ConnectionStringName].ProviderName;
 
-                // Only the web-config fallback requires a provider name and maps it to a database
-                // type; an unrecognized provider keeps SqlServer.
+                // Only the web-config fallback requires a provider name; an unrecognized or missing
+                // provider keeps SqlServer.
                 if (String.IsNullOrEmpty(connectionString))
                 {
                     connectionString = System.Web.Configuration.WebConfigurationManager
@@ -212,15 +211,15 @@ namespace Belnevo.NotificationsEngine.ApplicationModel
                                 "Notification engine connection provider name is mandatory but missing. Please define connection provider name for '{0}' and restart application.",
                                 connectionArgs.ConnectionStringName));
                     }
+                }
 
-                    if (providerName == "System.Data.SqlClient")
-                    {
-                        databaseType = DatabaseModel.Migrations.DatabaseType.SqlServer;
-                    }
-                    else if (providerName == "Oracle.ManagedDataAccess.Client")
-                    {
-                        databaseType = DatabaseModel.Migrations.DatabaseType.Oracle;
-                    }
+                if (providerName == "System.Data.SqlClient")
+                {
+                    databaseType = DatabaseModel.Migrations.DatabaseType.SqlServer;
+                }
+                else if (providerName == "Oracle.ManagedDataAccess.Client")
+                {
+                    databaseType = DatabaseModel.Migrations.DatabaseType.Oracle;
                 }
             }
 

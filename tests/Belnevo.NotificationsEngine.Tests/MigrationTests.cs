@@ -54,5 +54,14 @@ namespace Belnevo.NotificationsEngine.Tests
             var args = new NotificationsEngineDatabaseConnectionArgs { ConnectionString = EngineDatabase.ConnectionString, DatabaseType = "Postgres", SchemaPrefix = "x" };
             Assert.ThrowsAny<Exception>(() => new NotificationsEngineModule(null, null, args, null).ExecuteDatabaseMigrations());
         }
+
+        [Fact]
+        public void ProviderNameOfTheApplicationConfigEntrySetsTheDatabaseType()
+        {
+            // App.config names Oracle's provider, so Oracle's helper is the one that fails to connect.
+            var args = new NotificationsEngineDatabaseConnectionArgs { ConnectionStringName = "NotificationsEngineOracle" };
+            var error = Assert.ThrowsAny<Exception>(() => new NotificationsEngineModule(null, null, args, null).ExecuteDatabaseMigrations());
+            Assert.Contains("No Oracle database can be reached", error.Message);
+        }
     }
 }
