@@ -82,6 +82,23 @@ namespace update.Crm.Tests
         }
 
         [Fact]
+        public void DerivedPrincipalsWithTheSameLoginAreEqual()
+        {
+            using (Session.CreateScope())
+            {
+                var user = Login("crm").User;
+                Assert.True(new Principal(user) == new Principal(user));
+            }
+        }
+
+        private sealed class Principal : CrmPrincipalBase
+        {
+            public Principal(ICrmPrincipalBase principal) : base(principal)
+            {
+            }
+        }
+
+        [Fact]
         public void SystemTrackingOfASessionAnswersWithNoPendingLock()
         {
             using (Session.CreateScope())

@@ -300,9 +300,8 @@ namespace update.Crm {
 				return false;
 			if (ReferenceEquals(this, obj))
 				return true;
-			// An instance of a derived type never equals an object through this override, even
-			// with the same login name.
-			if (obj.GetType() != typeof(CrmPrincipalBase))
+			// Only an instance of the same type can be equal; equality is then by login name.
+			if (obj.GetType() != GetType())
 				return false;
 
 			return Equals((CrmPrincipalBase)obj);
