@@ -97,6 +97,7 @@ namespace update.Crm.Tests
         [InlineData("F1='a' (F2 = F3 OR F4 <> 'd')", "F1='a' AND (F2=F3 OR F4<>'d')")]
         [InlineData("SUM(F2) > 3", "SUM(F2)>'3'")]
         [InlineData("Name <= 'O''Neil'", "Name<='O''Neil'")]
+        [InlineData("F1 like 'a*'", "F1 LIKE 'a*'")]
         public void FiltersParseIntoTrees(string text, string expected)
         {
             Assert.Equal(expected, FilterParser.Parse(text).ToString());

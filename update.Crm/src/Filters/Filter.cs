@@ -744,6 +744,8 @@ namespace update.Crm.Filters
 					return "()";
 				case ComparisonOperator.NotEmptySet:
 					return ")(";
+				case ComparisonOperator.Like:
+					return "LIKE";
 				default:
 					throw new NotSupportedException( string.Format(CultureInfo.InvariantCulture, "Comparison operator {0} is not supported.", op));
 			}

@@ -48,9 +48,10 @@ namespace update.Crm.Filters
 		/// </returns>
 		public override string ToString()
 		{
-			// Relational comparisons whose right side contains "?" are wrapped in parentheses, for
-			// example "(a<?)" instead of "a<?".
-			string pattern = "{0}{1}{2}";
+			// LIKE is a word, so spaces keep it apart from its operands. Relational comparisons
+			// whose right side contains "?" are wrapped in parentheses, for example "(a<?)"
+			// instead of "a<?".
+			string pattern = Operator == ComparisonOperator.Like ? "{0} {1} {2}" : "{0}{1}{2}";
 			if (RValue != null && RValue.ToString().Contains("?"))
 			{
 				var operators = new List<ComparisonOperator> { ComparisonOperator.LessThan, ComparisonOperator.LessThanOrEqual, ComparisonOperator.GreaterThan, ComparisonOperator.GreaterThanOrEqual };
