@@ -111,6 +111,16 @@ namespace update.Crm.Tests
         }
 
         [Fact]
+        public void AddressCheckFieldsOfAnInfoAreaWithoutEntryAreNone()
+        {
+            using (Session.CreateScope())
+            {
+                Login("crm");
+                Assert.Empty(Session.Current.Get<update.Crm.Contracts.Services.IDataQualityService>().GetAddressCheckFields("KP"));
+            }
+        }
+
+        [Fact]
         public void CompanyIsReadWithItsPersons()
         {
             using (Session.CreateScope())

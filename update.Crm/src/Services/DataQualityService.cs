@@ -94,9 +94,7 @@ namespace update.Crm.Services {
             }
           }
           else if (x.IndexOf("upfields=", StringComparison.OrdinalIgnoreCase) >= 0) {
-            // An entry with no upfields keeps the list from an earlier entry, and if no table
-            // matches, the last list read is returned. A value that is not an integer makes
-            // int.Parse throw.
+            // A value that is not an integer makes int.Parse throw.
             fieldIds = x.Remove(0, 9).Split(',').Select(f => int.Parse(f)).ToList();
           }
         }
@@ -104,6 +102,8 @@ namespace update.Crm.Services {
         if (areaFound) {
           break;
         }
+        // The list of an entry for another info area is not returned.
+        fieldIds = new List<int>();
       }
       return fieldIds;
     }
