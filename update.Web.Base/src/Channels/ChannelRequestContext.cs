@@ -96,15 +96,16 @@ namespace update.Web.Base.Channels {
 
         /// <summary>
         /// Only the stream and writer this class created are disposed; those assigned from outside
-        /// are left to their owners. The channel writer is closed first, while its output is open.
+        /// are left to their owners. The channel writer is closed first, while its output is open,
+        /// and a writer before the stream it wraps.
         /// </summary>
         protected override void Dispose(bool isDisposing) {
             base.Dispose(isDisposing);
             if (isDisposing) {
-                if (_disposeOutputStream && _outputStream != null)
-                    _outputStream.Dispose();
                 if (_disposeOutput && _output != null)
                     _output.Dispose();
+                if (_disposeOutputStream && _outputStream != null)
+                    _outputStream.Dispose();
             }
         }
 
