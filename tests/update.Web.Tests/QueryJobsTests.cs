@@ -79,6 +79,21 @@ namespace update.Web.Tests
         }
 
         [Fact]
+        public void ACatalogTextMissingFromTheSessionLanguageIsNotTransformed()
+        {
+            // To-do 1-2 holds type code 3, which catalog 52 lacks, so its text is "3".
+            using (var host = new WebHost(data => data.Descendants("record").Single(r => (string)r.Attribute("area") == "TD" && (string)r.Attribute("id") == "1-2")
+                .Elements("value").Single(v => (string)v.Attribute("field") == "4").Value = "3"))
+            {
+                host.Login();
+                var result = Result(host.Post("query/execute", "[\"select (Type) from (TD)\",{\"maxRows\":5,\"LanguageTransformation\":{\"UseSpecificLanguage\":true,\"Language\":\"English\"}}]"), "queryResult");
+                var transformed = (string)((Dictionary<string, object>)result["customData"])["languageTransformation"];
+                Assert.Contains("\"x0000000100000001\":{\"4\":\"Calculation\"}", transformed);
+                Assert.DoesNotContain("x0000000100000002", transformed);
+            }
+        }
+
+        [Fact]
         public void AQueryWithAFilterRunsWithoutOptions()
         {
             using (var host = new WebHost())

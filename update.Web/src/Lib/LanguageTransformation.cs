@@ -232,9 +232,8 @@ namespace update.Web.Lib
                     if (null == targetLanguageCatalogValues || 0 == targetLanguageCatalogValues.Count) { continue; }
                     if (null == currentLanguageCatalogValues || 0 == currentLanguageCatalogValues.Count) { continue; }
 
-                    // When no session value has this text the code defaults to 0, so a target
-                    // value with code 0, if there is one, is used.
-                    int valueCatalogCode = currentLanguageCatalogValues.Where(v => v.Text == value.Value).Select(v => v.Code).FirstOrDefault();
+                    // When no session value has this text the code is null and the field is skipped.
+                    int? valueCatalogCode = currentLanguageCatalogValues.Where(v => v.Text == value.Value).Select(v => (int?)v.Code).FirstOrDefault();
                     ICatalogValue transformedValue = targetLanguageCatalogValues.FirstOrDefault(v => v.Code == valueCatalogCode);
                     if (null == transformedValue) { continue; }
                     
