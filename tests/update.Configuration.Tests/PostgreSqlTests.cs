@@ -7,6 +7,7 @@ using update.Configuration.Contracts;
 using update.Configuration.Contracts.Maintenance;
 using update.Configuration.Contracts.Services;
 using update.Configuration.Dao;
+using update.Configuration.Dao.Commands;
 using update.Configuration.Data;
 using update.Configuration.Services;
 using update.Configuration.Units;
@@ -162,6 +163,24 @@ INSERT INTO portal_form_item (form_id, form_item_id, item_name, item_kind, proce
                 dao.CreateOrUpdateCustomization(3, "Main", FieldControlCustomizationType.Collapsed, true);
                 dao.CreateOrUpdateCustomization(3, "Main", FieldControlCustomizationType.Order, 2);
                 Assert.Equal("Main:2:1", Scalar(host, "SELECT string_agg(name || ':' || ord || ':' || collapsed, ' ') FROM portal_tabs_customize WHERE fieldconfigid = 3"));
+            }
+        }
+
+        /// <summary>The base's control copied into configuration 1 with its fields keeps each entry's tooltip and token.</summary>
+        [Fact]
+        public void CopiedFieldControlKeepsTheTooltipsAndTokensOfItsEntries()
+        {
+            using (var host = StartHost("", "INSERT INTO portal_fieldgroup (groupid, name, configid, verticalid) VALUES (3, 'FI', 0, 0); " +
+                "INSERT INTO portal_fieldgroup_control (fieldconfigid, groupid, controlid, infoid, configid) VALUES (4, 3, 1, 1, 0); " +
+                "INSERT INTO portal_fieldgroup_entry (fieldconfigid, nr, tab, fieldid, tableid, tooltiptextgroupid, tooltiptextid, token) VALUES (4, 0, 0, 2, 1, 5, 6, 'Name');"))
+            using (Session.CreateScope())
+            using (var connection = OpenConnection())
+            {
+                var dao = connection.CreateDao<FieldControlDao>();
+                var control = dao.ReadById(4);
+                control.ConfigId = 1;
+                new FieldControlCopyCommand(dao, Session.Current.Get<IConfigurationSession>().Configuration.Hierarchy) { Entity = control, CopyFields = true }.Execute();
+                Assert.Equal("5:6:Name", Scalar(host, "SELECT tooltiptextgroupid || ':' || tooltiptextid || ':' || token FROM portal_fieldgroup_entry WHERE fieldconfigid = " + control.Id));
             }
         }
 

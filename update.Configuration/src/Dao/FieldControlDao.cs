@@ -216,8 +216,8 @@ namespace update.Configuration.Dao
                     new object[] { id, existingFieldControlId });
 
                 connection.ExecuteStatement(
-                    @"INSERT INTO portal_fieldgroup_entry (fieldconfigid, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid)
-                      SELECT ?, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid
+                    @"INSERT INTO portal_fieldgroup_entry (fieldconfigid, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid, tooltiptextgroupid, tooltiptextid, token)
+                      SELECT ?, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid, tooltiptextgroupid, tooltiptextid, token
                       FROM portal_fieldgroup_entry
                       WHERE fieldconfigid = ?",
                     new object[] { id, existingFieldControlId });

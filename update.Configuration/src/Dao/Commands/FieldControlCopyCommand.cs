@@ -149,7 +149,7 @@ namespace update.Configuration.Dao.Commands
                         fcId);
 
                     conn.ExecuteStatement(
-                        "INSERT INTO portal_fieldgroup_entry (fieldconfigid, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid) SELECT ?, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid FROM portal_fieldgroup_entry WHERE fieldconfigid = ?",
+                        "INSERT INTO portal_fieldgroup_entry (fieldconfigid, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid, tooltiptextgroupid, tooltiptextid, token) SELECT ?, nr, tab, width, fieldid, writeable, tableid, labeltextgroupid, labeltextid, func, webconfigname, linkid, tooltiptextgroupid, tooltiptextid, token FROM portal_fieldgroup_entry WHERE fieldconfigid = ?",
                         newId,
                         fcId);
                 }
