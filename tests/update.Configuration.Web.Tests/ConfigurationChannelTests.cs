@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using update.Configuration.Contracts;
+using update.Configuration.Web.Extensions;
 using update.Lib.ComponentModel;
 using update.Lib.Extensions;
+using update.Web.Base.Channels;
 using Xunit;
 
 namespace update.Configuration.Web.Tests
@@ -103,6 +105,14 @@ namespace update.Configuration.Web.Tests
                     Assert.Equal("AccessDeniedException", error["type"]);
                 }
             }
+        }
+
+        /// <summary>A search-and-list fed with a root name is an object of that name holding its named members.</summary>
+        [Fact]
+        public void SearchAndListFedWithARootNameIsAnObject()
+        {
+            var json = ChannelTools.WriteJson(writer => new SearchAndList { Name = "Companies", InfoAreaId = "FI" }.Feed(writer, "searchAndList"));
+            Assert.Equal("{\"searchAndList\":{\"name\":\"Companies\",\"infoAreaId\":\"FI\",\"configurationId\":-1}}", json);
         }
     }
 }

@@ -44,11 +44,10 @@ namespace update.Configuration.Web.Extensions
         /// <param name="rootName">The name of the object being fed.</param>
         public static void Feed( this SearchAndList searchAndList, IChannelWriter writer, string rootName )
         {
-            // A root name wraps the members in an array start and end, even though the members are
-            // named.
+            // A root name wraps the named members in an object of that name.
             if(rootName != null)
             {
-                writer.WriteArrayStart( rootName );
+                writer.WriteElementStart( rootName );
             }
             writer.Write( "name", searchAndList.Name );
             writer.Write( "infoAreaId", searchAndList.InfoAreaId );
@@ -61,7 +60,7 @@ namespace update.Configuration.Web.Extensions
             writer.WriteIfNotNull( "description", searchAndList.Description );
             if(rootName != null)
             {
-                writer.WriteArrayEnd();
+                writer.WriteElementEnd();
             }
         }
     }
