@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using System.Web.UI;
 using update.Configuration.Designer.Pages;
 using update.Lib.Cryptography;
@@ -48,6 +50,19 @@ namespace update.Configuration.Designer.Tests
                 host.Send("/api/authentication/login", "{\"UserName\":\"bob\",\"Password\":\"secret\"}");
                 Assert.StartsWith("refused", host.Render(new UsersPage(), "/designer/users.aspx?configid=1&verticalid=0"));
                 Assert.Equal("opened", host.Render(new MainPage(), "/designer/main.aspx?configid=1&verticalid=0"));
+            }
+        }
+
+        /// <summary>A group's list from the settings, one entry a line, allows the configurations of its interval and its list.</summary>
+        [Fact]
+        public void UserGroupsListAllowsTheConfigurationsOfItsIntervalAndList()
+        {
+            using (new DesignerHost("", "<UserGroups><UserGroup Name='range'><AccessControlList>Config/[1,5]/*\nConfig/7,9/*</AccessControlList></UserGroup></UserGroups>"))
+            {
+                // The lists are read once a process; drop those an earlier test's settings gave.
+                typeof(DesignerUser).Assembly.GetType("update.Configuration.Designer.Security.UserGroups").GetField("_accessControlLists", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                var user = new DesignerUser { ConfigId = -1, UserGroup = "range" };
+                Assert.Equal(new[] { true, false, true }, new[] { "Config/5/Create", "Config/6/Create", "Config/9/Create" }.Select(user.IsInRole));
             }
         }
 

@@ -15,7 +15,7 @@ namespace update.Configuration.Designer.Lib
         public AccessControlList(string acl)
         {
             // Pattern
-            // CSV dove i token possono contenere wildcard
+            // One entry a line (commas belong to interval and list tokens); tokens can contain wildcards
             // "*" any role including no role assigned
             // "Foo/Bar/*" any role including no role assigned
             // "Foo/*/Biz" any role including no role assigned
@@ -23,7 +23,7 @@ namespace update.Configuration.Designer.Lib
             // "Foo/*/!Biz" not returned if no role assigned
             // "Foo/*/!*" not returned if no role assigned
             // "Foo/Biz" only granted access if Foo and Biz assigned
-            char[] split = { '\n', ',' };
+            char[] split = { '\n' };
             _acl = acl?.Split(split, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => !string.IsNullOrWhiteSpace(s)).ToArray();
         }
 
@@ -83,7 +83,7 @@ namespace update.Configuration.Designer.Lib
                     }
                     else if (IsListExpression(state))
                     {
-                        success = MatchIntervalExpression(state, token);
+                        success = state.Split(',').Any(s => string.Compare(s.Trim(), token, StringComparison.OrdinalIgnoreCase) == 0);
                     }
                     else if (string.Compare(state, token, StringComparison.OrdinalIgnoreCase) == 0)
                     {
@@ -151,7 +151,7 @@ namespace update.Configuration.Designer.Lib
             }
             else
             {
-                // Should be handled by MatchListExpression
+                // Lists are matched in Match
                 return false;
             }
         }
