@@ -26,12 +26,12 @@ namespace update.Lib.Services.Tests
         }
 
         /// <summary>A report over the XML file, read by update.Lib's UriDataSource, with one transformation.</summary>
-        private byte[] Run(string transformation)
+        private byte[] Run(string transformation, string uri = null, string reportFile = "report.xml")
         {
             var data = _host.Write("data.xml", Data);
-            var definition = _host.Write("report.xml",
+            var definition = _host.Write(reportFile,
                 "<r:Report xmlns:r='http://schema.update.com/reporting'><r:DataSources>" +
-                "<r:DataSource id='main' type='update.Lib.Reporting.UriDataSource, update.Lib'><Parameters><Uri>" + data + "</Uri></Parameters></r:DataSource>" +
+                "<r:DataSource id='main' type='update.Lib.Reporting.UriDataSource, update.Lib'><Parameters><Uri>" + (uri ?? data) + "</Uri></Parameters></r:DataSource>" +
                 "</r:DataSources><r:Transformations>" + transformation + "</r:Transformations></r:Report>");
             var report = Application.Current.Get<IReportingService>().LoadReport(definition);
             var result = new MemoryStream();
@@ -50,6 +50,16 @@ namespace update.Lib.Services.Tests
             var html = Encoding.UTF8.GetString(Run("<r:Transformation type='update.Lib.Reporting.XslTransformer, update.Lib'><Parameters><FileName>" + xslt + "</FileName></Parameters></r:Transformation>"));
 
             Assert.Contains("<tr><td>Alice</td><td>Berlin</td></tr><tr><td>Bob</td><td>Paris</td></tr>", html);
+        }
+
+        [Fact]
+        public void ArgumentValueWithAmpersandIsWrittenAsText()
+        {
+            _host.Write("R&D.xml.data", Data);
+
+            var xml = Encoding.UTF8.GetString(Run("", "<r:ArgumentValue name='$ReportFile'/>.data", "R&D.xml"));
+
+            Assert.Contains("Alice", xml);
         }
 
         [Fact]

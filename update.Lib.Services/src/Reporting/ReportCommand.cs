@@ -679,9 +679,16 @@ namespace update.Lib.Services.Reporting
             var argumentValue = this.GetArgumentValue(argumentName);
             var valueString = XmlTools.ToXmlString(argumentValue);
 
-            // WriteRaw does not escape the value, so the string from ToXmlString is inserted into
-            // the output as markup.
-            outputXmlWriter.WriteRaw(valueString);
+            // Strings and chars are text and are escaped; the XML that ToXmlString gives for other
+            // types is inserted into the output as markup.
+            if (argumentValue is string || argumentValue is char)
+            {
+                outputXmlWriter.WriteString(valueString);
+            }
+            else
+            {
+                outputXmlWriter.WriteRaw(valueString);
+            }
         }
 
         #endregion
