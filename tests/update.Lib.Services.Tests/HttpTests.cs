@@ -2,6 +2,8 @@ using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Web;
@@ -65,6 +67,32 @@ namespace update.Lib.Services.Tests
             Assert.Equal("bytes=40000-", range);
             Assert.Equal(content, File.ReadAllBytes(target));
             Assert.False(File.Exists(target + ".part"));
+        }
+
+        [Fact]
+        public void SuffixRangeGivesTheLastBytes()
+        {
+            var source = _host.Write("suffix.txt", "0123456789");
+            var port = FreePort();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                var server = Task.Run(() =>
+                {
+                    var context = listener.GetContext();
+                    new HttpFileTransmitter { FileName = source, Request = new Request(context.Request), Response = new Response(context.Response) }.Execute();
+                    context.Response.Close();
+                });
+
+                using (var client = new HttpClient())
+                {
+                    var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1:" + port + "/suffix.txt");
+                    request.Headers.Range = new RangeHeaderValue(null, 4);
+                    Assert.Equal("6789", client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+                }
+                server.Wait(TimeSpan.FromSeconds(10));
+            }
         }
 
         private static int FreePort()

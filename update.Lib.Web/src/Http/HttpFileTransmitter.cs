@@ -216,11 +216,12 @@ namespace update.Lib.Web.Http
                     }
                     rangeRequested = true;
                     var range = parsed.Ranges.First();
-                    offset = (range.From ?? 0);
+                    // A suffix range "-500" has no From and starts 500 bytes before the end.
+                    offset = (range.From ?? Math.Max(0, inputStream.Length - range.To.Value));
                     // HTTP ranges are inclusive, so "bytes=0-499" gives exitPosition 500 and 500
-                    // bytes. An open range such as "bytes=500-" runs to the stream length; a
-                    // suffix range "-500" has no From and starts at 0.
-                    exitPosition = (range.To + 1) ?? inputStream.Length;
+                    // bytes. An open range such as "bytes=500-" and a suffix range run to the
+                    // stream length.
+                    exitPosition = range.From.HasValue ? (range.To + 1) ?? inputStream.Length : inputStream.Length;
 
                     // skip to 'from' position
                     inputStream.Seek(offset, SeekOrigin.Begin);
