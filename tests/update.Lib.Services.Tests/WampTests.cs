@@ -66,6 +66,17 @@ namespace update.Lib.Services.Tests
             Assert.Equal(ErrorUids.Wamp.ErrorMessage.ToString(), serializer.DeserializeError(other.Sent[1], null).Error);
         }
 
+        [Fact]
+        public void CallWithKeywordArgumentsOnlyKeepsThem()
+        {
+            var serializer = new JsonMessageSerializer();
+            var message = serializer.Serialize(new CallMessage { Request = new WampId(1), Procedure = "app.add", ArgumentsKw = new Dictionary<string, object> { { "a", 2 } } });
+
+            var call = serializer.DeserializeCall(message, m => new WampEndpointInfo(Type.EmptyTypes, null));
+
+            Assert.Equal(2L, Convert.ToInt64(call.ArgumentsKw["a"]));
+        }
+
         private Client Connect(WampServer server, Token token, string expires)
         {
             var client = new Client();

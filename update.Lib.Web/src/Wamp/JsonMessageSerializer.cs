@@ -403,7 +403,7 @@ namespace update.Lib.Web.Wamp
             }
             else if (message.ArgumentsKw != null)
             {
-                writer.WriteEmptyObject();
+                WriteArguments(writer, new object[0]);
             }
 
             if (message.ArgumentsKw != null)
@@ -423,7 +423,7 @@ namespace update.Lib.Web.Wamp
             }
             else if (message.ArgumentsKw != null)
             {
-                writer.WriteEmptyObject();
+                WriteArguments(writer, new object[0]);
             }
 
             if (message.ArgumentsKw != null)
@@ -452,7 +452,7 @@ namespace update.Lib.Web.Wamp
             }
             else if (message.ArgumentsKw != null)
             {
-                writer.WriteEmptyObject();
+                WriteArguments(writer, new object[0]);
             }
 
             if (message.ArgumentsKw != null)
