@@ -236,6 +236,11 @@ namespace update.Lib.Services.Activities
 
                 var client = new update.Lib.Web.Rest.RestApi(url, httpClient);
 
+                if (!string.IsNullOrEmpty(cookies))
+                {
+                    client.Headers.Add("Cookie", cookies);
+                }
+
                 if (useBasicHttpAuthentication)
                 {
                     var usernamePasswordString = Convert.ToBase64String(Encoding.GetEncoding("ISO-8859-1").GetBytes(basicHttpUsername + ":" + basicHttpPassword));
@@ -262,6 +267,11 @@ namespace update.Lib.Services.Activities
                     default:
                         result = client.Post(string.Empty, request);
                         break;
+                }
+
+                if (result.Message.Headers.TryGetValues("Set-Cookie", out var setCookies))
+                {
+                    Cookies.Set(context, string.Join(",", setCookies));
                 }
 
                 if (loggingEnabled)
