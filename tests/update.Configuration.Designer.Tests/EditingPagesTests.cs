@@ -174,6 +174,21 @@ namespace update.Configuration.Designer.Tests
             }
         }
 
+        /// <summary>A web configuration layout's tabs are saved by its page; a save that fails keeps the saved tabs.</summary>
+        [Fact]
+        public void WebConfigurationLayoutIsSavedAndAFailedSaveKeepsItsTabs()
+        {
+            using (var host = new DesignerHost("INSERT INTO portal_webconfig_layout (verticalid, configid, name) VALUES (0, 1, 'Layout');", "<EnableAnonymousAccess/>"))
+            {
+                host.Send("/api/session/access?configId=1&verticalId=0");
+                host.Render(new WebConfigLayoutPage(), "/designer/webconfiglayout.aspx", "webconfiglayoutid=1&name=Layout&tabids=a&tabtext_a=1;0&tab_a=x&param_a_x=Timeout");
+                Assert.Equal("Timeout", host.Scalar("SELECT name FROM portal_webconfig_tabentry WHERE webconfiglayoutid = 1"));
+                // The tab text has no text id.
+                Assert.ThrowsAny<System.Exception>(() => host.Render(new WebConfigLayoutPage(), "/designer/webconfiglayout.aspx", "webconfiglayoutid=1&name=Layout&tabids=a&tabtext_a=1"));
+                Assert.Equal("Timeout", host.Scalar("SELECT name FROM portal_webconfig_tabentry WHERE webconfiglayoutid = 1"));
+            }
+        }
+
         /// <summary>A search-and-list definition is made by its page, its filter and description saved and read back.</summary>
         [Fact]
         public void SearchAndListIsSavedAndReadBack()
@@ -307,6 +322,11 @@ namespace update.Configuration.Designer.Tests
         private sealed class WebConfigParametersPage : WebConfigParameters
         {
             protected override void Render(HtmlTextWriter writer) => WriteHtml();
+        }
+
+        private sealed class WebConfigLayoutPage : WebConfigLayout
+        {
+            protected override void Render(HtmlTextWriter writer) => WriteScript();
         }
 
         private sealed class AnalysesPage : Analyses

@@ -79,32 +79,39 @@ namespace update.Configuration.Designer.Pages
             var tablist = Request.Form.GetString("tabids", string.Empty).Split(';');
 
             var weblayoutDao = this.CreateDao<WebConfigLayoutDao>();
-            weblayoutDao.DeleteTabItem(WebConfigLayoutId);
-            weblayoutDao.DeleteTab(WebConfigLayoutId);
-
-            for (var i = 0; i < tablist.Length; i++)
+            // The deletes and inserts run in one transaction, so a save that fails keeps the
+            // layout as it was.
+            using (var transaction = this.BeginTransaction())
             {
-                if (string.IsNullOrEmpty(tablist[i]))
+                weblayoutDao.DeleteTabItem(WebConfigLayoutId);
+                weblayoutDao.DeleteTab(WebConfigLayoutId);
+
+                for (var i = 0; i < tablist.Length; i++)
                 {
-                    continue;
-                }
-
-                var textArray = Request.Form.GetArray("tabtext_" + tablist[i]);
-                var textGroupId = Convert.ToInt32(textArray[0], CultureInfo.CurrentCulture);
-                var textId = Convert.ToInt32(textArray[1], CultureInfo.CurrentCulture);
-
-                weblayoutDao.CreateTab(new WebConfigTab { WebConfigLayoutId = WebConfigLayoutId, WebConfigTabId = i + 1, TextGroupId = textGroupId, TextId = textId });
-
-                var tabitems = Request.Form.GetString("tab_" + tablist[i]);
-                if (!string.IsNullOrEmpty(tabitems))
-                {
-                    var itemList = tabitems.Split(';');
-                    for (var j = 0; j < itemList.Length; j++)
+                    if (string.IsNullOrEmpty(tablist[i]))
                     {
-                        var paramName = Request.Form.GetString("param_" + tablist[i] + "_" + itemList[j], "Empty");
-                        weblayoutDao.CreateTabItem(new WebConfigTabItem { WebConfigLayoutId = WebConfigLayoutId, WebConfigTabId = i + 1, WebConfigTabItemId = j + 1, Name = paramName });
+                        continue;
+                    }
+
+                    var textArray = Request.Form.GetArray("tabtext_" + tablist[i]);
+                    var textGroupId = Convert.ToInt32(textArray[0], CultureInfo.CurrentCulture);
+                    var textId = Convert.ToInt32(textArray[1], CultureInfo.CurrentCulture);
+
+                    weblayoutDao.CreateTab(new WebConfigTab { WebConfigLayoutId = WebConfigLayoutId, WebConfigTabId = i + 1, TextGroupId = textGroupId, TextId = textId });
+
+                    var tabitems = Request.Form.GetString("tab_" + tablist[i]);
+                    if (!string.IsNullOrEmpty(tabitems))
+                    {
+                        var itemList = tabitems.Split(';');
+                        for (var j = 0; j < itemList.Length; j++)
+                        {
+                            var paramName = Request.Form.GetString("param_" + tablist[i] + "_" + itemList[j], "Empty");
+                            weblayoutDao.CreateTabItem(new WebConfigTabItem { WebConfigLayoutId = WebConfigLayoutId, WebConfigTabId = i + 1, WebConfigTabItemId = j + 1, Name = paramName });
+                        }
                     }
                 }
+
+                transaction.Commit();
             }
         }
 
