@@ -106,5 +106,18 @@ namespace update.Lib.Tests
 
             Assert.Contains("#ff8000", css.ToString());
         }
+
+        [Theory]
+        [InlineData("nav { ul, ol { margin: 0; } }", "nav ul", "nav ol")]
+        [InlineData("nav { ul li, ol { margin: 0; } }", "nav ul li", "nav ol")]
+        public void NestedRuleStartingWithATagKeepsEachSelectorOfItsList(string source, string first, string second)
+        {
+            var styleSheet = new CssParser().ReadStyleSheet(new StringReader(source));
+            var css = new StringWriter();
+            using (var writer = new CssWriter(css)) new CssCompiler(styleSheet).Compile().WriteCss(writer);
+
+            Assert.Contains(first, css.ToString());
+            Assert.Contains(second, css.ToString());
+        }
     }
 }

@@ -1570,13 +1570,23 @@ namespace update.Lib.Web.Css
       // Do we have a tag preprocessed tag?
       if (!string.IsNullOrEmpty(tag))
       {
+        // A comma right after the tag ends its selector, as in "a, c { }".
+        bool tagOnly = lexer.Is(LexerTokenType.Comma);
         var selectors = ReadSelectors(lexer);
-        // The tag was already read by ReadRuleDeclarations, so it becomes the head selector here.
-        // Only the first selector read after it is chained as Next; for "a b, c { }" the "c"
-        // selector is read but left out of the rule.
-        var subSelector = new Selector { Tag = tag, ParentLinkType = ParentSelectorLinkType.Descendant, Next = selectors.Count > 0 ? selectors[0] : null };
+        // The tag was already read by ReadRuleDeclarations, so it becomes the head of the first
+        // selector here, and the selectors after the first comma follow as read: "a b, c { }"
+        // gives "a b" and "c".
+        var subSelector = new Selector { Tag = tag, ParentLinkType = ParentSelectorLinkType.Descendant, Next = selectors.Count > 0 && !tagOnly ? selectors[0] : null };
+        if (selectors.Count > 0)
+        {
+          selectors[0] = subSelector;
+        }
+        else
+        {
+          selectors.Add(subSelector);
+        }
 
-        childRule = new Rule { Selectors = new[] { subSelector } };
+        childRule = new Rule { Selectors = selectors };
         ReadRuleBody(lexer, childRule);
       }
       else
