@@ -119,5 +119,15 @@ namespace update.Lib.Tests
             Assert.Contains(first, css.ToString());
             Assert.Contains(second, css.ToString());
         }
+
+        [Fact]
+        public void NullEntryOfAListIsWrittenAsAnEmptyItem()
+        {
+            var xml = new StringWriter();
+            using (var writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true, ConformanceLevel = ConformanceLevel.Fragment }))
+                XmlTools.WriteDictionaryXml(new Dictionary<string, object> { { "list", new List<object> { "a", null, "b" } } }, writer);
+
+            Assert.Equal("<list><Item>a</Item><Item /><Item>b</Item></list>", xml.ToString());
+        }
     }
 }

@@ -453,6 +453,13 @@ namespace update.Lib.Xml
       /// </summary>
       private static Action<XmlWriter> GetValueWriter(Object value, String @namespace, Func<string, string> elementNameProjector)
       {
+         // A null entry of a list or array is written as an empty element, so the entries after
+         // it keep their places.
+         if (value == null)
+         {
+            return writer => { };
+         }
+
          var xmlSerializable = value as IXmlSerializable;
          if (xmlSerializable != null)
          {
@@ -484,8 +491,7 @@ namespace update.Lib.Xml
             return
                writer =>
                {
-                  // Each list entry becomes an "Item" element. A null entry would throw in
-                  // ToXmlString.
+                  // Each list entry becomes an "Item" element.
                   foreach (var item in list)
                   {
                      WriteObjectXml("Item", @namespace, item, writer, elementNameProjector);
