@@ -46,6 +46,17 @@ namespace update.Web.Base.Tests
         }
 
         [Fact]
+        public void LessStylesheetInASubfolderOfTheThemeIsCompiledIntoThatSubfolder()
+        {
+            using (new WebHost())
+            {
+                WebHost.WriteFile("styles/update.theme/forms/form.less", "@main: #336699;\nform { color: @main; }");
+
+                Assert.Contains("#336699", File.ReadAllText(update.Web.Base.Css.CssTools.BuildCss("update", "forms/form.less")));
+            }
+        }
+
+        [Fact]
         public void JsonRpcCallAndUrlCallGiveTheSameResult()
         {
             using (var host = new WebHost())

@@ -87,7 +87,7 @@ namespace update.Web.Base.Tests
             }
         }
 
-        private static void WriteFile(string path, string text)
+        internal static void WriteFile(string path, string text)
         {
             var fileName = Path.Combine(BaseDirectory, path);
             Directory.CreateDirectory(Path.GetDirectoryName(fileName));

@@ -210,10 +210,11 @@ namespace update.Web.Base.Css {
             }
 
             var baseDestinationDirectory = BuildCssPath(CssCompiledFolder, string.Format(CultureInfo.InvariantCulture, "{0}{1}", theme, CssThemeExtension));
-            FileSystemTools.AssertPath(baseDestinationDirectory);
 
             CompiledCss compiledCss;
             var outputFilePath = Path.Combine(baseDestinationDirectory, PathTools.UriToPath(path));
+            // A path in a subfolder, such as "forms/a.css", is written to that subfolder.
+            FileSystemTools.AssertPath(Path.GetDirectoryName(outputFilePath));
             // The first candidate that exists wins, so a ".css" file takes precedence over a
             // ".less" file in the same folder.
             var sourceFilePath = UriPathToFileNames(theme, path).FirstOrDefault(File.Exists);
