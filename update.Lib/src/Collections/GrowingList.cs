@@ -101,9 +101,15 @@ namespace update.Lib.Collections
 
     public void Add(T item)
     {
-      // Appends at index Count, which is the end only while the items have no gaps; with gaps it
-      // may overwrite an existing item.
-      this[Count] = item;
+      // Appends after the highest index set, so with gaps no existing item is overwritten.
+      if (_highIndexItems != null && _highIndexItems.Count > 0)
+      {
+        this[_highIndexItems.Keys[_highIndexItems.Count - 1] + 1] = item;
+      }
+      else
+      {
+        this[_lowIndexCount == 0 ? 0 : _maxLowIndex + 1] = item;
+      }
     }
 
     public void Clear()

@@ -1,0 +1,24 @@
+using update.Lib.Collections;
+using Xunit;
+
+namespace update.Lib.Tests
+{
+    public class CollectionsTests
+    {
+        [Fact]
+        public void AddAfterItemsSetWithGapsKeepsThem()
+        {
+            var list = new GrowingList<string>(4);
+            list[0] = "a";
+            list[2] = "c";
+            list.Add("d");
+            list[5] = "f";
+            list.Add("g");
+
+            Assert.Equal(new[] { "a", "c", "d", "f", "g" }, list);
+            Assert.Equal("c", list[2]);
+            Assert.Equal("d", list[3]);
+            Assert.Equal("g", list[6]);
+        }
+    }
+}
