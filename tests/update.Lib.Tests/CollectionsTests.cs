@@ -1,4 +1,5 @@
 using update.Lib.Collections;
+using update.Lib.IO;
 using Xunit;
 
 namespace update.Lib.Tests
@@ -19,6 +20,19 @@ namespace update.Lib.Tests
             Assert.Equal("c", list[2]);
             Assert.Equal("d", list[3]);
             Assert.Equal("g", list[6]);
+        }
+
+        [Fact]
+        public void BufferOfAStreamMovedToItsFileHoldsTheWrittenData()
+        {
+            using (var stream = new SmartStream { MemoryThreshold = 4 })
+            {
+                stream.Write(new byte[] { 1, 2, 3, 4, 5, 6 }, 0, 6);
+
+                Assert.False(stream.IsInMemory);
+                Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, stream.GetBuffer());
+                Assert.Equal(6, stream.Position);
+            }
         }
     }
 }
