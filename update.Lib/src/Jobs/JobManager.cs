@@ -349,7 +349,7 @@ namespace update.Lib.Jobs
     {
       if (jobDescription == null)
         throw new ArgumentNullException("jobDescription");
-      var jobId = _nextJobId++;
+      var jobId = Interlocked.Increment(ref _nextJobId) - 1;
       var queuedJob = new QueuedJob(jobId, jobDescription, job);
       lock (_jobsByIdLock)
       {
