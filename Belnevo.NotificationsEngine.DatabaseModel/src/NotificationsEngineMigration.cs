@@ -153,12 +153,13 @@ namespace Belnevo.NotificationsEngine.DatabaseModel.Migrations
         }
 
         /// <summary>
-        /// The existence check lets Up run against a schema that is already there, which is always
-        /// the case when the schema is the user's own.
+        /// The existence check lets Up run against a schema that is already there. On Oracle the
+        /// schema is the connecting user's own (an empty name when no UserId is given), so it is
+        /// never created, as Down never deletes it.
         /// </summary>
         private void CreateSchemaIfNotExists()
         {
-            if (!this.Schema.Schema(this.SchemaName).Exists())
+            if (this.CurrentApplicationContext.DatabaseType != DatabaseType.Oracle && !this.Schema.Schema(this.SchemaName).Exists())
             {
                 this.Create.Schema(this.SchemaName);
             }
