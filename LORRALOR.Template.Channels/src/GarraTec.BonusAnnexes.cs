@@ -386,8 +386,7 @@ namespace LORRALOR.Template.Channels
                 string strasseundstadt = "";
                 
                 // Selects every FI record that shares this F7205 value, the linked company
-                // included, sorted by ZipCode. A null bdknr leaves the quotes empty in the query
-                // text.
+                // included, sorted by ZipCode. A company without an F7205 value lists no rows.
                 var find2 = "select (Synonym, FreeN4, Company, ZipCode, City, Street, F7205) from(FI) where (F7205 = '" + bdknr + "') orderby (ZipCode)";
                 // At most 50 connected businesses are listed. Any beyond that are dropped silently
                 // and do not appear in the form.
@@ -398,6 +397,7 @@ namespace LORRALOR.Template.Channels
                 // Each row appends to three parallel text blocks. Partner-Nr and Partner-Nr_Bonus
                 // get two line breaks per row so their lines stay beside the two-line Firma entry
                 // of the same row. With no rows, all three fields are filled with empty text.
+                if (!string.IsNullOrEmpty(bdknr))
                 foreach (var zeilen in FIBusinessObjects.Rows)
                 {
                     var businessObject = zeilen[0] as BusinessObject;
