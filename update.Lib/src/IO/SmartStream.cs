@@ -255,8 +255,8 @@ namespace update.Lib.IO
 
         /// <summary>
         /// In memory, this returns the MemoryStream's internal array, which can be longer than
-        /// Length. From the file, it allocates Length bytes and fills them with the whole content,
-        /// leaving Position where it was, as in memory.
+        /// Length. From the file, it returns the whole content, Length bytes, leaving Position where
+        /// it was, as in memory.
         /// </summary>
         public byte[] GetBuffer()
         {
@@ -266,14 +266,9 @@ namespace update.Lib.IO
             }
             else
             {
-                var buffer = new byte[_fileStream.Length];
                 var position = _fileStream.Position;
-                _fileStream.Position = 0;
-                int read = 0, r;
-                while ((r = _fileStream.Read(buffer, read, buffer.Length - read)) != 0)
-                {
-                    read += r;
-                }
+                _fileStream.Rewind();
+                var buffer = _fileStream.ReadAllBytes();
                 _fileStream.Position = position;
                 return buffer;
             }
